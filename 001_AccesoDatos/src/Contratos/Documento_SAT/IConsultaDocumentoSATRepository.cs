@@ -1,0 +1,37 @@
+using Common.src.Contratos.CRUD;
+using Common.src.Contratos.CRUD.Find.Async;
+using Common.src.Entidades.Documento_SAT;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos.Documento_SAT
+{
+    /// <summary>
+    /// Consultar documentos del SAT
+    /// </summary>
+    public interface IConsultaDocumentoSATRepository :
+        ICRUD<ConsultaDocumentoSAT>,
+        IFindListProcedencia<ConsultaDocumentoSAT>,
+        IFindWHereAsync<ConsultaDocumentoSAT>
+    {
+
+        #region métodos asincronos
+
+        /// <summary>
+        /// Returns a bare Task, so callers get no id or success flag back.
+        /// </summary>
+        Task addAsync(ConsultaDocumentoSAT value);
+
+        #endregion
+
+        /// <summary>
+        /// Clears all documents of the given document type.
+        /// </summary>
+        bool deleteAllCSF(string tipoDocumento);
+
+        /// <summary>
+        /// Clears all documents of the given document type, like deleteAllCSF.
+        /// </summary>
+        bool deleteAllOC(string tipoDocumento);
+
+    }
+}

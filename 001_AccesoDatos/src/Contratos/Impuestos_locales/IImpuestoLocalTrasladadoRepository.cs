@@ -1,0 +1,18 @@
+using Common.src.Contratos.CRUD;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Entidades.ImpuestosLocales;
+using Common.src.Model.Parametros;
+using System.Collections.Generic;
+
+namespace AccesoDatos.src.Contratos.Impuestos_locales
+{
+    public interface IImpuestoLocalTrasladadoRepository: ICRUD_CFDI<ImpuestosTrasladadosLocales>
+        , IAddAsync<ImpuestosTrasladadosLocales>
+    {
+        /// <summary>
+        /// Transferred local taxes of a procedencia matching the search filter, ascending by
+        /// default.
+        /// </summary>
+        IEnumerable<ImpuestosTrasladadosLocales> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "ASC");
+    }
+}

@@ -1,0 +1,17 @@
+using Common.src.Contratos.CRUD;
+using Common.src.Contratos.CRUD.Find.Async;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos.Logos
+{
+    /// <summary>
+    /// Repository for logos. The entity is written fully qualified throughout this file.
+    /// </summary>
+    public interface ILogosRepository : ICRUD<Common.src.Entidades.Catalogos.Logos>, IFindListProcedencia<Common.src.Entidades.Catalogos.Logos>, IFindWHereAsync<Common.src.Entidades.Catalogos.Logos>
+    {
+        /// <summary>
+        /// Unlike the blacklist repositories, this add returns no value.
+        /// </summary>
+        Task addAsync(Common.src.Entidades.Catalogos.Logos logo);
+    }
+}

@@ -1,0 +1,50 @@
+using CFDI.src.Common.Loggin;
+using CFDI.src.Complementos.Nomina;
+using CFDI.src.Utils;
+using System;
+using System.Xml;
+using CFDI.src.Common.src.Enum;
+
+namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.IncapacidadesMap
+{
+    public class DeserializadorIncapacidad
+    {
+        public void nodesIncapacidad(XmlNodeList xNominaIncapacidad, NominaComprobante nomina)
+        {
+            // Every node adds exactly one entry, in document order. A node that fails to parse
+            // adds the null returned by deserializador.
+            foreach (XmlNode nodo in xNominaIncapacidad)
+            {
+                Incapacidad incapacidad = deserializador(nodo);
+                nomina.addIncapacidad(incapacidad);
+            }
+        }
+
+        public Incapacidad deserializador(XmlNode xNominaIncapacidad)
+        {
+            Incapacidad incapacidad = null;
+
+            try {
+
+                double diasIncapacidad = XMLDocumentUtil.isAttributeRequiredDouble(xNominaIncapacidad, "DiasIncapacidad");
+
+                string tipoIncapacidad = XMLDocumentUtil.isAttributeRequired(xNominaIncapacidad, "TipoIncapacidad");
+
+                double descuento = XMLDocumentUtil.isAttributeRequiredDouble(xNominaIncapacidad, "Descuento");
+
+                // Built only after all three attributes are read, so any read that throws leaves
+                // incapacidad null.
+                incapacidad = new Incapacidad(diasIncapacidad, tipoIncapacidad);
+                incapacidad.setDescuento(descuento);
+
+            }
+            catch (Exception e)
+            {
+                // Logged and swallowed, so the loop continues with the next node.
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Incapacidades | " + e.Message, TipoLog.SYSTEM_ERROR);
+            }
+
+            return incapacidad;
+        }
+    }
+}

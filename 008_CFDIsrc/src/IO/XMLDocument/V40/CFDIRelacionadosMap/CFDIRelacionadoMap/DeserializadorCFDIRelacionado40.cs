@@ -1,0 +1,49 @@
+using CFDI.src.Comprobante.CFDIRelacionados;
+using CFDI.src.Utils;
+using Common.Loggin;
+using Common.src.Enum;
+using System;
+using System.Xml;
+
+namespace CFDI.src.IO.XMLDocument.V40.CFDIRelacionadosMap.CFDIRelacionadoMap
+{
+    /// <summary>
+    /// Reads the UUID of each CFDIRelacionado node and adds the results to the given collection.
+    /// </summary>
+    public class DeserializadorCFDIRelacionado40
+    {
+        /// <summary>
+        /// This field is shared across calls, so a failed parse returns the object from the
+        /// previous node, or null on the first.
+        /// </summary>
+        private CFDIRelacionado _CFDIRelaciondo = null;
+        public void nodoCFDIRelacionado(XmlNodeList nodoCFDIRelacionado,CFDIRelacionados cfdiRelacionados)
+        {
+            foreach(XmlNode node in nodoCFDIRelacionado)
+            {
+                CFDIRelacionado _CFDIRelacionado = this.deserializador(node);
+                // The add runs even when deserializador returned null or a stale object from an
+                // earlier node.
+                cfdiRelacionados.addCFDIRelacionado(_CFDIRelacionado);
+            }
+        }
+        /// <summary>
+        /// Errors are logged and not rethrown; the return value is whatever the shared field holds.
+        /// </summary>
+        public CFDIRelacionado deserializador(XmlNode XCFDIRelacionado)
+        {
+            try
+            {
+                string comprobanteCFDIRelacionadoUUID = XMLDocumentUtil.isAttributeRequired(XCFDIRelacionado, "UUID");
+                _CFDIRelaciondo = new CFDIRelacionado(new UUID(comprobanteCFDIRelacionadoUUID));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError("Error en Deserializar CFDIRelacionados | CFDIRelacionado | V40 | " + ex.Message, TipoLog.CFDI);
+            }
+
+            return _CFDIRelaciondo;
+
+        }
+    }
+}

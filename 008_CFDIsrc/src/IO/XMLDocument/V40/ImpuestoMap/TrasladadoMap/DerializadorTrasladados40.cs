@@ -1,0 +1,93 @@
+using CFDI.src.Utils;
+using Common.Loggin;
+using Common.src.Enum;
+using System;
+using System.Xml;
+
+namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap.TrasladadoMap
+{
+    /// <summary>
+    /// Adds each Traslado under the first Traslados element to the ImporteImpuesto's transferred
+    /// taxes.
+    /// </summary>
+    public class DerializadorTrasladados40
+    {
+        private XmlNodeList _nodoTraslado = null;
+        public void deserializarTrasladados(XmlNodeList XTrasladados, ImporteImpuesto impuesto)
+        {
+            try
+            {
+                this._nodoTraslado = ((XmlElement)XTrasladados[0]).GetElementsByTagName("Traslado", "http://www.sat.gob.mx/cfd/4");
+                if ( this._nodoTraslado.Count > 0)
+                {
+                    this.deserializarTraslado(this._nodoTraslado, impuesto);
+                }
+
+            }
+            catch (Exception)
+            {
+                // Rethrown so DeserializadorImpuesto40 and its caller handle the failure.
+                throw;
+            }
+        }
+
+        public void deserializarTraslado(XmlNodeList XTraslado, ImporteImpuesto impuesto)
+        {
+            try
+            {
+                // GetElementsByTagName returns only elements, so the XmlElement cast holds for
+                // every item.
+                foreach (XmlElement XTras in XTraslado)
+                {
+                    double tasacouta = 0;
+                    double importe = 0;
+                    double basege = 0;
+                    string tipoFactor = "";
+                    // Impuesto requires a Concepto. These entries come from the document-level
+                    // Impuestos rather than from a line item, so one is built from fixed values
+                    // for each entry.
+                    Concepto concepto = new Concepto(0, 0, "", "N/A");
+                    // GetAttribute returns an empty string, not null, when Impuesto is absent.
+                    string impuestoNombre = XTras.GetAttribute("Impuesto");
+                    tasacouta = XMLDocumentUtil.isAttributeOptionalDouble(XTras, "TasaOCuota");
+                    importe = XMLDocumentUtil.isAttributeOptionalDouble(XTras, "Importe");
+                    basege = XMLDocumentUtil.isAttributeOptionalDouble(XTras, "Base");
+                    tipoFactor = XMLDocumentUtil.isAttributeOptional(XTras, "TipoFactor");
+
+
+                    Impuesto impuesto1 = new Impuesto(impuestoNombre, concepto);
+                    impuesto1.setTasaCouta(tasacouta);
+                    impuesto1.setImporte(importe);
+                    impuesto1.setTipoFactor(tipoFactor);
+                    impuesto1.setBase(basege);
+
+                    impuesto.addTrasladado(impuesto1);
+                }
+            }
+            catch (Exception e)
+            {
+                // An error stops the remaining entries, but those already added stay in impuesto.
+                LoggerService.LogError("Error en Deserializar Impuestos | Trasladados | Trasladado | V40 | " + e.Message, TipoLog.ERROR);
+            }
+        }
+
+        //IDisposable
+        public void Dispose()
+        {
+            Dispose(disposing: true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // dispose managed state (managed objects)
+                if (this._nodoTraslado != null)
+                {
+                    ((IDisposable)this._nodoTraslado).Dispose();
+                }
+            }
+        }
+    }
+}

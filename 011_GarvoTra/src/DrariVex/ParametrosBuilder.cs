@@ -1,0 +1,9 @@
+namespace DrariVex
+{
+    /// <summary>
+    /// Declares no members, so there is nothing to configure.
+    /// </summary>
+    public class ParametrosBuilder
+    {
+    }
+}

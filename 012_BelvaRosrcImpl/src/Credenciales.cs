@@ -1,0 +1,11 @@
+using System;
+using System.Web;
+
+namespace BelvaRo.src.Impl
+{
+    public class Credenciales
+    {
+        public String RFC { get; set; }
+        public String Password { get; set; }
+    }
+}

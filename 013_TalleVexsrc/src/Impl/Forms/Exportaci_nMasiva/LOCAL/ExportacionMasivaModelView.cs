@@ -1,0 +1,6 @@
+namespace TalleVex.src.Impl.Forms.ExportaciónMasiva.LOCAL {
+    public class ExportacionMasivaModelView {
+        public void cargar() {
+        }
+    }
+}

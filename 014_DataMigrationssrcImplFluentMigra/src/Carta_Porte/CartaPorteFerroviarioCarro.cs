@@ -1,0 +1,43 @@
+using FluentMigrator;
+using System;
+
+namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
+{
+    /// <summary>
+    /// Version 160 runs before 161, whose container table references this one.
+    /// </summary>
+    [Migration(160, "Creamos la tabla CartaPorteFerroviarioCarro.")]
+    public class CartaPorteFerroviarioCarro: Migration
+    {
+        public override void Up()
+        {
+            // Skips creation when the table is already present, so Up can run again.
+            if (!Schema.Table("CartaPorteFerroviarioCarro").Exists())
+            {
+
+                // Every rail car row must reference an existing
+                // CartaPorteMercanciasTransporteFerroviario row through
+                // IdGuidTransporteFerroviario.
+                Create.Table("CartaPorteFerroviarioCarro")
+                    .WithColumn("IdGuidCartaPorteFerroviarioCarro").AsString(36).NotNullable().PrimaryKey()
+                    .WithColumn("TipoCarro").AsString(20).Nullable()
+                    .WithColumn("MatriculaCarro").AsString(20).Nullable()
+                    .WithColumn("GuiaCarro").AsString(20).Nullable()
+                    .WithColumn("ToneladasNetasCarro").AsDecimal(15, 6).Nullable()
+                    .WithColumn("UUID").AsString(36).NotNullable()
+                    .WithColumn("procedencia").AsString(2).Nullable()
+                    .WithColumn("IdGuidTransporteFerroviario").AsString(36).NotNullable()
+                    .ForeignKey("FK_FerroviarioCarro_CartaPorteMercancias", "CartaPorteMercanciasTransporteFerroviario", "IdGuidTransporteFerroviario");
+            }
+
+        }
+
+
+
+        public override void Down()
+        {
+            // Must run after the container table is dropped, since its rows reference this table.
+            Delete.Table("CartaPorteFerroviarioCarro");
+        }
+    }
+}

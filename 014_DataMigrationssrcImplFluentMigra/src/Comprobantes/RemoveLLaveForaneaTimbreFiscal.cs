@@ -1,0 +1,23 @@
+namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comprobantes;
+using FluentMigrator;
+
+[Migration(152)]
+public class RemoveLLaveForaneaTimbreFiscal : Migration
+{
+    public override void Up()
+    {
+        // The key name is FluentMigrator's default for the foreign key created in migration 4. The
+        // guard makes reruns a no-op.
+        if (Schema.Table("TimbreFiscal").Constraint("FK_TimbreFiscal_IdGuidComprobante_Comprobantes_IdGuidComprobante").Exists())
+        {
+            Delete.ForeignKey("FK_TimbreFiscal_IdGuidComprobante_Comprobantes_IdGuidComprobante").OnTable("TimbreFiscal");
+        }
+
+
+    }
+
+    /// <summary>
+    /// Down drops the entire TimbreFiscal table, not just the foreign key that Up removed.
+    /// </summary>
+    public override void Down() => Delete.Table("TimbreFiscal");
+}

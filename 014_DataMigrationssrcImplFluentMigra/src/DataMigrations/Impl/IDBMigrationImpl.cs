@@ -1,0 +1,18 @@
+using Common.DataBases;
+using DataMigrations.src.Configuration.Enum;
+
+namespace DataMigrations.Impl
+{
+    public interface IDBMigrationImpl
+    {
+
+        /// <summary>
+        /// Reports whether the last migration run succeeded.
+        /// </summary>
+        bool isCorrect();
+        void migration(ParametrosSqlConnection parametros, string pathScriptsDir);
+        int countTable();
+
+    }
+
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Common.src.Enum
+{
+    public enum TipoDatoInformacion
+    {
+        XML,
+        METADATA,
+        METADATA_XML,
+        TODOS
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.src.Enum
+{
+    public enum TipoclaveNomina
+    {
+        CLAVE_INTERNA,
+        CLAVE_EXTERNA
+    }
+}

@@ -1,0 +1,16 @@
+namespace Common.src.Http
+{
+    /// <summary>
+    /// Has no state or behaviour beyond an empty constructor.
+    /// </summary>
+    class Request
+    {
+
+        public Request()
+        {
+
+
+        }
+
+    }
+}

@@ -1,0 +1,17 @@
+using Common.src.Model.Sat.response.cfdi;
+
+namespace Common.src.Http
+{
+    /// <summary>
+    /// Has no state or behaviour beyond an empty constructor.
+    /// </summary>
+    class Response
+    {
+
+        public Response()
+        {
+
+        }
+
+    }
+}

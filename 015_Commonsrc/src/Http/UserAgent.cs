@@ -1,0 +1,14 @@
+namespace Common.src.Http
+{
+	/// <summary>
+	/// Has no state or behaviour beyond an empty constructor.
+	/// </summary>
+	public class UserAgent
+	{
+		public UserAgent()
+		{
+
+		}
+
+	}
+}

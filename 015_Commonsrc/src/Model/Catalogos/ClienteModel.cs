@@ -1,0 +1,21 @@
+using System;
+
+namespace Common.src.Model.Catalogos
+{
+    /// <summary>
+    /// One customer row; IsBlackList is a string flag, defaulting to "2".
+    /// </summary>
+    public class ClienteModel
+    {
+        public int IdCliente { get; set; } = 0;
+        public string RFC { get; set; }
+        public string RazonSocial { get; set; }
+        public DateTime FechaPrimeraFactura { get; set; }
+        public DateTime FechaUltimaFactura { get; set; }
+        public string IsBlackList { get; set; } = "2";
+        /// <summary>
+        /// Empty string by default rather than null.
+        /// </summary>
+        public string OrigenProcedencia { get; set; } = "";
+    }
+}

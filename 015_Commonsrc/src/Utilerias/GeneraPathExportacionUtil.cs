@@ -1,0 +1,4 @@
+namespace Common.src.Utilerias {
+    public class GeneraPathExportacionUtil {
+    }
+}

@@ -1,0 +1,89 @@
+using CFDI.src.Complementos.Aerolineas;
+using Common.src.Entidades.AerolineasE;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Negocio.src.Contratos.AerolineasS;
+using Negocio.src.Mapping.CFDIApi.AerolineaE;
+using Negocio.src.Servicio.CFDI;
+using Negocio.src.Servicio.CFDI.AerolineaService;
+using System;
+using System.Data;
+using System.Threading.Tasks;
+using Common.Loggin;
+
+namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
+{
+    /// <summary>
+    /// Stores an airline charges complement, followed by its other-charges block and the single
+    /// charges under it.
+    /// </summary>
+    public class LoadAerolinea
+    {
+        private IDbConnection _conection;
+        private readonly Configuracion configuracion;
+        private IAerolineasService _aerolineaService;
+
+        public LoadAerolinea(System.Data.IDbConnection connection, Configuracion configuracion, IAerolineasService leyendaService = null)
+        {
+            _conection = connection;
+            this.configuracion = configuracion;
+            _aerolineaService = leyendaService ?? new AerolineasService(_conection, configuracion);
+        }
+
+        /// <summary>
+        /// A null complement stores nothing and logs nothing.
+        /// </summary>
+        internal void load(Aerolinea aerolineaCFDI, string UUID, TipoProcedencia TipoProcedencia)
+        {
+            try
+            {
+                if (aerolineaCFDI != null)
+                {
+                    // This identifier is passed down as the parent key of the other-charges row.
+                    Guid guid = Guid.NewGuid();
+                    var leyenda_ = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
+                    // Replaces the service from the constructor, so an injected service is never
+                    // used here.
+                    _aerolineaService = new AerolineasService(_conection, configuracion);
+                    _aerolineaService.add(leyenda_);
+                    var otroCargo = aerolineaCFDI?.OtrosCargos;
+                    if (otroCargo != null)
+                    {
+                        LoadOtrosCargos loadOtrosCargos = new LoadOtrosCargos(_conection, configuracion);
+                        // Errors below are logged by LoadOtrosCargos itself and never reach this
+                        // catch.
+                        loadOtrosCargos.load(otroCargo, UUID, TipoProcedencia, guid.ToString());
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(ex.Message);
+            }
+        }
+
+        internal async Task loadAsync(Aerolinea aerolineaCFDI, string UUID, TipoProcedencia TipoProcedencia)
+        {
+            try
+            {
+                if (aerolineaCFDI != null)
+                {
+                    Guid guid = Guid.NewGuid();
+                    var leyenda_ = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
+                    _aerolineaService = new AerolineasService(_conection, configuracion);
+                    await _aerolineaService.addAsync(leyenda_);
+                    var otroCargo = aerolineaCFDI?.OtrosCargos;
+                    if (otroCargo != null)
+                    {
+                        LoadOtrosCargos loadOtrosCargos = new LoadOtrosCargos(_conection, configuracion);
+                        await loadOtrosCargos.loadAsync(otroCargo, UUID, TipoProcedencia, guid.ToString());
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(ex.Message);
+            }
+        }
+    }
+}

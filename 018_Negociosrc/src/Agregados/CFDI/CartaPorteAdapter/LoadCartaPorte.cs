@@ -1,0 +1,132 @@
+using CFDI.src.Complementos.Carta_Porte;
+using Common.src.Entidades.Carta_Porte;
+using Common.src.Enum;
+using Common.src.Model.Carta_Porte;
+using Common.src.Model.Configuraciones;
+using Common.src.Utils;
+using Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias;
+using Negocio.src.Contratos.Carta_Porte;
+using Negocio.src.Mapping.CFDIApi.Carta_Porte;
+using Negocio.src.Servicio.CFDI.Carta_Porte;
+using System;
+using System.Data;
+
+namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
+{
+    /// <summary>
+    /// Clase LoadCartaPorte que me permite gestionar los datos de la carta porte
+    /// </summary>
+    public class LoadCartaPorte
+    {
+        private IDbConnection _conection;
+        private readonly Configuracion _configuracion;
+        private ICartaPorteService _cartaPorteService;
+        /// <summary>
+        /// Only assigned by the synchronous load.
+        /// </summary>
+        private LoadMercancias _loadMercancias;
+
+        /// <summary>
+        /// Constructor de la clase 
+        /// </summary>
+        /// <param name="connection"></param>
+        /// <param name="configuracion"></param>
+        /// <param name="cartaPorteService"></param>
+        public LoadCartaPorte(IDbConnection connection, Configuracion configuracion, ICartaPorteService cartaPorteService = null)
+        {
+            _conection = connection;
+            _configuracion = configuracion;
+            // Replaced by a new service in both load methods, so an injected service is never used
+            // for the insert.
+            _cartaPorteService = cartaPorteService != null ? cartaPorteService : new CartaPorteService(connection, configuracion);
+        }
+
+        /// <summary>
+        /// Metodo que me permite cargar la información de la carta Porte CFDI
+        /// </summary>
+        /// <param name="cartaPorte"></param>
+        /// <param name="UUID"></param>
+        /// <param name="TipoProcedencia"></param>
+        /// <param name="idGuidComprobante"></param>
+        public void load(CartaPorteCFDI cartaPorte, string UUID, TipoProcedencia TipoProcedencia, string idGuidComprobante)
+        {
+            try
+            {
+                // Despite its name, this holds the identifier of the freight-transport complement,
+                // which its children use as their parent key.
+                string idGuidComercioExterior = "";
+                if (cartaPorte != null)
+                {
+                    Guid guid = Guid.NewGuid();
+                    idGuidComercioExterior = guid.ToString();
+                    CartaPorte cartaPorteModel = cartaPorte.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    // Overrides the service from the constructor.
+                    this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
+                    _cartaPorteService.add(cartaPorteModel);
+
+
+                    //Carga de mercancias
+                    if (cartaPorte.getMercancias() != null)
+                    {
+                        this._loadMercancias = new LoadMercancias(this._conection, this._configuracion);
+                        _loadMercancias.Load(cartaPorte.getMercancias(), idGuidComercioExterior, TipoProcedencia, UUID);
+                    }
+
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError("Error en cargar el  Load Carta Porte | " + ex.Message);
+            }
+        }
+
+
+        /// <summary>
+        /// Async path: inserts the complement, then its goods, locations and transport figures in
+        /// that order, each awaited. Errors are logged and not rethrown.
+        /// </summary>
+        public async System.Threading.Tasks.Task loadAsync(CartaPorteCFDI cartaPorteCFDI, string UUID, TipoProcedencia TipoProcedencia, string idGuidComprobante)
+        {
+            try
+            {
+                string idGuidComercioExterior = "";
+                if (cartaPorteCFDI != null)
+                {
+                    Guid guid = Guid.NewGuid();
+                    idGuidComercioExterior = guid.ToString();
+                    CartaPorte cartaPorte = cartaPorteCFDI.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
+                    await _cartaPorteService.addAsync(cartaPorte);
+
+                    //Load Mercancias
+
+                    if (cartaPorteCFDI.ListaMercancias != null && cartaPorteCFDI.ListaMercancias.Count > 0)
+                    {
+                        var loadMercancias = new LoadMercancias(this._conection, this._configuracion);
+                        await loadMercancias.LoadAsync(cartaPorteCFDI.ListaMercancias, idGuidComercioExterior, TipoProcedencia, UUID);
+                    }
+
+                    //Load Ubicaciones
+                    if (cartaPorteCFDI.ListaUbicacion != null && cartaPorteCFDI.ListaUbicacion.Count > 0)
+                    {
+                        var loadUbicaciones = new Ubicaciones.LoadUbicaciones(this._conection, this._configuracion);
+                        await loadUbicaciones.LoadAsync(cartaPorteCFDI.ListaUbicacion, idGuidComercioExterior, TipoProcedencia, UUID);
+                    }
+
+                    //Load FigurasTransportes
+                    if (cartaPorteCFDI.ListaTiposFigura != null && cartaPorteCFDI.ListaTiposFigura.Count > 0)
+                    {
+                        // The variable name is reused, but this loader stores the transport
+                        // figures, not the locations.
+                        var loadUbicaciones = new FiguraTransporte.LoadFiguraTransporteTiposFigura(this._conection, this._configuracion);
+                        await loadUbicaciones.LoadAsync(cartaPorteCFDI.ListaTiposFigura, idGuidComercioExterior, TipoProcedencia, UUID);
+                    }
+                }
+            }catch(Exception ex)
+            {
+                // Only the message is logged; any parts already inserted stay saved.
+                Common.Loggin.LoggerService.LogError("Error en cargar el  Load  Carta Porte | " + ex.Message);
+            }
+        }
+    }
+}

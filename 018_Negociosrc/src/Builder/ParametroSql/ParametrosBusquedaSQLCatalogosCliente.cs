@@ -1,0 +1,153 @@
+using Common.src.Enum;
+using Common.src.Model.Parametros;
+using System;
+using System.Linq;
+
+namespace Negocio.src.Builder.ParametroSql
+{
+    /// <summary>
+    /// Builds filter and sort fragments for the customer catalogue from ParametrosBusquedaSQL.
+    /// Columns are referenced with no table alias.
+    /// </summary>
+    public class ParametrosBusquedaSQLCatalogosCliente
+    {
+        private readonly string rfc;
+        /// <summary>
+        /// busquedaAvanzada is never assigned in the constructor, so it stays null and
+        /// BusquedaAvanzada returns an empty string.
+        /// </summary>
+        private readonly string busquedaAvanzada;
+        private readonly string razonSocial;
+        private readonly DateTime fechaPrimeraFactura;
+        private readonly DateTime fechaUltimaFcatura;
+        private readonly TipoOrderByListados tipoOrderByListados;
+
+        public ParametrosBusquedaSQLCatalogosCliente(ParametrosBusquedaSQL ParametrosBusquedaSQL)
+        {
+            this.rfc = ParametrosBusquedaSQL.RFCCatalogo;
+            this.razonSocial = ParametrosBusquedaSQL.RazonSocialCatalogo;
+            this.fechaPrimeraFactura = ParametrosBusquedaSQL.fechaPrimera;
+            this.fechaUltimaFcatura = ParametrosBusquedaSQL.fechaUltima;
+            this.tipoOrderByListados = ParametrosBusquedaSQL.TipoOrderByListados;
+        }
+
+        private static string Escapar(string valor)
+        {
+            return valor.Replace("'", "''");
+        }
+
+        public string RFC
+        {
+            get
+            {
+                String rfc = "";
+                String rfc_Razonsocial = "";
+                if (this.rfc != null && this.rfc.Length > 0)
+                {
+                    rfc = String.Format("{0} like ('%{1}%')", "RFC", Escapar(this.rfc));
+                    rfc_Razonsocial = String.Format("({0})", rfc);
+                }
+                return rfc_Razonsocial;
+            }
+        }
+
+
+        public string RazonSocial
+        {
+            get
+            {
+                String rfc = "";
+                String rfc_Razonsocial = "";
+                if (razonSocial != null && razonSocial.Length > 0)
+                {
+                    // The column name contains a space and is not quoted.
+                    rfc = String.Format("{0} like ('%{1}%')", "Razon Social", Escapar(razonSocial));
+                    rfc_Razonsocial = String.Format("({0})", rfc);
+                }
+                return rfc_Razonsocial;
+            }
+        }
+
+
+
+        public string FechaPrimera
+        {
+            get
+            {
+                String fecha = "";
+                // DateTime is a value type, so this comparison with null is always true and the
+                // fragment is always built.
+                if (fechaPrimeraFactura != null)
+                {
+                    String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaPrimeraFactura);
+                    // The format string has a {2} placeholder but only two arguments are given, so
+                    // String.Format throws FormatException when this property is read.
+                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", desde);
+                }
+                return fecha;
+            }
+        }
+        public string FechaUltima
+        {
+            get
+            {
+                String fecha = "";
+                if (fechaUltimaFcatura != null)
+                {
+                    String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaUltimaFcatura);
+                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", desde);
+                }
+                return fecha;
+            }
+        }
+
+
+        public string BusquedaAvanzada
+        {
+            get
+            {
+                String busquedaAvanzada = "";
+                if (this.busquedaAvanzada != null && this.busquedaAvanzada.Count() > 0)
+                {
+                    String rfc = String.Format("{0} like ('%{1}%')", "RFC", Escapar(this.busquedaAvanzada));
+                    String razonSocial = String.Format("{0} like ('%{1}%')", "Razonsocial", Escapar(this.busquedaAvanzada));
+                    // Unlike the other filters, this OR pair is not wrapped in parentheses, so the
+                    // caller must add them before combining it with AND.
+                    busquedaAvanzada = String.Format(" {0} OR {1} ", rfc, razonSocial);
+                }
+                return busquedaAvanzada;
+            }
+        }
+
+        /// <summary>
+        /// Accepts only the four catalogue sort keys; any other value, including the default passed
+        /// from the invoice list, throws when the property is read.
+        /// </summary>
+        public string OrderByListado
+        {
+            get
+            {
+                string orderBy = "";
+                switch (tipoOrderByListados)
+                {
+                    case TipoOrderByListados.RFC:
+                        orderBy = String.Format(" Order by {0} ", "RFC");
+                        break;
+                    case TipoOrderByListados.RAZON_SOCIAL:
+                        orderBy = String.Format(" Order by {0} ", "RazonSocial");
+                        break;
+                    case TipoOrderByListados.FECHA_PRIMERA:
+                        orderBy = String.Format(" Order by {0} ", "FechaPrimeraFactura");
+                        break;
+                    case TipoOrderByListados.FECHA_Ultima:
+                        orderBy = String.Format(" Order by {0} ", "FechaUltimaFactura");
+                        break;
+                    default:
+                        throw new System.Exception("Tipo de ordenamiento no permitida");
+                }
+                return orderBy;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,98 @@
+using Common.src.Enum;
+using Common.Loggin;
+using Common.src.Model;
+using Common.src.Model.Catalogos;
+using Common.src.Model.Configuraciones;
+using Common.Utilidades.Conexion.Base.ConexionFactory;
+using Data.Integracion.Base.ConexionAccessMiner.MSSQL.ConexionFactory;
+using Data.Integracion.Impl.DAL.CFDI;
+using Negocio.src.Builder;
+using Negocio.src.Impl.CS;
+using System;
+using System.Data;
+using System.Threading.Tasks;
+
+namespace Negocio.src.Impl.Manager.LoadManager
+{
+    /// <summary>
+    /// Loads one SAT invoice, with its metadata and cancellation data, into the database through
+    /// LoadCFDI.
+    /// </summary>
+    public class LoadCFDIData: ILoadManager
+    {
+        IDbConnection _connection;
+        ParametrosManagerCSReporterSATBuilder _parametrosCSReporter;
+
+
+        public LoadCFDIData(IDbConnection connection, ParametrosManagerCSReporterSATBuilder parametrosCSReporter)
+        {
+                _parametrosCSReporter = parametrosCSReporter;
+                _connection = connection;
+
+        }
+
+        public void load()
+        {
+            LoadCFDI loadCFDI = new LoadCFDI(_connection, _parametrosCSReporter.Configuracion);
+
+            DateTime fechaCancelacion;
+
+            // SAT sends "No Disponible" when no cancellation date exists. It is stored as
+            // DateTime.MinValue, which is 01/01/0001.
+            if (_parametrosCSReporter.getCFDIMetaWSSat()?.fechaCancelacion == "No Disponible")
+            {
+                fechaCancelacion = Convert.ToDateTime("01/01/0001"); 
+            }
+            else
+            {
+                // Parsed with the current culture, so a date such as "05/04/2023" becomes April or
+                // May depending on the machine. A null value gives DateTime.MinValue, and other
+                // non-date text throws FormatException.
+                fechaCancelacion = Convert.ToDateTime(_parametrosCSReporter.getCFDIMetaWSSat()?.fechaCancelacion);
+            }
+            
+            loadCFDI.loadComprobanteFiscal(_parametrosCSReporter.getComprobanteCFDI(),
+            TipoProcedencia.SAT,
+                fechaCancelacion,
+                _parametrosCSReporter.getCFDIMetaWSSat()?.status,
+                _parametrosCSReporter.getMovimiento(),
+                _parametrosCSReporter.getCFDIMetaWSSat()?.PACCertificador.rfc,
+                _parametrosCSReporter.getPathXML(),
+                _parametrosCSReporter.getMotivo(),
+                _parametrosCSReporter.getUUIDRelacion(),
+                _parametrosCSReporter.getCancelable(),
+                _parametrosCSReporter.getEstatusCancelacion()               
+                );
+        }
+
+        public async Task loadAsync()
+        {
+            LoadCFDI loadCFDI = new LoadCFDI(_connection, _parametrosCSReporter.Configuracion);
+
+            // Reads cancelacion.fecha rather than fechaCancelacion, and has no "No Disponible"
+            // case: that text throws FormatException here. A missing value gives
+            // DateTime.MinValue.
+            DateTime fechaCancelacion = Convert.ToDateTime(_parametrosCSReporter?.getCFDIMetaWSSat()?.cancelacion?.fecha);
+
+            await loadCFDI.loadComprobanteFiscalAsync(_parametrosCSReporter.getComprobanteCFDI(),
+                TipoProcedencia.SAT,
+                fechaCancelacion,
+                _parametrosCSReporter.getCFDIMetaWSSat()?.status,
+                _parametrosCSReporter.getMovimiento(),
+                _parametrosCSReporter.getCFDIMetaWSSat()?.PACCertificador.rfc,
+                _parametrosCSReporter.getPathXML(),
+                _parametrosCSReporter.getMotivo(),
+                _parametrosCSReporter.getUUIDRelacion(),
+                _parametrosCSReporter.getCancelable(),
+                _parametrosCSReporter.getEstatusCancelacion()
+                );
+        }
+        /// <summary>
+        /// SAT invoices have no local load. Callers must not pick this path for them.
+        /// </summary>
+        public Task loadLocalAsync()
+        {
+            throw new NotSupportedException("La carga local no está disponible para comprobantes del SAT");
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using Common.src.Enum;
+using Common.src.Model;
+using Common.src.Model.Catalogos;
+using System.Data.SQLite;
+using System.Net.Http;
+using Common.src.Model.Conexion;
+using Negocio.src.Builder;
+using Negocio.src.Impl.Catalogos.SAT;
+using Negocio.src.Impl.CertificadoSAT.CRL;
+using Negocio.src.Impl.CFDI;
+using Negocio.src.Impl.WS_SAT;
+using Negocio.src.Impl.Parser;
+using WSDescargaMasivaSAT.src;
+using Negocio.src.Servicio.CS;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Common.Utilidades.Conexion.Base.ConexionFactory;
+
+namespace Negocio.src.Impl.Manager.Procesor
+{
+    /// <summary>
+    /// Has no members. The imports name SQLite, HTTP, CRL and the SAT web service, which the SAT
+    /// path relies on.
+    /// </summary>
+    class ProcesorSAT
+    {
+        public ProcesorSAT()
+        {
+         
+        }
+
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using Common.src.Entidades.Certificados;
+using AutoMapper;
+using Common.Loggin;
+using Common.src.Enum;
+using Common.src.Model.Certificados;
+
+namespace Negocio.src.Mappers.Certificados
+{
+    /// <summary>
+    /// Maps certificate records between model and entity by matching property names.
+    /// </summary>
+    public class CerExtension
+    {
+        /// <summary>
+        /// Returns an empty entity, not null, if mapping throws.
+        /// </summary>
+        public static Cer MapingModelToEntity(CerModel cerModel)
+        {
+            Cer cer = new Cer();
+            try
+            {
+                var mapper = new MapperConfiguration(
+                cfg => cfg.CreateMap<CerModel, Cer>()
+                ).CreateMapper();
+
+                cer = mapper.Map<CerModel, Cer>(cerModel);
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError("Error en mapear CerExtension | " + e.Message, TipoLog.TXT);
+            }
+
+            return cer;
+        }
+        public static CerModel MapingEntitiesToModel(Cer cer)
+        {
+            CerModel cerModel = new CerModel();
+            try
+            {
+                var mapper = new MapperConfiguration(
+                cfg => cfg.CreateMap<Cer, CerModel>()
+                ).CreateMapper();
+
+                cerModel = mapper.Map<Cer, CerModel>(cer);
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError("Error en mapear MapingEntitiesToModel | " + e.Message, TipoLog.TXT);
+            }
+
+            return cerModel;
+        }
+
+        /// <summary>
+        /// Returns null on failure, unlike the single-item methods, which return an empty object.
+        /// </summary>
+        public static IEnumerable<CerModel> MapingIEnumerableEntitiesToModel(IEnumerable<Cer> cer)
+        {
+            IEnumerable<CerModel> cerModel = null;
+            try
+            {
+                var mapper = new MapperConfiguration(
+                cfg => cfg.CreateMap<Cer, CerModel>()
+                ).CreateMapper();
+
+                cerModel = mapper.Map<IEnumerable<CerModel>>(cer);
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + e.Message, TipoLog.TXT);
+            }
+
+            return cerModel;
+        }
+    }
+}

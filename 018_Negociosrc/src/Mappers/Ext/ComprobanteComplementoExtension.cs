@@ -1,0 +1,47 @@
+using CFDI.src;
+using CFDI.src.Complementos.Impuestos;
+using CFDI.src.Complementos.Nomina;
+using CFDI.src.Complementos.Nomina.Perceptores;
+using CFDI.src.Complementos.Pagos;
+using CFDI.src.Complementos.Timbre_Fiscal;
+using CFDI.src.Conceptos;
+using CFDI.src.Impuestos;
+using Common.src.Entidades;
+using Common.src.Enum;
+using Common.Loggin;
+using Common.Utilerias;
+using Negocio.src.Builder;
+using System;
+
+namespace Negocio.src.Mappers.Ext
+{
+    /// <summary>
+    /// Holds the entry point for mapping complements onto the comprobante held by the SAT reporter
+    /// builder.
+    /// </summary>
+    public class ComprobanteComplementoExtension
+    {
+        /// <summary>
+        ///  Mapeo de los complementos del comprobante
+        /// </summary>        
+        public static Comprobante Maping(ParametrosManagerCSReporterSATBuilder parametros)
+        {
+            // The comprobante is read before the try block, so a failure inside it still returns
+            // this instance rather than null.
+            var comprobante = parametros.getComprobanteCFDI();
+            try
+            {
+            }
+            catch (Exception ex)
+            {
+                // Errors are logged, not rethrown, so the caller cannot tell from the result
+                // whether the mapping failed.
+                LoggerService.LogError("Error en mapear ComprobanteComplementoExtension | " + ex.Message, TipoLog.SQL);
+            }
+            return comprobante;
+        }
+
+      
+    }
+
+}

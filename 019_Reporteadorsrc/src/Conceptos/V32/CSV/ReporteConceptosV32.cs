@@ -1,0 +1,33 @@
+using Negocio;
+using Negocio.src.V32.Conceptos;
+using Reporteador.src.Interfaz;
+using Reporteador.src.Parametros;
+using System;
+
+namespace Reporteador.src.Conceptos.V32.CSV
+{
+    /// <summary>
+    /// Placeholder for the CFDI 3.2 CSV line-item report; create, save and Dispose all throw
+    /// NotSupportedException.
+    /// </summary>
+    public class ReporteConceptosV32 : IReporter
+    {
+        public IReporter create(ParametrosReporteBuilder body)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void Dispose()
+        {
+            throw new NotSupportedException();
+        }
+
+        /// <summary>
+        /// Throws on every call; no CSV file is written for version 3.2.
+        /// </summary>
+        public IReporter save(string path)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using Common.Contratos;
+using Common.src.Enum;
+using Common.src.Extension;
+using Common.src.Model.Configuraciones;
+using Common.src.Model.ConceptoPorCuentaParte;
+using Negocio.Servicio;
+using Negocio.src.Adaptadores.ConceptoTrasladado.Adaptadores.SqlAdapter.ConceptoRetenido.Filter;
+using Negocio.src.Contratos;
+using Negocio.src.Contratos.CRUD.Find;
+using Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using static Common.src.Exceptions.VentResultExceptionFactory;
+
+namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros.Impuestos.Retenidos
+{
+    /// <summary>
+    /// Adapter intermedio facilitador para el acceso a datos para la extracción de la información correpondiente al comprobante relacionado de un CFDI
+    /// </summary>
+    public class TerceroRetenidoAdapter : IDisposable
+    {
+        /// <summary>
+        /// Either the injected service or one created on the connection.
+        /// </summary>
+        private readonly IConceptoPorCuentaTerceroRetenidoService _conceptoRetenidoService;
+        private readonly Configuracion configuracion;
+        /// <summary>
+        /// Static cache of third-party withheld taxes shared by all instances. It is replaced on
+        /// construction and cleared by any Dispose.
+        /// </summary>
+        private static IEnumerable<PorCuentaTerceroRetenidoModel> _impuestosRetenidos;
+
+        private string _tipoProcedencia;
+
+        public TerceroRetenidoAdapter(IDbConnection connection, TipoProcedencia tipoProcedencia, Configuracion configuracion,
+            IConceptoPorCuentaTerceroRetenidoService conceptoRetenidooService = null)
+        {
+            // Must be set before the load, because the load uses the numeric procedencia.
+            _tipoProcedencia = tipoProcedencia.parceTipoProcedenciaToStringnumero();
+            _conceptoRetenidoService = conceptoRetenidooService != null ? conceptoRetenidooService :
+                new ConceptoPorCuentaTerceroRetenidoService(connection, configuracion: configuracion);
+            // Loaded once here. extraer only filters this set in memory.
+            _impuestosRetenidos = _conceptoRetenidoService.getAllProcedenciaCFDI(_tipoProcedencia);
+            this.configuracion = configuracion;
+        }
+        /// <summary>
+        /// Extrae un IEnumerable de objetos PorCuentaTerceroRetenidoModel mediante un idConcepto y un uuid.
+        /// </summary>
+        /// <param name="idConcepto"></param>
+        /// <param name="uuid"></param>
+        /// <returns>"IEnumerable<PorCuentaTerceroRetenidoModel>"</returns>
+        /// <exception cref="AdvertenciaException"></exception>
+        public IEnumerable<PorCuentaTerceroRetenidoModel> extraer(String idConcepto, String uuid)
+        {
+            IEnumerable<PorCuentaTerceroRetenidoModel> list = null;
+            try
+            {
+                list = _conceptoRetenidoService.getListWhereUUIDAndIdConceptoAndTipoProcedencia(_impuestosRetenidos,
+                    uuid, idConcepto, _tipoProcedencia);
+            }
+            catch (Exception)
+            {
+                // Rethrows unchanged, so the stack trace is preserved.
+                throw;
+            }
+            return list;
+        }
+
+        public void Dispose()
+        {
+            if (_impuestosRetenidos != null)
+            {
+                _impuestosRetenidos.ToList().Clear();
+                // Nulls the shared cache for every instance.
+                _impuestosRetenidos = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Reporteador.src.Impl.Generic;
+using Reporteador.src.Impl.General;
+using Reporteador.src.Impl.Personalizado;
+using Reporteador.src.Mapping.Configuration;
+using Reporteador.src.Parametros;
+using System;
+
+namespace Reporteador.src.Impl
+{
+    public interface IGeneraradorReporteImpl : IDisposable
+    {
+        /// <summary>
+        /// Both return bool, reporting success rather than throwing through the contract.
+        /// </summary>
+        bool generar();
+
+        bool generarPersonalizado();
+    }
+}

@@ -1,0 +1,94 @@
+using System;
+using Common.src.Enum;
+using Common.src.Model.Catalogos;
+using Common.src.Model.Cfdi;
+using Common.src.Model.Comercioexterior;
+using Common.src.Model.Comercioexterior.Complementos;
+using Common.src.Model.Configuraciones;
+using Common.src.Model.Conta;
+using Common.src.Model.CfdiPago;
+using Common.src.Model.Nomina;
+using Common.src.Model.Nomina.Cfdi;
+using Common.src.Model.Nomina.EMP;
+using Common.src.Model.Nomina.SN1;
+using Common.src.Model.Cancelacion;
+using Negocio.src.Services.Generales;
+using Reporteador.src.Impl.Emisores;
+using Reporteador.src.Impl.Mapping.MappingCatalogos.Cliente;
+using Reporteador.src.Impl.Mapping.MappingCatalogos.Empleado;
+using Reporteador.src.Impl.Mapping.MappingCatalogos.Proveedor;
+using Reporteador.src.Mapping;
+using DocumentDataSource = Reporteador.src.Impl.Facade.FacadeCatalogos.Consulta;
+using DocumentReporteDataSource = Reporteador.src.Impl.Facade.FacadeCatalogos.Empresa;
+using Reporteador.src.Impl.Facade.FacadeCatalogos.Consulta;
+using Reporteador.src.Impl.Adaptadores.BlackList;
+using Reporteador.src.Impl.Facade.FacadeCatalogos.Empresa;
+using Reporteador.src.Impl.Mapping.MappingCatalogos;
+using Common.src.Model.BlackList;
+using Reporteador.src.Impl.Facade.FacadeRetencion;
+using Common.src.Model;
+
+
+namespace Reporteador.src.Impl.Mapping.MappingCatalogos
+{
+    /// <summary>
+    /// Picks the report mapper that matches the catalog type in the parameters and keeps it so it
+    /// can be disposed later.
+    /// </summary>
+    public class MappingCatalogoFactory : IMappingFactory
+    {
+        private ParametrosReportes _parametros;
+
+        private IMappingReporte reporte = null;
+
+        public MappingCatalogoFactory(ParametrosReportes parametros)
+        {
+
+            // The message is passed as the parameter name argument of ArgumentNullException, so it
+            // shows up as ParamName in the exception.
+            if (parametros == null) throw new ArgumentNullException("Los parametros del reporte no deben ser nulas");
+
+            this._parametros = parametros;
+
+        }
+
+        public void Dispose()
+        {
+            // Throws NullReferenceException if select() was never called, or if the catalog type
+            // matched none of the cases.
+            reporte.Dispose();
+        }
+
+        public IMappingReporte select()
+        {
+            // Any catalog type not listed here leaves reporte null, and select returns null, so
+            // callers must check for it.
+            switch (_parametros.TipoCatalogo)
+            {
+                case Common.src.Enum.TipoCatalogo.CLIENTE:
+                    reporte = new MappingReporteCliente(_parametros.Clientes);
+                    break;
+                case Common.src.Enum.TipoCatalogo.EMPLEADO:
+                    reporte = new MappingReporteEmpleado(_parametros.Empleados);
+                    break;
+                case Common.src.Enum.TipoCatalogo.PROVEEDOR:
+                    reporte = new MappingReporteProveedor(_parametros.Proveedores);
+                    break;
+                case Common.src.Enum.TipoCatalogo.CONSULTA:
+                    reporte = new MappingReporteConsulta(_parametros.Consultas);
+                    break;
+                case Common.src.Enum.TipoCatalogo.EMPRESA:
+                    reporte = new FacadeReporteEmpresa(_parametros.Empresa);
+                    break;
+                case Common.src.Enum.TipoCatalogo.RETENCION:
+                    // Only the withholding report gets the connection, source type, configuration
+                    // and search parameters, because it queries the database for each record.
+                    reporte = new MappingReporteRetencion(_parametros.Retenciones, _parametros.connection, _parametros.TipoProcedencia, _parametros.configuracion, _parametros.parametrosBusquedaSQL, _parametros.ListaComplementosRetencion);
+                    break;
+            }
+            // Calling select again replaces the stored mapper, and only the most recent one gets
+            // disposed.
+            return reporte;
+        }
+    }
+}

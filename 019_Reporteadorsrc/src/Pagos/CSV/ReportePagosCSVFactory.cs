@@ -1,0 +1,48 @@
+using Common.src.Enum;
+using Reporteador.src.IO.Pagos.XLSX.Columna;
+using Reporteador.src.Pagos.V33.CSV;
+using System;
+
+namespace Reporteador.src.Pagos.CSV
+{
+    /// <summary>
+    /// Chooses the CSV payment reporter for the invoice schema version given at construction.
+    /// </summary>
+    public class ReportePagosCSVFactory
+    {
+        private readonly TipoVersion version;
+
+        public ReportePagosCSVFactory(TipoVersion version)
+        {
+            this.version = version;
+        }
+
+        /// <summary>
+        /// Returns a new reporter on each call; 3.2 throws ReporteVersiónException and any other
+        /// unlisted version throws a plain Exception.
+        /// </summary>
+        public IReporter build()
+        {
+            IReporter reporte = null;
+            switch (version)
+            {
+                    case TipoVersion.V3_3:
+                    // Fully qualified so it resolves to the 3.3 placeholder whose create and save
+                    // throw NotSupportedException.
+                    reporte = new Reporteador.src.Pagos.V33.CSV.ReportePagos();
+                    break;
+
+                     case TipoVersion.V4_0:
+                    reporte = new ReportePagosV40(null);
+                    break;
+
+                case TipoVersion.V3_2:
+                    throw new ReporteVersiónException("Versión 3.2 no permitada para el reporte de Pagos");
+
+                default:
+                    throw new Exception("Tipo de versión no encontrada");
+            }
+            return reporte;
+        }
+    }
+}

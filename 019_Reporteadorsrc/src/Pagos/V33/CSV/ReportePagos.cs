@@ -1,0 +1,37 @@
+using Common.src.CrossCutting.Validaciones;
+using Common.src.Modelo;
+using Negocio.Comprobantes.CFDI.Pagos;
+using Negocio.Comprobantes.CFDI.Pagos.V10;
+using Negocio.Comprobantes.CFDI.Pagos.V20;
+using Negocio.Comprobantes.CFDI.PorContribuyente;
+using Negocio.Comprobantes.CFDI.PorContribuyente.Constancias;
+using Reporteador.src.Parametros;
+using System;
+
+namespace Reporteador.src.Pagos.V33.CSV
+{
+    /// <summary>
+    /// Placeholder reporter for CSV payment reports on schema 3.3, so the factory can hand back an
+    /// object for that version while any attempt to use it fails.
+    /// </summary>
+    public class ReportePagos : IReporter
+    {
+        /// <summary>
+        /// Always throws NotSupportedException, so callers learn at create time that this
+        /// combination is rejected.
+        /// </summary>
+        public IReporter create(ParametrosReporteBuilder body)
+        {
+            throw new NotSupportedException("Reporte CSV de Pagos 3.3 no soportado");
+        }
+
+        public void Dispose()
+        {
+        }
+
+        public IReporter save(string path)
+        {
+            throw new NotSupportedException("Reporte CSV de Pagos 3.3 no soportado");
+        }
+    }
+}

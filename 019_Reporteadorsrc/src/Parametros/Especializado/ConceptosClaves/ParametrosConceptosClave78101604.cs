@@ -1,0 +1,19 @@
+using Common.src.Enum;
+using Common.src.Model;
+using Common.src.Model.AerolineasM;
+using Common.src.Model.Impuestos_locales;
+
+namespace Reporteador.src.Parametros.Especializado.ConceptosClaves
+{
+    /// <summary>
+    /// Line item for code 78101604 with its invoice, local taxes and airline data.
+    /// </summary>
+    public class ParametrosConceptosClave78101604
+    {
+        public ComprobanteModel Comprobante { get; set; }
+        public ImpuestoLocalModel ImpuestoLocalModel { get; set; }
+
+        public ConceptoModel Concepto { get; set; }
+        public AerolineaModel AerolineaModel { get; set; }
+    }
+}

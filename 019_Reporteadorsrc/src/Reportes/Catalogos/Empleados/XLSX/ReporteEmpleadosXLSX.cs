@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using Common.src.Enum;
+using OfficeOpenXml;
+using OfficeOpenXml.Style;
+using Reporteador.src.Interfaces;
+using Reporteador.src.Parametros;
+using static Common.Loggin.LoggerService;
+
+namespace Reporteador.src.Reportes.Catalogos.Empleados.XLSX
+{
+    /// <summary>
+    /// Builds the employee catalogue sheet: header row 1, then one numbered row per employee from
+    /// row 2.
+    /// </summary>
+    public class ReporteEmpleadosXLSX : IEmpleadoReporte
+    {
+        private readonly IReporteadorEPPlus _workbookManager;
+        private List<ParametrosEmpleados> _body;
+        private Color RGB_COLOR_HEADER = Color.FromArgb(65, 71, 72);
+
+        /// <summary>
+        /// A workbook manager can be passed in; without one a new ExcelPackageManager is created
+        /// and owned here.
+        /// </summary>
+        public ReporteEmpleadosXLSX(IReporteadorEPPlus workBookManager = null)
+        {
+            _workbookManager = workBookManager ?? new ExcelPackageManager();
+        }
+
+        /// <summary>
+        /// Failures are logged and swallowed, so the caller always gets this instance back even if
+        /// the sheet is incomplete.
+        /// </summary>
+        public IReporter create(ParametrosReporteBuilder body)
+        {
+            try
+            {
+                _body = body.ParametrosEmpleados;
+                _workbookManager.init("Empleados");
+                LogInfo("Iniciando el reporte Empleados");
+                LogInfo("Iniciando el reporte Empleados", TipoLog.CONSOLE);
+                // Row 1 is styled before any data is written so the header band keeps its dark
+                // fill and white 12-point font.
+                _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
+                _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
+                // Body rows are written before headers; both touch different rows, so the order
+                // only affects column formatting applied afterwards.
+                createBody();
+                creteHeaders();
+            }
+            catch (Exception ex)
+            {
+                LogError("Error en el reporte Empleados | " + ex.Message);
+            }
+            return this;
+        }
+
+
+        /// <summary>
+        /// Each setCellValueHeader call returns the next column, so widths set after it apply to
+        /// that next column: 5, 30, 45, 50, 50 for columns 1 to 5.
+        /// </summary>
+        private void creteHeaders()
+        {
+            int initCol = 1;
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColor(initCol, 5,
+                ExcelHorizontalAlignment.Left, Color.White);
+            initCol = _workbookManager.setCellValueHeader(initCol, "N°");
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(initCol, 30,
+                ExcelHorizontalAlignment.Left);
+            initCol = _workbookManager.setCellValueHeader(initCol, "RFC");
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(initCol, 45,
+                ExcelHorizontalAlignment.Left);
+            initCol = _workbookManager.setCellValueHeader(initCol, "Razón social");
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(initCol, 50,
+                ExcelHorizontalAlignment.Center);
+            initCol = _workbookManager.setCellValueHeader(initCol, "Fecha primera factura en sistema");
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(initCol, 50,
+            ExcelHorizontalAlignment.Center);
+            initCol = _workbookManager.setCellValueHeader(initCol, "Fecha última factura en sistema");
+        }
+
+        /// <summary>
+        /// Rows start at 2 because row 1 holds headers; the counter starts at 1, so employee n
+        /// lands on row n+1 with number n.
+        /// </summary>
+        private void createBody()
+        {
+          int rowInit = 2;
+            int colInit = 1;
+            int count = 1;
+            // An empty list leaves only the header row; a null list throws and is logged by
+            // create.
+            foreach (var item in _body)
+            {
+                BGColor(rowInit);
+                colInit = 1;
+                // The row number cell reuses the header colours so the numbering column reads as
+                // part of the header band.
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(rowInit, colInit, count.ToString(), Color.White, RGB_COLOR_HEADER);
+                colInit++;
+                // A missing employee still produces a numbered row with empty cells instead of
+                // failing.
+                _workbookManager.setCellValueBorder(rowInit, colInit, item.Empleado?.RFC);
+                colInit++;
+                _workbookManager.setCellValueBorder(rowInit, colInit, item.Empleado?.RazonSocial);
+                colInit++;
+                _workbookManager.setCellValueBorder(rowInit, colInit, Common.src.Utilerias.DatetimeUtils.dateFormatMXNullToDateTime(item.Empleado?.FechaPrimeraFactura));
+                colInit++;
+                _workbookManager.setCellValueBorder(rowInit, colInit, Common.src.Utilerias.DatetimeUtils.dateFormatMXNullToDateTime(item.Empleado?.FechaUltimaFactura));
+                colInit++;
+                rowInit++;
+                count++;
+            }
+        }
+
+        /// <summary>
+        /// Resets the whole row to a solid white fill before its cells are written.
+        /// </summary>
+        private void BGColor(int row)
+        {
+            Color BG_COLOR = Color.White;
+            _workbookManager.getWorksheet().Row(row).Style.Fill.PatternType = ExcelFillStyle.Solid;
+            _workbookManager.getWorksheet().Row(row).Style.Fill.BackgroundColor.SetColor(BG_COLOR);
+        }
+
+        public void Dispose()
+        {
+            _workbookManager.Dispose();
+        }
+
+        /// <summary>
+        /// Save errors are logged, not thrown, so a failed write is visible only in the log.
+        /// </summary>
+        public IReporter save(string path)
+        {
+            try
+            {
+                _workbookManager.save(path);
+                LogInfo("Guardando el reporte: " + path);
+            }
+            catch (Exception ex)
+            {
+                LogError("Error en guardar el reporte Empleados | " + ex.Message);
+            }
+            return this;
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace ValidadorNumeroTelefonico.src.Impl.Http
+{
+    /// <summary>
+    /// HTTP result: status name, numeric code and body text.
+    /// </summary>
+    public class RawResponse
+    {
+        private string contenido;
+        private int code;
+        private string json;
+
+        public RawResponse(string contenido, int code, string json)
+        {
+            this.contenido = contenido;
+            this.code = code;
+            this.json = json;
+        }
+
+        public string getContenido()
+        {
+            return contenido;
+        }
+
+        public int getCode()
+        {
+            return code;
+        }
+
+        public string getJson()
+        {
+            return json;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using VersionImpresaPDF.Contracts;
+using VersionImpresaPDF.Exceptions;
+using VersionImpresaPDF.Model;
+using VersionImpresaPDF.src.IO.PDF.Retenciones.V20;
+
+namespace VersionImpresaPDF.src.Factories.Retenciones.ArrendamientoEnFideicomiso
+{
+    /// <summary>
+    /// For the trust leasing complement, withholding versions 1.0 and 2.0 share one V20 generator.
+    /// Any other version throws TipoVersionException.
+    /// </summary>
+    public class CompletoTipoVersionRetencionArrendamientoEnFideicomisoFactory
+    {
+
+        public IPDF select(Parametros parametros)
+        {
+            IPDF IPDF = null;
+            try
+            {
+
+                switch (parametros.TipoVersionRetencion)
+                {
+                    case Common.src.Enum.TipoVersionRetencion.v1_0:
+                        IPDF = new PDFCompletoV20ArrendamientoEnFideicomiso(parametros.RetencionModel, parametros.Configuracion);
+                        break;
+                    case Common.src.Enum.TipoVersionRetencion.v2_0:
+                        IPDF = new PDFCompletoV20ArrendamientoEnFideicomiso(parametros.RetencionModel, parametros.Configuracion);
+                        break;
+                    default:
+
+                        throw new TipoVersionException("Versión no permitida.");
+
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+
+            return IPDF;
+
+        }
+    }
+}

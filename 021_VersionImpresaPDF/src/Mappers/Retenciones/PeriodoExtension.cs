@@ -1,0 +1,30 @@
+using Common.src.Model.Retencion;
+using System;
+
+namespace VersionImpresaPDF.src.Mappers.Retenciones
+{
+    public class PeriodoExtension
+    {
+        /// <summary>
+        /// Maps the reporting period, that is the start month, end month and fiscal year. A null
+        /// periodo leaves all of them at their defaults.
+        /// </summary>
+        public static PeriodoModel MapingCFDIToModel(CFDI.Periodo periodo)
+        {
+            PeriodoModel pres = new PeriodoModel();
+            try
+            {
+                pres.MesIni = periodo.getMesIni();
+                pres.MesFin = periodo.getMesFin();
+                pres.Ejercicio = periodo.getEjercicio();
+                pres.Procedencia = "";
+                pres.UUID = "";
+            }
+            catch (Exception e)
+            {
+                Common.Loggin.LoggerService.LogError("Error en mapear el Periodo | " + e.Message, Common.src.Enum.TipoLog.Error);
+            }
+            return pres;
+        }
+    }
+}
