@@ -1,0 +1,10 @@
+#!/usr/bin/env bash
+# Builds the whole solution (net48 through the dotnet SDK) and, with "test", runs the xunit tests under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+export MONO_IOMAP=all
+dotnet build CFDI.slnx -c Debug -nologo -v:q -clp:NoSummary
+if [ "${1:-}" = "test" ]; then
+  runner=$(ls -d "${NUGET_PACKAGES:-$HOME/.nuget/packages}"/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+  mono "$runner" tests/bin/Debug/Tests.dll -parallel none
+fi
