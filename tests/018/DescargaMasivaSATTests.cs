@@ -1,0 +1,80 @@
+using System;
+using System.Linq;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
+using System.Xml;
+using WSDescargaMasivaSAT.src;
+using WSDescargaMasivaSAT.src.Impl;
+using Xunit;
+
+namespace Tests.Negocio
+{
+    public class DescargaMasivaSATTests
+    {
+        private const string SOAP = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>{0}</s:Body></s:Envelope>";
+
+        private static string responder(string accion, string cuerpo)
+        {
+            if (accion.EndsWith("/Autentica"))
+                return string.Format(SOAP, "<AutenticaResponse xmlns=\"http://DescargaMasivaTerceros.gob.mx\"><AutenticaResult>TOKEN-123</AutenticaResult></AutenticaResponse>");
+            if (accion.EndsWith("/SolicitaDescargaEmitidos"))
+                return string.Format(SOAP, "<SolicitaDescargaEmitidosResponse xmlns=\"http://DescargaMasivaTerceros.sat.gob.mx\"><SolicitaDescargaEmitidosResult IdSolicitud=\"4e80345d-917f-40bb-a98f-4a73939343c5\" CodEstatus=\"5000\" Mensaje=\"Solicitud Aceptada\"/></SolicitaDescargaEmitidosResponse>");
+            if (accion.EndsWith("/VerificaSolicitudDescarga"))
+                return string.Format(SOAP, "<VerificaSolicitudDescargaResponse xmlns=\"http://DescargaMasivaTerceros.sat.gob.mx\"><VerificaSolicitudDescargaResult CodEstatus=\"5000\" EstadoSolicitud=\"3\" CodigoEstadoSolicitud=\"5000\" NumeroCFDIs=\"12\" Mensaje=\"Solicitud Aceptada\"><IdsPaquetes>4E80345D_01</IdsPaquetes><IdsPaquetes>4E80345D_02</IdsPaquetes></VerificaSolicitudDescargaResult></VerificaSolicitudDescargaResponse>");
+            if (accion.EndsWith("/Descargar"))
+                return "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Header><h:respuesta CodEstatus=\"5000\" Mensaje=\"Solicitud Aceptada\" xmlns:h=\"http://DescargaMasivaTerceros.sat.gob.mx\"/></s:Header><s:Body><RespuestaDescargaMasivaTercerosSalida xmlns=\"http://DescargaMasivaTerceros.sat.gob.mx\"><Paquete>UEsDBAo=</Paquete></RespuestaDescargaMasivaTercerosSalida></s:Body></s:Envelope>";
+            return string.Format(SOAP, "<s:Fault><faultcode>s:Client</faultcode><faultstring>accion desconocida</faultstring></s:Fault>");
+        }
+
+        [Fact]
+        public void AutenticaSolicitaVerificaYDescargaContraElServicio()
+        {
+            using (SatListener sat = new SatListener(responder))
+            {
+                ConfiguracionWS.UrlAutenticacion = sat.Url + "Autenticacion";
+                ConfiguracionWS.UrlSolicitud = sat.Url + "Solicitud";
+                ConfiguracionWS.UrlVerificacion = sat.Url + "Verificacion";
+                ConfiguracionWS.UrlDescarga = sat.Url + "Descarga";
+                byte[] pfx = SatListener.PfxDePrueba("clave");
+                Parametros parametros = new Parametros
+                {
+                    certificado = new Certificado(pfx, "clave", false),
+                    RFCSolicitane = new RFC("AAA010101AAA"),
+                    RFCEmisor = new RFC("AAA010101AAA"),
+                    FechaInicial = "2024-01-01 00:00:00",
+                    FechaFinal = "2024-01-31 23:59:59",
+                    Tipo = "1",
+                    TipoSolicitud = TipoSolicitudWSSAT.ParseStringToTipoSolicitud("Metadata"),
+                };
+                DescargaMasivaSATImpl impl = new DescargaMasivaSATImpl();
+
+                string token = impl.autenticar(parametros).getToken();
+                string id = impl.solicitudDescarga(parametros, token).getIDSolicitud();
+                var verificacion = impl.verificadorDescarga(parametros, token, id);
+                string paquete = impl.descargaMasiva(parametros, token, verificacion.getListaFolios()[0], "AAA010101AAA").getIdPaqueteFromBase64String();
+
+                Assert.Equal("TOKEN-123", token);
+                Assert.Equal("4e80345d-917f-40bb-a98f-4a73939343c5", id);
+                Assert.True(verificacion.isTerminada());
+                Assert.True(verificacion.isCompletado());
+                Assert.Equal("12", verificacion.getNumeroCFDI());
+                Assert.Equal(new[] { "4E80345D_01", "4E80345D_02" }, verificacion.getListaFolios());
+                Assert.Equal("UEsDBAo=", paquete);
+
+                // Cada petición tras la autenticación lleva el token, y la solicitud va firmada
+                // con la e.firma sobre los filtros que se pidieron.
+                Assert.All(sat.Recibidos.Skip(1), r => Assert.Equal("WRAP access_token=\"TOKEN-123\"", r.autorizacion));
+                XmlDocument recibido = new XmlDocument { PreserveWhitespace = true };
+                recibido.LoadXml(sat.Recibidos[1].cuerpo);
+                XmlElement solicitud = (XmlElement)recibido.GetElementsByTagName("solicitud", "http://DescargaMasivaTerceros.sat.gob.mx")[0];
+                Assert.Equal("2024-01-01T00:00:00", solicitud.GetAttribute("FechaInicial"));
+                Assert.Equal("Metadata", solicitud.GetAttribute("TipoSolicitud"));
+                XmlDocument aparte = new XmlDocument { PreserveWhitespace = true };
+                aparte.AppendChild(aparte.ImportNode(solicitud, true));
+                SignedXml firma = new SignedXml(aparte);
+                firma.LoadXml((XmlElement)aparte.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
+                Assert.True(firma.CheckSignature(new X509Certificate2(pfx, "clave"), true));
+            }
+        }
+    }
+}
