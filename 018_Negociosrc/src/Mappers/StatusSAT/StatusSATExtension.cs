@@ -13,9 +13,9 @@ namespace Negocio.src.Mappers.StatusSAT
     /// <summary>
     /// Converts the app's status query parameters into the consultation service type.
     /// </summary>
-    public class StatusSATExtension
+    public static class StatusSATExtension
     {
-        public static ConsultaEstatusCFDI.ParametrosConsulta mapping(ParametrosConsultaModel parametroModel)
+        public static ConsultaEstatusCFDI.ParametrosConsulta mapping(this ParametrosConsultaModel parametroModel)
         {
             // Pre-created so a mapping failure returns an empty parameter object rather than null.
             // The error is logged only, so the call still proceeds with empty values.

@@ -2,6 +2,7 @@ using AccesoDatos.src.Configuraciones.DI;
 using ConsultaEstatusCFDI;
 using ConsultaEstatusCFDI.Impl;
 using ConsultaEstatusCFDI.src;
+using Proxy = ConsultaEstatusCFDI.src.Proxy;
 using Common.Contratos;
 using Common.src.Entidades;
 using Common.src.Entidades.Metadatos;

@@ -53,10 +53,10 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
 
        
         /// <summary>
-        /// The status service endpoint. Both the connection limit and every request use this one
-        /// address.
+        /// The status service endpoint, from the status client's setting. Both the connection limit
+        /// and every request use this one address.
         /// </summary>
-        private readonly string urlSoap = "https://consultaqr.facturaelectronica.sat.gob.mx/ConsultaCFDIService.svc";
+        private readonly string urlSoap = ConfiguracionWS.Url;
         /// <summary>
         /// Propiedad que contiene el total de los no encontrados
         /// </summary>

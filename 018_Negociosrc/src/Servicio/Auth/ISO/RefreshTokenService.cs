@@ -10,8 +10,6 @@ using Negocio.src.Contratos.DrariVex;
 using Negocio.src.Servicio.DrariVex;
 using WSISO.src.Impl;
 using WSISO.src.Impl.Contractos;
-using WSISO.src.Impl.Http;
-using WSISO.src.Impl.Utils;
 
 namespace Negocio.src.Servicio.Auth.ISO
 {

@@ -1,0 +1,27 @@
+using AccesoDatos.src.Contratos.Carta_Porte.Ubicaciones;
+using AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Entidades.Carta_Porte.Ubicaciones;
+using Common.src.Model.Carta_Porte;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Negocio.src.Contratos.CRUD.Find;
+using System;
+using System.Data;
+using System.Threading.Tasks;
+
+namespace Negocio.src.Contratos.Carta_Porte
+{
+    /// <summary>
+    /// Contract of CartaPorteUbicacionDomicilioService: the public operations its callers use through the interface.
+    /// </summary>
+    public interface ICartaPorteUbicacionDomicilioService
+    {
+        bool delete(string uuid, string procedencia);
+        int add(CartaPorteUbicacionDomicilio value);
+        Task<int> addAsync(CartaPorteUbicacionDomicilio value);
+        bool delete(string uuid);
+        bool deleteAll();
+        bool deleteByProcedencia(string procedencia);
+    }
+}

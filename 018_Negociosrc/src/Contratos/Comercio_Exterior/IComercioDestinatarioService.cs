@@ -1,0 +1,31 @@
+using AccesoDatos.src.Contratos.Comercio_Exterior;
+using AccesoDatos.src.Repositorios.Comercio_Exterior;
+using Common.src.Entidades.Comercio_Exterior;
+using Common.src.Model;
+using Common.src.Model.Comercio_Exterior;
+using Common.src.Model.Configuraciones;
+using Negocio.src.Mapping.CFDIApi.Comercio_Exterior;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Threading.Tasks;
+
+namespace Negocio.src.Contratos.Comercio_Exterior
+{
+    /// <summary>
+    /// Contract of ComercioDestinatarioService: the public operations its callers use through the interface.
+    /// </summary>
+    public interface IComercioDestinatarioService
+    {
+        int add(ComercioDestinatarios value);
+        Task<int> addAsync(ComercioDestinatarios value);
+        bool delete(string uuid, string procedencia);
+        bool delete(string uuid);
+        bool deleteAll();
+        bool deleteByProcedencia(string procedencia);
+        ComercioDestinatarioModel get(string uuid);
+        IEnumerable<ComercioDestinatarioModel> getAll();
+        IEnumerable<ComercioDestinatarioModel> getAllProcedenciaCFDI(string procedencia);
+        bool update(ComercioDestinatarioModel value);
+    }
+}
