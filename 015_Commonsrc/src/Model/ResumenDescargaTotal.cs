@@ -1,4 +1,3 @@
-using Common.src.Log;
 
 namespace Common.src.Model
 {

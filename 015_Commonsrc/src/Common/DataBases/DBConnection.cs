@@ -162,8 +162,7 @@ namespace Common.DataBases
                 conType = TypeDBParse.TypeDbParseStringToObject(configuracion.Server.GestorBd),
             };
 
-            // _conType is not reassigned here, so the connection string format still follows the
-            // engine stored by the last DBConnection constructor, not the GestorBd just parsed.
+            _conType = _parametros.conType;
             connection = GetConnectionSinEncriptar(baseDatos);
 
             return connection;

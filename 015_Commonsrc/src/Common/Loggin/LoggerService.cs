@@ -1,6 +1,5 @@
 using Common.src.Enum;
 using Common.src.Logger;
-using Common.src.TYConfig;
 using Common.src.Utilerias;
 using NLog;
 using System;

@@ -1,5 +1,3 @@
-using Common.src.ExtendedMethos;
-using Common.src.Log;
 using Common.src.Model;
 using System;
 

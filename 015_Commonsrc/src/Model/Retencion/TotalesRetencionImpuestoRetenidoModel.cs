@@ -1,5 +1,3 @@
-using Common.src.ExtendedMethos;
-using Common.src.Log;
 
 namespace Common.src.Model.Retencion
 {

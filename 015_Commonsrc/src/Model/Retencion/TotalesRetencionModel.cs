@@ -1,5 +1,3 @@
-using Common.src.ExtendedMethos;
-using Common.src.Log;
 using System.Collections.Generic;
 
 namespace Common.src.Model.Retencion

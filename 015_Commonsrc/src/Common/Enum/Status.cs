@@ -1,0 +1,12 @@
+namespace Common.Enum
+{
+    /// <summary>
+    /// SAT status of a CFDI (see ParseStatus).
+    /// </summary>
+    public enum Status
+    {
+        VIGENTE,
+        CANCELADO,
+        TODOS
+    }
+}

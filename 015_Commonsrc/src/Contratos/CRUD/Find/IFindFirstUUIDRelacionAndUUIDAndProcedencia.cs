@@ -1,0 +1,7 @@
+namespace Common.src.Contratos.CRUD.Find
+{
+    public interface IFindFirstUUIDRelacionAndUUIDAndProcedencia<T>
+    {
+        T findByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.src.Contratos.CRUD
+{
+    /// <summary>
+    /// Operations of a repository of CFDI rows, which are kept per listing (procedencia).
+    /// </summary>
+    public interface ICRUD_CFDI<T>
+    {
+        bool deleteWhereProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Common.src.Contratos.CRUD
+{
+    public interface IFindListProcedencia<T>
+    {
+        IEnumerable<T> findAllProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.src.Contratos.CRUD.Update
+{
+    public interface IUpdateBlackList<T>
+    {
+        bool updateBlackListUpdate(T instance);
+    }
+}

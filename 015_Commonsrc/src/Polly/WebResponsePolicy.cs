@@ -1,0 +1,48 @@
+using System;
+using System.Net;
+using System.Net.Http;
+using Common.Loggin;
+using Common.src.Enum;
+using Polly;
+using Polly.Wrap;
+
+namespace Common.src.Polly
+{
+    /// <summary>
+    /// Same shape as TimeoutExceptionPolicy, for web calls: a web or HTTP failure or a timeout is
+    /// retried after a fixed wait, and the breaker opens after too many in a row.
+    /// </summary>
+    public class WebResponsePolicy : IWebResponsePolicy
+    {
+        private static PolicyBuilder Handled()
+        {
+            return Policy.Handle<WebException>().Or<HttpRequestException>().Or<TimeoutException>();
+        }
+
+        public global::Polly.Policy GetCircuitBreakerPolicy(ConfiguracionPolly option)
+        {
+            return Handled().CircuitBreaker(option.HandledEventsAllowedBeforeBreaking, TimeSpan.FromSeconds(option.DurationOfBreakSeconds));
+        }
+
+        public PolicyWrap GetPolicies(ConfiguracionPolly option)
+        {
+            return GetRetryPolicy(option).Wrap(GetCircuitBreakerPolicy(option));
+        }
+
+        public global::Polly.Policy GetRetryPolicy(ConfiguracionPolly option)
+        {
+            return Handled().WaitAndRetry(option.RetryCount, retryAttempt => TimeSpan.FromSeconds(option.SleepDurationSeconds), (exception, timeSpan, retries, context) => {
+                LoggerService.LogInfo(string.Format("Reitento No: {0} | Mensaje: {1} | Tiempo: {2}", retries, exception.Message, timeSpan), TipoLog.LOG_INFO);
+            });
+        }
+
+        public AsyncPolicyWrap GetPoliciesAsync(ConfiguracionPolly option)
+        {
+            var retry = Handled().WaitAndRetryAsync(option.RetryCount, retryAttempt => TimeSpan.FromSeconds(option.SleepDurationSeconds), (exception, timeSpan, retries, context) => {
+                LoggerService.LogInfo(string.Format("Reitento No: {0} | Mensaje: {1} | Tiempo: {2}", retries, exception.Message, timeSpan), TipoLog.LOG_INFO);
+            });
+            var breaker = Handled().CircuitBreakerAsync(option.HandledEventsAllowedBeforeBreaking, TimeSpan.FromSeconds(option.DurationOfBreakSeconds));
+            return retry.WrapAsync(breaker);
+        }
+    }
+}
