@@ -1,4 +1,4 @@
-using Common.Caracteres;
+using Common.src.Utilerias.Consultas.BusquedaAlias;
 using Common.Enum;
 using Common.src.Entidades;
 using Common.src.Model.Parametros;

@@ -1,10 +1,9 @@
 using System;
 using System.Linq;
 using Common.Enum;
-using Common.src.Constantes;
 using Common.src.Entidades;
 using Common.src.Model.Parametros;
-using Common.Util;
+using Common.src.Utilerias.Consultas.BusquedaAlias;
 using SqlKata;
 using SqlKata.Compilers;
 using System.Data;

@@ -1,9 +1,8 @@
 using System;
 using Common.src.Entidades;
 using Common.src.Enum;
-using Common.src.Utilerias.Extension;
+using Common.src.Utilerias.Consultas.BusquedaAlias;
 using SqlKata;
-using static Common.src.Utilerias.Expresiones.Expression;
 
 namespace Common.src.Utilerias.Consultas.SAT.Ordernar
 {
