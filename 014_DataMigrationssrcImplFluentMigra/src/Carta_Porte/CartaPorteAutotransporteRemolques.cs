@@ -22,7 +22,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
                 .WithColumn("Placa").AsString(20).Nullable()
                 .WithColumn("UUID").AsString(36).NotNullable()
                 .WithColumn("procedencia").AsString(2).Nullable()
-                .WithColumn("IdGuidCartaPorteMercanciasAutotransporte").AsString(36).NotNullable().ForeignKey("FK_Seguros_Autotransporte", "CartaPorteMercanciasAutotransporte", "IdGuidCartaPorteMercanciasAutotransporte");
+                .WithColumn("IdGuidCartaPorteMercanciasAutotransporte").AsString(36).NotNullable().ForeignKey("FK_Remolques_Autotransporte", "CartaPorteMercanciasAutotransporte", "IdGuidCartaPorteMercanciasAutotransporte");
         }
 
         /// <summary>

@@ -4,10 +4,10 @@ using System;
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
 {
     /// <summary>
-    /// Version 171 fixes the run order; FluentMigrator applies migrations in ascending version, so
+    /// The version fixes the run order; FluentMigrator applies migrations in ascending version, so
     /// the referenced CartaPorteMercanciasAutotransporte table must already exist by then.
     /// </summary>
-    [Migration(171, "Creamos la tabla de los seguros de autotransporte.")]
+    [Migration(1394697529, "Creamos la tabla de los seguros de autotransporte.")]
     public class CartaPorteAutotransporteSeguros: Migration
     {
         public override void Up()

@@ -4,9 +4,9 @@ using System;
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
 {
     /// <summary>
-    /// Version 160 runs before 161, whose container table references this one.
+    /// Runs before CartaPorteFerroviarioCarroContenedor, whose container table references this one.
     /// </summary>
-    [Migration(160, "Creamos la tabla CartaPorteFerroviarioCarro.")]
+    [Migration(1394697524, "Creamos la tabla CartaPorteFerroviarioCarro.")]
     public class CartaPorteFerroviarioCarro: Migration
     {
         public override void Up()

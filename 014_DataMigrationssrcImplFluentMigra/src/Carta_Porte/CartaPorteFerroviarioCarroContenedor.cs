@@ -4,10 +4,10 @@ using System;
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
 {
     /// <summary>
-    /// Version 161 must stay above 160 so CartaPorteFerroviarioCarro exists before this foreign key
+    /// The version must stay above CartaPorteFerroviarioCarro's so that table exists before this foreign key
     /// is created.
     /// </summary>
-    [Migration(161, "Creamos la tabla CartaPorteFerroviarioCarroContenedor.")]
+    [Migration(1394697525, "Creamos la tabla CartaPorteFerroviarioCarroContenedor.")]
     public class CartaPorteFerroviarioCarroContenedor: Migration
     {
         public override void Up()
@@ -25,7 +25,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
                     .WithColumn("UUID").AsString(36).NotNullable()
                     .WithColumn("procedencia").AsString(2).Nullable()
                     .WithColumn("IdGuidCartaPorteFerroviarioCarro").AsString(36).NotNullable()
-                    .ForeignKey("FK_FerroviarioCaRro_CartaPorteMercancias", "CartaPorteFerroviarioCarro", "IdGuidCartaPorteFerroviarioCarro");
+                    .ForeignKey("FK_FerroviarioCarroContenedor_FerroviarioCarro", "CartaPorteFerroviarioCarro", "IdGuidCartaPorteFerroviarioCarro");
             }
 
         }

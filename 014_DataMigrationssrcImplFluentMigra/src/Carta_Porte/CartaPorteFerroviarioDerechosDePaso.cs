@@ -6,7 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// <summary>
     /// Depends on CartaPorteMercancias already existing when this version runs.
     /// </summary>
-    [Migration(162, "Creamos la tabla CartaPorteFerroviarioDerechosDePaso.")]
+    [Migration(1394697526, "Creamos la tabla CartaPorteFerroviarioDerechosDePaso.")]
     public class CartaPorteFerroviarioDerechosDePaso: Migration
     {
         public override void Up()

@@ -7,7 +7,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// The class name differs from the table it creates; Up and Down both use
     /// CartaPorteFiguraTransporteTiposFigura.
     /// </summary>
-    [Migration(155, "Creamos la tabla CartaPorteFiguraTransporte.")]
+    [Migration(1394697513, "Creamos la tabla CartaPorteFiguraTransporte.")]
     public class CartaPorteFiguraTransporte : Migration
     {
         public override void Up()

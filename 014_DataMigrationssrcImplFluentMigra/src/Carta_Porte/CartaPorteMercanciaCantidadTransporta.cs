@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Migration for the carried-quantity rows of a goods item; each row belongs to one
     /// CartaPorteMercanciasMercancia record through a required foreign key.
     /// </summary>
+    [FluentMigrator.Migration(1394697518)]
     public class CartaPorteMercanciaCantidadTransporta : Migration
     {
         public override void Up()

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Migration for weight and piece details of a goods item, tied to
     /// CartaPorteMercanciasMercancia by a required foreign key.
     /// </summary>
+    [FluentMigrator.Migration(1394697517)]
     public class CartaPorteMercanciaDetalleMercancia : Migration
     {
         public override void Up()

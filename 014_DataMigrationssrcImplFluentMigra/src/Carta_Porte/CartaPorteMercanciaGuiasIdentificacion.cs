@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Migration for package identification guides of a goods item, each linked to
     /// CartaPorteMercanciasMercancia.
     /// </summary>
+    [FluentMigrator.Migration(1394697519)]
     public class CartaPorteMercanciaGuiasIdentificacion : Migration
     {
         public override void Up()

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Migration for customs entry numbers of a goods item; the child key column here is named like
     /// the parent key.
     /// </summary>
+    [FluentMigrator.Migration(1394697516)]
     public class CartaPorteMercanciaPedimentos : Migration
     {
         public override void Up()

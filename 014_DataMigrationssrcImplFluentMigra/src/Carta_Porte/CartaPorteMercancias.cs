@@ -5,6 +5,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// <summary>
     /// Migration for the goods totals of a waybill, linked to CartaPorte by a required key.
     /// </summary>
+    [FluentMigrator.Migration(1394697510)]
     public class CartaPorteMercancias : Migration
     {
         public override void Up()

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Migration that adds the road-transport permit table, one row per permit, each tied to a
     /// parent CartaPorteMercancias row.
     /// </summary>
+    [FluentMigrator.Migration(1394697514)]
     public class CartaPorteMercanciasAutotransporte : FluentMigrator.Migration
     {
         public override void Up()
@@ -40,14 +41,13 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// <summary>
     /// Migration that adds the goods-line table; each line belongs to one CartaPorteMercancias row.
     /// </summary>
+    [FluentMigrator.Migration(1394697515)]
     public class CartaPorteMercanciasMercancia : FluentMigrator.Migration
     {
         public override void Up()
         {
             if (!Schema.Table("CartaPorteMercanciasMercancia").Exists())
             {
-                // Uses the same foreign key name as the permit table; databases that need
-                // constraint names to be unique across the schema will reject the second one.
                 Create.Table("CartaPorteMercanciasMercancia")
                     .WithColumn("IdGuidCartaPorteMercanciasMercancia").AsString(36).NotNullable().PrimaryKey()
                     .WithColumn("BienesTransp").AsString(20).Nullable()
@@ -69,7 +69,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
                     .WithColumn("UUID").AsString(36).NotNullable()
                     .WithColumn("procedencia").AsString(2).Nullable()
                     .WithColumn("IdGuidCartaPorteMercancias").AsString(36).NotNullable()
-                        .ForeignKey("FK_Mercancia_CartaPorteMercancias", "CartaPorteMercancias", "IdGuidCartaPorteMercancias")
+                        .ForeignKey("FK_MercanciasMercancia_CartaPorteMercancias", "CartaPorteMercancias", "IdGuidCartaPorteMercancias")
                     ;
             }
         }

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Migration that adds the air-transport details table, linked to its parent
     /// CartaPorteMercancias row.
     /// </summary>
+    [FluentMigrator.Migration(1394697520)]
     public class CartaPorteMercanciasTransporteAereo : FluentMigrator.Migration
     {
         public override void Up()

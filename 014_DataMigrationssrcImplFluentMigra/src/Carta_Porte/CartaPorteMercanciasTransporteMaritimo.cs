@@ -61,7 +61,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
                     .WithColumn("procedencia").AsString(2).Nullable()
 
                     .WithColumn("IdGuidCartaPorteMercancias").AsString(36).NotNullable()
-                    .ForeignKey("FK_Mercancia_CartaPorteMercancias", "CartaPorteMercancias", "IdGuidCartaPorteMercancias")
+                    .ForeignKey("FK_Maritimo_Mercancias_CartaPorteMercancias", "CartaPorteMercancias", "IdGuidCartaPorteMercancias")
 
 
                 ;

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Creates the table of transport parts. The foreign key is placed on
     /// IdGuidCartaPorteFiguraTransporteTiposFigura and targets CartaPorteFerroviarioCarro.
     /// </summary>
+    [FluentMigrator.Migration(1394697528)]
     public class CartaPorteTiposFiguraPartesTransporte : Migration
     {
         public override void Up() {

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Creates the table of containers for sea shipments. Each row is tied to
     /// CartaPorteMercanciasTransporteMaritimo, which must already exist.
     /// </summary>
+    [FluentMigrator.Migration(1394697523)]
     public class CartaPorteTransporteMaritimoContenedor : Migration
     {
         public override void Up() {

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Creates the shipment location table, linked to CartaPorte through IdGuidCartaPorte.
     /// CartaPorte must already exist when this runs, or the foreign key cannot be created.
     /// </summary>
+    [FluentMigrator.Migration(1394697511)]
     public class CartaPorteUbicacion : Migration
     {
         public override void Up() {

@@ -6,6 +6,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
     /// Creates the address table for a location. Each row points at one CartaPorteUbicacion row
     /// through IdGuidCartaPorteUbicacion.
     /// </summary>
+    [FluentMigrator.Migration(1394697512)]
     public class CartaPorteUbicacionDomicilio : Migration
     {
         public override void Up() {

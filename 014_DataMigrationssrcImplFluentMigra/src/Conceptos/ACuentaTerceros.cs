@@ -1,5 +1,4 @@
 using System;
-using DataMigrations.Abstractions;
 using FluentMigrator;
 
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Conceptos

@@ -1,5 +1,4 @@
 using Common.DataBases;
-using DataMigrations.src.Configuration.Enum;
 
 namespace DataMigrations
 {

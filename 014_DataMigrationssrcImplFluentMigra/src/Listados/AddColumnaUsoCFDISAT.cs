@@ -1,9 +1,7 @@
 using System;
 using FluentMigrator;
 using Common;
-using DataMigrations.Utils;
 using FluentMigrator.Builders.Create.Table;
-using DataMigrations.src.Impl.FluentMigrations.Base;
 
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 {

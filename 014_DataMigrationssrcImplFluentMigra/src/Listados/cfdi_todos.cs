@@ -3,7 +3,6 @@ using System;
 
 using System.Linq;
 using FluentMigrator;
-using Common.libs.constants;
 using DataMigrations.src.Impl.FluentMigrations;
 
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados

@@ -3,6 +3,7 @@ using System;
 
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Retencion
 {
+    [FluentMigrator.Migration(172)]
     public class Enajenaciones : Migration
     {
         /// <summary>

@@ -3,10 +3,7 @@ using System;
 
 namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Retencion
 {
-    /// <summary>
-    /// Without a Migration attribute carrying a number, FluentMigrator does not discover this
-    /// class, so Up and Down never run.
-    /// </summary>
+    [FluentMigrator.Migration(173)]
     public class Premios : FluentMigrator.Migration
     {
         public override void Up()

@@ -1,7 +1,6 @@
 using Common.src.Enum;
 using Common.src.IO;
 using Common.Loggin;
-using DataMigrations.src.Configuration.Enum;
 using DbUp;
 using DbUp.Engine;
 using DbUp.Oracle;
