@@ -16,15 +16,15 @@ namespace DataMigrations
             {
                 // Every supported type maps to the FluentMigrator runner; the pathScriptsDir
                 // argument is passed through even though these runners scan assemblies.
-                case TypeDB.SQLITE:
+                case TypeDB.Sqlite:
                     dbMigration = new DBFluentMigrationSqlite(connectionString);
                     dbMigration.up(pathScriptsDir);
                     break;
-                case TypeDB.MYSQL:
+                case TypeDB.Mysql:
                     dbMigration = new DBFluentMigrationMysql(connectionString);
                     dbMigration.up(pathScriptsDir);
                     break;
-                case TypeDB.SQLSERVER:
+                case TypeDB.SqlServer:
                     dbMigration = new DBFluentMigrationSqlServer(connectionString);
                     dbMigration.up(pathScriptsDir);
                     break;

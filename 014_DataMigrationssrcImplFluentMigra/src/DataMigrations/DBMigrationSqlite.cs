@@ -41,7 +41,7 @@ namespace DataMigrations
         /// Initialised once when the type is first used; the path up reads comes from its argument,
         /// not this field.
         /// </summary>
-        private static string scriptsDir = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.SCRIPTS_MYSQL);
+        private static string scriptsDir = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.scripts);
 
         public void up(string pathScriptsDir)
         {
