@@ -5,7 +5,7 @@ using Common.src.Model;
 using Common.src.Model.Parametros;
 using Negocio.Contractos;
 using Negocio.src.Contratos.CRUD;
-using Negocio.src.Contratos.CRUD.Add;
+using Common.src.Contractos.CRUD.Add;
 using Negocio.src.Contratos.CRUD.Find.CountAsync;
 using Negocio.src.Contratos.CRUD.Find.GetAsync;
 using System.Collections.Generic;

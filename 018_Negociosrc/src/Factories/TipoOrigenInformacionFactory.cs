@@ -3,7 +3,6 @@ using Negocio.src.Agregados.Manager.LoadManager.Manager;
 using Negocio.src.Builder;
 using Negocio.src.Impl;
 using Negocio.src.Impl.Manager.LoadManager;
-using Negocio.src.Impl.Manager.LoadManager.Manager;
 
 namespace Negocio.src.Factories
 {

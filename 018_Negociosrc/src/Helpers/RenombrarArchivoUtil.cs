@@ -1,5 +1,4 @@
 using Common.Utilerias;
-using CS.CFDI.src.Common;
 using Negocio.src.Impl.ExportacionMasiva;
 using System;
 using System.Globalization;

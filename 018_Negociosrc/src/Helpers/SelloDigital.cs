@@ -1,7 +1,6 @@
 using Common.src.Enum;
 using Common.src.Interfaces;
 using Common.Utilerias;
-using CS.CFDI.src.Common;
 using System;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;

@@ -1,5 +1,4 @@
 using Common.src.Model.Parametros;
-using CS.CFDI.src.Common.Where;
 using Negocio.src.Builder;
 using Negocio.src.Builder.ParametroSql;
 using System;

@@ -16,8 +16,6 @@ using Negocio.src.Contratos;
 using Negocio.src.Helpers;
 using Negocio.src.Mappers;
 using Negocio.src.Servicio.CatalogoService;
-using Negocio.src.Servicio.CFDI.ComercioExterior;
-using Negocio.src.Servicio.CFDI.NominaCFDI;
 using Negocio.src.Servicio.CFDI.PagoService;
 using Common.Enum;
 using Negocio.src.Servicio.BlackList;

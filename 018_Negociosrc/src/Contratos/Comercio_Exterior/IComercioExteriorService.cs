@@ -7,7 +7,6 @@ using Negocio.src.Contratos;
 using Negocio.src.Contratos.CRUD.Find;
 using Negocio.src.Mapping.CFDIApi.Comercio_Exterior;
 using Common.src.Model.Configuraciones;
-using Negocio.src.Servicio.Comercio_Exterior;
 using System;
 using System.Collections.Generic;
 using Common.src.Contractos.CRUD.Add;

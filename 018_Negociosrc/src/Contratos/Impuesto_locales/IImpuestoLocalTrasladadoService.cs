@@ -1,4 +1,4 @@
-using Negocio.src.Contratos.CRUD.Add;
+using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.ImpuestosLocales;
 using Common.src.Model.Impuestos_locales;
 using System.Collections.Generic;

@@ -7,8 +7,6 @@ using Common.src.Modelo.Validaciones;
 using Common.src.Utilerias;
 using Negocio.src.Exceptions;
 using Negocio.src.Mapping.CFDIApi.Pagos;
-using Negocio.src.Utilerias;
-using Negocio.src.Utilerias.Validador.Modelos;
 using System;
 using System.Collections.Generic;
 using Common.src.Model.Pago;

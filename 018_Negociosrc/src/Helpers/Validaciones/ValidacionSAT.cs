@@ -2,15 +2,11 @@ using Common.src.Enum;
 using Common.Utilerias.ManejoXSLT;
 using ConsultaEstatusCFDI;
 using ConsultaEstatusCFDI.src;
-using CS.CFDI.src.Comprobante.Where;
 using Negocio.src.Impl.CFDI;
-using Negocio.src.Interfaces.CFDI;
-using Negocio.src.Models.CFDI;
 using Negocio.src.Validaciones;
 using System;
 using CFDI.src;
 using Common.src.Model.Configuraciones;
-using Negocio.src.Impl.WebService;
 using Negocio.src.Models;
 using System.Threading.Tasks;
 

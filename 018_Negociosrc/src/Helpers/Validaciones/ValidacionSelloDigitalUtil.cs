@@ -1,5 +1,3 @@
-using CS.CFDI.src;
-using CS.CFDI.src.Common;
 using System.Xml.Xsl;
 using Common.src.Enum;
 using CFDI.src;

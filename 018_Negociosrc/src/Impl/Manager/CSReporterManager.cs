@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Model.Configuraciones;
 using Common.Utilidades.Conexion.MSSQL.ConexionMSSql;
-using Data.Conexion.Impl.Base.ConexionFactory;
 using Negocio.src.Builder;
 using Negocio.src.Factories;
 using Polly;

@@ -7,7 +7,6 @@ using Negocio.src.Impl.WS_SAT.Utils;
 using WSDescargaMasivaSAT.src;
 using Negocio.src.Certificados.EFirma;
 using System.Threading.Tasks;
-using Negocio.src.Contratos.WS_SAT;
 using Common.src.Model.Configuraciones;
 
 namespace Negocio.src.Impl.WS_SAT

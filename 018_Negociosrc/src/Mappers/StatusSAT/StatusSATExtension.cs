@@ -4,8 +4,6 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Queries.Inicializar.ResultadosBusquedas;
 using ConsultaEstatusCFDI;
-using Negocio.src.Queries.CFDI_LOCAL.Listado;
-using Negocio.src.Queries.Setup;
 using System;
 
 namespace Negocio.src.Mappers.StatusSAT

@@ -5,8 +5,6 @@ using Common.src.Enum;
 using Common.src.Model;
 using Negocio.src.Models;
 using Negocio.src.Models.Auth;
-using Negocio.src.Queries.CFDI_LOCAL.Listado;
-using Negocio.src.Queries.Setup;
 
 namespace Negocio.src.Mappers.WS_CS
 {

@@ -4,7 +4,6 @@ using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model;
 using Common.src.Model.Consultas;
-using Negocio.src.Models.Base;
 using System;
 using System.Data;
 using Negocio.src.Models.Auth;

@@ -3,7 +3,6 @@ using Common.Enum;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Negocio.src.Models.Auth;
-using Negocio.src.Models.Base;
 using System;
 
 namespace Negocio.src.Models.Builders

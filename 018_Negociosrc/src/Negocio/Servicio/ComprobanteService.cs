@@ -11,7 +11,6 @@ using Common.src.Model.Parametros;
 using Negocio.src.Mappers.CFDIApi;
 using Common.Loggin;
 using Common.src.Enum;
-using Negocio.src.Servicio.NominaService.Nomina12;
 using Common.src.Entidades;
 using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Nomina._1_1;
@@ -28,7 +27,6 @@ using Negocio.src.Contratos.Comercio_Exterior;
 using Negocio.src.Contratos.Parcial_Construccion;
 using Negocio.src.Servicio.CFDI.Parcial_Construccion;
 using Common.src.Model.Comercio_Exterior;
-using Negocio.src.Mappers.CFDI.Comercio_Exterior;
 using Common.src.Model.Parcial_Construccion;
 using Common.src.Entidades.AerolineasE;
 using Negocio.src.Contratos.AerolineasS;
@@ -37,7 +35,6 @@ using Common.src.Entidades.Pago_;
 using Negocio.src.Contratos.Carta_Porte;
 using Negocio.src.Servicio.CFDI.Carta_Porte;
 using Negocio.src.Contratos.Pagos_;
-using Negocio.src.Servicio.PagoService.Pago2;
 
 namespace Negocio.Servicio
 {

@@ -11,7 +11,6 @@ using Common.src.Model.Configuraciones;
 using Common.src.Polly;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;
-using Negocio.src.Excepciones;
 using Negocio.src.Mappers.CFDIApi;
 using Negocio.src.Mappers.Listados;
 using Negocio.src.Servicio;

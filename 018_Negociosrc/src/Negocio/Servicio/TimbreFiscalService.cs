@@ -15,7 +15,6 @@ using Common.src.Utilerias;
 using Common.src.Utilerias.Extension;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.CRUD.Find;
-using Negocio.src.Exceptions.Add;
 using Negocio.src.Mappers.CFDIApi;
 using Polly;
 using System;

@@ -20,7 +20,6 @@ using Negocio.src.Contratos.CRUD.Find.CountAsync;
 using Negocio.src.Contratos.CRUD.Find.GetAsync;
 using Negocio.src.Helpers;
 using Negocio.src.Mapping.Catalogos;
-using Negocio.src.Servicio.LogTransaccion;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -6,7 +6,6 @@ using Common.src.Model.Configuraciones;
 using Common.src.Model.Documento_SAT;
 using Common.src.Model.Parametros;
 using Negocio.Contractos;
-using Negocio.Mapping.Documento_SAT;
 using Negocio.src.Contratos.CRUD;
 using Negocio.src.Contratos.CRUD.Find.GetAsync;
 using Negocio.src.Contratos.Catalogos;

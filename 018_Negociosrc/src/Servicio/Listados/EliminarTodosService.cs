@@ -1,9 +1,7 @@
 using System.Data;
-using Negocio.src.Model.CFDI;
 using Negocio.src.Contratos;
 using Common.src.Model.Configuraciones;
 using Negocio.src.Contratos.Listados;
-using Negocio.src.Servicio.CFDI.HomeService;
 using Negocio.src.Servicio.BlackList;
 using Common.src.Model.BlackList;
 using Common.src.Model.Catalogos;

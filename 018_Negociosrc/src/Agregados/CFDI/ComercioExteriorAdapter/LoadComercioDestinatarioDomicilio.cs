@@ -4,7 +4,6 @@ using Common.src.Model.Configuraciones;
 using Negocio.src.Contratos.Comercio_Exterior;
 using Negocio.src.Mapping.CFDIApi.Comercio_Exterior;
 using Negocio.src.Servicio.CFDI.Comercio_Exterior;
-using Negocio.src.Seguridad;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -4,7 +4,6 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 using Negocio.src.Contratos.Pagos;
-using Negocio.src.Servicio.Pagos10;
 using CFDI.src.Complementos.Pagos;
 using Negocio.src.Mappers.CFDIApi.Pagos;
 using Common.Loggin;

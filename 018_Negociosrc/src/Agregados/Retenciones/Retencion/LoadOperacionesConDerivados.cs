@@ -6,8 +6,6 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 using Negocio.src.Contratos.Pagos;
-using Negocio.src.Servicio.Pagos10;
-using Negocio.src.Mappers.CFDIApi.Pagos10;
 using CFDI.src.Complementos.Premios;
 using Negocio.src.Mapping.Retencion;
 using Negocio.src.Contratos.Retencion;

@@ -7,8 +7,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Threading.Tasks;
 using Negocio.src.Contratos.Pagos;
-using Negocio.src.Servicio.Pagos10;
-using Negocio.src.Mappers.CFDIApi.Pagos10;
 using CFDI.src;
 using Negocio.src.Mapping.Retencion;
 using Negocio.src.Servicio.Retencion;

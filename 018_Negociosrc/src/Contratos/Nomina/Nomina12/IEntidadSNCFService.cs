@@ -3,7 +3,6 @@ using Common.src.Contractos.Builder;
 using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
-using Negocio.src.Constantes;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.CRUD;
 using Negocio.src.Mappers.CFDIApi;

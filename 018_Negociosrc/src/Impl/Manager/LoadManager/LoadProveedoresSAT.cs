@@ -10,7 +10,6 @@ using Negocio.src.Contratos;
 using Negocio.src.Contratos.Catalogos;
 using Negocio.src.Servicio;
 using Negocio.src.Servicio.CatalogoService;
-using Negocio.src.Utilerias.ExcelUtilerias;
 using System;
 using System.Collections.Generic;
 using System.Data;

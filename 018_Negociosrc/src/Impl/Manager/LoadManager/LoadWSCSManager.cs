@@ -14,7 +14,6 @@ using Negocio.src.Mapping.Retencion;
 using Negocio.src.Models;
 using Negocio.src.Servicio;
 using Negocio.src.Helpers.Validaciones;
-using Negocio.src.Servicio.Especial.Validaciones;
 using Negocio.src.Servicio.Listados;
 using Negocio.src.Builder;
 using Negocio.src.Impl.ExportacionMasiva;
@@ -26,7 +25,6 @@ using Common.src.Enum;
 using Common.src.Utilerias;
 using Common.src.Entidades;
 using Common.src.Utilerias.Bloqueo;
-using Utilerias.Base.Helpers;
 
 using System.Threading;
 

@@ -8,7 +8,6 @@ using Common.src.Model.Pago;
 using Common.src.Util;
 using System;
 using System.Collections.Generic;
-using Utilidades.CadenasStrings;
 
 namespace Negocio.src.Mappers.CFDIApi.Pagos
 {

@@ -14,7 +14,6 @@ using Common.src.Utilerias;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.CRUD.Find;
 using Negocio.src.Contratos.Pagos;
-using Negocio.src.Exceptions.Add;
 using Negocio.src.Mappers.CFDIApi.Pagos;
 using Negocio.src.Servicio.CFDI.PagoService;
 using System;

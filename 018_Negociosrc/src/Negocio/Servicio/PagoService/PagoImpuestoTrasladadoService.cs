@@ -16,7 +16,6 @@ using Common.src.Polly;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.Pagos;
-using Negocio.src.Exceptions.Add;
 using Negocio.src.Mappers.CFDIApi.Pagos;
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,6 @@ using Common.src.Utilerias;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.Pagos;
 using Negocio.src.Mapping.CFDIApi.Pagos;
-using Negocio.src.Utilerias.Validador.Modelos;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -5,7 +5,6 @@ using Common.src.Entidades;
 using Common.src.Model;
 using Common.src.Modelo.Validaciones;
 using Common.src.Utilerias;
-using Negocio.src.Utilerias.Validador.Modelos;
 using System;
 using System.Collections.Generic;
 using System.Linq;

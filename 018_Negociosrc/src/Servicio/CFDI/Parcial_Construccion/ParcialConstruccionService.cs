@@ -7,7 +7,6 @@ using Common.src.Model.Parcial_Construccion;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.Parcial_Construccion;
-using Negocio.src.Contratos.Regimen;
 using Negocio.src.Mapping.CFDIApi.Parcial_Construccion;
 using System;
 using System.Collections.Generic;

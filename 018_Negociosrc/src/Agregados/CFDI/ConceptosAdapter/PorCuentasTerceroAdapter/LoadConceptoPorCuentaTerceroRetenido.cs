@@ -3,7 +3,6 @@ using Common.src.Entidades;
 using Common.src.Model.Configuraciones;
 using Negocio.src.Contratos;
 using Negocio.src.Mapping.CFDIApi;
-using Negocio.src.Seguridad;
 using Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar;
 using System;
 using System.Collections.Generic;
