@@ -9,7 +9,7 @@ using SolsaRen;
 
 namespace Negocio.src.Mappers
 {
-    public class MetadataExtension
+    public static class MetadataExtension
     {
         /// <summary>
         /// Generador de mapper de CFDiMetadata a Metadata
@@ -323,7 +323,7 @@ namespace Negocio.src.Mappers
         /// Returns null on failure. Nested paths such as emisor.rfc are set with ForPath, so the
         /// map needs no separate configuration for the nested types.
         /// </summary>
-        public static IEnumerable<CFDIMeta> MapingIEnumerableToCFDIMeta(IEnumerable<MetadataFIEL> metadatos)
+        public static IEnumerable<CFDIMeta> MapingIEnumerableToCFDIMeta(this IEnumerable<MetadataFIEL> metadatos)
         {
             IEnumerable<CFDIMeta> metadataCFDIMeta = null;
 
