@@ -75,9 +75,9 @@ namespace CFDI.src
 
         /// <summary>
         /// Evaluated once per instance at construction, through a string round trip of
-        /// FechaCancelacionUtil's value.
+        /// FechaCancelacionUtil's value for an unset date.
         /// </summary>
-        public DateTime FechaCancelacion { get; set; } = DateTime.Parse(FechaCancelacionUtil.verifcarFechaCancelacion().ToString());
+        public DateTime FechaCancelacion { get; set; } = DateTime.Parse(FechaCancelacionUtil.verifcarFechaCancelacion(DateTime.MinValue).ToString());
         public string PacCertificador { get; set; }
         public string PathFull { get; set; }
 

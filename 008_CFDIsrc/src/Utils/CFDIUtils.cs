@@ -6,7 +6,7 @@ using System.Threading;
 
 namespace CFDI.src.Utils
 {
-    public class CFDIUtils
+    public static class CFDIUtils
     {
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace CFDI.src.Utils
         /// <summary>
         /// Math.Abs removes the sign before the check, so this never throws.
         /// </summary>
-        public static void isMayorACero(double cadena)
+        public static void isMayorACero(this double cadena)
         {
             cadena = Math.Abs(cadena); 
             if (cadena < 0)
@@ -305,7 +305,7 @@ namespace CFDI.src.Utils
         /// spaces, line breaks are removed and "&amp;amp;" is turned back into "&amp;". Example:
         /// "a,b;{c}" becomes "a bc".
         /// </summary>
-        public static String cleanInput(String cadena)
+        public static String cleanInput(this String cadena)
         {
             String respuesta = "";
             try
@@ -323,14 +323,14 @@ namespace CFDI.src.Utils
 
 
         /// <summary>
-        /// Instance methods that use the current culture's casing rules; null throws.
+        /// Methods that use the current culture's casing rules; null throws.
         /// </summary>
-        public String convertMayToMin(String cadena)
+        public static String convertMayToMin(String cadena)
         {
             return cadena.ToLower();
         }
 
-        public String convertMinToMay(String cadena)
+        public static String convertMinToMay(String cadena)
         {
             return cadena.ToUpper();
         }

@@ -7,14 +7,14 @@ namespace CFDI.src.Utils
     /// <summary>
     /// Reads XML attributes; the optional readers return a default when the attribute is missing.
     /// </summary>
-    public class XMLDocumentUtil
+    public static class XMLDocumentUtil
     {
 
         /// <summary>
         /// A missing attribute returns an empty string, the same as an attribute present with an
         /// empty value.
         /// </summary>
-        public static string isAttributeOptional(XmlNode node, String cadena)
+        public static string isAttributeOptional(this XmlNode node, String cadena)
         {
 
             String atributo = "";
@@ -91,7 +91,7 @@ namespace CFDI.src.Utils
         /// <summary>
         /// Throws only when the attribute is missing; an empty value is returned as is.
         /// </summary>
-        public static String isAttributeRequired(XmlNode node, String cadena)
+        public static String isAttributeRequired(this XmlNode node, String cadena)
         {
 
             String atributo = "";

@@ -1,5 +1,4 @@
 using System.Xml.Schema;
-using CFDI.src.Comprobantes;
 using API.CFDI.src.Retenciones;
 using System.Xml.Serialization;
 using System.Threading.Tasks;

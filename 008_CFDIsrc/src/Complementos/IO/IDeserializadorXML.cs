@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using System.Xml.Serialization;
-using CFDI.src.Comprobantes;
 using API.CFDI.src.Retenciones;
 
 namespace CFDI.src.Complementos.IO

@@ -29,7 +29,7 @@ namespace CFDI.src.Complementos.Nomina
         /// </summary>
         public void setDias(int dias)
         {
-            dias.isMayorACero();
+            CFDIUtils.isMayorACero(dias);
             this.dias = dias;
         }
 
@@ -50,7 +50,7 @@ namespace CFDI.src.Complementos.Nomina
 
         public void setHorasExtras(int horasExtras)
         {
-            horasExtras.isMayorACero();
+            CFDIUtils.isMayorACero(horasExtras);
             this.horasExtras = horasExtras;
         }
 

@@ -1,5 +1,3 @@
-using CFDI.Complementos.Pagos.root;
-using CFDI.Complementos.Pagos;
 using System;
 using System.Collections.Generic;
 

@@ -66,7 +66,7 @@ namespace CFDI.src.Complementos.TimbreFiscal
         /// </summary>
         public string getSelloCFD()
         {
-            return cleanInput(selloCFD);
+            return selloCFD.cleanInput();
         }
 
         public string setNumeroCertificadoSAT(string numeroCertificado)
@@ -76,7 +76,7 @@ namespace CFDI.src.Complementos.TimbreFiscal
 
         public string getNumeroCertificadorSAT()
         {
-            return cleanInput(numeroCertificado);
+            return numeroCertificado.cleanInput();
         }
 
         public string setSelloSAT(string selloSAT)
@@ -86,7 +86,7 @@ namespace CFDI.src.Complementos.TimbreFiscal
 
         public string getSelloSAT()
         {
-            return cleanInput(selloSAT);
+            return selloSAT.cleanInput();
         }
 
         public string setReponse(string response)

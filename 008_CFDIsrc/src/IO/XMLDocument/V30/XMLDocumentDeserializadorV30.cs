@@ -271,31 +271,31 @@ namespace CFDI.src.IO.XMLDocument.V30
             {
                 if (_nodoComprobante != null)
                 {
-                    _nodoComprobante.Dispose();
+                    ((IDisposable)_nodoComprobante).Dispose();
                 }
                 if (_nodoEmisor != null)
                 {
-                    _nodoEmisor.Dispose();
+                    ((IDisposable)_nodoEmisor).Dispose();
                 }
                 if (_nodoReceptor != null)
                 {
-                    _nodoReceptor.Dispose();
+                    ((IDisposable)_nodoReceptor).Dispose();
                 }
                 if (_nodoConceptos != null)
                 {
-                    _nodoConceptos.Dispose();
+                    ((IDisposable)_nodoConceptos).Dispose();
                 }
                 if (_nodoConcepto != null)
                 {
-                    _nodoConcepto.Dispose();
+                    ((IDisposable)_nodoConcepto).Dispose();
                 }
                 if (_nodoImpuestos != null)
                 {
-                    _nodoImpuestos.Dispose();
+                    ((IDisposable)_nodoImpuestos).Dispose();
                 }
                 if (_nodoComplemento != null)
                 {
-                    _nodoComplemento.Dispose();
+                    ((IDisposable)_nodoComplemento).Dispose();
                 }
 
                 // Converters are set to null after disposal, so a second Dispose skips them.
@@ -327,6 +327,14 @@ namespace CFDI.src.IO.XMLDocument.V30
                 }
             }
 
+        }
+        public API.CFDI.src.Retenciones.Retencion deserializarRetencion(string xml, API.CFDI.src.Retenciones.Retencion retencion)
+        {
+            throw new NotSupportedException("La versión 3.0 no admite retenciones");
+        }
+        public Task<API.CFDI.src.Retenciones.Retencion> deserializarAsync(string xml, API.CFDI.src.Retenciones.Retencion retencion)
+        {
+            throw new NotSupportedException("La versión 3.0 no admite retenciones");
         }
     }
 }

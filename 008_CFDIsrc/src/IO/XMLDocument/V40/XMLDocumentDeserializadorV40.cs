@@ -439,5 +439,13 @@ namespace CFDI.src.IO.XMLDocument.V40
                 }
             }
         }
+        public API.CFDI.src.Retenciones.Retencion deserializarRetencion(string xml, API.CFDI.src.Retenciones.Retencion retencion)
+        {
+            throw new NotSupportedException("La versión 4.0 no admite retenciones");
+        }
+        public Task<API.CFDI.src.Retenciones.Retencion> deserializarAsync(string xml, API.CFDI.src.Retenciones.Retencion retencion)
+        {
+            throw new NotSupportedException("La versión 4.0 no admite retenciones");
+        }
     }
 }

@@ -75,7 +75,7 @@ namespace API.CFDI.src.Retenciones
         /// Evaluated on every construction. DateTime.Parse reads with the current culture, and a
         /// string it cannot read makes constructing a Retencion throw FormatException.
         /// </summary>
-        public DateTime FechaCancelacion { get; set; } = DateTime.Parse(Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacion().ToString());
+        public DateTime FechaCancelacion { get; set; } = DateTime.Parse(Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacion(DateTime.MinValue).ToString());
         public void setversion(string version)
         { 
             // The check runs before the assignment, so the stored version changes only once

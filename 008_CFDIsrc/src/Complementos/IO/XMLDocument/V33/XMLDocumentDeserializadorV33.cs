@@ -326,5 +326,13 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
                 }
             }
         }
+        public API.CFDI.src.Retenciones.Retencion deserializarRetencion(string xml, API.CFDI.src.Retenciones.Retencion retencion)
+        {
+            throw new NotSupportedException("La versión 3.3 no admite retenciones");
+        }
+        public Task<API.CFDI.src.Retenciones.Retencion> deserializarAsync(string xml, API.CFDI.src.Retenciones.Retencion retencion)
+        {
+            throw new NotSupportedException("La versión 3.3 no admite retenciones");
+        }
     }
 }

@@ -1,10 +1,8 @@
 using CFDI.src.Utils;
 using System;
-using CFDI.src.Utils.Enum;
 using System.Xml;
-using CFDI.src.Exceptions.CfdiException;
-using CFDI.src.Common.Loggin;
-using CFDI.src.Common.src.Enum;
+using Common.Loggin;
+using Common.src.Enum;
 using CFDI.src.Complementos.LeyendasFiscales;
 
 namespace CFDI.src.IO.XMLDocument.Complementos.LeyendasFiscalesMap

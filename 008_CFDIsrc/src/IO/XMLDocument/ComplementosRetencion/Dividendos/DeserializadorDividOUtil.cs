@@ -16,7 +16,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.Dividendos
         /// Each node's result, including null from a failed parse, is passed to setDividOUtil in
         /// document order, so what Dividendos keeps depends on that setter.
         /// </summary>
-        public void nodeDividOUtil(XmlNodeList nodeDividOUtil, Complementos.Dividendos.Dividendos dividendos)
+        public void nodeDividOUtil(XmlNodeList nodeDividOUtil, CFDI.src.Complementos.Dividendos.Dividendos dividendos)
         {
             foreach (XmlNode xDividendos in nodeDividOUtil)
             {

@@ -56,7 +56,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             {
                 foreach (XmlElement element in nodeList)
                 {
-                    String concepto = isAttributeOptional(element, "Concepto");
+                    String concepto = element.isAttributeOptional("Concepto");
                     integracIngreso = new IntegracIngresos();
                     integracIngreso.setConcepto(concepto);
                 }

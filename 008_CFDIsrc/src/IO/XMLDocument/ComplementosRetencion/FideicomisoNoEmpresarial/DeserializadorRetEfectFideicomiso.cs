@@ -21,7 +21,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
                 // Both attributes are read before construction, so a parse failure never yields a
                 // partly set object.
                 double montRet = isAttributeOptionalDouble(xDeduccOSalidas, "MontRetRelPagFideic");
-                String descRet = isAttributeOptional(xDeduccOSalidas, "DescRetRelPagFideic");
+                String descRet = xDeduccOSalidas.isAttributeOptional("DescRetRelPagFideic");
                 retEfect = new RetEfectFideicomiso();
                 retEfect.setMontRetRelPagFideic(montRet);
                 retEfect.setDescRetRelPagFideic(descRet);

@@ -1,11 +1,8 @@
-using API.CFDI.src.Comprobantes;
 using Common.Loggin;
 using Common.src.Enum;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 using System;
 using System.Xml;
-using Common.src.Complementos.Retenciones;
 
 namespace CFDI.src.IO.XMLDocument.Retencion.EmisorMap
 {

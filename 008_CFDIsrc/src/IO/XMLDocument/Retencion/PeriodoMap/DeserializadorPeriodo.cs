@@ -1,9 +1,7 @@
-using API.CFDI.src.Comprobantes;
 using System.Xml;
 using Common.Loggin;
 using Common.src.Enum;
 using System;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 
 namespace CFDI.src.IO.XMLDocument.Retencion.PeriodoMap
@@ -18,9 +16,9 @@ namespace CFDI.src.IO.XMLDocument.Retencion.PeriodoMap
         /// Returns null for an empty list or when reading fails. With several elements, only the
         /// last one is kept.
         /// </summary>
-        public Common.src.Retenciones.Periodo deserializarPrerido(XmlNodeList XEmisor)
+        public CFDI.Periodo deserializarPrerido(XmlNodeList XEmisor)
         {
-            Common.src.Retenciones.Periodo periodo = null;
+            CFDI.Periodo periodo = null;
             try
             {
                 foreach (XmlElement NEmisorRetencion in XEmisor) {
@@ -34,7 +32,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.PeriodoMap
 
                     // The months and the year are kept as text. No range or order check, such as
                     // MesIni up to MesFin, is done here.
-                    periodo = new Common.src.Retenciones.Periodo();
+                    periodo = new CFDI.Periodo();
 
                     periodo.setMesIni(mesIni);
                     periodo.setMesFin(mesFin);

@@ -1,9 +1,6 @@
-using API.CFDI.src.Comprobantes;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using System;
 using System.Xml;
 using API.CFDI.src.Retenciones;

@@ -124,23 +124,23 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador
             {
                 if (_nodoRetenciones != null)
                 {
-                    _nodoRetenciones.Dispose();
+                    ((IDisposable)_nodoRetenciones).Dispose();
                 }
                 if (_nodoTraslados != null)
                 {
-                    _nodoTraslados.Dispose();
+                    ((IDisposable)_nodoTraslados).Dispose();
                 }
                 if (_nodoTraslado != null)
                 {
-                    _nodoTraslado.Dispose();
+                    ((IDisposable)_nodoTraslado).Dispose();
                 }
                 if (_nodoRetencion != null)
                 {
-                    _nodoRetencion.Dispose();
+                    ((IDisposable)_nodoRetencion).Dispose();
                 }
                 if (_nodoRetencion != null)
                 {
-                    _nodoRetencion.Dispose();
+                    ((IDisposable)_nodoRetencion).Dispose();
                 }
             }
         }

@@ -83,7 +83,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ReceptorDeserializador
             {
                 if (_nodoDomicilio != null)
                 {
-                    _nodoDomicilio.Dispose();
+                    ((IDisposable)_nodoDomicilio).Dispose();
                 }
             }
         }

@@ -1,4 +1,3 @@
-using CFDI.src.Enum.Concepto;
 using System;
 using System.Xml;
 using CFDI.src.Utils;
@@ -134,15 +133,15 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador
             {
                 if (_nodoInformacionAduanera != null)
                 {
-                    _nodoInformacionAduanera.Dispose();
+                    ((IDisposable)_nodoInformacionAduanera).Dispose();
                 }
                 if (_nodoCuentaPredial != null)
                 {
-                    _nodoCuentaPredial.Dispose();
+                    ((IDisposable)_nodoCuentaPredial).Dispose();
                 }
                 if (_nodoParte != null)
                 {
-                    _nodoParte.Dispose();
+                    ((IDisposable)_nodoParte).Dispose();
                 }
             }
         }

@@ -1,6 +1,3 @@
-using CFDI.src.Comprobante;
-using CFDI.src.Comprobante.FolioFiscal;
-using CFDI.src.Comprobante.Version;
 using CFDI.src.Utils;
 using Common.Loggin;
 using System;
@@ -19,7 +16,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ComprobanteMap
         /// nodes the last one wins. Any exception is logged and swallowed; the comprobante comes
         /// back partly filled, holding whatever setters ran before the failure.
         /// </summary>
-        public Comprobante.Comprobante DComprobante(XmlNodeList  XComprobante,Comprobante.Comprobante comprobante)
+        public Comprobante DComprobante(XmlNodeList  XComprobante,Comprobante comprobante)
         {
             try
             {

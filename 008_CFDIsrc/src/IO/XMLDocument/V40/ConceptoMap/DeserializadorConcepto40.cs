@@ -1,13 +1,7 @@
 using System;
 using System.Xml;
-using CFDI.src.Complementos.ACuentaTerceros;
-using CFDI.src.Complementos.CuentaPredial;
-using CFDI.src.Complementos.InformacionAduanera;
-using CFDI.src.Complementos.Parte;
-using CFDI.src.Complementos.PorCuentadeTerceros;
 using CFDI.src.IO.XMLDocument.Complementos.Instituciones_Educativas_Privadas;
 using CFDI.src.IO.XMLDocument.V33.ConceptoMap.ACuentaTerceros;
-using CFDI.src.IO.XMLDocument.V33.ConceptoMap.Informacion_AduaneraMap;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.ComplementoConceptoMap.PorCuentadeTercerosMap;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.Cuenta_PredialMap;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap;

@@ -1,9 +1,9 @@
 using CFDI.src.Utils;
 using System;
 using System.Xml;
-using CFDI.src.Common.Loggin;
+using Common.Loggin;
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.Common.src.Enum;
+using Common.src.Enum;
 
 namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.DeduccionesMap
 {

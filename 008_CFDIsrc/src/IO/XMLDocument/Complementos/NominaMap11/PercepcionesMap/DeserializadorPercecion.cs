@@ -1,7 +1,7 @@
-using CFDI.src.Common.Loggin;
+using Common.Loggin;
 using CFDI.src.Complementos.Nomina;
 using CFDI.src.Utils;
-using CFDI.src.Common.src.Enum;
+using Common.src.Enum;
 using System;
 using System.Xml;
 

@@ -8,7 +8,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Deducciones
 {
 	public class DeserializadorDeduccion
 	{
-		public void nodeDeduccion(XmlNodeList xNominaDeduccion, Deducciones deducciones)
+		public void nodeDeduccion(XmlNodeList xNominaDeduccion, CFDI.src.Complementos.Nomina.Deducciones deducciones)
 		{
 			XmlNodeList xmlNodeList = xNominaDeduccion;
 			foreach (XmlNode xNodeDeduccion in xmlNodeList)

@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using CFDI.src.Utils;
 using System;
 using System.Xml;

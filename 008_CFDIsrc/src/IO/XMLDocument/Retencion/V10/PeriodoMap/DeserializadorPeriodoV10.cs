@@ -1,9 +1,7 @@
-using API.CFDI.src.Comprobantes;
 using System.Xml;
 using Common.Loggin;
 using Common.src.Enum;
 using System;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 
 namespace CFDI.src.IO.XMLDocument.Retencion.V10.PeriodoMap
@@ -18,9 +16,9 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.PeriodoMap
         /// Returns null on an empty list or an error. With several elements, only the last one is
         /// kept.
         /// </summary>
-        public Common.src.Retenciones.Periodo deserializarPrerido(XmlNodeList XEmisor)
+        public CFDI.Periodo deserializarPrerido(XmlNodeList XEmisor)
         {
-            Common.src.Retenciones.Periodo periodo = null;
+            CFDI.Periodo periodo = null;
             try
             {
                 foreach (XmlElement NEmisorRetencion in XEmisor) {
@@ -33,7 +31,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.PeriodoMap
                     ejercicio = XMLDocumentUtil.isAttributeOptional(NEmisorRetencion, "Ejerc");
 
                     // The values are stored as text, with no check on month range or on order.
-                    periodo = new Common.src.Retenciones.Periodo();
+                    periodo = new CFDI.Periodo();
 
                     periodo.setMesIni(mesIni);
                     periodo.setMesFin(mesFin);

@@ -1,4 +1,3 @@
-using API.CFDI.src.Comprobantes;
 using Common.Loggin;
 using Common.src.Enum;
 using System;

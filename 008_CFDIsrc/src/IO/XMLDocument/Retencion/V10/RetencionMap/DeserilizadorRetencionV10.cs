@@ -1,9 +1,6 @@
-using API.CFDI.src.Comprobantes;
 using API.CFDI.src.Retenciones;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using System;
 using System.Xml;
 using CFDI.src.Utils;

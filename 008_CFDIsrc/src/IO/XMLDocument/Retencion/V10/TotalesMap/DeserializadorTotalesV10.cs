@@ -1,10 +1,7 @@
-using API.CFDI.src.Comprobantes;
 using API.CFDI.src.Retenciones;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using System;
 using System.Xml;
 

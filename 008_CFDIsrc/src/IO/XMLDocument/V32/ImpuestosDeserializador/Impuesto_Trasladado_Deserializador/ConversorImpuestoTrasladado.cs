@@ -1,4 +1,3 @@
-using CFDI.src.Model;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;

@@ -1,4 +1,3 @@
-using CFDI.src.Comprobante.Conceptos.ACuentaTerceros;
 using CFDI.src.Utils;
 using Common.Loggin;
 using System;

@@ -1,4 +1,3 @@
-using CFDI.src.Comprobante.Conceptos;
 using CFDI.src.IO.XMLDocument.V33.ConceptoMap.ComplementoConceptoMap.PorCuentadeTercerosMap.ImpuestosTercerosMap;
 using CFDI.src.Utils;
 using Common.Loggin;

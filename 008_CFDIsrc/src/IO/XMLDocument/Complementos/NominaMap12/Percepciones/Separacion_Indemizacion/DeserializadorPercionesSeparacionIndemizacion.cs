@@ -1,9 +1,7 @@
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.IO.Exceptions;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Utils;
 using System;
 using System.Xml;
 

@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using System;
 using System.Xml;
 using CFDI.src.Utils;

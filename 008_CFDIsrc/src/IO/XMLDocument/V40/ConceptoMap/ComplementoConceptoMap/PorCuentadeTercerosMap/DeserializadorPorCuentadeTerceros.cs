@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using CFDI.lib.v33;
 using Common.Loggin;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.ComplementoConceptoMap.PorCuentadeTercerosMap;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.ComplementoConceptoMap.PorCuentadeTercerosMap.ImpuestosTercerosMap;

@@ -1,6 +1,5 @@
 using System;
 using System.Xml;
-using CFDI.lib.v33;
 using Common.Loggin;
 using CFDI.src.Utils;
 
