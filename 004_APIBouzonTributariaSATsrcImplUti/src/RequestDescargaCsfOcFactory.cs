@@ -12,6 +12,11 @@ namespace APIBouzonTributariaSAT.src.Impl.Utils.Factories
         public static string PATH_DEFAULT = "/buzon-tributario/";
         public static string SCHEMA_DEFAULT = "https";
         public static int PORT_DEFAULT;
+        /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "BUZON_TRIBUTARIO_URL";
         private string wsSchema;
         private string wsHost;
         private string wsPath;
@@ -21,6 +26,14 @@ namespace APIBouzonTributariaSAT.src.Impl.Utils.Factories
 
         public RequestDescargaCsfOcFactory(string wsSchema = null, string wsHost = null, string wsPath = null, int wsPort = 0, string wsMethod = null)
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !String.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             // Only null falls back to the defaults. An empty string is stored as is and becomes
             // the URI scheme, host or path.
             this.wsSchema = wsSchema == null ? SCHEMA_DEFAULT : wsSchema;

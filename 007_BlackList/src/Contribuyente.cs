@@ -1,4 +1,5 @@
 using System;
+using Common.src.Enum;
 
 namespace BlackList
 {

@@ -8,14 +8,28 @@ namespace BlackList.Impl
         public static string HOST_DEFAULT = "desarrollo.quanomex.com";
         public static string PATH_DEFAULT = "/csblacklist/publicados/";
         public static string SCHEMA_DEFAULT = "https";
+        /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "BLACKLIST_URL";
         private String wsSchema;
         private String wsHost;
         private String wsPath;
+        private int wsPort = -1;
         /// <summary>
         /// Only null falls back to the defaults; an empty string is kept as given.
         /// </summary>
         public RequestFactory(string wsSchema = null, string wsHost = null, string wsPath = null)
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !string.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             this.wsSchema = wsSchema == null ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = wsHost == null ? HOST_DEFAULT : wsHost;
             this.wsPath = wsPath == null ? PATH_DEFAULT : wsPath;
@@ -31,6 +45,7 @@ namespace BlackList.Impl
             UriBuilder uriBuilder = new UriBuilder();
             uriBuilder.Scheme = wsSchema;
             uriBuilder.Host = wsHost;
+            uriBuilder.Port = wsPort;
             uriBuilder.Path = wsPath + path;
             return uriBuilder;
         }

@@ -1,4 +1,3 @@
-using DrariVex.@return;
 using Newtonsoft.Json;
 
 namespace GarvoTra

@@ -15,14 +15,28 @@ namespace BelvaRo.src.Impl.Utils
         public static String HOST_DEFAULT = "www.registro-facturas.example";
         public static String PATH_DEFAULT = "activaCuenta.php";
         public static String SCHEMA_DEFAULT = "https";
+        /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "BELVARO_URL";
         private String wsSchema;
         private String wsHost;
         private String wsPath;
+        private int wsPort = -1;
         /// <summary>
         /// Este constructor la ruta es el host y la url de si peticion
         /// </summary>
         public RequestFactory(String wsSchema = null, String wsHost = null, String wsPath = null)
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !String.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             this.wsSchema = wsSchema == null ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = wsHost == null ? HOST_DEFAULT : wsHost;
             this.wsPath = wsPath == null ? PATH_DEFAULT : wsPath;
@@ -44,6 +58,7 @@ namespace BelvaRo.src.Impl.Utils
             UriBuilder uriBuilderComplete = new UriBuilder();
             uriBuilderComplete.Scheme = this.wsSchema; // el esquema de un url http / https
             uriBuilderComplete.Host = this.wsHost; // host del request 
+            uriBuilderComplete.Port = this.wsPort;
             uriBuilderComplete.Path = this.wsPath + path; // path del request
             return uriBuilderComplete;
         }

@@ -1,4 +1,3 @@
-using DrariVex.@return;
 using DrariVex.Impl.Http;
 using DrariVex.Impl.Utils;
 using GarvoTra;

@@ -42,6 +42,9 @@ namespace ValidadorNumeroTelefonico.src.Impl.Http
                 httpWebRequest = (HttpWebRequest)WebRequest.Create(request.getURI().AbsoluteUri.ToString());
                 httpWebRequest.Method = request.getMethod().ToString();
                 httpWebRequest.ContentType = "application/json";
+                // No body is written, so the length is stated as 0; without it Mono sends no
+                // Content-Length and servers answer 411.
+                httpWebRequest.ContentLength = 0;
                 httpWebRequest.AllowAutoRedirect = false;
                 httpWebResponse = null;
             }

@@ -14,6 +14,11 @@ namespace ValidadorNumeroTelefonico.src.Impl.Utils
         public static string PATH_DEFAULT = "/api/validate";
         public static string SCHEMA_DEFAULT = "https";
         /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "TELEFONO_URL";
+        /// <summary>
         /// Never assigned, so this stays 0 and is not used when building the URL.
         /// </summary>
         public static int PORT_DEFAULT;
@@ -28,13 +33,21 @@ namespace ValidadorNumeroTelefonico.src.Impl.Utils
         private string wsSchema;
         private string wsHost;
         private string wsPath;
-        private int wsPort;
+        private int wsPort = -1;
         private string wsMethod;
         private bool isWSCSFacturacion = true;
 
         public RequestFactory(string wsSchema = null, string wsHost = null, string wsPath = null,
             string wsMethod = null)
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !String.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             this.wsSchema = wsSchema == null ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = wsHost == null ? HOST_DEFAULT : wsHost;
             // Custom path and method gain a leading slash. For example wsPath "api" and wsMethod
@@ -50,6 +63,7 @@ namespace ValidadorNumeroTelefonico.src.Impl.Utils
             localBuilder.Scheme = wsSchema;
             localBuilder.Path = wsPath + wsMethod;
             localBuilder.Host = wsHost;
+            localBuilder.Port = wsPort;
 
             // Parsing the empty query yields HttpUtility's collection, whose ToString URL-encodes
             // the values, such as a leading '+' in the number.

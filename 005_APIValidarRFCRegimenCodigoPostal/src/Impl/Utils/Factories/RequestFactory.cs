@@ -15,12 +15,26 @@ namespace APIValidarRFCRegimenCodigoPostal.src.Impl.Utils.Factories
         public static string HOST_DEFAULT = "desarrollo.quanomex.example";
         public static string PATH_DEFAULT = "/validarfc/v2";
         public static string SCHEMA_DEFAULT = "https";
+        /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "VALIDARRFC_REGIMEN_URL";
         private string wsSchema;
         private string wsHost;
         private string wsPath;
+        private int wsPort = -1;
 
         public RequestFactory(string wsSchema = null, string wsHost = null, string wsPath = null)
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !String.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             this.wsSchema = (null == wsSchema) ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = (null == wsHost) ? HOST_DEFAULT : wsHost;
             this.wsPath = (null == wsPath) ? PATH_DEFAULT : wsPath;
@@ -36,6 +50,7 @@ namespace APIValidarRFCRegimenCodigoPostal.src.Impl.Utils.Factories
             UriBuilder uriBuilder = new UriBuilder();
             uriBuilder.Scheme = wsSchema; ;
             uriBuilder.Host = wsHost;
+            uriBuilder.Port = wsPort;
             uriBuilder.Path = wsPath;
             return uriBuilder;
         }

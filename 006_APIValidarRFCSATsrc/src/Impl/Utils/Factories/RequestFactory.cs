@@ -12,18 +12,32 @@ namespace APIValidarRFCSAT.src.Impl.Utils.Factories
         public static string HOST_DEFAULT = "desarrollo.quanomex.com";
         public static string PATH_DEFAULT = "/validarfc";
         public static string SCHEMA_DEFAULT = "https";
+        /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "VALIDARRFC_URL";
 
         private string wsSchema;
 
         private string wsHost;
 
         private string wsPath;
+        private int wsPort = -1;
 
         /// <summary>
         /// A null argument falls back to the matching default; an empty string is kept as given.
         /// </summary>
         public RequestFactory(string wsSchema = null, string wsHost = null, string wsPath = null)
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !String.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             this.wsSchema = wsSchema == null ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = wsHost == null ? HOST_DEFAULT : wsHost;
             this.wsPath = wsPath == null ? PATH_DEFAULT : wsPath;
@@ -43,6 +57,7 @@ namespace APIValidarRFCSAT.src.Impl.Utils.Factories
             UriBuilder uriBuilder = new UriBuilder();
             uriBuilder.Scheme = this.wsSchema;
             uriBuilder.Host = this.wsHost;
+            uriBuilder.Port = this.wsPort;
             uriBuilder.Path = this.wsPath + path;
 
             return uriBuilder;

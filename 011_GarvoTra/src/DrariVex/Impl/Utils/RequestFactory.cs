@@ -13,6 +13,11 @@ namespace DrariVex.Impl.Utils
         public static string HOST_DEFAULT = "auth.provider.example";
         public static string PATH_DEFAULT = "/drarivex";
         public static string SCHEMA_DEFAULT = "https";
+        /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "DRARIVEX_URL";
 
         private static string CLAVE_SERVICIO_CSREPORTER = "CSRN";
         private static string CLAVE_SERVICIO_CSRAU = "CSRAU";
@@ -24,11 +29,20 @@ namespace DrariVex.Impl.Utils
         private string wsSchema;
         private string wsHost;
         private string wsPath;
+        private int wsPort = -1;
         /// <summary>
         /// Only null falls back to a default. An empty string is kept as given.
         /// </summary>
         public RequestFactory(string wsSchema = null, string wsHost = null, string wsPath = null )
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !String.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             this.wsSchema = wsSchema == null ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = wsHost == null ? HOST_DEFAULT : wsHost;
             this.wsPath = wsPath == null ? PATH_DEFAULT : wsPath;
@@ -48,6 +62,7 @@ namespace DrariVex.Impl.Utils
             UriBuilder builder = new UriBuilder();
             builder.Scheme = wsSchema;
             builder.Host = wsHost;
+            builder.Port = wsPort;
             builder.Path = wsPath + path;
             return builder;
         }

@@ -1,0 +1,9 @@
+namespace GarvoTra.Impl
+{
+    /// <summary>
+    /// Contract of ConsumosImpl, which declares no members.
+    /// </summary>
+    public interface IConsumosImpl
+    {
+    }
+}
