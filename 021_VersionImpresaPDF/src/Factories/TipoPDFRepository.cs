@@ -13,6 +13,7 @@ using VersionImpresaPDF.src.Factories.Retenciones.Enajenacion;
 using VersionImpresaPDF.src.Factories.Retenciones.Intereses;
 using VersionImpresaPDF.src.Factories.Retenciones.Intereses_Hipotecarios;
 using VersionImpresaPDF.src.Factories.Retenciones.OperacionesConDerivados;
+using VersionImpresaPDF.src.Factories.Retenciones.Premios;
 using VersionImpresaPDF.src.Factories.Retenciones.ServiciosPlataformasTecnologicas;
 
 namespace VersionImpresaPDF.Factories
@@ -52,6 +53,9 @@ namespace VersionImpresaPDF.Factories
                         break;
                     case TipoPDF.Intereses:
                         iPDF = new CompletoTipoVersionRetencionInteresesFactory().select(parametros);
+                        break;
+                    case TipoPDF.Premios:
+                        iPDF = new CompletoTipoVersionRetencionPremiosFactory().select(parametros);
                         break;
                     case TipoPDF.Enajenacion:
                         iPDF = new CompletoTipoVersionRetencionEnajenacionFactory().select(parametros);

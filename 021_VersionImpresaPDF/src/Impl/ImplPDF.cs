@@ -538,17 +538,17 @@ namespace VersionImpresaPDF.Impl
         /// </summary>
         private TipoVersionRetencion selectVersionRetencion()
         {
-            TipoVersionRetencion version = TipoVersionRetencion.Version10;
+            TipoVersionRetencion version = TipoVersionRetencion.UNO_CERO;
             switch (this._parametros.RetencionCFDI.getVersion())
             {
                 case "1.0":
-                    version = TipoVersionRetencion.Version10;
+                    version = TipoVersionRetencion.UNO_CERO;
                     break;
                 case "2.0":
-                    version = TipoVersionRetencion.Version20;
+                    version = TipoVersionRetencion.DOS_CERO;
                     break;
                 default:
-                    version = TipoVersionRetencion.Version10;
+                    version = TipoVersionRetencion.UNO_CERO;
                     break;
             }
             return version;

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using VersionImpresaPDF.src.Metadata.ModelsCola;
 
 namespace VersionImpresaPDF.src.Metadata
 {

@@ -22,12 +22,12 @@ namespace VersionImpresaPDF.src.Factories.Nomina
 
                 switch (parametrosn.TipoVersionNomina)
                 {
-                    case Common.src.Enum.TipoVersionNomina.v1_1:
+                    case Common.src.Enum.TipoVersionNomina.Version11:
 
                         IPDF = new NominaTipoVersionFactory()
                             .select(parametrosn);
                         break;
-                    case Common.src.Enum.TipoVersionNomina.v1_2:
+                    case Common.src.Enum.TipoVersionNomina.Version12:
 
                         IPDF = new NominaTipoVersionFactory12()
                             .select(parametrosn);

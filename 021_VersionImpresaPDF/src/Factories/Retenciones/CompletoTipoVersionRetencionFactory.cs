@@ -20,10 +20,10 @@ namespace VersionImpresaPDF.src.Factories.Retenciones
 
                 switch (parametros.TipoVersionRetencion)
                 {
-                    case Common.src.Enum.TipoVersionRetencion.v1_0:
+                    case Common.src.Enum.TipoVersionRetencion.UNO_CERO:
                         IPDF = new PDFCompletoV20(parametros.RetencionModel, parametros.Configuracion);
                         break;
-                    case Common.src.Enum.TipoVersionRetencion.v2_0:
+                    case Common.src.Enum.TipoVersionRetencion.DOS_CERO:
                         IPDF = new PDFCompletoV20(parametros.RetencionModel, parametros.Configuracion);
                         break;
                     default:

@@ -21,10 +21,10 @@ namespace VersionImpresaPDF.src.Factories.Retenciones.Intereses_Hipotecarios
 
                 switch (parametros.TipoVersionRetencion)
                 {
-                    case Common.src.Enum.TipoVersionRetencion.v1_0:
+                    case Common.src.Enum.TipoVersionRetencion.UNO_CERO:
                         IPDF = new PDFCompletoV20InteresesHipotecarios(parametros.RetencionModel, parametros.Configuracion);
                         break;
-                    case Common.src.Enum.TipoVersionRetencion.v2_0:
+                    case Common.src.Enum.TipoVersionRetencion.DOS_CERO:
                         IPDF = new PDFCompletoV20InteresesHipotecarios(parametros.RetencionModel, parametros.Configuracion);
                         break;
                     default:

@@ -15,7 +15,6 @@ using VersionImpresaPDF.Contracts;
 using VersionImpresaPDF.src.Helpers;
 using VersionImpresaPDF.src.Impl;
 using VersionImpresaPDF.src.Qr;
-using VersionImpresaPDF.src.Utilerias;
 using Common.Loggin;
 
 namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20

@@ -17,7 +17,6 @@ using VersionImpresaPDF.Contracts;
 using VersionImpresaPDF.src.Helpers;
 using VersionImpresaPDF.src.Impl;
 using VersionImpresaPDF.src.Qr;
-using VersionImpresaPDF.src.Utilerias.Reporte;
 
 namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
 {

@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 using VersionImpresaPDF.Contracts;
 using VersionImpresaPDF.src.Helpers;
 using VersionImpresaPDF.src.Impl;
-using VersionImpresaPDF.src.Models;
 using VersionImpresaPDF.src.Qr;
 
 namespace VersionImpresaPDF.src.IO.PDF.Completo.V4._0

@@ -15,7 +15,6 @@ using VersionImpresaPDF.Contracts;
 using VersionImpresaPDF.src.Helpers;
 using VersionImpresaPDF.src.Impl;
 using VersionImpresaPDF.src.Qr;
-using VersionImpresaPDF.Utils;
 
 namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
 {
