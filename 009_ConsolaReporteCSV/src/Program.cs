@@ -1,5 +1,5 @@
 using Common.src.Model.Parametros;
-using CSReporter;
+using Negocio;
 using Figgle;
 using Negocio.src.Servicio.ReporteCSVAutomatico;
 using NLog;

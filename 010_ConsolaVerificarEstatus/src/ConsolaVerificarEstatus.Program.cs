@@ -1,4 +1,4 @@
-using CSReporterV3;
+using Negocio;
 using NLog;
 using System;
 using System.Data;
@@ -150,7 +150,7 @@ namespace ConsolaVerificarEstatus
                     Logger.Info($"Intento de conexión {currentRetry + 1} de {maxRetries}...");
 
                     // Inicializar
-                    CSReporter.Startup startup = new CSReporter.Startup(null);
+                    Startup startup = new Startup(null);
 
                     try
                     {
@@ -187,7 +187,7 @@ namespace ConsolaVerificarEstatus
                         Logger.Info("Conexión obtenida con éxito");
 
                         // Configuración
-                        configuracion = CSReporter.Startup.Configuracion;
+                        configuracion = Startup.Configuracion;
 
                         isConnected = true;
                         Logger.Info("Conexión establecida correctamente");

@@ -1,7 +1,7 @@
 using Common.src.Constantes;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.ParametrosAutomatico;
-using CSReporter;
+using Negocio;
 using Negocio.src.Servicio.ProcesarAutomatico;
 using Newtonsoft.Json;
 using NLog;

@@ -7,14 +7,15 @@ namespace Negocio.src.Factories
     public class TipoProcedenciaFactory
     {
         /// <summary>
-        /// Consulta and Metada both go through TipoOrigenFactory; only Local uses the local
-        /// loaders. Any other value returns null.
+        /// Consulta, CFDI_SAT (the folder import of the console) and Metada go through
+        /// TipoOrigenFactory; only Local uses the local loaders. Any other value returns null.
         /// </summary>
         public Negocio.src.Impl.IManager select(ParametrosManagerCSReporter parametrosManagerCSReporter) {
             Negocio.src.Impl.IManager manager = null;
             switch (parametrosManagerCSReporter.getTipoProcedencia()) 
             {
                 case TipoProcedencia.Consulta: 
+                case TipoProcedencia.CFDI_SAT:
                     manager = new TipoOrigenFactory().select(parametrosManagerCSReporter);
                     break;
                 case TipoProcedencia.Local: 

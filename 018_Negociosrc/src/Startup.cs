@@ -1,0 +1,89 @@
+using AccesoDatosYaml;
+using Common.DataBases;
+using Common.Enum;
+using Common.src.contractos;
+using Common.src.Model.Configuraciones;
+using DataMigrations.Impl;
+using System;
+using System.Data;
+using System.IO;
+
+namespace Negocio
+{
+    /// <summary>
+    /// The program's start, shared by the desktop app and the consoles: reads the settings file
+    /// through the YAML reader into Configuracion, creates the Storage folders that are missing,
+    /// builds the database connection from Server and brings the schema up to date with the
+    /// migrations.
+    /// </summary>
+    public class Startup
+    {
+        /// <summary>
+        /// Name of the settings file, in the folder given to the constructor or else in
+        /// Storage.PathConfig; a copy ships beside the program and is placed there on the first start.
+        /// </summary>
+        public const string ARCHIVO_CONFIGURACION = "config.yaml";
+
+        public static Configuracion Configuracion { get; set; }
+
+        private readonly string _pathConfig;
+        private DBConnection _dbConnection;
+
+        /// <param name="pathConfig">Folder of the settings file; null takes Storage.PathConfig.</param>
+        public Startup(string pathConfig)
+        {
+            _pathConfig = pathConfig;
+        }
+
+        public void init()
+        {
+            string carpeta = _pathConfig ?? new Storage().PathConfig;
+            string archivo = Path.Combine(carpeta, ARCHIVO_CONFIGURACION);
+            if (!File.Exists(archivo))
+            {
+                Directory.CreateDirectory(carpeta);
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ARCHIVO_CONFIGURACION), archivo);
+            }
+
+            IConfiguracionReader<Configuracion> configuracionReader = new ConfiguracionReaderYaml();
+            Configuracion configuracion = configuracionReader.deserializar(File.ReadAllText(archivo));
+            crearCarpetas(configuracion.Storage);
+
+            ParametrosSqlConnection parametros = new ParametrosSqlConnection
+            {
+                conType = TypeDBParse.TypeDbParseStringToObject(configuracion.Server.GestorBd),
+                DataSource = configuracion.Server.Host,
+                Port = configuracion.Server.Port,
+                Database = configuracion.Server.Database,
+                UserID = configuracion.Server.User,
+                Password = configuracion.Server.Password,
+                PathSqlite = configuracion.Storage.PathDBSqlite,
+            };
+            _dbConnection = new DBConnection(parametros);
+            parametros.ConnectionStrings = _dbConnection.GetConnectionPathString();
+
+            IDBMigrationImpl migraciones = new DBMigrationImpl();
+            migraciones.migration(parametros, configuracion.Storage.PathScript);
+            migraciones.isCorrect();
+
+            Configuracion = configuracion;
+        }
+
+        public IDbConnection getConnection()
+        {
+            return _dbConnection.GetConnection();
+        }
+
+        private static void crearCarpetas(Storage storage)
+        {
+            foreach (var propiedad in typeof(Storage).GetProperties())
+            {
+                string path = propiedad.GetValue(storage) as string;
+                if (!string.IsNullOrEmpty(path) && !Directory.Exists(path))
+                {
+                    Directory.CreateDirectory(path);
+                }
+            }
+        }
+    }
+}
