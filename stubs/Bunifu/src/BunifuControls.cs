@@ -290,7 +290,7 @@ namespace Bunifu.Framework.UI
         }
     }
 
-    /// <summary>Form fade-in timing component; the forms only set its Delay.</summary>
+    /// <summary>Fades a form in: raises its opacity in steps, waiting Delay milliseconds between them.</summary>
     public class BunifuFormFadeTransition : Component
     {
         public BunifuFormFadeTransition()
@@ -303,6 +303,17 @@ namespace Bunifu.Framework.UI
         }
 
         public int Delay { get; set; }
+
+        public void ShowAsyc(Form form)
+        {
+            for (double opacidad = 0.1; opacidad < 1; opacidad += 0.1)
+            {
+                form.Opacity = opacidad;
+                form.Refresh();
+                System.Threading.Thread.Sleep(Delay);
+            }
+            form.Opacity = 1;
+        }
     }
 
     internal static class Redondeo

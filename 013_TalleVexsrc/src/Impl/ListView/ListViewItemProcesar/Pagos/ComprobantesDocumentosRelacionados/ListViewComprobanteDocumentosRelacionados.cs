@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using Common.Loggin;
 using TalleVex.src.Impl.ListViewItemProcesar;
 
-namespace TalleVex.src.Impl.ListView.ListViewItemProcesar.Pagos.ComprobantesDocumentosRelacionados
+namespace TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.ComprobantesDocumentosRelacionados
 {
     /// <summary>
     /// Replaces the list contents with one row per related document, numbered upward from count.
