@@ -93,7 +93,7 @@ namespace AccesoDatos.src.Repositorios
         /// </summary>
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.none;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// Throws only for a null connection; the database engine type is read from

@@ -22,7 +22,7 @@ namespace AccesoDatos.src.Repositorios
         #region Atributos
         private IDbConnection _Connection;
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.MSSQLSERVER;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SqlServer;
         #endregion
 
         #region Operacion actual

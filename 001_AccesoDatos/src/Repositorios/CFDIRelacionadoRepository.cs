@@ -50,7 +50,7 @@ namespace AccesoDatos.Repositorios
         private IDbConnection _Connection;
 
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.MsSqlServer; //Gestor de bd;
+        private TypeDB _TypeDB = TypeDB.SqlServer; //Gestor de bd;
 
         public CFDIRelacionadoRepository(IDbConnection Connection, Configuracion configuracion)
         {

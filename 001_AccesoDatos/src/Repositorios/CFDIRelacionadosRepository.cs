@@ -80,7 +80,7 @@ namespace AccesoDatos.Repositorios
 
         private IDbConnection                          _Connection;
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
-        private TypeDB                                 _TypeDB = TypeDB.OleDB;
+        private TypeDB                                 _TypeDB = TypeDB.Sqlite;
         #endregion
 
         #region "CONSTRUCTOR"

@@ -64,7 +64,7 @@ namespace AccesoDatos.Repositorios
         private IDbConnection _Connection;
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.NONE;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         #endregion variables
 
@@ -86,7 +86,7 @@ namespace AccesoDatos.Repositorios
             _configuracion = configuracion;
             // Parsed once here. Every later GetConnection call uses this type together with
             // _configuracion.
-            _TypeDB = configuracion.Server.GestorBd.TypeDbParseStringToObject();
+            _TypeDB = TypeDBParse.TypeDbParseStringToObject(configuracion.Server.GestorBd);
         }
 
         #endregion Constructores

@@ -66,7 +66,7 @@ namespace AccesoDatos.Repositorios
 
         private System.Data.IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
         public ConceptoImpuestoTrasladadoRepository(System.Data.IDbConnection Connection, Configuracion configuracion)
         {
             // Rejects a missing injected connection before any field is set.

@@ -27,7 +27,7 @@ namespace AccesoDatos.src.Repositorios
 
         private static string OPERACION_ACTUAL = "ConceptoPorCuentaTerceroRepository";
 
-        private TypeDB _TypeDB = TypeDB.MSSQL_SERVER;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;

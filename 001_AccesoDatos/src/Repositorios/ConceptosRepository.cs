@@ -53,7 +53,7 @@ namespace AccesoDatos.Repositorios
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SQL_Server;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         #region BD
         /// <summary>

@@ -57,7 +57,7 @@ namespace AccesoDatos.Repositorios
                                                    "WHERE  UUID = @UUID";
 
 
-        TypeDB _TypeDB = TypeDB.None;
+        TypeDB _TypeDB = TypeDB.Sqlite;
 
         #region contructor
         /// <summary>

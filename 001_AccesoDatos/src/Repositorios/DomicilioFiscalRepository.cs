@@ -56,7 +56,7 @@ namespace AccesoDatos.Repositorios
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.NoAsignado;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         public DomicilioFiscalRepository(IDbConnection Connection, Configuracion configuracion)
         {

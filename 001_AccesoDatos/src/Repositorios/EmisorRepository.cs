@@ -42,7 +42,7 @@ namespace AccesoDatos.Repositorios
         /// <summary>
         /// Enumerador de tipo de base de datos
         /// </summary>
-        Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SQLServer;
+        Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SqlServer;
         /// <summary>
         /// Constructor de la clase EmisorRepository
         /// </summary>

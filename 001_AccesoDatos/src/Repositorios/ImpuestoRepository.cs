@@ -53,7 +53,7 @@ namespace AccesoDatos.Repositorios
         /// whatever its Procedencia.
         /// </summary>
         private static string SQL_UPDATE_SET_UUIDs = "UPDATE Impuestos SET TotalImpuestosTrasladados = @TotalImpuestosTrasladados, TotalImpuestosRetenidos = @TotalImpuestosRetenidos,  IdGuidComprobante = @IdGuidComprobante,  Procedencia = @Procedencia, IdGuidImpuesto = @IdGuidImpuesto  WHERE  UUID = @UUID";
-        private TypeDB _TypeDB = TypeDB.SQLSERVER2012;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
         #endregion
 
 

@@ -59,7 +59,7 @@ namespace AccesoDatos.Repositorios
 
         private IDbConnection _Connection;
         private  Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.None;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         #endregion
 

@@ -56,7 +56,7 @@ namespace AccesoDatos.Repositorios
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.Sql;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         public ImpuestoTrasladadoRepository(IDbConnection Connection, Configuracion configuracion)
         {

@@ -56,7 +56,7 @@ namespace AccesoDatos.Repositorios
         #endregion
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SQLSERVER;        
+        private TypeDB _TypeDB = TypeDB.SqlServer;        
 
         public InformacionAduaneraRepository(IDbConnection Connection, Configuracion  configuracion)
         {

@@ -75,7 +75,7 @@ namespace AccesoDatos.src.Repositorios
 
         private Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.SQLSERVER;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         /// <summary>
         /// Connection must not be null. The configuration is read right away to pick the database

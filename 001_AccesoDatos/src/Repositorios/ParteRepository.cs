@@ -34,7 +34,7 @@ namespace AccesoDatos.Repositorios
         /// Tags every log message written by this repository with the entity name.
         /// </summary>
         private static String OPERACION_ACTUAL = "Parte";
-        private TypeDB _TypeDB = TypeDB.SQLSERVER;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
 
         #region Sentencias SQL

@@ -43,7 +43,7 @@ namespace AccesoDatos.Repositorios
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.None;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// configuracion must not be null, because its Server.GestorBd is read here to choose the

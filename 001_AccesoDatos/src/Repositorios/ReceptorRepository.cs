@@ -71,7 +71,7 @@ namespace AccesoDatos.Repositorios
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SQLserver;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         public ReceptorRepository(IDbConnection Connection, Configuracion configuracion)
         {

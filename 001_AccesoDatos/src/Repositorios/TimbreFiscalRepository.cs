@@ -68,7 +68,7 @@ namespace AccesoDatos.Repositorios
         /// </summary>
         private Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
 
         /// <summary>

@@ -59,7 +59,7 @@ namespace AccesoDatos.src.Repositorios.AerolineasRepo
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SQL_Server;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         public AerolineaRepository(IDbConnection Connection, Configuracion configuracion)
         {

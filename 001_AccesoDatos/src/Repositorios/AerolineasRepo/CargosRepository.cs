@@ -82,7 +82,7 @@ namespace AccesoDatos.src.Repositorios.AerolineasRepo
         /// The default of mssql is overwritten in the constructor with the value parsed from
         /// configuration.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.mssql;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         public CargosRepository(IDbConnection Connection, Configuracion configuracion)
         {

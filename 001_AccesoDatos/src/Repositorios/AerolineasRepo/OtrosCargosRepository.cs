@@ -35,7 +35,7 @@ namespace AccesoDatos.src.Repositorios.AerolineasRepo
         /// <summary>
         /// Stays NONE until the constructor parses the configured database manager name.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.NONE;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// Nombre de la operacion actual

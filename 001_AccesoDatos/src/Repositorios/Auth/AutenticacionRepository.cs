@@ -21,7 +21,7 @@ namespace AccesoDatos.src.Repositorios.Auth
         //Variables
         private System.Data.IDbConnection _connection;
         private Configuracion _configuracion;
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SQLSERVER;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SqlServer;
 
         static string OPERACION_ACTUAL = "Autenticacion";
 

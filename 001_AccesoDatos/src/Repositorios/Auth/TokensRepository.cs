@@ -26,7 +26,7 @@ namespace AccesoDatos.src.Repositorios.Auth
     {
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
         private IDbConnection _connection;
-        private Common.Enum.TypeDB _TypeDB= Type.MSSQLServer;
+        private Common.Enum.TypeDB _TypeDB= TypeDB.SqlServer;
         /// <summary>
         /// Constructor que inicializa el repositorio con la conexión a la base de datos.
         /// </summary>

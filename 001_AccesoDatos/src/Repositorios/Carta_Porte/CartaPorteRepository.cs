@@ -74,7 +74,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte
         /// <summary>
         /// The constructor always replaces this value.
         /// </summary>
-        private Common.Enum.TypeDB _TypeDB = TypeDB.SQLSERVER;
+        private Common.Enum.TypeDB _TypeDB = TypeDB.SqlServer;
 
         /// <summary>
         /// A null Connection throws at once. configuracion is not checked, so a null configuracion

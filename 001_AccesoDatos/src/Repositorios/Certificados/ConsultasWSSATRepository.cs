@@ -33,7 +33,7 @@ namespace AccesoDatos.src.Repositorios.Certificados
         /// Defaults to SQL Server until the constructor replaces it with the engine named in the
         /// configuration. Every call passes it to DBConnection.GetConnection.
         /// </summary>
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SQLServer;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SqlServer;
 
         /// <summary>
         /// This tag goes into every log message written by this class, so entries from this table

@@ -37,7 +37,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         /// <summary>
         /// Kept only until the constructor replaces it with the parsed server type.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.NoSelección;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         #region Create
         /// <summary>

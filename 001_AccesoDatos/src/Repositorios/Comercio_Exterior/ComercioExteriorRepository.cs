@@ -54,7 +54,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         #region VARIABLES DE CLASE
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.Nothing;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
         #endregion
 
         public ComercioExteriorRepository(IDbConnection Connection, Configuracion configuracion)

@@ -27,7 +27,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         /// </summary>
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SqlONE;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         private static string SQL_SELECT_All = "Select * From comercioMercancia";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM comercioMercancia WHERE UUID = @UUID";

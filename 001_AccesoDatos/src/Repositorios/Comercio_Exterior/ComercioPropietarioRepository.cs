@@ -73,7 +73,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         private IDbConnection _Connection;
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
         
-        private Common.Enum.TypeDB _TypeDB = TypeDB.SQLSERVER;
+        private Common.Enum.TypeDB _TypeDB = TypeDB.SqlServer;
 
         /// <summary>
         /// Throws ArgumentNullException for a null connection before anything else is read. A null

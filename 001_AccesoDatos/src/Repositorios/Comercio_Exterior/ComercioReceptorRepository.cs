@@ -50,7 +50,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.None;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// Connection is required; it is used directly by delete and update.

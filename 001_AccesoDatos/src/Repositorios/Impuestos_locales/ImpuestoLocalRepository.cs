@@ -89,7 +89,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         private IDbConnection _Connection;
         private Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.Desconocido;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
         /// <summary>
         /// Fails here if the connection is null. A null configuracion would throw a
         /// NullReferenceException when GestorBd is read. The database type is parsed once and

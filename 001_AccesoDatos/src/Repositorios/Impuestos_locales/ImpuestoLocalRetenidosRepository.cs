@@ -36,7 +36,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         /// Starts as SQL, but the constructor always replaces it with the engine named in the
         /// configuration. That engine picks both the connection type and the SqlKata compiler.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SQL;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         //operacion actual
         private static string OPERACION_ACTUAL = "ImpuestosRetenidosLocales";

@@ -57,7 +57,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
 
 
 
-		private TypeDB _TypeDB = TypeDB.Microsoft_SQL_SERVER;
+		private TypeDB _TypeDB = TypeDB.SqlServer;
 
 		
 		/// <summary>

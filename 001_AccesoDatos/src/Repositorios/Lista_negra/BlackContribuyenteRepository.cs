@@ -29,7 +29,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
         private IDbConnection _Connection;
         private Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.SQLSERVER;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
         
         /// <summary>
         /// Constructor Obtiene la conexion a la bd.

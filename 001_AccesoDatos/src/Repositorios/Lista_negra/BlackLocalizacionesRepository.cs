@@ -46,7 +46,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
         /// SQLite is only the default until the constructor runs. The constructor always replaces
         /// it with the value parsed from the configured database manager.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SqLite;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// Connection must not be null or the constructor throws. Configuration is dereferenced

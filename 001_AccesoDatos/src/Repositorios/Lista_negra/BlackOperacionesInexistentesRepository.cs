@@ -82,7 +82,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
         /// <summary>
         /// Tipo de base de datos (mysql, sql, lite)
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.MSSQL;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         #endregion Variables Privadas
 

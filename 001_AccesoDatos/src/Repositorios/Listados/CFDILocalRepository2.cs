@@ -34,7 +34,7 @@ namespace AccesoDatos.src.Repositorios.Listados
         /// again. The typeDB value is only stored; all queries below are compiled for SQL Server
         /// whatever it holds.
         /// </summary>
-        public CFDILocalRepository2(IDbConnection Connection, TypeDB typeDB = TypeDB.SQL)
+        public CFDILocalRepository2(IDbConnection Connection, TypeDB typeDB = TypeDB.SqlServer)
         {
             if (Connection == null)
                 throw new ArgumentNullException("A valid database connection is required");

@@ -28,7 +28,7 @@ namespace AccesoDatos.src.Repositorios.Metadata
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
 
 
-        private Common.Enum.TypeDB _TypeDB = TypeDB.FIREBIRD;
+        private Common.Enum.TypeDB _TypeDB = TypeDB.Sqlite;
 
         private static string OPERACION_ACTUAL = "Metadatos";
 

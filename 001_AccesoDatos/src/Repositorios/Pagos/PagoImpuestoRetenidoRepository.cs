@@ -75,7 +75,7 @@ namespace AccesoDatos.Repositorios.Pagos
 
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
 
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.Sqlserver;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SqlServer;
 
         //Constantes
         private static string OPERACION_ACTUAL = "PagoImpuestosRetenidos";

@@ -28,7 +28,7 @@ namespace AccesoDatos.Repositorios.Pagos
     {
         #region Members
 
-        private TypeDB _TypeDB = TypeDB.none;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         private static string SQL_SELECT_All = "Select * From PagoImpuestosTrasladados";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM PagoImpuestosTrasladados WHERE UUID = @UUID";

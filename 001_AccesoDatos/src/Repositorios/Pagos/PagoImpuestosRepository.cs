@@ -30,7 +30,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
         IDbConnection _Connection;
         Configuracion _configuracion;
         
-        TypeDB _TypeDB = TypeDB.NONE;
+        TypeDB _TypeDB = TypeDB.Sqlite;
         public PagoImpuestosRepository(IDbConnection Connection, Configuracion configuracion)
         {
             // Only the injected connection is checked; configuracion is dereferenced below without

@@ -32,7 +32,7 @@ namespace AccesoDatos.Repositorios.Pagos
     {
         IDbConnection _Connection;
         Configuracion _configuracion;
-        TypeDB _TypeDB = TypeDB.NONE;
+        TypeDB _TypeDB = TypeDB.Sqlite;
         #region  DECLARACION DE COMADOS SQL 
 
         static string SQL_SELECT_All = "Select * From Pago";

@@ -26,7 +26,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
         #region <Declaracion de variables>F
         private IDbConnection _Connection;
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.None;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.Sqlite;
         #endregion
         public PagoTrasladosDRRepository(IDbConnection Connection, Common.src.Model.Configuraciones.Configuracion configuracion)
         {

@@ -61,7 +61,7 @@ namespace AccesoDatos.Repositorios.Pagos
         /// </summary>
         private static string OPERACION_ACTUAL = "Pagos";
 
-        private Common.Enum.TypeDB _TypeDB = TypeDB.sqlserver;
+        private Common.Enum.TypeDB _TypeDB = TypeDB.SqlServer;
 
         private Configuracion _configuracion;
 

@@ -108,7 +108,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
         /// <summary>
         /// This is only a default; the constructor always overwrites it.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
 
         public TotalesRepository(IDbConnection Connection, Configuracion configuracion)

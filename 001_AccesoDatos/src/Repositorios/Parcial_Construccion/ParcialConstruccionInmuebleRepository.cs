@@ -114,7 +114,7 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
         /// This is readonly and starts as Ninguna, so the constructor is the only place that can
         /// set the real engine.
         /// </summary>
-        private readonly TypeDB _TypeDB = TypeDB.Ninguna;
+        private readonly TypeDB _TypeDB = TypeDB.Sqlite;
         #endregion
 
         #region ICONNECTION

@@ -34,7 +34,7 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
         /// <summary>
         /// Type DB
         /// </summary>
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SQLServer;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.SqlServer;
 
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
         /// SQLSERVER is only the field initialiser. The constructor always replaces it with the
         /// dialect named in configuracion.Server.GestorBd.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SQLSERVER;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         public ArrendamientoEnFideicomisoRepository(IDbConnection Connection, Configuracion configuracion)
         {

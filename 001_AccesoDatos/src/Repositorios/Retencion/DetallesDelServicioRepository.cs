@@ -34,7 +34,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
     {
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.NO_DEFINIDO;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         private static string OPERACION_ACTUAL = "DetallesServicio";
 

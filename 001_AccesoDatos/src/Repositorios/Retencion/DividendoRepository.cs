@@ -28,7 +28,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
         private IDbConnection _Connection;
         private static string OPERACION_ACTUAL = "Dividendos";
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.INVALID;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /**
          * Table Campos

@@ -124,7 +124,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
         /// This default is always overwritten in the constructor. It only matters if the field is
         /// read before the constructor runs.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         #endregion PROPIEDADES
 

@@ -28,7 +28,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
     {
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.Default;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         ///  'Constant' Para generar los querys según la base de datos 

@@ -95,7 +95,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
 
         private Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.Sqlserver;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         /// <summary>
         /// </summary>

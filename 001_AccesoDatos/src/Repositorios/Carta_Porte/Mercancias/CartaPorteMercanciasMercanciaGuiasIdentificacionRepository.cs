@@ -20,7 +20,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
     {
         private IDbConnection _Connection;
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.NoDefinido;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// Throws only for a null connection. A null configuration surfaces as a

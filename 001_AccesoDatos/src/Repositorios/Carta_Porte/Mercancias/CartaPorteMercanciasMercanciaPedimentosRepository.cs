@@ -21,7 +21,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
     {
         private IDbConnection _Connection;
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.NoDefinido;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// A null connection throws here. A null configuration fails while reading GestorBd.

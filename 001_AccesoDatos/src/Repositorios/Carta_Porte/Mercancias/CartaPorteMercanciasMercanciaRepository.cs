@@ -31,7 +31,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
     {
         private IDbConnection _Connection = null;
         Configuracion _configuracion = null;
-        TypeDB _TypeDB = TypeDB.Undefined;
+        TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// The injected connection must not be null, but it is only used by delete and for the

@@ -29,7 +29,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
     {
         private IDbConnection _Connection = null;
         Configuracion _configuracion = null;
-        TypeDB _TypeDB = TypeDB.Undefined;
+        TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// The connection argument must not be null, but only delete and the finally blocks use it.

@@ -55,7 +55,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
         /// Defaults to SQL Server, but the constructor always replaces it with the value parsed
         /// from the configuration.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.Mssql;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         #region "Contructores"
         public CartaPorteUbicacionDomicilioRepository(IDbConnection Connection, Configuracion configuracion)

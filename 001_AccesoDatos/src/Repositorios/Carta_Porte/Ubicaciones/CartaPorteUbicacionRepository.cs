@@ -54,7 +54,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
         /// </summary>
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.Mssql;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
         #endregion
 
         #region "Contructores" 

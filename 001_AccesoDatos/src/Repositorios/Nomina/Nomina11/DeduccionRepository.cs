@@ -35,7 +35,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
         /// The SQLSERVER default is always replaced in the constructor by the value parsed from the
         /// configuration.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SQLSERVER;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         //--------------------- Queries ---------------------------------------
         private static string SQL_SELECT_All = "SELECT * From V11Deduccion";

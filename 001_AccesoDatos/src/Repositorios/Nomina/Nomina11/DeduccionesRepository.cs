@@ -52,7 +52,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
 
         private Configuracion _configuracion;
 
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.NA;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.Sqlite;
 
         /// <summary>
         /// The injected connection is used only by findAll, the two findBy/findOne lookups and

@@ -45,7 +45,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
 
         private System.Data.IDbConnection _Connection = null;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.Desconocido;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// The configuration supplies both the database kind and the settings for the per-call

@@ -45,7 +45,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
         {
             // Set before the null check so the field has a defined value even if construction
             // throws.
-            _TypeDB = TypeDB.Ninguno;
+            _TypeDB = TypeDB.Sqlite;
             if (Connection == null)
                 throw new ArgumentNullException("A valid database connection is required Connection");
             _Connection = Connection;

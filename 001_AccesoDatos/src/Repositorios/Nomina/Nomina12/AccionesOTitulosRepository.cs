@@ -31,7 +31,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
     {
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
         public AccionesOTitulosRepository(IDbConnection Connection, Configuracion configuracion)
         {
             // Only the injected connection is validated. It is used directly by delete and findOne

@@ -69,7 +69,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private Common.Enum.TypeDB _TypeDB = TypeDB.SQLServer;
+        private Common.Enum.TypeDB _TypeDB = TypeDB.SqlServer;
 
         /// <summary>
         /// configuracion must be non-null and have Server set, because the database dialect is read

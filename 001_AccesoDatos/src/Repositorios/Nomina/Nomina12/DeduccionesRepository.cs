@@ -44,14 +44,14 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                 throw new ArgumentNullException("A valid database connection is required Connection");
             _Connection = Connection;
             _configuracion = configuracion;
-            // The engine type is parsed once here. It stays TypeDB.Undefined only until this
+            // The engine type is parsed once here. It stays TypeDB.Sqlite only until this
             // assignment.
             _TypeDB = TypeDBParse.TypeDbParseStringToObject(configuracion.Server.GestorBd);
         }
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.Undefined;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         #region Queries
 

@@ -35,7 +35,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
 
         Configuracion _configuracion;
-        TypeDB _TypeDB = TypeDB.None;
+        TypeDB _TypeDB = TypeDB.Sqlite;
         /// <summary>
         /// Throws only when Connection is null. configuracion is dereferenced without a check, so a
         /// null configuracion fails on Server.GestorBd.

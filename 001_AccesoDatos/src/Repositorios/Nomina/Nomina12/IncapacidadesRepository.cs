@@ -38,7 +38,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// </summary>
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.TypeBdSql;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
         /// <summary>
         /// configuracion is not null-checked, but reading configuracion.Server.GestorBd throws a
         /// NullReferenceException when it is null. The manager type chosen here decides both the

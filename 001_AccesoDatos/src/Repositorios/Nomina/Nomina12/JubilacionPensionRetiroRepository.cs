@@ -61,7 +61,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
 		private IDbConnection _Connection;
 		private Configuracion _configuracion;
-		private TypeDB _TypeDB = TypeDB.None;
+		private TypeDB _TypeDB = TypeDB.Sqlite;
 
 		/// <summary>
 		/// The injected connection serves the single-table queries. The configuration supplies the

@@ -36,7 +36,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         #region Declaracion_Project
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
         #endregion
 
         #region declaracion_SQL

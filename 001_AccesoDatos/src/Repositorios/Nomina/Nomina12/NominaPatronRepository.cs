@@ -128,7 +128,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
         private Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.NONE;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// NominaPatronRepository

@@ -29,7 +29,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
     {
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.NONE;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
 
         /// <summary>

@@ -113,7 +113,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// <summary>
         /// Tipo de BD
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         /// <summary>
         /// Constructor para conexiones de base de datos

@@ -31,7 +31,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// This default is always replaced in the constructor by the engine named in the
         /// configuration.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.MsqlCuatroCinco;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         /// <summary>
         /// This tag goes into every log message so that entries from this repository can be told

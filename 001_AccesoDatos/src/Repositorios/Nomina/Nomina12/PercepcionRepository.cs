@@ -40,7 +40,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         private Configuracion _configuracion;
 
 
-        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.oracle;
+        private Common.Enum.TypeDB _TypeDB = Common.Enum.TypeDB.Oracle;
 
         #region Constructotes # 1
         /// <param name="configuracion">Valor de <see cref="Configuracion"/>  </param>

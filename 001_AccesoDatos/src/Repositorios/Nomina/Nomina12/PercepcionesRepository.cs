@@ -92,7 +92,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// Overwritten in the constructor from configuration; the SqlLite default only holds until
         /// then.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SqlLite;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
         private Configuracion _configuracion;
 
         /// <summary>

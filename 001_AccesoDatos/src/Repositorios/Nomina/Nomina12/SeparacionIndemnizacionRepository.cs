@@ -47,7 +47,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// <summary>
         /// instancia del tipo de configuracion que viene de configuracion
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.NoSql;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         #region SQL
         private static string SQL_SELECT_All = "Select * From V12SeparacionIndemnizacion";

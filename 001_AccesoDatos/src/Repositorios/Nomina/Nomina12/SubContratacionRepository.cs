@@ -76,7 +76,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         private readonly IDbConnection _Connection;
         private readonly Configuracion _configuracion;
 
-        private TypeDB _TypeDB = TypeDB.Default;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// configuracion must be non-null with Server set, because GestorBd is read here to choose

@@ -81,7 +81,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// Default used only until the constructor parses the configured engine; it selects the
         /// connection type and the SqlKata compiler.
         /// </summary>
-        private TypeDB _TypeDB = TypeDB.SQLServer;
+        private TypeDB _TypeDB = TypeDB.SqlServer;
 
         public SubsidioAlEmpleoRepository(IDbConnection Connection, Configuracion configuracion)
         {

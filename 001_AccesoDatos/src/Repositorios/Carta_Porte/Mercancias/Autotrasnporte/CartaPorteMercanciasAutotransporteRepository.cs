@@ -26,7 +26,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias.Autotrasnporte
     {
         private IDbConnection _Connection = null;
         Configuracion _configuracion = null;
-        TypeDB _TypeDB = TypeDB.Undefined;
+        TypeDB _TypeDB = TypeDB.Sqlite;
 
         /// <summary>
         /// A null connection throws at once. A null configuration fails when its Server.GestorBd is
