@@ -1,0 +1,36 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Entidades.AerolineasE;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos.AerolineasR
+{
+    /// <summary>
+    /// Operations of OtrosCargosRepository.
+    /// </summary>
+    public interface IOtrosCargosRepository
+    {
+        int add(OtroCargo value);
+        Task<int> addAsync(OtroCargo value);
+        bool delete(string UUIDs);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<OtroCargo> findAll();
+        IEnumerable<OtroCargo> findAllProcedencia(string procedencia);
+        OtroCargo findOne(string UUIDs);
+        bool update(OtroCargo instance);
+    }
+}

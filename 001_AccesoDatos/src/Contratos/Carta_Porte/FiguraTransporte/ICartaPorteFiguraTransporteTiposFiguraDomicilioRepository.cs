@@ -1,0 +1,26 @@
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Entidades.Carta_Porte.FiguraTransporte;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Dapper;
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos.Carta_Porte.FiguraTransporte
+{
+    /// <summary>
+    /// Operations of CartaPorteFiguraTransporteTiposFiguraDomicilioRepository.
+    /// </summary>
+    public interface ICartaPorteFiguraTransporteTiposFiguraDomicilioRepository
+    {
+        int add(CartaPorteTiposFiguraDomicilio value);
+        Task<int> addAsync(CartaPorteTiposFiguraDomicilio value);
+        bool delete(string instance);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+    }
+}

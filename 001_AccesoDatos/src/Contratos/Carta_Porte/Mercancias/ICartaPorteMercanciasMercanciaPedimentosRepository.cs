@@ -1,0 +1,26 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Enum;
+using Common.src.Entidades.Carta_Porte.Mercancias.Mercancia;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Dapper;
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos.Carta_Porte.Mercancias
+{
+    /// <summary>
+    /// Operations of CartaPorteMercanciasMercanciaPedimentosRepository.
+    /// </summary>
+    public interface ICartaPorteMercanciasMercanciaPedimentosRepository
+    {
+        int add(MercanciaPedimentos value);
+        Task<int> addAsync(MercanciaPedimentos value);
+        bool delete(string instance);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+    }
+}

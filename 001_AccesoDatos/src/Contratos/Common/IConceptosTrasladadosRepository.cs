@@ -1,0 +1,40 @@
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Contratos.CRUD;
+using Common.src.Contratos.CRUD.Find;
+using Common.src.Entidades;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using AccesoDatos.Utilerias;
+
+namespace Common.Contratos
+{
+    /// <summary>
+    /// Operations of ConceptoImpuestoTrasladadoRepository.
+    /// </summary>
+    public interface IConceptosTrasladadosRepository
+    {
+        int add(ConceptoImpuestoTrasladado value);
+        Task<int> addAsync(ConceptoImpuestoTrasladado value);
+        bool deleteAll();
+        bool delete(string UUIDs);
+        IEnumerable<ConceptoImpuestoTrasladado> findAll();
+        ConceptoImpuestoTrasladado findOne(string UUIDs);
+        IEnumerable<ConceptoImpuestoTrasladado> findAnyByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+        bool update(ConceptoImpuestoTrasladado instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        IEnumerable<ConceptoImpuestoTrasladado> findWHere(string whereConditions);
+        bool deleteWhereProcedencia(string procedencia);
+        void save(ConceptoImpuestoTrasladado value);
+        bool isExist(string value);
+        IEnumerable<ConceptoImpuestoTrasladado> findAllProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,45 @@
+using AccesoDatos.Interfaces;
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Contratos;
+using Common.src.Contratos.CRUD.CatalogoCompleto;
+using Common.src.Contratos.CRUD.Find;
+using Common.src.DataBase.SqlKataUtil;
+using Common.src.Entidades;
+using Common.src.Model.Configuraciones;
+using Common.src.Model.Parametros;
+using Common.src.Utilerias.Consultas;
+using Dapper;
+using SqlKata;
+using SqlKata.Execution;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using Common.src.Utilerias;
+using Common.src.Contratos.CRUD;
+using System.Threading.Tasks;
+
+namespace Common.Contratos
+{
+    /// <summary>
+    /// Operations of EmisorRepository.
+    /// </summary>
+    public interface IEmisoresRepository
+    {
+        int add(Emisores value);
+        Task<int> addAsync(Emisores value);
+        bool deleteAll();
+        bool delete(string instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid,string procedencia);
+        bool update(Emisores instance);
+        IEnumerable<Emisores> findAll();
+        Emisores findAnByUUIDAndProcedencia(string UUIDs,string procedencia);
+        Emisores findOne(string UUIDs);
+        IEnumerable<Emisores> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "");
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<Emisores> findAllProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,33 @@
+using Common.DataBases;
+using Common.Loggin;
+using Common.src.Entidades;
+using Common.src.Loggin;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using Common.Enum;
+using Common.src.Model.Configuraciones;
+
+namespace Common.Contratos
+{
+    /// <summary>
+    /// Operations of ImpuestoRetenidoRepository.
+    /// </summary>
+    public interface IImpuestoRetenidoRepository
+    {
+        int add(ImpuestosRetenidos value);
+        bool deleteAll();
+        bool delete(string UUIDs);
+        IEnumerable<ImpuestosRetenidos> findAll();
+        IEnumerable<ImpuestosRetenidos> findAnyByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+        ImpuestosRetenidos findOne(string UUIDs);
+        bool update(ImpuestosRetenidos instance);
+        System.Threading.Tasks.Task<int> addAsync(ImpuestosRetenidos value);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        bool deleteWhereProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,46 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Contratos.CRUD.Find;
+using Common.src.DataBase.SqlKataUtil;
+using Common.src.Entidades;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Common.src.Model.Parametros;
+using Common.src.Utilerias;
+using Common.src.Utilerias.Consultas;
+using Dapper;
+using SqlKata;
+using SqlKata.Compilers;
+using SqlKata.Execution;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Common.Contratos
+{
+    /// <summary>
+    /// Operations of ReceptorRepository.
+    /// </summary>
+    public interface IReceptorRepository
+    {
+        int add(Receptores value);
+        Task<int> addAsync(Receptores value);
+        bool delete(string instance);
+        bool deleteAll();
+        IEnumerable<Receptores> findAll();
+        Receptores findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
+        Receptores findOne(string UUIDs);
+        Receptores findOneUUID(string uuid);
+        IEnumerable<Receptores> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "");
+        Task<IEnumerable<Receptores>> findAllAsync();
+        bool update(Receptores instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<Receptores> findAllProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,38 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Contratos.CRUD.Find;
+using Common.src.Entidades;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos
+{
+    /// <summary>
+    /// Operations of ConceptoPorCuentaTerceroRepository.
+    /// </summary>
+    public interface IConceptoPorCuentaTerceroRepository
+    {
+        Task<int> addAsync(PorCuentaTercero value);
+        int add(PorCuentaTercero value);
+        bool delete(string UUIDs);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<PorCuentaTercero> findAll();
+        IEnumerable<PorCuentaTercero> findAllProcedencia(string procedencia);
+        PorCuentaTercero findOne(string UUIDs);
+        bool update(PorCuentaTercero instance);
+        bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
+        IEnumerable<PorCuentaTercero> findWHere(string whereConditions);
+        PorCuentaTercero findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
+    }
+}

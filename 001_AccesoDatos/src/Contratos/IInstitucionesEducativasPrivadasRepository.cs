@@ -1,0 +1,32 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Loggin;
+using Common.src.Entidades.Instituciones_Educativas_Privadas;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+
+namespace AccesoDatos.src.Contratos
+{
+    /// <summary>
+    /// Operations of InstitucionesEducativasPrivadasRepository.
+    /// </summary>
+    public interface IInstitucionesEducativasPrivadasRepository
+    {
+        int add(InstitucionesEducativasPrivadas value);
+        System.Threading.Tasks.Task<int> addAsync(InstitucionesEducativasPrivadas value);
+        bool deleteAll();
+        bool delete(string UUIDs);
+        IEnumerable<InstitucionesEducativasPrivadas> findAll();
+        InstitucionesEducativasPrivadas findOne(string UUIDs);
+        IEnumerable<InstitucionesEducativasPrivadas> findAnyByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+        bool update(InstitucionesEducativasPrivadas instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<InstitucionesEducativasPrivadas> findAllProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,33 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Loggin;
+using Common.src.Contratos.CRUD;
+using Common.src.Contratos.CRUD.Find;
+using Common.src.Entidades;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos
+{
+    /// <summary>
+    /// Operations of LeyendaRepository.
+    /// </summary>
+    public interface ILeyendaRepository
+    {
+        int add(Leyenda value);
+        Task<int> addAsync(Leyenda value);
+        bool delete(string UUIDs);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<Leyenda> findAll();
+        Leyenda findOne(string UUIDs);
+        bool update(Leyenda instance);
+    }
+}

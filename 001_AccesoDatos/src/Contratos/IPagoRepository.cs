@@ -1,0 +1,41 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Contractos.CRUD.FindList;
+using Common.src.Contratos.CRUD;
+using Common.src.Contratos.CRUD.Find;
+using Common.src.Entidades.Pago_;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.Contratos
+{
+    /// <summary>
+    /// Operations of PagoRepository.
+    /// </summary>
+    public interface IPagoRepository
+    {
+        int add(Pago value);
+        Task<int> addAsync(Pago value);
+        bool delete(string UUIDs);
+        bool deleteAll();
+        IEnumerable<Pago> findAll();
+        Pago findOne(String UUIDs);
+        bool update(Pago instance);
+        bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<Pago> findAnyByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+        IEnumerable<Pago> findAllProcedencia(string procedencia);
+    }
+}

@@ -1,0 +1,34 @@
+using AccesoDatos.Entities.Nomina.Nomina11;
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.Contratos.Nomina.Nomina11
+{
+    /// <summary>
+    /// Operations of DeduccionRepository.
+    /// </summary>
+    public interface IDeduccionRepository
+    {
+        int add(Deduccion value);
+        Task<int> addAsync(Deduccion value);
+        bool delete(string instance);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
+        IEnumerable<Deduccion> findAll();
+        IEnumerable<Deduccion> findAllProcedencia(string procedencia);
+        IEnumerable<Deduccion> findAnyByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+        Deduccion findOne(string UUIDs);
+        bool update(Deduccion instance);
+    }
+}

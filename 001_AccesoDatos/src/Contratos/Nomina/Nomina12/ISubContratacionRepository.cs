@@ -1,0 +1,37 @@
+using AccesoDatos.Entities.Nomina.Nomina12;
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Contratos.CRUD;
+using Common.src.Contratos.CRUD.Find;
+using Common.src.Enum;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.Contratos.Nomina.Nomina12
+{
+    /// <summary>
+    /// Operations of SubContratacionRepository.
+    /// </summary>
+    public interface ISubContratacionRepository
+    {
+        int add(SubContratacion value);
+        Task<int> addAsync(SubContratacion value);
+        bool delete(string instance);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
+        IEnumerable<SubContratacion> findAll();
+        IEnumerable<SubContratacion> findAnyByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+        SubContratacion findOne(string UUIDs);
+        bool update(SubContratacion instance);
+    }
+}

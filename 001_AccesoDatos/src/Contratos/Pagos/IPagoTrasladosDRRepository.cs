@@ -1,0 +1,34 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Loggin;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Entidades.Pago;
+using Common.src.Enum;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos.Pagos
+{
+    /// <summary>
+    /// Operations of PagoTrasladosDRRepository.
+    /// </summary>
+    public interface IPagoTrasladosDRRepository
+    {
+        int add(PagoTrasladosDR value);
+        Task<int> addAsync(PagoTrasladosDR value);
+        bool delete(string UUIDs);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
+        IEnumerable<PagoTrasladosDR> findAll();
+        IEnumerable<PagoTrasladosDR> findAnyByUUIRelacionAndUUIDAndProcedencia(string UUIDRelacion, string UUID, string procedencia);
+        PagoTrasladosDR findOne(string UUIDs);
+        bool update(PagoTrasladosDR instance);
+    }
+}

@@ -1,0 +1,32 @@
+using AccesoDatos.Utilerias;
+using Common.DataBases;
+using Common.Loggin;
+using Common.src.Contractos.CRUD.Add;
+using Common.src.Entidades.Parciales_Constrsuccion;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias;
+using Dapper;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace AccesoDatos.src.Contratos.Parcial_Construccion
+{
+    /// <summary>
+    /// Operations of ParcialConstruccionRepository.
+    /// </summary>
+    public interface IParcialConstruccionRepository
+    {
+        int add(ParcialConstruccion value);
+        Task<int> addAsync(ParcialConstruccion value);
+        bool delete(string UUIDs);
+        bool deleteAll();
+        bool deleteWhereProcedencia(string procedencia);
+        IEnumerable<ParcialConstruccion> findAll();
+        ParcialConstruccion findOne(string UUIDs);
+        bool update(ParcialConstruccion instance);
+    }
+}
