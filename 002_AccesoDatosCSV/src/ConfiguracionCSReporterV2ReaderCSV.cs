@@ -37,7 +37,7 @@ namespace AccesoDatosCSV
                 {
                     // Logs the failure and rethrows with only the message, so the original
                     // exception type and stack trace are not kept.
-                    LoggerService.LogError("Error al leer y mapear el CSV: " + ex.Message, TipoLog.Error);
+                    LoggerService.LogError("Error al leer y mapear el CSV: " + ex.Message, TipoLog.LOG_INFO);
                     throw new Exception(ex.Message);
                 }
             } else

@@ -103,19 +103,19 @@ namespace AccesoDatos.Repositorios
                 }
                 // This is logged only after the using block, so only after the commit succeeded
                 // and the connection was disposed.
-                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//CREATE
+                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//CREATE
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
@@ -124,7 +124,7 @@ namespace AccesoDatos.Repositorios
                 // to Dapper closed, and Dapper opens and closes a closed connection itself.
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // This is the affected-row count: 1 for a stored row, 0 if any exception was caught.
@@ -148,25 +148,25 @@ namespace AccesoDatos.Repositorios
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.DELETE_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//DELETE
+                LoggerService.LogDebug(Utilerias.Messages.DELETE_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//DELETE
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // This is also false when the table was already empty, not only on error.
@@ -182,25 +182,25 @@ namespace AccesoDatos.Repositorios
                 // The UUID is passed as given, not lowercased as in findOne. A stored lowercase
                 // UUID only matches a lowercase argument.
                 val = _Connection.Execute(SQL_DELETE_WHERE, new { UUID = UUIDs });
-                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//DELETE
+                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//DELETE
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return val >= 1;
@@ -224,25 +224,25 @@ namespace AccesoDatos.Repositorios
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//FIND
+                LoggerService.LogDebug(Utilerias.Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//FIND
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return val;
         }
@@ -276,21 +276,21 @@ namespace AccesoDatos.Repositorios
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.FIND_ONE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//FIND
+                LoggerService.LogDebug(Utilerias.Messages.FIND_ONE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//FIND
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return val;
@@ -305,25 +305,25 @@ namespace AccesoDatos.Repositorios
                 // Only the first row is returned when several share a UUID. The result is null
                 // both when none matches and on error.
                 val = _Connection.Query<ImpuestosRetenidos>(SQL_SELECT_WHERE_UUIDs, new { UUID = ConvertToLower.UUID(UUIDs) }).FirstOrDefault();
-                LoggerService.LogDebug(Utilerias.Messages.FIND_ONE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//FIND
+                LoggerService.LogDebug(Utilerias.Messages.FIND_ONE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//FIND
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return val;
         }
@@ -338,25 +338,25 @@ namespace AccesoDatos.Repositorios
                 // Impuesto, Importe, Procedencia, IdGuidImpuesto, Base and UUID. The row is chosen
                 // by UUID alone, so every row with that UUID is overwritten with the same values.
                 val = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
-                LoggerService.LogDebug(Utilerias.Messages.UPDATE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//UPDATE
+                LoggerService.LogDebug(Utilerias.Messages.UPDATE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//UPDATE
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // This is true when at least one row was updated. With three rows sharing the UUID,
@@ -384,25 +384,25 @@ namespace AccesoDatos.Repositorios
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//CREATE
+                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//CREATE
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // This is the affected-row count, as in add, and 0 after a caught exception.
@@ -441,21 +441,21 @@ namespace AccesoDatos.Repositorios
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return val >= 1;
@@ -511,21 +511,21 @@ namespace AccesoDatos.Repositorios
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.T01);//EXCEPTION
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.T01);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return val >= 1;

@@ -124,29 +124,29 @@ namespace AccesoDatos.Repositorios
                     }
 
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 
             }
 
@@ -177,29 +177,29 @@ namespace AccesoDatos.Repositorios
 
                 }
 
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 
             }
             return resultado;
@@ -230,29 +230,29 @@ namespace AccesoDatos.Repositorios
 
                 }
 
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 
             }
             // An already empty table also yields false, the same result as a failed delete.
@@ -274,24 +274,24 @@ namespace AccesoDatos.Repositorios
                 // The anonymous property must stay named UUID to match @UUID. The identifier is
                 // sent as received, without the lowercasing findOne applies.
                 resultado = _Connection.Execute(SQL_DELETE_WHERE, new { UUID = UUIDs });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             return resultado >= 1;
@@ -308,27 +308,27 @@ namespace AccesoDatos.Repositorios
                 // gives an empty list, while a caught error leaves the result null.
                 resultado = _Connection.Query<Parte>(SQL_SELECT_All).ToList();
 
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
 
@@ -350,28 +350,28 @@ namespace AccesoDatos.Repositorios
                 resultado = _Connection.Query<Parte>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) }).FirstOrDefault();
 
 
-                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
 
 
@@ -391,28 +391,28 @@ namespace AccesoDatos.Repositorios
                 resultado = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
 
 
-                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
 
             return resultado >= 1;
@@ -432,24 +432,24 @@ namespace AccesoDatos.Repositorios
             try
             {
                 resultado = _Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = uuid, Procedencia = procedencia });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             return resultado >= 1;
@@ -489,24 +489,24 @@ namespace AccesoDatos.Repositorios
             try
             {
                 resultado = _Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLSERVER);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally
             {
 
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQLSERVER);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             return resultado >= 1;

@@ -14,6 +14,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
+using src = Common.src.Entidades;
 
 namespace Common.Contratos
 {

@@ -58,23 +58,23 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -93,23 +93,23 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
 
@@ -129,23 +129,23 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }
@@ -164,24 +164,24 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return lista;
         }
@@ -200,24 +200,24 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return lista;
         }
@@ -237,23 +237,23 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return lista;
         }
@@ -273,24 +273,24 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return lista;
         }
@@ -309,23 +309,23 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }
@@ -343,23 +343,23 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
                         Transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException e)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL_DAPPER_OPERATION);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }

@@ -69,7 +69,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.add(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
 
             }
@@ -80,7 +80,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -90,7 +90,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -100,7 +100,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -136,7 +136,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.add(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -146,7 +146,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -156,7 +156,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -166,7 +166,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -209,7 +209,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.DELETE(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
 
             }
@@ -220,7 +220,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -230,7 +230,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -240,7 +240,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -279,7 +279,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.DELETE_ALL(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
 
             }
@@ -290,7 +290,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -300,7 +300,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -310,7 +310,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -353,7 +353,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.DELETE(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -363,7 +363,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -373,7 +373,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -383,7 +383,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -427,7 +427,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.DELETE(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -437,7 +437,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -447,7 +447,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -457,7 +457,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -497,7 +497,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.SELECT_ALL(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -507,7 +507,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -517,7 +517,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -527,7 +527,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -567,7 +567,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.SELECT_ALL(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -577,7 +577,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -587,7 +587,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -597,7 +597,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -645,7 +645,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -655,7 +655,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -665,7 +665,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -713,7 +713,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -723,7 +723,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -733,7 +733,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -776,7 +776,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.add(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -786,7 +786,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -796,7 +796,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -806,7 +806,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -846,7 +846,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.UPDATE(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -856,7 +856,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -866,7 +866,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -876,7 +876,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -921,7 +921,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.UPDATE(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -931,7 +931,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -941,7 +941,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -951,7 +951,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
@@ -993,7 +993,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
 
                 LoggerService.LogDebug(
                     mensaje: Messages.SELECT_ALL(OPERACION_ACTUAL),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
@@ -1003,7 +1003,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (SqlException ex)
@@ -1013,7 +1013,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (Exception ex)
@@ -1023,7 +1023,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                         ex: ex,
                         operacion: OPERACION_ACTUAL
                     ),
-                    tipoLog: TipoLog.EscribirEnBD
+                    tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally

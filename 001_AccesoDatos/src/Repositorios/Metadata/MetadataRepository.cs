@@ -446,7 +446,7 @@ namespace AccesoDatos.src.Repositorios.Metadata
                 }
                 else
                 {
-                    LoggerService.LogError("UUID null en findWhereEstatusAsync CFDI_SAT", TipoLog.ESCRITORIO);
+                    LoggerService.LogError("UUID null en findWhereEstatusAsync CFDI_SAT", TipoLog.LOG_INFO);
                 }
 
 

@@ -159,25 +159,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             /// el resultado de la operación
@@ -209,25 +209,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             /// el resultado de la operación
@@ -252,25 +252,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
 
                 resultado = _Connection.Execute(SQL_DELETE_WHERE, new { UUID = UUIDs });
 
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             ///si se afecta al menos 1 columna en la base de datos regresa true.
@@ -298,25 +298,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             ///si se afecta al menos 1 columna en la base de datos regresa true.
@@ -349,21 +349,21 @@ namespace AccesoDatos.src.Repositorios.Pagos
                     }
                 }
 
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             ///si se afecta al menos 1 columna en la base de datos regresa true.
@@ -394,21 +394,21 @@ namespace AccesoDatos.src.Repositorios.Pagos
                     }
                 }
 
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
             ///si se afecta al menos 1 columna en la base de datos regresa true.
             return resultado >= 1;
@@ -438,25 +438,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
                     }
                 }
 
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
             /// el resultado de la operación
             return resultado;
@@ -484,25 +484,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
             /// el resultado de la operación
             return resultado;
@@ -539,21 +539,21 @@ namespace AccesoDatos.src.Repositorios.Pagos
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
             /// el resultado de la operación
             return resultado;
@@ -602,25 +602,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
                 // which one that is. null means either no matching row or a logged error.
                 resultado = _Connection.Query<Totales>(SQL_SELECT_WHERE_UUIDs, new { UUID = ConvertToLower.UUID(UUIDs) }).FirstOrDefault();
 
-                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             /// el resultado de la operación
             return resultado;
@@ -642,25 +642,25 @@ namespace AccesoDatos.src.Repositorios.Pagos
                 // when no row has the given UUID.
                 resultado = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
 
-                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.SQLServer);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             /// el resultado de la operación
             return resultado >= 1;

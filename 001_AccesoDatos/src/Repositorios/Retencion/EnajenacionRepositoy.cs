@@ -167,23 +167,23 @@ namespace AccesoDatos.src.Repositorios.Retencion
                     }
                 }
                 // The success log entry is written only after the connection has been disposed.
-                LoggerService.LogDebug(SELECT_ALL(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             // On any caught error the result stays null, not empty, so callers must check for null
@@ -215,22 +215,22 @@ namespace AccesoDatos.src.Repositorios.Retencion
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(DELETE(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 // This closes the injected _Connection, not the local one, which the using block
                 // already disposed. The same pattern appears in the other finally blocks.
                 _Connection.Close();
-                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             // True only if at least one row was deleted. Failures are logged and also yield false,
             // so "nothing matched" and "error" look the same to the caller.
@@ -261,23 +261,23 @@ namespace AccesoDatos.src.Repositorios.Retencion
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             // Returns the number of inserted rows, normally 1. A failed insert is logged and
             // returns 0, never an exception.
@@ -310,24 +310,24 @@ namespace AccesoDatos.src.Repositorios.Retencion
                     }
                 }
 
-                LoggerService.LogDebug(SELECT_ALL(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             return listA;
@@ -359,24 +359,24 @@ namespace AccesoDatos.src.Repositorios.Retencion
                     }
                 }
 
-                LoggerService.LogDebug(FIND_ONE(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
 
             // Returns null both when no row matches and when an error is logged.
@@ -402,24 +402,24 @@ namespace AccesoDatos.src.Repositorios.Retencion
                 resultado = _Connection.Execute(SQL_DELETE_WHERE,
                                                 new { UUID = instance });
 
-                LoggerService.LogDebug(DELETE(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             return resultado >= 1;
@@ -445,24 +445,24 @@ namespace AccesoDatos.src.Repositorios.Retencion
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(DELETE_ALL(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }
@@ -491,24 +491,24 @@ namespace AccesoDatos.src.Repositorios.Retencion
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Debug);
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.Debug);
+                LoggerService.LogDebug(CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             // As with add, returns 0 when the insert fails and the error has been logged.

@@ -19,6 +19,8 @@ using System.Threading.Tasks;
 
 namespace AccesoDatos.Contratos.Nomina.Nomina11
 {
+    using Nomina = AccesoDatos.Entities.Nomina.Nomina11.Nomina;
+
     /// <summary>
     /// Operations of NominaRepository.
     /// </summary>

@@ -86,17 +86,17 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
                     }
                 }
 
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
-            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.ERROR); }
+            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
             finally
             {
                 // Closes the injected connection, not the one used above, which its using block
                 // has already disposed; this runs on success and on failure alike.
                 this._Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             // Errors are logged and swallowed, so a failed insert returns 0 instead of throwing;
@@ -121,15 +121,15 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
                     }
                 }
 
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
-            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.ERROR); }
+            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             // Same contract as add: 0 on any caught failure, otherwise the row count reported by
@@ -149,15 +149,15 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
             try
             {
                 resultado = this._Connection.Execute(SQL_DELETE_WHERE, new { UUID = instance });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
-            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.ERROR); }
+            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             // True only when at least one row with this UUID was removed; a missing UUID and a
@@ -183,15 +183,15 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
                     }
                 }
 
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
-            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.ERROR); }
+            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             // An empty table gives zero affected rows, so false here cannot tell "nothing to
@@ -219,14 +219,14 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
                     }
                 }
 
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
-            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.ERROR); }
-            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.ERROR); }
+            catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.DEBUG);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), TipoLog.LOG_INFO);
             }
 
             // False when no row had this origin or when a timeout or SQL error was logged.

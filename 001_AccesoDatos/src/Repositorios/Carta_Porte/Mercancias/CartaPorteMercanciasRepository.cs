@@ -86,26 +86,26 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 // Closes the constructor-injected connection. The one opened above is already
                 // disposed by its using block.
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.Database);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -130,24 +130,24 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.Database);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -162,24 +162,24 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
             try
             {
                 answt = _Connection.Execute(AccesoDatos.src.Repositorios.Carta_Porte.Mercancias.CartaPorteMercanciasRepository.SQL_DELETE_WHERE, param: new { UUID = instance });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.Database);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return answt >= 1;
         }
@@ -202,24 +202,24 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.Database);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }
@@ -242,20 +242,20 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.Database);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.Database);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return results >= 1;
         }

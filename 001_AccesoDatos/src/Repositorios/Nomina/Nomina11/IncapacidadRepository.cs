@@ -178,25 +178,25 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
                 // This is logged only after the using block has committed and closed its
                 // connection.
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
 
             return resultado;
@@ -221,24 +221,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado;
         }
@@ -255,24 +255,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 // The UUID is bound exactly as given. findOne and
                 // findAnyByUUIRelacionAndUUIDAndProcedencia lowercase it first.
                 resultado = _Connection.Execute(SQL_DELETE_WHERE, new { UUID = instance });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado >= 1;
         }
@@ -296,24 +296,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado >= 1;
         }
@@ -335,20 +335,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado >= 1;
         }
@@ -376,20 +376,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado >= 1;
         }
@@ -415,24 +415,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado;
         }
@@ -460,24 +460,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado;
         }
@@ -505,20 +505,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                             }).ToList();
                     }
                 }
-                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_CONSOLE);
             }
             return resultado;
         }
@@ -538,20 +538,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             return resultado;
         }
@@ -569,24 +569,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 // SQL_UPDATE_SET_UUIDs, so those property names must stay in step with the
                 // statement.
                 resultado = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
-                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (TimeoutException e)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (SqlException s)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.ConsoleLog);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
             return resultado >= 1;
         }

@@ -22,6 +22,8 @@ using System.Threading.Tasks;
 
 namespace AccesoDatos.Repositorios.Nomina.Nomina11
 {
+    using Nomina = AccesoDatos.Entities.Nomina.Nomina11.Nomina;
+
     /// <summary>
     /// Clase Nomina Repository.
     /// Nos proporciona un acceso a la base de datos referente a la entidd Nomina

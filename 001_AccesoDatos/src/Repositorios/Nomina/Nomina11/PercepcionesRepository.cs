@@ -169,23 +169,23 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
 
                 // The success message is logged only after the connection block has ended without
                 // an exception.
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx,
                                                 OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
@@ -194,7 +194,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 _Connection.Close();
 
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE(null),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // Returns the affected-row count, or 0 after any logged exception.
@@ -229,30 +229,30 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                     }
                 }
 
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx,
                                                 OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
 
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE(null),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return ouput;
@@ -275,27 +275,27 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 ouput = _Connection.Execute(SQL_DELETE_WHERE, new { UUID = value });
 
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // True when at least one row matched the UUID. False covers both "no such row" and
@@ -327,27 +327,27 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
 
                 LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // An empty table gives 0 rows and returns false, the same result as an error.
@@ -380,22 +380,22 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
 
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             // False when no rows had this origin or when a timeout or SQL error was logged.
@@ -428,22 +428,22 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
 
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return ouput >= 1;
@@ -477,28 +477,28 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                     }
                 }
 
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx,
                                                 OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return configurations;
         }
@@ -528,28 +528,28 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                     }
                 }
 
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx,
                                                 OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(null), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return configurations;
         }
@@ -586,29 +586,29 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
 
                 LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx,
                                                 OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL),
-                                                                     Common.src.Enum.TipoLog.Certificacion);
+                                                                     Common.src.Enum.TipoLog.LOG_INFO);
             }
             return output;
         }
@@ -636,24 +636,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx,
                                                 OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
 
                 _Connection.Close();
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL),
-                                                                     Common.src.Enum.TipoLog.Certificacion);
+                                                                     Common.src.Enum.TipoLog.LOG_INFO);
             }
             return output;
         }
@@ -676,28 +676,28 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 ouput = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
 
                 LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL),
-                                                        Common.src.Enum.TipoLog.Certificacion);
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException TTEx)
             {
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(TTEx,
                                                 OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
                 LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
-                                                 Common.src.Enum.TipoLog.Certificacion);
+                                                 Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.Certificacion);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             // True when at least one row had this UUID. Several rows sharing the UUID are all
             // updated, and the result is still true.

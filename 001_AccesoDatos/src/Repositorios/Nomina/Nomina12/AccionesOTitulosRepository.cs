@@ -91,25 +91,25 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             // Rows inserted: 1 on success, 0 when an exception was logged.
             return resultado;
@@ -131,25 +131,25 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
 
             return resultado;
@@ -167,24 +167,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                 // Runs on the injected connection without a transaction. The UUID is passed
                 // exactly as received, with no lowercasing.
                 result = _Connection.Execute(SQL_DELETE_WHERE, new { UUID = instance });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             // True if at least one row was deleted. A missing UUID and a logged error both give
             // false.
@@ -206,24 +206,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             // False when the table was already empty, as well as on error.
             return result >= 1;
@@ -247,20 +247,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }
@@ -283,20 +283,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado >= 1;
 
@@ -320,24 +320,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             // An empty list means no rows; null means an exception was caught and logged.
             return resultado;
@@ -371,23 +371,23 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         resultado = query.Get<AccionTitulo>(transaction);
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado;
 
@@ -414,24 +414,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
 
             return resultado;
@@ -449,20 +449,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
 
             return resultado;
@@ -483,24 +483,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.SQL);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
 
             // True only if at least one row had this UUID. An unknown UUID and a logged error both

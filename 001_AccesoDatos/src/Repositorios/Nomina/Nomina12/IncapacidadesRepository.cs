@@ -123,26 +123,26 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 // This closes the injected connection, not the one used for the insert; that one
                 // is closed by its using block.
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return resultado;
@@ -165,24 +165,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return resultado;
@@ -201,24 +201,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                 {
                     UUID = instance
                 });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             // True when at least one row was removed. False both when nothing matched and when an
             // error was logged.
@@ -244,24 +244,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     }
 
                 }
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return resultado >= 1;
@@ -287,20 +287,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }
@@ -327,20 +327,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }
@@ -378,23 +378,23 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     }
 
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado;
 
@@ -451,23 +451,23 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         result = null;
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -492,24 +492,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -533,24 +533,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -579,20 +579,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -616,20 +616,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return resultado;
@@ -646,24 +646,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             try
             {
                 resultado = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
-                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (TimeoutException time)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(time, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (SqlException sqlEx)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.DATABASE);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             return resultado >= 1;
         }

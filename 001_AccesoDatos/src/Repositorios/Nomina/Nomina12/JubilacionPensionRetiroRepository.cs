@@ -100,24 +100,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 						transaction.Commit();
 					}
 				}
-				LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			return result;
 		}
@@ -139,24 +139,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 						transaction.Commit();
 					}
 				}
-				LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			return resultado;
 		}
@@ -175,20 +175,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 			}
 			catch (TimeoutException)
 			{
-				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			// true means at least one row with that UUID was removed. Both zero matches and a
 			// caught error give false.
@@ -213,24 +213,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 						transaction.Commit();
 					}
 				}
-				LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			return result <= 0 ? false : true;
 		}
@@ -248,20 +248,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// Dapper opens a closed connection for the call and closes it afterwards, so no
 				// explicit Open is needed here.
 				result = _Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia });
-				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			return result <= 0 ? false : true;
 		}
@@ -276,20 +276,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 			try
 			{
 				result = _Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = instance, Procedencia = procedencia });
-				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			return result <= 0 ? false : true;
 		}
@@ -302,24 +302,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// ToList materialises the rows before the finally block closes the connection. The
 				// result is an empty list when the table is empty and null on failure.
 				result = _Connection.Query<JubilacionPensionRetiro>(SQL_SELECT_All).ToList();
-				LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			return result;
 		}
@@ -352,23 +352,23 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 						result = consulta.Get<JubilacionPensionRetiro>(transaction);
 					}
 				}
-				LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			return result;
 		}
@@ -387,24 +387,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// Both identifiers go through ConvertToLower.UUID before the query, so callers may
 				// pass them in any letter case. Procedencia is passed unchanged.
 				result = _Connection.Query<JubilacionPensionRetiro>(SQL_SELECT_WHERE_UUIDRelacion, new { IdGuidPercepciones = ConvertToLower.UUID(UUIDRelacion), UUID = ConvertToLower.UUID(UUID) , Procedencia = procedencia }).FirstOrDefault();
-				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			return result;
 		}
@@ -418,24 +418,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// FirstOrDefault returns the first match if several rows share the UUID, and null
 				// when there is none.
 				result = _Connection.Query<JubilacionPensionRetiro>(SQL_SELECT_WHERE_UUIDs, new { UUID = ConvertToLower.UUID(UUIDs) }).FirstOrDefault();
-				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			return result;
 		}
@@ -471,24 +471,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// and IdGuidPercepciones, is overwritten from the instance. If several rows share
 				// a UUID, all of them receive the same values.
 				result = _Connection.Execute(SQL_UPDATE_SET_UUIDs, param: instance);
-				LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (TimeoutException e)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.NONE);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			return result <= 0 ? false : true;
 		}

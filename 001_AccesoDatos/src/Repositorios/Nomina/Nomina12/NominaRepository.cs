@@ -25,6 +25,8 @@ using System.Threading.Tasks;
 
 namespace AccesoDatos.Repositorios.Nomina.Nomina12
 {
+    using Nomina = AccesoDatos.Entities.Nomina.Nomina12.Nomina;
+
     public class NominaRepository : INominaRepository
     {
         private IDbConnection _Connection;

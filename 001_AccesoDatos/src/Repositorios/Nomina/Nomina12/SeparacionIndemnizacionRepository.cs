@@ -102,24 +102,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 						transaction.Commit();
 					};
 				};
-				LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.TimeoutException ex)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			// This is the row count from Dapper, 1 for a successful insert. It is 0 when any
 			// exception was caught and logged, because failures are not rethrown.
@@ -143,24 +143,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     };
                 };
-                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -176,20 +176,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 			}
 			catch (System.TimeoutException)
 			{
-				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
 			}
 			// Dapper's Execute returns the affected row count, so true means at least one row with
 			// this UUID was removed.
@@ -214,24 +214,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         transaction.Commit();
                     };
                 };
-                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             // This is false both for an empty table and for a failure that was logged.
             return result >= 1;
@@ -245,20 +245,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 // This removes every row of the given origin in one statement.
                 result = _Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return result >= 1;
 		}
@@ -271,20 +271,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 // Only rows matching both the UUID and the origin are removed.
                 result = _Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = instance, procedencia = procedencia });
-                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return result >= 1;
         }
@@ -298,24 +298,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                 // ToList buffers every row before the finally block closes the connection, so
                 // callers can enumerate the result after this method returns.
                 result = _Connection.Query<SeparacionIndemnizacion>(SQL_SELECT_All).ToList();
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return result;
 		}
@@ -350,23 +350,23 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                         result = query.Get<SeparacionIndemnizacion>(transaction);
                     }
                 };
-                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
-                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.NoSql);
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
             return result;
         }
@@ -382,24 +382,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// compared in different forms. A null UUIDRelacion or UUID throws before the query
 				// runs; that exception is logged and the method returns null.
 				result = _Connection.Query<SeparacionIndemnizacion>(SQL_SELECT_WHERE_UUIDRelacion, new { IdGuidPercepciones = UUIDRelacion.UUID(), UUID = UUID.UUID(), Procedencia = procedencia }).FirstOrDefault();
-				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.TimeoutException ex)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
                 _Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			return result;
 		}
@@ -415,24 +415,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// FirstOrDefault returns the first row when several share a UUID and null when
 				// none do. Callers cannot tell "not found" from a logged failure.
 				result = _Connection.Query<SeparacionIndemnizacion>(SQL_SELECT_WHERE_UUIDs, new { UUID = UUIDs.UUID() }).FirstOrDefault();
-				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.TimeoutException ex)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			return result;
 		}
@@ -448,24 +448,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// same values, and the UUID itself is never changed. Procedencia and
 				// IdGuidPercepciones are overwritten from the instance.
 				result = _Connection.Execute(SQL_UPDATE_SET_UUIDs,instance);
-				LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.TimeoutException ex)
 			{
-				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex,OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.Data.SqlClient.SqlException ex)
 			{
-				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{
 				_Connection.Close();
-				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.NoSql);
+				LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			// This is true when at least one row matched. It is false both when no row has the
 			// UUID and when the statement failed and the error was only logged.
