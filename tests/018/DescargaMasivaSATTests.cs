@@ -31,10 +31,7 @@ namespace Tests.Negocio
         {
             using (SatListener sat = new SatListener(responder))
             {
-                ConfiguracionWS.UrlAutenticacion = sat.Url + "Autenticacion";
-                ConfiguracionWS.UrlSolicitud = sat.Url + "Solicitud";
-                ConfiguracionWS.UrlVerificacion = sat.Url + "Verificacion";
-                ConfiguracionWS.UrlDescarga = sat.Url + "Descarga";
+                Environment.SetEnvironmentVariable(ConfiguracionWS.URL_SETTING, sat.Url);
                 byte[] pfx = SatListener.PfxDePrueba("clave");
                 Parametros parametros = new Parametros
                 {
@@ -75,6 +72,7 @@ namespace Tests.Negocio
                 firma.LoadXml((XmlElement)aparte.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
                 Assert.True(firma.CheckSignature(new X509Certificate2(pfx, "clave"), true));
             }
+            Environment.SetEnvironmentVariable(ConfiguracionWS.URL_SETTING, null);
         }
     }
 }

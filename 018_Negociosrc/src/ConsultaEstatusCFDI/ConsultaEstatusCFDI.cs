@@ -1,4 +1,4 @@
-using System.Configuration;
+using System;
 using System.Threading.Tasks;
 
 namespace ConsultaEstatusCFDI
@@ -53,17 +53,30 @@ namespace ConsultaEstatusCFDI
     }
 
     /// <summary>
-    /// Dirección del servicio de consulta: appSettings "ConsultaEstatusCFDI.Url" del programa o,
-    /// si falta, la publicada por el SAT.
+    /// Dirección del servicio de consulta: la publicada por el SAT, o la misma ruta en el
+    /// servidor que indique el ajuste URL_SETTING.
     /// </summary>
     public static class ConfiguracionWS
     {
-        public static string Url { get; set; } = leer("ConsultaEstatusCFDI.Url", "https://consultaqr.facturaelectronica.sat.gob.mx/ConsultaCFDIService.svc");
+        /// <summary>
+        /// Ajuste (variable de entorno) con la URL base de otro servidor, por ejemplo
+        /// http://127.0.0.1:8080; reemplaza esquema, host y puerto.
+        /// </summary>
+        public const string URL_SETTING = "SAT_ESTATUS_CFDI_URL";
 
-        private static string leer(string clave, string porDefecto)
+        public static string Url
         {
-            string valor = ConfigurationManager.AppSettings[clave];
-            return string.IsNullOrWhiteSpace(valor) ? porDefecto : valor;
+            get
+            {
+                string publicada = "https://consultaqr.facturaelectronica.sat.gob.mx/ConsultaCFDIService.svc";
+                string url = Environment.GetEnvironmentVariable(URL_SETTING);
+                if (string.IsNullOrWhiteSpace(url))
+                {
+                    return publicada;
+                }
+                Uri servidor = new Uri(url);
+                return new UriBuilder(publicada) { Scheme = servidor.Scheme, Host = servidor.Host, Port = servidor.Port }.Uri.ToString();
+            }
         }
     }
 }

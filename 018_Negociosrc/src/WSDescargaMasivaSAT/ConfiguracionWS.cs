@@ -1,22 +1,34 @@
-using System.Configuration;
+using System;
 
 namespace WSDescargaMasivaSAT.src
 {
     /// <summary>
-    /// Direcciones de los cuatro servicios de descarga masiva. Cada una se toma del appSettings
-    /// del programa (claves WSDescargaMasivaSAT.*) y, si falta, de la dirección publicada del SAT.
+    /// Direcciones de los cuatro servicios de descarga masiva: las publicadas por el SAT, o las
+    /// mismas rutas en el servidor que indique el ajuste URL_SETTING.
     /// </summary>
     public static class ConfiguracionWS
     {
-        public static string UrlAutenticacion { get; set; } = leer("WSDescargaMasivaSAT.Autenticacion", "https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/Autenticacion/Autenticacion.svc");
-        public static string UrlSolicitud { get; set; } = leer("WSDescargaMasivaSAT.Solicitud", "https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/SolicitaDescargaService.svc");
-        public static string UrlVerificacion { get; set; } = leer("WSDescargaMasivaSAT.Verificacion", "https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/VerificaSolicitudDescargaService.svc");
-        public static string UrlDescarga { get; set; } = leer("WSDescargaMasivaSAT.Descarga", "https://cfdidescargamasiva.clouda.sat.gob.mx/DescargaMasivaService.svc");
+        /// <summary>
+        /// Ajuste (variable de entorno) con la URL base de otro servidor, por ejemplo
+        /// http://127.0.0.1:8080; reemplaza esquema, host y puerto de las cuatro direcciones.
+        /// </summary>
+        public const string URL_SETTING = "SAT_DESCARGA_MASIVA_URL";
 
-        private static string leer(string clave, string porDefecto)
+        public static string UrlAutenticacion => direccion("https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/Autenticacion/Autenticacion.svc");
+        public static string UrlSolicitud => direccion("https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/SolicitaDescargaService.svc");
+        public static string UrlVerificacion => direccion("https://cfdidescargamasivasolicitud.clouda.sat.gob.mx/VerificaSolicitudDescargaService.svc");
+        public static string UrlDescarga => direccion("https://cfdidescargamasiva.clouda.sat.gob.mx/DescargaMasivaService.svc");
+
+        private static string direccion(string publicada)
         {
-            string valor = ConfigurationManager.AppSettings[clave];
-            return string.IsNullOrWhiteSpace(valor) ? porDefecto : valor;
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (string.IsNullOrWhiteSpace(url))
+            {
+                return publicada;
+            }
+            Uri servidor = new Uri(url);
+            UriBuilder builder = new UriBuilder(publicada) { Scheme = servidor.Scheme, Host = servidor.Host, Port = servidor.Port };
+            return builder.Uri.ToString();
         }
     }
 }
