@@ -41,7 +41,7 @@ namespace DataMigrations
         {
             try
             {
-                LoggerService.LogDebug("Iniciando la migración para Mysql", TipoLog.UNICO);
+                LoggerService.LogDebug("Iniciando la migración para Mysql", TipoLog.LOG_INFO);
 
                 string path = _pathService.Combine(pathScriptsDir, "Mysql");
 
@@ -57,7 +57,7 @@ namespace DataMigrations
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Ocurrio un error en la migración de Mysql: " + ex.Message, TipoLog.UNICO);
+                LoggerService.LogError("Ocurrio un error en la migración de Mysql: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -70,12 +70,12 @@ namespace DataMigrations
             bool result = true;
             if (!_result.Successful)
             {
-                LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, Common.src.Enum.TipoLog.UNICO);
+                LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 throw new System.Exception("Ocurrio un error: " + _result.Error.Message);
             }
             if (_result.Scripts.Count() > 0)
             {
-                LoggerService.LogDebug("Terminando la migración para Mysql", TipoLog.UNICO);
+                LoggerService.LogDebug("Terminando la migración para Mysql", TipoLog.LOG_INFO);
             }
             return result;
         }

@@ -47,14 +47,14 @@ namespace DataMigrations
         {
             try
             {
-                LoggerService.LogDebug("Iniciando la migración para SQlite", TipoLog.UNICO);
+                LoggerService.LogDebug("Iniciando la migración para SQlite", TipoLog.LOG_INFO);
 
                 string path = _pathService.Combine(pathScriptsDir, "Sqlite");
 
                 // Subdirectories are included and each script runs in a transaction, so a failing
                 // script rolls back and stops the upgrade.
                 var upgrader = DeployChanges.To
-                .SQLiteDatabase(_connectionString)
+                .SqliteDatabase(_connectionString)
                   .WithScriptsFromFileSystem(path, new FileSystemScriptOptions { IncludeSubDirectories = true })
                  .WithTransaction().LogToConsole()
                 .Build();
@@ -63,7 +63,7 @@ namespace DataMigrations
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Ocurrio un error en la migración de SQLite: " + ex.Message, TipoLog.UNICO);
+                LoggerService.LogError("Ocurrio un error en la migración de SQLite: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -76,12 +76,12 @@ namespace DataMigrations
             bool result = true;
             if (!_result.Successful)
             {
-                LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, Common.src.Enum.TipoLog.UNICO);
+                LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 throw new System.Exception("Ocurrio un error: " + _result.Error.Message);
             }
             if (_result.Scripts.Count() > 0)
             {
-                LoggerService.LogDebug("Terminando la migración para SQlite", TipoLog.UNICO);
+                LoggerService.LogDebug("Terminando la migración para SQlite", TipoLog.LOG_INFO);
             }
             return result;
         }

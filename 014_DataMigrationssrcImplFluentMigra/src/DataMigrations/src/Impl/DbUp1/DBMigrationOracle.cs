@@ -33,7 +33,7 @@ namespace DataMigrations.src.Impl.DbUp1
         {
             try
             {
-                LoggerService.LogDebug("Iniciando la migración para Mysql", TipoLog.DEBUG);
+                LoggerService.LogDebug("Iniciando la migración para Mysql", TipoLog.LOG_INFO);
                 // Scripts are read from the Oracle subfolder of the given directory, including its
                 // nested folders.
                 string schemaPath = _pathService.Combine(pathScriptsDir, "Oracle");
@@ -55,7 +55,7 @@ namespace DataMigrations.src.Impl.DbUp1
             catch (Exception e)
             {
 
-                LoggerService.LogError("Ocurrio un error en la migración de Mysql: " + e.Message, TipoLog.DEBUG);
+                LoggerService.LogError("Ocurrio un error en la migración de Mysql: " + e.Message, TipoLog.LOG_INFO);
 
             }
         }
@@ -68,13 +68,13 @@ namespace DataMigrations.src.Impl.DbUp1
             bool isMigrate = true;
             if (!_result.Successful)
             {
-                LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, TipoLog.DEBUG);
+                LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, TipoLog.LOG_INFO);
                 throw new Exception("Ocurrio un error: " + _result.Error.Message);
             }
             var count = _result.Scripts.Count();
             if (count > 0)
             {
-                LoggerService.LogDebug("Terminando la migración para Mysql", TipoLog.DEBUG);
+                LoggerService.LogDebug("Terminando la migración para Mysql", TipoLog.LOG_INFO);
 
             }
 

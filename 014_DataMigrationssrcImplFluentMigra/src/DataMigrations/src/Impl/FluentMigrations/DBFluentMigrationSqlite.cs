@@ -86,7 +86,7 @@ namespace DataMigrations.src.Impl.FluentMigrations
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Ocurrio un error en la migración de SQLite: " + ex.Message, Common.src.Enum.TipoLog.UNICO);
+                LoggerService.LogError("Ocurrio un error en la migración de SQLite: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -99,12 +99,12 @@ namespace DataMigrations.src.Impl.FluentMigrations
             if (!_result)
             {
                 result = false;
-                LoggerService.LogError("Ocurrio un error: ", Common.src.Enum.TipoLog.UNICO);
+                LoggerService.LogError("Ocurrio un error: ", Common.src.Enum.TipoLog.LOG_INFO);
                 throw new System.Exception("Ocurrio un error: ");
             }
             if (_runner.MigrationLoader.LoadMigrations().Count() > 0)
             {
-                LoggerService.LogDebug("Terminando la migración para SQlite", TipoLog.UNICO);
+                LoggerService.LogDebug("Terminando la migración para SQlite", TipoLog.LOG_INFO);
             }
             return result;
         }
