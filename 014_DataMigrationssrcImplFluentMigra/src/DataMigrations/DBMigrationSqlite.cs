@@ -54,7 +54,7 @@ namespace DataMigrations
                 // Subdirectories are included and each script runs in a transaction, so a failing
                 // script rolls back and stops the upgrade.
                 var upgrader = DeployChanges.To
-                .SqliteDatabase(_connectionString)
+                .SQLiteDatabase(_connectionString)
                   .WithScriptsFromFileSystem(path, new FileSystemScriptOptions { IncludeSubDirectories = true })
                  .WithTransaction().LogToConsole()
                 .Build();
