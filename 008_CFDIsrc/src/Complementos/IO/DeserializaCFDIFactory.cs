@@ -66,7 +66,7 @@ namespace CFDI.src.Complementos.IO
                             _deserializador.Dispose();
                             break;
                         default:
-                            Common.Loggin.LoggerService.LogError("Versión de comprobante no soportada", Common.src.Enum.TipoLog.Negocio);
+                            Common.Loggin.LoggerService.LogError("Versión de comprobante no soportada", Common.src.Enum.TipoLog.LOG_INFO);
                             break;
                     }
                 }
@@ -108,7 +108,7 @@ namespace CFDI.src.Complementos.IO
                             _deserializador.Dispose();
                             break;
                         default:
-                            Common.Loggin.LoggerService.LogError("Versión de retención no soportada", Common.src.Enum.TipoLog.Negocio);
+                            Common.Loggin.LoggerService.LogError("Versión de retención no soportada", Common.src.Enum.TipoLog.LOG_INFO);
                             break;
                     }
                 }
@@ -161,7 +161,7 @@ namespace CFDI.src.Complementos.IO
                             _deserializador.Dispose();
                             break;
                         default:
-                            Common.Loggin.LoggerService.LogError("Versión de comprobante no soportada", Common.src.Enum.TipoLog.Negocio);
+                            Common.Loggin.LoggerService.LogError("Versión de comprobante no soportada", Common.src.Enum.TipoLog.LOG_INFO);
                             break;
                     }
                 }

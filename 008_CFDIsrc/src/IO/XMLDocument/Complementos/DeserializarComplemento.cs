@@ -97,7 +97,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Leyendas Fiscales | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Leyendas Fiscales | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -115,7 +115,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Aerolineas | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Aerolineas | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -135,7 +135,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Carta Porte | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Carta Porte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -157,7 +157,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento comercio exterior | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento comercio exterior | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -177,7 +177,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Servicio Parciales Construccion | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Servicio Parciales Construccion | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -195,7 +195,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento TimbreFiscal | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento TimbreFiscal | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -213,7 +213,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializarComplementoPagos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializarComplementoPagos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -234,7 +234,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Pagos V2.0 | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Pagos V2.0 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -254,7 +254,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Nomina2 | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en deserializar Complemento Nomina2 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

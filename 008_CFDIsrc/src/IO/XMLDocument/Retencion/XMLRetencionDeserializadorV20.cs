@@ -58,7 +58,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return retencion;
@@ -85,7 +85,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 });
             }catch(Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar de la versión 4.0 |" + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en deserializar de la versión 4.0 |" + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return retencion;
         }
@@ -98,7 +98,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 // receives it as is.
                 _nodoEmisor = XEmisor.GetElementsByTagName("Emisor", XMLRetencionDeserializadorV20.NAME_SPACE_RETENCION_2_0);
                 if(_nodoEmisor == null)
-                    Common.Loggin.LoggerService.LogError("Nodo Emisor es Requerido para la versión 4.0", Common.src.Enum.TipoLog.Error);
+                    Common.Loggin.LoggerService.LogError("Nodo Emisor es Requerido para la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
 
                 CFDI.src.IO.XMLDocument.Retencion.EmisorMap.DeserializadorEmisor emisorD = new CFDI.src.IO.XMLDocument.Retencion.EmisorMap.DeserializadorEmisor();
                 EmpresaFiscal e = emisorD.deserializarEmisor(_nodoEmisor);
@@ -107,7 +107,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -119,7 +119,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 // still reaches the mapper.
                 _nodoReceptor = XReceptor.GetElementsByTagName("Receptor", XMLRetencionDeserializadorV20.NAME_SPACE_RETENCION_2_0);
                 if (_nodoReceptor == null)
-                    Common.Loggin.LoggerService.LogError("Nodo Receptor es Requerido para retencion", Common.src.Enum.TipoLog.Error);
+                    Common.Loggin.LoggerService.LogError("Nodo Receptor es Requerido para retencion", Common.src.Enum.TipoLog.LOG_INFO);
 
                 CFDI.src.IO.XMLDocument.Retencion.ReceptorMap.DeserializadorReceptor receptorD = new CFDI.src.IO.XMLDocument.Retencion.ReceptorMap.DeserializadorReceptor();
                 EmpresaFiscal re = receptorD.deserializarReceptor(_nodoReceptor);
@@ -128,7 +128,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -139,7 +139,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 // The Periodo list stays in _nodoPeriodo until deserializarTotales overwrites it.
                 _nodoPeriodo = xPerido.GetElementsByTagName("Periodo", XMLRetencionDeserializadorV20.NAME_SPACE_RETENCION_2_0);
                 if (_nodoPeriodo == null)
-                    Common.Loggin.LoggerService.LogError("Nodo Periodo es Requerido para retencion", Common.src.Enum.TipoLog.Error);
+                    Common.Loggin.LoggerService.LogError("Nodo Periodo es Requerido para retencion", Common.src.Enum.TipoLog.LOG_INFO);
 
                 CFDI.src.IO.XMLDocument.Retencion.PeriodoMap.DeserializadorPeriodo periodoD = new CFDI.src.IO.XMLDocument.Retencion.PeriodoMap.DeserializadorPeriodo();
                 Periodo p = periodoD.deserializarPrerido(_nodoPeriodo);
@@ -148,7 +148,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -160,7 +160,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 // deserializarRetencion calls deserializarPeriodo before this.
                 _nodoPeriodo = xPerido.GetElementsByTagName("Totales", XMLRetencionDeserializadorV20.NAME_SPACE_RETENCION_2_0);
                 if (_nodoPeriodo == null)
-                    Common.Loggin.LoggerService.LogError("Nodo Periodo es Requerido para retencion", Common.src.Enum.TipoLog.Error);
+                    Common.Loggin.LoggerService.LogError("Nodo Periodo es Requerido para retencion", Common.src.Enum.TipoLog.LOG_INFO);
 
                 CFDI.src.IO.XMLDocument.Retencion.TotalesMap.DeserializadorTotales totalD = new CFDI.src.IO.XMLDocument.Retencion.TotalesMap.DeserializadorTotales();
                 // The mapper writes the totals straight into the record instead of returning them.
@@ -168,7 +168,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -180,13 +180,13 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 // An empty result is logged but processing continues. deserializarConcepto then
                 // fails on the missing first element and logs that as well.
                 if (_nodoConceptos.Count <= 0)
-                    Common.Loggin.LoggerService.LogError("Nodo Conceptos es Requerido para la versión 4.0", Common.src.Enum.TipoLog.Error);
+                    Common.Loggin.LoggerService.LogError("Nodo Conceptos es Requerido para la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
 
                 deserializarConcepto(_nodoConceptos, comprobante);
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -199,7 +199,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 // caught below.
                 _nodoConcepto = ((System.Xml.XmlElement)XConcepto[0]).GetElementsByTagName("Concepto", XMLRetencionDeserializadorV20.NAME_SPACE_RETENCION_2_0);
                 if (_nodoConcepto.Count <= 0)
-                    Common.Loggin.LoggerService.LogError("Nodo Concepto es Requerido para la versión 4.0", Common.src.Enum.TipoLog.Error);
+                    Common.Loggin.LoggerService.LogError("Nodo Concepto es Requerido para la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
 
                 // Kept in _concepto so Dispose can release it.
                 _concepto = new V40.ConceptoMap.DeserializadorConcepto40();
@@ -207,7 +207,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -233,7 +233,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -252,7 +252,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -350,7 +350,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return retencion;
@@ -364,14 +364,14 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                 // yields an empty list here.
                 _nodoComprobante = XMLDoc.GetElementsByTagName("Retenciones", NAME_SPACE_RETENCION_2_0);
                 if (_nodoComprobante == null)
-                    Common.Loggin.LoggerService.LogError("Nodo Rtencion es Requerido", Common.src.Enum.TipoLog.Error);
+                    Common.Loggin.LoggerService.LogError("Nodo Rtencion es Requerido", Common.src.Enum.TipoLog.LOG_INFO);
 
                 CFDI.src.IO.XMLDocument.Retencion.RetencionMap.DeserilizadorRetencion retenD = new CFDI.src.IO.XMLDocument.Retencion.RetencionMap.DeserilizadorRetencion();
                 retenD.DRetencion(_nodoComprobante, comprobante);
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

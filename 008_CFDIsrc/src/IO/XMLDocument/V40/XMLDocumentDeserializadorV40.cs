@@ -93,7 +93,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             {
                 // Any exception ends the remaining steps here. The caller still gets back the same
                 // comprobante, possibly only partly filled.
-                LoggerService.LogError("Error en deserializar de la versión 3.3 |" + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en deserializar de la versión 3.3 |" + ex.Message, TipoLog.LOG_INFO);
             }
             // This is the instance that was passed in, filled in place. No new object is created.
             return comprobante;
@@ -133,7 +133,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en deserializar de la versión 4.0 |" + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en deserializar de la versión 4.0 |" + e.Message, TipoLog.LOG_INFO);
             }
             return comprobante;
         }
@@ -150,7 +150,7 @@ namespace CFDI.src.IO.XMLDocument.V40
                 // root.
                 this._nodoComprobante = this.XMLDoc.GetElementsByTagName("Comprobante", NAME_SPACE_CFD_4_0);
                 if (this._nodoComprobante == null)
-                    LoggerService.LogError("Nodo Comprobante es Requerido", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Comprobante es Requerido", TipoLog.LOG_INFO);
 
                 DeserilizadorComprobante40 comprobanteV = new CFDI.src.IO.XMLDocument.V40.ComprobanteMap.DeserilizadorComprobante40();
                 // The whole list is passed on, including when it is empty.
@@ -159,7 +159,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -183,7 +183,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -198,7 +198,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             {
                 this._nodoEmisor = XEmisor.GetElementsByTagName("Emisor", NAME_SPACE_CFD_4_0);
                 if (this._nodoEmisor == null)
-                    LoggerService.LogError("Nodo Emisor es Requerido para la versión 4.0", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Emisor es Requerido para la versión 4.0", TipoLog.LOG_INFO);
 
                 DeserializadorEmisor40 emisorV = new DeserializadorEmisor40();
                 EmpresaFiscal emisor = emisorV.deserializarEmisor(this._nodoEmisor);
@@ -208,7 +208,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -223,7 +223,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             {
                 this._nodoReceptor = XReceptor.GetElementsByTagName("Receptor", NAME_SPACE_CFD_4_0);
                 if (this._nodoReceptor == null)
-                    LoggerService.LogError("Nodo Receptor es Requerido para la versión 4.0", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Receptor es Requerido para la versión 4.0", TipoLog.LOG_INFO);
 
                 DeserializadorReceptor40 receptorV = new DeserializadorReceptor40();
                 EmpresaFiscal receptor = receptorV.deserializarReceptor(this._nodoReceptor);
@@ -233,7 +233,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -252,14 +252,14 @@ namespace CFDI.src.IO.XMLDocument.V40
                 // XConcepto[0] is null, and the call in deserializarConcepto throws, which that
                 // method's catch logs.
                 if (this._nodoConceptos.Count <= 0)
-                    LoggerService.LogError("Nodo Conceptos es Requerido para la versión 4.0", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Conceptos es Requerido para la versión 4.0", TipoLog.LOG_INFO);
                 // Only the first Conceptos match is used downstream.
                 this.deserializarConcepto(this._nodoConceptos, comprobante);
 
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -276,14 +276,14 @@ namespace CFDI.src.IO.XMLDocument.V40
                 // Concept elements are searched at any depth under the first Conceptos element.
                 this._nodoConcepto = ((XmlElement)XConcepto[0]).GetElementsByTagName("Concepto", NAME_SPACE_CFD_4_0);
                 if (this._nodoConcepto.Count <= 0)
-                    LoggerService.LogError("Nodo Concepto es Requerido para la versión 4.0", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Concepto es Requerido para la versión 4.0", TipoLog.LOG_INFO);
                 this._concepto = new DeserializadorConcepto40();
                 this._concepto.deserializarConceptos(this._nodoConcepto, comprobante);
 
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -318,7 +318,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -343,7 +343,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -369,7 +369,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -73,7 +73,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, TipoLog.LOG_INFO);
             }
             return comprobante;
         }
@@ -103,7 +103,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, TipoLog.LOG_INFO);
             }
             return comprobante;
         }
@@ -114,14 +114,14 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             {
                 _nodoComprobante = XMLDoc.GetElementsByTagName("Comprobante", NAME_SPACE_CFD_3);
                 if (_nodoComprobante == null)
-                    LoggerService.LogError("Nodo Comprobante es Requerido", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Comprobante es Requerido", TipoLog.LOG_INFO);
 
                 DeserilizadorComprobante deserializarerComprobante = new DeserilizadorComprobante();
                 deserializarerComprobante.DComprobante(_nodoComprobante, comprobante);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -142,7 +142,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -152,7 +152,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             {
                 _nodoEmisor = XEmisor.GetElementsByTagName("Emisor", NAME_SPACE_CFD_3);
                 if (_nodoEmisor == null)
-                    LoggerService.LogError("Nodo Emisor es Requerido para la versión 3.3", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Emisor es Requerido para la versión 3.3", TipoLog.LOG_INFO);
 
                 var deserializarEmisorT = new DeserializadorEmisor();
                 var emisorT = deserializarEmisorT.deserializarEmisor(_nodoEmisor);
@@ -160,7 +160,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -170,7 +170,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             {
                 _nodoReceptor = XReceptor.GetElementsByTagName("Receptor", NAME_SPACE_CFD_3);
                 if (_nodoReceptor == null)
-                    LoggerService.LogError("Nodo Receptor es Requerido para la versión 3.3", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Receptor es Requerido para la versión 3.3", TipoLog.LOG_INFO);
 
                 var deserializarReceptorT = new DeserializadorReceptor();
                 var receptorT = deserializarReceptorT.deserializarReceptor(_nodoReceptor);
@@ -178,7 +178,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -191,13 +191,13 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
                 // deserializarConcepto then finds no first element, and its own catch logs the
                 // resulting exception.
                 if (_nodoConceptos.Count <= 0)
-                    LoggerService.LogError("Nodo Conceptos es Requerido para la versión 3.3", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Conceptos es Requerido para la versión 3.3", TipoLog.LOG_INFO);
 
                 deserializarConcepto(_nodoConceptos, comprobante);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -209,13 +209,13 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
                 // list, XConcepto[0] is null and this call throws into the catch below.
                 _nodoConcepto = ((XmlElement)XConcepto[0]).GetElementsByTagName("Concepto", NAME_SPACE_CFD_3);
                 if (_nodoConcepto.Count <= 0)
-                    LoggerService.LogError("Nodo Concepto es Requerido para la versión 3.3", TipoLog.ERROR);
+                    LoggerService.LogError("Nodo Concepto es Requerido para la versión 3.3", TipoLog.LOG_INFO);
                 _concepto = new DeserializadorConcepto();
                 _concepto.deserializarConceptos(_nodoConcepto, comprobante);
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -239,7 +239,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
         private void deserializarComplemento(System.Xml.XmlDocument XComplemento, Comprobante comprobante)
@@ -257,7 +257,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             }
             catch (Exception e)
             {
-                LoggerService.LogError(e.Message, TipoLog.ERROR);
+                LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -72,7 +72,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ComercioExterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Emisor | " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Emisor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             try
@@ -87,7 +87,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ComercioExterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Propietario | " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Propietario | " + e.Message, TipoLog.LOG_INFO);
             }
 
             try
@@ -114,7 +114,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ComercioExterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Receptor | " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Receptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             try
@@ -130,7 +130,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ComercioExterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Destinatario | " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Destinatario | " + e.Message, TipoLog.LOG_INFO);
             }
 
             try
@@ -150,7 +150,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ComercioExterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Mercancias | " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ComercioExterior | Mercancias | " + e.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -69,7 +69,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ComercioExterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Descripciones especificas  comercio domicilio| " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Descripciones especificas  comercio domicilio| " + e.Message, TipoLog.LOG_INFO);
             }
             return domicilio;
         }

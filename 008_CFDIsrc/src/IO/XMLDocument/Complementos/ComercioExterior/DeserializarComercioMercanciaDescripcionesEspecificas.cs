@@ -50,7 +50,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ComercioExterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Descripciones especificas  comercio exterior| " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Descripciones especificas  comercio exterior| " + e.Message, TipoLog.LOG_INFO);
             }
             // Null when the list is empty or the first node failed.
             return comercioDescripcionesEspecificas;

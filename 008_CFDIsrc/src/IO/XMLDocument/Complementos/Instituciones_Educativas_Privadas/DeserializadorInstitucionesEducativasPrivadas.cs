@@ -55,7 +55,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.Instituciones_Educativas_Privadas
             {
                 // This is also reached when the list is empty: the indexer gives null for index 0
                 // and the foreach then throws, so ie stays null.
-                LoggerService.LogError("Error en Deserializar Complemento | Instituciones Educativas Privadas | " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | Instituciones Educativas Privadas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             // Null if nothing was read or the first child failed. Otherwise it holds the last

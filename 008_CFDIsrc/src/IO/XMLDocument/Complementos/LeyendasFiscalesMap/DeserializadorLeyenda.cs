@@ -47,7 +47,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.LeyendasFiscalesMap
             catch (Exception e)
             {
                 // Logged and swallowed, so the remaining leyenda nodes are still read.
-                LoggerService.LogError("Error en Deserializar Complemento | LeyendasFiscales | " + e.Message, TipoLog.SYSTEM_ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | LeyendasFiscales | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return leyendaFiscales;

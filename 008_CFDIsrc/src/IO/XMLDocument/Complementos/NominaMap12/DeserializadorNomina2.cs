@@ -101,7 +101,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nominact;
@@ -138,7 +138,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12
                 // comprobante.
                 if (_nodoReceptor.Count <= 0)
                 {
-                    LoggerService.LogError("Nodo Receptor del complemento de nómina es requerido", TipoLog.Error);
+                    LoggerService.LogError("Nodo Receptor del complemento de nómina es requerido", TipoLog.LOG_INFO);
                     throw new Exception("Nodo Receptor del complemento de nómina es requerido");
                 }
 
@@ -185,7 +185,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | Emisor | Receptor |Percepciones | Deducciones | OtrosPagos | Incapacidades | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | Emisor | Receptor |Percepciones | Deducciones | OtrosPagos | Incapacidades | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -35,7 +35,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Complemento | Pagos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Complemento | Pagos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return pagosV10;
         }
@@ -54,7 +54,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap
                 }
                 else
                 {
-                    Common.Loggin.LoggerService.LogError("El nodo Pago es requerido.", Common.src.Enum.TipoLog.ERROR);
+                    Common.Loggin.LoggerService.LogError("El nodo Pago es requerido.", Common.src.Enum.TipoLog.LOG_INFO);
                     // The catch below handles this throw, so a missing Pago is logged twice.
                     // mapPagos still returns the Pagos object, with no payments.
                     throw new Exception("El nodo Pago es requerido.");
@@ -62,7 +62,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en Deserializar elementos Pagos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar elementos Pagos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -86,13 +86,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap
                 }
                 else
                 {
-                    Common.Loggin.LoggerService.LogError("El nodo Pago es requerido.", Common.src.Enum.TipoLog.ERROR);
+                    Common.Loggin.LoggerService.LogError("El nodo Pago es requerido.", Common.src.Enum.TipoLog.LOG_INFO);
                     throw new Exception("El nodo Pago es requerido.");
                 }
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en Deserializar elementos Pagos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar elementos Pagos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

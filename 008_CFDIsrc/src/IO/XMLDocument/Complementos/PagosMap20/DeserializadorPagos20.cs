@@ -41,7 +41,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Pagos | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Pagos | " + ex.Message, TipoLog.LOG_INFO);
             }
             return pagos;
         }
@@ -64,7 +64,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20
                 {
                     // A missing required node is logged here and logged again by the catch below,
                     // which swallows the exception.
-                    LoggerService.LogError("El nodo Pago es requerido.", TipoLog.ERROR);
+                    LoggerService.LogError("El nodo Pago es requerido.", TipoLog.LOG_INFO);
                     throw new Exception("El nodo Pago es requerido.");
                 }
                 if (_nodoTotales.Count > 0)
@@ -74,13 +74,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20
                 }
                 else
                 {
-                    LoggerService.LogError("El nodo Totales es requerido.", TipoLog.ERROR);
+                    LoggerService.LogError("El nodo Totales es requerido.", TipoLog.LOG_INFO);
                     throw new Exception("El nodo Totales es requerido.");
                 }
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos Pagos | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos Pagos | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

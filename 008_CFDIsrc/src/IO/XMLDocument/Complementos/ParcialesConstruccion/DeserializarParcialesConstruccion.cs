@@ -39,7 +39,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ParcialesConstruccion
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos del servicio parcial construccion | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos del servicio parcial construccion | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return serviciopc;
         }
@@ -94,7 +94,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ParcialesConstruccion
             }
             catch(Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos del Inmueble " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos del Inmueble " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
 
             }
         }

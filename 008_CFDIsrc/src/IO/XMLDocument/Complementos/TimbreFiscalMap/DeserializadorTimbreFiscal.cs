@@ -90,7 +90,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.TimbreFiscalMap
             {
                 // The error is logged and not rethrown. The caller sees null or the result of an
                 // earlier element.
-                LoggerService.LogError("Error en Deserializar Complemento | TimbreFiscal | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | TimbreFiscal | " + ex.Message, TipoLog.LOG_INFO);
             }
             return oTimbreFiscal;
         }

@@ -58,7 +58,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ArrendamientoEnFideicomi
             {
                 // Values from elements already processed stay set, and the object is still
                 // returned.
-                LoggerService.LogError("Error en Deserializar Complemento | ArrendamientoEnFideicomiso | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ArrendamientoEnFideicomiso | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return arrendamientoEnFideicomiso;

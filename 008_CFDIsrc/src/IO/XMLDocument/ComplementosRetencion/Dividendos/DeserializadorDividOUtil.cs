@@ -58,7 +58,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.Dividendos
             }
             catch (Exception dx)
             {
-                LoggerService.LogError("Error en Deserializar Complemento Dividendos | DividOUtil | " + dx.Message, TipoLog.FALLO);
+                LoggerService.LogError("Error en Deserializar Complemento Dividendos | DividOUtil | " + dx.Message, TipoLog.LOG_INFO);
             }
             return divid;
         }

@@ -38,7 +38,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.Dividendos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Dividendos        | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | Dividendos        | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return dividendos;
@@ -86,7 +86,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.Dividendos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Dividendos | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Dividendos | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.EnajenaciondeAcciones
             catch (Exception ex)
             {
                 // A failure part-way keeps whatever was already set and still returns the object.
-                LoggerService.LogError("Error en Deserializar Complemento | EnajenaciondeAcciones | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | EnajenaciondeAcciones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return enajenaciondeAcciones;

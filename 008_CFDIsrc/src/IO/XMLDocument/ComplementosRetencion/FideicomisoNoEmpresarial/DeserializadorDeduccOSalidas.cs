@@ -31,7 +31,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | DeduccOSalidas | " + ex.Message, Common.src.Enum.TipoLog.SYSTEM);
+                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | DeduccOSalidas | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return deduccOSalidas;
         }
@@ -59,7 +59,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial | IntegracEgresos | " + ex.Message, Common.src.Enum.TipoLog.SYSTEM);
+                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial | IntegracEgresos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return integracEgresos;

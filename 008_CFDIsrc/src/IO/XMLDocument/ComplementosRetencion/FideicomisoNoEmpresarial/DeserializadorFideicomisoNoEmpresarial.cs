@@ -37,7 +37,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial        | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial        | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return fideicomisoNoEmpresarial;
@@ -84,7 +84,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar FideicomisoNoEmpresarial | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar FideicomisoNoEmpresarial | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -34,7 +34,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | IngresosOEntradas | " + e.Message, TipoLog.FALLO);
+                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | IngresosOEntradas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ingreso;
@@ -63,7 +63,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception df)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial |IngresosOEntradas | IntegracIngresos | " + df.Message, TipoLog.FALLO);
+                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial |IngresosOEntradas | IntegracIngresos | " + df.Message, TipoLog.LOG_INFO);
             }
             return integracIngreso;
         }

@@ -28,7 +28,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception dr)
             {
-                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | RetEfectFideicomiso | " + dr.Message, TipoLog.FALLO);
+                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | RetEfectFideicomiso | " + dr.Message, TipoLog.LOG_INFO);
             }
             return retEfect;
         }

@@ -45,7 +45,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.Intereses
             {
                 // Only ex.Message is logged, and the partly filled object is still returned to the
                 // caller.
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | " + CFDIIOConstants.C_INTERESES + " | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | " + CFDIIOConstants.C_INTERESES + " | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return intereses;

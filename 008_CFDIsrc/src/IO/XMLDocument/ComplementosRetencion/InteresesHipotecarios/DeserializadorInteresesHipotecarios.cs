@@ -51,7 +51,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.InteresesHipotecarios
             {
                 // The error is logged and not rethrown, so attributes set before the failure are
                 // still returned.
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | " + CFDIIOConstants.C_INTERESESHIPOTECARIOS + " | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | " + CFDIIOConstants.C_INTERESESHIPOTECARIOS + " | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return interesesHipotecarios;

@@ -36,7 +36,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.OperacionesConDerivados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | " + CFDIIOConstants.C_OPERACIONESCONDERIVADOS + " | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | " + CFDIIOConstants.C_OPERACIONESCONDERIVADOS + " | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return operacionesConDerivados;

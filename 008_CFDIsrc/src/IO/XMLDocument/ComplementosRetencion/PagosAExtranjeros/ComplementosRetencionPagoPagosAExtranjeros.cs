@@ -51,7 +51,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.PagosAExtranjeros
             {
                 // The exception message is appended straight after "Beneficiario" with no
                 // separator.
-                LoggerService.LogError("Error en Deserializar Complemento PagosAExtranjeros | Beneficiario" + ex.Message, Common.src.Enum.TipoLog.SYSTEM);
+                LoggerService.LogError("Error en Deserializar Complemento PagosAExtranjeros | Beneficiario" + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return beneficiario;
         }
@@ -91,7 +91,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.PagosAExtranjeros
             {
                 // Logs the failure and continues, so one bad node does not stop the remaining
                 // nodes.
-                LoggerService.LogError("Error en Deserializar Complemento PagosAExtranjeros | NoBeneficiario" + ex.Message, Common.src.Enum.TipoLog.SYSTEM);
+                LoggerService.LogError("Error en Deserializar Complemento PagosAExtranjeros | NoBeneficiario" + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return noBeneficiario;
         }

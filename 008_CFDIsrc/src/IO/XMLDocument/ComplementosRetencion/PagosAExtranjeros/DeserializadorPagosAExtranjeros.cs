@@ -46,7 +46,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.PagosAExtranjeros
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + CFDIIOConstants.C_COMPLEMENTO_PagosAExtranjeros + " | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + CFDIIOConstants.C_COMPLEMENTO_PagosAExtranjeros + " | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return pagosAExtranjeros;
@@ -81,7 +81,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.PagosAExtranjeros
 
                 // Logging here rather than rethrowing means the attributes already read are still
                 // returned.
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " el complemento PagosAExtranjeros | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " el complemento PagosAExtranjeros | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

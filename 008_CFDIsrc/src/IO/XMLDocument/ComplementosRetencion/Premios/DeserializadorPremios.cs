@@ -39,7 +39,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.Premios
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | Premios | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " Complemento | Premios | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return premios;

@@ -30,7 +30,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ServiciosPlataformasTecn
             }
             catch (Exception exc)
             {
-                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | Servicios | DetallesDelServicio | ComisionDelServicio | " + exc.Message, TipoLog.File);
+                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | Servicios | DetallesDelServicio | ComisionDelServicio | " + exc.Message, TipoLog.LOG_INFO);
             }
             return comision;
         }

@@ -28,7 +28,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ServiciosPlataformasTecn
             }
             catch (Exception exc)
             {
-                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | Servicios | DetallesDelServicio | ContribucionGubernamental | " + exc.Message, TipoLog.File);
+                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | Servicios | DetallesDelServicio | ContribucionGubernamental | " + exc.Message, TipoLog.LOG_INFO);
             }
             return contribucionGubernamental;
         }

@@ -61,7 +61,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ServiciosPlataformasTecn
             }
             catch (Exception exc)
             {
-                LoggerService.LogError("Error en Deserializar Complemento Servicios | DetallesDelServicio | ServiciosPlataformasTecnologicas | " + exc.Message, TipoLog.File);
+                LoggerService.LogError("Error en Deserializar Complemento Servicios | DetallesDelServicio | ServiciosPlataformasTecnologicas | " + exc.Message, TipoLog.LOG_INFO);
             }
             return detallesDelServicio;
         }
@@ -102,7 +102,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ServiciosPlataformasTecn
             }
             catch (Exception exc)
             {
-                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | " + exc.Message, TipoLog.File);
+                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | " + exc.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -38,7 +38,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ServiciosPlataformasTecn
             }
             catch (Exception exc)
             {
-                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | Servicios | DetallesDelServicio | ImpuestosTrasladadosdelServicio | " + exc.Message, TipoLog.File);
+                LoggerService.LogError("Error en Deserializar ServiciosPlataformasTecnologicas | Servicios | DetallesDelServicio | ImpuestosTrasladadosdelServicio | " + exc.Message, TipoLog.LOG_INFO);
             }
             return ImpuestosTrasladadosdelServicio;
         }

@@ -62,7 +62,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ServiciosPlataformasTecn
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + CFDIIOConstants.C_COMPLEMENTO_ServiciosPlataformasTecnologicas + " | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + CFDIIOConstants.C_COMPLEMENTO_ServiciosPlataformasTecnologicas + " | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return serviciosPlataformasTecnologicas;
@@ -94,7 +94,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.ServiciosPlataformasTecn
                 // Catching here keeps child-element errors out of
                 // mapServiciosPlataformasTecnologicas, so the attributes already set are still
                 // returned.
-                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " ServiciosPlataformasTecnologicas | " + ex.Message, TipoLog.Mensaje);
+                LoggerService.LogError("Error en " + CFDIIOConstants.C_CFDI32_Deserialize + " ServiciosPlataformasTecnologicas | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -48,7 +48,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.EmisorMap
             }
             catch(Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V20 | "+error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V20 | "+error.Message, TipoLog.LOG_INFO);
             }
 
 

@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.PeriodoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Periodo  | Retencion | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Periodo  | Retencion | " + error.Message, TipoLog.LOG_INFO);
             }
             return periodo;
         }

@@ -54,7 +54,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Receptor  | Retencion | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Receptor  | Retencion | " + error.Message, TipoLog.LOG_INFO);
             }
             return empresaFiscal;
 
@@ -129,7 +129,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo receptor extranjero" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo receptor extranjero" + error.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -193,7 +193,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo receptor nacional" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo receptor nacional" + error.Message, TipoLog.LOG_INFO);
             }
 
             return empresaFiscal;

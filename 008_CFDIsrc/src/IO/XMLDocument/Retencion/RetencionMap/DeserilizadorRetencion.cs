@@ -61,7 +61,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.RetencionMap
             {
                 // Any other failure stops filling midway, so the caller gets the record partly set
                 // from the current node, not null.
-                LoggerService.LogError("Error en Deserializar Retencion  | V20 | " + e.Message, TipoLog.Local);
+                LoggerService.LogError("Error en Deserializar Retencion  | V20 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return retencion;

@@ -56,7 +56,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap
             catch (Exception error)
             {
 
-                LoggerService.LogError("Error en el método: Totales |" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en el método: Totales |" + error.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -98,7 +98,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Totales  | Retencion | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Totales  | Retencion | " + error.Message, TipoLog.LOG_INFO);
             }
             return CPagoTotales;
         }
@@ -138,7 +138,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion" + error.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -96,7 +96,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ComprobanteDeserializador
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return comprobante;

@@ -61,7 +61,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | V30 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | V30 | " + e.Message, TipoLog.LOG_INFO);
             }
             return concepto;
         }

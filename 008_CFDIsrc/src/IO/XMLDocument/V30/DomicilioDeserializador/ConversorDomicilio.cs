@@ -52,7 +52,7 @@ namespace CFDI.src.IO.XMLDocument.V30.DomicilioDeserializador
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Domicilio| V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Domicilio| V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return direccion;

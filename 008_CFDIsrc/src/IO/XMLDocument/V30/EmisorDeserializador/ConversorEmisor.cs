@@ -43,7 +43,7 @@ namespace CFDI.src.IO.XMLDocument.V30.EmisorDeserializador
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | V30 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | V30 | " + e.Message, TipoLog.LOG_INFO);
             }
             return emisor;
         }

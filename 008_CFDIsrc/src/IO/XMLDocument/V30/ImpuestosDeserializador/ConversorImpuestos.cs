@@ -40,7 +40,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Impuestos | V30 | {ex.Message}", Common.src.Enum.TipoLog.FILE);
+                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Impuestos | V30 | {ex.Message}", Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return importeImpuesto;

@@ -34,7 +34,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ReceptorDeserializador
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Receptor | V30 | {ex.Message}", Common.src.Enum.TipoLog.FILE);
+                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Receptor | V30 | {ex.Message}", Common.src.Enum.TipoLog.LOG_INFO);
             }
             return receptor;
         }

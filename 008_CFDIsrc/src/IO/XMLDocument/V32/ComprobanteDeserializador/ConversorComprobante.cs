@@ -93,7 +93,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ComprobanteDeserializador
             {
                 // The error is logged and the passed-in comprobante is still returned, possibly
                 // only partly filled.
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | V32 | " + e.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | V32 | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return comprobante;
         }

@@ -64,7 +64,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Concepto | V32 | {ex.Message}", Common.src.Enum.TipoLog.FILE);
+                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Concepto | V32 | {ex.Message}", Common.src.Enum.TipoLog.LOG_INFO);
             }
             return Concepto;
         }

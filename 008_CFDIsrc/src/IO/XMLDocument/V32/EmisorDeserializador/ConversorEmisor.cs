@@ -51,7 +51,7 @@ namespace CFDI.src.IO.XMLDocument.V32.EmisorDeserializador
             }
             catch (Exception  e)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | V32 | "+e.Message , TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | V32 | "+e.Message , TipoLog.LOG_INFO);
             }
             return emisor;
         }

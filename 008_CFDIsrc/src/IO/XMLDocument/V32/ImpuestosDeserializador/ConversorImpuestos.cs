@@ -50,7 +50,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ImpuestosDeserializador
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | V32 | "+ e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | V32 | "+ e.Message, TipoLog.LOG_INFO);
 
             }
             return impuesto;

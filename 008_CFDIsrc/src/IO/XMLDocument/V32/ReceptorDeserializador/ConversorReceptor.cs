@@ -43,7 +43,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ReceptorDeserializador
             }
             catch (Exception  e)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Receptor | V32 | "+e.Message , TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Receptor | V32 | "+e.Message , TipoLog.LOG_INFO);
             }
             return receptor;
         }

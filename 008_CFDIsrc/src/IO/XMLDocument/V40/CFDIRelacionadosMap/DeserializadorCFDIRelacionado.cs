@@ -55,7 +55,7 @@ namespace CFDI.src.IO.XMLDocument.V40.CFDIRelacionadosMap
             catch (Exception e)
             {
                 LoggerService.LogError("Error en Deserializar CFDIRelacionados " +
-                    " | V40" + " | " + e.Message, TipoLog.ERROR);
+                    " | V40" + " | " + e.Message, TipoLog.LOG_INFO);
             }
             return _cfdiRelacionados;
         }
@@ -88,7 +88,7 @@ namespace CFDI.src.IO.XMLDocument.V40.CFDIRelacionadosMap
             catch (Exception e)
             {
                 LoggerService.LogError("Error en Deserializar CFDIRelacionados " +
-                    " | V40" + " | " + e.Message, TipoLog.ERROR);
+                    " | V40" + " | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiRelacionados;

@@ -83,14 +83,14 @@ namespace CFDI.src.IO.XMLDocument.V40.ComprobanteMap
                     comprobante.setLugarExpedido(comprobanteLugarExpedicion);
                     comprobante.setExportatcion(comprobanteExportacion);
 
-                    LoggerService.LogDebug("Deserializando el nodo Comprobantes de la versión 4.0", Common.src.Enum.TipoLog.CFDI);
+                    LoggerService.LogDebug("Deserializando el nodo Comprobantes de la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
 
                 }
             }catch(Exception ex)
             {
                 // The error is logged rather than rethrown, so callers cannot tell a failed parse
                 // from a good one except through the log.
-                LoggerService.LogError("Error en Deserializar Comprobante  | V40 | " + ex.Message, Common.src.Enum.TipoLog.CFDI);
+                LoggerService.LogError("Error en Deserializar Comprobante  | V40 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             
 

@@ -71,7 +71,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
                     deserializarElementosConcepto(atributosConcepto, concepto);
                     comprobante.addConcepto(concepto);
                     // i starts at zero, so the first concept is logged as n°0.
-                    LoggerService.LogDebug("Nodo concepto n°" + i + " de la versión 4.0", TipoLog.EventosInformation);
+                    LoggerService.LogDebug("Nodo concepto n°" + i + " de la versión 4.0", TipoLog.LOG_INFO);
                     i++;
                 }
             }
@@ -79,7 +79,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             {
                 // Errors are logged, not rethrown, so the caller gets no exception when the list
                 // of concepts ends early.
-                LoggerService.LogError("Error en el método: deserializarConceptos |" + e.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en el método: deserializarConceptos |" + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -119,11 +119,11 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
                 conceptoObj.setImporte(importe);
                 conceptoObj.setDescuento(descuento);
 
-                LoggerService.LogDebug("Deserializando el nodo Concepto de la versión 4.0", TipoLog.EventosInformation);
+                LoggerService.LogDebug("Deserializando el nodo Concepto de la versión 4.0", TipoLog.LOG_INFO);
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Concepto  | V40 | " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en Deserializar Concepto  | V40 | " + error.Message, TipoLog.LOG_INFO);
             }
             return conceptoObj;
         }
@@ -178,7 +178,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Impuestos de la versión 3.3" + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en encontrar el nodo Impuestos de la versión 3.3" + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -199,7 +199,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en deserializar Complemento Leyendas Fiscales | " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en deserializar Complemento Leyendas Fiscales | " + error.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -228,7 +228,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Terceros de la versión 4.0" + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en encontrar el nodo Terceros de la versión 4.0" + error.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -40,11 +40,11 @@ namespace CFDI.src.IO.XMLDocument.V40.EmisorMap
                     entidadEmisor.setFacAtrAdquirente(FAA);
                 }
 
-                LoggerService.LogDebug("Deserializando el nodo Emisores de la versión 4.0", TipoLog.COMUN);
+                LoggerService.LogDebug("Deserializando el nodo Emisores de la versión 4.0", TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Emisor  | V40 | " + ex.Message, TipoLog.COMUN);
+                LoggerService.LogError("Error en Deserializar Emisor  | V40 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entidadEmisor;

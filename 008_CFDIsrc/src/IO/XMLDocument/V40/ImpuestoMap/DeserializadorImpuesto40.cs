@@ -43,7 +43,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Impuestos | V40 | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Impuestos | V40 | " + ex.Message, TipoLog.LOG_INFO);
             }
             // This is null if an exception was caught above.
             return importeImpuesto;

@@ -38,11 +38,11 @@ namespace CFDI.src.IO.XMLDocument.V40.InformacionGlobalMap
                 }
 
                 // Logged once after the loop, including when the list is empty.
-                LoggerService.LogDebug("Deserializando el nodo Informacion Global de la versión 4.0", TipoLog.COMUN);
+                LoggerService.LogDebug("Deserializando el nodo Informacion Global de la versión 4.0", TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Informacion Global | V40 | " + ex.Message, TipoLog.COMUN);
+                LoggerService.LogError("Error en Deserializar Informacion Global | V40 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return informacionGlobal;

@@ -71,7 +71,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ReceptorMap
                     entidadReceptor.setDomicilioFiscal(direccionFiscal);
                     entidadReceptor.setRegimenFiscal(regimenFiscalEmisor);
 
-                    LoggerService.LogDebug("Deserializando el nodo Receptores de la versión 4.0", TipoLog.COMUN);
+                    LoggerService.LogDebug("Deserializando el nodo Receptores de la versión 4.0", TipoLog.LOG_INFO);
                 }
 
             }
@@ -79,7 +79,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ReceptorMap
             {
                 // The message says V33 although this parser reads 4.0 nodes, so search logs for
                 // both tags.
-                LoggerService.LogError("Error en Deserializar Receptor  | V33 | " + ex.Message, TipoLog.COMUN);
+                LoggerService.LogError("Error en Deserializar Receptor  | V33 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entidadReceptor;

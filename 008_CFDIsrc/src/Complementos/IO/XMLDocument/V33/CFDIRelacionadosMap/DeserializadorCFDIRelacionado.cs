@@ -43,7 +43,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.CFDIRelacionadosMap
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar CFDIRelacionados | CFDIRelacionado | V33 | " + e.Message, TipoLog.GENERAL);
+                LoggerService.LogError("Error en Deserializar CFDIRelacionados | CFDIRelacionado | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
             return _CFDIRelaciondo;
         }

@@ -38,7 +38,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.CFDIRelacionadosMap
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en Deserializar CFDIRelacionados  | V33 | " + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar CFDIRelacionados  | V33 | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return _cfdiRelacionados;
         }

@@ -76,14 +76,14 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ComprobanteMap
                     comprobante.setConfiracion(confirmacion);
                     comprobante.setLugarExpedido(LugarExpedicion);
 
-                    LoggerService.LogDebug("Deserializando el nodo Comprobantes de la versión 3.3", TipoLog.GENERAL);
+                    LoggerService.LogDebug("Deserializando el nodo Comprobantes de la versión 3.3", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception e)
             {
                 // A missing required attribute ends the whole loop here, so nodes after the
                 // failing one are not read.
-                LoggerService.LogError("Error en Deserializar Comprobante  | V33 | " + e.Message, TipoLog.GENERAL);
+                LoggerService.LogError("Error en Deserializar Comprobante  | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobante;

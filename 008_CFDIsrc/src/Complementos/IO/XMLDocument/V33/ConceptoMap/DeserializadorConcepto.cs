@@ -68,13 +68,13 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
                     // failure in a child reader leaves it out of the comprobante.
                     comprobante.addConcepto(concepto);
 
-                    Common.Loggin.LoggerService.LogDebug("Nodo concepto n°" + count + " de la versión 3.3", Common.src.Enum.TipoLog.LogDebug33);
+                    Common.Loggin.LoggerService.LogDebug("Nodo concepto n°" + count + " de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
                     count++;
                 }
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en el método: deserializarConceptos |" + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en el método: deserializarConceptos |" + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -115,12 +115,12 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
                 concepto.setImporte(importe);
                 concepto.setDescuento(descuento);
 
-                Common.Loggin.LoggerService.LogDebug("Deserializando el nodo Concepto de la versión 3.3", Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogDebug("Deserializando el nodo Concepto de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError
-                    ("Error en Deserializar Concepto  | V33 | " + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                    ("Error en Deserializar Concepto  | V33 | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return concepto;
         }
@@ -181,7 +181,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
             {
                 // The error is logged, not rethrown, so the concepto is still added without the
                 // taxes that failed to read.
-                Common.Loggin.LoggerService.LogError("Error en encontrar el nodo Impuestos de la versión 3.3" + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en encontrar el nodo Impuestos de la versión 3.3" + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

@@ -32,14 +32,14 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.EmisorMap
                     objEdc.setRegimen(Regimen);
                 }
                 // Logged once after the loop, even when the list is empty.
-                LoggerService.LogDebug("Deserializando el nodo Emisores de la versión 3.3",TipoLog.SAT);
+                LoggerService.LogDebug("Deserializando el nodo Emisores de la versión 3.3",TipoLog.LOG_INFO);
                 
              }
             catch (Exception ex)
             {
                 // Exceptions are logged, not rethrown, so a failure returns null or an earlier
                 // record.
-                LoggerService.LogError("Error en Deserializar Emisor  | V33 | " + ex.Message, TipoLog.SAT);
+                LoggerService.LogError("Error en Deserializar Emisor  | V33 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return objEdc;
         }

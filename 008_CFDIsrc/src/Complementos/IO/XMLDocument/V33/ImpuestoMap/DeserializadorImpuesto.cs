@@ -40,7 +40,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ImpuestoMap
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Impuestos | V33 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Impuestos | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
             return i;
         }

@@ -47,14 +47,14 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ReceptorMap
                     objEdc.setResidenciaFiscal(objRes);
                     objEdc.setNumeroRegistroTributario(NumRegId);
                     objEdc.setUsoCFDI(UsoCFDI);
-                    LoggerService.LogDebug("Deserializando el nodo Receptores de la versión 3.3", TipoLog.SAT);
+                    LoggerService.LogDebug("Deserializando el nodo Receptores de la versión 3.3", TipoLog.LOG_INFO);
                 }                
             }
             catch (Exception ex)
             {
                 // Any exception is logged and swallowed; the caller then gets null or the record
                 // built before the failure.
-                LoggerService.LogError("Error en Deserializar Receptor  | V33 | " + ex.Message, TipoLog.SAT);
+                LoggerService.LogError("Error en Deserializar Receptor  | V33 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return objEdc;
         }

@@ -49,7 +49,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ImpuestoLocalMap.ImpuestoRetenido
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | ImpuestoLocal | Retenido | "+e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ImpuestoLocal | Retenido | "+e.Message, TipoLog.LOG_INFO);
             }
             return impuestoRetenido;            
         }

@@ -45,7 +45,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.ImpuestoLocalMap.ImpuestoTraslada
                 impuestoTrasladado.setImporte(importe);
             }
             catch (Exception e) {
-                LoggerService.LogError("Error en Deserializar Complemento | ImpuestoLocal | Trasladado | " + e.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | ImpuestoLocal | Trasladado | " + e.Message, TipoLog.LOG_INFO);
             }
 
             // Null when any required attribute failed, after the error has been logged.

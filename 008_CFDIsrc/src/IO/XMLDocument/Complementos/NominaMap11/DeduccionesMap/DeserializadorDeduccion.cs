@@ -52,7 +52,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.DeduccionesMap
             catch(Exception ex)
             {
                 // Logged and swallowed, so the remaining deduccion nodes are still read.
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Deducciones | Deduccion |  " + ex.Message, TipoLog.SYSTEM_ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Deducciones | Deduccion |  " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return deducciones;

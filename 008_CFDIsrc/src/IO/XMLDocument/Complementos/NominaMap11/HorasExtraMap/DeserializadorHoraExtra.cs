@@ -43,7 +43,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.HorasExtraMap
             catch (Exception e)
             {
                 // Logged and swallowed, so the loop continues with the next node.
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | HoraExtra | " + e.Message, TipoLog.SYSTEM_ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | HoraExtra | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return horaExtra;

@@ -41,7 +41,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.IncapacidadesMap
             catch (Exception e)
             {
                 // Logged and swallowed, so the loop continues with the next node.
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Incapacidades | " + e.Message, TipoLog.SYSTEM_ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Incapacidades | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return incapacidad;

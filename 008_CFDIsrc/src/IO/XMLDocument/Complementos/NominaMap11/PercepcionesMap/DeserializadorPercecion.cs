@@ -52,7 +52,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.PercepcionesMap
             {
                 // The error is logged and not rethrown, so one bad node does not stop the
                 // remaining nodes from being read.
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Percepciones | Percepcion | " + e.Message, TipoLog.SYSTEM_ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Percepciones | Percepcion | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return percepcion;

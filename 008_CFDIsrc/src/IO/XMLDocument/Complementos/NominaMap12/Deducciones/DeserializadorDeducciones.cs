@@ -38,7 +38,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Deducciones
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | deducciones | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | deducciones | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return _deduciones;
@@ -57,7 +57,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Deducciones
 
                 if (_nodoDeduccion.Count < 0)
                 {
-                    LoggerService.LogError("El nodo Deducción es REQUERIDO", Common.src.Enum.TipoLog.ARCHIVO);
+                    LoggerService.LogError("El nodo Deducción es REQUERIDO", Common.src.Enum.TipoLog.LOG_INFO);
                     throw new Exception("El nodo Deducción es REQUERIDO");
 
                 }
@@ -68,7 +68,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Deducciones
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | Deduccion | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | Deduccion | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         public void Dispose()

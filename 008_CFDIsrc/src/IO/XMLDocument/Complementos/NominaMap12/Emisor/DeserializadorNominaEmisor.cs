@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Emisor
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | Emisor | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | Emisor | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return _patron;
@@ -73,7 +73,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Emisor
 
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | EntidadSNCF | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | EntidadSNCF | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

@@ -61,7 +61,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.OtrosPagos
 
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | OtroPago | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | OtroPago | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return _detalle;
@@ -78,7 +78,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.OtrosPagos
 
                 if (_nodoSubsidioAlEmpleo.Count < 0)
                 {
-                    LoggerService.LogError("El nodo hijo Subsidio al Empleo es requerido", Common.src.Enum.TipoLog.ARCHIVO);
+                    LoggerService.LogError("El nodo hijo Subsidio al Empleo es requerido", Common.src.Enum.TipoLog.LOG_INFO);
                     throw new Exception("El nodo hijo Subsidio al Empleo es requerido");
                 }
 
@@ -98,7 +98,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.OtrosPagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | SubsidioAlEmpleo | CompensacionSaldosAFavor | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Elementos Nomina12 | SubsidioAlEmpleo | CompensacionSaldosAFavor | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

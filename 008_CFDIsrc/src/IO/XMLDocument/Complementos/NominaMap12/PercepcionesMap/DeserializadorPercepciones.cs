@@ -59,7 +59,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.PercepcionesMap
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | Percepciones | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | Percepciones | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return _percepciones;
@@ -83,7 +83,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.PercepcionesMap
 
                 if (_nodoPercepcion.Count < 0)
                 {
-                    LoggerService.LogError("El nodo Percepcion es REQUERIDO", Common.src.Enum.TipoLog.ARCHIVO);
+                    LoggerService.LogError("El nodo Percepcion es REQUERIDO", Common.src.Enum.TipoLog.LOG_INFO);
                     throw new Exception("El nodo Percepcion es REQUERIDO");
                 }
 
@@ -109,7 +109,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.PercepcionesMap
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Elementos | Percepcion | JubilacionPensionRetiro | SeparacionIndemnizacion | " + e.Message, Common.src.Enum.TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en Deserializar Elementos | Percepcion | JubilacionPensionRetiro | SeparacionIndemnizacion | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
         }

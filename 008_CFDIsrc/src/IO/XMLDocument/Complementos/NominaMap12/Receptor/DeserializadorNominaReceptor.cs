@@ -95,7 +95,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Receptor
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | Receptor | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina12 | Receptor | " + ex.Message, TipoLog.LOG_INFO);
             }
             return empleado;
         }
@@ -118,7 +118,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Receptor
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Elementos | SubContratacion | "+ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Elementos | SubContratacion | "+ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -117,7 +117,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Pagos | Pago | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Pagos | Pago | " + ex.Message, TipoLog.LOG_INFO);
             }
             return pago;
         }
@@ -148,7 +148,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos DoctoRelacionado | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos DoctoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -167,7 +167,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos Impuestos | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos Impuestos | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

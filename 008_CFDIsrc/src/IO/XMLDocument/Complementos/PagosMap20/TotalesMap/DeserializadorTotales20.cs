@@ -80,7 +80,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20.TotalesMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Pagos | Totales | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Pagos | Totales | " + ex.Message, TipoLog.LOG_INFO);
             }
             return totales;
         }

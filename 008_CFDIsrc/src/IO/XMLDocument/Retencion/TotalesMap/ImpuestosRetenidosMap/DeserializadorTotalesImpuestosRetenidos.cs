@@ -57,7 +57,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap.ImpuestosRetenidosMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Totales  | Impuestos | Retenido | V20 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Totales  | Impuestos | Retenido | V20 | " + error.Message, TipoLog.LOG_INFO);
             }
 
 

@@ -34,7 +34,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.EmisorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V10 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V10 | " + error.Message, TipoLog.LOG_INFO);
             }
 
 

@@ -43,7 +43,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.PeriodoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Periodo  | Retencion V10 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Periodo  | Retencion V10 | " + error.Message, TipoLog.LOG_INFO);
             }
             return periodo;
         }

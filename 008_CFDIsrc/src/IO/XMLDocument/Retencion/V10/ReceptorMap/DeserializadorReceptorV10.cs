@@ -52,7 +52,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Receptor  | Retencion  V10| " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Receptor  | Retencion  V10| " + error.Message, TipoLog.LOG_INFO);
             }
             return empresaFiscal;
 
@@ -124,7 +124,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo receptor extranjero" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo receptor extranjero" + error.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -189,7 +189,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo receptor nacional" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo receptor nacional" + error.Message, TipoLog.LOG_INFO);
             }
 
             return empresaFiscal;

@@ -77,7 +77,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.RetencionMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Retencion  | V10 | "+error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Retencion  | V10 | "+error.Message, TipoLog.LOG_INFO);
             }
 
 

@@ -48,7 +48,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap
             catch (Exception error)
             {
 
-                LoggerService.LogError("Error en el método: deserializar Totales |" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en el método: deserializar Totales |" + error.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -91,7 +91,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Totales  | Retencion  V10 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Totales  | Retencion  V10 | " + error.Message, TipoLog.LOG_INFO);
             }
             return CPagoTotales;
         }
@@ -130,7 +130,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion V10" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion V10" + error.Message, TipoLog.LOG_INFO);
             }
         }
     }

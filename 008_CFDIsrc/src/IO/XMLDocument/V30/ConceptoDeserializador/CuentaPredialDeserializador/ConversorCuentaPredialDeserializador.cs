@@ -25,7 +25,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador.CuentaPredialDeseri
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | CuentaPredial | V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | CuentaPredial | V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return cuentaPredial;

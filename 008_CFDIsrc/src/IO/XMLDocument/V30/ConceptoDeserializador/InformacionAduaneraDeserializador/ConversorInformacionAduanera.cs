@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador.InformacionAduanera
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | InformacionAduanera | V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | InformacionAduanera | V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return informacionAduanera;

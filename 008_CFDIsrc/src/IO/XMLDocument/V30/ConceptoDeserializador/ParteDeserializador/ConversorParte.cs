@@ -50,7 +50,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador.ParteDeserializador
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | Parte | V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | Parte | V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return parte;

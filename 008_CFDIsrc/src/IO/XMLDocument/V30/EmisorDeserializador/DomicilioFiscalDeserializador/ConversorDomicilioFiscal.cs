@@ -57,7 +57,7 @@ namespace CFDI.src.IO.XMLDocument.V30.EmisorDeserializador.DomicilioFiscalDeseri
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes | Emisor | DomicioFiscal| V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes | Emisor | DomicioFiscal| V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return direccion;

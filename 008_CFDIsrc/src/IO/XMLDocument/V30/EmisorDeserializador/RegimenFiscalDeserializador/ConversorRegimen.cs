@@ -28,7 +28,7 @@ namespace CFDI.src.IO.XMLDocument.V30.EmisorDeserializador.RegimenFiscalDeserial
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | RegimenFiscal | V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | RegimenFiscal | V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return empresaFiscal;

@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador.Impuesto_Retenido_
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Retenido | V30 | " + ex.Message, TipoLog.Produccion);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Retenido | V30 | " + ex.Message, TipoLog.LOG_INFO);
 
             }
             return impuestoRetenido;

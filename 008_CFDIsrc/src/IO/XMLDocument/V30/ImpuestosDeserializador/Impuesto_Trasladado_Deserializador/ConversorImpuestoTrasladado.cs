@@ -48,7 +48,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador.Impuesto_Trasladad
             catch (Exception e)
             {
                 // The error is logged without rethrowing, and the method returns null.
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Trasladado | V30 | " + e.Message , Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Trasladado | V30 | " + e.Message , Common.src.Enum.TipoLog.LOG_INFO);
             }
 
 

@@ -26,7 +26,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.CuentaPredialDeseri
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | CuentaPredial | V32 | " + e.Message , Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | CuentaPredial | V32 | " + e.Message , Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cuentaPredial;

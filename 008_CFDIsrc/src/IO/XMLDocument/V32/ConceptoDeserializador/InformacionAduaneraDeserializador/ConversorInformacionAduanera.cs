@@ -51,7 +51,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.InformacionAduanera
             catch (Exception e)
             {
                 // The exception is logged and not rethrown, so the loop above keeps going.
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | InformacionAduanera | V32 | " + e.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | InformacionAduanera | V32 | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return informacionAduanera;
         }

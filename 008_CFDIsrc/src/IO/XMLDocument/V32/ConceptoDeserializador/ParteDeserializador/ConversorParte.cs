@@ -59,7 +59,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.ParteDeserializador
             catch (Exception e)
             {
                 // Errors are logged and swallowed; the method never throws, it only returns null.
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | Parte | V32 | " + e.Message , Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | Concepto | Parte | V32 | " + e.Message , Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return parte;

@@ -46,7 +46,7 @@ namespace CFDI.src.IO.XMLDocument.V32.EmisorDeserializador.DomicilioFiscalDeseri
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes | Emisor | DomicioFiscal| V32 | " + Ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Comprobantes | Emisor | DomicioFiscal| V32 | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return DomicilioFiscal;
         }

@@ -25,7 +25,7 @@ namespace CFDI.src.IO.XMLDocument.V32.EmisorDeserializador.RegimenFiscalDeserial
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | RegimenFiscal | V32 | " + Ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Emisor | RegimenFiscal | V32 | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return regimenFiscal;
         }

@@ -37,7 +37,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ImpuestosDeserializador.Impuesto_Trasladad
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Trasladado | V32 | " + Ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Trasladado | V32 | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return impuestoTrasladado;
         }

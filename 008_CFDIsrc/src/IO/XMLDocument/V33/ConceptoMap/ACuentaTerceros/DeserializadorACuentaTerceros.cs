@@ -43,7 +43,7 @@ namespace CFDI.src.IO.XMLDocument.V33.ConceptoMap.ACuentaTerceros
             {
                 // On a missing attribute the error is logged and the field is returned unchanged:
                 // null on the first call, or the object from an earlier successful call.
-                LoggerService.LogError("Error en Deserializar Conceptos | PorCuentadeTerceros | V40 | " + ex.Message, Common.src.Enum.TipoLog.CFDI);
+                LoggerService.LogError("Error en Deserializar Conceptos | PorCuentadeTerceros | V40 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return _porCuentadeTerceros;

@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.V33.ConceptoMap.PorCuentadeTercerosMap
                 }
             }catch(Exception ex)
             {
-                LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + ex.Message, Common.src.Enum.TipoLog.CFDI);
+                LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -73,7 +73,7 @@ namespace CFDI.src.IO.XMLDocument.V33.ConceptoMap.PorCuentadeTercerosMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Conceptos | PorCuentadeTerceros | V33 | " + ex.Message, Common.src.Enum.TipoLog.CFDI);
+                LoggerService.LogError("Error en Deserializar Conceptos | PorCuentadeTerceros | V33 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return _porCuentadeTerceros;

@@ -38,7 +38,7 @@ namespace CFDI.src.IO.XMLDocument.V40.CFDIRelacionadosMap.CFDIRelacionadoMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar CFDIRelacionados | CFDIRelacionado | V40 | " + ex.Message, TipoLog.CFDI);
+                LoggerService.LogError("Error en Deserializar CFDIRelacionados | CFDIRelacionado | V40 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return _CFDIRelaciondo;

@@ -56,7 +56,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -80,7 +80,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap
                 // still passed on.
                 if (!(_nodoConceptoImpuestoTraslado.Count > 0))
                 {
-                    LoggerService.LogError("Nodo Trasladado del concepto es requerido para de la versión 4.0", TipoLog.EventosError);
+                    LoggerService.LogError("Nodo Trasladado del concepto es requerido para de la versión 4.0", TipoLog.LOG_INFO);
                 }
 
                 DeserializarConceptoTrasladado40 impuestoTrasladado = new DeserializarConceptoTrasladado40();
@@ -90,7 +90,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Trasladado de la versión 4.0 " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en encontrar el nodo Trasladado de la versión 4.0 " + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -113,7 +113,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap
                 // is still passed on.
                 if (!(_nodoConceptoImpuestoRetenido.Count > 0))
                 {
-                    LoggerService.LogError("Nodo Retenido del concepto es requerido para de la versión 4.0", TipoLog.EventosError);
+                    LoggerService.LogError("Nodo Retenido del concepto es requerido para de la versión 4.0", TipoLog.LOG_INFO);
                 }
 
                 DeserializadorConceptoRetenido40 impuestoRetencion = new DeserializadorConceptoRetenido40();
@@ -123,7 +123,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Retenido de la versión 4.0 " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en encontrar el nodo Retenido de la versión 4.0 " + error.Message, TipoLog.LOG_INFO);
             }
         }
         #region IDisposable Support

@@ -76,7 +76,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ParteMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Conceptos | Parte | V40 | " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en Deserializar Conceptos | Parte | V40 | " + error.Message, TipoLog.LOG_INFO);
             }
             return parte;
         }
@@ -104,7 +104,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ParteMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Impuestos | V40" + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en Deserializar Impuestos | V40" + error.Message, TipoLog.LOG_INFO);
             }
 
 

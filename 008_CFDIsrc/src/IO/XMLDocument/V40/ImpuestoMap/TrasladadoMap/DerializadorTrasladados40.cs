@@ -67,7 +67,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap.TrasladadoMap
             catch (Exception e)
             {
                 // An error stops the remaining entries, but those already added stay in impuesto.
-                LoggerService.LogError("Error en Deserializar Impuestos | Trasladados | Trasladado | V40 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Impuestos | Trasladados | Trasladado | V40 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -26,12 +26,12 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Cuenta_PredialMap
                     _cuentaPredial = new CuentaPredial(Numero);
                     // Runs after every successful node despite the error wording, so it is no
                     // failure signal.
-                    LoggerService.LogDebug("Error en Deserializar Conceptos | CuentaPredial | V33", TipoLog.GENERAL);
+                    LoggerService.LogDebug("Error en Deserializar Conceptos | CuentaPredial | V33", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Conceptos | CuentaPredial | V33 | " + e.Message, TipoLog.GENERAL);
+                LoggerService.LogError("Error en Deserializar Conceptos | CuentaPredial | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
             return _cuentaPredial;
         }

@@ -54,7 +54,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ImpuestoMap
             catch (Exception e)
             {
                 // The error is only logged, and whatever was already set on the concepto stays.
-                Common.Loggin.LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -75,7 +75,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ImpuestoMap
                 // reader still runs with the empty list.
                 if (!(_nodoConceptoImpuestoTraslado.Count > 0))
                 {
-                    Common.Loggin.LoggerService.LogError("Nodo Trasladado del concepto es requerido para de la versión 3.3", Common.src.Enum.TipoLog.LogDebug33);
+                    Common.Loggin.LoggerService.LogError("Nodo Trasladado del concepto es requerido para de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
                 }
                 DeserializarConceptoTrasladado DconceptoTraslado = new DeserializarConceptoTrasladado();
                 DconceptoTraslado.nodoTrasladados(_nodoConceptoImpuestoTraslado, concepto);
@@ -86,7 +86,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ImpuestoMap
 
                 // The error is only logged. This catch is separate from the Retenciones one, so a
                 // failure here does not prevent reading Retenciones.
-                Common.Loggin.LoggerService.LogError("Error en encontrar el nodo Trasladado de la versión 3.3 " + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en encontrar el nodo Trasladado de la versión 3.3 " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -102,7 +102,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ImpuestoMap
                 // with the empty list.
                 if (!(_nodoConceptoImpuestoRetenido.Count > 0))
                 {
-                    Common.Loggin.LoggerService.LogError("Nodo Retenido del concepto es requerido para de la versión 3.3", Common.src.Enum.TipoLog.LogDebug33);
+                    Common.Loggin.LoggerService.LogError("Nodo Retenido del concepto es requerido para de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
                 }
                 DeserializadorConceptoRetenido DConceptoRetenido = new DeserializadorConceptoRetenido();
                 DConceptoRetenido.nodoConceptoRetenido(_nodoConceptoImpuestoRetenido, concepto);
@@ -111,7 +111,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ImpuestoMap
             catch (Exception e)
             {
 
-                Common.Loggin.LoggerService.LogError("Error en encontrar el nodo Retenido de la versión 3.3 " + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en encontrar el nodo Retenido de la versión 3.3 " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

@@ -40,7 +40,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Informacion_Aduanera
             {
                 // Errors are logged and swallowed, so one bad node never stops the remaining
                 // nodes.
-                LoggerService.LogError("Error en Deserializar Conceptos | InformaciónAduanera | V33 | " + e.Message, TipoLog.GENERAL);
+                LoggerService.LogError("Error en Deserializar Conceptos | InformaciónAduanera | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
             return _informacionAduanera;
         }

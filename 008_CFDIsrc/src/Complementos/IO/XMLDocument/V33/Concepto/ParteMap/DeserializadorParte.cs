@@ -90,7 +90,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ParteMap
             {
                 // The error is logged, not rethrown. On the first call on this instance parte is
                 // still null, and null is what gets returned and added by nodoPartes.
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Conceptos | Parte | V33 | " + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Conceptos | Parte | V33 | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return parte;
         }
@@ -119,7 +119,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ParteMap
             {
                 // The error is logged and swallowed, so nodoPartes still adds the Parte without
                 // its customs data.
-                Common.Loggin.LoggerService.LogError("Error en Deserializar Impuestos | V33" + e.Message, Common.src.Enum.TipoLog.LogDebug33);
+                Common.Loggin.LoggerService.LogError("Error en Deserializar Impuestos | V33" + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

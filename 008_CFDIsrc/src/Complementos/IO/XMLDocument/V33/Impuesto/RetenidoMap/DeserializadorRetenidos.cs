@@ -55,7 +55,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Impuesto.RetenidoMap
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Impuestos | Retenidos | Retenido | V33 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Impuestos | Retenidos | Retenido | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 

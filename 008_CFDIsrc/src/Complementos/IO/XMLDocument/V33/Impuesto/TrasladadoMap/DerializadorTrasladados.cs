@@ -59,7 +59,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Impuesto.TrasladadoMap
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Impuestos | Trasladados | Trasladado | V33 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Impuestos | Trasladados | Trasladado | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
         public void Dispose()

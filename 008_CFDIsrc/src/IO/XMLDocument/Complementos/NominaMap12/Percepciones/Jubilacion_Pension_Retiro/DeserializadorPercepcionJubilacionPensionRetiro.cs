@@ -54,7 +54,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Jubilaci
                 }
                 catch (Exception e)
                 {
-                    LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | JubilacionPensionRetiro | " + e.Message, TipoLog.MASTI);
+                    LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | JubilacionPensionRetiro | " + e.Message, TipoLog.LOG_INFO);
                 }
                 return jubilacionPensionRetiro;
             }

@@ -60,7 +60,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Percepci
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | percepcion | "+ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | percepcion | "+ex.Message, TipoLog.LOG_INFO);
             }
 
             return percepcion;
@@ -94,7 +94,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Percepci
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Elementos | AccionesOTitulos | HorasExtra | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Elementos | AccionesOTitulos | HorasExtra | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

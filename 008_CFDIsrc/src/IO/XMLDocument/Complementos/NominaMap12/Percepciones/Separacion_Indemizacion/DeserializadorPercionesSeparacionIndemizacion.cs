@@ -56,7 +56,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Separaci
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | separacionIndemizacion | " + e.Message, TipoLog.MASTI);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | separacionIndemizacion | " + e.Message, TipoLog.LOG_INFO);
             }
             return separacionIndemimnizacion;
         }

@@ -42,7 +42,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Receptor.SubContracio
             }
             catch(Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | Receptor | SubContratacion |  " + e.Message, TipoLog.MASTI);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | Receptor | SubContratacion |  " + e.Message, TipoLog.LOG_INFO);
             }            
             return subContracion;
         }

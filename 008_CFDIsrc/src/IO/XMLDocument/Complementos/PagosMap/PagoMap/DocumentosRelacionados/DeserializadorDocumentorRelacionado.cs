@@ -88,7 +88,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap.DocumentosRelaci
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos | Pago | DocumentoRelacionado |  " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
 

@@ -60,7 +60,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap.Impuestos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Pagos | Pago | Impuestos |" + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Pagos | Pago | Impuestos |" + ex.Message, TipoLog.LOG_INFO);
             }
             return importeImpuesto;
         }
@@ -85,7 +85,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap.Impuestos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos Retenciones | Traslados | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos Retenciones | Traslados | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -104,13 +104,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap.Impuestos
                 }
                 else
                 {
-                    LoggerService.LogError("El nodo Retencion es requerido ", TipoLog.ERROR);
+                    LoggerService.LogError("El nodo Retencion es requerido ", TipoLog.LOG_INFO);
                     throw new Exception("El nodo Retencion es requerido");
                 }
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos Retencion | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos Retencion | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -128,13 +128,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap.Impuestos
                 }
                 else
                 {
-                    LoggerService.LogError("El nodo Traslado es requerido de complemento Pagos", TipoLog.ERROR);
+                    LoggerService.LogError("El nodo Traslado es requerido de complemento Pagos", TipoLog.LOG_INFO);
                     throw new Exception("El nodo Traslado es requerido");
                 }
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar elementos Traslado | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar elementos Traslado | " + ex.Message, TipoLog.LOG_INFO);
 
             }
         }

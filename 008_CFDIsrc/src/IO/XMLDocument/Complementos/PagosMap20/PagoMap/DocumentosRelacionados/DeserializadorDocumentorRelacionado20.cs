@@ -72,7 +72,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20.PagoMap.DocumentosRela
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos20 | Pago | DoctoRelacionado | " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
             return documentoRelacionado;

@@ -58,7 +58,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap.ImpuestosRetenidosMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Totales  | Impuestos | Retenido | V10 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Totales  | Impuestos | Retenido | V10 | " + error.Message, TipoLog.LOG_INFO);
             }
 
 

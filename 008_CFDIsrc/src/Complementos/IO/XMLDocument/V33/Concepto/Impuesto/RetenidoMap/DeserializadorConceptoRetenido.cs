@@ -50,7 +50,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.RetenidoMap
             }
             catch(Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Concepto | Impuestos | Retenido | V33 | " + e.Message, TipoLog.GENERAL);
+                LoggerService.LogError("Error en Deserializar Concepto | Impuestos | Retenido | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
             return _impuesto;
         }

@@ -61,7 +61,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.TrasladadoM
             }
             catch(Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Concepto | Impuestos | Trasladado | V33 | " + e.Message, TipoLog.GENERAL);
+                LoggerService.LogError("Error en Deserializar Concepto | Impuestos | Trasladado | V33 | " + e.Message, TipoLog.LOG_INFO);
             }
            return _impuesto;
         }

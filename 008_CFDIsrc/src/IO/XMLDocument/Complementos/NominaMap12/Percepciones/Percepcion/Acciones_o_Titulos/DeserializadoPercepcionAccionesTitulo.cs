@@ -34,7 +34,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Percepci
             }
             catch(Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | percepcion | AccionOTitulo| " + e.Message, TipoLog.MASTI);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | percepcion | AccionOTitulo| " + e.Message, TipoLog.LOG_INFO);
             }
 
             return accionesTitulo;

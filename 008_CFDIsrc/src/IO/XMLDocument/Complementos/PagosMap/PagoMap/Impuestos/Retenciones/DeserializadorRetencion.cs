@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap.Impuestos.Retenc
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos | Pago | Impuestos | Retenido | " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
 

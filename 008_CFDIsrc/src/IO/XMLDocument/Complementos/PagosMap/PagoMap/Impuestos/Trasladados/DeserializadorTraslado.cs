@@ -50,7 +50,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap.Impuestos.Trasla
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos | Pago | Impuestos | trasladado | " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
 

@@ -38,7 +38,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20.PagoMap.Impuestos.Rete
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos20 | Pago | ImpuestosP | RetencionP | " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
             return retencion;

@@ -48,7 +48,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20.PagoMap.Impuestos.Tras
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos20 | Pago | ImpuestosP | TrasladoP | " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
             return traslado;

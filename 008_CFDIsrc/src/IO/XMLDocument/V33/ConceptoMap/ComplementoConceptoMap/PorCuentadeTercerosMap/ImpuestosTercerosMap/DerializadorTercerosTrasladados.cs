@@ -87,7 +87,7 @@ namespace CFDI.src.IO.XMLDocument.V33.ConceptoMap.ComplementoConceptoMap.PorCuen
                 // logged instead of thrown.
                 LoggerService.LogError(
                     "Error en Deserializar Impuestos | Trasladados | Trasladado | V33" + 
-                    " | " + e.Message, TipoLog.ERROR);
+                    " | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 

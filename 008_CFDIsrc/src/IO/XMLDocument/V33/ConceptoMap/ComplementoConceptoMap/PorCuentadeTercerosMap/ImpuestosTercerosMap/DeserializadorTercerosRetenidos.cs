@@ -81,7 +81,7 @@ namespace CFDI.src.IO.XMLDocument.V33.ConceptoMap.ComplementoConceptoMap.PorCuen
                 // porCuentadeTerceros.
                 LoggerService.LogError(
                     "Error en Deserializar Impuestos | Retenidos | Retenido | V33" +
-                    " | " + e.Message, TipoLog.ERROR);
+                    " | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 

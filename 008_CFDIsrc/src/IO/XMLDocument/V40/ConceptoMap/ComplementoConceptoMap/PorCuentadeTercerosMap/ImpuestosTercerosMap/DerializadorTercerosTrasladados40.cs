@@ -91,7 +91,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ComplementoConceptoMap.PorCuen
                 // thrown.
                 LoggerService.LogError(
                     "Error en Deserializar Impuestos | Trasladados | Trasladado | V40" + 
-                    " | " + e.Message, TipoLog.ERROR);
+                    " | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 

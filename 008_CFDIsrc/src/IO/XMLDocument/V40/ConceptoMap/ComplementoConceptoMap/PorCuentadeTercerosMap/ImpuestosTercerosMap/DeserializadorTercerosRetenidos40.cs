@@ -83,7 +83,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ComplementoConceptoMap.PorCuen
                 // porCuentadeTerceros, and the error is logged, not thrown.
                 LoggerService.LogError(
                     "Error en Deserializar Impuestos | Retenidos | Retenido | V40" +
-                    " | " + e.Message, TipoLog.ERROR);
+                    " | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -44,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20.PagoMap.DocumentosRela
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos20 | DoctoRelacionado | ImpuestosDR | RetencionDR | " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
             return retencion;

@@ -47,7 +47,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20.PagoMap.DocumentosRela
             {
                 LoggerService.LogError(
                    "Error en Deserializar Complemento | Pagos20 | DoctoRelacionado | ImpuestosDR | TrasladoDR | " + e.Message,
-                   TipoLog.ERROR
+                   TipoLog.LOG_INFO
                 );
             }
             return traslado;

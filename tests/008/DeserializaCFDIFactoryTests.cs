@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using CFDI.src.Complementos.IO;
+using Xunit;
+
+namespace Tests.CFDI
+{
+    public class DeserializaCFDIFactoryTests
+    {
+        private const string CFDI40_PAGOS20 =
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/4"" xmlns:pago20=""http://www.sat.gob.mx/Pagos20"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital""
+  Version=""4.0"" Serie=""P"" Folio=""17"" Fecha=""2024-03-05T10:20:30"" Sello=""c2VsbG8="" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA==""
+  SubTotal=""0"" Moneda=""XXX"" Total=""0"" TipoDeComprobante=""P"" Exportacion=""01"" LugarExpedicion=""06600"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" DomicilioFiscalReceptor=""76343"" RegimenFiscalReceptor=""601"" UsoCFDI=""CP01""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""84111506"" Cantidad=""1"" ClaveUnidad=""ACT"" Descripcion=""Pago"" ValorUnitario=""0"" Importe=""0"" ObjetoImp=""01""/>
+  </cfdi:Conceptos>
+  <cfdi:Complemento>
+    <pago20:Pagos Version=""2.0"">
+      <pago20:Totales TotalTrasladosBaseIVA16=""1000.00"" TotalTrasladosImpuestoIVA16=""160.00"" MontoTotalPagos=""1160.00""/>
+      <pago20:Pago FechaPago=""2024-03-04T12:00:00"" FormaDePagoP=""03"" MonedaP=""MXN"" TipoCambioP=""1"" Monto=""1160.00"" NumOperacion=""OP-991"">
+        <pago20:DoctoRelacionado IdDocumento=""A1B2C3D4-E5F6-4A7B-8C9D-0E1F2A3B4C5D"" Serie=""F"" Folio=""501"" MonedaDR=""MXN"" EquivalenciaDR=""1"" NumParcialidad=""1"" ImpSaldoAnt=""1160.00"" ImpPagado=""1160.00"" ImpSaldoInsoluto=""0.00"" ObjetoImpDR=""02"">
+          <pago20:ImpuestosDR>
+            <pago20:TrasladosDR>
+              <pago20:TrasladoDR BaseDR=""1000.00"" ImpuestoDR=""002"" TipoFactorDR=""Tasa"" TasaOCuotaDR=""0.160000"" ImporteDR=""160.00""/>
+            </pago20:TrasladosDR>
+          </pago20:ImpuestosDR>
+        </pago20:DoctoRelacionado>
+        <pago20:ImpuestosP>
+          <pago20:TrasladosP>
+            <pago20:TrasladoP BaseP=""1000.00"" ImpuestoP=""002"" TipoFactorP=""Tasa"" TasaOCuotaP=""0.160000"" ImporteP=""160.00""/>
+          </pago20:TrasladosP>
+        </pago20:ImpuestosP>
+      </pago20:Pago>
+    </pago20:Pagos>
+    <tfd:TimbreFiscalDigital Version=""1.1"" UUID=""9F2D6C1E-3B4A-4C5D-8E7F-1A2B3C4D5E6F"" FechaTimbrado=""2024-03-05T10:21:00"" RfcProvCertif=""SAT970701NN3"" SelloCFD=""c2VsbG8="" NoCertificadoSAT=""00001000000500000002"" SelloSAT=""c2F0""/>
+  </cfdi:Complemento>
+</cfdi:Comprobante>";
+
+        private static string Escribir(string contenido)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "cfdi008_" + Guid.NewGuid().ToString("N") + ".xml");
+            File.WriteAllText(path, contenido);
+            return path;
+        }
+
+        [Fact]
+        public void ReadsCfdi40WithPagos20Complement()
+        {
+            string path = Escribir(CFDI40_PAGOS20);
+            try
+            {
+                var comprobante = new DeserializaCFDIFactory().selectTypeOfCFDI(path);
+
+                Assert.Equal("4.0", comprobante.getVersion());
+                Assert.Equal("P", comprobante.getTipoComprobante());
+                Assert.Equal("EKU9003173C9", comprobante.getEmisor().getRFC().getRFC());
+                Assert.Equal("XIA190128J61", comprobante.getReceptor().getRFC().getRFC());
+                Assert.Equal("9F2D6C1E-3B4A-4C5D-8E7F-1A2B3C4D5E6F", comprobante.getTimbreFiscal().getUUID().getUUIDMayusculas());
+
+                var pagos = comprobante.getPagos();
+                Assert.Equal("2.0", pagos.getVersion());
+                Assert.Equal(1160.00, pagos.getTotales().getMontoTotalPagos(), 2);
+                var pago = Assert.Single(pagos.getPagos());
+                Assert.Equal(1160.00, pago.getMonto(), 2);
+                Assert.Equal("MXN", pago.getMoneda());
+                Assert.Equal("OP-991", pago.getNumeroOperacion());
+
+                var documento = Assert.Single(pago.getDocumentosRelacionados());
+                Assert.Equal("A1B2C3D4-E5F6-4A7B-8C9D-0E1F2A3B4C5D", documento.getIDDocumento());
+                Assert.Equal("02", documento.getObjetoImpDR());
+                Assert.Equal(1160.00, documento.getDetalleMontoPagado().getImpuestoPagado(), 2);
+                Assert.Equal(0.00, documento.getDetalleMontoPagado().getImpuestoSaldoInsoluto(), 2);
+                var trasladoDR = Assert.Single(documento.getTrasladosDR());
+                Assert.Equal("002", trasladoDR.getImpuestoDR());
+                Assert.Equal(160.00, trasladoDR.getImporteDR(), 2);
+
+                var impuestosP = Assert.Single(pago.getImpuestoP());
+                var trasladoP = Assert.Single(impuestosP.getTrasladoP());
+                Assert.Equal(1000.00, trasladoP.getBaseP(), 2);
+                Assert.Equal(0.16, trasladoP.getTasaOCuotaP(), 6);
+                Assert.Equal(160.00, trasladoP.getImporteP(), 2);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void MissingFileIsReportedAsMalformedXml()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "cfdi008_no_existe_" + Guid.NewGuid().ToString("N") + ".xml");
+            var ex = Assert.Throws<Exception>(() => new DeserializaCFDIFactory().selectTypeOfCFDI(path));
+            Assert.StartsWith("XML mal formado", ex.Message);
+        }
+    }
+}
