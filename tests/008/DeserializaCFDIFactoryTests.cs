@@ -90,6 +90,38 @@ namespace Tests.CFDI
         }
 
         [Fact]
+        public void ReadsRetenciones20ThroughTheRetentionBranch()
+        {
+            string path = Escribir(
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<retenciones:Retenciones xmlns:retenciones=""http://www.sat.gob.mx/esquemas/retencionpago/2"" xmlns:intp=""http://www.sat.gob.mx/esquemas/retencionpago/1/intereses""
+  Version=""2.0"" FolioInt=""R1"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" Sello=""c2VsbG8="" FechaExp=""2023-02-01T10:00:00"" LugarExpRetenc=""06600"" CveRetenc=""16"">
+  <retenciones:Emisor RfcE=""EKU9003173C9"" NomDenRazSocE=""ESCUELA KEMPER URGATE"" RegimenFiscalE=""601""/>
+  <retenciones:Receptor NacionalidadR=""Nacional""><retenciones:Nacional RfcR=""XIA190128J61"" NomDenRazSocR=""XENON INDUSTRIAL ARTICLES"" DomicilioFiscalR=""76343""/></retenciones:Receptor>
+  <retenciones:Periodo MesIni=""01"" MesFin=""12"" Ejercicio=""2022""/>
+  <retenciones:Totales MontoTotOperacion=""1000.00"" MontoTotGrav=""1000.00"" MontoTotExent=""0"" MontoTotRet=""100.00""/>
+  <retenciones:Complemento>
+    <intp:Intereses Version=""1.0"" SistFinanciero=""SI"" RetiroAORESRetInt=""NO"" OperFinancDerivad=""NO"" MontIntNominal=""1000"" MontIntReal=""900"" Perdida=""0""/>
+  </retenciones:Complemento>
+</retenciones:Retenciones>");
+            try
+            {
+                var factory = new DeserializaCFDIFactory();
+                var retencion = factory.selectTypeOfRetencion(path);
+
+                Assert.True(factory.isRetencion());
+                Assert.Equal("2.0", retencion.getVersion());
+                Assert.Equal("2022", retencion.getPeriodo().getEjercicio());
+                Assert.Equal("SI", retencion.getIntereses().getSistFinanciero());
+                Assert.Equal(900, retencion.getIntereses().getMontIntReal(), 2);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void MissingFileIsReportedAsMalformedXml()
         {
             string path = Path.Combine(Path.GetTempPath(), "cfdi008_no_existe_" + Guid.NewGuid().ToString("N") + ".xml");
