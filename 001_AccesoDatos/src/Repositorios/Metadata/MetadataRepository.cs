@@ -28,7 +28,7 @@ namespace AccesoDatos.src.Repositorios.Metadata
         private Common.src.Model.Configuraciones.Configuracion _configuracion;
 
 
-        private Common.Enum.TypeDB _TypeDB = TypeDB.FIREBIRD;
+        private Common.Enum.TypeDB _TypeDB = TypeDB.Sqlite;
 
         private static string OPERACION_ACTUAL = "Metadatos";
 
@@ -446,7 +446,7 @@ namespace AccesoDatos.src.Repositorios.Metadata
                 }
                 else
                 {
-                    LoggerService.LogError("UUID null en findWhereEstatusAsync CFDI_SAT", TipoLog.ESCRITORIO);
+                    LoggerService.LogError("UUID null en findWhereEstatusAsync CFDI_SAT", TipoLog.LOG_INFO);
                 }
 
 
