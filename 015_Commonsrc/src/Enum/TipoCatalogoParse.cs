@@ -12,19 +12,19 @@ namespace Common.src.Enum
             String tipoC = "";
             switch (tipoCatalogo)
             {
-                case TipoCatalogo.CLIENTE:
+                case TipoCatalogo.Cliente:
                     tipoC = "Cliente";
                     break;
-                case TipoCatalogo.EMPLEADO:
+                case TipoCatalogo.Empleado:
                     tipoC = "Empleado";
                     break;
-                case TipoCatalogo.PROVEEDOR:
+                case TipoCatalogo.Proveedor:
                     tipoC = "Proveedor";
                     break;
-                case TipoCatalogo.HISTORIAL:
+                case TipoCatalogo.Consultas:
                     tipoC = "Historial Consulta CIEC";
                     break;
-                case TipoCatalogo.RETENCION:
+                case TipoCatalogo.Retenciones:
                     tipoC = "Retención";
                     break;
                 // Unlisted values, including undefined numbers cast to the enum, give an empty

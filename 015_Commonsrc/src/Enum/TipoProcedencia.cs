@@ -1,11 +1,12 @@
 namespace Common.src.Enum
 {
     /// <summary>
-    /// Listing a stored CFDI comes from (see ParseTipoListado).
+    /// Listing a stored CFDI belongs to (see ParseTipoListado and ParseTipoProcedencia).
     /// </summary>
     public enum TipoProcedencia
     {
         LISTADO_SAT,
-        LISTADO_LOCAL
+        LISTADO_LOCAL,
+        LISTADO_TODOS
     }
 }

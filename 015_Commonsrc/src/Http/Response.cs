@@ -1,4 +1,3 @@
-using Common.src.Model.Sat.response.cfdi;
 
 namespace Common.src.Http
 {

@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Utilerias;
-using Common.src.Utilerias.Extend;
 using System;
 using System.IO;
 using System.Text;

@@ -1,4 +1,3 @@
-using Common.src.DataAccess;
 
 namespace Common.src.Model
 {

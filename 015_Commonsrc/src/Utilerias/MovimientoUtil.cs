@@ -2,10 +2,8 @@ using System;
 using Common.Enum;
 using Common.Loggin;
 using CsvHelper;
-using CFDUtils.Extent;
 using Common.src.Enum;
 using Common.src.Utilerias.CFDI;
-using Common.src.Utilerias.Settings;
 using Common.src.Model;
 using AutoMapper;
 

@@ -27,7 +27,7 @@ namespace Common.src.Utilerias
                 while (enteros.Length < 10)
                     enteros = enteros.Insert(0, "0");
 
-                decimalesStr = ConversionNumeroALetraUtils.cadenaDerecha(numero.ToString().Substring(decimales + 1), 6);
+                decimalesStr = FuncionCadenaDerechaIzquierdaUtils.cadenaDerecha(numero.ToString().Substring(decimales + 1), 6);
                 while (decimalesStr.Length < 6)
                     decimalesStr += "0";
 

@@ -13,7 +13,6 @@ using Common.src.Enum;
 using Common.src.Utilerias;
 using Common.src.Contractos.AccesoDatos.CSV.READ;
 using SharpCompress.Readers;
-using Common.src.Entidades.ZIP;
 using System.Linq;
 using AccesoDatosCSV;
 using Common.src.IO.FileStream;
@@ -625,6 +624,22 @@ namespace Common.src.IO.FileStream
             IWebProxy proxy = new System.Net.WebProxy(host, port);
 
             return proxy;
+        }
+
+        /// <summary>
+        /// The package is already in memory, so writing it needs no proxy.
+        /// </summary>
+        public void dowloaderZipFileBase64Proxy(string uri, byte[] paqueteFromBase64String, string host, int port)
+        {
+            dowloaderZipFileBase64(uri, paqueteFromBase64String);
+        }
+
+        /// <summary>
+        /// Packs the XML folder this provider works on into a ZIP file beside it.
+        /// </summary>
+        public void compress()
+        {
+            ZipFile.CreateFromDirectory(_pathXMLDir, _pathXMLDir.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + ".zip");
         }
 
         /* DownLoad Con Base 64 */

@@ -27,6 +27,15 @@ namespace Common.src.Model.Certificados
     /// <summary>
     /// Key material as PEM text together with the certificate number and id it belongs to.
     /// </summary>
+    public class CerModel
+    {
+        public DateTime FechaInicio { get; set; }
+        public DateTime FechaFinal { get; set; }
+        public string Folio { get; set; }
+        public string RFC { get; set; }
+        public string NumeroCertificado { get; set; }
+        public string IdFirma { get; set; }
+    }
     public class KeyModel
     {
         public string Pem { get; set; }
