@@ -9,6 +9,7 @@ namespace Common.src.Utilerias.Consultas.BusquedaAlias
         public const string LOCAL = "cfdi_local";
         public const string SAT = "cfdi_sat";
         public const string PAGO = "ComprobantesPagos";
+        public const string TODOS = "cfdi_todos";
 
         public static string convertAliasLocal(string columna)
         {
@@ -18,6 +19,11 @@ namespace Common.src.Utilerias.Consultas.BusquedaAlias
         public static string convertAliasSAT(string columna)
         {
             return SAT + "." + columna;
+        }
+
+        public static string convertAliasTodos(string columna)
+        {
+            return TODOS + "." + columna;
         }
 
         public static string convertAliasPago(string columna)
