@@ -34,7 +34,7 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | IngresosOEntradas | " + e.Message, TipoLog.FALLO);
+                LoggerService.LogError("Error en Deserializar Complemento FideicomisoNoEmpresarial | IngresosOEntradas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ingreso;
@@ -56,14 +56,14 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion.FideicomisoNoEmpresarial
             {
                 foreach (XmlElement element in nodeList)
                 {
-                    String concepto = isAttributeOptional(element, "Concepto");
+                    String concepto = element.isAttributeOptional("Concepto");
                     integracIngreso = new IntegracIngresos();
                     integracIngreso.setConcepto(concepto);
                 }
             }
             catch (Exception df)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial |IngresosOEntradas | IntegracIngresos | " + df.Message, TipoLog.FALLO);
+                LoggerService.LogError("Error en Deserializar Complemento | FideicomisoNoEmpresarial |IngresosOEntradas | IntegracIngresos | " + df.Message, TipoLog.LOG_INFO);
             }
             return integracIngreso;
         }

@@ -1,11 +1,8 @@
-using API.CFDI.src.Comprobantes;
 using Common.Loggin;
 using Common.src.Enum;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 using System;
 using System.Xml;
-using Common.src.Complementos.Retenciones;
 
 namespace CFDI.src.IO.XMLDocument.Retencion.EmisorMap
 {
@@ -51,7 +48,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.EmisorMap
             }
             catch(Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V20 | "+error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V20 | "+error.Message, TipoLog.LOG_INFO);
             }
 
 

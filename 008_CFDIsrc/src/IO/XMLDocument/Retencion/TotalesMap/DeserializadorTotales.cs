@@ -1,9 +1,6 @@
-using API.CFDI.src.Comprobantes;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using System;
 using System.Xml;
 using API.CFDI.src.Retenciones;
@@ -59,7 +56,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap
             catch (Exception error)
             {
 
-                LoggerService.LogError("Error en el método: Totales |" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en el método: Totales |" + error.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -101,7 +98,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Totales  | Retencion | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Totales  | Retencion | " + error.Message, TipoLog.LOG_INFO);
             }
             return CPagoTotales;
         }
@@ -141,7 +138,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion" + error.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -40,7 +40,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Impuestos | V30 | {ex.Message}", Common.src.Enum.TipoLog.FILE);
+                Common.Loggin.LoggerService.LogError($@"Error en Deserializar Comprobantes  | Impuestos | V30 | {ex.Message}", Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return importeImpuesto;
@@ -124,23 +124,23 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador
             {
                 if (_nodoRetenciones != null)
                 {
-                    _nodoRetenciones.Dispose();
+                    ((IDisposable)_nodoRetenciones).Dispose();
                 }
                 if (_nodoTraslados != null)
                 {
-                    _nodoTraslados.Dispose();
+                    ((IDisposable)_nodoTraslados).Dispose();
                 }
                 if (_nodoTraslado != null)
                 {
-                    _nodoTraslado.Dispose();
+                    ((IDisposable)_nodoTraslado).Dispose();
                 }
                 if (_nodoRetencion != null)
                 {
-                    _nodoRetencion.Dispose();
+                    ((IDisposable)_nodoRetencion).Dispose();
                 }
                 if (_nodoRetencion != null)
                 {
-                    _nodoRetencion.Dispose();
+                    ((IDisposable)_nodoRetencion).Dispose();
                 }
             }
         }

@@ -1,6 +1,3 @@
-using CFDI.src.Comprobante;
-using CFDI.src.Comprobante.FolioFiscal;
-using CFDI.src.Comprobante.Version;
 using CFDI.src.Utils;
 using Common.Loggin;
 using System;
@@ -19,7 +16,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ComprobanteMap
         /// nodes the last one wins. Any exception is logged and swallowed; the comprobante comes
         /// back partly filled, holding whatever setters ran before the failure.
         /// </summary>
-        public Comprobante.Comprobante DComprobante(XmlNodeList  XComprobante,Comprobante.Comprobante comprobante)
+        public Comprobante DComprobante(XmlNodeList  XComprobante,Comprobante comprobante)
         {
             try
             {
@@ -86,14 +83,14 @@ namespace CFDI.src.IO.XMLDocument.V40.ComprobanteMap
                     comprobante.setLugarExpedido(comprobanteLugarExpedicion);
                     comprobante.setExportatcion(comprobanteExportacion);
 
-                    LoggerService.LogDebug("Deserializando el nodo Comprobantes de la versión 4.0", Common.src.Enum.TipoLog.CFDI);
+                    LoggerService.LogDebug("Deserializando el nodo Comprobantes de la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
 
                 }
             }catch(Exception ex)
             {
                 // The error is logged rather than rethrown, so callers cannot tell a failed parse
                 // from a good one except through the log.
-                LoggerService.LogError("Error en Deserializar Comprobante  | V40 | " + ex.Message, Common.src.Enum.TipoLog.CFDI);
+                LoggerService.LogError("Error en Deserializar Comprobante  | V40 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             
 

@@ -1,13 +1,7 @@
 using System;
 using System.Xml;
-using CFDI.src.Complementos.ACuentaTerceros;
-using CFDI.src.Complementos.CuentaPredial;
-using CFDI.src.Complementos.InformacionAduanera;
-using CFDI.src.Complementos.Parte;
-using CFDI.src.Complementos.PorCuentadeTerceros;
 using CFDI.src.IO.XMLDocument.Complementos.Instituciones_Educativas_Privadas;
 using CFDI.src.IO.XMLDocument.V33.ConceptoMap.ACuentaTerceros;
-using CFDI.src.IO.XMLDocument.V33.ConceptoMap.Informacion_AduaneraMap;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.ComplementoConceptoMap.PorCuentadeTercerosMap;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.Cuenta_PredialMap;
 using CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap;
@@ -77,7 +71,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
                     deserializarElementosConcepto(atributosConcepto, concepto);
                     comprobante.addConcepto(concepto);
                     // i starts at zero, so the first concept is logged as n°0.
-                    LoggerService.LogDebug("Nodo concepto n°" + i + " de la versión 4.0", TipoLog.EventosInformation);
+                    LoggerService.LogDebug("Nodo concepto n°" + i + " de la versión 4.0", TipoLog.LOG_INFO);
                     i++;
                 }
             }
@@ -85,7 +79,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             {
                 // Errors are logged, not rethrown, so the caller gets no exception when the list
                 // of concepts ends early.
-                LoggerService.LogError("Error en el método: deserializarConceptos |" + e.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en el método: deserializarConceptos |" + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -125,11 +119,11 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
                 conceptoObj.setImporte(importe);
                 conceptoObj.setDescuento(descuento);
 
-                LoggerService.LogDebug("Deserializando el nodo Concepto de la versión 4.0", TipoLog.EventosInformation);
+                LoggerService.LogDebug("Deserializando el nodo Concepto de la versión 4.0", TipoLog.LOG_INFO);
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Concepto  | V40 | " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en Deserializar Concepto  | V40 | " + error.Message, TipoLog.LOG_INFO);
             }
             return conceptoObj;
         }
@@ -184,7 +178,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Impuestos de la versión 3.3" + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en encontrar el nodo Impuestos de la versión 3.3" + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -205,7 +199,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en deserializar Complemento Leyendas Fiscales | " + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en deserializar Complemento Leyendas Fiscales | " + error.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -234,7 +228,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Terceros de la versión 4.0" + error.Message, TipoLog.EventosError);
+                LoggerService.LogError("Error en encontrar el nodo Terceros de la versión 4.0" + error.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -1,9 +1,9 @@
-using CFDI.src.Common.Loggin;
+using Common.Loggin;
 using CFDI.src.Complementos.Nomina;
 using CFDI.src.Utils;
 using System;
 using System.Xml;
-using CFDI.src.Common.src.Enum;
+using Common.src.Enum;
 
 namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.IncapacidadesMap
 {
@@ -41,7 +41,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.IncapacidadesMap
             catch (Exception e)
             {
                 // Logged and swallowed, so the loop continues with the next node.
-                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Incapacidades | " + e.Message, TipoLog.SYSTEM_ERROR);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Incapacidades | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return incapacidad;

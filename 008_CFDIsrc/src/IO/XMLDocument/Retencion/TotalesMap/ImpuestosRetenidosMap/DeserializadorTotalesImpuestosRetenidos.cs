@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using CFDI.src.Utils;
 using System;
 using System.Xml;
@@ -58,7 +57,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap.ImpuestosRetenidosMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Totales  | Impuestos | Retenido | V20 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Totales  | Impuestos | Retenido | V20 | " + error.Message, TipoLog.LOG_INFO);
             }
 
 

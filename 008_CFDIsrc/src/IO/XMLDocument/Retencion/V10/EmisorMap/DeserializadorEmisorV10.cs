@@ -1,4 +1,3 @@
-using API.CFDI.src.Comprobantes;
 using Common.Loggin;
 using Common.src.Enum;
 using System;
@@ -35,7 +34,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.EmisorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V10 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Emisor  | Retencion V10 | " + error.Message, TipoLog.LOG_INFO);
             }
 
 

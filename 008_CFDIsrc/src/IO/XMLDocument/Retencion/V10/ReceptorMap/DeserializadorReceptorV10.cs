@@ -1,4 +1,3 @@
-using API.CFDI.src.Comprobantes;
 using Common.Loggin;
 using Common.src.Enum;
 using System;
@@ -53,7 +52,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Receptor  | Retencion  V10| " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Receptor  | Retencion  V10| " + error.Message, TipoLog.LOG_INFO);
             }
             return empresaFiscal;
 
@@ -125,7 +124,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo receptor extranjero" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo receptor extranjero" + error.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -190,7 +189,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo receptor nacional" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo receptor nacional" + error.Message, TipoLog.LOG_INFO);
             }
 
             return empresaFiscal;

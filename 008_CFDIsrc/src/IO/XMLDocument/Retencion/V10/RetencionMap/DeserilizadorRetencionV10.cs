@@ -1,9 +1,6 @@
-using API.CFDI.src.Comprobantes;
 using API.CFDI.src.Retenciones;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using System;
 using System.Xml;
 using CFDI.src.Utils;
@@ -80,7 +77,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.RetencionMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Retencion  | V10 | "+error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Retencion  | V10 | "+error.Message, TipoLog.LOG_INFO);
             }
 
 

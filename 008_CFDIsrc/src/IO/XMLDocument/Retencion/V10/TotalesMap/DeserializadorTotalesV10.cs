@@ -1,10 +1,7 @@
-using API.CFDI.src.Comprobantes;
 using API.CFDI.src.Retenciones;
-using CFDI.src.Comprobantes.Complementos.Retenciones;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Retenciones;
 using System;
 using System.Xml;
 
@@ -51,7 +48,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap
             catch (Exception error)
             {
 
-                LoggerService.LogError("Error en el método: deserializar Totales |" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en el método: deserializar Totales |" + error.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -94,7 +91,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en Deserializar Totales  | Retencion  V10 | " + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en Deserializar Totales  | Retencion  V10 | " + error.Message, TipoLog.LOG_INFO);
             }
             return CPagoTotales;
         }
@@ -133,7 +130,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion V10" + error.Message, TipoLog.Error);
+                LoggerService.LogError("Error en encontrar el nodo Impuestos retenidos | Totales | Retencion V10" + error.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -1,4 +1,3 @@
-using CFDI.src.Model;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
@@ -38,7 +37,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ImpuestosDeserializador.Impuesto_Trasladad
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Trasladado | V32 | " + Ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en Deserializar Comprobantes  | Impuestos | Trasladado | V32 | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return impuestoTrasladado;
         }

@@ -1,4 +1,3 @@
-using CFDI.src.Comprobante.Conceptos;
 using CFDI.src.IO.XMLDocument.V33.ConceptoMap.ComplementoConceptoMap.PorCuentadeTercerosMap.ImpuestosTercerosMap;
 using CFDI.src.Utils;
 using Common.Loggin;
@@ -45,7 +44,7 @@ namespace CFDI.src.IO.XMLDocument.V33.ConceptoMap.PorCuentadeTercerosMap
                 }
             }catch(Exception ex)
             {
-                LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + ex.Message, Common.src.Enum.TipoLog.CFDI);
+                LoggerService.LogError("Error en buscar los nodos Trasladados y Retencion " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -74,7 +73,7 @@ namespace CFDI.src.IO.XMLDocument.V33.ConceptoMap.PorCuentadeTercerosMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en Deserializar Conceptos | PorCuentadeTerceros | V33 | " + ex.Message, Common.src.Enum.TipoLog.CFDI);
+                LoggerService.LogError("Error en Deserializar Conceptos | PorCuentadeTerceros | V33 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return _porCuentadeTerceros;

@@ -1,9 +1,7 @@
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.IO.Exceptions;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Utils;
 using System;
 using System.Xml;
 
@@ -56,7 +54,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Jubilaci
                 }
                 catch (Exception e)
                 {
-                    LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | JubilacionPensionRetiro | " + e.Message, TipoLog.MASTI);
+                    LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | JubilacionPensionRetiro | " + e.Message, TipoLog.LOG_INFO);
                 }
                 return jubilacionPensionRetiro;
             }

@@ -1,9 +1,7 @@
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.IO.Exceptions;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Utils;
 using System;
 using System.Xml;
 
@@ -44,7 +42,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Receptor.SubContracio
             }
             catch(Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | Receptor | SubContratacion |  " + e.Message, TipoLog.MASTI);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | Receptor | SubContratacion |  " + e.Message, TipoLog.LOG_INFO);
             }            
             return subContracion;
         }

@@ -1,9 +1,7 @@
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.IO.Exceptions;
 using CFDI.src.Utils;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Utils;
 using System;
 using System.Xml;
 
@@ -45,7 +43,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Percepci
             }
             catch(Exception e)
             {
-                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | percepcion | HoraExtr| " + e.Message, TipoLog.MASTI);
+                LoggerService.LogError("Error en Deserializar Complemento | Nomiona12 | percepciones | percepcion | HoraExtr| " + e.Message, TipoLog.LOG_INFO);
 
             }
 
