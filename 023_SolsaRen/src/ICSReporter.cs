@@ -46,7 +46,7 @@ namespace SolsaRen
         /// </summary>
         /// <param name="folio">El folio de la consulta a contabilizar</param>
         /// <returns>retorna el estatus del folio contabilizado</returns>
-        IConsulta contablizar(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy= null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.DIRECTO);
+        IConsulta contablizar(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy= null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Privado);
 
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace SolsaRen
         /// </summary>
         /// <param name="folio">El folio de la consulta a contabilizar</param>
         /// <returns>retorna el estatus del folio contabilizado</returns>
-        Task<IConsulta> contablizarAsync(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy = null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.DIRECTO);
+        Task<IConsulta> contablizarAsync(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy = null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Privado);
 
         /// <summary>
         /// Metodo que obtiene un token para la descarga WEBSERVICE_CAE
@@ -62,7 +62,7 @@ namespace SolsaRen
         /// <param name="satCredenciales">Las credenciales a usar en la consulta</param>
         /// <param name="proxy">Si isProxy=true, se soutiliza el proxy</param>
         /// <returns>token de autenticacion para la descarga</returns>
-        IConsulta autenticacion(Credenciales satCredenciales, Proxy proxy = null, Common.Enum.TipoDescargaWS tipoDescargaWS= Common.Enum.TipoDescargaWS.DIRECTO);
+        IConsulta autenticacion(Credenciales satCredenciales, Proxy proxy = null, Common.Enum.TipoDescargaWS tipoDescargaWS= Common.Enum.TipoDescargaWS.WS_Privado);
 
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace SolsaRen
         /// <param name="satCredenciales">Las credenciales a usar en la consulta</param>
         /// <param name="proxy">Si isProxy=true, se soutiliza el proxy</param>
         /// <returns>token de autenticacion para la descarga</returns>
-        Task<IConsulta> autenticacionAsync(Credenciales satCredenciales, Proxy proxy = null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.DIRECTO);
+        Task<IConsulta> autenticacionAsync(Credenciales satCredenciales, Proxy proxy = null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Privado);
 
 
     }

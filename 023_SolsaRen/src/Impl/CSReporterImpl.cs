@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using Polly;
 using SolsaRen.src.Impl.Http;
 using SolsaRen.src.Impl.Utils;
+using SolsaRen.src.Model;
 
 namespace SolsaRen.src.Impl
 {
@@ -102,9 +103,9 @@ namespace SolsaRen.src.Impl
         {
             PolicyResult<Response> response = null;
 
-            // Company credentials are validated only for WSCSIDCIEC. SAT credentials are validated
+            // Company credentials are validated only for WS_Gateway_CS. SAT credentials are validated
             // for every type.
-            if (parametros.getTipoWS() == TipoDescargaWS.WSCSIDCIEC)
+            if (parametros.getTipoWS() == TipoDescargaWS.WS_Gateway_CS)
                 ConsultaUtils.validarCredencialesCS(csCredenciales);
 
             ConsultaUtils.validarCredencialesSAT(satCredenciales);
@@ -137,7 +138,7 @@ namespace SolsaRen.src.Impl
                 throw new Exception(String.Format("Error en WS de descarga {0}", response.Result.getCode()));
 
 
-            if (parametros.getTipoWS() == TipoDescargaWS.WSCSIDCIEC)
+            if (parametros.getTipoWS() == TipoDescargaWS.WS_Gateway_CS)
             {
                 // An error text sent by the service becomes the exception message as it is.
                 if (!string.IsNullOrWhiteSpace(responseConsulta?.data?.error))
@@ -197,7 +198,7 @@ namespace SolsaRen.src.Impl
         /// <param name="parametros"></param>
         public async Task<IConsulta> consultarAsync(Credenciales satCredenciales, Parametros parametros)
         {
-            if (parametros.getTipoWS() == TipoDescargaWS.WSCSIDCIEC)
+            if (parametros.getTipoWS() == TipoDescargaWS.WS_Gateway_CS)
                 ConsultaUtils.validarCredencialesCS(csCredenciales);
 
             ConsultaUtils.validarCredencialesSAT(satCredenciales);
@@ -224,7 +225,7 @@ namespace SolsaRen.src.Impl
                 throw new Exception(String.Format("Error en WS de descarga {0}", response.Result.getCode()));
 
 
-            if (parametros.getTipoWS() == TipoDescargaWS.WSCSIDCIEC)
+            if (parametros.getTipoWS() == TipoDescargaWS.WS_Gateway_CS)
             {
                 if (!string.IsNullOrWhiteSpace(responseConsulta?.data?.error))
                 {
@@ -274,6 +275,30 @@ namespace SolsaRen.src.Impl
                 throw new ArgumentNullException("UUID no declarado.");
 
             return newConsultaWithChecker(parametros, folio);
+        }
+
+        /// <summary>
+        /// Pide al servicio repetir la consulta del folio y devuelve la consulta de ese folio.
+        /// </summary>
+        /// <param name="folio"></param>
+        /// <returns></returns>
+        public IConsulta repetir(string folio)
+        {
+            if (String.IsNullOrEmpty(folio))
+                throw new ArgumentNullException("UUID no declarado.");
+
+            var request = requestFactory.newRepetirConsultaRequest(folio);
+            PolicyResult<Response> response = _webReponsePolicy.GetPolicies(_configuracionPolly)
+                .ExecuteAndCapture(() => { return usertAgent.open(request); });
+
+            if (response.Outcome == OutcomeType.Failure && response.FinalException != null)
+                throw response.FinalException;
+
+            if (response.Result.getCode() != 200)
+                throw new Exception("Ocurrió un error al comunicarse con el servidor de descarga masiva." +
+                    "Código del servidor: " + response.Result.getCode());
+
+            return newConsultaWithChecker(_parametros, folio);
         }
 
         /// <summary>
@@ -368,12 +393,12 @@ namespace SolsaRen.src.Impl
         /// <param name="csCredenciales"></param>
         /// <param name="proxy"></param>
         /// <returns></returns>
-        public IConsulta contablizar(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy = null, TipoDescargaWS tipoDescargaWS=TipoDescargaWS.WSCSIDCIEC)
+        public IConsulta contablizar(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy = null, TipoDescargaWS tipoDescargaWS=TipoDescargaWS.WS_Gateway_CS)
         {
             IConsulta result = null;
             var totalRegistroNuevos = 0;
-            // For any service type other than WSCSIDCIEC, nothing is sent and null is returned.
-            if (tipoDescargaWS == TipoDescargaWS.WSCSIDCIEC)
+            // For any service type other than WS_Gateway_CS, nothing is sent and null is returned.
+            if (tipoDescargaWS == TipoDescargaWS.WS_Gateway_CS)
             {
                 ConsultaUtils.validarCredencialesCS(csCredenciales);
                 if (folio == null && !(folio.Length > 0))
@@ -431,11 +456,11 @@ namespace SolsaRen.src.Impl
         /// <param name="csCredenciales"></param>
         /// <param name="proxy"></param>
         /// <returns></returns>
-        public async Task<IConsulta> contablizarAsync(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WSCSIDCIEC)
+        public async Task<IConsulta> contablizarAsync(string folio, Credenciales csCredenciales, string idContratacion, Proxy proxy = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WS_Gateway_CS)
         {
             IConsulta consulta = null;
             var totalRegistroNuevos = 0;
-            if (tipoDescargaWS == TipoDescargaWS.WSCSIDCIEC)
+            if (tipoDescargaWS == TipoDescargaWS.WS_Gateway_CS)
             {
                 ConsultaUtils.validarCredencialesCS(csCredenciales);
 
@@ -480,10 +505,10 @@ namespace SolsaRen.src.Impl
         /// <param name="satCredenciales"></param>
         /// <param name="proxy"></param>
         /// <returns></returns>
-        public IConsulta autenticacion(Credenciales satCredenciales, Proxy proxy = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WSCSIDCIEC)
+        public IConsulta autenticacion(Credenciales satCredenciales, Proxy proxy = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WS_Gateway_CS)
         {
             IConsulta result = null;
-            if (tipoDescargaWS == TipoDescargaWS.WSCSIDCIEC)
+            if (tipoDescargaWS == TipoDescargaWS.WS_Gateway_CS)
             {
                 Response response = null;
                 // The proxy is optional and is passed through to the request as given.
@@ -520,11 +545,11 @@ namespace SolsaRen.src.Impl
         /// <param name="satCredenciales"></param>
         /// <param name="proxy"></param>
         /// <returns></returns>
-        public async Task<IConsulta> autenticacionAsync(Credenciales satCredenciales, Proxy proxy = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WSCSIDCIEC)
+        public async Task<IConsulta> autenticacionAsync(Credenciales satCredenciales, Proxy proxy = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WS_Gateway_CS)
         {
             IConsulta consulta = null;
-            // For service types other than WSCSIDCIEC, no request is made and null is returned.
-            if (tipoDescargaWS == TipoDescargaWS.WSCSIDCIEC)
+            // For service types other than WS_Gateway_CS, no request is made and null is returned.
+            if (tipoDescargaWS == TipoDescargaWS.WS_Gateway_CS)
             {
                 var request = requestFactory.newAutenticacion(satCredenciales, tipoDescargaWS, proxy);
 

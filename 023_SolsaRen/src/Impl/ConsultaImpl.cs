@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using Polly;
 using SolsaRen.src.Impl.Http;
 using SolsaRen.src.Impl.Utils;
+using SolsaRen.src.Model;
 using Log = Common.Loggin.LoggerService;
 
 namespace SolsaRen.src.Impl
@@ -189,6 +190,25 @@ namespace SolsaRen.src.Impl
         /// </summary>
         /// <param name="folioCFDI"></param>
         /// <returns></returns>
+        /// <summary>
+        /// Looks for the CFDI with the given folio in the result pages of the finished query;
+        /// null when no page holds it.
+        /// </summary>
+        public CFDIMeta getCFDI(string folioCFDI)
+        {
+            int totalPaginas = getPaginas();
+            for (int pagina = 1; pagina <= totalPaginas; pagina++)
+            {
+                var response = userAgent.open(requestFactory.newResultadosRequest(folio, pagina, parametros));
+                foreach (CFDIMeta cfdi in newResultadosList(response))
+                {
+                    if (String.Equals(cfdi.folio, folioCFDI, StringComparison.OrdinalIgnoreCase))
+                        return cfdi;
+                }
+            }
+            return null;
+        }
+
         public async Task<string> getCFDIXMLAsync(string folioCFDI)
         {
             // Unlike the synchronous version, this call is not wrapped in the retry policy.

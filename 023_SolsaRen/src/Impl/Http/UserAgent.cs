@@ -40,9 +40,9 @@ namespace SolsaRen.src.Impl.Http
                 httpWebRequest = (HttpWebRequest)WebRequest.Create(request.getURI().AbsoluteUri.ToString());
                 httpWebRequest.Method = request.getMethod().ToString();
                 httpWebRequest.UserAgent = "CSReporter Desktop";
-                // A GET only gets a bearer token for WEBSERVICE_CAE. The taxpayer credential
+                // A GET only gets a bearer token for WS_Gateway_CS. The taxpayer credential
                 // headers are added only on the POST path.
-                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WEBSERVICE_CAE))
+                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WS_Gateway_CS))
                 {
                     httpWebRequest.Headers["Authorization"] = "Bearer " + request.Token;
                 }
@@ -53,14 +53,14 @@ namespace SolsaRen.src.Impl.Http
                 httpWebRequest.Method = Request.HttpMethod.POST.ToString();
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.UserAgent = "CSReporter Desktop";
-                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WEBSERVICE_CAE))
+                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WS_Gateway_CS))
                 {
                     httpWebRequest.Headers["Authorization"] = "Bearer " + request.Token;
                 }
-                else if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.DIRECTO))
+                else if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WS_Privado))
                 {
                     // The rfc and password headers are added only when the taxpayer RFC is not
-                    // blank, so a DIRECTO request without an RFC goes out with no credential
+                    // blank, so a WS_Privado request without an RFC goes out with no credential
                     // headers.
                     if (!string.IsNullOrWhiteSpace(request.getConsulta().rfcContribuyente))
                     {
@@ -116,7 +116,7 @@ namespace SolsaRen.src.Impl.Http
                 httpWebRequest = (HttpWebRequest)WebRequest.Create(request.getURI().AbsoluteUri.ToString());
                 httpWebRequest.Method = request.getMethod().ToString();
                 httpWebRequest.UserAgent = "CSReporter Desktop";
-                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WEBSERVICE_CAE))
+                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WS_Gateway_CS))
                 {
                     httpWebRequest.Headers["Authorization"] = "Bearer " + request.Token;
                 }
@@ -127,11 +127,11 @@ namespace SolsaRen.src.Impl.Http
                 httpWebRequest.Method = Request.HttpMethod.POST.ToString();
                 httpWebRequest.ContentType = "application/json";
                 httpWebRequest.UserAgent = "CSReporter Desktop";
-                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WEBSERVICE_CAE))
+                if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WS_Gateway_CS))
                 {
                     httpWebRequest.Headers["Authorization"] = "Bearer " + request.Token;
                 }
-                else if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.DIRECTO))
+                else if (request.TipoDescargaWS.Equals(Common.Enum.TipoDescargaWS.WS_Privado))
                 {
                     if (!string.IsNullOrWhiteSpace(request.getConsulta().rfcContribuyente))
                     {

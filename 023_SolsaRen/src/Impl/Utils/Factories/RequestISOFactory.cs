@@ -2,12 +2,8 @@ using System;
 using System.Collections.Specialized;
 using System.Web;
 using SolsaRen.src.Impl.Http;
-using Common.Models;
 using Common.Enum;
-using Common.Exceptions;
-using Common.Entities.Peticion;
 using SolsaRen.src.Impl.Utils;
-using Common.Utilerias;
 
 namespace SolsaRen.src.Impl.Utils.Factories
 {
@@ -15,12 +11,17 @@ namespace SolsaRen.src.Impl.Utils.Factories
     /// Builds every request for the download service; each one carries the id:key token and, when
     /// given, a proxy.
     /// </summary>
-    public class RequestISOFactory : IRequestFactory
+    public partial class RequestISOFactory : IRequestFactory
     {
         public static string HOST_DEFAULT = "api.cfdi-gateway.example";
         public static String PATH_DEFAULT = "/v2/";
         public static String SCHEMA_DEFAULT = "https";
         public static int PORT_DEFAULT = 0;
+        /// <summary>
+        /// Setting (environment variable) with the base URL of another server, for example
+        /// http://127.0.0.1:8080; it replaces the default scheme, host and port.
+        /// </summary>
+        public static string URL_SETTING = "SOLSAREN_URL";
 
         string wsMethod = "";
 
@@ -34,6 +35,14 @@ namespace SolsaRen.src.Impl.Utils.Factories
         /// </summary>
         public RequestISOFactory(string wsSchema = null, string wsHost = null, string wsPath = null, int wsPort = 0, string wsMethod = null)
         {
+            string url = Environment.GetEnvironmentVariable(URL_SETTING);
+            if (wsHost == null && !String.IsNullOrWhiteSpace(url))
+            {
+                Uri uri = new Uri(url);
+                wsSchema = uri.Scheme;
+                wsHost = uri.Host;
+                wsPort = uri.Port;
+            }
             this.wsSchema = (wsSchema == null) ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = (wsHost == null) ? HOST_DEFAULT : wsHost;
             this.wsPath = (wsPath == null) ? PATH_DEFAULT : wsPath;
@@ -51,6 +60,8 @@ namespace SolsaRen.src.Impl.Utils.Factories
             UriBuilder builder = new UriBuilder();
             builder.Scheme = (wsSchema == null) ? this.wsSchema : wsSchema;
             builder.Host = (wsHost == null) ? this.wsHost : wsHost;
+            // A port of 0 keeps the scheme's default port.
+            builder.Port = (this.wsPort == 0) ? -1 : this.wsPort;
             // The test reads the instance host, not the wsHost argument. An overriding host
             // therefore never changes whether wsPath is prepended.
             if(this.wsHost != "www.billing-portal.example")
@@ -144,7 +155,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
             request.setConsulta((object)consulta);
             request.setMediaType(m_mediaType);
             request.Token = tokenBasic;
-            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.CONSUMO_WS;
+            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Gateway_CS;
             if (parametros.getProxy() != null)
             {
                 request.setProxy(parametros.getProxy());
@@ -165,7 +176,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
                 request.setProxy(parametros.getProxy());
             }
             String tokenBasic = parametros.getDataId() + ":" + parametros.getDataKey();
-            request.TipoDescargaWS= Common.Enum.TipoDescargaWS.CONSUMO_WS;
+            request.TipoDescargaWS= Common.Enum.TipoDescargaWS.WS_Gateway_CS;
             request.Token = tokenBasic;
             return request;
         }
@@ -181,7 +192,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
                 request.setProxy(parametros.getProxy());
             }
             String tokenBasic = parametros.getDataId() + ":" + parametros.getDataKey();
-            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.CONSUMO_WS;
+            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Gateway_CS;
             request.Token = tokenBasic;
             return request;
         }
@@ -206,7 +217,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
                 request.setProxy(parametros.getProxy());
             }
             String tokenBasic = parametros.getDataId() + ":" + parametros.getDataKey();
-            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.CONSUMO_WS;
+            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Gateway_CS;
             request.Token = tokenBasic;
             return request;
         }
@@ -227,7 +238,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
                 request.setProxy(parametros.getProxy());
             }
             String tokenBasic = parametros.getDataId() + ":" + parametros.getDataKey();
-            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.CONSUMO_WS;
+            request.TipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Gateway_CS;
             request.Token = tokenBasic;
             return request;
         }
