@@ -6,6 +6,7 @@ using Common.src.Model;
 using System;
 using System.Collections.Generic;
 using CFDI.src;
+using Impuesto = CFDI.src.Impuesto;
 
 namespace VersionImpresaPDF.src.Mappers.CFDIApi
 {

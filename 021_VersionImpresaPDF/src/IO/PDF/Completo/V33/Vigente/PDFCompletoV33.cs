@@ -15,7 +15,7 @@ using Microsoft.Reporting.WinForms;
 using VersionImpresaPDF.Contracts;
 using VersionImpresaPDF.src.Impl;
 using VersionImpresaPDF.src.Qr;
-using static Common.src.Enum;
+using Common.src.Enum;
 
 namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
 {
