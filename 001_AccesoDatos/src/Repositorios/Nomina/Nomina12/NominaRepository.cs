@@ -25,11 +25,13 @@ using System.Threading.Tasks;
 
 namespace AccesoDatos.Repositorios.Nomina.Nomina12
 {
+    using Nomina = AccesoDatos.Entities.Nomina.Nomina12.Nomina;
+
     public class NominaRepository : INominaRepository
     {
         private IDbConnection _Connection;
         private Configuracion _configuracion;
-        private TypeDB _TypeDB = TypeDB.NONE;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
 
 
         /// <summary>
