@@ -5,6 +5,11 @@ namespace Microsoft.Reporting.WinForms
 {
     public class ReportParameter
     {
+        public ReportParameter(string name)
+        {
+            Name = name;
+        }
+
         public ReportParameter(string name, string value)
         {
             Name = name;

@@ -61,7 +61,7 @@ namespace VersionImpresaPDF.src.Extractor
         private RetencionModel extraerRetencion(Retencion retencion)
         {
 
-            RetencionModel model = retencion.MapingModel();
+            RetencionModel model = RetencionExtension.MapingModel(retencion);
 
             return model;
         }
@@ -71,7 +71,7 @@ namespace VersionImpresaPDF.src.Extractor
             TotalesRetencionModel model = null;
             if (retencion.getTotales() != null)
             {
-                model = retencion.getTotales().MapingCFDIToModel();
+                model = TotalesRetencionExtension.MapingCFDIToModel(retencion.getTotales());
             }
             // The null check on getTotales comes before Count, so a document without totals skips
             // the loop. If getRetenidos returned null while totals exist, Count would throw.
@@ -79,7 +79,7 @@ namespace VersionImpresaPDF.src.Extractor
             {
                 foreach (TotalesImpuestoRetenido tir in retencion.getTotales().getRetenidos())
                 {
-                    var tirModel = tir.MapingCFDIToModel();
+                    var tirModel = TotalesRetencionImpuestoRetenidoExtension.MapingCFDIToModel(tir);
                     // Assumes the mapped totals model already has an ImpuestosRetenidos list. The
                     // retained taxes are appended in document order after the base mapping.
                     model.ImpuestosRetenidos.Add(tirModel);
@@ -94,7 +94,7 @@ namespace VersionImpresaPDF.src.Extractor
             PeriodoModel model = null;
             if (retencion.getPeriodo() != null)
             {
-                model = retencion.getPeriodo().MapingCFDIToModel();
+                model = PeriodoExtension.MapingCFDIToModel(retencion.getPeriodo());
             }
             return model;
         }
@@ -104,7 +104,7 @@ namespace VersionImpresaPDF.src.Extractor
             DividendoModel model = null;
             if (retencion.getDividendos() != null)
             {
-                model = retencion.getDividendos().MapingCFDIToModel();
+                model = DividendosExtension.MapingCFDIToModel(retencion.getDividendos());
             }
             return model;
         }
@@ -116,7 +116,7 @@ namespace VersionImpresaPDF.src.Extractor
             // the public entry point already filtered out a null retencion.
             if (retencion?.getServiciosPlataformasTecnologicas() != null)
             {
-                model = retencion.getServiciosPlataformasTecnologicas().MapingCFDIToModel();
+                model = ServiciosPlataformasTecnologicasExtension.MapingCFDIToModel(retencion.getServiciosPlataformasTecnologicas());
                 // Replaces the raw periodicity value with the form the utility returns, after
                 // mapping. Reordering these lines would convert a value that mapping then
                 // overwrites.
@@ -133,7 +133,7 @@ namespace VersionImpresaPDF.src.Extractor
             InteresesHipotecariosModel model = null;
             if (retencion?.getInteresesHipotecarios() != null)
             {
-                model = retencion.getInteresesHipotecarios().MapingCFDIToModel();
+                model = InteresesHipotecariosExtension.MapingCFDIToModel(retencion.getInteresesHipotecarios());
             }
             return model;
         }
@@ -153,7 +153,7 @@ namespace VersionImpresaPDF.src.Extractor
                 var iDetalleDelServicio = 1;
                 foreach (DetallesDelServicio detalle in retencion.getServiciosPlataformasTecnologicas().getServicios().getDetallesDelServicio())
                 {
-                    var detalleModel = detalle.MapingCFDIToModel();
+                    var detalleModel = DetalleDelServicioExtension.MapingCFDIToModel(detalle);
                     // Converts codes after mapping, one detail at a time. The original codes in
                     // the source detail are not touched.
                     detalleModel.FormaPagoServ = CFDIUtil.convertFormaPagoRetencionUtil(detalleModel.FormaPagoServ);
@@ -173,7 +173,7 @@ namespace VersionImpresaPDF.src.Extractor
             InteresModel model = null;
             if (retencion.getIntereses() != null)
             {
-                model = retencion.getIntereses().MapingCFDIToModel();
+                model = InteresesExtension.MapingCFDIToModel(retencion.getIntereses());
             }
             return model;
         }
@@ -183,7 +183,7 @@ namespace VersionImpresaPDF.src.Extractor
             EnajenacionModel model = null;
             if (retencion.getEnajenaciondeAcciones() != null)
             {
-                model = retencion.getEnajenaciondeAcciones().MapingCFDIToModel();
+                model = EnajenacionExtension.MapingCFDIToModel(retencion.getEnajenaciondeAcciones());
             }
             return model;
         }
@@ -193,7 +193,7 @@ namespace VersionImpresaPDF.src.Extractor
             ArrendamientoEnFideicomisoModel model = null;
             if (retencion.getArrendamientoEnFideicomiso() != null)
             {
-                model = retencion.getArrendamientoEnFideicomiso().MapingCFDIToModel();
+                model = ArrendamientoEnFideicomisoExtension.MapingCFDIToModel(retencion.getArrendamientoEnFideicomiso());
             }
             return model;
         }
@@ -203,7 +203,7 @@ namespace VersionImpresaPDF.src.Extractor
             OperacionesConDerivadosModel model = null;
             if (retencion.getOperacionesConDerivados() != null)
             {
-                model = retencion.getOperacionesConDerivados().MapingCFDIToModel();
+                model = OperacionesConDerivadoExtension.MapingCFDIToModel(retencion.getOperacionesConDerivados());
             }
             return model;
         }
@@ -213,7 +213,7 @@ namespace VersionImpresaPDF.src.Extractor
             PremioModel model = null;
             if (retencion.getPremios() != null)
             {
-                model = retencion.getPremios().MapingCFDIToModel();
+                model = PremiosExtension.MapingCFDIToModel(retencion.getPremios());
             }
             return model;
         }
@@ -223,7 +223,7 @@ namespace VersionImpresaPDF.src.Extractor
             EmisorModel model = null;
             if (retencion.getEmisor() != null)
             {
-                model = retencion.getEmisor().MapingCFDIToModel();
+                model = EmisorExtension.MapingCFDIToModel(retencion.getEmisor());
             }
             return model;
         }
@@ -233,7 +233,7 @@ namespace VersionImpresaPDF.src.Extractor
             ReceptorModel model = null;
             if (retencion.getReceptor() != null)
             {
-                model = retencion.getReceptor().MapingCFDIToModel();
+                model = ReceptorExtension.MapingCFDIToModel(retencion.getReceptor());
             }
             return model;
         }
@@ -243,7 +243,7 @@ namespace VersionImpresaPDF.src.Extractor
             TimbreFiscalModel model = null;
             if (retencion.getTimbreFiscal() != null)
             {
-                model = retencion.getTimbreFiscal().MapingCFDIToModel();
+                model = TimbreFiscalExtension.MapingCFDIToModel(retencion.getTimbreFiscal());
             }
             return model;
         }

@@ -27,7 +27,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return relacionado;
         }
@@ -46,7 +46,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return relacionado;
         }
@@ -67,7 +67,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return DatosComprobante;
         }
@@ -88,7 +88,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return DatosComprobante;
         }
@@ -109,7 +109,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return DatosComprobante;
         }
@@ -137,7 +137,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return relacionado;
         }

@@ -26,7 +26,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return relacionados;
         }
@@ -45,7 +45,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return relacionados;
         }
@@ -73,7 +73,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return relacionados;
         }
@@ -94,7 +94,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return DatosComprobante;
         }
@@ -115,7 +115,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return DatosComprobante;
         }
@@ -133,7 +133,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionados | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return DatosComprobante;
         }

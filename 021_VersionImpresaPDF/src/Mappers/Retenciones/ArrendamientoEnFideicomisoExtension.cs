@@ -4,9 +4,6 @@ using VersionImpresaPDF.IO.PDF.Completo.V32.Vigente;
 using VersionImpresaPDF.src.Qr;
 using System;
 using CFDI.src.Complementos.ArrendamientoEnFideicomiso;
-using CFDI.src.Complementos.DividendosUtilidades;
-using CFDI.src.Complementos.PlataformasTecnologicas;
-using CFDI.src.Complementos.IntereseHipotecarios;
 using Common.Loggin;
 using Common.src.Enum;
 
@@ -39,7 +36,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el ArrendamientoEnFideicomiso | " + e.Message, TipoLog.CONSOLE);
+                LoggerService.LogError("Error en mapear el ArrendamientoEnFideicomiso | " + e.Message, TipoLog.LOG_CONSOLE);
             }
             return out_arrendamientoEnFideicomisoModel;
         }

@@ -44,7 +44,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear el DetallesDelServicio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear el DetallesDelServicio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return servicioPlataformaTecno;
         }

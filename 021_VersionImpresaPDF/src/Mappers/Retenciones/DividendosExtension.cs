@@ -30,7 +30,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
                 divi.ProporcionRem = dividendos.getRemanente().getProporcionRem();
             }catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return divi;
         }

@@ -24,7 +24,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los enajenaciones | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear los enajenaciones | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return enajenacion;
         }

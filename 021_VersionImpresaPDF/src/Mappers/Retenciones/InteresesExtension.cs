@@ -27,7 +27,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
                 pres.UUID = "";
             }catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los Intereses | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear los Intereses | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return pres;
         }

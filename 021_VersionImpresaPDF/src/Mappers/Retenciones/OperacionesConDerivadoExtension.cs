@@ -23,7 +23,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los Operaciones con derivados | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear los Operaciones con derivados | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return operacionesConDerivados;
         }

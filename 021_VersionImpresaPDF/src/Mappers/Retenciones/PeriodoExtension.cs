@@ -22,7 +22,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear el Periodo | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear el Periodo | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return pres;
         }

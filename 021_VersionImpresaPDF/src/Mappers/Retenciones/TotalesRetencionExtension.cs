@@ -27,7 +27,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los totales Retencion | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear los totales Retencion | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return totalModel;
         }

@@ -21,7 +21,7 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Los totales de impuestos retenidos | " + e.Message, Common.src.Enum.TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en mapear Los totales de impuestos retenidos | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestoModel;
         }

@@ -110,7 +110,7 @@ namespace VersionImpresaPDF.IO.PDF.Resumen
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

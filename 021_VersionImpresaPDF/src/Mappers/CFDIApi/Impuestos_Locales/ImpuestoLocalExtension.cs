@@ -37,7 +37,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return impuesto_local;
         }
@@ -60,7 +60,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message,TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message,TipoLog.LOG_INFO);
             }
 
             return percepciones;
@@ -81,7 +81,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;
@@ -106,7 +106,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;

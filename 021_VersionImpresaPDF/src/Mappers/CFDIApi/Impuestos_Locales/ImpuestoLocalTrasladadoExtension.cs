@@ -37,7 +37,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.Operaciones);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ImpuestosTrasladadosLocales;
@@ -64,7 +64,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.Operaciones);
+                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ImpuestosTrasladadosLocales;
@@ -89,7 +89,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.Operaciones);
+                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return DeduccionVeiculoModel;
@@ -115,7 +115,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.Operaciones);
+                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ImpuestoLocalTrasladadoModel;

@@ -44,7 +44,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             {
                 // The error is logged and swallowed, and the caller gets whatever was filled
                 // before the failure.
-                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccion;
@@ -67,7 +67,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccion;
@@ -92,7 +92,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             catch (Exception e)
             {
                 // If mapping throws, the blank entity created above is returned instead of null.
-                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return deduccion;
         }
@@ -114,7 +114,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deducion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -139,7 +139,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deduccion 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deduccion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return models;

@@ -49,7 +49,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             {
                 // The exception is logged and swallowed. Callers cannot tell a failed mapping from
                 // a successful one except by checking the fields.
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deducciones;
@@ -74,7 +74,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             catch (Exception e)
             {
                 // On failure the caller gets a model with default totals, never an exception.
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deducciones;
@@ -100,7 +100,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             catch (Exception e)
             {
                 // On failure the returned entity is the empty one created above, not null.
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return deducciones;
         }
@@ -122,7 +122,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -149,7 +149,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deducciones 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Deducciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return models;

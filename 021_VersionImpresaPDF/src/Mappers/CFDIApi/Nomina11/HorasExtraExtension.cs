@@ -48,7 +48,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             {
                 // The exception is logged and swallowed; the caller cannot detect the failure from
                 // the return value alone.
-                LoggerService.LogError("Error en mapear HorasExtra 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear HorasExtra 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return horas;
@@ -77,7 +77,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear HorasExtra 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear HorasExtra 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return horas;
@@ -102,7 +102,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             catch (Exception e)
             {
                 // On failure the blank entity created above is returned.
-                LoggerService.LogError("Error en mapear HorasExtra 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear HorasExtra 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return horasExtra;
         }
@@ -126,7 +126,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear HorasExtras 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear HorasExtras 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -151,7 +151,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear HorasExtras 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear HorasExtras 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return models;

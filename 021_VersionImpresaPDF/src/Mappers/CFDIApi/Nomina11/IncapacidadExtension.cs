@@ -47,7 +47,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             catch (Exception e)
             {
                 // Logged and swallowed; callers must inspect fields to notice a failed mapping.
-                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return incapacidad;
@@ -72,7 +72,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return incapacidad;
@@ -97,7 +97,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             catch (Exception e)
             {
                 // If mapping throws, the empty entity created above is returned, not null.
-                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return incapacidad;
         }
@@ -120,7 +120,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -145,7 +145,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Incapacidad 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return models;

@@ -63,7 +63,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nómina 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Nómina 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return NominaModel;
         }
@@ -102,7 +102,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nómina 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Nómina 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return NominaModel;
         }
@@ -127,7 +127,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nomina 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Nomina 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return Nomina;
@@ -148,7 +148,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nomina 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Nomina 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return NominaModel;
@@ -175,7 +175,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nómina 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Nómina 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return NominaModel;

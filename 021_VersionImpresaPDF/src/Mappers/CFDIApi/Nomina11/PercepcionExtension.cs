@@ -36,7 +36,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return percepcion;
         }
@@ -57,7 +57,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return percepcion;
         }
@@ -80,7 +80,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return percepcion;
@@ -101,7 +101,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return modelPercepcion;
@@ -126,7 +126,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear percepcion 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return percepcionModel;

@@ -36,7 +36,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepciones 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Percepciones 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return percepcionesEntiti;
         }
@@ -53,7 +53,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepciones 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Percepciones 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return percepcionesEntiti;
         }
@@ -72,7 +72,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear percepciones 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear percepciones 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return percepciones;
@@ -93,7 +93,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear percepciones 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear percepciones 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return modelPercepciones;
@@ -119,7 +119,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Deducciones 1.1 | " + ex.Message, TipoLog.DataBase);
+                LoggerService.LogError("Error en mapear Deducciones 1.1 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return percepcionesModel;

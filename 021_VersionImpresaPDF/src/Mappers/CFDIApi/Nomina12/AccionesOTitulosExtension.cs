@@ -32,7 +32,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de AccionesTitulo V12 | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear los datos de AccionesTitulo V12 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -51,7 +51,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de AccionesTitulo V12 | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear los datos de AccionesTitulo V12 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -72,7 +72,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear AccionTituloModel | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear AccionTituloModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -96,7 +96,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear AccionTituloModel | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear AccionTituloModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -117,7 +117,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear AccionTituloModel | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear AccionTituloModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }

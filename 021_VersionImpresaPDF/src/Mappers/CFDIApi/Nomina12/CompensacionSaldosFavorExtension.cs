@@ -4,7 +4,6 @@ using Common;
 using Common.src.Entidades;
 using Common.src.Enum;
 using Common.src.Model.Nomina._1_2;
-using Common.src.Model.Otrospagos.Nomina.V12;
 using CFDI.src.Complementos.Nomina;
 using Common.Loggin;
 using AccesoDatos.Entities.Nomina.Nomina12;
@@ -33,7 +32,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de CompensacionSaldosFavor V12 | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear los datos de CompensacionSaldosFavor V12 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -52,7 +51,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de CompensacionSaldosFavor V12 | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear los datos de CompensacionSaldosFavor V12 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -73,7 +72,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CompensacionSaldosFavorModel | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear CompensacionSaldosFavorModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -97,7 +96,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CompensacionSaldosFavorModel | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear CompensacionSaldosFavorModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -118,7 +117,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CompensacionSaldosFavorModel | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear CompensacionSaldosFavorModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }

@@ -47,7 +47,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de Incapacidad V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de Incapacidad V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return incapacidad;
@@ -72,7 +72,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de Incapacidad V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de Incapacidad V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return incapacidad;
@@ -106,7 +106,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Incapacidad | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Incapacidad | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -130,7 +130,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Incapacidad | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Incapacidad | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -157,7 +157,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Incapacidad | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Incapacidad | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return facturaModel;

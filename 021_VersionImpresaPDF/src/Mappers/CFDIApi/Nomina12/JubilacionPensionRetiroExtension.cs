@@ -48,7 +48,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de JubilacionPensionRetiro V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de JubilacionPensionRetiro V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return jubilacionPensionModel;
@@ -75,7 +75,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de JubilacionPensionRetiro V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de JubilacionPensionRetiro V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return jubilacionPensionModel;
@@ -108,7 +108,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             {
                 // The log text names a different node, so search logs by this message when tracing
                 // a failure here.
-                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return Entidad;
@@ -132,7 +132,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear JubilacionPensionRetiro | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear JubilacionPensionRetiro | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -158,7 +158,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear JubilacionPensionRetiro | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear JubilacionPensionRetiro | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;

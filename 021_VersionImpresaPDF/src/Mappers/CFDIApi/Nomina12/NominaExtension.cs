@@ -49,7 +49,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de Nomina V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de Nomina V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -79,7 +79,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de Nomina V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de Nomina V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -108,7 +108,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nomina | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Nomina | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -132,7 +132,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nomina | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Nomina | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -158,7 +158,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Nomina | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Nomina | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return facturaModel;

@@ -45,7 +45,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de otroPago V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de otroPago V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return otroPago;
@@ -71,7 +71,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de otroPago V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de otroPago V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return otroPago;
@@ -101,7 +101,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear OtroPago | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear OtroPago | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -125,7 +125,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear OtroPago | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear OtroPago | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -151,7 +151,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear OtroPago | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear OtroPago | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return facturaModel;

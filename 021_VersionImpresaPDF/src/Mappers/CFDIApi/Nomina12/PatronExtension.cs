@@ -43,7 +43,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return patron;
@@ -69,7 +69,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return patron;
@@ -98,7 +98,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -122,7 +122,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return nomina;
@@ -148,7 +148,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.None);
+                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return facturaModel;

@@ -44,7 +44,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             catch (Exception e)
             {
                 // Only the message is logged, not the stack trace, and the error is not rethrown.
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -66,7 +66,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -90,7 +90,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -110,7 +110,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -132,7 +132,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }

@@ -39,7 +39,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -61,7 +61,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -82,7 +82,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -102,7 +102,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -123,7 +123,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }

@@ -39,7 +39,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pago ImpuestosP | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear Pago ImpuestosP | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -60,7 +60,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }

@@ -2,7 +2,6 @@ using Common;
 using Common.src.Entidades.Pago;
 using Common.src.Enum;
 using Common.src.Model.Pago;
-using Common.src.Model.Retenciones;
 using CFDI.src.Complementos.Pagos;
 using Common.Loggin;
 using System;
@@ -37,7 +36,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Pago RetencionesDR | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Pago RetencionesDR | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -61,7 +60,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -85,7 +84,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -105,7 +104,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -127,7 +126,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }

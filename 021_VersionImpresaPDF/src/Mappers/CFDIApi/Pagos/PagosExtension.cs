@@ -37,7 +37,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear pagos | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear pagos | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -57,7 +57,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear pagos | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear pagos | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -78,7 +78,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pagos | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear Pagos | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -98,7 +98,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pagos | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear Pagos | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }
@@ -119,7 +119,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pagos | " + e.Message, TipoLog.ARCHIVO);
+                LoggerService.LogError("Error en mapear Pagos | " + e.Message, TipoLog.LOG_INFO);
             }
             return p;
         }

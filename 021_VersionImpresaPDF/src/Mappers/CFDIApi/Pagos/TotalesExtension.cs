@@ -1,7 +1,6 @@
 using Common;
 using Common.src.Entidades.Pago;
 using Common.src.Enum;
-using Common.src.Model.Generales;
 using Common.src.Model.Pago;
 using Common.Loggin;
 using Common.src.Model.Nomina._1_2;
@@ -41,7 +40,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -69,7 +68,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -91,7 +90,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -115,7 +114,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -137,7 +136,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }

@@ -38,7 +38,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear PagoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }
@@ -59,7 +59,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear TrasladadosP | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear TrasladadosP | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return clase;
         }

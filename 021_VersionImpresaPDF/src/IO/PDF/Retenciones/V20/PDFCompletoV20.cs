@@ -107,13 +107,13 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 // The array size must equal the number of indices filled below, 0 to 40. Adding a
                 // parameter means raising the size, or an unset slot stays null.
                 ReportParameter[] reportParameters = new ReportParameter[41];
-                reportParameters[0] = new ReportParameter("lugarExpedicion", _retencion.ExpedidoEn?.ToString());
+                reportParameters[0] = new ReportParameter("lugarExpedicion", _retencion.LugarExpedicion?.ToString());
                 reportParameters[1] = new ReportParameter("nombreEmisor", _retencion.RazonSocialEmisor?.ToString());
                 reportParameters[2] = new ReportParameter("rfcEmisor", _retencion.RFC_Emisor?.ToString());
                 // Unlike the neighbouring fields, Emisor is read without a null check, so a
                 // certificate with no issuer throws here.
-                reportParameters[3] = new ReportParameter("regimenFiscalEmisor", RegimenFiscalUtil.convertRegimenFiscalUtil(_retencion.Emisor.RegimenFiscal));
-                reportParameters[4] = new ReportParameter("cadenaOriginal", CadenaOriginalExtractor.CadenaOriginalFactory.extratorCadenaOriginalTimbreFiscal(_configuracion.Storage.PathXLST, _retencion.Version, _retencion.URL));
+                reportParameters[3] = new ReportParameter("regimenFiscalEmisor", CFDIUtil.convertRegimenFiscalUtil(_retencion.Emisor.RegimenFiscal));
+                reportParameters[4] = new ReportParameter("cadenaOriginal", Common.Utilerias.CadenaOriginalExtractor.CadenaOriginalFactory.extratorCadenaOriginalTimbreFiscal(_configuracion.Storage.PathXLST, _retencion.Version, _retencion.URL));
                 reportParameters[5] = new ReportParameter("selloEmisor", _retencion.Sello?.ToString());
                 reportParameters[6] = new ReportParameter("selloSAT", _retencion?.TimbreFiscal?.SelloSAT?.ToString());
                 
@@ -160,8 +160,8 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 reportParameters[19] = new ReportParameter("rfcReceptor", _retencion.RFC_Receptor?.ToString());
                 reportParameters[20] = new ReportParameter("nombreReceptor", _retencion.RazonSocialReceptor?.ToString());
                 reportParameters[21] = new ReportParameter("nacionalidad", _retencion.Receptor?.NacionalidadR?.ToString());
-                reportParameters[22] = new ReportParameter("mesInicial", MesesUtils.convertMesesUtil(_retencion.Periodo?.MesIni));
-                reportParameters[23] = new ReportParameter("mesFinal", MesesUtils.convertMesesUtil(_retencion.Periodo?.MesFin));
+                reportParameters[22] = new ReportParameter("mesInicial", CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni));
+                reportParameters[23] = new ReportParameter("mesFinal", CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin));
                 reportParameters[24] = new ReportParameter("ejercicio", _retencion.Periodo?.Ejercicio);
                 reportParameters[25] = new ReportParameter("domicilioFiscalReceptor", _retencion.Receptor?.DomicilioFiscalReceptor?.ToString());
                 reportParameters[26] = new ReportParameter("imagen", _retencion.URILogoPDF?.ToString());
@@ -225,7 +225,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             {
                 // Errors here are logged and swallowed, so the PDF can still be produced without
                 // the tax table.
-                Common.Loggin.LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, Common.src.Enum.TipoLog.Reporte);
+                Common.Loggin.LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, Common.src.Enum.TipoLog.LOG_REPORTE);
             }
         }
 
@@ -272,7 +272,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + e.Message, Common.src.Enum.TipoLog.Reporte);
+                Common.Loggin.LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + e.Message, Common.src.Enum.TipoLog.LOG_REPORTE);
             }
         }
 

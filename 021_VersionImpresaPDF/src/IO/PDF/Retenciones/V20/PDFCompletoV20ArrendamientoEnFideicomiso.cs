@@ -165,7 +165,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             {
                 // Failures are logged and swallowed, so the PDF can still be produced without the
                 // tax table.
-                LoggerService.LogError($"Error guardar la información global en el DSetImpuestoRetencion |  Error: {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error guardar la información global en el DSetImpuestoRetencion |  Error: {e.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -199,7 +199,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error guardar DataSource Retencion |  Error: {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error guardar DataSource Retencion |  Error: {e.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -216,7 +216,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error guardar la información global en el DSetArrendamientoEnFideicomiso |  Error: {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error guardar la información global en el DSetArrendamientoEnFideicomiso |  Error: {e.Message}", TipoLog.LOG_INFO);
             }
         }
         public void save(string path)

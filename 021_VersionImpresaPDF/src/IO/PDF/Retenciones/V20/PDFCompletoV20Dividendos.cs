@@ -182,7 +182,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + error.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -219,7 +219,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + error.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -242,7 +242,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error guardar la información global en el DSetDividendos |  Error: " + error.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error guardar la información global en el DSetDividendos |  Error: " + error.Message, TipoLog.LOG_INFO);
             }
         }
 

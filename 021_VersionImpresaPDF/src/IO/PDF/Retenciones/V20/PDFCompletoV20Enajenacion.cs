@@ -3,7 +3,6 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.Utilerias;
-using Common.Utilerias.Factory;
 using Common.Loggin;
 using Microsoft.Reporting.WinForms;
 using System;
@@ -179,7 +178,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             {
                 // Errors are only logged, so the PDF is produced without the tax rows instead of
                 // failing.
-                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, TipoLog.Debug);
+                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -217,7 +216,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + ex.Message, TipoLog.Debug);
+                LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         
@@ -237,7 +236,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar la información global en el DSetEnajenacion |  Error: " + ex.Message, TipoLog.Debug);
+                LoggerService.LogError("Error guardar la información global en el DSetEnajenacion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }

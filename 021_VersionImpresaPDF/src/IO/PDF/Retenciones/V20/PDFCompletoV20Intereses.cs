@@ -202,7 +202,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar DataSource Retencion |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en guardar DataSource Retencion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -232,7 +232,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -254,7 +254,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar Datasorce DSetIntereses |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en guardar Datasorce DSetIntereses |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

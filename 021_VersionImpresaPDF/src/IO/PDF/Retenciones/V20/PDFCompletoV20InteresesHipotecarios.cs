@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Exceptions;
 using Common.src.Model;
 using Common.src.Model.Retencion;
 using Common.src.Utilerias;
@@ -183,7 +182,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, TipoLog.BaseDatos);
+                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -221,7 +220,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar DataSource Retencion |  Error: " + ex.Message, TipoLog.BaseDatos);
+                LoggerService.LogError("Error en guardar DataSource Retencion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -240,7 +239,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar Datasorce DSetInteresesHipotecarios |  Error: " + ex.Message, TipoLog.BaseDatos);
+                LoggerService.LogError("Error en guardar Datasorce DSetInteresesHipotecarios |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Threading.Tasks;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Exceptions;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Retencion;
@@ -228,7 +227,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception err)
             {
-                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + err.Message, TipoLog.NOTSPECIFIED);
+                LoggerService.LogError("Error guardar la información global en el DSetImpuestoRetencion |  Error: " + err.Message, TipoLog.LOG_INFO);
             }
         }
         private string addQr()
@@ -263,7 +262,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception err)
             {
-                LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + err.Message, TipoLog.NOTSPECIFIED);
+                LoggerService.LogError("Error guardar DataSource Retencion |  Error: " + err.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -286,7 +285,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
             }
             catch (Exception err)
             {
-                LoggerService.LogError("Error guardar la información global en el DSetPremios |  Error: " + err.Message, TipoLog.NOTSPECIFIED);
+                LoggerService.LogError("Error guardar la información global en el DSetPremios |  Error: " + err.Message, TipoLog.LOG_INFO);
             }
         }
         public void save(string path)

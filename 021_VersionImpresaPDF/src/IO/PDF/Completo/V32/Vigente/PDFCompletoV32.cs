@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Extension;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;

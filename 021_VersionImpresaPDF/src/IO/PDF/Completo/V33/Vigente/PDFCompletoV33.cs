@@ -240,7 +240,7 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los conceptos en el DataSourceConcepto |  Error: " + ex.Message, TipoLog.DEBUG);
+                LoggerService.LogError("Error guardar los conceptos en el DataSourceConcepto |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -265,7 +265,7 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: " + ex.Message, TipoLog.DEBUG);
+                LoggerService.LogError("Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -385,7 +385,7 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error generar los importes del pdf completo v33 |  Error: " + ex.Message, TipoLog.DEBUG);
+                LoggerService.LogError("Error generar los importes del pdf completo v33 |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

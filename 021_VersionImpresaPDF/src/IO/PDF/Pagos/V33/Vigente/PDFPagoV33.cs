@@ -92,7 +92,7 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
                     new ReportParameter("nombreEmisor", _comprobante.Emisor.Nombre),
                     new ReportParameter("rfcEmisor",  _comprobante.Emisor.RFC),
                     new ReportParameter("regimenFiscal",  CFDIUtil.convertRegimenFiscalUtil(_comprobante.Emisor.RegimenFiscal)),
-                    new ReportParameter("cadenaOriginal",  CadenaOriginalExtractor.CadenaOriginalFactory.extratorCadenaOriginalTimbreFiscal(_configuracion.Storage.PathXLST, _comprobante.Version, _comprobante.PathFull)),
+                    new ReportParameter("cadenaOriginal",  Common.Utilerias.CadenaOriginalExtractor.CadenaOriginalFactory.extratorCadenaOriginalTimbreFiscal(_configuracion.Storage.PathXLST, _comprobante.Version, _comprobante.PathFull)),
                     new ReportParameter("selloEmisor",  _comprobante.Sello),
                     new ReportParameter("selloSAT", _comprobante.TimbreFiscal.SelloSAT),
                     new ReportParameter("fechaDescarga", _comprobante?.FechaCancelacion.ToString("dd/MM/yyyy HH:mm:ss") == "01/01/0001 00:00:00" ? NullUtil.selectStringNull("") :  NullUtil.selectStringNull(_comprobante?.FechaCancelacion.ToString("dd/MM/yyyy HH:mm:ss"))),
@@ -174,7 +174,7 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los conceptos en el DataSourceConcepto |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar los conceptos en el DataSourceConcepto |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -200,7 +200,7 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -271,7 +271,7 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error generar los importes del pdf pagos v33 |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error generar los importes del pdf pagos v33 |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -358,7 +358,7 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los pagos en el DSetPago |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar los pagos en el DSetPago |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         /// <summary>

@@ -46,7 +46,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
         {
             // External images are needed because the logo parameter holds a URI and not embedded
             // image data.
-            _localReportPDF.isExternalImages(isExternalImages: true);
+            _localReportPDF.isExternalImages(true);
             // The report is cleared first so that calling generar again does not add the same
             // datasets twice.
             _localReportPDF.clearDataSource();
@@ -217,7 +217,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($"Error guardar los conceptos en el DataSourceConcepto |  Error: {ex.Message}", TipoLog.Enoperacion);
+                Common.Loggin.LoggerService.LogError($"Error guardar los conceptos en el DataSourceConcepto |  Error: {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -243,7 +243,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($"Error guardar la información global en el DSetInformacionGlobal |  Error: {ex.Message}", TipoLog.Enoperacion);
+                Common.Loggin.LoggerService.LogError($"Error guardar la información global en el DSetInformacionGlobal |  Error: {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -267,7 +267,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($"Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: {ex.Message}", TipoLog.Enoperacion);
+                Common.Loggin.LoggerService.LogError($"Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -305,7 +305,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($"Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: {ex.Message}", TipoLog.Enoperacion);
+                Common.Loggin.LoggerService.LogError($"Error guardar los cfdiRelacionados en el DSetCFDIRelacionado |  Error: {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -341,7 +341,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($"Error guardar los cfdiRelacionados en el DSetPagosTotales |  Error: {ex.Message}", TipoLog.Enoperacion);
+                Common.Loggin.LoggerService.LogError($"Error guardar los cfdiRelacionados en el DSetPagosTotales |  Error: {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -411,7 +411,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($"Error generar los importes del pdf pagos v33 |  Error: {ex.Message}", TipoLog.Enoperacion);
+                Common.Loggin.LoggerService.LogError($"Error generar los importes del pdf pagos v33 |  Error: {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -669,7 +669,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError($"Error guardar los pagos en el DSetPago |  Error: {ex.Message}", TipoLog.Enoperacion);
+                Common.Loggin.LoggerService.LogError($"Error guardar los pagos en el DSetPago |  Error: {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 

@@ -227,7 +227,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error generar los importes del pdf nomina 1.1 v32 |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error generar los importes del pdf nomina 1.1 v32 |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         public void addDataSourceConcepto()
@@ -245,7 +245,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los conceptos en el DataSourceConcepto |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar los conceptos en el DataSourceConcepto |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -271,7 +271,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar las horas extras de la nómina 1.1 DSetHorasExtras |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar las horas extras de la nómina 1.1 DSetHorasExtras |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -293,7 +293,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar las percepciones de la nómina 1.1 DSetPercepcion |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar las percepciones de la nómina 1.1 DSetPercepcion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -316,7 +316,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar las deducciones de la nómina 1.1 DSetDeduccion |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar las deducciones de la nómina 1.1 DSetDeduccion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -339,7 +339,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar las incapacidades de la nómina 1.1 DSetIncapacidades |  Error: " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error guardar las incapacidades de la nómina 1.1 DSetIncapacidades |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

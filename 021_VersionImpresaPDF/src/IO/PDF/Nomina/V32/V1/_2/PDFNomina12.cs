@@ -100,7 +100,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
                     new ReportParameter("nombreEmisor",_comprobante?.Emisor?.Nombre),
                     new ReportParameter("rfcEmisor",_comprobante?.Emisor.RFC),
                     new ReportParameter("regimenFiscalEmisor",CFDIUtil.convertRegimenFiscalUtil(_comprobante?.Emisor?.RegimenFiscal)),
-                    new ReportParameter("cadenaOriginal",CadenaOriginalExtractor.CadenaOriginalFactory.extratorCadenaOriginalTimbreFiscal(_configuracion?.Storage?.PathXLST, _comprobante.Version,_comprobante.PathFull)),
+                    new ReportParameter("cadenaOriginal",Common.Utilerias.CadenaOriginalExtractor.CadenaOriginalFactory.extratorCadenaOriginalTimbreFiscal(_configuracion?.Storage?.PathXLST, _comprobante.Version,_comprobante.PathFull)),
 
                     new ReportParameter("selloEmisor", _comprobante.Sello),
                     new ReportParameter("selloSAT", _comprobante?.TimbreFiscal?.SelloSAT),
@@ -249,7 +249,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los importes del concepto en el pdf de nómina 1.2 DSetConceptos |  Error: " + ex.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error guardar los importes del concepto en el pdf de nómina 1.2 DSetConceptos |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -283,7 +283,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los importes de las horas extras en el pdf de nómina 1.2 DSetHorasExtras |  Error: " + ex.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error guardar los importes de las horas extras en el pdf de nómina 1.2 DSetHorasExtras |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -308,7 +308,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los importes de las percepciones en el pdf de nómina 1.2 DSetPercepcion |  Error: " + ex.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error guardar los importes de las percepciones en el pdf de nómina 1.2 DSetPercepcion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -333,7 +333,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los importes de las deducciones en el pdf de nómina 1.2 DSetDeduccion |  Error: " + ex.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error guardar los importes de las deducciones en el pdf de nómina 1.2 DSetDeduccion |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -360,7 +360,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los importes de las incapacidades en el pdf de nómina 1.2 DSetIncapacidades |  Error: " + ex.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error guardar los importes de las incapacidades en el pdf de nómina 1.2 DSetIncapacidades |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -386,7 +386,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error guardar los importes de las otrosPagos en el pdf de nómina 1.2 DSetOtrosPagos |  Error: " + ex.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error guardar los importes de las otrosPagos en el pdf de nómina 1.2 DSetOtrosPagos |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -456,7 +456,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error generar los importes del pdf nomina 1.1 v32 |  Error: " + ex.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error generar los importes del pdf nomina 1.1 v32 |  Error: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         #endregion

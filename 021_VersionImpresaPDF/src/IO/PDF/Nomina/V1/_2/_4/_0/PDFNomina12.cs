@@ -282,7 +282,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             {
                 LoggerService.LogError(
                     "Error guardar los importes del concepto en el pdf de nómina 1.2 DSetConceptos |  Error: " +
-                    e.Message, TipoLog.Error);
+                    e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -314,7 +314,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             {
                 LoggerService.LogError(
                     "Error guardar los importes de las horas extras en el pdf de nómina 1.2 DSetHorasExtras |  Error: " +
-                    e.Message, TipoLog.Error);
+                    e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -340,7 +340,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             {
                 LoggerService.LogError(
                     "Error guardar la información global en el DSetInformacionGlobal |  Error: " +
-                    e.Message, TipoLog.Error);
+                    e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -365,7 +365,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             {
                 LoggerService.LogError(
                     "Error guardar los importes de las percepciones en el pdf de nómina 1.2 DSetPercepcion |  Error: " +
-                    e.Message, TipoLog.Error);
+                    e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -393,7 +393,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             {
                 LoggerService.LogError(
                     "Error guardar los importes de las deducciones en el pdf de nómina 1.2 DSetDeduccion |  Error: " +
-                    e.Message, TipoLog.Error);
+                    e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -417,7 +417,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             {
                 LoggerService.LogError(
                     "Error guardar los importes de las incapacidades en el pdf de nómina 1.2 DSetIncapacidades |  Error: " +
-                    e.Message, TipoLog.Error);
+                    e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -441,7 +441,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             {
                 LoggerService.LogError(
                     "Error guardar los importes de las otrosPagos en el pdf de nómina 1.2 DSetOtrosPagos |  Error: " +
-                    e.Message, TipoLog.Error);
+                    e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -530,7 +530,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
                 // report.
                 LoggerService.LogError(
                     "Error generar los importes del pdf nomina 1.1 v32 |  Error: " + e.Message,
-                    TipoLog.Error);
+                    TipoLog.LOG_INFO);
             }
         }
 
