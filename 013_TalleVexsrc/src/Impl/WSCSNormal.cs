@@ -7,7 +7,6 @@ using Common.src.Model.Credenciales;
 using TalleVex.src.Impl.ConsumirWS.Contabilizar;
 using TalleVex.src.Impl.ConsumirWS.Interfaces;
 using TalleVex.src.Utilerias.Worker;
-using Guna.UI2.WinForms;
 using Negocio.src.Models.Builders;
 using Negocio.src.Servicio;
 using Negocio.src.Servicio.Certificados;

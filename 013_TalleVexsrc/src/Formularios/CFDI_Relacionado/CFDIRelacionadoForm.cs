@@ -11,7 +11,6 @@ using TalleVex.src.Impl;
 using TalleVex.src.Impl.Forms.BusquedaAvanzadaListado;
 using TalleVex.src.Impl.FormReporte.ListViewItemCollection;
 using TalleVex.src.Impl.Forms.ListViewItemProcesar.CFDIRelacionado;
-using TalleVex.src.Impl.Forms.Envs;
 using TalleVex.src.Utilerias;
 using TalleVex.src.Utilerias.Worker;
 using Negocio;
@@ -34,8 +33,6 @@ using Reporteador.src.Impl;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Negocio.src.Contratos.CRUD.Find.GetAsync;
-using TalleVex.src.Formularios.Info_Pagos.MoneyBalance;
-using TalleVex.src.Utilerias.Workers;
 
 namespace TalleVex.src.Formularios.CFDI_Relacionado
 {

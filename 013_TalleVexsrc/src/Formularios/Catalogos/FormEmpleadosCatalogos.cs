@@ -7,8 +7,6 @@ using Common.src.Model.BlackList;
 using Common.src.Model.Catalogos;
 using Common.src.Model.DrariVex;
 using Common.src.Model.Parametros;
-using TalleVex.src.Formularios.Atenticacion;
-using TalleVex.src.Formularios.BlackList;
 using TalleVex.src.Formularios.Colores;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Formularios.Reporteador;

@@ -9,7 +9,6 @@ using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Extensor;
 using Common.src.Utilerias.Security;
-using TalleVex.src.Formularios.Estados;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Formularios.View;
 using TalleVex.src.Impl.Forms.ListViewItemProcesar.DocumentoSAT;

@@ -1,4 +1,3 @@
-using Bunifu.UI.WinForms;
 using TalleVex.src.Formularios.Reporteador;
 using TalleVex.src.Formularios.View;
 using TalleVex.src.Impl.FormReporte.ListViewItemCollection;

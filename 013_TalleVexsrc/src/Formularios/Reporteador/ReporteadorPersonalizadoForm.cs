@@ -6,7 +6,6 @@ using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using TalleVex.Properties;
 using TalleVex.src.Formularios.View;
-using TalleVex.src.Formularios.ViewContratos;
 using Guna.UI.WinForms;
 using Negocio.src.Contratos.ConfiguracionData;
 using Negocio.src.Servicio.ConfiguracionData;

@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using TalleVex.src.Impl.ConsumirWS.WSExternalServer;
 using TalleVex.src.Impl.ConsumirWS.WS_ISO;
 using TalleVex.src.Impl.Factory;
 

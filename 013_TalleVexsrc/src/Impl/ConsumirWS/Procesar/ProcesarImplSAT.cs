@@ -5,8 +5,6 @@ using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Catalogos;
-using TalleVex.src.Servicios.CargaMasiva.ManagerSAT;
-using TalleVex.src.Servicios.ConvertDTO;
 using TalleVex.src.Utilerias;
 using TalleVex.src.Utilerias.Worker;
 using Negocio;

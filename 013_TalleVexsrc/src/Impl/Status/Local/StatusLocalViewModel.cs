@@ -1,5 +1,4 @@
 using TalleVex.src.Formularios.Notificacion;
-using TalleVex.src.Modelo.Consulta.StatusLocal;
 using TalleVex.src.Utilerias.Worker;
 using Common.src.Enum;
 using Common.src.Model;

@@ -3,7 +3,6 @@ using Common.src.Model;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT;
 using TalleVex.src.Utilerias.Worker;
-using Microsoft.Web.WebView2.Core;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.BlackList;
 using Negocio.src.Contratos.Catalogos;

@@ -1,10 +1,7 @@
 using AccesoDatos.src.Contextos;
 using AccesoDatos.src.Contratos;
-using ClosedXML;
-using TalleVex.src.Formularios.InfoCarga;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Utilerias.Worker;
-using TalleVex.src.Utilerias.Worker.BotonAPI;
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
