@@ -15,6 +15,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Negocio;
 /// <summary>
 /// Walks every result page of the web-service query, hands each invoice with its XML path to the
 /// processing service, and shows a running count in the loading window.

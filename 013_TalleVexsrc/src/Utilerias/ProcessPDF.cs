@@ -17,6 +17,7 @@ using API.CFDI.src.Retenciones;
 using System.Threading.Tasks;
 using System.Globalization;
 using VersionImpresaPDF.Impl;
+using Negocio;
 
 namespace TalleVex.src.Utilerias
 {

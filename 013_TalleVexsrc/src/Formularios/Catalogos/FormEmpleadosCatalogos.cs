@@ -34,6 +34,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using WSISO.src.Impl;
+using Negocio;
 using IContainer = System.ComponentModel.IContainer;
 
 namespace TalleVex.src.Formularios.Catalogos

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Configuraciones
 {

@@ -14,6 +14,7 @@ using Common.src.Model.Configuraciones;
 using System.Data;
 using AccesoDatos.src.Contratos;
 using TalleVex.src.Formularios.Notificacion;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Documento_SAT
 {

@@ -37,6 +37,7 @@ using System.Windows.Forms;
 using APIBouzonTributariaSAT.src.Impl;
 using APIBouzonTributariaSAT.src.Models;
 using src.Negocio.Servicio;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Documento_SAT
 {

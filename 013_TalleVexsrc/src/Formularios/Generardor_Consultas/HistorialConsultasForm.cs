@@ -29,6 +29,7 @@ using Common.src.Model.Configuraciones;
 using Negocio.src.Contratos.Empresas;
 using AccesoDatos.src.Contratos;
 using TalleVex.Properties;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Generardor_Consultas
 {

@@ -19,6 +19,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Loggin
 {

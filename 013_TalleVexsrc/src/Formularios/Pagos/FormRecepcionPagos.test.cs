@@ -12,6 +12,7 @@ using Common.src.Utilerias.ColorUtils;
 using TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.ComprobantesDocumentosRelacionados;
 using TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.ComprobantePago;
 using Negocio.src.Servicio.Empresas_;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Pagos
 {

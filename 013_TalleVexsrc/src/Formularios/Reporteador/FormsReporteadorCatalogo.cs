@@ -10,6 +10,7 @@ using Negocio.src.Contratos.ConfiguracionData;
 using Negocio.src.Servicio.ConfiguracionData;
 using Common.src.Model.Configuraciones;
 using TalleVex.src.Impl.Forms.ListViewItemProcesar.WSSAT.CIEC;
+using Negocio;
 namespace TalleVex.src.Formularios.Reporteador
 {
     /// <summary>

@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Reporteador
 {

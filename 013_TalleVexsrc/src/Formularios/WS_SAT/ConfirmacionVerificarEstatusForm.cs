@@ -4,6 +4,7 @@ using Negocio.src.Contratos.ConfiguracionData;
 using Negocio.src.Servicio.ConfiguracionData;
 using System;
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Formularios.WS_SAT
 {

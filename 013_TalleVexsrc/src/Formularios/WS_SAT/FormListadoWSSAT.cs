@@ -47,6 +47,7 @@ using Bunifu.Framework.UI;
 using AccesoDatos.src.Contratos.Auth;
 using System.Diagnostics.CodeAnalysis;
 using Common.src.Utilerias;
+using Negocio;
 
 namespace TalleVex.src.Formularios.WS_SAT
 {

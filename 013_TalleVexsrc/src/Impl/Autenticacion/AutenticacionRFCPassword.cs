@@ -12,6 +12,7 @@ using Common.src.Model.ExceptionModel;
 using AccesoDatos.src.Extensiones;
 using AccesoDatos.src.Impl.Common;
 using Negocio.src.Contratos.DrariVex;
+using Negocio;
 
 namespace TalleVex.src.Impl.Autenticacion
 {

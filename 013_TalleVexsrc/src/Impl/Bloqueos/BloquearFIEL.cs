@@ -5,6 +5,7 @@ using Common.src.Utilerias;
 using Negocio.src.Contratos.DrariVex;
 
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Impl.Bloqueos
 {

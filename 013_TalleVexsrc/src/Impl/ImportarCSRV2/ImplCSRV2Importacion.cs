@@ -21,6 +21,7 @@ using SATCDescargaMasivaService = SolsaRen;
 using Negocio.src.Builder;
 using CanalMasterTablasService = Negocio.src.Servicio.CFDI.CanalMasterTablasService;
 using CFDI.src.Complementos.IO;
+using Negocio;
 
 namespace TalleVex.src.Impl.ImportarCSRV2
 {

@@ -15,6 +15,7 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Negocio;
 
 namespace TalleVex.src.Impl.Status
 {

@@ -17,6 +17,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using WSDescargaMasivaSAT.src.Impl.Contractos.SAT;
+using Negocio;
 
 namespace TalleVex.src.Impl.ConsumirWS.Descomprimir
 {

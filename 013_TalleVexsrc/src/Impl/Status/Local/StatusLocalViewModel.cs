@@ -15,6 +15,7 @@ using Negocio.src.Contratos;
 using Negocio.src.Servicio.StatusSAT;
 using Negocio.src.Servicio;
 using AccesoDatos.src.Repositorios;
+using Negocio;
 
 namespace TalleVex.src.Impl.Status.Local
 {

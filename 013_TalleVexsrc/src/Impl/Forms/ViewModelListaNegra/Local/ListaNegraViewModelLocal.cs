@@ -20,6 +20,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
 {

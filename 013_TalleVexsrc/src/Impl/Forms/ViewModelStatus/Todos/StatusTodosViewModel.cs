@@ -19,6 +19,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 {
