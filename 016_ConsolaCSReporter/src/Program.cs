@@ -1,4 +1,3 @@
-using Common.src.Constantes;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.ParametrosAutomatico;
 using Negocio;
