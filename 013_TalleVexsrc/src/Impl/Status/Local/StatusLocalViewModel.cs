@@ -1,5 +1,4 @@
 using TalleVex.src.Formularios.Notificacion;
-using TalleVex.src.Modelo.Consulta.StatusLocal;
 using TalleVex.src.Utilerias.Worker;
 using Common.src.Enum;
 using Common.src.Model;
@@ -16,6 +15,7 @@ using Negocio.src.Contratos;
 using Negocio.src.Servicio.StatusSAT;
 using Negocio.src.Servicio;
 using AccesoDatos.src.Repositorios;
+using Negocio;
 
 namespace TalleVex.src.Impl.Status.Local
 {
