@@ -1,9 +1,5 @@
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Configuraciones.Certificado;
-using Common.src.Model.Configuraciones.CertificadoSAT;
-using Common.src.Model.Configuraciones.PACS;
-using Common.src.Model.Configuraciones.SMTP;
 using Negocio.src.Models;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Common;
-using Common.src.Contractos.Models;
 using Common.src.Entidades;
 using Common.src.Model;
 using Common.src.Model.Parametros;

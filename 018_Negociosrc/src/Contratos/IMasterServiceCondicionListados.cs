@@ -1,4 +1,3 @@
-using Common.Delegates.ManejoExcepciones;
 using Common.src.Entidades;
 using Negocio.Contractos;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Common.src.Interfaces;
 using Common.Utilerias;
 using System;
 using System.Security.Cryptography;

@@ -1,4 +1,3 @@
-using Common.src.Enum.SAT;
 using SolsaRen;
 using SolsaRen.src;
 using Complementos = SolsaRen.ComplementoCFDI;

@@ -1,4 +1,3 @@
-using CFDI.Extension;
 using CFDI.src;
 using Common.src.Entidades;
 using Common.src.Enum;

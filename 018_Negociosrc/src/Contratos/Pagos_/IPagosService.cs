@@ -1,10 +1,8 @@
-using CFDI.src.ConsultaEstatusCFDI;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Pago_;
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Pago;
-using GarvoTra.src.Entity;
 using Negocio.src.Contratos.CRUD;
 using System.Collections.Generic;
 using VersionImpresaPDF.src;

@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Common.Utilerias.ManejoXSLT;
 using ConsultaEstatusCFDI;
 using ConsultaEstatusCFDI.src;
 using Negocio.src.Impl.CFDI;

@@ -1,11 +1,6 @@
 using CFDI.src;
-using CFDI.src.Complementos.Impuestos;
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.Complementos.Nomina.Perceptores;
 using CFDI.src.Complementos.Pagos;
-using CFDI.src.Complementos.Timbre_Fiscal;
-using CFDI.src.Conceptos;
-using CFDI.src.Impuestos;
 using Common.src.Entidades;
 using Common.src.Enum;
 using Common.Loggin;

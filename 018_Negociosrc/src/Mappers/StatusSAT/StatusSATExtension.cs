@@ -2,7 +2,6 @@ using AutoMapper;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model;
-using Common.src.Queries.Inicializar.ResultadosBusquedas;
 using ConsultaEstatusCFDI;
 using System;
 

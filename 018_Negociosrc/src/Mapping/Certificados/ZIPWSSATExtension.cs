@@ -2,7 +2,6 @@ using AutoMapper;
 using Common.Loggin;
 using Common.src.Entidades.Certificados;
 using Common.src.Model.Certificados;
-using Common.src.Model.Profile;
 using System;
 using System.Collections.Generic;
 

@@ -1,8 +1,8 @@
-using AccesoDatos.src.Conexion;
 using Common.Enum;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Negocio.src.Models.Auth;
+using WSDescargaMasivaSAT.src;
 using System;
 
 namespace Negocio.src.Models.Builders

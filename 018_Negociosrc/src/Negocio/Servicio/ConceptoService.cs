@@ -4,7 +4,6 @@ using Common.Loggin;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades;
 using Common.src.Enum;
-using Common.src.Excepciones;
 using Common.src.Model;
 using Common.src.Model.ConceptoPorCuentaParte;
 using Common.src.Model.Configuraciones;

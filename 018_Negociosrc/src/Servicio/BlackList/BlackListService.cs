@@ -2,8 +2,6 @@ using Common.src.Contratos.CRUD.Update;
 using Common.src.Model;
 using Common.src.Model.BlackList;
 using Common.src.Model.Catalogos;
-using Common.src.Model.CFDI;
-using Common.src.Model.CFDILocal;
 using Common.src.Model.Configuraciones;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.BlackList;

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using AccesoDatos.src.Contratos.Catalogos;
-using AccesoDatos.src.Repositorios.Catalogos;
 using Common.src.Contratos.CRUD.Update;
 using Common.src.Entidades.Catalogos;
 using Common.src.Model.Catalogos;

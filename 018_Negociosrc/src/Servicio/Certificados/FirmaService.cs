@@ -9,10 +9,8 @@ using Negocio.src.Contratos.Certificados;
 using AccesoDatos.src.Contratos.Certificados;
 using AccesoDatos.src.Repositorios.Certificados;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Utils;
 using Negocio.Contractos;
 using Common.src.Model.Parametros;
-using Common.src.Model.Global;
 using Negocio.src.Mappers.Certificados;
 using Negocio.src.Contratos.Empresas;
 

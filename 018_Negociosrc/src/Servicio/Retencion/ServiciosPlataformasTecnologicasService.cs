@@ -1,13 +1,11 @@
 using AccesoDatos.src.Contratos.Retencion;
 using AccesoDatos.src.Repositorios.Retencion;
-using AccesoDatos.src.Utilerias;
 using AutoMapper;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Retenciones;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Common.src.Model.Retencion;
-using Common.src.Model.Retencion.Complementos.ServicioPlataformaTecnologica;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.Retencion;

@@ -1,7 +1,5 @@
-using AccesoDatos.src.Repositorios.DrariVex;
 using Common.DataBases;
 using Common.Enum;
-using Common.GlobalSetting.src.Utilerias;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias.Security;
 using Common.src.Utilerias.Security.Legacy;

@@ -1,4 +1,3 @@
-using AccesoDatos.src.Configuraciones.DI;
 using ConsultaEstatusCFDI;
 using ConsultaEstatusCFDI.Impl;
 using ConsultaEstatusCFDI.src;
@@ -10,8 +9,6 @@ using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Metadata;
 using Common.src.Model.Pago;
-using Common.src.Utils;
-using Common.src.Utils.Cadena;
 using FluentValidation;
 using FluentValidation.Results;
 using Negocio.Servicio;

@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Common.src.Exceptions.SolsaRen;
 using Common.src.Model;
 using Common.src.Utilerias;
 using CFDI.src;

@@ -4,7 +4,6 @@ using Common.src.Entidades.Comercio_Exterior;
 using Common.src.Enum;
 using Common.src.Model.Comercio_Exterior;
 using Common.src.Model.Configuraciones;
-using Common.src.Utils;
 using Negocio.src.Contratos.Comercio_Exterior;
 using Negocio.src.Mapping.CFDIApi.Comercio_Exterior;
 using Negocio.src.Servicio.CFDI.Comercio_Exterior;

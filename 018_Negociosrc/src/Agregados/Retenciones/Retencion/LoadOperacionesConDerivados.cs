@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using CFDI.src.Complementos.Pagos10.Doctos;
 using System;
 using System.Data;
 using System.Threading.Tasks;

@@ -3,7 +3,6 @@ using Common.Loggin;
 using Common.src.Model;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Configuraciones;
-using Common.Utilidades.Conexion.Base.ConexionFactory;
 using Negocio.src.Builder;
 using System;
 using System.Data;

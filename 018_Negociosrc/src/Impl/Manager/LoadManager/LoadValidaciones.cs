@@ -1,5 +1,4 @@
 using Common.Loggin;
-using Common.src.Utilerias.ExcelUtilerias.ErroresCFDI;
 
 namespace Negocio.src.Impl.Manager.LoadManager
 {

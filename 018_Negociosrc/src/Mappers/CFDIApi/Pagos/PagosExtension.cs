@@ -5,7 +5,6 @@ using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Nomina._1_1;
 using Common.src.Model.Pago;
-using Common.src.Util;
 using System;
 using System.Collections.Generic;
 

@@ -1,7 +1,6 @@
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Model.ISS;
 using Common.src.Model.Parcial_Construccion;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using AccesoDatos.Contratos;
 using AccesoDatos.Repositorios.Pagos;
-using AccesoDatos.Repositorios.Pagos.CFDI;
 using Common.Contratos;
 using Common.Loggin;
 using Common.src.Contractos.CRUD;
@@ -11,7 +10,6 @@ using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Pago;
 using Common.src.Model.Retencion;
-using Common.src.Model.Traslado;
 using Common.src.Polly;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;

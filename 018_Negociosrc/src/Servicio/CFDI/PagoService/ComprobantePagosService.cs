@@ -5,7 +5,6 @@ using CFDI.src;
 using CFDI.src.Complementos.Pago_;
 using Common.Contratos;
 using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Count;
 using Common.src.Contratos.CRUD.Find.Async;
 using Common.src.Entidades;
 using Common.src.Entidades.Pago;

@@ -1,7 +1,6 @@
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Parciales_Constrsuccion;
 using Common.src.Model;
-using Common.src.Model.Comprobante;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parcial_Construccion;
 using Common.src.Utilerias;
