@@ -1,0 +1,62 @@
+using AccesoDatos.Repositorios;
+using Common.src.Entidades;
+using Common.src.Model.Configuraciones;
+using MySql.Data.MySqlClient;
+using Tests.Support;
+using Xunit;
+
+namespace Tests.AccesoDatos
+{
+    public class ImpuestoRepositoryTests
+    {
+        [Fact]
+        public void ImpuestoWrittenThroughTheRepositoryIsReadBackByUUID()
+        {
+            const string database = "t001_impuestos";
+            var cadena = TestDatabase.Fresh(database);
+            var configuracion = new Configuracion();
+            configuracion.Server.GestorBd = "Mysql";
+            configuracion.Server.Host = TestDatabase.Host;
+            configuracion.Server.Port = "3306";
+            configuracion.Server.Database = database;
+            configuracion.Server.User = TestDatabase.User;
+            configuracion.Server.Password2 = TestDatabase.Password;
+
+            using (var connection = new MySqlConnection(cadena))
+            {
+                connection.Open();
+                using (var cmd = connection.CreateCommand())
+                {
+                    // Columns as the part 014 migration "Impuestos" creates them.
+                    cmd.CommandText = "CREATE TABLE Impuestos (IdGuidImpuesto VARCHAR(37) NOT NULL PRIMARY KEY, " +
+                        "TotalImpuestosRetenidos DECIMAL(15,6) NOT NULL, TotalImpuestosTrasladados DECIMAL(15,6) NOT NULL, " +
+                        "UUID VARCHAR(36) NOT NULL, Procedencia VARCHAR(2) NULL, IdGuidComprobante VARCHAR(36) NOT NULL)";
+                    cmd.ExecuteNonQuery();
+                }
+
+                var repository = new ImpuestoRepository(connection, configuracion);
+                var impuesto = new Impuesto
+                {
+                    IdGuidImpuesto = "0b7e3f1a-5c2d-4e8f-9a61-3d2c1b0a9f87",
+                    TotalImpuestosTrasladados = 16.5,
+                    TotalImpuestosRetenidos = 1.25,
+                    IdGuidComprobante = "6f1d2c3b-4a59-4e8d-b7c6-a5f4e3d2c1b0",
+                    Procedencia = "L",
+                    UUID = "9F86D081-884C-4D63-9F08-B2E3A1C4D5E6",
+                };
+
+                Assert.Equal(1, repository.add(impuesto));
+
+                // The UUID is stored and searched in one case (ConvertToLower.UUID), so the
+                // lower-case form finds the row.
+                var leido = repository.findOne(" 9f86d081-884c-4d63-9f08-b2e3a1c4d5e6");
+                Assert.NotNull(leido);
+                Assert.Equal("9F86D081-884C-4D63-9F08-B2E3A1C4D5E6", leido.UUID);
+                Assert.Equal(16.5, leido.TotalImpuestosTrasladados);
+                Assert.Equal(1.25, leido.TotalImpuestosRetenidos);
+                Assert.Equal("6f1d2c3b-4a59-4e8d-b7c6-a5f4e3d2c1b0", leido.IdGuidComprobante);
+                Assert.Equal("L", leido.Procedencia);
+            }
+        }
+    }
+}
