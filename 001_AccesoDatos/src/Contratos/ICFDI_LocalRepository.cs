@@ -13,7 +13,6 @@ namespace AccesoDatos.src.Contratos
     /// </summary>
     public interface ICFDI_LocalRepository :
         ICRUD<CFDI_LOCAL>,
-        IFindListProcedencia<CFDI_LOCAL>,
         IFindWHereAsync<CFDI_LOCAL>,
         IAddAsync<CFDI_LOCAL>
     {

@@ -13,7 +13,6 @@ namespace AccesoDatos.src.Contratos
     /// </summary>
     public interface ICFDI_TodosRepository :
         ICRUD<CFDI_TODOS>,
-        IFindListProcedencia<CFDI_TODOS>,
         IFindWHereAsync<CFDI_TODOS>,
         IOrigenProcedenciaRepository
     {

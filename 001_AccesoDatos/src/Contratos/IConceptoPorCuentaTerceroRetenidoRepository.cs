@@ -19,7 +19,7 @@ namespace AccesoDatos.src.Contratos
     /// <summary>
     /// Operations of ConceptoPorCuentaTerceroRetenidoRepository.
     /// </summary>
-    public interface IConceptoPorCuentaTerceroRetenidoRepository
+    public interface IConceptoPorCuentaTerceroRetenidoRepository : ICRUD<PorCuentaTerceroRetenido>
     {
         int add(PorCuentaTerceroRetenido value);
         Task<int> addAsync(PorCuentaTerceroRetenido value);

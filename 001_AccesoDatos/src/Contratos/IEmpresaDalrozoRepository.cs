@@ -5,8 +5,7 @@ using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos
 {
-    public interface IEmpresaDalrozoRepository : ICRUD<EmpresaDALROZO>,
-        IFindListProcedencia<EmpresaDALROZO>
+    public interface IEmpresaDalrozoRepository : ICRUD<EmpresaDALROZO>
     {
         /// <summary>
         /// Company records are keyed by RFC here, not by UUID.

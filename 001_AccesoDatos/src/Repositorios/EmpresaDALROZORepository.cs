@@ -18,7 +18,7 @@ using Common.src.Contratos.CRUD.Find.Async;
 
 namespace AccesoDatos.src.Repositorios
 {
-    public class EmpresaDALROZORepository : IEmpresaDalrozoRepository, ICRUD<EmpresaDALROZO>, IFindListProcedencia<EmpresaDALROZO>
+    public class EmpresaDALROZORepository : IEmpresaDalrozoRepository, ICRUD<EmpresaDALROZO>
     {
 
         #region Propiadades

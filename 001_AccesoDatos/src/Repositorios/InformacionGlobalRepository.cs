@@ -526,5 +526,28 @@ namespace AccesoDatos.src.Repositorios
 
             return resultado;
         }
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public InformacionGlobal findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            InformacionGlobal resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<InformacionGlobal>(SQL_SELECT_WHERE_UUIDAndProcedencia, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia })
+                        .FirstOrDefault();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

@@ -11,8 +11,7 @@ namespace AccesoDatos.src.Contratos.Certificados
     /// Consultar informacion masivo al SAT
     /// </summary>
     public interface IConsultasWSSATRepository
-        : ICRUD<ConsultasWSSAT>,
-        IFindListProcedencia<ConsultasWSSAT>
+        : ICRUD<ConsultasWSSAT>
     {
         #region metodos asincronos
 

@@ -10,18 +10,8 @@ namespace AccesoDatos.src.Contratos.Documento_SAT
     /// </summary>
     public interface IConsultaDocumentoSATRepository :
         ICRUD<ConsultaDocumentoSAT>,
-        IFindListProcedencia<ConsultaDocumentoSAT>,
         IFindWHereAsync<ConsultaDocumentoSAT>
     {
-
-        #region métodos asincronos
-
-        /// <summary>
-        /// Returns a bare Task, so callers get no id or success flag back.
-        /// </summary>
-        Task addAsync(ConsultaDocumentoSAT value);
-
-        #endregion
 
         /// <summary>
         /// Clears all documents of the given document type.

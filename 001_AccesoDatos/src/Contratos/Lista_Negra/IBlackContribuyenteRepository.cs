@@ -11,7 +11,7 @@ namespace AccesoDatos.src.Contratos.Lista_Negra
     /// Repository for blacklisted taxpayers; it also carries the origin-based delete and update
     /// from IOrigenProcedenciaRepository.
     /// </summary>
-    public interface IBlackContribuyenteRepository : ICRUD<BlackContribuyentes>, IFindWHereAsync<BlackContribuyentes>, IFindListProcedencia<BlackContribuyentes>, IOrigenProcedenciaRepository
+    public interface IBlackContribuyenteRepository : ICRUD<BlackContribuyentes>, IFindWHereAsync<BlackContribuyentes>, IOrigenProcedenciaRepository
     {
         /// <summary>
         /// Looks up a single taxpayer by its RFC value.

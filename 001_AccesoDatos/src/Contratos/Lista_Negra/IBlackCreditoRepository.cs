@@ -9,7 +9,7 @@ namespace AccesoDatos.src.Contratos.Lista_Negra
     /// Repository for blacklisted credits. Unlike the taxpayer repository, it has no origin-based
     /// update.
     /// </summary>
-    public interface IBlackCreditoRepository : ICRUD<BlackCreditos>, IFindListProcedencia<BlackCreditos>, IFindOneAsync<BlackCreditos>, IFindOneAllAsync<BlackCreditos>
+    public interface IBlackCreditoRepository : ICRUD<BlackCreditos>, IFindOneAsync<BlackCreditos>, IFindOneAllAsync<BlackCreditos>
     {
         /// <summary>
         /// Returns an int result from the insert.

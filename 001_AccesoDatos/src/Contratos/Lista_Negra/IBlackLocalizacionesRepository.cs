@@ -8,7 +8,7 @@ namespace AccesoDatos.src.Contratos.Lista_Negra
     /// <summary>
     /// Repository for blacklisted locations, with the same shape as the credit repository.
     /// </summary>
-    public interface IBlackLocalizacionesRepository : ICRUD<BlackLocalizaciones>, IFindListProcedencia<BlackLocalizaciones>, IFindOneAsync<BlackLocalizaciones>, IFindOneAllAsync<BlackLocalizaciones>
+    public interface IBlackLocalizacionesRepository : ICRUD<BlackLocalizaciones>, IFindOneAsync<BlackLocalizaciones>, IFindOneAllAsync<BlackLocalizaciones>
     {
         /// <summary>
         /// Returns an int result from the insert.

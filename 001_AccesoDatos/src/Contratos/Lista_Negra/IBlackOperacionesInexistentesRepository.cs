@@ -9,7 +9,7 @@ namespace AccesoDatos.src.Contratos.Lista_Negra
     /// Repository for blacklisted nonexistent operations, with the same shape as the credit and
     /// location repositories.
     /// </summary>
-    public interface IBlackOperacionesInexistentesRepository : ICRUD<BlackOperacionesInexistentes>, IFindListProcedencia<BlackOperacionesInexistentes>, IFindOneAsync<BlackOperacionesInexistentes>, IFindOneAllAsync<BlackOperacionesInexistentes>
+    public interface IBlackOperacionesInexistentesRepository : ICRUD<BlackOperacionesInexistentes>, IFindOneAsync<BlackOperacionesInexistentes>, IFindOneAllAsync<BlackOperacionesInexistentes>
     {
         /// <summary>
         /// Returns an int result from the insert.

@@ -26,18 +26,10 @@ namespace AccesoDatos.src.Contratos.Metadata_
         bool updateEstatus(string uuid, string estatus, string cancelable, string estatusCancelacion);
         string findWhereEstatus(string uuid);
         /// <summary>
-        /// Looks up one record that matches both the UUID and the origin.
-        /// </summary>
-        Task<Metadata> findAnByUUIDAndProcedenciaAsync(string UUIDs, string procedencia);
-        /// <summary>
         /// Both the origin and the search parameters narrow the result. The order defaults to
         /// "ASC".
         /// </summary>
         IEnumerable<Metadata> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "ASC");
-        /// <summary>
-        /// Can return more than one row for the same UUID and origin.
-        /// </summary>
-        IEnumerable<Metadata> findAllUUIDProcedencia(string uuid, string procedencia);
         /// <summary>
         /// Removes every metadata row stored under the given origin.
         /// </summary>

@@ -10,7 +10,7 @@ namespace AccesoDatos.src.Contratos.Retencion
     /// <summary>
     /// Repository for the derivative-operations complement of withholding certificates.
     /// </summary>
-    public interface IOperacionesConDerivadosRepository : ICRUD_CFDI<OperacionesConDerivado>, ICRUD<OperacionesConDerivado>, IFindFirstUUIDAndProcedencia<OperacionesConDerivado>, IFindListProcedencia<OperacionesConDerivado>, IAddAsync<OperacionesConDerivado>
+    public interface IOperacionesConDerivadosRepository : ICRUD_CFDI<OperacionesConDerivado>, ICRUD<OperacionesConDerivado>, IFindListProcedencia<OperacionesConDerivado>, IAddAsync<OperacionesConDerivado>
     {
         /// <summary>
         /// Search within one origin. The order defaults to "ASC".

@@ -186,6 +186,28 @@ namespace AccesoDatos.src.Repositorios.Documento_SAT
             return lista;
         }
 
+        /// <summary>
+        /// The document with this IdConsulta, or null when none matches or an error was logged.
+        /// </summary>
+        public ConsultaDocumentoSAT findOne(string value)
+        {
+            ConsultaDocumentoSAT documento = null;
+            try
+            {
+                using (DbConnection Connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    Connection.Open();
+                    documento = Connection.Query<ConsultaDocumentoSAT>(SQL_SELECT_WHERE_RFC, new { IdConsulta = value }).FirstOrDefault();
+                }
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            return documento;
+        }
+
         public async Task<IEnumerable<ConsultaDocumentoSAT>> findAllAsync()
         {
             IEnumerable<ConsultaDocumentoSAT> lista = null;

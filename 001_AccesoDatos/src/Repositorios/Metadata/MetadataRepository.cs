@@ -11,6 +11,7 @@ using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Dapper;
+using SqlKata.Execution;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -636,6 +637,31 @@ namespace AccesoDatos.src.Repositorios.Metadata
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE());
             }
             return resultado >= 1;
+        }
+
+        /// <summary>
+        /// Rows of this Procedencia, filtered through SqlKata so the SQL follows the configured
+        /// engine. parametrosBusquedaSQL and orderBy are not read, as in the other
+        /// findAllProcedenciaFull methods. Null when an error was logged.
+        /// </summary>
+        public IEnumerable<Metadata> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "ASC")
+        {
+            IEnumerable<Metadata> metadatos = null;
+            try
+            {
+                using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    var queryFactory = new QueryFactory(connection, Common.src.DataBase.SqlKataUtil.KataCompilerFactory.selectDB(_TypeDB));
+                    connection.Open();
+                    metadatos = queryFactory.Query("Metadatos").Where("Procedencia", procedencia).Get<Metadata>().ToList();
+                }
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return metadatos;
         }
     }
 

@@ -436,5 +436,49 @@ namespace AccesoDatos.src.Repositorios.Retencion
 
             return resultado;
         }
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public ArrendamientoEnFideicomiso findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            ArrendamientoEnFideicomiso resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<ArrendamientoEnFideicomiso>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) })
+                        .FirstOrDefault(x => x.Procedencia == procedencia);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
+
+        /// <summary>
+        /// Rows with this Procedencia, or null when an error was logged.
+        /// </summary>
+        public IEnumerable<ArrendamientoEnFideicomiso> findAllProcedencia(string procedencia)
+        {
+            IEnumerable<ArrendamientoEnFideicomiso> resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<ArrendamientoEnFideicomiso>(SQL_SELECT_WHERE_PROCEDENCIA, new { Procedencia = procedencia }).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

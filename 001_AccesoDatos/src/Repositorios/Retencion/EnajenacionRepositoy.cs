@@ -515,5 +515,49 @@ namespace AccesoDatos.src.Repositorios.Retencion
             return resultado;
         }
 
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public Enajenacion findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            Enajenacion resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<Enajenacion>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) })
+                        .FirstOrDefault(x => x.Procedencia == procedencia);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
+
+        /// <summary>
+        /// Rows with this Procedencia, or null when an error was logged.
+        /// </summary>
+        public IEnumerable<Enajenacion> findAllProcedencia(string procedencia)
+        {
+            IEnumerable<Enajenacion> resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<Enajenacion>(SQL_SELECT_WHERE_PROCEDENCIA, new { Procedencia = procedencia }).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

@@ -446,5 +446,26 @@ namespace AccesoDatos.src.Repositorios.Retencion
             }
             return resultado;
         }
+
+        /// <summary>
+        /// Rows with this Procedencia, or null when an error was logged.
+        /// </summary>
+        public IEnumerable<OperacionesConDerivado> findAllProcedencia(string procedencia)
+        {
+            IEnumerable<OperacionesConDerivado> resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<OperacionesConDerivado>(SQL_SELECT_WHERE_PROCEDENCIA, new { Procedencia = procedencia }).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

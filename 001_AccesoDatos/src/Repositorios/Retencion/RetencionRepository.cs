@@ -153,6 +153,35 @@ namespace AccesoDatos.src.Repositorios.Retencion
             return affectedRows;
         }
 
+        /// <summary>
+        /// Same insert as add, awaited. Returns the affected row count, 0 when an error was
+        /// logged.
+        /// </summary>
+        public async Task<int> addAsync(Retencion value)
+        {
+            int affectedRows = 0;
+
+            if (value == null)
+                throw new ArgumentNullException("value");
+            try
+            {
+                using (var Connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    await Connection.OpenAsync();
+                    using (var transaction = Connection.BeginTransaction())
+                    {
+                        affectedRows = await Connection.ExecuteAsync(SQL_INSERT, value, transaction: transaction);
+                        transaction.Commit();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            return affectedRows;
+        }
+
         public bool delete(string instance)
         {
             int affectedRows = 0;
