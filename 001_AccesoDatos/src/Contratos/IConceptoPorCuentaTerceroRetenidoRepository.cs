@@ -8,6 +8,7 @@ using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
 using Common.src.Contractos.CRUD.Add;
+using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades;
 using Common.src.Model.Configuraciones;

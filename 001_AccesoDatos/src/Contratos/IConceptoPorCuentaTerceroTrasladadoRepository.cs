@@ -13,7 +13,6 @@ using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades;
 using Common.src.Enum;
-using Common.src.Extensiones.Excepciones;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
 using Dapper;

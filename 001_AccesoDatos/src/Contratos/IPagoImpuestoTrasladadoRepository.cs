@@ -7,7 +7,6 @@ using Common.src.Contratos.CRUD;
 using Common.src.Entidades.Pago;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
-using Common.src.Contratos.CRUD.Select;
 using Common.src.Contratos.CRUD.Find;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
 using Common.src.Contractos.CRUD.Add;
-using Common.src.Contractos.CRUD.FindList;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades.Pago_;

@@ -12,7 +12,6 @@ using Common.DataBases;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Contratos.CRUD.Update;
-using Common.src.Contratos.CRUD.Save;
 using Common.src.Entidades;
 using Common.src.DataBase.SqlKataUtil;
 using Dapper;

@@ -1,10 +1,8 @@
-using AccesoDatos.Interfaces;
 using AccesoDatos.Utilerias;
 using Common.Contratos;
 using Common.DataBases;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos;
-using Common.src.Contratos.CRUD.CatalogoCompleto;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.DataBase.SqlKataUtil;
 using Common.src.Entidades;

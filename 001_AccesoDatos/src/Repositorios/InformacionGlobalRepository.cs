@@ -1,7 +1,6 @@
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
-using Common.Model.Entidades.Catalogos.SAT;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;

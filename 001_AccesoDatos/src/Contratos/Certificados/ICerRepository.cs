@@ -1,7 +1,6 @@
 using AccesoDatos.Utilerias;
 using Common.src.Entidades.Certificados;
 using Common.src.Enum;
-using Common.src.Utilerias.Extensores;
 using Dapper;
 using SqlKata.Execution;
 using System;

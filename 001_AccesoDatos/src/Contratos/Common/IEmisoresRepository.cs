@@ -1,9 +1,7 @@
-using AccesoDatos.Interfaces;
 using AccesoDatos.Utilerias;
 using Common.DataBases;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos;
-using Common.src.Contratos.CRUD.CatalogoCompleto;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.DataBase.SqlKataUtil;
 using Common.src.Entidades;

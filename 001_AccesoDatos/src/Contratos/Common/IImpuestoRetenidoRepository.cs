@@ -1,7 +1,6 @@
 using Common.DataBases;
 using Common.Loggin;
 using Common.src.Entidades;
-using Common.src.Loggin;
 using Common.src.Utilerias;
 using Dapper;
 using System;

@@ -1,6 +1,5 @@
 using Dapper;
 using AccesoDatos.Utilerias;
-using Common.src.Connection;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades.Pago;

@@ -2,7 +2,6 @@ using AccesoDatos.src.Contratos.Certificados;
 using AccesoDatos.Utilerias;
 using Common.src.Entidades.Certificados;
 using Common.src.Enum;
-using Common.src.Utilerias.Extensores;
 using Dapper;
 using SqlKata.Execution;
 using System;

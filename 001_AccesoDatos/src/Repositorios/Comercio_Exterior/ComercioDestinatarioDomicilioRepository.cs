@@ -17,12 +17,7 @@ using System.Threading.Tasks;
 using Common.Loggin;
 using System.Data.SqlTypes;
 using Common.src.Contratos.CRUD.Update;
-using Common.src.Contratos.CRUD.Delete;
-using Common.src.Contratos.CRUD.Exists;
 using AccesoDatos.Utilerias;
-using Common.src.Contracts.CRUD.DeleteWhere;
-using Common.src.Contracts.CRUD.Find;
-using Common.src.Contracts.CRUD.Update;
 using Dapper;
 
 namespace AccesoDatos.src.Repositorios.Comercio_Exterior

@@ -1,5 +1,4 @@
 using AccesoDatos.src.Contratos.Impuestos_locales;
-using AccesoDatos.src.Entidades.Impuestos_locales;
 using AccesoDatos.Utilerias;
 using Common.DataBases;
 using Common.Enum;

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
 using AccesoDatos.src.Contratos.Retencion;
-using AccesoDatos.src.DBF.Retencion;
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
@@ -18,7 +17,6 @@ using Common.src.Utilerias;
 using Dapper;
 using SqlKata.Execution;
 using static AccesoDatos.Utilerias.Messages;
-using static Common.src.Utilerias.ConvertToUpper;
 
 namespace AccesoDatos.src.Repositorios.Retencion
 {

@@ -13,7 +13,6 @@ using Common.src.Contratos.CRUD.Find;
 using Common.src.Model.Parametros;
 using Dapper;
 using Common.src.Utilerias;
-using Common.Parameters;
 using Common.src.Model.Configuraciones;
 using System.Threading.Tasks;
 using Common.src.Contractos.CRUD.Add;

@@ -8,7 +8,6 @@ using AccesoDatos.Utilerias;
 using Common.DataBases;
 using Common.Enum;
 using Common.src.Contractos.CRUD.Add;
-using Common.src.Contractos.CRUD.Read;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.DataBase.SqlKataUtil;

@@ -2,7 +2,6 @@ using AccesoDatos.Utilerias;
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
-using Common.src.Constantes.Logger;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;

@@ -6,7 +6,6 @@ using Common.Loggin;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.DataBase.SqlKataUtil;
 using Common.src.Enum;
-using Common.src.Loggin.Utilerias;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Consultas;

@@ -9,7 +9,6 @@ using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.DataBase.SqlKataUtil;
 using Common.src.Enum;
-using Common.src.Loggin;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;

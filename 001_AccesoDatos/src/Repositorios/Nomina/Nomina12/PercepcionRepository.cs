@@ -18,7 +18,6 @@ using Common.src.Model.Parametros;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias.Consultas;
 using Common.src.Utilerias;
-using static AccesoDatos.Utilerias.TipoConsulta;
 using Common.src.Enum;
 using AccesoDatos.Contratos.Nomina.Nomina12;
 using AccesoDatos.Entities.Nomina;

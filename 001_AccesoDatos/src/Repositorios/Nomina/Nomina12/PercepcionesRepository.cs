@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using AccesoDatos.Repositorios.Base;
 using Common.src.Enum;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Utilerias;
