@@ -3,8 +3,11 @@ using Common.src.Entidades.Auth;
 
 namespace AccesoDatos.src.Contratos.Auth
 {
-    public interface ITokensRepository: ICRUD<Tokens>
+    public interface ITokensRepository
     {
+        int add(Tokens value);
+        bool deleteAll();
+        bool update(Tokens instance);
         /// <summary>
         /// Returns the first stored token record, without a filter.
         /// </summary>

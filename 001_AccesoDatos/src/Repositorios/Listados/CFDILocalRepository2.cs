@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Repositorios.Listados
 {
-    public partial class CFDILocalRepository2 : ICFDI_LocalRepository
+    public partial class CFDILocalRepository2
     {
         /// <summary>
         /// The connection comes from the caller and is never opened or disposed here, so its

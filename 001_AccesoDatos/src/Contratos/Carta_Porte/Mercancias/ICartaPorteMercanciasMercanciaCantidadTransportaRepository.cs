@@ -1,11 +1,9 @@
-using AccesoDatos.src.Contratos.Carta_Porte.Common.Location;
 using AccesoDatos.Utilerias;
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD.Find;
-using Common.src.Entidades.Carta_Porte.Common.Location;
 using Common.src.Entidades.Carta_Porte.Mercancias.Mercancia;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;

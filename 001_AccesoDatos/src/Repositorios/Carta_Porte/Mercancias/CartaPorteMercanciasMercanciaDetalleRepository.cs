@@ -1,4 +1,3 @@
-using AccesoDatos.src.Contratos.Carta_Porte.Common.Location;
 using AccesoDatos.src.Contratos.Carta_Porte.Mercancias;
 using AccesoDatos.Utilerias;
 using Common.DataBases;
@@ -6,7 +5,6 @@ using Common.Enum;
 using Common.Loggin;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD.Find;
-using Common.src.Entidades.Carta_Porte.Common.Location;
 using Common.src.Entidades.Carta_Porte.Mercancias.Mercancia;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
