@@ -1,3 +1,4 @@
+using SqlKata.Execution;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -12,6 +12,8 @@ using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Consultas.Local.Busqueda;
 using Common.src.Utilerias.Consultas.Local.Limite;
+using Common.src.Utilerias.Consultas.Todos.Ordernar;
+using Common.src.Utilerias.Consultas.Todos.Select;
 using Dapper;
 using SqlKata;
 using SqlKata.Execution;

@@ -10,6 +10,7 @@ using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
 using Dapper;
+using SqlKata.Execution;
 using System;
 using System.Data;
 using System.Data.Common;

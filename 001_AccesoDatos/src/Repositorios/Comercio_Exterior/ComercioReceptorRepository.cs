@@ -388,7 +388,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
                             SQL_SELECT_WHERE_UUIDs,
                             new
                             {
-                                UUID = UUIDs.UUID()
+                                UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs)
                             }
                             , transaction).FirstOrDefault();
 

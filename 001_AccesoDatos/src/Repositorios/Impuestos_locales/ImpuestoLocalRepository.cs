@@ -472,7 +472,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
             {
                 using (var _connection = DBConnection.GetConnection(_configuracion, _TypeDB))
                 {
-                    var db = new QueryFactory(_connection, SqlKataUtil.KataCompilerFactory.selectDB(_TypeDB));
+                    var db = new QueryFactory(_connection, Common.src.DataBase.SqlKataUtil.KataCompilerFactory.selectDB(_TypeDB));
                     // Timeout in seconds for every query built from this factory.
                     db.QueryTimeout = 30; //30 segundos de tiempo de espera
                     var consulta = db.Query("ImpuestosLocales as ImpuestosLocales");

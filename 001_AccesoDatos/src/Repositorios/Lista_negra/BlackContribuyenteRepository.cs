@@ -68,7 +68,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.add(OPERACION_ACTUAL),
+                    message: Messages.add(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
 
@@ -76,9 +76,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -86,9 +86,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -96,9 +96,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -106,7 +106,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return resultado;
@@ -135,16 +135,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.add(OPERACION_ACTUAL),
+                    message: Messages.add(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -152,9 +152,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -162,9 +162,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -172,7 +172,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return resultado;
@@ -208,7 +208,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.DELETE(OPERACION_ACTUAL),
+                    message: Messages.DELETE(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
 
@@ -216,9 +216,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -226,9 +226,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -236,9 +236,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -246,7 +246,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return resultado >= 1;
@@ -278,7 +278,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.DELETE_ALL(OPERACION_ACTUAL),
+                    message: Messages.DELETE_ALL(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
 
@@ -286,9 +286,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -296,9 +296,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -306,9 +306,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -316,7 +316,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return resultado >= 1;
@@ -352,16 +352,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.DELETE(OPERACION_ACTUAL),
+                    message: Messages.DELETE(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -369,9 +369,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -379,9 +379,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -389,7 +389,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return resultado >= 1;
@@ -426,16 +426,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.DELETE(OPERACION_ACTUAL),
+                    message: Messages.DELETE(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -443,9 +443,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -453,16 +453,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
             {
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return resultado >= 1;
@@ -496,16 +496,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.SELECT_ALL(OPERACION_ACTUAL),
+                    message: Messages.SELECT_ALL(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -513,9 +513,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -523,9 +523,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -533,7 +533,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return lista;
@@ -566,16 +566,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.SELECT_ALL(OPERACION_ACTUAL),
+                    message: Messages.SELECT_ALL(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -583,9 +583,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -593,9 +593,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -603,7 +603,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return lista;
@@ -641,9 +641,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -651,9 +651,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -661,9 +661,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -671,7 +671,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
             }
 
             return resultado;
@@ -709,9 +709,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -719,9 +719,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -729,9 +729,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -739,7 +739,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
             }
 
             return valor;
@@ -775,16 +775,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.add(OPERACION_ACTUAL),
+                    message: Messages.add(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -792,9 +792,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -802,9 +802,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -812,7 +812,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return lista;
@@ -845,16 +845,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.UPDATE(OPERACION_ACTUAL),
+                    message: Messages.UPDATE(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -862,9 +862,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -872,9 +872,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -882,7 +882,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
             }
 
             return resultado >= 1;
@@ -920,16 +920,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.UPDATE(OPERACION_ACTUAL),
+                    message: Messages.UPDATE(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -937,9 +937,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -947,16 +947,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             finally
             {
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
             }
 
             return resultado >= 1;
@@ -992,16 +992,16 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
                 }
 
                 LoggerService.LogDebug(
-                    mensaje: Messages.SELECT_ALL(OPERACION_ACTUAL),
+                    message: Messages.SELECT_ALL(OPERACION_ACTUAL),
                     tipoLog: TipoLog.LOG_INFO
                 );
             }
             catch (TimeoutException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.TTIMEOUT_EXCEPTION(
+                    message: Messages.TTIMEOUT_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -1009,9 +1009,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (SqlException ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.SQL_EXCEPTION(
+                    message: Messages.SQL_EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -1019,9 +1019,9 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             catch (Exception ex)
             {
                 LoggerService.LogError(
-                    mensaje: Messages.EXCEPTION(
+                    message: Messages.EXCEPTION(
                         ex: ex,
-                        operacion: OPERACION_ACTUAL
+                        value: OPERACION_ACTUAL
                     ),
                     tipoLog: TipoLog.LOG_INFO
                 );
@@ -1029,7 +1029,7 @@ namespace AccesoDatos.src.Repositorios.Lista_negra
             finally
             {
                 _Connection.Close();
-                LoggerService.LogDebug(mensaje: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
+                LoggerService.LogDebug(message: AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
             return lista;

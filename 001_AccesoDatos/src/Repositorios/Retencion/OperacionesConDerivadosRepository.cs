@@ -3,6 +3,7 @@ using Common.src.Entidades.Retenciones;
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
+using SqlKata.Execution;
 using System;
 using System.Data;
 using System.Data.Common;

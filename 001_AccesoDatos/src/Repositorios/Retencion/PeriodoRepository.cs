@@ -14,6 +14,7 @@ using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Dapper;
+using SqlKata.Execution;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -113,26 +113,26 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 // By this point the connection used above has already been disposed. This closes
                 // only the injected connection.
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             // 0 is returned both for a failure and for an insert that affected no rows.
             return resultado;
@@ -154,24 +154,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.add(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -185,24 +185,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 // closed, and the finally block closes it. The identifier is bound exactly as
                 // given, without the lowercasing findOne applies.
                 Resutado = this._Connection.Execute(sql: SQL_DELETE_WHERE, new { UUID = instance });
-                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             // true if at least one row with that UUID was removed. false when none matched or the
             // delete failed.
@@ -225,24 +225,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.DELETE_ALL(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.DELETE_ALL(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             // false covers three cases: an empty table, a failed delete, and a failed commit.
             return resultado >= 1;
@@ -264,20 +264,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             return Resultado >= 1;
         }
@@ -303,20 +303,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.DELETE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             return Resultado >= 1;
         }
@@ -338,24 +338,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.SELECT_ALL(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.SELECT_ALL(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             // null means the query failed. An empty list means it succeeded and found no rows.
             // Callers that loop over the result must check for null first.
@@ -378,24 +378,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         transaction.Commit();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.SELECT_ALL(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.SELECT_ALL(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(), tipoLog: TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -424,24 +424,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                                                                 buffered: true).ToList();
                     }
                 }
-                LoggerService.LogDebug(Utilerias.Messages.FIND_ONE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.FIND_ONE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -458,20 +458,20 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             return resultado;
         }
@@ -484,24 +484,24 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 // Runs on the injected connection without a transaction. The instance's UUID
                 // selects the rows to change, so a UUID that does not exist updates nothing.
                 Resutado = this._Connection.Execute(sql: SQL_UPDATE_SET_UUIDs, instance);
-                LoggerService.LogDebug(Utilerias.Messages.UPDATE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.UPDATE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
                 this._Connection.Close();
-                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), common: TipoLog.LOG_INFO);
+                LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             // true when at least one row was updated. If several rows share the UUID, all of them
             // are overwritten with the same values.

@@ -454,7 +454,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                     {
                         // UUIDRelacion is matched against the IdGuidNomina column. All three
                         // conditions must hold for a row to be returned.
-                        resultado = connection.Query<HorasExtra>(SQL_SELECT_WHERE_UUIDRelacion, new { IdGuidNomina = UUIDRelacion.UUID(), UUID = UUID.UUID(), Procedencia = procedencia }, transaction).ToList();
+                        resultado = connection.Query<HorasExtra>(SQL_SELECT_WHERE_UUIDRelacion, new { IdGuidNomina = Common.src.Utilerias.ConvertToLower.UUID(UUIDRelacion), UUID = Common.src.Utilerias.ConvertToLower.UUID(UUID), Procedencia = procedencia }, transaction).ToList();
                         transaction.Commit();
                     }
 
@@ -492,7 +492,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 // Passing null as the transaction runs the query outside any transaction on the
                 // shared _Connection.
-                resultado = _Connection.Query<HorasExtra>(SQL_SELECT_WHERE_UUIDs, new { UUID = UUIDs.UUID() }, null).FirstOrDefault();
+                resultado = _Connection.Query<HorasExtra>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) }, null).FirstOrDefault();
 
             }
             catch (TimeoutException ex)

@@ -11,6 +11,7 @@ using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Consultas;
 using SqlKata;
+using Dapper;
 using SqlKata.Execution;
 using System.Collections.Generic;
 using System.Data;

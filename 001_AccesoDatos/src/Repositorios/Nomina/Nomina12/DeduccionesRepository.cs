@@ -17,6 +17,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
     using Common.src.Utilerias.Consultas;
     using Dapper;
     using SqlKata;
+    using SqlKata.Execution;
     using System;
     using System.Collections.Generic;
     using System.Data;

@@ -42,7 +42,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// </summary>
         public HorasExtraRepository(IDbConnection Connection, Configuracion configuracion)
         {
-            if (Connection.IsNull())
+            if (Connection == null)
                 throw new ArgumentNullException("A valid database connection is required Connection");
             this._Connection = Connection;
             this._configuracion = configuracion;

@@ -335,7 +335,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 			{
 				using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
 				{
-					var db = new SqlKata.Execution.QueryFactory(connection, SqlKataUtil.KataCompilerFactory.selectDB(_TypeDB));
+					var db = new SqlKata.Execution.QueryFactory(connection, Common.src.DataBase.SqlKataUtil.KataCompilerFactory.selectDB(_TypeDB));
 					// The table is aliased to its own name so that JoinUtil and the Where below
 					// can qualify columns as "V12JubilacionPensionRetiros.X".
 					var consulta = db.Query("V12JubilacionPensionRetiros as V12JubilacionPensionRetiros");

@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
+using AccesoDatos.Repositorios.Base;
 using System.Linq;
 using Common.src.Enum;
 using Common.src.Contractos.CRUD.Add;

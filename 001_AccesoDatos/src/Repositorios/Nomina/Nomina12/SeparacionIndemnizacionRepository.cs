@@ -381,7 +381,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				// the delete-by-origin methods bind the raw string, so the same input may be
 				// compared in different forms. A null UUIDRelacion or UUID throws before the query
 				// runs; that exception is logged and the method returns null.
-				result = _Connection.Query<SeparacionIndemnizacion>(SQL_SELECT_WHERE_UUIDRelacion, new { IdGuidPercepciones = UUIDRelacion.UUID(), UUID = UUID.UUID(), Procedencia = procedencia }).FirstOrDefault();
+				result = _Connection.Query<SeparacionIndemnizacion>(SQL_SELECT_WHERE_UUIDRelacion, new { IdGuidPercepciones = Common.src.Utilerias.ConvertToLower.UUID(UUIDRelacion), UUID = Common.src.Utilerias.ConvertToLower.UUID(UUID), Procedencia = procedencia }).FirstOrDefault();
 				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.TimeoutException ex)
@@ -414,7 +414,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 				_Connection.Open();
 				// FirstOrDefault returns the first row when several share a UUID and null when
 				// none do. Callers cannot tell "not found" from a logged failure.
-				result = _Connection.Query<SeparacionIndemnizacion>(SQL_SELECT_WHERE_UUIDs, new { UUID = UUIDs.UUID() }).FirstOrDefault();
+				result = _Connection.Query<SeparacionIndemnizacion>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) }).FirstOrDefault();
 				LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			catch (System.TimeoutException ex)
