@@ -22,13 +22,13 @@ namespace VersionImpresaPDF.Factories
             {
                 switch (parametros.TipoVersion)
                 {
-                    case TipoVersion.Version33:
+                    case TipoVersion.TRES_TRES:
                         iPDF = new PDFCompletoV33(parametros.ComprobanteModel, parametros.Configuracion);
                         break;
-                    case TipoVersion.Version40:
+                    case TipoVersion.CUATRO_CERO:
                         iPDF = new PDFCompletoV40(parametros.ComprobanteModel, parametros.Configuracion);
                         break;
-                    case TipoVersion.Version32:
+                    case TipoVersion.TRES_DOS:
                         iPDF = new PDFCompletoV32(parametros.ComprobanteModel, parametros.Configuracion);
                         break;
                     default:

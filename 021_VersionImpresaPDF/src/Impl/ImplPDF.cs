@@ -68,9 +68,9 @@ namespace VersionImpresaPDF.Impl
             {
                 comprobanteModel = new ComprobanteModel();
                 this._parametros.MetadataModels = this._parametros.MetadataModels;
-                // Marking the source as Metadata here is what the Resumen factory branches on
-                // later.
-                this._parametros.TipoProcedencia = TipoProcedencia.Metadata;
+                // Marking the source as the SAT listing (where the metadata comes from) here is
+                // what the Resumen factory branches on later.
+                this._parametros.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
 
             }
                 
@@ -462,7 +462,7 @@ namespace VersionImpresaPDF.Impl
                 {
                     tipoPDF = TipoPDF.Resumen;
                 }
-                else if (this.selectVersion() == TipoVersion.Version32)
+                else if (this.selectVersion() == TipoVersion.TRES_DOS)
                 {
                     // 3.2 has no payroll type letter, so payroll is detected from the presence of
                     // a payroll 1.1 or 1.2 node.
@@ -476,7 +476,7 @@ namespace VersionImpresaPDF.Impl
                         tipoPDF = TipoPDF.Completo;
                     }
                 }
-                else if (this.selectVersion() == TipoVersion.Version33)
+                else if (this.selectVersion() == TipoVersion.TRES_TRES)
                 {
                     if (this._parametros.ComprobanteCFDI.getTipoComprobante().ToUpper() == "P")
                     {
@@ -491,7 +491,7 @@ namespace VersionImpresaPDF.Impl
                         tipoPDF = TipoPDF.Completo;
                     }
                 }
-                else if (this.selectVersion() == TipoVersion.Version40)
+                else if (this.selectVersion() == TipoVersion.CUATRO_CERO)
                 {
                     if (this._parametros.ComprobanteCFDI.getTipoComprobante().ToUpper() == "P")
                     {
@@ -512,22 +512,22 @@ namespace VersionImpresaPDF.Impl
             return tipoPDF;
         }
         /// <summary>
-        /// Versions other than "3.2", "3.3" and "4.0" map to Desconocido, which the Completo
+        /// Versions other than "3.2", "3.3" and "4.0" map to AMBOS, which the Completo
         /// factory rejects with TipoVersionException.
         /// </summary>
         private TipoVersion selectVersion()
         {
-            TipoVersion version = TipoVersion.Desconocido;
+            TipoVersion version = TipoVersion.AMBOS;
             switch (this._parametros.ComprobanteCFDI.getVersion())
             {
                 case "3.3":
-                    version = TipoVersion.Version33;
+                    version = TipoVersion.TRES_TRES;
                     break;
                 case "4.0":
-                    version = TipoVersion.Version40;
+                    version = TipoVersion.CUATRO_CERO;
                     break;
                 case "3.2":
-                    version = TipoVersion.Version32;
+                    version = TipoVersion.TRES_DOS;
                     break;
             }
             return version;

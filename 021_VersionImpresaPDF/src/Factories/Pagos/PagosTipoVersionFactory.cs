@@ -21,10 +21,10 @@ namespace VersionImpresaPDF.src.Factories.Pagos
                 IPDF IPDF = null;
                 switch (parametros.TipoVersion)
                 {
-                    case Common.src.Enum.TipoVersion.v3_3:
+                    case Common.src.Enum.TipoVersion.TRES_TRES:
                         IPDF = new PDFPagoV33(parametros.ComprobanteModel, parametros.Configuracion);
                         break;
-                    case Common.src.Enum.TipoVersion.v4_0:
+                    case Common.src.Enum.TipoVersion.CUATRO_CERO:
                         IPDF = new PDFPagoV40(parametros.ComprobanteModel, parametros.Configuracion);
                         break;
                     default:

@@ -20,10 +20,7 @@ namespace VersionImpresaPDF.src.Factories.Resuemen
 
                 switch (parametros.TipoProcedencia)
                 {
-                    case Common.src.Enum.TipoProcedencia.CFDI40:
-                        IPDF = new PDFResumen(parametros.Configuracion, parametros.MetadataModels);
-                        break;
-                    case Common.src.Enum.TipoProcedencia.CFDI33:
+                    case Common.src.Enum.TipoProcedencia.LISTADO_SAT:
                         IPDF = new PDFResumen(parametros.Configuracion, parametros.MetadataModels);
                         break;
                    

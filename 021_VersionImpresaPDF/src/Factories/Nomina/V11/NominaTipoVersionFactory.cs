@@ -21,7 +21,7 @@ namespace VersionImpresaPDF.src.Factories.Nomina.V11
 
                 switch (parametros.TipoVersion)
                 {
-                    case Common.src.Enum.TipoVersion.v3_2:
+                    case Common.src.Enum.TipoVersion.TRES_DOS:
 
                         IPDF = new PDFNomina11(parametros.ComprobanteModel,parametros.Configuracion);
 

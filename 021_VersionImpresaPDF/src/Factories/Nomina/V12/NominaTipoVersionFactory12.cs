@@ -21,18 +21,18 @@ namespace VersionImpresaPDF.src.Factories.Nomina.V12
 
                 switch (parametros.TipoVersion)
                 {
-                    case Common.src.Enum.TipoVersion.v3_3:
+                    case Common.src.Enum.TipoVersion.TRES_TRES:
 
                         IPDF = new VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2.PDFNomina12(parametros.ComprobanteModel,parametros.Configuracion);
 
                         break;
-                    case Common.src.Enum.TipoVersion.v3_2:
+                    case Common.src.Enum.TipoVersion.TRES_DOS:
 
                         IPDF = new VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2.PDFNomina12(parametros.ComprobanteModel, parametros.Configuracion);
 
                         break;
 
-                    case Common.src.Enum.TipoVersion.v4_0:
+                    case Common.src.Enum.TipoVersion.CUATRO_CERO:
 
                         IPDF = new VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0.PDFNomina12(parametros.ComprobanteModel, parametros.Configuracion);
 
