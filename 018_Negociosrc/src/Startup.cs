@@ -3,6 +3,7 @@ using Common.DataBases;
 using Common.Enum;
 using Common.src.contractos;
 using Common.src.Model.Configuraciones;
+using Common.src.Utilerias.Security;
 using DataMigrations.Impl;
 using System;
 using System.Data;
@@ -47,6 +48,8 @@ namespace Negocio
 
             IConfiguracionReader<Configuracion> configuracionReader = new ConfiguracionReaderYaml();
             Configuracion configuracion = configuracionReader.deserializar(File.ReadAllText(archivo));
+            // The file keeps the password encrypted; the repositories connect with Password2.
+            configuracion.Server.Password2 = EncryptAESHelp.DecryptKey(configuracion.Server.Password);
             crearCarpetas(configuracion.Storage);
 
             ParametrosSqlConnection parametros = new ParametrosSqlConnection

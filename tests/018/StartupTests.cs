@@ -1,4 +1,6 @@
 using System.IO;
+using Common.DataBases;
+using Common.Enum;
 using Common.src.Utilerias.Security;
 using Negocio;
 using Tests.Support;
@@ -10,7 +12,8 @@ namespace Tests.Negocio
     {
         /// <summary>
         /// A first start on an empty database: the settings file is read, the Storage folders are
-        /// made and the migrations create the schema behind the connection.
+        /// made and the migrations create the schema behind the connection; the repositories'
+        /// connection, built from the configuration, opens too.
         /// </summary>
         [Fact]
         public void FirstStartReadsTheSettingsAndCreatesFoldersAndSchema()
@@ -45,6 +48,10 @@ namespace Tests.Negocio
                     comando.CommandText = "SELECT COUNT(*) FROM information_schema.tables WHERE table_schema = 'desktop_startup'";
                     Assert.True(System.Convert.ToInt32(comando.ExecuteScalar()) > 0);
                 }
+            }
+            using (var conexion = DBConnection.GetConnection(Startup.Configuracion, TypeDB.Mysql))
+            {
+                conexion.Open();
             }
         }
     }
