@@ -1000,6 +1000,156 @@ namespace AccesoDatos.src.Repositorios
             return Resultado;
         }
 
+        public async Task<int> countWHereFullAsync(Common.src.Model.Parametros.ParametrosBusquedaSQL parametrosBusquedaSQL)
+        {
+            var Resultado = 0;
+            try
+            {
+                using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    var db = new SqlKata.Execution.QueryFactory(connection, Common.src.DataBase.SqlKataUtil.KataCompilerFactory.selectDB(_TypeDB));
+                    SqlKata.Query queryResult;
+
+                    queryResult = db.Query($"cfdi_sat");
+
+                    #region filtros
+
+                    //----------   Busqueda avanzada
+                    if (!string.IsNullOrWhiteSpace(parametrosBusquedaSQL.BusquedaAvanzada))
+                    {
+                        queryResult = BusquedaSATUtil.busquedaQuick(
+                            queryResult,
+                            new CFDI_SAT(),
+                            parametrosBusquedaSQL
+                            );
+                    }
+                    else if (parametrosBusquedaSQL.isBusquedaAvanzadaListado)
+                    {
+                        queryResult = BusquedaSATUtil.busquedaPanelPrincipal(
+                            queryResult,
+                             new CFDI_SAT(),
+                             parametrosBusquedaSQL
+                             );
+                    }
+                    else
+                    {
+                        //------   Busqueda Lenta
+                        queryResult = BusquedaSATUtil.busquedaSlow(
+                            queryResult,
+                            new CFDI_SAT(),
+                            parametrosBusquedaSQL
+                            );
+                    }
+
+                    queryResult.SelectRaw("UUID");
+
+                    #endregion
+
+
+                    await connection.OpenAsync();
+                    using (var transaction = connection.BeginTransaction())
+                    {
+                        Resultado = (await queryResult.GetAsync<CFDI_SAT>(transaction, 100000000))
+                            .Count();
+                        transaction.Commit();
+                    }
+
+                    LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL));
+                }
+            }
+            catch (TimeoutException e)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (System.Data.SqlClient.SqlException e)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return Resultado;
+        }
+
+        public async Task<bool> deleteAsync(string instance)
+        {
+            Int32 Resultado = 0;
+            try
+            {
+                using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    await connection.OpenAsync();
+                    using (var transaction = connection.BeginTransaction())
+                    {
+                        Resultado = await connection.ExecuteAsync(SQL_DELETE_WHERE, new { UUID = instance }, transaction);
+                        transaction.Commit();
+                    }
+                }
+
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException e)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (System.Data.SqlClient.SqlException e)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return Resultado >= 1;
+        }
+
+public async Task<bool> deleteCascadeAsync(string uuid, string procedencia)
+        {
+            Int32 Resultado = 0;
+            try
+            {
+                using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    await connection.OpenAsync();
+                    using (var transaction = connection.BeginTransaction())
+                    {
+                        Resultado = await connection.ExecuteAsync(SQL_DELETE_WHERE_UUID_AND_PROCEDENCIA, new { UUID = uuid, Procedencia = procedencia }, transaction);
+                        transaction.Commit();
+                    }
+                }
+
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException e)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (System.Data.SqlClient.SqlException e)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return Resultado >= 1;
+        }
+
         public string findWhereEstatus(string uuid)
         {
             String Resultado = null;
