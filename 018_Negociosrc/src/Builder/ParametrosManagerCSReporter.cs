@@ -10,6 +10,8 @@ using Common.src.Model;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Metadata.Common.src.Entidades.Metadatos;
+using Comprobante = CFDI.src.Comprobante;
+using Retencion = API.CFDI.src.Retenciones.Retencion;
 
 namespace Negocio.src.Builder
 {

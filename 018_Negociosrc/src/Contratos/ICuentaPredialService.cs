@@ -7,7 +7,6 @@ using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
 using System.Data;
 using System.Threading.Tasks;
-using static Common.src.Utilerias.ConstUtils;
 
 namespace Negocio.src.Contratos
 {

@@ -1,10 +1,10 @@
 using SolsaRen;
 using SolsaRen.src;
 using Complementos = SolsaRen.ComplementoCFDI;
-using Models = Negocio.src.Models.Builders;
 
 namespace Negocio.src.Mappers
 {
+    using Models = Negocio.src.Models.Builders;
     /// <summary>
     /// Turns the query parameters into Parametros for the download service, through the builder.
     /// </summary>

@@ -3,6 +3,7 @@ using Common.src.Entidades;
 using Common.src.Enum;
 using System;
 using Common.Loggin;
+using Comprobante = CFDI.src.Comprobante;
 
 namespace Negocio.src.Mappers
 {

@@ -2,10 +2,10 @@ using AutoMapper;
 using Common.src.Entidades;
 using Common.src.Model;
 using System.Collections.Generic;
-using Models = Common.src.Model;
 
 namespace Negocio.src.Mappers
 {
+    using Models = Common.src.Model;
     /// <summary>
     /// Maps company records between entity and model purely by AutoMapper name matching, with no
     /// custom member rules.

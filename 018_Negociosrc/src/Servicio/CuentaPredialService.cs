@@ -8,7 +8,6 @@ using Common.src.Utilerias;
 using Negocio.src.Contratos;
 using System.Data;
 using System.Threading.Tasks;
-using static Common.src.Utilerias.ConstUtils;
 
 
 namespace Negocio.src.Servicio

@@ -15,8 +15,8 @@ namespace Negocio.src.Contratos.Listados {
     /// Interface para IMasterServiceCondicionListado que ayudara a gestionar metodos especificos
     /// para la entidad Retencion
     /// </summary>
-    public interface IRetencionService : IMasterServiceCondicionListados<Retencion, ParametrosBusquedaSQL, RetencionModel>
-        , IAddAsync<Retencion>
+    public interface IRetencionService : IMasterServiceCondicionListados<Common.src.Entidades.Retencion, ParametrosBusquedaSQL, RetencionModel>
+        , IAddAsync<Common.src.Entidades.Retencion>
     {
         //FUNCIONES CRUD
         IEnumerable<RetencionModel> findAll();

@@ -13,7 +13,7 @@ namespace Negocio.src.Contratos.Pagos_
     /// Contract for the Pagos node; it takes the origin as the TipoProcedencia enum, not as a
     /// string.
     /// </summary>
-    public interface IPagosService : IMasterService_CFDI<Pagos, PagosModel>, IGetUUIDTipoProcedencia<PagosModel>, CRUD.Find.IGetListWhereProcedencia<PagosModel>, IAddAsync<Pagos>
+    public interface IPagosService : IMasterService_CFDI<Common.src.Entidades.Pago_.Pagos, PagosModel>, IGetUUIDTipoProcedencia<PagosModel>, CRUD.Find.IGetListWhereProcedencia<PagosModel>, IAddAsync<Common.src.Entidades.Pago_.Pagos>
     {
         /// <summary>
         /// Resolves many invoices at once, one lookup for a whole list of comprobantes under one

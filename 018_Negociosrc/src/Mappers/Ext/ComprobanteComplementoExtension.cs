@@ -7,6 +7,7 @@ using Common.Loggin;
 using Common.Utilerias;
 using Negocio.src.Builder;
 using System;
+using Comprobante = CFDI.src.Comprobante;
 
 namespace Negocio.src.Mappers.Ext
 {

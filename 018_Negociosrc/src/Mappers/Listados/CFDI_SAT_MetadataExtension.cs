@@ -4,6 +4,7 @@ using Common.src.Enum;
 using Common.src.Entidades;
 using Negocio.src.Models;
 using System;
+using Comprobante = CFDI.src.Comprobante;
 
 namespace Negocio.src.Mappers.Listados
 {

@@ -6,6 +6,7 @@ using CFDI.src;
 using System;
 using System.Collections.Generic;
 using Common.src.Model.ConceptoPorCuentaParte;
+using Impuesto = CFDI.src.Impuesto;
 
 namespace Negocio.src.Mapping.CFDIApi
 {

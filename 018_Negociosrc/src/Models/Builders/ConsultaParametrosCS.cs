@@ -9,6 +9,7 @@ using Negocio.src.Models.Auth;
 using Common.src.Model.Catalogos;
 using System.Collections.Generic;
 using Common.src.Entidades;
+using Complemento = Common.Enum.Complemento;
 using ModoBusqueda = SolsaRen.TipoBusqueda;
 
 namespace Negocio.src.Models.Builders

@@ -20,8 +20,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static Common.src.Constantes.Retenciones.Retenciones;
-using static Common.src.Constantes.Traslados.Traslados;
 
 namespace Negocio.Servicio
 {

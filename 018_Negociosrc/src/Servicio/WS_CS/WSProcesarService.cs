@@ -44,7 +44,7 @@ namespace Negocio.src.Servicio.WS_CS
         /// pass on and count the document from the previous call.
         /// </summary>
         private Comprobante _comprobante = null;
-        private Retencion _retencion = null;
+        private API.CFDI.src.Retenciones.Retencion _retencion = null;
         //===================================
         //          Constuctores
         //===================================

@@ -10,6 +10,7 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 using Common.Loggin;
+using Aerolinea = CFDI.src.Complementos.Aerolineas.Aerolinea;
 
 namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
 {

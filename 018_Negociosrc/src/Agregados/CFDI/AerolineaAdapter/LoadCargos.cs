@@ -11,6 +11,7 @@ using Negocio.src.Mapping.CFDIApi.AerolineaE;
 using Negocio.src.Servicio.CFDI;
 using Negocio.src.Servicio.CFDI.AerolineaService;
 using Common.Loggin;
+using Cargo = CFDI.src.Complementos.Aerolineas.Cargo;
 
 namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
 {

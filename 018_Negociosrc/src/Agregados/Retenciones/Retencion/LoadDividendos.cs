@@ -7,7 +7,6 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 using Entidad = Common.src.Entidades.Retenciones;
-using ResultOperation = Common.src.Model.ResultOperationModel;
 
 namespace Negocio.src.Agregados.Retenciones.Retencion
 {

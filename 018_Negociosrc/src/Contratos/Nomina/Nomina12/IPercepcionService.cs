@@ -17,7 +17,7 @@ namespace Negocio.src.Contratos.Nomina.Nomina12
     /// Interface para IMasterServiceTemp que ayudara a gestionar metodos especificos
     /// para la entidad Percepcion
     /// </summary>
-    public interface IPercepcionService : IMasterService_CFDI<Percepcion, PercepcionModel>,
+    public partial interface IPercepcionService : IMasterService_CFDI<Percepcion, PercepcionModel>,
         IMasterServiceTemp<Percepcion, PercepcionModel>,
         IGetListUUIDRelacionUUIDProcedencia<PercepcionModel>,
         IGetListWhereProcedencia<PercepcionModel>,

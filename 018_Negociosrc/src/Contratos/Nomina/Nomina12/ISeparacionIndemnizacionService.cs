@@ -13,7 +13,7 @@ namespace Negocio.src.Contratos.Nomina.Nomina12
     /// <summary>
     /// Service contract for separation and severance records of payroll 1.2.
     /// </summary>
-    public interface ISeparacionIndemnizacionService :
+    public partial interface ISeparacionIndemnizacionService :
         IMasterService_CFDI<SeparacionIndemnizacion, SeparacionIndemnizacionModel>,
         IMasterServiceTemp<SeparacionIndemnizacion, SeparacionIndemnizacionModel>, IGetUUIDRelacionUUIDProcedencia<SeparacionIndemnizacionModel>,
         IAddAsync<SeparacionIndemnizacion>

@@ -20,7 +20,7 @@ using System.Threading.Tasks;
 
 namespace Negocio.src.Contratos.Nomina.Nomina12
 {
-    public interface IPercepcionService : IMasterService_CFDI<Percepcion,PercepcionModel> { }
+    public partial interface IPercepcionService : IMasterService_CFDI<Percepcion,PercepcionModel> { }
 }
 
 

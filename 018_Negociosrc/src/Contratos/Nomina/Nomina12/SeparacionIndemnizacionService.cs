@@ -18,7 +18,7 @@ using System.Threading.Tasks;
 
 namespace Negocio.src.Contratos.Nomina.Nomina12
 {
-    public interface ISeparacionIndemnizacionService: IMasterService_CFDI<SeparacionIndemnizacion, SeparacionIndemnizacionModel>  {}
+    public partial interface ISeparacionIndemnizacionService: IMasterService_CFDI<SeparacionIndemnizacion, SeparacionIndemnizacionModel>  {}
 }
 
 

@@ -11,6 +11,7 @@ using Negocio.src.Contratos.Nomina.Nomina11;
 using Negocio.src.Contratos;
 using Common.src.Model.Nomina._1_1;
 using Common.Loggin;
+using Percepciones = CFDI.src.Complementos.Nomina.Percepciones;
 
 namespace Negocio.src.Impl.CFDI.Nomina11Adapter
 {

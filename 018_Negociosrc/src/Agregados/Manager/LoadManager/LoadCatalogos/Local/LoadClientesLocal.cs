@@ -10,7 +10,6 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static Common.src.Const.ConstCatalogo;
 
 namespace Negocio.src.Agregados.Manager.LoadManager.LoadCatalogos.Local
 {

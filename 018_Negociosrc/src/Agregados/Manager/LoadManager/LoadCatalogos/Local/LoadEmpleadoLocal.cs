@@ -9,7 +9,6 @@ using Negocio.src.Servicio.CatalogoService;
 using System;
 using System.Data;
 using System.Threading.Tasks;
-using static Common.src.Const.ConstCatalogo;
 
 namespace Negocio.src.Agregados.Manager.LoadManager.LoadCatalogos.Local
 {
