@@ -244,6 +244,25 @@ namespace Negocio.src.Servicio
         {
             return this._CFDITodosRepository.deleteAll();
         }
+
+        /// <summary>
+        /// The combined listing has no child rows of its own: the cascade forms remove the
+        /// listing rows, all of them or those of one uuid.
+        /// </summary>
+        public bool deleteCascade()
+        {
+            return this._CFDITodosRepository.deleteAll();
+        }
+
+        public bool deleteCascade(string uuid)
+        {
+            return this._CFDITodosRepository.delete(uuid);
+        }
+
+        public bool deleteCascadeCFDI(string uuid)
+        {
+            return this._CFDITodosRepository.delete(uuid);
+        }
         //get
         public CFDI_TODOS get(string Id)
         {

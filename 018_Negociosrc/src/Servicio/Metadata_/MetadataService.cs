@@ -65,6 +65,22 @@ namespace Negocio.src.Servicio.Metadata_
             return _metadataRepository.delete(Value);
         }
 
+        /// <summary>
+        /// Metadata rows are keyed by uuid alone, so the procedencia does not narrow the delete.
+        /// </summary>
+        public bool delete(string uuid, string procedencia)
+        {
+            return _metadataRepository.delete(uuid);
+        }
+
+        /// <summary>
+        /// The metadata row of the uuid; the procedencia does not narrow the lookup (see delete).
+        /// </summary>
+        public MetadatosModel getByFirstOrDefault(string uuid, string TipoProcedencia)
+        {
+            return get(uuid);
+        }
+
         public bool deleteAll()
         {
             return _metadataRepository.deleteAll();
