@@ -1,4 +1,10 @@
 using System;
+using System.IO;
+using System.Threading.Tasks;
+using Common.src.Model.Configuraciones;
+using Common.src.Utilerias.Security;
+using Negocio.src.Certificados.EFirma;
+using Negocio.src.Impl.WS_SAT;
 using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
@@ -48,7 +54,7 @@ namespace Tests.Negocio
                 string token = impl.autenticar(parametros).getToken();
                 string id = impl.solicitudDescarga(parametros, token).getIDSolicitud();
                 var verificacion = impl.verificadorDescarga(parametros, token, id);
-                string paquete = impl.descargaMasiva(parametros, token, verificacion.getListaFolios()[0], "AAA010101AAA").getIdPaqueteFromBase64String();
+                byte[] paquete = impl.descargaMasiva(parametros, token, verificacion.getListaFolios()[0], "AAA010101AAA").getIdPaqueteFromBase64String();
 
                 Assert.Equal("TOKEN-123", token);
                 Assert.Equal("4e80345d-917f-40bb-a98f-4a73939343c5", id);
@@ -56,7 +62,7 @@ namespace Tests.Negocio
                 Assert.True(verificacion.isCompletado());
                 Assert.Equal("12", verificacion.getNumeroCFDI());
                 Assert.Equal(new[] { "4E80345D_01", "4E80345D_02" }, verificacion.getListaFolios());
-                Assert.Equal("UEsDBAo=", paquete);
+                Assert.Equal(Convert.FromBase64String("UEsDBAo="), paquete);
 
                 // Cada petición tras la autenticación lleva el token, y la solicitud va firmada
                 // con la e.firma sobre los filtros que se pidieron.
@@ -71,6 +77,44 @@ namespace Tests.Negocio
                 SignedXml firma = new SignedXml(aparte);
                 firma.LoadXml((XmlElement)aparte.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
                 Assert.True(firma.CheckSignature(new X509Certificate2(pfx, "clave"), true));
+            }
+            Environment.SetEnvironmentVariable(ConfiguracionWS.URL_SETTING, null);
+        }
+
+        [Fact]
+        public async Task ConLaEFirmaCargadaPideVerificaYGuardaElPaquete()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "wssat-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            SatListener.EFirmaDePrueba(Path.Combine(dir, "firma.cer"), Path.Combine(dir, "firma.key"), "AAA010101AAA", "clave");
+            using (SatListener sat = new SatListener(responder))
+            {
+                Environment.SetEnvironmentVariable(ConfiguracionWS.URL_SETTING, sat.Url);
+                Configuracion configuracion = new Configuracion();
+                configuracion.Storage.PathZIP = Path.Combine(dir, "zip");
+                configuracion.Storage.PathXMLs = Path.Combine(dir, "xml");
+                configuracion.Storage.PathTemp = Path.Combine(dir, "temp");
+                Directory.CreateDirectory(configuracion.Storage.PathZIP);
+                ParametrosBusquedaWSSAT parametros = new ParametrosBusquedaWSSAT
+                {
+                    RFC = "AAA010101AAA",
+                    FirmaModel = new EFirma(Path.Combine(dir, "firma.cer"), Path.Combine(dir, "firma.key"), EncryptAESHelp.EncryptKey("clave"), dir).load(),
+                    FechaInicio = "2024-01-01 00:00:00",
+                    FechaFinal = "2024-01-31 23:59:59",
+                    Tipo = "1",
+                    TipoSolicitud = "Metadata",
+                };
+                ConsultaSATImpl impl = new ConsultaSATImpl(configuracion);
+
+                await impl.consultaAutenticaciónAndSolicitudAndVerificarImplAsync(parametros);
+                string id = impl.getSolicitudService().getSolicitud();
+                var descarga = impl.consultaAutenticaciónAndVerificarAndDescargaImpl(parametros, id);
+                descarga.descargarZIP(configuracion.Storage.PathZIP, descarga.getFolios()[0]);
+
+                Assert.Equal("AAA010101AAA", parametros.FirmaModel.RFC);
+                Assert.Equal("4e80345d-917f-40bb-a98f-4a73939343c5", id);
+                Assert.Equal("12", impl.getVerificarService().getNumeroCFDI());
+                Assert.Equal(Convert.FromBase64String("UEsDBAo="), File.ReadAllBytes(Path.Combine(configuracion.Storage.PathZIP, "4E80345D_01.zip")));
             }
             Environment.SetEnvironmentVariable(ConfiguracionWS.URL_SETTING, null);
         }

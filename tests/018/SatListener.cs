@@ -78,5 +78,31 @@ namespace Tests.Negocio
                 return salida.ToArray();
             }
         }
+
+        /// <summary>
+        /// e.firma de prueba como la entrega el SAT: el .cer (DER, con el RFC en el atributo
+        /// 2.5.4.45) y el .key (PKCS#8 cifrado con la contraseña).
+        /// </summary>
+        public static void EFirmaDePrueba(string cerPath, string keyPath, string rfc, string password)
+        {
+            var generadorLlaves = new Org.BouncyCastle.Crypto.Generators.RsaKeyPairGenerator();
+            generadorLlaves.Init(new Org.BouncyCastle.Crypto.KeyGenerationParameters(new Org.BouncyCastle.Security.SecureRandom(), 2048));
+            var llaves = generadorLlaves.GenerateKeyPair();
+            var nombre = new Org.BouncyCastle.Asn1.X509.X509Name(
+                new System.Collections.ArrayList { Org.BouncyCastle.Asn1.X509.X509Name.CN, new Org.BouncyCastle.Asn1.DerObjectIdentifier("2.5.4.45") },
+                new System.Collections.ArrayList { "EMPRESA DE PRUEBA", rfc + " / XAXX010101000" });
+            var generador = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
+            generador.SetSerialNumber(Org.BouncyCastle.Math.BigInteger.ValueOf(DateTime.Now.Ticks));
+            generador.SetIssuerDN(nombre);
+            generador.SetSubjectDN(nombre);
+            generador.SetNotBefore(DateTime.UtcNow.AddDays(-1));
+            generador.SetNotAfter(DateTime.UtcNow.AddYears(1));
+            generador.SetPublicKey(llaves.Public);
+            var cert = generador.Generate(new Org.BouncyCastle.Crypto.Operators.Asn1SignatureFactory("SHA256WITHRSA", llaves.Private));
+            File.WriteAllBytes(cerPath, cert.GetEncoded());
+            var llaveCifrada = Org.BouncyCastle.Pkcs.EncryptedPrivateKeyInfoFactory.CreateEncryptedPrivateKeyInfo(
+                Org.BouncyCastle.Asn1.Pkcs.PkcsObjectIdentifiers.PbeWithShaAnd3KeyTripleDesCbc.Id, password.ToCharArray(), new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, 2048, llaves.Private);
+            File.WriteAllBytes(keyPath, llaveCifrada.GetEncoded());
+        }
     }
 }

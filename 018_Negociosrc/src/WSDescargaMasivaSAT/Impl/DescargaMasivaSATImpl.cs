@@ -155,7 +155,7 @@ namespace WSDescargaMasivaSAT.src.Impl
             XmlDocument respuesta = await ClienteSOAP.enviarAsync(ConfiguracionWS.UrlDescarga, ACCION_DESCARGA, sobre, token, parametros.Proxy).ConfigureAwait(false);
             XmlElement paquete = ClienteSOAP.buscar(respuesta, "Paquete");
             string contenido = paquete?.InnerText?.Trim();
-            return new DescargaMasiva(string.IsNullOrEmpty(contenido) ? null : contenido);
+            return new DescargaMasiva(string.IsNullOrEmpty(contenido) ? null : Convert.FromBase64String(contenido));
         }
 
         private static X509Certificate2 certificado(Parametros parametros)
@@ -196,9 +196,9 @@ namespace WSDescargaMasivaSAT.src.Impl
 
         private class DescargaMasiva : IDescargaMasiva
         {
-            private readonly string _paquete;
-            public DescargaMasiva(string paquete) { _paquete = paquete; }
-            public string getIdPaqueteFromBase64String() { return _paquete; }
+            private readonly byte[] _paquete;
+            public DescargaMasiva(byte[] paquete) { _paquete = paquete; }
+            public byte[] getIdPaqueteFromBase64String() { return _paquete; }
         }
 
         private class VerificarSolicitud : IVerificarSolicitud<VerificadorMeta, TipoEstatus>

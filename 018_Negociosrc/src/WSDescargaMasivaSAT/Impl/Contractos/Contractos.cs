@@ -41,8 +41,9 @@ namespace WSDescargaMasivaSAT.src.Impl.Contractos
     public interface IDescargaMasiva
     {
         /// <summary>
-        /// El ZIP del paquete en base64, o null cuando el servicio no lo entregó.
+        /// Los bytes del ZIP del paquete (el base64 que entrega el servicio, ya decodificado), o
+        /// null cuando el servicio no lo entregó.
         /// </summary>
-        string getIdPaqueteFromBase64String();
+        byte[] getIdPaqueteFromBase64String();
     }
 }
