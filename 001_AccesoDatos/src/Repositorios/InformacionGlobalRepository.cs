@@ -320,7 +320,7 @@ namespace AccesoDatos.src.Repositorios
         /// nothing matches or an error was logged. The UUID is lowercased before comparing, so a
         /// row matches only if its stored UUID is lowercase.
         /// </summary>
-        public InformacionGlobal deleteWhereUUIDAndProcedencia(string UUIDs, string procedencia)
+        public InformacionGlobal findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
         {
             InformacionGlobal resultado = null;
             try
@@ -527,10 +527,53 @@ namespace AccesoDatos.src.Repositorios
         }
 
         /// <summary>
-        /// First row with this UUID and Procedencia, or null when none matches or an error was
-        /// logged.
+        /// Overwrites the row of the instance's UUID; true when a row changed, false when none did
+        /// or an error was logged.
         /// </summary>
-        public InformacionGlobal findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        public bool update(InformacionGlobal instance)
+        {
+            int resultado = 0;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado >= 1;
+        }
+
+        /// <summary>
+        /// Deletes the rows of this UUID and Procedencia; true when a row went, false when none did
+        /// or an error was logged.
+        /// </summary>
+        public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
+        {
+            int resultado = 0;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(uuid), Procedencia = procedencia });
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado >= 1;
+        }
+
+        /// <summary>
+        /// The row of this UUID, or null when none matches or an error was logged.
+        /// </summary>
+        public InformacionGlobal findOne(string UUIDs)
         {
             InformacionGlobal resultado = null;
             try
@@ -538,8 +581,7 @@ namespace AccesoDatos.src.Repositorios
                 using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
                 {
                     connection.Open();
-                    resultado = connection.Query<InformacionGlobal>(SQL_SELECT_WHERE_UUIDAndProcedencia, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia })
-                        .FirstOrDefault();
+                    resultado = connection.Query<InformacionGlobal>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) }).FirstOrDefault();
                 }
             }
             catch (Exception ex)
