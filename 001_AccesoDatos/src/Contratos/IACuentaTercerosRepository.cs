@@ -31,5 +31,7 @@ namespace AccesoDatos.src.Contratos
         IEnumerable<ACuentaTerceros> findAllProcedencia(string procedencia);
         ACuentaTerceros findOne(string UUIDs);
         bool update(ACuentaTerceros instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        ACuentaTerceros findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

@@ -33,5 +33,7 @@ namespace AccesoDatos.src.Contratos
         PorCuentaTerceroTrasladado findOne(string UUIDs);
         bool update(PorCuentaTerceroTrasladado instance);
         IEnumerable<PorCuentaTerceroTrasladado> findAllProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        PorCuentaTerceroTrasladado findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

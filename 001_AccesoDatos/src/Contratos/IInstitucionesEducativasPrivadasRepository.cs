@@ -28,5 +28,6 @@ namespace AccesoDatos.src.Contratos
         bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
         bool deleteWhereProcedencia(string procedencia);
         IEnumerable<InstitucionesEducativasPrivadas> findAllProcedencia(string procedencia);
+        InstitucionesEducativasPrivadas findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

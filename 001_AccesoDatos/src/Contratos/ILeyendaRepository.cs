@@ -29,5 +29,8 @@ namespace AccesoDatos.src.Contratos
         IEnumerable<Leyenda> findAll();
         Leyenda findOne(string UUIDs);
         bool update(Leyenda instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        IEnumerable<Leyenda> findAllProcedencia(string procedencia);
+        Leyenda findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

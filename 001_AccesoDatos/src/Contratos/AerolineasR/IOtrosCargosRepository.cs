@@ -32,5 +32,7 @@ namespace AccesoDatos.src.Contratos.AerolineasR
         IEnumerable<OtroCargo> findAllProcedencia(string procedencia);
         OtroCargo findOne(string UUIDs);
         bool update(OtroCargo instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        OtroCargo findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

@@ -31,5 +31,7 @@ namespace AccesoDatos.src.Contratos.Carta_Porte
         IEnumerable<CartaPorte> findAll();
         CartaPorte findOne(string UUIDs);
         bool update(CartaPorte instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        IEnumerable<CartaPorte> findAllProcedencia(string procedencia);
     }
 }

@@ -35,5 +35,6 @@ namespace AccesoDatos.src.Contratos.Comercio_Exterior
         ComercioDestinatarioDomicilio findOne(string UUID);
         bool update(ComercioDestinatarioDomicilio instance);
         bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
+        IEnumerable<ComercioDestinatarioDomicilio> findAllProcedencia(string procedencia);
     }
 }

@@ -31,5 +31,6 @@ namespace AccesoDatos.src.Contratos.Comercio_Exterior
         bool deleteAll();
         bool deleteWhereProcedencia(string procedencia);
         bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
+        IEnumerable<ComercioEmisores> findAllProcedencia(string procedencia);
     }
 }

@@ -29,5 +29,6 @@ namespace AccesoDatos.src.Contratos.Comercio_Exterior
         IEnumerable<ComercioExterior> findAll();
         ComercioExterior findOne(string UUIDs);
         bool update(ComercioExterior instance);
+        IEnumerable<ComercioExterior> findAllProcedencia(string procedencia);
     }
 }

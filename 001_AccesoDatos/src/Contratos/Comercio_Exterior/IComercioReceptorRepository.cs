@@ -31,5 +31,6 @@ namespace AccesoDatos.src.Contratos.Comercio_Exterior
         IEnumerable<ComercioReceptores> findAll();
         ComercioReceptores findOne(string UUIDs);
         bool update(ComercioReceptores instance);
+        IEnumerable<ComercioReceptores> findAllProcedencia(string procedencia);
     }
 }

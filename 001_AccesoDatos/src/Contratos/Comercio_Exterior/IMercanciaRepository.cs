@@ -32,5 +32,6 @@ namespace AccesoDatos.src.Contratos.Comercio_Exterior
         IEnumerable<ComercioMercancia> findAll();
         ComercioMercancia findOne(string UUIDs);
         bool update(ComercioMercancia instance);
+        IEnumerable<ComercioMercancia> findAllProcedencia(string procedencia);
     }
 }

@@ -29,5 +29,6 @@ namespace AccesoDatos.src.Contratos.Comercio_Exterior
         IEnumerable<ComercioPropietarios> findAll();
         ComercioPropietarios findOne(String UUIDs);
         Boolean update(ComercioPropietarios instance);
+        IEnumerable<ComercioPropietarios> findAllProcedencia(string procedencia);
     }
 }

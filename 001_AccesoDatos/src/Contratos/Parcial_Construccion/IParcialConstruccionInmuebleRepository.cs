@@ -31,5 +31,8 @@ namespace AccesoDatos.src.Contratos.Parcial_Construccion
         IEnumerable<ParcialConstruccionInmueble> findAll();
         ParcialConstruccionInmueble findOne(string UUIDs);
         bool update(ParcialConstruccionInmueble instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        IEnumerable<ParcialConstruccionInmueble> findAllProcedencia(string procedencia);
+        ParcialConstruccionInmueble findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

@@ -28,5 +28,8 @@ namespace AccesoDatos.src.Contratos.Parcial_Construccion
         IEnumerable<ParcialConstruccion> findAll();
         ParcialConstruccion findOne(string UUIDs);
         bool update(ParcialConstruccion instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        IEnumerable<ParcialConstruccion> findAllProcedencia(string procedencia);
+        ParcialConstruccion findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

@@ -469,5 +469,49 @@ namespace AccesoDatos.src.Repositorios.AerolineasRepo
             // True when at least one row with that UUID was updated.
             return resultado >= 1;
         }
+
+        /// <summary>
+        /// Deletes the rows of this UUID and Procedencia; true when a row went, false when none did
+        /// or an error was logged.
+        /// </summary>
+        public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
+        {
+            int resultado = 0;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Execute(SQL_DELETE_WHERE + "AND Procedencia = @Procedencia", new { UUID = Common.src.Utilerias.ConvertToLower.UUID(uuid), Procedencia = procedencia });
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado >= 1;
+        }
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public OtroCargo findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            OtroCargo resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<OtroCargo>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) }).FirstOrDefault(x => x.Procedencia == procedencia);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

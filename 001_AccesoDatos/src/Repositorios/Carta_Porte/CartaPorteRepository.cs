@@ -472,5 +472,48 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte
 
             return Pregunta > 0 ? true : false;
         }
+
+        /// <summary>
+        /// Deletes the rows of this UUID and Procedencia; true when a row went, false when none did
+        /// or an error was logged.
+        /// </summary>
+        public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
+        {
+            int resultado = 0;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Execute(SQL_DELETE_WHERE + "AND Procedencia = @Procedencia", new { UUID = Common.src.Utilerias.ConvertToLower.UUID(uuid), Procedencia = procedencia });
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado >= 1;
+        }
+
+        /// <summary>
+        /// Rows with this Procedencia, or null when an error was logged.
+        /// </summary>
+        public IEnumerable<CartaPorte> findAllProcedencia(string procedencia)
+        {
+            IEnumerable<CartaPorte> resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<CartaPorte>(SQL_SELECT_WHERE_PROCEDENCIA, new { Procedencia = procedencia }).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

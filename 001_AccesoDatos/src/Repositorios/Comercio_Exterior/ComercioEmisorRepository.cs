@@ -442,5 +442,26 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         private static string OPERACION_ACTUAL = "comercioEmisores";
 
         #endregion
+
+        /// <summary>
+        /// Rows with this Procedencia, or null when an error was logged.
+        /// </summary>
+        public IEnumerable<ComercioEmisores> findAllProcedencia(string procedencia)
+        {
+            IEnumerable<ComercioEmisores> resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<ComercioEmisores>(SQL_SELECT_WHERE_PROCEDENCIA, new { Procedencia = procedencia }).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

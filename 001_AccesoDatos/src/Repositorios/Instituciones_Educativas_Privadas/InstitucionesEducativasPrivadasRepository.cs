@@ -476,5 +476,27 @@ namespace AccesoDatos.src.Repositorios.Instituciones_Educativas_Privadas
             }
             return resultado;
         }
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public InstitucionesEducativasPrivadas findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            InstitucionesEducativasPrivadas resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<InstitucionesEducativasPrivadas>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) }).FirstOrDefault(x => x.Procedencia == procedencia);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

@@ -27,5 +27,6 @@ namespace AccesoDatos.src.Contratos.Carta_Porte.FiguraTransporte
         bool delete(string instance);
         bool deleteAll();
         bool deleteWhereProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
     }
 }

@@ -25,5 +25,6 @@ namespace AccesoDatos.src.Contratos.Carta_Porte.Mercancias
         bool delete(string instance);
         bool deleteAll();
         bool deleteWhereProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
     }
 }

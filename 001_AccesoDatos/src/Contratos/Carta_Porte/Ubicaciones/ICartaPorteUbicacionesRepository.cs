@@ -21,5 +21,6 @@ namespace AccesoDatos.src.Contratos.Carta_Porte.Ubicaciones
         bool delete(string instance);
         bool deleteAll();
         bool deleteWhereProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
     }
 }

@@ -272,5 +272,27 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
             return s >= 1;
         }
         #endregion
+
+        /// <summary>
+        /// Deletes the rows of this UUID and Procedencia; true when a row went, false when none did
+        /// or an error was logged.
+        /// </summary>
+        public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
+        {
+            int resultado = 0;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Execute(SQL_DELETE_WHERE + "AND Procedencia = @Procedencia", new { UUID = Common.src.Utilerias.ConvertToLower.UUID(uuid), Procedencia = procedencia });
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado >= 1;
+        }
     }
 }
