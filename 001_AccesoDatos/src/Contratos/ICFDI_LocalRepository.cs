@@ -106,5 +106,9 @@ namespace AccesoDatos.src.Contratos
         Task<IEnumerable<CFDI_LOCAL>> findWHereExportacionMasivaFullAsync(ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "ASC");
 
 
+
+        bool update(CFDI_LOCAL instance);
+        IEnumerable<CFDI_LOCAL> findWHere(string whereConditions);
+        Task<IEnumerable<CFDI_LOCAL>> findAllAsync();
     }
 }

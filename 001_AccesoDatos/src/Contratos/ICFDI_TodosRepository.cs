@@ -86,5 +86,9 @@ namespace AccesoDatos.src.Contratos
         /// Updates only the CFDI use field for the given UUID.
         /// </summary>
         bool updateUsoCFDI(string uuid, string usoCFDI);
+
+        bool update(CFDI_TODOS instance);
+        IEnumerable<CFDI_TODOS> findWHere(string whereConditions);
+        Task<IEnumerable<CFDI_TODOS>> findAllAsync();
     }
 }

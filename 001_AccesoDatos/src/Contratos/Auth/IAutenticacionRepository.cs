@@ -17,5 +17,7 @@ namespace AccesoDatos.src.Contratos.Auth
         /// Looks up a login by RFC and password together; both must match.
         /// </summary>
         Autenticacion findOneRFCAndPassword(string RFC, string password);
+
+        bool update(Autenticacion instance);
     }
 }

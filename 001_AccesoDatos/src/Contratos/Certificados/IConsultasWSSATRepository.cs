@@ -43,5 +43,8 @@ namespace AccesoDatos.src.Contratos.Certificados
         Task<bool> deleteAllCIEC(string tipoConsulta);
 
         #endregion
+
+        Task<IEnumerable<ConsultasWSSAT>> findAllAsync();
+        bool update(ConsultasWSSAT instance);
     }
 }

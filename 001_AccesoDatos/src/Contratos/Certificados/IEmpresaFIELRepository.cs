@@ -11,5 +11,7 @@ namespace AccesoDatos.src.Contratos.Certificados
         /// FIEL records are keyed by RFC.
         /// </summary>
         Task<EmpresaFIEL> findOneAsync(string RFC);
+
+        bool update(EmpresaFIEL instance);
     }
 }

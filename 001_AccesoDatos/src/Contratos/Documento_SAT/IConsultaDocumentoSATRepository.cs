@@ -1,6 +1,7 @@
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find.Async;
 using Common.src.Entidades.Documento_SAT;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.Documento_SAT
@@ -23,5 +24,7 @@ namespace AccesoDatos.src.Contratos.Documento_SAT
         /// </summary>
         bool deleteAllOC(string tipoDocumento);
 
+
+        Task<IEnumerable<ConsultaDocumentoSAT>> findAllAsync();
     }
 }

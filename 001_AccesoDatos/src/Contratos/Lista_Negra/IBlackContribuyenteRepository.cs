@@ -23,5 +23,7 @@ namespace AccesoDatos.src.Contratos.Lista_Negra
         /// Synchronous filter that returns every taxpayer stored under the given origin.
         /// </summary>
         IEnumerable<BlackContribuyentes> findWhereOrigenProcedencia(string procedencia);
+
+        Task<IEnumerable<BlackContribuyentes>> findAllAsync();
     }
 }

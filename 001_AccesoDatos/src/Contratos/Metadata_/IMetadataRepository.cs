@@ -34,5 +34,8 @@ namespace AccesoDatos.src.Contratos.Metadata_
         /// Removes every metadata row stored under the given origin.
         /// </summary>
         bool deleteByProcedencia(string procedencia);
+
+        IEnumerable<Metadata> findWHere(string whereConditions);
+        bool update(Metadata instance);
     }
 }
