@@ -116,5 +116,9 @@ namespace AccesoDatos.src.Contratos
         /// Changes only the CFDI use of the invoice with this UUID.
         /// </summary>
         bool updateUsoCFDI(string uuid, string usoCFDI);
+
+        bool update(CFDI_SAT instance);
+        IEnumerable<CFDI_SAT> findWHere(string whereConditions);
+        Task<IEnumerable<CFDI_SAT>> findAllAsync();
     }
 }

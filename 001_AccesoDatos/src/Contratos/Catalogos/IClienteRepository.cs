@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find.Async;
 using Common.src.Contratos.CRUD.Update;
@@ -32,5 +33,10 @@ namespace AccesoDatos.src.Contratos.Catalogos
         /// </summary>
         Task<Cliente> findOneAsync(string UUIDs);
         #endregion
+
+        bool update(Cliente instance);
+        IEnumerable<Cliente> findWHere(string whereConditions);
+        Task<IEnumerable<Cliente>> findAllAsync();
+        Task<bool> updateBlackListUpdateAsync(Cliente instance);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AccesoDatos.src.Contratos.OrigenProdencia;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD;
@@ -33,5 +34,10 @@ namespace AccesoDatos.src.Contratos.Catalogos
         /// </summary>
         Task<Empleado> findOneAsync(string UUIDs);
         #endregion
+
+        bool update(Empleado instance);
+        IEnumerable<Empleado> findWHere(string whereConditions);
+        Task<IEnumerable<Empleado>> findAllAsync();
+        Task<bool> updateBlackListUpdateAsync(Empleado instance);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using AccesoDatos.src.Contratos.OrigenProdencia;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD;
@@ -32,5 +33,10 @@ namespace AccesoDatos.src.Contratos.Catalogos
         /// </summary>
         Task<Proveedor> findOneAsync(string UUIDs);
         #endregion
+
+        bool update(Proveedor instance);
+        IEnumerable<Proveedor> findWHere(string whereConditions);
+        Task<IEnumerable<Proveedor>> findAllAsync();
+        Task<bool> updateBlackListUpdateAsync(Proveedor instance);
     }
 }

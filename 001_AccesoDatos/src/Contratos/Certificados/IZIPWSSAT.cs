@@ -20,5 +20,7 @@ namespace AccesoDatos.src.Contratos.Certificados
         /// Finds by the UUID of the ZIP itself, not by the request it belongs to.
         /// </summary>
         Task<ZIPWSSAT> findUUIDZIPAsync(string uuidZIp);
+
+        bool update(ZIPWSSAT instance);
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find.Async;
 using System.Threading.Tasks;
@@ -13,5 +14,9 @@ namespace AccesoDatos.src.Contratos.Logos
         /// Unlike the blacklist repositories, this add returns no value.
         /// </summary>
         Task addAsync(Common.src.Entidades.Catalogos.Logos logo);
+
+        bool update(Common.src.Entidades.Catalogos.Logos instance);
+        IEnumerable<Common.src.Entidades.Catalogos.Logos> findWHere(string whereConditions);
+        Task<IEnumerable<Common.src.Entidades.Catalogos.Logos>> findAllAsync();
     }
 }

@@ -84,5 +84,8 @@ namespace AccesoDatos.src.Contratos.Pagos
         string findWhereEstatus(string uuid);
 
         bool updateEstatus(string uuid, string estatus);
+
+        bool update(ComprobantePago instance);
+        Task<IEnumerable<ComprobantePago>> findAllAsync();
     }
 }
