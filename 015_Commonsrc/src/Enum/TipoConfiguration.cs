@@ -9,6 +9,7 @@ namespace Common.src.Enum
     {
         CSV,
         YAML,
-        JSON
+        JSON,
+        XML
     }
 }

@@ -15,6 +15,8 @@ namespace Common.src.Model.ParametrosAutomatico
         public bool isExportacion { get; set; }
         public string CarpetasUsadas { get; set; }
         public string[] ListaEmpresa { get; set; }
+        public string[] ListaEmpresaFallida { get; set; }
+        public string isNuevaVersion { get; set; }
         public string diasAtrasXMLDescargados { get; set; }
         public string movimiento { get; set; }
     }
