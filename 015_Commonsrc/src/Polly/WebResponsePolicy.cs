@@ -9,14 +9,22 @@ using Polly.Wrap;
 namespace Common.src.Polly
 {
     /// <summary>
-    /// Same shape as TimeoutExceptionPolicy, for web calls: a web or HTTP failure or a timeout is
-    /// retried after a fixed wait, and the breaker opens after too many in a row.
+    /// Same shape as TimeoutExceptionPolicy, for web calls: a timeout or a failure to reach the
+    /// server is retried after a fixed wait, and the breaker opens after too many in a row. A reply
+    /// with an error status is not retried: asking again gives the same answer.
     /// </summary>
     public class WebResponsePolicy : IWebResponsePolicy
     {
         private static PolicyBuilder Handled()
         {
-            return Policy.Handle<WebException>().Or<HttpRequestException>().Or<TimeoutException>();
+            return Policy.Handle<WebException>(e => IsTransitorio(e.Status)).Or<HttpRequestException>().Or<TimeoutException>();
+        }
+
+        private static bool IsTransitorio(WebExceptionStatus status)
+        {
+            return status == WebExceptionStatus.Timeout || status == WebExceptionStatus.ConnectFailure
+                || status == WebExceptionStatus.NameResolutionFailure || status == WebExceptionStatus.ConnectionClosed
+                || status == WebExceptionStatus.SendFailure || status == WebExceptionStatus.ReceiveFailure;
         }
 
         public global::Polly.Policy GetCircuitBreakerPolicy(ConfiguracionPolly option)
