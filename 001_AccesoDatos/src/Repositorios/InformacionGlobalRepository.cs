@@ -1,7 +1,6 @@
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
-using Common.Model.Entidades.Catalogos.SAT;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
@@ -524,6 +523,29 @@ namespace AccesoDatos.src.Repositorios
                 LoggerService.LogDebug(AccesoDatos.Utilerias.Messages.CONEXION_CLOSE());
             }
 
+            return resultado;
+        }
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public InformacionGlobal findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            InformacionGlobal resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<InformacionGlobal>(SQL_SELECT_WHERE_UUIDAndProcedencia, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia })
+                        .FirstOrDefault();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             return resultado;
         }
     }

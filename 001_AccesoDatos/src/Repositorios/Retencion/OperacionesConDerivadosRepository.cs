@@ -3,6 +3,7 @@ using Common.src.Entidades.Retenciones;
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
+using SqlKata.Execution;
 using System;
 using System.Data;
 using System.Data.Common;
@@ -13,7 +14,6 @@ using Common.src.Contratos.CRUD.Find;
 using Common.src.Model.Parametros;
 using Dapper;
 using Common.src.Utilerias;
-using Common.Parameters;
 using Common.src.Model.Configuraciones;
 using System.Threading.Tasks;
 using Common.src.Contractos.CRUD.Add;
@@ -443,6 +443,27 @@ namespace AccesoDatos.src.Repositorios.Retencion
             {
                 _Connection.Close();
                 LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE());
+            }
+            return resultado;
+        }
+
+        /// <summary>
+        /// Rows with this Procedencia, or null when an error was logged.
+        /// </summary>
+        public IEnumerable<OperacionesConDerivado> findAllProcedencia(string procedencia)
+        {
+            IEnumerable<OperacionesConDerivado> resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<OperacionesConDerivado>(SQL_SELECT_WHERE_PROCEDENCIA, new { Procedencia = procedencia }).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             return resultado;
         }
