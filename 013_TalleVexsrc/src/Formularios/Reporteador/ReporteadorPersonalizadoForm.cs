@@ -6,7 +6,6 @@ using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using TalleVex.Properties;
 using TalleVex.src.Formularios.View;
-using TalleVex.src.Formularios.ViewContratos;
 using Guna.UI.WinForms;
 using Negocio.src.Contratos.ConfiguracionData;
 using Negocio.src.Servicio.ConfiguracionData;
@@ -18,6 +17,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Reporteador
 {
