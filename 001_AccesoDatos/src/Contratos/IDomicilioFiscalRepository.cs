@@ -1,19 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contratos.CRUD;
 using Common.src.Entidades;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.Contratos

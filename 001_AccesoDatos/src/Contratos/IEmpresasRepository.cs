@@ -1,14 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
 using Common.src.Entidades;
-using Common.src.Model.Configuraciones;
-using Common.Loggin;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos

@@ -1,19 +1,6 @@
-using System;
-using Dapper;
-using System.Data;
-using System.Linq;
-using System.Data.SqlClient;
 using System.Collections.Generic;
-using System.Data.Common;
 using System.Threading.Tasks;
-using Common.src.Enum;
-using Common.Enum;
-using Common.DataBases;
-using Common.Loggin;
-using Common.src.Utilerias;
 using Common.src.Entidades;
-using Common.src.Model.Configuraciones;
-using AccesoDatos.Utilerias;
 
 namespace AccesoDatos.Contratos
 {

@@ -1,14 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Loggin;
 using Common.src.Entidades.Instituciones_Educativas_Privadas;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 
 namespace AccesoDatos.src.Contratos
 {

@@ -1,20 +1,6 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos.CRUD;
 using Common.src.Entidades.Pago;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Common.src.Contratos.CRUD.Find;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
-using Dapper;
 
 namespace AccesoDatos.Contratos
 {

@@ -1,18 +1,4 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades.AerolineasE;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.AerolineasR

@@ -1,13 +1,6 @@
-using AccesoDatos.Utilerias;
 using Common.src.Entidades.Certificados;
-using Common.src.Enum;
-using Dapper;
-using SqlKata.Execution;
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
 
 namespace AccesoDatos.src.Contratos.Certificados
 {

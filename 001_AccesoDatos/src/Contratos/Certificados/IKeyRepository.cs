@@ -1,12 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.Loggin;
 using Common.src.Entidades.Certificados;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
 
 namespace AccesoDatos.src.Contratos.Certificados
 {

@@ -1,17 +1,6 @@
-using Common.DataBases;
-using Dapper;
-using System;
-using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
 using System.Threading.Tasks;
-using Common.Enum;
-using Common.src.Enum;
 using Common.src.Entidades.Comercio_Exterior;
 using System.Collections.Generic;
-using System.Linq;
-using Common.src.Utilerias;
-using Common.src.Model.Configuraciones;
 
 namespace AccesoDatos.src.Contratos.Comercio_Exterior
 {

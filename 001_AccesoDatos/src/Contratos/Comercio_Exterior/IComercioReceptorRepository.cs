@@ -1,19 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
 using Common.src.Entidades.Comercio_Exterior;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
 
 namespace AccesoDatos.src.Contratos.Comercio_Exterior
 {

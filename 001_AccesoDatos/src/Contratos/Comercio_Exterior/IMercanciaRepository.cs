@@ -1,19 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades.Comercio_Exterior;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using SqlKata;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.Comercio_Exterior

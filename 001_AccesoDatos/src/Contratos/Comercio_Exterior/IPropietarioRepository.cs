@@ -1,16 +1,6 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades.Comercio_Exterior;
-using Common.src.Utilerias;
-using Dapper;
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.Comercio_Exterior

@@ -1,18 +1,4 @@
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Find;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
 using src = Common.src.Entidades;
 

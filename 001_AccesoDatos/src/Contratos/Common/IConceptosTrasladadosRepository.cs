@@ -1,19 +1,6 @@
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading.Tasks;
-using AccesoDatos.Utilerias;
 
 namespace Common.Contratos
 {

@@ -1,23 +1,6 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos;
-using Common.src.Contratos.CRUD.Find;
-using Common.src.DataBase.SqlKataUtil;
 using Common.src.Entidades;
-using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Utilerias.Consultas;
-using Dapper;
-using SqlKata;
-using SqlKata.Execution;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
-using Common.src.Utilerias;
-using Common.src.Contratos.CRUD;
 using System.Threading.Tasks;
 
 namespace Common.Contratos

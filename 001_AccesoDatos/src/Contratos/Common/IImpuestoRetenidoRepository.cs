@@ -1,15 +1,5 @@
-using Common.DataBases;
-using Common.Loggin;
 using Common.src.Entidades;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Linq;
-using Common.Enum;
-using Common.src.Model.Configuraciones;
 
 namespace Common.Contratos
 {

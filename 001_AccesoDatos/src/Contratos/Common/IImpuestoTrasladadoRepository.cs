@@ -1,19 +1,6 @@
-using System;
 using System.Collections.Generic;
-using AccesoDatos.Utilerias;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 using Common.src.Entidades;
-using Common.src.Model.Configuraciones;
-using Common.DataBases;
-using Dapper;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Enum;
-using System.Data.SqlClient;
-using System.Data.Common;
-using Common.src.Utilerias;
 
 namespace Common.Contratos
 {

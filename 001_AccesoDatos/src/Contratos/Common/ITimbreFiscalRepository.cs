@@ -1,21 +1,6 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contratos.CRUD;
-using Common.src.DataBase.SqlKataUtil;
 using Common.src.Entidades;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Utilerias;
-using Common.src.Utilerias.Consultas;
-using Dapper;
-using SqlKata.Execution;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace Common.Contratos

@@ -1,15 +1,6 @@
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Linq;
 using System.Threading.Tasks;
-using AccesoDatos.Utilerias;
-using Common.src.Enum;
-using Common.Loggin;
 using Common.src.Entidades;
-using Common.src.Model.Configuraciones;
-using Dapper;
 
 namespace AccesoDatos.src.Contratos.Complementos
 {

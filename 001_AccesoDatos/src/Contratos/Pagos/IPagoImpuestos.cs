@@ -1,21 +1,6 @@
-using Dapper;
-using AccesoDatos.Utilerias;
-using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades.Pago;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
-using Common.src.Utilerias;
-using Common.src.Contractos.CRUD.Add;
 using System.Threading.Tasks;
-using Common.Loggin;
-using Common.src.Model.Configuraciones;
-using Common.Enum;
-using System.Data.Common;
-using Common.DataBases;
 
 namespace AccesoDatos.src.Contratos.Pagos
 {

@@ -1,18 +1,6 @@
-using Common.Enum;
-using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Pago;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
-using Common.Loggin;
-using Common.src.Utilerias;
-using Common.src.Model.Configuraciones;
-using Common.src.Enum;
-using AccesoDatos.Utilerias;
-using Dapper;
 
 namespace AccesoDatos.src.Contratos.Pagos
 {

@@ -1,16 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Pago;
-using Common.src.Enum;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.Pagos

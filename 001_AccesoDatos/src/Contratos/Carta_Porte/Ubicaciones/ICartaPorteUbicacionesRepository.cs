@@ -1,12 +1,4 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
 using Common.src.Entidades.Carta_Porte.Ubicaciones;
-using Common.src.Model.Configuraciones;
-using Dapper;
-using System;
-using System.Data;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.Carta_Porte.Ubicaciones

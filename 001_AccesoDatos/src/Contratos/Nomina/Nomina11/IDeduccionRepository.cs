@@ -1,15 +1,5 @@
 using AccesoDatos.Entities.Nomina.Nomina11;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.Contratos.Nomina.Nomina11

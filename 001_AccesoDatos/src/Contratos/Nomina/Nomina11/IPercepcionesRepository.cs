@@ -1,16 +1,6 @@
 using AccesoDatos.Entities.Nomina.Nomina11;
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Linq;
 using System.Threading.Tasks;
-using Common.Loggin;
-using Common.src.Utilerias;
-using Common.src.Model.Configuraciones;
 
 namespace AccesoDatos.Contratos.Nomina.Nomina11
 {
