@@ -135,7 +135,11 @@ namespace Microsoft.Reporting.WinForms
             if (string.IsNullOrEmpty(value))
                 return null;
             byte[] bytes = null;
-            if (value.Length > 64 && value.IndexOfAny(new[] { ' ', ':', '/', '\\' }) < 0 && value.Length % 4 == 0)
+            if (EnableExternalImages && IsImageFile(value))
+            {
+                bytes = File.ReadAllBytes(value);
+            }
+            else if (value.Length > 64 && value.Length % 4 == 0 && value.IndexOfAny(new[] { ' ', ':', '\\' }) < 0)
             {
                 try
                 {
@@ -145,10 +149,6 @@ namespace Microsoft.Reporting.WinForms
                 {
                     bytes = null;
                 }
-            }
-            else if (EnableExternalImages && IsImageFile(value))
-            {
-                bytes = File.ReadAllBytes(value);
             }
             if (bytes == null || !IsImage(bytes))
                 return null;
