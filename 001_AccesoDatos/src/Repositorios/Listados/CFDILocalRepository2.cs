@@ -3,13 +3,9 @@ using Common.Enum;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades;
 using Common.src.Model.Parametros;
-using Common.src.Utilerias.CFDI.Consulta.Selected.Modificado.Local;
-using Common.src.Utilerias.Consulta;
-using Common.src.Utilerias.Consulta.Local;
 using Common.src.Utilerias.Consultas.Local.Busqueda;
 using Common.src.Utilerias.Consultas.Local.Limite;
 using Common.src.Utilerias.Consultas.Local.Ordernar;
-using Common.src.Utilerias.Extracciones;
 using SqlKata;
 using SqlKata.Compilers;
 using SqlKata.Execution;
@@ -20,7 +16,7 @@ using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Repositorios.Listados
 {
-    public partial class CFDILocalRepository2 : ICFDI_LocalRepository
+    public partial class CFDILocalRepository2
     {
         /// <summary>
         /// The connection comes from the caller and is never opened or disposed here, so its

@@ -5,7 +5,6 @@ using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
 using AccesoDatos.src.Contratos.Retencion;
-using AccesoDatos.src.DBF.Retencion;
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
@@ -18,7 +17,6 @@ using Common.src.Utilerias;
 using Dapper;
 using SqlKata.Execution;
 using static AccesoDatos.Utilerias.Messages;
-using static Common.src.Utilerias.ConvertToUpper;
 
 namespace AccesoDatos.src.Repositorios.Retencion
 {
@@ -521,5 +519,28 @@ namespace AccesoDatos.src.Repositorios.Retencion
 
 
         #endregion BUSQUEDA DE DATOS
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public Dividendo findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            Dividendo resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<Dividendo>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) })
+                        .FirstOrDefault(x => x.Procedencia == procedencia);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
+        }
     }
 }

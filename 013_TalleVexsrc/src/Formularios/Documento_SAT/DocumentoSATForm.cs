@@ -9,7 +9,6 @@ using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Extensor;
 using Common.src.Utilerias.Security;
-using TalleVex.src.Formularios.Estados;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Formularios.View;
 using TalleVex.src.Impl.Forms.ListViewItemProcesar.DocumentoSAT;
@@ -38,6 +37,7 @@ using System.Windows.Forms;
 using APIBouzonTributariaSAT.src.Impl;
 using APIBouzonTributariaSAT.src.Models;
 using src.Negocio.Servicio;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Documento_SAT
 {

@@ -1,24 +1,15 @@
-using ClosedXML.Excel;
 using Common.src.Enum;
 using Common.src.Model.Auth;
 using Common.src.Model.Certificados;
 using Common.src.Model.Parametros;
-using TalleVex.Utilerias.Dependences;
-using TalleVex.src.Formularios.Certificados;
 using TalleVex.src.Formularios.Notificacion;
-using TalleVex.src.Formularios.DetalleComprobantes;
-using TalleVex.src.Formularios.ListadoComprobantes;
-using TalleVex.src.Formularios.ListadoComprobantesFIEL;
 using TalleVex.src.Formularios.View;
 using TalleVex.src.Impl;
 using Negocio.src.Impl.Componentes;
-using TalleVex.src.Impl.Enums;
 using TalleVex.src.Impl.Forms.ListViewItemProcesar.WSSAT;
 using TalleVex.src.Impl.ConsumirWS.Descomprimir;
 using TalleVex.src.Impl.ConsumirWS.Interfaces;
 using TalleVex.src.Impl.ConsumirWS.Procesar;
-using TalleVex.src.Impl.Utils;
-using TalleVex.src.Utilerias.Handler.Excepciones;
 using TalleVex.src.Utilerias.Worker;
 using Negocio.src.Contratos.Certificados;
 using Negocio.src.Contratos.DrariVex;
@@ -56,6 +47,7 @@ using Bunifu.Framework.UI;
 using AccesoDatos.src.Contratos.Auth;
 using System.Diagnostics.CodeAnalysis;
 using Common.src.Utilerias;
+using Negocio;
 
 namespace TalleVex.src.Formularios.WS_SAT
 {
