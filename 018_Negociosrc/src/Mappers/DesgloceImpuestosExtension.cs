@@ -1,9 +1,9 @@
-using CFDI.Extension;
 using CFDI.src;
 using Common.src.Entidades;
 using Common.src.Enum;
 using System;
 using Common.Loggin;
+using Comprobante = CFDI.src.Comprobante;
 
 namespace Negocio.src.Mappers
 {

@@ -1,4 +1,3 @@
-using CFDI.src.SATParser.src.Entity;
 using System.Threading.Tasks;
 
 namespace Negocio.src.Contratos.ZIP

@@ -1,5 +1,4 @@
 using AutoMapper;
-using Common.CustomException;
 using Common.Loggin;
 using Common.src.Entidades;
 using Common.src.Enum;
@@ -11,7 +10,6 @@ using Common.src.Utilerias;
 using System;
 using System.Collections.Generic;
 using ComprobanteCFDI = CFDI.src.Comprobante;
-using Common.src.Responses;
 
 namespace Negocio.src.Mappers.CFDIApi
 {

@@ -1,9 +1,7 @@
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Entidades.Catalogos;
-using Common.src.Entidades.PDF;
 using Common.src.Model.Catalogos;
-using Common.src.Model.Comprobante;
 using System;
 using System.Collections.Generic;
 

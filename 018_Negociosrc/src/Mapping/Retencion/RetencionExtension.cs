@@ -1,5 +1,3 @@
-using AccesoDatos.src.DaoNotHeredited;
-using AccesoDatos.src.Entidades;
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Entidades.Retenciones;

@@ -1,4 +1,3 @@
-using AccesoDatos.src.Conexion;
 using Common.Enum;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
@@ -7,11 +6,11 @@ using Common.src.Model.Consultas;
 using System;
 using System.Data;
 using Negocio.src.Models.Auth;
-using Common.src.Utilerias.ParserExpresionRegular;
 using Common.src.Model.Catalogos;
 using System.Collections.Generic;
 using Common.src.Entidades;
-using Common.src.Model.User;
+using Complemento = Common.Enum.Complemento;
+using ModoBusqueda = SolsaRen.TipoBusqueda;
 
 namespace Negocio.src.Models.Builders
 {

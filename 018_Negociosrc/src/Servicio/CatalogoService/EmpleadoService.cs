@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AccesoDatos.src.Contratos.Catalogos;
-using AccesoDatos.src.Repositorios.Catalogos;
 using Common.src.Entidades.Catalogos;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Configuraciones;

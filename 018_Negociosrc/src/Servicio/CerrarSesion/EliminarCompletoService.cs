@@ -20,7 +20,6 @@ using Negocio.src.Contratos.Empresas;
 using Negocio.src.Servicio.Empresas_;
 using Common.src.Entidades;
 using Common.src.Model.Certificados;
-using Common.src.Entidades.Empresas;
 
 namespace Negocio.src.Servicio.CerrarSesion
 {

@@ -1,4 +1,3 @@
-using Common.src.Controller.PDF;
 using System.Threading.Tasks;
 
 namespace Negocio.src.Servicio.PDF

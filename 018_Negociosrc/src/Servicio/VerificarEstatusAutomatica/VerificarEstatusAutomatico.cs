@@ -6,7 +6,6 @@ using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using System.Net;
 using System.Net.Http;
-using Common.Utilities;
 using Negocio.src.Servicio.ConfiguracionData;
 using Negocio.src.Contratos.ConfiguracionData;
 

@@ -1,6 +1,5 @@
 using Common.src.IO.FileStream;
 using Common.src.IO.FileStream.ZIP;
-using Common.src.IO.FileStream.ZIP.Manejo;
 using Common.src.Model;
 using Common.src.Model.Metadata.Common.src.Entidades.Metadatos;
 using Negocio.src.Contratos.ZIP;

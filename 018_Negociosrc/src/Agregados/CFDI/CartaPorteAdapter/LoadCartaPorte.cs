@@ -3,7 +3,6 @@ using Common.src.Entidades.Carta_Porte;
 using Common.src.Enum;
 using Common.src.Model.Carta_Porte;
 using Common.src.Model.Configuraciones;
-using Common.src.Utils;
 using Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias;
 using Negocio.src.Contratos.Carta_Porte;
 using Negocio.src.Mapping.CFDIApi.Carta_Porte;

@@ -1,4 +1,3 @@
-using CFDI.src.Complementos.Pagos10.Doctos;
 using CFDI.src.Complementos.Pagos;
 using System;
 using System.Data;
@@ -9,7 +8,6 @@ using Negocio.src.Mapping.CFDIApi.Pagos;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Pagos;
 using Negocio.src.Servicio.CFDI.PagoService;
 using Common.src.Entidades.Pago;
 

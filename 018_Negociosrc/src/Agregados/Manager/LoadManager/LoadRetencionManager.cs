@@ -1,5 +1,4 @@
 using API.CFDI.src.Retenciones;
-using CFDI.src.Complemento.Dividendos;
 using Negocio.src.Agregados.Retenciones.Retencion;
 using Negocio.src.Builder;
 using Negocio.src.Impl.CFDI.EmisorAdapter;
@@ -10,7 +9,6 @@ using Negocio.src.Mapping.Retencion;
 using System;
 using System.Data;
 using System.Threading.Tasks;
-using API.CFDI.src.Retenciones.Dividendo;
 
 namespace Negocio.src.Agregados.Manager.LoadManager
 {

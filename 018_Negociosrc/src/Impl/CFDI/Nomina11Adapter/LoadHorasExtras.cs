@@ -1,5 +1,4 @@
 using AccesoDatos.Entities.Nomina.Nomina11;
-using AccesoDatos.src.Conexion;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;

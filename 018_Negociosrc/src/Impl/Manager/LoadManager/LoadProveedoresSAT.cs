@@ -1,8 +1,6 @@
 using Common.Loggin;
-using Common.src.Examples;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Configuraciones;
-using Common.src.Utilerias.Serializar;
 using Negocio.Servicio;
 using Negocio.src.Agregados.Manager.LoadManager.LoadCatalogos;
 using Negocio.src.Builder;

@@ -3,7 +3,6 @@ using Common.src.Model;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
-using Common.Utilidades.Conexion.Base.ConexionFactory;
 using Negocio.src.Builder;
 using Negocio.src.Impl.CFDI;
 

@@ -1,9 +1,7 @@
 using AccesoDatos.Entities.Nomina.Nomina11;
 using AutoMapper;
-using CFDI.src.ImporteImpuestos;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Model.Deducciones;
 using Common.src.Model.Impuestos_locales;
 using Common.src.Model.Nomina._1_1;
 using System;

@@ -6,7 +6,6 @@ namespace Negocio.src.Servicio.CFDI.Comercio_Exterior
     using System.Threading.Tasks;
     using System.ComponentModel.DataAnnotations;
     using Common.src.Entidades.Comercio_Exterior;
-    using Common.src.FluentValidacion;
     using Common.src.Model.Configuraciones;
     using Common.src.Model.Comercio_Exterior;
     using Common.src.Utilerias;

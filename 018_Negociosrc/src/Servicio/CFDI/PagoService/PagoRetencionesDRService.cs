@@ -1,7 +1,6 @@
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Pago;
 using Common.src.Model;
-using Common.src.Model.CartaPorte;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Pago;
 using Common.src.Utilerias;

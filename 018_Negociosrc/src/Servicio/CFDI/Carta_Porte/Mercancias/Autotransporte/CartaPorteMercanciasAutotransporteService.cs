@@ -1,6 +1,4 @@
 using Common.src.Contractos.CRUD.Add;
-using Common.src.Contractos.CRUD.Find;
-using Common.src.Entidades.Carta_Porte.Mercancias.Autotransporte;
 using Common.src.Model.Carta_Porte;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;

@@ -5,7 +5,6 @@ using Common.Contratos;
 using Common.Loggin;
 using Negocio.Servicio;
 using Negocio.src.Contratos.Listados;
-using CFDI.src.Complemento;
 using Negocio.src.Mapping.Retencion;
 using System;
 using System.Data;
