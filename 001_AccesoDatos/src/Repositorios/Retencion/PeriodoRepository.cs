@@ -14,6 +14,7 @@ using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Dapper;
+using SqlKata.Execution;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -455,6 +456,29 @@ namespace AccesoDatos.src.Repositorios.Retencion
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE());
             }
             return periodo;
+        }
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public Periodo findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            Periodo resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<Periodo>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) })
+                        .FirstOrDefault(x => x.Procedencia == procedencia);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
         }
     }
 }
