@@ -83,7 +83,7 @@ namespace TalleVex.src.Utilerias
                         _CFDITodosService.updateUsoCFDI(UUID, UsoCFDI);
                     
                         // The counter starts at 0, so the logged position is zero-based.
-                        LoggerService.LogInfo("Actualizando el uso CFDI del Comprobante " + cont.ToString() + " - " + UUID, TipoLog.Info);
+                        LoggerService.LogInfo("Actualizando el uso CFDI del Comprobante " + cont.ToString() + " - " + UUID, TipoLog.LOG_INFO);
                         cont++;
                     }
                 }
@@ -94,7 +94,7 @@ namespace TalleVex.src.Utilerias
                 // The first failure stops the loop. Updates already written stay in place, and the
                 // rest are skipped.
                 MessageBox.Show("Error al actualizar el uso CFDI de los comprobantes | Mensaje: " + exe.Message);
-                LoggerService.LogError("Error al actualizar el uso CFDI de los comprobantes | Mensaje: " + exe.Message, TipoLog.Info);
+                LoggerService.LogError("Error al actualizar el uso CFDI de los comprobantes | Mensaje: " + exe.Message, TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -122,7 +122,7 @@ namespace TalleVex.src.Utilerias
                             }
                         }
                         _comprobantePagosService.updateMovimientoComprobantePago(UUID, Movimiento);
-                        LoggerService.LogInfo("Actualizando el movimiento del Comprobante listado Pagos " + cont.ToString() + " - " + UUID, TipoLog.Info);
+                        LoggerService.LogInfo("Actualizando el movimiento del Comprobante listado Pagos " + cont.ToString() + " - " + UUID, TipoLog.LOG_INFO);
                         cont++;
                     }
                 }
@@ -130,7 +130,7 @@ namespace TalleVex.src.Utilerias
             catch (Exception exe)
             {
                 MessageBox.Show("Error al actualizar el movimiento de los comprobantes del listado Pagos | Mensaje: " + exe.Message);
-                LoggerService.LogError("Error al actualizar el movimiento de los comprobantes del listado Pagos| Mensaje: " + exe.Message, TipoLog.Info);
+                LoggerService.LogError("Error al actualizar el movimiento de los comprobantes del listado Pagos| Mensaje: " + exe.Message, TipoLog.LOG_INFO);
             }
         }
     }

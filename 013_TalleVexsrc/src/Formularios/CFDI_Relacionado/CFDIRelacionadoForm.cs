@@ -156,7 +156,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             }
             catch (Exception error)
             {
-                Common.Loggin.LoggerService.LogError("Error al seleccionar el comprobante del listado CFDI Relacionado | " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error al seleccionar el comprobante del listado CFDI Relacionado | " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -170,7 +170,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             }
             catch (System.Exception error)
             {
-                Common.Loggin.LoggerService.LogError("Error en copiar el UUID | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en copiar el UUID | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         #endregion
@@ -247,7 +247,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error en recargar el listado CFDI Relacionado | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error en recargar el listado CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en recargar el listado CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -353,7 +353,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             }
             catch (Exception error)
             {
-                Common.Loggin.LoggerService.LogError("Error en el enpaginado " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en el enpaginado " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void addIEnumerableEMpresas()
@@ -559,7 +559,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error en limpiar la busqueda avanzada del listado CFDI Relacionado | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -577,7 +577,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error en recargar el listado de CFDI Relacionado | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error en recargar de los CFDI Relacionado   | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en recargar de los CFDI Relacionado   | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -637,7 +637,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void ButtonAtras_SAT_Click(object sender, EventArgs e)
@@ -655,7 +655,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void ButtonAdelante_SAT_Click(object sender, EventArgs e)
@@ -675,7 +675,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom adelante | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom adelante | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom adelante | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void ButtonAdelanteTope_SAT_Click(object sender, EventArgs e)
@@ -691,7 +691,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom adelante todos | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom adelante todos | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom adelante todos | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -845,7 +845,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
 
         private void button18_Click(object sender, EventArgs e)
         {
-            DoWorkerFormInfoCarga doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.Normal);
+            DoWorkerFormInfoCarga doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             try
             {
                 // The form is hidden while the report dialog is open and shown again on both the
@@ -868,7 +868,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                 doWorkerFormInfoCarga.stopThread();
                 this.Visible = true;
                 Notificacion.FormNotificacionConsultaError.confirmacionForm(error.Message);
-                Common.Loggin.LoggerService.LogError(error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError(error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

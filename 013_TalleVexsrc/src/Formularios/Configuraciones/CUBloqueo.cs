@@ -634,7 +634,7 @@ namespace TalleVex.src.Formularios.Configuraciones
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en la exportacion de lado derecho. " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en la exportacion de lado derecho. " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -667,7 +667,7 @@ namespace TalleVex.src.Formularios.Configuraciones
             }
             catch(Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en la exportacion de lado izquierdo. " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en la exportacion de lado izquierdo. " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

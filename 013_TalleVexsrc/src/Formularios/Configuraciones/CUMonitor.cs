@@ -260,7 +260,7 @@ namespace TalleVex.src.Formularios.Configuraciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en la exportacion de lado derecho. " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en la exportacion de lado derecho. " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -279,7 +279,7 @@ namespace TalleVex.src.Formularios.Configuraciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en la exportacion de lado izquierdo. " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en la exportacion de lado izquierdo. " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -304,7 +304,7 @@ namespace TalleVex.src.Formularios.Configuraciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en la exportacion hacía arriba" + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en la exportacion hacía arriba" + ex.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -330,7 +330,7 @@ namespace TalleVex.src.Formularios.Configuraciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en la exportacion hacía abajo" + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en la exportacion hacía abajo" + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -245,7 +245,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
         {
             var rfc = "";
             var source = new CancellationTokenSource();
-            var doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.SQLExpress)
+            var doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOG_INFO)
             {
                 CancellationTokenSource = source
             };
@@ -277,12 +277,12 @@ namespace TalleVex.src.Formularios.Documento_SAT
                 // download calls below reuse. It must run before them.
                 _consultaConstancias = new ConsultaImplCsfOC(this.setParametrosConstancia(rfc));
                 ResponseProgreso solicitud = _consultaConstancias.solicitudCSF();
-                LoggerService.LogInfo("Solicitando la descarga de la Constancia de Situación Fiscal para el RFC: " + rfc, TipoLog.SQLExpress);
+                LoggerService.LogInfo("Solicitando la descarga de la Constancia de Situación Fiscal para el RFC: " + rfc, TipoLog.LOG_INFO);
 
                 ResponseProgreso verificar = _consultaConstancias.VerificarSolicitudCsfOC(solicitud.id, _parametrosConstancias);
 
                 string estatus = _consultaConstancias.verificarEstatusConsulta();
-                LoggerService.LogInfo("Solicitando la descarga de la Constancia de Situación Fiscal | Estatus : " + estatus, TipoLog.SQLExpress);
+                LoggerService.LogInfo("Solicitando la descarga de la Constancia de Situación Fiscal | Estatus : " + estatus, TipoLog.LOG_INFO);
 
                 // EXITO_WEBHOOK_ERROR still carries a downloadable document, so it takes the
                 // success path.
@@ -345,7 +345,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                         FormNotificacionConsultaError.confirmacionForm(mensaje);
                     }
 
-                    LoggerService.LogError(" Error al descargar la Constancia de Situación Fiscal: " + estatus, TipoLog.SQLExpress);
+                    LoggerService.LogError(" Error al descargar la Constancia de Situación Fiscal: " + estatus, TipoLog.LOG_INFO);
 
                     // A failed request stores an empty Archivo and the storage root as Carpeta. In
                     // the grid the file link then does nothing, and the folder link opens the
@@ -357,7 +357,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             {
                 // An exception skips guardarConsulta, so no history row exists for that attempt.
                 doWorker.stopThread();
-                LoggerService.LogError(" Error al descargar la Constancia de Situación Fiscal: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError(" Error al descargar la Constancia de Situación Fiscal: " + ex.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
 
@@ -495,7 +495,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error buttom atrás | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -520,7 +520,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error buttom atrás | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -547,7 +547,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error buttom adelante | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom adelante | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError("Error buttom adelante | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -572,7 +572,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error buttom adelante todos | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom adelante todos | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError("Error buttom adelante todos | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -733,7 +733,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error en recargar el listado de los CSF | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en recargar el listado de los CSF   | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError("Error en recargar el listado de los CSF   | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -761,7 +761,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             catch (Exception ex)
             {
                 System.Windows.Forms.MessageBox.Show("Error en limpiar la busqueda  del listado de los CSF| Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en limpiar la busqueda  del listado de los CSF  | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError("Error en limpiar la busqueda  del listado de los CSF  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -777,7 +777,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                            System.Windows.Forms.MessageBoxButtons.YesNo,
                            System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
                 {
-                    var doWorker = new DoWorkerFormInfoCarga(TipoLog.SQLExpress);
+                    var doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
                     try
                     {
                         // The count uses the active filter and decides between the confirmation
@@ -796,7 +796,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                             doWorker.stopThread();
 
                             FormNotificacionConsulta.confirmacionForm("Un total de " + total + " conusultas CSF fueron eliminadas del sistema exitosamente");
-                            LoggerService.LogDebug("Un total de " + total + " conusultas CSF fueron eliminadas del sistema", TipoLog.SQLExpress);
+                            LoggerService.LogDebug("Un total de " + total + " conusultas CSF fueron eliminadas del sistema", TipoLog.LOG_INFO);
                         }
                         else
                         {
@@ -808,7 +808,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                     catch (Exception ex)
                     {
                         doWorker.stopThread();
-                        LoggerService.LogError("Error vaciar el listado de las CSF | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                        LoggerService.LogError("Error vaciar el listado de las CSF | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
                         FormNotificacionConsultaError.confirmacionForm("Error vaciar el listado de las CSF | Mensaje: " + ex.Message);
                     }
 
@@ -895,7 +895,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error al seleccionar una consulta | Mensaje: " + ex.Message, TipoLog.SQLExpress);
+                LoggerService.LogError("Error al seleccionar una consulta | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm("Error al seleccionar una consulta| Mensaje: " + ex.Message);
             }
         }

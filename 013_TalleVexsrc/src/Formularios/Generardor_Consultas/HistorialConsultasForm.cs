@@ -194,7 +194,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Excepcion | " + ex, TipoLog.Aplicacion);
+                LoggerService.LogError("Excepcion | " + ex, TipoLog.LOG_INFO);
             }
             editarDatagrid();
         }
@@ -314,7 +314,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             catch (Exception ex)
             {
                 MessageBox.Show("Error en limpiar la busqueda  del listado de las consultas CIEC| Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en limpiar la busqueda  del listado de las consultas CIEC  | Mensaje: " + ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError("Error en limpiar la busqueda  del listado de las consultas CIEC  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -338,7 +338,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             {
 
                 MessageBox.Show("Error en recargar el listado de las consultas CIEC | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en recargar el listado de las consultas CIEC   | Mensaje: " + ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError("Error en recargar el listado de las consultas CIEC   | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -353,7 +353,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             {
                 if (MessageBox.Show("¿Estás seguro que desea eliminar todas las consultas CIEC?", "Confirmación", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    DoWorkerFormInfoCargaSinAbortar doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.Aplicacion);
+                    DoWorkerFormInfoCargaSinAbortar doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOG_INFO);
                     try
                     {
                         int total = await this._consultaService.countCIEC(_paremetros,NDesdeOC,10000);
@@ -366,7 +366,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                             await _consultaService.deleteAllCIEC();
                             doWorker.stopThread();
                             FormNotificacionConsulta.confirmacionForm("Un total de " + total + " conusultas CIEC fueron eliminadas del sistema exitosamente");
-                            LoggerService.LogDebug("Un total de " + total + " conusultas CIEC fueron eliminadas del sistema", TipoLog.Aplicacion);
+                            LoggerService.LogDebug("Un total de " + total + " conusultas CIEC fueron eliminadas del sistema", TipoLog.LOG_INFO);
                         }
                         else
                         {
@@ -376,7 +376,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                     catch (Exception ex)
                     {
                         doWorker.stopThread();
-                        LoggerService.LogError("Error vaciar el listado de las consultas CIEC | Mensaje: " + ex.Message, TipoLog.Aplicacion);
+                        LoggerService.LogError("Error vaciar el listado de las consultas CIEC | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
                         FormNotificacionConsultaError.confirmacionForm("Error vaciar el listado de las consultas CIEC | Mensaje: " + ex.Message);
                     }
                 }
@@ -451,7 +451,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -479,7 +479,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -508,7 +508,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom adelante | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom adelante | Mensaje: " + ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError("Error buttom adelante | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -534,7 +534,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom adelante todos | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error buttom adelante todos | Mensaje: " + ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError("Error buttom adelante todos | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -617,7 +617,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
         /// </summary>
         private void button18_Click(object sender, EventArgs e)
         {
-            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.Aplicacion);
+            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             try
             {
                 Visible = false;
@@ -636,7 +636,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 doWorker.stopThread();
                 Visible = true;
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
-                LoggerService.LogError(ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -672,7 +672,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
         /// </summary>
         private void gunaButton4_Click(object sender, EventArgs e)
         {
-            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.Aplicacion);
+            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             try
             {
                 Visible = false;
@@ -692,7 +692,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 doWorker.stopThread();
                 Visible = true;
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
-                LoggerService.LogError(ex.Message, TipoLog.Aplicacion);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -55,7 +55,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en recargar el listado de comprobante pagos | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en recargar de los comprobantes de pagos   | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en recargar de los comprobantes de pagos   | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -120,7 +120,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en limpiar la busqueda avanzada del listado comprobantes pagos| Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -168,7 +168,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en limpiar la busqueda avanzada del listado comprobantes pagos| Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -341,7 +341,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -353,7 +353,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -365,7 +365,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -377,7 +377,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -389,7 +389,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -401,7 +401,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -423,7 +423,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -435,7 +435,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -447,7 +447,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -459,7 +459,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -471,7 +471,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -483,7 +483,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -495,7 +495,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -507,7 +507,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -570,7 +570,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en recargar el listado Todos | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en recargar el listado Todos  | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en recargar el listado Todos  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

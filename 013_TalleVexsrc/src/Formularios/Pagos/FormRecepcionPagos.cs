@@ -89,7 +89,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en el enpaginado " + e.Message, TipoLog.APP);
+                LoggerService.LogError("Error en el enpaginado " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -297,7 +297,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception o)
             {
                 MessageBox.Show("Error buttom adelante | Mensaje: " + o.Message);
-                LoggerService.LogError("Error buttom adelante | Mensaje: " + o.Message, TipoLog.APP);
+                LoggerService.LogError("Error buttom adelante | Mensaje: " + o.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -318,7 +318,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception o)
             {
                 MessageBox.Show("Error buttom adelante todos | Mensaje: " + o.Message);
-                LoggerService.LogError("Error buttom adelante todos | Mensaje: " + o.Message, TipoLog.APP);
+                LoggerService.LogError("Error buttom adelante todos | Mensaje: " + o.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -353,7 +353,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception o)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + o.Message);
-                LoggerService.LogError("Error buttom atrás | Mensaje: " + o.Message, TipoLog.APP);
+                LoggerService.LogError("Error buttom atrás | Mensaje: " + o.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -381,7 +381,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception o)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + o.Message);
-                LoggerService.LogError("Error buttom atrás | Mensaje: " + o.Message, TipoLog.APP);
+                LoggerService.LogError("Error buttom atrás | Mensaje: " + o.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -402,7 +402,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception o)
             {
                 MessageBox.Show("Error buttom  sat | Mensaje: " + o.Message);
-                LoggerService.LogError("Error  atrás local| Mensaje: " + o.Message, TipoLog.APP);
+                LoggerService.LogError("Error  atrás local| Mensaje: " + o.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -528,7 +528,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -575,7 +575,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error al seleccionar el comprobante listado Pagos | " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error al seleccionar el comprobante listado Pagos | " + w.Message, TipoLog.LOG_INFO);
 
             }
 
@@ -617,7 +617,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -629,7 +629,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -646,7 +646,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -658,7 +658,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -690,7 +690,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception e3)
             {
                 MessageBox.Show("Error en encontrar el archivo | Mensaje: " + e3.Message);
-                LoggerService.LogError("Error en encontrar el archivo | Mensaje: " + e3.Message, TipoLog.APP);
+                LoggerService.LogError("Error en encontrar el archivo | Mensaje: " + e3.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -720,7 +720,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -732,7 +732,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -744,7 +744,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el RFC | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -769,7 +769,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception e3)
             {
                 MessageBox.Show("Error en encontrar el archivo | Mensaje: " + e3.Message);
-                LoggerService.LogError("Error en encontrar el archivo | Mensaje: " + e3.Message, TipoLog.APP);
+                LoggerService.LogError("Error en encontrar el archivo | Mensaje: " + e3.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -840,7 +840,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception o)
             {
                 MessageBox.Show("Error en limpiar la busqueda avanzada del listado comprobantes pagos| Mensaje: " + o.Message);
-                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + o.Message, TipoLog.APP);
+                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + o.Message, TipoLog.LOG_INFO);
             }
         }
         public void clearIncidencias()
@@ -876,14 +876,14 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception o)
             {
                 MessageBox.Show("Error en recargar el listado de comprobante pagos | Mensaje: " + o.Message);
-                LoggerService.LogError("Error en recargar de los comprobantes de pagos   | Mensaje: " + o.Message, TipoLog.APP);
+                LoggerService.LogError("Error en recargar de los comprobantes de pagos   | Mensaje: " + o.Message, TipoLog.LOG_INFO);
             }
         }
 
         private void button18_Click(object sender, EventArgs e) {
 
             FormsReporteadorPago form = null;
-            DoWorkerFormInfoCarga infoCarga = new DoWorkerFormInfoCarga(TipoLog.APP);
+            DoWorkerFormInfoCarga infoCarga = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             try
             {
                 // form is assigned inside the constructor argument so its DialogResult can be read
@@ -910,7 +910,7 @@ namespace TalleVex.src.Formularios.Pagos
                 // does not stay up after an error.
                 infoCarga.stopThread();
                 Notificacion.FormNotificacionConsultaError.confirmacionForm(we.Message);
-                LoggerService.LogError(we.Message, TipoLog.APP);
+                LoggerService.LogError(we.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -975,7 +975,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception e3)
             {
                 MessageBox.Show("Error en encontrar el archivo | Mensaje: " + e3.Message);
-                LoggerService.LogError("Error en encontrar el archivo | Mensaje: " + e3.Message, TipoLog.APP);
+                LoggerService.LogError("Error en encontrar el archivo | Mensaje: " + e3.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -1007,7 +1007,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception w)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + w.Message, TipoLog.APP);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + w.Message, TipoLog.LOG_INFO);
             }
         }
 

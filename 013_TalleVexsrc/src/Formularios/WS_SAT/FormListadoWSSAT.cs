@@ -303,7 +303,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 }
                 if (formDialogo.ShowDialog() == DialogResult.OK)
                 {
-                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
                     _doWorkerFormInfoCarga.startThread();
                     _doWorkerFormInfoCarga.Mensaje = "Iniciando la búsqueda";
                     this.Visible = false;
@@ -345,7 +345,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _doWorkerFormInfoCarga.stopThread();
                 _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                 this.Visible = true;
-                Common.Loggin.LoggerService.LogError("Error en solicitar la consulta del WS -SAT: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error en solicitar la consulta del WS -SAT: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm("Error: " + ex.Message);
             }
         }
@@ -382,10 +382,10 @@ namespace TalleVex.src.Formularios.WS_SAT
                 // service.
                 if (formDialogo.DialogResult == DialogResult.OK)
                 {
-                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
                     _doWorkerFormInfoCarga.startThread();
                     _doWorkerFormInfoCarga.Mensaje = "Iniciando la búsqueda";
-                    Common.Loggin.LoggerService.LogInfo("Iniciando la consulta: ", Common.src.Enum.TipoLog.WebService);
+                    Common.Loggin.LoggerService.LogInfo("Iniciando la consulta: ", Common.src.Enum.TipoLog.LOG_INFO);
 
                     ParametrosBusquedaWSSAT parametrosBusqueda = formDialogo.getParametrosWSSAT();
                     // Convert.ToDateTime and Convert.ToString use the current culture. es-MX reads
@@ -402,7 +402,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                     if(obtenerSolicitud != null)
                     {
                         UUID = _impl.getSolicitudService().getSolicitud();
-                        Common.Loggin.LoggerService.LogInfo("Obteniendo el uuid de consulta: " + UUID, Common.src.Enum.TipoLog.WebService);
+                        Common.Loggin.LoggerService.LogInfo("Obteniendo el uuid de consulta: " + UUID, Common.src.Enum.TipoLog.LOG_INFO);
                     }
                     else
                     {
@@ -440,7 +440,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                     // request is still stored.
                     if (consultaModel.Estatus == "5")
                     {
-                        Common.Loggin.LoggerService.LogError("WS-SAT: " + consultaModel.Estatus + " - " + consultaModel.Descripcion, Common.src.Enum.TipoLog.WebService);
+                        Common.Loggin.LoggerService.LogError("WS-SAT: " + consultaModel.Estatus + " - " + consultaModel.Descripcion, Common.src.Enum.TipoLog.LOG_INFO);
                     }
 
                     consultaModel.Complemento = _impl.getParametrosSAT()?.Complemento;
@@ -457,7 +457,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                     // The signature path and password are stored with the request. The refresh and
                     // processing paths load the signature again by RFC through _firmaService.
                     await _consultaService.addAsync(consultaModel);
-                    Common.Loggin.LoggerService.LogInfo("Agregando la consulta a la BD", Common.src.Enum.TipoLog.WebService);
+                    Common.Loggin.LoggerService.LogInfo("Agregando la consulta a la BD", Common.src.Enum.TipoLog.LOG_INFO);
                     _doWorkerFormInfoCarga.stopThread();
                     _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                     FormNotificacionConsulta.confirmacionForm("La consulta " + UUID + " " + Environment.NewLine + "se agregó correctamente");
@@ -468,7 +468,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             {
                 _doWorkerFormInfoCarga.stopThread();
                 _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
-                Common.Loggin.LoggerService.LogError("Error en solicitar la consulta del WS -SAT: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error en solicitar la consulta del WS -SAT: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm("Error: " + ex.Message);
             }
         }
@@ -633,7 +633,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.LOG_INFO);
             }
             isActualizado = _consultaService.update(consultaModel);
             return isActualizado;
@@ -712,7 +712,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             if (_status != "3" && _status == "" && consultaModel.UUID == null)
@@ -785,7 +785,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 }
                 catch (Exception e)
                 {
-                    Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.WebService);
+                    Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                 }
                 if (consultaModel.UUID != null || consultaModel.Estatus != "0")
                 {
@@ -806,7 +806,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             {
                 EmpresaFIELModel firmaModel = _firmaService.get(rfcSolicitante);
                 ConsultaWSSATModel consultaWSSAT = _consultaService.get(uuid);
-                _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+                _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
                 _doWorkerFormInfoCarga.startThread();
                 this.Visible = false;
                 ParametrosBusquedaWSSAT parametrosBusqueda = new ParametrosBusquedaWSSAT
@@ -852,7 +852,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 }
                 catch (Exception e)
                 {
-                    Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.WebService);
+                    Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                 }
                 isActualizado = _consultaService.update(consultaModel);
 
@@ -866,7 +866,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                 this.Visible = true;
                 FormNotificacionConsultaError.confirmacionForm("Error al actualizar: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return isActualizado;
         }
@@ -979,7 +979,7 @@ namespace TalleVex.src.Formularios.WS_SAT
 
         private async void btnEliminar_Click(object sender, EventArgs e)
         {
-            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             try
             {
                 if (lwFacturasWSST.SelectedItems.Count > 0)
@@ -996,7 +996,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                         {
                             var mensaje = "Consulta " + uuid + " eliminada correctamente";
                             FormNotificacionConsulta.confirmacionForm(mensaje);
-                            Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.WebService);
+                            Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                         }
                     }
 
@@ -1077,7 +1077,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                     EmpresaFIELModel firmaModel = _firmaService.get(rfc);
                     ConsultaWSSATModel consultaWSSAT = _consultaService.get(uuid);
 
-                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
                     _doWorkerFormInfoCarga.startThread();
                     this.Visible = false;
                     _doWorkerFormInfoCarga.Mensaje = "Iniciando la descarga de los comprobantes del WS -SAT: " + uuid;
@@ -1114,7 +1114,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _doWorkerFormInfoCarga.stopThread();
                 this.Visible = true;
                 FormNotificacionConsultaError.confirmacionForm("Error procesar la consulta | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error procesar la consult | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error procesar la consult | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private async Task procesarAsync()
@@ -1144,7 +1144,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                     // SelectedIndexChanged with nothing selected, which disables Procesar,
                     // Actualizar and Eliminar while the package is processed.
                     lwFacturasWSST.SelectedItems.Clear();
-                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
                     _doWorkerFormInfoCarga.startThread();
                     _doWorkerFormInfoCarga.Mensaje = "Iniciando la descarga de los comprobantes del WS -SAT: " + uuid;
                     ParametrosBusquedaWSSAT parametrosBusqueda = new ParametrosBusquedaWSSAT
@@ -1223,7 +1223,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _semaphore.Release();
                 _doWorkerFormInfoCarga.stopThread();
                 FormNotificacionConsultaError.confirmacionForm("Error procesar la consulta | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error procesar la consult | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error procesar la consult | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private async Task procesarAsync(string uuid, string rfc)
@@ -1237,7 +1237,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                     EmpresaFIELModel firmaModel = await _firmaService.getAsync(rfc);
                     ConsultaWSSATModel consultaWSSAT = await _consultaService.getAsync(uuid);
 
-                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+                    _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
                     _doWorkerFormInfoCarga.startThread();
                     _doWorkerFormInfoCarga.Mensaje = "Iniciando la descarga de los comprobantes del WS -SAT: " + uuid;
                     ParametrosBusquedaWSSAT parametrosBusqueda = new ParametrosBusquedaWSSAT
@@ -1285,7 +1285,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             {
                 _doWorkerFormInfoCarga.stopThread();
                 FormNotificacionConsultaError.confirmacionForm("Error procesar la consulta | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error procesar la consult | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error procesar la consult | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         #endregion
@@ -1305,7 +1305,7 @@ namespace TalleVex.src.Formularios.WS_SAT
         {
             string uuid = "";
             string rfcSolicitante = "";
-            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             _doWorkerFormInfoCarga.startThread();
             this.Visible = false;
             try
@@ -1323,7 +1323,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                         _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                         this.Visible = true;
                         LoadTabla();
-                        Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.WebService);
+                        Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                         FormNotificacionConsulta.confirmacionForm(mensaje);
                     }
                     else
@@ -1346,7 +1346,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                 this.Visible = true;
                 FormNotificacionConsultaError.confirmacionForm("Error al actualizar: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -1359,7 +1359,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             string uuid = "";
             string rfcSolicitante = "";
             CancellationTokenSource source = new CancellationTokenSource();
-            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             _doWorkerFormInfoCarga.startThread();
             try
             {
@@ -1375,7 +1375,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                         _doWorkerFormInfoCarga.stopThread();
                         _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                         LoadTabla();
-                        Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.WebService);
+                        Common.Loggin.LoggerService.LogInfo(mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                         FormNotificacionConsulta.confirmacionForm(mensaje);
                     }
                     else
@@ -1396,7 +1396,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _doWorkerFormInfoCarga.stopThread();
                 _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                 FormNotificacionConsultaError.confirmacionForm("Error al actualizar: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             findAllWSSAT();
             readProvedoresViewAsync();
@@ -1406,7 +1406,7 @@ namespace TalleVex.src.Formularios.WS_SAT
         {
             try
             {
-                _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+                _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
                 string pathZIP = "";
                 if (lwFacturasWSST.Items.Count > 0)
                 {
@@ -1468,7 +1468,7 @@ namespace TalleVex.src.Formularios.WS_SAT
         public void actualizarTodasConsultas(bool iniciar = false)
         {
             int count = 0;
-            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.WebService);
+            _doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             _doWorkerFormInfoCarga.startThread();
             this.Visible = false;
             try
@@ -1518,7 +1518,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                 this.Visible = true;
                 FormNotificacionConsultaError.confirmacionForm("Error al actualizar: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -1531,7 +1531,7 @@ namespace TalleVex.src.Formularios.WS_SAT
         {
             int count = 0;
             CancellationTokenSource source = new CancellationTokenSource();
-            _doWorkerFormInfoCarga = new DoWorkerFormInfoCargaSinAbortar(Common.src.Enum.TipoLog.WebService);
+            _doWorkerFormInfoCarga = new DoWorkerFormInfoCargaSinAbortar(Common.src.Enum.TipoLog.LOG_INFO);
             _doWorkerFormInfoCarga.startThread();
             _doWorkerFormInfoCarga.CancellationTokenSource = source;
             var token = source.Token;
@@ -1607,7 +1607,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 _doWorkerFormInfoCarga.stopThread();
                 _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
                 FormNotificacionConsultaError.confirmacionForm("Error al actualizar: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -1691,7 +1691,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error al actualizar: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         #region BACKGROUNDWORKER
@@ -1730,7 +1730,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void button35_Click(object sender, EventArgs e)
@@ -1757,7 +1757,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -1785,7 +1785,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom adelante | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom adelante | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error buttom adelante | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -1806,7 +1806,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom adelante todos | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom adelante todos | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error buttom adelante todos | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -1826,7 +1826,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             catch (Exception ex)
             {
                 MessageBox.Show("Error buttom  todos | Mensaje: " + ex.Message);
-                Common.Loggin.LoggerService.LogError("Error  atrás todos| Mensaje: " + ex.Message, Common.src.Enum.TipoLog.WebService);
+                Common.Loggin.LoggerService.LogError("Error  atrás todos| Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

@@ -92,7 +92,7 @@ namespace TalleVex.src.Impl.ListViewItemProcesar
             {
                 // Errors are logged and swallowed, so callers never see an exception and may get a
                 // partly filled list.
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado Local | Mensaje: " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado Local | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -124,7 +124,7 @@ namespace TalleVex.src.Impl.ListViewItemProcesar
             catch (Exception ex)
             {
                 // Logged and swallowed. Rows added before the failure remain in the list.
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado SAT | Mensaje: " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado SAT | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -216,7 +216,7 @@ namespace TalleVex.src.Impl.ListViewItemProcesar
             }
             catch(Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado SAT | Mensaje: " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado SAT | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         
 

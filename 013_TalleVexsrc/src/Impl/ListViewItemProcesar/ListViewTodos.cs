@@ -103,7 +103,7 @@ namespace TalleVex.src.Impl.ListViewItemProcesar
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado Todos | Mensaje: " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado Todos | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

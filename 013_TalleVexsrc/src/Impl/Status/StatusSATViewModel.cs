@@ -85,7 +85,7 @@ namespace TalleVex.src.Impl.Status
         /// </summary>
         private void verificarStatusUUIDSAT()
         {
-            _dowoker = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.INFO);
+            _dowoker = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             var rfcEmisor = "";
             var rfcReceptor = "";
             var UUID = "";
@@ -107,7 +107,7 @@ namespace TalleVex.src.Impl.Status
             catch (Exception ex)
             {
                 _dowoker.stopThread();
-                LoggerService.LogError("Error el consultar status ante el SAT | Consulta | " + ex.Message, Common.src.Enum.TipoLog.INFO);
+                LoggerService.LogError("Error el consultar status ante el SAT | Consulta | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
         }
@@ -116,7 +116,7 @@ namespace TalleVex.src.Impl.Status
         {
             CancellationTokenSource tokenSource = new CancellationTokenSource();
             // Cancel requests reach the loop only through this token source.
-            _dowoker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.INFO);
+            _dowoker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOG_INFO);
             _dowoker.CancellationTokenSource = tokenSource;
             CancellationToken ct = tokenSource.Token;
             try
@@ -175,7 +175,7 @@ namespace TalleVex.src.Impl.Status
                             {
                                 // _count was not incremented for this invoice, so the logged count
                                 // is the failed invoice's N.
-                                LoggerService.LogError("Error en consultar el uuid " + UUID + " count: " + _count.ToString() + " | " + ex.Message, TipoLog.INFO);
+                                LoggerService.LogError("Error en consultar el uuid " + UUID + " count: " + _count.ToString() + " | " + ex.Message, TipoLog.LOG_INFO);
                             }
 
                             // Cancellation is checked only after an invoice finishes, so the query
@@ -204,7 +204,7 @@ namespace TalleVex.src.Impl.Status
 
                     var mensajeFinal = "Nuevos comprobantes vigentes: " + totalStatusCambiadosVigentes.ToString() + " " + System.Environment.NewLine + " Nuevos comprobantes cancelados: " + totalStatusCambiadosCancelados.ToString();
 
-                    LoggerService.LogInfo(mensajeFinal, TipoLog.INFO);
+                    LoggerService.LogInfo(mensajeFinal, TipoLog.LOG_INFO);
 
                     FormNotificacionConsulta.confirmacionForm(mensajeFinal);
                 }
@@ -212,7 +212,7 @@ namespace TalleVex.src.Impl.Status
             catch (Exception ex)
             {
                 _dowoker.stopThread();
-                LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el SAT | Consulta | " + ex.Message, Common.src.Enum.TipoLog.INFO);
+                LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el SAT | Consulta | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
         }
@@ -223,7 +223,7 @@ namespace TalleVex.src.Impl.Status
         /// </summary>
         public void verificarStatusListUUIDSAT()
         {
-            _dowoker = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.INFO);
+            _dowoker = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             try
             {
                 _parametrosBusquedaSQLSAT!.TipoProcedencia = TipoProcedencia.SAT;
@@ -269,7 +269,7 @@ namespace TalleVex.src.Impl.Status
                         }
                         catch (Exception ex)
                         {
-                            LoggerService.LogError("Error en consultar el uuid " + UUID + " count: " + count.ToString() + " | " + ex.Message, TipoLog.INFO);
+                            LoggerService.LogError("Error en consultar el uuid " + UUID + " count: " + count.ToString() + " | " + ex.Message, TipoLog.LOG_INFO);
                         }
 
                     }
@@ -277,7 +277,7 @@ namespace TalleVex.src.Impl.Status
 
                     var mensajeFinal = "Nuevos comprobantes vigentes: " + totalStatusCambiadosVigentes.ToString() + " " + System.Environment.NewLine + " Nuevos comprobantes cancelados: " + totalStatusCambiadosCancelados.ToString();
 
-                    LoggerService.LogInfo(mensajeFinal, TipoLog.INFO);
+                    LoggerService.LogInfo(mensajeFinal, TipoLog.LOG_INFO);
 
                     FormNotificacionConsulta.confirmacionForm(mensajeFinal);
                 }
@@ -285,7 +285,7 @@ namespace TalleVex.src.Impl.Status
             catch (Exception ex)
             {
                 _dowoker.stopThread();
-                LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el SAT | Consulta | " + ex.Message, Common.src.Enum.TipoLog.INFO);
+                LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el SAT | Consulta | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
         }
@@ -343,13 +343,13 @@ namespace TalleVex.src.Impl.Status
                 if (_statusService.IsChangeVigente())
                 {
                     _mensaje = "El UUID " + uuid + " se cambió a " + _statusService.getMensaje()!;
-                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                     _isVigente = true;
                 }
                 else if (_statusService.IsChangeCancelado())
                 {
                     _mensaje = "El UUID " + uuid + " se cambió a " + _statusService.getMensaje()!;
-                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                     _isCancelado = true;
                 }
                 else
@@ -418,7 +418,7 @@ namespace TalleVex.src.Impl.Status
                     // _count still holds this invoice's N here, because the caller increments it
                     // only after this returns.
                     _mensaje = _count + " - El UUID " + uuid + " se cambió a " + _statusService.getMensaje()!;
-                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                     isVigente = true;
                     _isVigente = true;
                     addIsVigente();                    
@@ -426,7 +426,7 @@ namespace TalleVex.src.Impl.Status
                 else if (_statusService.IsChangeCancelado())
                 {
                     _mensaje = _count + " - El UUID " + uuid + " se cambió a " + _statusService.getMensaje()!;
-                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo(_mensaje, Common.src.Enum.TipoLog.LOG_INFO);
                     isCancelado = true;
                     _isCancelado = true;
                     addIsCancelado();

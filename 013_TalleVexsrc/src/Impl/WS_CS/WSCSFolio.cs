@@ -36,7 +36,7 @@ namespace TalleVex.src.Impl.WS_CS
 
         public WSCSFolio()
         {
-            doWorker = new DoWorkerFormInfoCarga(TipoLog.Info);
+            doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             _consultaService = new WSConsultaFolioService();
             _resumenDescargaTotal = new ResumenDescargaTotal();
         }
@@ -53,7 +53,7 @@ namespace TalleVex.src.Impl.WS_CS
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta Folio WS-CS", TipoLog.Info);
+            LoggerService.LogInfo("Consulta Folio WS-CS", TipoLog.LOG_INFO);
             // The batch size is 100, so 250 folios give three sublists of 100, 100 and 50.
             List<List<string>> listaFoliosDivididas = ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios, 100);
             int totalSubListas = listaFoliosDivididas.Count;
@@ -61,8 +61,8 @@ namespace TalleVex.src.Impl.WS_CS
 
             if (totalSubListas > 1)
             {
-                LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.Info);
-                LoggerService.LogInfo("Total subListas a buscar " + totalSubListas.ToString(), TipoLog.Info);
+                LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Total subListas a buscar " + totalSubListas.ToString(), TipoLog.LOG_INFO);
             }
 
             // This is the 1-based batch number, used only in log and progress messages.
@@ -77,8 +77,8 @@ namespace TalleVex.src.Impl.WS_CS
                     if (totalSubListas > 1)
                     {
                         mensaje = "Iniciando la búsqueda de la subLista n°: " + count.ToString();
-                        LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.Info);
-                        LoggerService.LogInfo("Total de folios " + folios.Count.ToString() + " de la subLista " + count.ToString(), TipoLog.Info);
+                        LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.LOG_INFO);
+                        LoggerService.LogInfo("Total de folios " + folios.Count.ToString() + " de la subLista " + count.ToString(), TipoLog.LOG_INFO);
                     }
 
                     // ConsultarImpl reads the folios from the parameter object, so each batch is
@@ -90,8 +90,8 @@ namespace TalleVex.src.Impl.WS_CS
                     // Read from the shared service after consultar. This ID tags the stored
                     // record, the processing and the billing send for this batch.
                     uuid = _consultaService.getFolio();
-                    LoggerService.LogInfo($"UUID consulta: {uuid} ", TipoLog.Info);
-                    LoggerService.LogInfo($"Número de Folios: {folios.Count} ", TipoLog.Info);
+                    LoggerService.LogInfo($"UUID consulta: {uuid} ", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Número de Folios: {folios.Count} ", TipoLog.LOG_INFO);
 
                     IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS);
                     // Progress runs before status and total are read. All three use the same
@@ -146,12 +146,12 @@ namespace TalleVex.src.Impl.WS_CS
                 {
                     // A failed batch is logged with each of its folios and the loop moves on. No
                     // exception from a batch leaves this method.
-                    LoggerService.LogError($"Error en obtener los Folios de la sublista {count} | {ex.Message}", TipoLog.Error);
+                    LoggerService.LogError($"Error en obtener los Folios de la sublista {count} | {ex.Message}", TipoLog.LOG_INFO);
                     if (folios != null)
                     {
                         foreach (string folio in folios)
                         {
-                            LoggerService.LogError(folio, TipoLog.Error);
+                            LoggerService.LogError(folio, TipoLog.LOG_INFO);
                         }
                     }
                 }
@@ -173,15 +173,15 @@ namespace TalleVex.src.Impl.WS_CS
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta Folio WS-CS", TipoLog.Info);
+            LoggerService.LogInfo("Consulta Folio WS-CS", TipoLog.LOG_INFO);
             List<List<string>> listaFoliosDivididas = ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios, 100);
             int totalSubListas = listaFoliosDivididas.Count;
             string mensaje = "";
 
             if (totalSubListas > 1)
             {
-                LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.Info);
-                LoggerService.LogInfo("Total subListas a buscar " + totalSubListas.ToString(), TipoLog.Info);
+                LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Total subListas a buscar " + totalSubListas.ToString(), TipoLog.LOG_INFO);
             }
 
             int count = 1;
@@ -195,16 +195,16 @@ namespace TalleVex.src.Impl.WS_CS
                     if (totalSubListas > 1)
                     {
                         mensaje = "Iniciando la búsqueda de la subLista n°: " + count.ToString();
-                        LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.Info);
-                        LoggerService.LogInfo("Total de folios " + folios.Count.ToString() + " de la subLista " + count.ToString(), TipoLog.Info);
+                        LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.LOG_INFO);
+                        LoggerService.LogInfo("Total de folios " + folios.Count.ToString() + " de la subLista " + count.ToString(), TipoLog.LOG_INFO);
                     }
 
                     consultaParametrosCS.Folios = folios;
                     IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, mensaje: mensaje);
                     await consultaImpl.consultarAsync();
                     uuid = _consultaService.getFolio();
-                    LoggerService.LogInfo($"UUID consulta: {uuid} ", TipoLog.Info);
-                    LoggerService.LogInfo($"Número de Folios: {folios.Count} ", TipoLog.Info);
+                    LoggerService.LogInfo($"UUID consulta: {uuid} ", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Número de Folios: {folios.Count} ", TipoLog.LOG_INFO);
 
                     IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS);
                     await progresoImpl.progresoAsync();
@@ -243,12 +243,12 @@ namespace TalleVex.src.Impl.WS_CS
                 }
                 catch (Exception ex)
                 {
-                    LoggerService.LogError($"Error en obtener los Folios de la sublista {count} | {ex.Message}", TipoLog.Error);
+                    LoggerService.LogError($"Error en obtener los Folios de la sublista {count} | {ex.Message}", TipoLog.LOG_INFO);
                     if (folios != null)
                     {
                         foreach (string folio in folios)
                         {
-                            LoggerService.LogError(folio, TipoLog.Error);
+                            LoggerService.LogError(folio, TipoLog.LOG_INFO);
                         }
                     }
                 }

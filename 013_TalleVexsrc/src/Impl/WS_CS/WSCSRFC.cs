@@ -35,7 +35,7 @@ namespace TalleVex.src.Impl.WS_CS
 
         public WSCSRFC()
         {
-            doWorker = new DoWorkerFormInfoCarga(TipoLog.Info);
+            doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             _consultaService = new WSConsultaRFCService();
             _resumenDescargaTotal = new ResumenDescargaTotal();
         }
@@ -52,21 +52,21 @@ namespace TalleVex.src.Impl.WS_CS
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta por RFC WS-CS", TipoLog.Info);
+            LoggerService.LogInfo("Consulta por RFC WS-CS", TipoLog.LOG_INFO);
 
             // A null list means a single search with whatever BusquedaRFC the caller set. An empty
             // list runs no search at all.
             if (consultaParametrosCS.BusquedaRFCs != null)
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
-                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.Info);
-                LoggerService.LogInfo($"Total rfcs a buscar: {total}", TipoLog.Info);
+                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.LOG_INFO);
+                LoggerService.LogInfo($"Total rfcs a buscar: {total}", TipoLog.LOG_INFO);
                 // 1-based position shown in mensaje; the second of five reads "N°: 2 de 5".
                 int count = 1;
                 foreach (string rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    LoggerService.LogInfo(mensaje, TipoLog.Info);
+                    LoggerService.LogInfo(mensaje, TipoLog.LOG_INFO);
                     // busqueda reads the RFC from the parameter object, so it is set here. The
                     // caller's object keeps the last RFC afterwards, and the error log reads it.
                     consultaParametrosCS.BusquedaRFC = rfc;
@@ -98,18 +98,18 @@ namespace TalleVex.src.Impl.WS_CS
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta por RFC WS-CS", TipoLog.Info);
+            LoggerService.LogInfo("Consulta por RFC WS-CS", TipoLog.LOG_INFO);
 
             if (consultaParametrosCS.BusquedaRFCs != null)
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
-                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.Info);
-                LoggerService.LogInfo($"Total rfcs a buscar: {total}", TipoLog.Info);
+                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.LOG_INFO);
+                LoggerService.LogInfo($"Total rfcs a buscar: {total}", TipoLog.LOG_INFO);
                 int count = 1;
                 foreach (string rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    LoggerService.LogInfo(mensaje, TipoLog.Info);
+                    LoggerService.LogInfo(mensaje, TipoLog.LOG_INFO);
                     consultaParametrosCS.BusquedaRFC = rfc;
                     await busquedaAsync(consultaParametrosCS, connection, mensaje);
                     addResumentTotal();
@@ -135,7 +135,7 @@ namespace TalleVex.src.Impl.WS_CS
                 IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, mensaje);
                 consultaImpl.consultar();
                 string uuid = _consultaService.getFolio();
-                LoggerService.LogInfo($"UUID consulta: {uuid}", TipoLog.Info);
+                LoggerService.LogInfo($"UUID consulta: {uuid}", TipoLog.LOG_INFO);
 
                 IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, mensaje);
                 progresoImpl.progreso();
@@ -177,8 +177,8 @@ namespace TalleVex.src.Impl.WS_CS
             }
             catch (Exception ex)
             {
-                LoggerService.LogInfo($"Error en procesar el RFC: {consultaParametrosCS.BusquedaRFC}", TipoLog.Info);
-                LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.Info);
+                LoggerService.LogInfo($"Error en procesar el RFC: {consultaParametrosCS.BusquedaRFC}", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -192,7 +192,7 @@ namespace TalleVex.src.Impl.WS_CS
                 IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, mensaje);
                 await consultaImpl.consultarAsync();
                 string folio = _consultaService.getFolio();
-                LoggerService.LogInfo($"UUID consulta: {folio}", TipoLog.Info);
+                LoggerService.LogInfo($"UUID consulta: {folio}", TipoLog.LOG_INFO);
 
                 IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, mensaje);
                 await progresoImpl.progresoAsync();
@@ -229,8 +229,8 @@ namespace TalleVex.src.Impl.WS_CS
             }
             catch (Exception ex)
             {
-                LoggerService.LogInfo($"Error en procesar el RFC: {consultaParametrosCS.BusquedaRFC}", TipoLog.Info);
-                LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.Info);
+                LoggerService.LogInfo($"Error en procesar el RFC: {consultaParametrosCS.BusquedaRFC}", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

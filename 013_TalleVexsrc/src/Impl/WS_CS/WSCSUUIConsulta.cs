@@ -30,7 +30,7 @@ namespace TalleVex.src.Impl.WS_CS
 
         public WSCSUUIConsulta()
         {
-            doWorker = new DoWorkerFormInfoCarga(TipoLog.Info);
+            doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             _consultaService = new WSConsultarUUIDConsultaService();
         }
 
@@ -54,10 +54,10 @@ namespace TalleVex.src.Impl.WS_CS
 
             _uuid = consultaParametrosCS.UUIDConsulta;
 
-            LoggerService.LogInfo("Consulta por UUID deconsulta WS-CS", TipoLog.Info);
+            LoggerService.LogInfo("Consulta por UUID deconsulta WS-CS", TipoLog.LOG_INFO);
             IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, uuidConsutla: _uuid);
             consultaImpl.consultar();
-            LoggerService.LogInfo($"UUID consulta: {_consultaService.getFolio()}", TipoLog.Info);
+            LoggerService.LogInfo($"UUID consulta: {_consultaService.getFolio()}", TipoLog.LOG_INFO);
 
             IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS);
             progresoImpl.progreso();
@@ -119,10 +119,10 @@ namespace TalleVex.src.Impl.WS_CS
 
             _uuid = consultaParametrosCS.UUIDConsulta;
 
-            LoggerService.LogInfo("Consulta por UUID deconsulta WS-CS", TipoLog.Info);
+            LoggerService.LogInfo("Consulta por UUID deconsulta WS-CS", TipoLog.LOG_INFO);
             IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, uuidConsutla: _uuid);
             await consultaImpl.consultarAsync();
-            LoggerService.LogInfo($"UUID consulta: {_consultaService.getFolio()}", TipoLog.Info);
+            LoggerService.LogInfo($"UUID consulta: {_consultaService.getFolio()}", TipoLog.LOG_INFO);
 
             IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS);
             await progresoImpl.progresoAsync();

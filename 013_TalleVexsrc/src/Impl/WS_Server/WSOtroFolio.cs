@@ -29,7 +29,7 @@ namespace TalleVex.src.Impl.WS_Server
 
         public WSOtroFolio()
         {
-            doWorker = new DoWorkerFormInfoCarga(TipoLog.TalleVex);
+            doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             _consultaService = new WSConsultaFolioService();
             _resumenDescargaTotal = new ResumenDescargaTotal();
         }

@@ -27,7 +27,7 @@ namespace TalleVex.src.Impl.WS_Server
 
         public WSOtroRFC()
         {
-            doWorker = new DoWorkerFormInfoCarga(TipoLog.TalleVex);
+            doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             _consultaService = new WSConsultaRFCService();
             _resumenDescargaTotal = new ResumenDescargaTotal();
         }
@@ -44,7 +44,7 @@ namespace TalleVex.src.Impl.WS_Server
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta por RFC WS-CS", tipo: TipoLog.TalleVex);
+            LoggerService.LogInfo("Consulta por RFC WS-CS", tipo: TipoLog.LOG_INFO);
 
             // A null list runs one search with whatever BusquedaRFC already holds. An empty list
             // runs no search and leaves the totals unchanged.
@@ -52,15 +52,15 @@ namespace TalleVex.src.Impl.WS_Server
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
 
-                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipo: TipoLog.TalleVex);
-                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipo: TipoLog.TalleVex);
+                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipo: TipoLog.LOG_INFO);
+                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipo: TipoLog.LOG_INFO);
 
                 int count = 1;
 
                 foreach (string rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    LoggerService.LogInfo(mensaje, tipo: TipoLog.TalleVex);
+                    LoggerService.LogInfo(mensaje, tipo: TipoLog.LOG_INFO);
 
                     // Overwrites BusquedaRFC on the shared parameter object. After the loop it
                     // holds the last RFC.
@@ -93,21 +93,21 @@ namespace TalleVex.src.Impl.WS_Server
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta por RFC WS-CS", tipo: TipoLog.TalleVex);
+            LoggerService.LogInfo("Consulta por RFC WS-CS", tipo: TipoLog.LOG_INFO);
 
             if (consultaParametrosCS.BusquedaRFCs != null)
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
 
-                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipo: TipoLog.TalleVex);
-                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipo: TipoLog.TalleVex);
+                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipo: TipoLog.LOG_INFO);
+                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipo: TipoLog.LOG_INFO);
 
                 int count = 1;
 
                 foreach (string rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    LoggerService.LogInfo(mensaje, tipo: TipoLog.TalleVex);
+                    LoggerService.LogInfo(mensaje, tipo: TipoLog.LOG_INFO);
 
                     consultaParametrosCS.BusquedaRFC = rfc;
                     await busquedaAsync(consultaParametrosCS, connection, mensaje);

@@ -25,7 +25,7 @@ namespace TalleVex.src.Impl.WS_Server
 
         public WSOtroUUIDConsulta()
         {
-            doWorker = new DoWorkerFormInfoCarga(TipoLog.TalleVex);
+            doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             _consultaService = new WSConsultarUUIDConsultaService();
         }
 

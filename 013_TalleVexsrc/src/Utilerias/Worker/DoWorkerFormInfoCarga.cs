@@ -16,7 +16,7 @@ namespace TalleVex.src.Utilerias.Worker
     {
         private BackgroundWorker backgroup;
         private FormInfoCarga2 _infoCarga;
-        public DoWorkerFormInfoCarga(TipoLog tipoLog = TipoLog.Normal)
+        public DoWorkerFormInfoCarga(TipoLog tipoLog = TipoLog.LOG_INFO)
         {
             backgroup = new BackgroundWorker();
             backgroup.WorkerSupportsCancellation = true;

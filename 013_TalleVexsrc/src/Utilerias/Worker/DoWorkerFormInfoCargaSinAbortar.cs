@@ -16,7 +16,7 @@ namespace TalleVex.src.Utilerias.Worker
     {
         private BackgroundWorker backgroup;
         private FormInfoCargaSinAbortar _infoCarga;
-        public DoWorkerFormInfoCargaSinAbortar(TipoLog tipoLog = TipoLog.Normal)
+        public DoWorkerFormInfoCargaSinAbortar(TipoLog tipoLog = TipoLog.LOG_INFO)
         {
             backgroup = new BackgroundWorker();
             backgroup.WorkerSupportsCancellation = true;

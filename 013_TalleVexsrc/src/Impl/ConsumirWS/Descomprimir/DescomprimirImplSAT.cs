@@ -35,7 +35,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Descomprimir
         private readonly IZIPWSSATService _zIPWSSATService;
         private ConsultaSATImpl _impl;
         private Common.src.Model.Configuraciones.Configuracion configuracion = Startup.Configuracion;
-        private DoWorkerFormInfoCarga _doWorker = new DoWorkerFormInfoCarga(TipoLog.INFO);
+        private DoWorkerFormInfoCarga _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
         /// <summary>
         /// Set to true only by the descargarZIP methods and to false by the descomprimir methods.
         /// While it is true, getListPathXML and getListaMetadata return null.

@@ -37,7 +37,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
         public ProcesarImplSAT(string rfcEmpresa, IWSProcesarService wSProcesarService = null)
         {
             _rfcEmpresa = rfcEmpresa;
-            _doWorker = new DoWorkerFormInfoCarga(TipoLog.Consola);
+            _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_CONSOLE);
             // When no service is injected a default WSProcesarService is built, so callers may
             // leave out the second argument.
             this._procesarService = wSProcesarService ?? new WSProcesarService(null);
@@ -54,7 +54,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
                 int totalCFDI = 0;
                 // A fresh progress worker replaces the one made in the constructor, so every run
                 // starts its own progress thread.
-                _doWorker = new DoWorkerFormInfoCarga(TipoLog.Consola);
+                _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_CONSOLE);
                 _doWorker.startThread();
 
 
@@ -110,7 +110,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
             try
             {
                 int totalCFDI = 0;
-                _doWorker = new DoWorkerFormInfoCarga(TipoLog.Consola);
+                _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_CONSOLE);
                 _doWorker.startThread();
 
                 _doWorker.Mensaje = "¡Procesando la información!";
@@ -172,7 +172,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
             {
                 int totalMetadata = 0;
                 string movimiento = "";
-                _doWorker = new DoWorkerFormInfoCarga(TipoLog.Consola);
+                _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_CONSOLE);
                 _doWorker.startThread();
                 _doWorker.Mensaje = "¡Procesando la información!";
                 int count = 1;
@@ -240,7 +240,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
             {
                 int totalMetadata = 0;
                 string movimiento ="";
-                _doWorker = new DoWorkerFormInfoCarga(TipoLog.Consola);
+                _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_CONSOLE);
                 _doWorker.startThread();
                 _doWorker.Mensaje = "¡Procesando la información!";
                 if (consultaParametrosSAT != null)

@@ -46,7 +46,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             // before any service call is made.
             if (consultaParametrosCS == null) throw new ArgumentNullException($"Los parametos de consulta no están declarados.");
             if (connection == null) throw new ArgumentNullException($"La conexión a la base de datos no esta establecida");
-            Common.Loggin.LoggerService.LogInfo("Consulta Folio ISO WS", TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta Folio ISO WS", TipoLog.LOG_INFO);
 
             // Realizar la busqueda por Sublistas de folios si los folios son mayores a 100
             List<List<string>> listaFoliosDivididas = Common.src.Utilerias.ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios);
@@ -57,8 +57,8 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
 
             if (totalSubListas > 1)
             {
-                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.INFO);
-                Common.Loggin.LoggerService.LogInfo($"Total subListas a buscar {totalSubListas.ToString()}", TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo($"Total subListas a buscar {totalSubListas.ToString()}", TipoLog.LOG_INFO);
             }
             // One-based number of the sublist, used only in log and progress messages.
             int count = 1;
@@ -73,8 +73,8 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                         // Assigned only when the folios were split. With a single batch,
                         // ConsultarImpl receives an empty message.
                         mensaje = "Iniciando la búsqueda de la subLista n°: " + count.ToString();
-                        Common.Loggin.LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.INFO);
-                        Common.Loggin.LoggerService.LogInfo($"Total de folios {folios.Count.ToString()} de la subLista {count.ToString()}", TipoLog.INFO);
+                        Common.Loggin.LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.LOG_INFO);
+                        Common.Loggin.LoggerService.LogInfo($"Total de folios {folios.Count.ToString()} de la subLista {count.ToString()}", TipoLog.LOG_INFO);
                     }
                     // Overwrites the caller's folio list with the current batch. After the loop,
                     // the parameter object holds only the last batch.
@@ -85,7 +85,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                     // Must be read right after the query of this batch. The next iteration
                     // replaces it with the next request's UUID.
                     string UUID_Consulta = _consultaService.getFolio();
-                    Common.Loggin.LoggerService.LogInfo($"UUID consulta: {UUID_Consulta} ", TipoLog.INFO);
+                    Common.Loggin.LoggerService.LogInfo($"UUID consulta: {UUID_Consulta} ", TipoLog.LOG_INFO);
 
                     IProgresoImpl progreso = new ProgresoImpl(_consultaService, consultaParametrosCS, null);
                     progreso.progreso();
@@ -130,7 +130,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             // either.
             if (consultaParametrosCS == null) throw new ArgumentNullException($"Los parametos de consulta no están declarados.");
             if (connection == null) throw new ArgumentNullException($"La conexión a la base de datos no esta establecida");
-            Common.Loggin.LoggerService.LogInfo("Consulta Folio ISO WS", TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta Folio ISO WS", TipoLog.LOG_INFO);
 
             // Realizar la busqueda por Sublistas de folios si los folios son mayores a 100
             List<List<string>> listaFoliosDivididas = Common.src.Utilerias.ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios);
@@ -139,8 +139,8 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
 
             if (totalSubListas > 1)
             {
-                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.INFO);
-                Common.Loggin.LoggerService.LogInfo($"Total subListas a buscar {totalSubListas.ToString()}", TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por subListas", TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo($"Total subListas a buscar {totalSubListas.ToString()}", TipoLog.LOG_INFO);
             }
             int count = 1;
             foreach (List<string> folios in listaFoliosDivididas)
@@ -150,15 +150,15 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                     if (totalSubListas > 1)
                     {
                         mensaje = "Iniciando la búsqueda de la subLista n°: " + count.ToString();
-                        Common.Loggin.LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.INFO);
-                        Common.Loggin.LoggerService.LogInfo($"Total de folios {folios.Count.ToString()} de la subLista {count.ToString()}", TipoLog.INFO);
+                        Common.Loggin.LoggerService.LogInfo("Iniciando la búsqueda de la subLista n°: " + count.ToString(), TipoLog.LOG_INFO);
+                        Common.Loggin.LoggerService.LogInfo($"Total de folios {folios.Count.ToString()} de la subLista {count.ToString()}", TipoLog.LOG_INFO);
                     }
                     consultaParametrosCS.Folios = folios;
 
                     IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, null, mensaje);
                     await consultaImpl.consultarAsync();
                     string uuid = _consultaService.getFolio();
-                    Common.Loggin.LoggerService.LogInfo($"UUID consulta: {uuid} ", TipoLog.INFO);
+                    Common.Loggin.LoggerService.LogInfo($"UUID consulta: {uuid} ", TipoLog.LOG_INFO);
 
                     IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, null);
                     await progresoImpl.progresoAsync();
@@ -195,7 +195,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
         {
             // Each sublist gets its own request UUID, so there is no single value to return. This
             // method always returns an empty string.
-            Common.Loggin.LoggerService.LogInfo("No se puede obtener el UUID de consulta en esta funcionalidad.", TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("No se puede obtener el UUID de consulta en esta funcionalidad.", TipoLog.LOG_INFO);
             return "";
         }
         /// <summary>

@@ -57,7 +57,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
 
             // UriRequest may be null; the host is used only in the log line.
             string host = consultaParametrosCS.UriRequest != null ? consultaParametrosCS.UriRequest.wsHost : "";
-            Common.Loggin.LoggerService.LogInfo("Consulta ISO WS - " + host, TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta ISO WS - " + host, TipoLog.LOG_INFO);
 
             // Starts the query with an empty token, so a value left on the shared parameter object
             // by an earlier run is not sent with this request.
@@ -68,7 +68,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             // Read after the query so that procesar stores the files under this request's ID
             // through getUUIDConsulta.
             _uuid = _consultaService.getFolio();
-            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _uuid, TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _uuid, TipoLog.LOG_INFO);
 
             IProgresoImpl progreso = new ProgresoImpl(_consultaService, consultaParametrosCS, null);
             progreso.progreso();
@@ -99,14 +99,14 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             if (connection == null) throw new ArgumentNullException($"La conexión a la base de datos no esta establecida");
 
             string host = consultaParametrosCS.UriRequest != null ? consultaParametrosCS.UriRequest.wsHost : "";
-            Common.Loggin.LoggerService.LogInfo("Consulta ISO WS - " + host, TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta ISO WS - " + host, TipoLog.LOG_INFO);
 
             consultaParametrosCS.TOKEN = "";
             IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, null);
             await consultaImpl.consultarAsync();
 
             _uuid = _consultaService.getFolio();
-            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _uuid, TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _uuid, TipoLog.LOG_INFO);
 
             IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, null);
             await progresoImpl.progresoAsync();

@@ -42,21 +42,21 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
         {
             if (consultaParametrosCS == null) throw new ArgumentNullException($"Los parametos de consulta no están declarados.");
             if (connection == null) throw new ArgumentNullException($"La conexión a la base de datos no esta establecida");
-            Common.Loggin.LoggerService.LogInfo("Consulta por RFC ISO WS",TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta por RFC ISO WS",TipoLog.LOG_INFO);
 
             // Only a null list falls back to a single search using BusquedaRFC as the caller set
             // it. An empty list runs no search at all.
             if(consultaParametrosCS.BusquedaRFCs != null)
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
-                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.INFO);
-                Common.Loggin.LoggerService.LogInfo(String.Format("Total rfcs a buscar: {0}", total), TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo(String.Format("Total rfcs a buscar: {0}", total), TipoLog.LOG_INFO);
                 int count = 1;
                 foreach (var rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     // For example, the second of five RFCs gives "RFC: <rfc> | N°: 2 de 5".
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    Common.Loggin.LoggerService.LogInfo(mensaje, TipoLog.INFO);
+                    Common.Loggin.LoggerService.LogInfo(mensaje, TipoLog.LOG_INFO);
                     // Overwrites BusquedaRFC for each pass. After the loop it holds the last RFC
                     // of the list.
                     consultaParametrosCS.BusquedaRFC = rfc;
@@ -85,18 +85,18 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
         {
             if (consultaParametrosCS == null) throw new ArgumentNullException($"Los parametos de consulta no están declarados.");
             if (connection == null) throw new ArgumentNullException($"La conexión a la base de datos no esta establecida");
-            Common.Loggin.LoggerService.LogInfo("Consulta por RFC ISO WS", TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta por RFC ISO WS", TipoLog.LOG_INFO);
 
             if (consultaParametrosCS.BusquedaRFCs != null)
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
-                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.INFO);
-                Common.Loggin.LoggerService.LogInfo(String.Format("Total rfcs a buscar: {0}", total), TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("Se inicio la búsqueda por rfcs", TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo(String.Format("Total rfcs a buscar: {0}", total), TipoLog.LOG_INFO);
                 int count = 1;
                 foreach (var rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    Common.Loggin.LoggerService.LogInfo(mensaje, TipoLog.INFO);
+                    Common.Loggin.LoggerService.LogInfo(mensaje, TipoLog.LOG_INFO);
                     consultaParametrosCS.BusquedaRFC = rfc;
                     // Same per-RFC sequence as init, with the same error handling inside
                     // busquedaAsync.
@@ -121,7 +121,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                 IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, mensaje);
                 consultaImpl.consultar();
                 string folio = _consultaService.getFolio();
-                Common.Loggin.LoggerService.LogInfo("UUID consulta: " + folio, TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("UUID consulta: " + folio, TipoLog.LOG_INFO);
 
                 IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, mensaje);
                 progresoImpl.progreso();
@@ -141,8 +141,8 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             {
                 // The exception is logged and not rethrown, so the caller moves on to the next
                 // RFC.
-                Common.Loggin.LoggerService.LogInfo("Error en procesar el RFC: " + consultaParametrosCS.BusquedaRFC, TipoLog.INFO);
-                Common.Loggin.LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("Error en procesar el RFC: " + consultaParametrosCS.BusquedaRFC, TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -159,7 +159,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                 IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, mensaje);
                 await consultaImpl.consultarAsync();
                 string folio = _consultaService.getFolio();
-                Common.Loggin.LoggerService.LogInfo("UUID consulta: " + folio, TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("UUID consulta: " + folio, TipoLog.LOG_INFO);
 
                 IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, mensaje);
                 await progresoImpl.progresoAsync();
@@ -177,8 +177,8 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogInfo("Error en procesar el RFC: " + consultaParametrosCS.BusquedaRFC, TipoLog.INFO);
-                Common.Loggin.LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.INFO);
+                Common.Loggin.LoggerService.LogInfo("Error en procesar el RFC: " + consultaParametrosCS.BusquedaRFC, TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo("Suceso: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -196,7 +196,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
         {
             // Each RFC has its own request folio, so there is no single value to return. This
             // method always returns an empty string.
-            Common.Loggin.LoggerService.LogInfo("No se puede obtener el UUID de consulta en esta funcionalidad.", TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("No se puede obtener el UUID de consulta en esta funcionalidad.", TipoLog.LOG_INFO);
             return "";
         }
 

@@ -47,13 +47,13 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             // parameter object.
             consultaParametrosCS.TOKEN = "";
             _uuid = consultaParametrosCS.UUIDConsulta;
-            Common.Loggin.LoggerService.LogInfo("Consulta por UUID ISO WS",TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta por UUID ISO WS",TipoLog.LOG_INFO);
 
             // The earlier request ID is passed to ConsultarImpl. The log below shows the folio the
             // service reports after the query.
             IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, _uuid);
             consultaImpl.consultar();
-            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _consultaService.getFolio(), TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _consultaService.getFolio(), TipoLog.LOG_INFO);
 
             IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, null);
             progresoImpl.progreso();
@@ -88,11 +88,11 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
 
             consultaParametrosCS.TOKEN = "";
             _uuid = consultaParametrosCS.UUIDConsulta;
-            Common.Loggin.LoggerService.LogInfo("Consulta por UUID ISO WS", TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("Consulta por UUID ISO WS", TipoLog.LOG_INFO);
 
             IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, _uuid);
             await consultaImpl.consultarAsync();
-            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _consultaService.getFolio(), TipoLog.INFO);
+            Common.Loggin.LoggerService.LogInfo("UUID consulta: " + _consultaService.getFolio(), TipoLog.LOG_INFO);
 
             IProgresoImpl progresoImpl = new ProgresoImpl(_consultaService, consultaParametrosCS, null);
             await progresoImpl.progresoAsync();

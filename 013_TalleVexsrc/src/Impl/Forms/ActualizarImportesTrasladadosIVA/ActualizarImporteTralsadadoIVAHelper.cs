@@ -30,7 +30,7 @@ namespace TalleVex.src.Impl.Forms.ActualizarImportesTrasladadosIVA
 
         public async Task actualizarAsync()
         {
-            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.TalleVex);
+            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
 
             try
             {
@@ -79,7 +79,7 @@ namespace TalleVex.src.Impl.Forms.ActualizarImportesTrasladadosIVA
         /// </summary>
         public void actualizar()
         {
-            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.TalleVex);
+            DoWorkerFormInfoCarga doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
 
             try
             {

@@ -36,7 +36,7 @@ namespace TalleVex.src.Impl.Forms.PanelBusquedaAvanzada
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en la búsqueda avanzada SAT handle " + " | " + "Mensaje: " + e.Message, TipoLog.PRINCIPAL);
+                LoggerService.LogError("Error en la búsqueda avanzada SAT handle " + " | " + "Mensaje: " + e.Message, TipoLog.LOG_INFO);
             }
         }
 

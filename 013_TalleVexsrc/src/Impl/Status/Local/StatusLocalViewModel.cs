@@ -138,7 +138,7 @@ namespace TalleVex.src.Impl.Status.Local
             catch (Exception ex)
             {
                 _dowoker.stopThread();
-                Common.Loggin.LoggerService.LogError("Error el consultar status en los Locales | Consulta | " + ex.Message, TipoLog.INFORMACION);
+                Common.Loggin.LoggerService.LogError("Error el consultar status en los Locales | Consulta | " + ex.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
 
@@ -203,7 +203,7 @@ namespace TalleVex.src.Impl.Status.Local
                         }
                         catch (Exception ex)
                         {
-                            Common.Loggin.LoggerService.LogError("Error en consultar el uuid " + uuid + " count: " + count + " | " + ex.Message, TipoLog.INFORMACION);
+                            Common.Loggin.LoggerService.LogError("Error en consultar el uuid " + uuid + " count: " + count + " | " + ex.Message, TipoLog.LOG_INFO);
                         }
 
                     }
@@ -215,7 +215,7 @@ namespace TalleVex.src.Impl.Status.Local
                     // 1".
                     string mensajeFinal = "Nuevos comprobantes vigentes: " + totalStatusCambiadosVigentes + " " + Environment.NewLine + " Nuevos comprobantes cancelados: " + totalStatusCambiadosCancelados + "";
 
-                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.INFORMACION, null);
+                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.LOG_INFO, null);
 
                     FormNotificacionConsulta.confirmacionForm(mensajeFinal);
                 }
@@ -224,7 +224,7 @@ namespace TalleVex.src.Impl.Status.Local
             catch (Exception ex)
             {
                 _dowoker.stopThread();
-                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el Local | Consulta | " + ex.Message, TipoLog.INFORMACION);
+                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el Local | Consulta | " + ex.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
 
@@ -302,7 +302,7 @@ namespace TalleVex.src.Impl.Status.Local
                             }
                             catch (Exception ex)
                             {
-                                Common.Loggin.LoggerService.LogError("Error en consultar el uuid " + uuid + " count: " + _count + " | " + ex.Message, TipoLog.INFORMACION);
+                                Common.Loggin.LoggerService.LogError("Error en consultar el uuid " + uuid + " count: " + _count + " | " + ex.Message, TipoLog.LOG_INFO);
                             }
                         }
 
@@ -323,7 +323,7 @@ namespace TalleVex.src.Impl.Status.Local
 
                     string mensajeFinal = "Nuevos comprobantes vigentes: " + totalStatusCambiadosVigentes + " " + Environment.NewLine + " Nuevos comprobantes cancelados: " + totalStatusCambiadosCancelados + "";
 
-                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.INFORMACION, null);
+                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.LOG_INFO, null);
 
                     FormNotificacionConsulta.confirmacionForm(mensajeFinal);
                 }
@@ -331,7 +331,7 @@ namespace TalleVex.src.Impl.Status.Local
             catch (Exception ex)
             {
                 _dowoker.stopThread();
-                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el Local | Consulta | " + ex.Message, TipoLog.INFORMACION);
+                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el Local | Consulta | " + ex.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
         }
@@ -388,13 +388,13 @@ namespace TalleVex.src.Impl.Status.Local
                 if (_statusService.IsChangeVigente())
                 {
                     _mensaje = "El UUID " + uuid + " se cambió a " + _statusService.getMensaje();
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.INFORMACION, null);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO, null);
                     _isVigente = true;
                 }
                 else if (_statusService.IsChangeCancelado())
                 {
                     _mensaje = "El UUID " + uuid + " se cambió a " + _statusService.getMensaje();
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.INFORMACION, null);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO, null);
                     _isCancelado = true;
                 }
                 else
@@ -456,7 +456,7 @@ namespace TalleVex.src.Impl.Status.Local
                     // The prefix is the current _count, which is the same number shown in the
                     // progress message.
                     _mensaje = string.Format("{0} - El UUID {1} se cambió a {2}", _count, uuid, _statusService.getMensaje());
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.INFORMACION, null);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO, null);
                     isVigente = true;
                     _isVigente = true;
 
@@ -465,7 +465,7 @@ namespace TalleVex.src.Impl.Status.Local
                 else if (_statusService.IsChangeCancelado())
                 {
                     _mensaje = string.Format("{0} - El UUID {1} se cambió a {2}", _count, uuid, _statusService.getMensaje());
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.INFORMACION, null);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO, null);
                     isCancelado = true;
                     _isCancelado = true;
 

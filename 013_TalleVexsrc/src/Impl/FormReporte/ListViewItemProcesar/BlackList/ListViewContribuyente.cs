@@ -36,7 +36,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemProcesar.BlackList
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList Contribuyente | Mensaje: " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList Contribuyente | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }

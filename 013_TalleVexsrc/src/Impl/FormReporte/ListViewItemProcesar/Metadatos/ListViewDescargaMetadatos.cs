@@ -78,7 +78,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemProcesar.Metadatos
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado DESCARGA METADATOS | Mensaje: " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado DESCARGA METADATOS | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }

@@ -62,7 +62,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.CFDIRelacionado {
                     lw.Items.Add(itemCFDI);
                 }
             } catch(Exception ex) {
-                LoggerService.LogError("Error en cargar los datos del listado CFDI Relacionado | Mensaje: " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar los datos del listado CFDI Relacionado | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -73,7 +73,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.DocumentoSAT {
                 }
             } catch (Exception e) {
                 // Unlike the list loaders, a failure here is both logged and shown to the user.
-                LoggerService.LogError("Error en cargar el listado de Documento SAT | Mensaje: " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar el listado de Documento SAT | Mensaje: " + e.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm("Error en cargar el listado de Documento SAT | Mensaje: " + e.Message);
             }
         }

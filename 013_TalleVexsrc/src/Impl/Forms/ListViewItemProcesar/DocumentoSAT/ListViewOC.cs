@@ -70,7 +70,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.DocumentoSAT {
                     }
                 }
             }  catch (Exception e) {
-                LoggerService.LogError("Error en cargar el listado de OC | Mensaje: " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar el listado de OC | Mensaje: " + e.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm("Error en cargar el listado OC | Mensaje: "+e.Message);
             }
         }

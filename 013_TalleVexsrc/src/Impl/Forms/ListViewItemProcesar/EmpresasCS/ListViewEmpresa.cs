@@ -26,7 +26,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.EmpresasCS {
                     lw.Items.Add(itemCFDI);
                 }
             } catch(Exception ex) {
-                LoggerService.LogError("Error en cargar los datos del listado de empresas | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar los datos del listado de empresas | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
     }

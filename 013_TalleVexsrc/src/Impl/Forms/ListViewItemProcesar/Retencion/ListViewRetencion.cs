@@ -99,7 +99,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.Retencion {
                     }
                 }
             } catch (Exception ex) {
-                LoggerService.LogError("Error en cargar los datos del listado retencion | Mensaje: " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar los datos del listado retencion | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -88,7 +88,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.WSSAT
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos del listado ConsultaWSSATModel | Mensaje: " + e.Message, TipoLog.PRINCIPAL);
+                LoggerService.LogError("Error en cargar los datos del listado ConsultaWSSATModel | Mensaje: " + e.Message, TipoLog.LOG_INFO);
             }
         }
     }

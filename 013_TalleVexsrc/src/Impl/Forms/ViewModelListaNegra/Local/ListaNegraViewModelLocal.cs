@@ -78,7 +78,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
         /// </summary>
         private void procesarUnRFC()
         {
-            _doWorker = new DoWorkerFormInfoCarga(TipoLog.PRINCIPAL);
+            _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             string rfc = "";
             try
             {
@@ -172,14 +172,14 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                     _doWorker.stopThread();
                     string mensajeFinal = $"El RFC {rfc} no se encuentra en la Lista Negra";
                     FormNotificacionConsulta.confirmacionForm(mensajeFinal);
-                    LoggerService.LogDebug(mensajeFinal, TipoLog.PRINCIPAL);
+                    LoggerService.LogDebug(mensajeFinal, TipoLog.LOG_INFO);
                 }
             }
             catch (Exception ex)
             {
                 // rfc is still "" here if the failure happened before an ID was chosen.
                 _doWorker.stopThread();
-                LoggerService.LogError($"Error el consultar el RFC: {rfc} en la Lista Negra | Consulta | " + ex.Message, TipoLog.PRINCIPAL);
+                LoggerService.LogError($"Error el consultar el RFC: {rfc} en la Lista Negra | Consulta | " + ex.Message, TipoLog.LOG_INFO);
                 TalleVex.src.Formularios.Notificacion.FormNotificacionConsultaError.confirmacionForm(ex.Message);
                 _isOk = false;
             }
@@ -193,7 +193,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
         private async Task procesarVariosRFCsAsync()
         {
             CancellationTokenSource source = new CancellationTokenSource();
-            _doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.PRINCIPAL);
+            _doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOG_INFO);
             _doWorker.CancellationTokenSource = source;
             CancellationToken token = source.Token;
             string rfc = "";
@@ -238,7 +238,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
 
                         countRFC =  listRFC.Count();
 
-                        LoggerService.LogInfo($"Se consultará un total de {countRFC} RFC's en la Lista Negra", TipoLog.PRINCIPAL);
+                        LoggerService.LogInfo($"Se consultará un total de {countRFC} RFC's en la Lista Negra", TipoLog.LOG_INFO);
 
                         List<string> listaRFC = new List<string>();
 
@@ -281,7 +281,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                                     {
                                         bool blackList = await blackService.saveAsync();
                                         string mensaje = $"El RFC {sat} esta en la Lista Negra";
-                                        LoggerService.LogDebug(mensaje, TipoLog.PRINCIPAL);
+                                        LoggerService.LogDebug(mensaje, TipoLog.LOG_INFO);
                                         this._doWorker.Mensaje = mensaje;
 
                                         if (blackList)
@@ -297,7 +297,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                                         blackService.delete(sat);
 
                                         string mensaje = $"El RFC {sat} no se encuentra en la Lista Negra";
-                                        LoggerService.LogDebug(mensaje, TipoLog.PRINCIPAL);
+                                        LoggerService.LogDebug(mensaje, TipoLog.LOG_INFO);
                                         this._doWorker.Mensaje = mensaje;
                                         
                                     }
@@ -310,7 +310,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                                 }
                                 catch (Exception ex)
                                 {
-                                    LoggerService.LogError("Error en consultar el RFC " + sat + " count " + count.ToString() + "  | " + ex.Message, TipoLog.PRINCIPAL);
+                                    LoggerService.LogError("Error en consultar el RFC " + sat + " count " + count.ToString() + "  | " + ex.Message, TipoLog.LOG_INFO);
                                 }
                             }
                         }, token));
@@ -356,7 +356,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
             catch (Exception ex)
             {
                 _doWorker.stopThread();
-                LoggerService.LogError($"Error el consultar el RFC: {rfc} en la Lista Negra | Consulta | " + ex.Message, TipoLog.PRINCIPAL);
+                LoggerService.LogError($"Error el consultar el RFC: {rfc} en la Lista Negra | Consulta | " + ex.Message, TipoLog.LOG_INFO);
                 TalleVex.src.Formularios.Notificacion.FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
         }

@@ -65,7 +65,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
 
         private void procesarUnRFC()
         {
-            this._doWorker = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.TODOSLOG);
+            this._doWorker = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             string rfc = "";
             try
             {
@@ -177,7 +177,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
 
             // The worker holds the same token source that the loop below checks between taxpayer
             // IDs.
-            this._doWorker = new DoWorkerFormInfoCargaSinAbortar(Common.src.Enum.TipoLog.TODOSLOG);
+            this._doWorker = new DoWorkerFormInfoCargaSinAbortar(Common.src.Enum.TipoLog.LOG_INFO);
             this._doWorker.CancellationTokenSource = cancellationTokenSource;
             var token = cancellationTokenSource.Token;
 

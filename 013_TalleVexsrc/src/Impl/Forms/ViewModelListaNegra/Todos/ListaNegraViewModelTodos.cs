@@ -56,7 +56,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
 
         private void procesarUnRFC()
         {
-            _doWorker = new DoWorkerFormInfoCarga(TipoLog.Web);
+            _doWorker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
             string rfc = "";
             try
             {
@@ -158,14 +158,14 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                     _doWorker.stopThread();
                     string x = "El RFC " + rfc + " no se encuentra en la Lista Negra";
                     FormNotificacionConsulta.confirmacionForm(x);
-                    LoggerService.LogDebug(x, TipoLog.Web);
+                    LoggerService.LogDebug(x, TipoLog.LOG_INFO);
                 }
             }
             catch (Exception ex)
             {
 
                 _doWorker.stopThread();
-                LoggerService.LogError("Error el consultar el RFC: " + rfc + " en la Lista Negra | Consulta | " + ex.Message, TipoLog.Web);
+                LoggerService.LogError("Error el consultar el RFC: " + rfc + " en la Lista Negra | Consulta | " + ex.Message, TipoLog.LOG_INFO);
             
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
                 _isOk = false;
@@ -177,7 +177,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
             CancellationTokenSource _CancellationTokenSource = new CancellationTokenSource();
             // The token source is handed to the worker, so cancelling from the progress form is
             // seen by the loop below.
-            _doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.Web);
+            _doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOG_INFO);
             _doWorker.CancellationTokenSource = _CancellationTokenSource;
             var token = _CancellationTokenSource.Token;
 
@@ -230,7 +230,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                         int count = 0;
                         int totalRFCBlackList = 0;
                         countRFC = listRFC.Count();
-                        LoggerService.LogInfo($"Se consultará un total de {countRFC} RFC's en la Lista Negra", TipoLog.Web);
+                        LoggerService.LogInfo($"Se consultará un total de {countRFC} RFC's en la Lista Negra", TipoLog.LOG_INFO);
 
                         List<string> listaRFC = new List<string>();
                         var tasks = new List<Task>();
@@ -279,7 +279,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
 
                                         string mensaje = "El RFC " + rfc + " esta en la Lista Negra";
 
-                                        LoggerService.LogDebug(mensaje, TipoLog.Web);
+                                        LoggerService.LogDebug(mensaje, TipoLog.LOG_INFO);
                                         _doWorker.Mensaje = mensaje;
                                         totalRFCBlackList++;
 
@@ -296,7 +296,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                                         // the stored list follows the latest result.
                                         blackService.delete(rfc);
                                         string mensaje = "El RFC " + rfc + " no se encuentra en la Lista Negra";
-                                        LoggerService.LogDebug(mensaje, TipoLog.Web);
+                                        LoggerService.LogDebug(mensaje, TipoLog.LOG_INFO);
 
                                         _doWorker.Mensaje = mensaje;
                                     } 
@@ -311,7 +311,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                                 }
                                 catch (Exception ex)
                                 {
-                                    LoggerService.LogError("Error en consultar el RFC " + sat + " count " + count.ToString() + "  | " + ex.Message, TipoLog.Web);
+                                    LoggerService.LogError("Error en consultar el RFC " + sat + " count " + count.ToString() + "  | " + ex.Message, TipoLog.LOG_INFO);
                                 }
                             }
                         }, token));
@@ -354,7 +354,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
             catch (Exception ex)
             {
                 _doWorker.stopThread();
-                LoggerService.LogError("Error el consultar el RFC: " + rfc + " en la Lista Negra | Consulta | " + ex.Message, TipoLog.Web);
+                LoggerService.LogError("Error el consultar el RFC: " + rfc + " en la Lista Negra | Consulta | " + ex.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }       
         }

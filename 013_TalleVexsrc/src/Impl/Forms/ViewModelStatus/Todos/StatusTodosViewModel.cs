@@ -122,7 +122,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
         {
 
 
-            _dowoker = new DoWorkerFormInfoCarga(TipoLog.LOCAL);
+            _dowoker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
 
             var rfcEmisor = "";
 
@@ -165,7 +165,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
             {
                 this._dowoker.stopThread();
 
-                Common.Loggin.LoggerService.LogError("Error el consultar status en los Locales | Consulta | "  + ex.Message, TipoLog.LOCAL);
+                Common.Loggin.LoggerService.LogError("Error el consultar status en los Locales | Consulta | "  + ex.Message, TipoLog.LOG_INFO);
 
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
             }
@@ -178,7 +178,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
         private void verificarStatusListUUID()
         {
-            this._dowoker = new DoWorkerFormInfoCarga(TipoLog.LOCAL);
+            this._dowoker = new DoWorkerFormInfoCarga(TipoLog.LOG_INFO);
 
             var isStatus = false;
 
@@ -265,7 +265,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
                                     + " count: " + count.ToString()
 
-                                    + " | " + ex.Message, TipoLog.LOCAL);
+                                    + " | " + ex.Message, TipoLog.LOG_INFO);
                         }
 
 
@@ -282,7 +282,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
 
 
-                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.LOCAL);
+                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.LOG_INFO);
 
                     FormNotificacionConsulta.confirmacionForm(mensajeFinal);
 
@@ -293,7 +293,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
             {
                 this._dowoker.stopThread();
 
-                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el listado todos | Consulta | " + ex.Message, TipoLog.LOCAL);
+                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el listado todos | Consulta | " + ex.Message, TipoLog.LOG_INFO);
 
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
  
@@ -313,7 +313,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
             // The worker receives the token source, so cancelling through it stops the loop after
             // the current item.
-            this._dowoker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOCAL);
+            this._dowoker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOG_INFO);
 
             this._dowoker.CancellationTokenSource = source;
 
@@ -400,7 +400,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
                                                 + " count: " + this._count.ToString()
 
-                                                + " | " + ex.Message, TipoLog.LOCAL);
+                                                + " | " + ex.Message, TipoLog.LOG_INFO);
                                 }
                             
                             this._count++;
@@ -442,7 +442,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
 
 
-                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.LOCAL);
+                    Common.Loggin.LoggerService.LogInfo(mensajeFinal, TipoLog.LOG_INFO);
 
                     FormNotificacionConsulta.confirmacionForm(mensajeFinal);
 
@@ -453,7 +453,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
             {
                 this._dowoker.stopThread();
 
-                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el SAT | Consulta | " + ex.Message, TipoLog.LOCAL);
+                Common.Loggin.LoggerService.LogError("Error el consultar los status de todos los comprobantes ante el SAT | Consulta | " + ex.Message, TipoLog.LOG_INFO);
 
                 FormNotificacionConsultaError.confirmacionForm(ex.Message);
 
@@ -538,7 +538,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
                 {
                     _mensaje = "El UUID " + uuid + " se cambió a " + _statusService.getMensaje();
 
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOCAL);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO);
 
                     _isVigente = true;
 
@@ -547,7 +547,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
                 {
                     _mensaje = "El UUID " + uuid + " se cambió a " + _statusService.getMensaje();
 
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOCAL);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO);
 
                     _isCancelado = true;
 
@@ -640,7 +640,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
                     // Prefixed with _count so log lines can be matched to the progress position.
                     _mensaje = $"{this._count} - El UUID {uuid} se cambió a {_statusService.getMensaje()}";
 
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOCAL);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO);
 
                     isVigente = true;
 
@@ -654,7 +654,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
                 {
                     _mensaje = $"{this._count} - El UUID {uuid} se cambió a {_statusService.getMensaje()}";
 
-                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOCAL);
+                    Common.Loggin.LoggerService.LogInfo(_mensaje, TipoLog.LOG_INFO);
 
                     isCancelado = true;
 

@@ -52,7 +52,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemProcesar.BlackList.Creditos
             catch (Exception ex)
             {
                 // Failures are logged only. Rows added before the failure stay in the list.
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList Creditos | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOCAL);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList Creditos | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
         }

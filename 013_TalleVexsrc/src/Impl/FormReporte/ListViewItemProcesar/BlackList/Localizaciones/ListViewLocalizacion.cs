@@ -59,7 +59,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemProcesar.BlackList.Localizac
             catch (Exception ex)
             {
                 // Any exception stops filling. Earlier rows remain, and the error is only logged.
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList OperacionesInexistentes | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOCAL);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList OperacionesInexistentes | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
         }

@@ -84,7 +84,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemProcesar.BlackList.Operacion
             {
                 // An exception ends the loop, but rows already added stay. It is logged and not
                 // rethrown.
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList BlackOperacionesInexistentesModel | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOCAL);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado BlackList BlackOperacionesInexistentesModel | Mensaje: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
         }

@@ -43,7 +43,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemProcesar.Catalogos.Empleados
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado Empleados | Mensaje: " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos del listado Empleados | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }

@@ -51,7 +51,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.Catalogos.Logos {
                     }
                 }
             } catch (Exception e) {
-                LoggerService.LogError("Error en cargar los logos | Mensaje: " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar los logos | Mensaje: " + e.Message, TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm("Error en cargar los logos| Mensaje: " + e.Message);
             }
         }

@@ -86,7 +86,7 @@ namespace TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.Comprobante
             catch (Exception ex)
             {
                 // Errors are logged, not rethrown. Rows added before the failure stay in the list.
-                LoggerService.LogError("Error en cargar los datos del listado ComprobanteDocumentoRelacionadoResult pagos | Mensaje: " + ex.Message, TipoLog.INFORMACION);
+                LoggerService.LogError("Error en cargar los datos del listado ComprobanteDocumentoRelacionadoResult pagos | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

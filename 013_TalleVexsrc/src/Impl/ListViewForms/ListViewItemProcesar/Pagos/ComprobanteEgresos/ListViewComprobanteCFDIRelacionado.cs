@@ -57,7 +57,7 @@ namespace TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.Comprobante
             catch (Exception ex)
             {
                 // Logged, not rethrown. The list keeps the rows added before the failure.
-                LoggerService.LogError("Error en cargar los datos del listado ComprobanteCFDIRelacionadoResult pagos | Mensaje: " + ex.Message, TipoLog.INFORMACION);
+                LoggerService.LogError("Error en cargar los datos del listado ComprobanteCFDIRelacionadoResult pagos | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }
