@@ -1,6 +1,4 @@
 using Common.src.Enum;
-using Common.src.Extension;
-using Common.src.Model.Almacenes;
 using Reporteador.src.Parametros;
 using System;
 

@@ -1,4 +1,3 @@
-using Common.src.annotations.mapping;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System.Drawing;

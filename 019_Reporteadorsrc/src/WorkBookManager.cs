@@ -162,6 +162,16 @@ namespace Reporteador.src
             }
         }
 
+        public void setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(int fila, int columna, object value,
+            XLColor xlColorFont, XLColor BackgroundColor, string numberFormat = null)
+        {
+            setCellValueBorderAndFontColorAndBackgroundColor(fila, columna, value, xlColorFont, BackgroundColor);
+            if (numberFormat != null)
+            {
+                _worksheet.Cell(fila, columna).Style.NumberFormat.Format = numberFormat;
+            }
+        }
+
         /// <summary>
         /// Always writes to row 1 and returns the next column, so headers can be chained: starting
         /// at 1 with three calls returns 2, 3 and then 4.

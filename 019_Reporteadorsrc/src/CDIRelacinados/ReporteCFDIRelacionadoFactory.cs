@@ -1,11 +1,7 @@
-using Common.src.Combinations.Values.Interface;
 using Common.src.Enum;
-using Common.src.Formats.FormatBooks.Factory.Interface;
-using Common.src.Formats.FormatBooks.XLSX.Interface;
 using Reporteador.src.CDIRelacinados;
 using Reporteador.src.CDIRelacinados.CSV;
 using Reporteador.src.CDIRelacinados.XLSX;
-using Reporteador.src.Factoy;
 using Reporteador.src.IO.CDIRelacinados.XLSX;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;

@@ -2,8 +2,6 @@ using Common.src.Enum;
 using Reporteador.src.Completo.CSV;
 using Reporteador.src.Completo.XLSX;
 using Reporteador.src.Conceptos.CSV;
-using Reporteador.src.Conceptos.V40.XLSX;
-using Reporteador.src.Interfaz;
 using System;
 
 namespace Reporteador.src.Completo

@@ -1,10 +1,7 @@
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Facade.Retornar;
 using Common.src.Model.Parametros;
-using Common.src.Model.Prodecencias;
-using Common.src.Utils.Extentions;
 using Reporteador.src.Mapping;
 using Reporteador.src.Parametros;
 using System;

@@ -1,7 +1,3 @@
-using Reporteador.src.Impl.Generic;
-using Reporteador.src.Impl.General;
-using Reporteador.src.Impl.Personalizado;
-using Reporteador.src.Mapping.Configuration;
 using Reporteador.src.Parametros;
 using System;
 

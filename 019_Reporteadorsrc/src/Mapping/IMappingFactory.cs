@@ -1,4 +1,3 @@
-using Common.src.Tiposs;
 using System;
 
 namespace Reporteador.src.Mapping

@@ -1,22 +1,15 @@
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.ETLC;
-using Common.src.Model.Facade.BusquedaRetorno;
-using Common.src.Model.Facade.Parametros;
-using Common.src.Model.Facade.Retornar;
 using Common.src.Model.Parametros;
-using Common.src.Utils;
 using Negocio.src.Contratos;
 using Reporteador.src.Impl.Mapping;
 using Reporteador.src.Impl.Mapping.MappingBlackList;
-using Reporteador.src.Impl.Sales.Salida;
 using Reporteador.src.Impl.Utils;
 using Reporteador.src.Parametros;
 using System;
 using System.Data.Common;
 using Reporteador.src.Impl.Mapping.MappingCatalogos;
-using Reporteador.src.Impl.Mapping.MappingComprobantePagos;
 
 namespace Reporteador.src.Mapping
 {

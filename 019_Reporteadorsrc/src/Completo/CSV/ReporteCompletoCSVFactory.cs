@@ -1,7 +1,5 @@
 using Common.src.Enum;
-using Common.src.Formats.FormatBooks.XLSX.Interface;
 using Reporteador.src.Completo.V32.CSV;
-using Reporteador.src.Completo.V33.CSV;
 using Reporteador.src.IO.Completo.CSV;
 using System;
 

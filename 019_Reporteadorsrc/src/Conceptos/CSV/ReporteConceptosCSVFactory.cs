@@ -1,8 +1,6 @@
 using Common.src.Enum;
 using Reporteador.src.Conceptos.V32.CSV;
 using Reporteador.src.Conceptos.V33.CSV;
-using Reporteador.src.Conceptos.V40.CSV;
-using Reporteador.src.Interfaz;
 using System;
 
 namespace Reporteador.src.Conceptos.CSV

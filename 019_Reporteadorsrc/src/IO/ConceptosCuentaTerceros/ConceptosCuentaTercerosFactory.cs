@@ -1,7 +1,5 @@
 using Common.src.Constants;
 using Common.src.Enum;
-using Common.src.Interface;
-using Negocio.src.Entidades;
 using Reporteador.src.IO.ConceptosCuentaTerceros.XLSX;
 using System;
 

@@ -1,6 +1,5 @@
 using System;
 using AccesoDatos;
-using Common.src.Model.Retenciones;
 using Reporteador.src.IO.Retenciones.XLSX;
 using Reporteador.src.Parametros;
 using Reporteador.src.IO.Retenciones.CSV;

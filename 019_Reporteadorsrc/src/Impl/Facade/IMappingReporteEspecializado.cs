@@ -1,4 +1,3 @@
-using Reporteador.src.Mapping.Configuration;
 using Reporteador.src.Parametros;
 using System;
 using System.Threading.Tasks;

@@ -1,10 +1,8 @@
 using Common.src.Enum;
-using Common.src.Document.CFDI.schemas.CFDI_4_0;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Reporteador.src.Mapping;
-using Reporteador.src.Utils.Enums;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -13,8 +11,6 @@ using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Conceptos_e
 using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40;
 
 using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos;
-using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos.Especializados;
-using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reporte_Personalizado;
 using Reporteador.src.Impl.Mapping.MappingComprobante;
 using Reporteador.src.Impl.Mapping.Reportes_Ambos;
 using Reporteador.src.Impl.Mapping.Reportes_V33;

@@ -1,14 +1,10 @@
 using Common.src.Model;
 using Common.src.Model.BlackList;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Facade.BusquedaRetorno;
 using Common.src.Model.Parametros;
-using Common.src.Utils.Archivos;
-using Common.src.Utils.Multiplataforma;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.BlackList;
 using Negocio.src.Mappers;
-using Negocio.src.Mappers.CatalogosExtension;
 using Negocio.src.Servicio;
 using Negocio.src.Servicio.BlackList;
 using System;
@@ -48,6 +44,11 @@ namespace Reporteador.src.Impl.Utils
             }
 
             GC.WaitForPendingFinalizers(); GC.Collect(GC.MaxGeneration);
+        }
+
+        public System.Threading.Tasks.Task<ProcedenciaModel> getAllAsync()
+        {
+            return System.Threading.Tasks.Task.FromResult(getAll());
         }
 
         public ProcedenciaModel getAll()

@@ -1,16 +1,11 @@
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Catalogos;
-using Common.src.Model.ClavesT;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Facade.Parametros;
 using Common.src.Model.Parametros;
-using Common.src.Utils.Archivos;
-using Common.src.Utils.Multiplataforma;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.Listados;
 using Negocio.src.Mappers;
-using Negocio.src.Mappers.CatalogosExtension;
 using Negocio.src.Servicio;
 using System;
 using System.Collections.Generic;
@@ -44,6 +39,11 @@ namespace Reporteador.src.Impl.Utils
         }
 
 
+
+        public System.Threading.Tasks.Task<ProcedenciaModel> getAllAsync()
+        {
+            return System.Threading.Tasks.Task.FromResult(getAll());
+        }
 
         public ProcedenciaModel getAll()
         {

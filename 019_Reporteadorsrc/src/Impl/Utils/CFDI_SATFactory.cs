@@ -5,22 +5,14 @@ using System.Linq;
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.EstatusConsulta;
 using Common.src.Model.Parametros;
-using Common.src.Document.CFDI.schemas.CFDI_3_3;
-using Negocio.src.Exception;
 using Negocio.src.Contratos;
 using AccesoDatos.src.Repositorios;
 using Negocio.src.Servicio;
 using Negocio.src.Mappers;
 using System.Data;
 using AccesoDatos.src.Contratos;
-using Negocio.src.Contratos.ServiceDB;
-using AccesoDatos.src.DB;
-using AccesoDatos.src.Utils.Enums;
-using Reporteador.src.Utils.Enums;
 using Reporteador.src.Impl.Mapping;
-using AccesoDatos.src.Repositorios.Contratos;
 
 namespace Reporteador.src.Impl.Utils
 {
@@ -48,6 +40,11 @@ namespace Reporteador.src.Impl.Utils
             this._SATCFDIService = satService != null 
                 ? satService 
                 : new CFDISATService(connection , configuracion);
+        }
+
+        public System.Threading.Tasks.Task<ProcedenciaModel> getAllAsync()
+        {
+            return System.Threading.Tasks.Task.FromResult(getAll());
         }
 
         public ProcedenciaModel getAll()

@@ -1,9 +1,7 @@
 using Common.src.Model;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Facade.BusquedaRetorno;
 using Common.src.Model.Parametros;
-using Common.src.Model.Prodecencias;
 using Negocio.src.Contratos.Catalogos;
 using Negocio.src.Servicio.CatalogoService;
 using System;
@@ -34,6 +32,11 @@ namespace Reporteador.src.Impl.Utils
             this._ParametrosBusquedaSQL = parametrosBusquedaSQL;
 
             _clienteService = clienteService ?? new ClienteService(connection,configuracion);
+        }
+
+        public System.Threading.Tasks.Task<ProcedenciaModel> getAllAsync()
+        {
+            return System.Threading.Tasks.Task.FromResult(getAll());
         }
 
         public ProcedenciaModel getAll()

@@ -13,7 +13,6 @@ using Common.src.Model.Parametros;
 using Negocio.src.Contratos.Pagos;
 using Negocio.src.Servicio.CFDI.PagoService;
 using Negocio.Servicio.PagoService;
-using Common.src.Model.Reportes;
 using System.Threading.Tasks;
 using Negocio.src.Contratos;
 using AccesoDatos.src.Repositorios;

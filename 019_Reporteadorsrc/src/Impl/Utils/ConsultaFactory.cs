@@ -5,7 +5,6 @@ using Common.src.Model.Certificados;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Negocio.Contractos;
-using Negocio.Servicio.CatalogoService;
 using AccesoDatos.src.Contratos.Pagos;
 using AccesoDatos.src.Repositorios.Pagos;
 using Aspose.Cells;

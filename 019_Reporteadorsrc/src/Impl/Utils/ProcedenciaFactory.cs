@@ -1,9 +1,7 @@
-using Common.Model;
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Utils;
 
 using System.Threading.Tasks;
 using System.Data;

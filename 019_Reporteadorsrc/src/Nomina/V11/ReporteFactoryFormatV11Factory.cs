@@ -1,8 +1,5 @@
 using Common.src.Enum;
-using Reporteador.src.IO.Excel;
 using Reporteador.src.IO.Nomina.V1._2.XLSX;
-using Reporteador.src.IO.Reportes;
-using Reporteador.src.Nomina.V32.Reportes.Xlsx;
 using System;
 
 namespace Reporteador.src.Nomina.V11

@@ -1,4 +1,3 @@
-using Common.src.CrossCutting.Validaciones;
 using Common.src.Enum;
 using Reporteador.src.IO.Nomina.V1._2.XLSX;
 using Reporteador.src.Nomina;

@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Reporteador.src.Exepciones;
 using System;
 
 namespace Reporteador.src.Pagos.XLSX

@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Reporteador.src.Reportes.BlackList.CSV;
 using Reporteador.src.Reportes.BlackList.XLSX;
 using System;
 

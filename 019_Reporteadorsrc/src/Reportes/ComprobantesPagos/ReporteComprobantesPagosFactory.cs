@@ -1,6 +1,5 @@
 using Common.src.Enum;
 using Reporteador.src.Parametros;
-using Reporteador.src.Reportes.ComprobantesPagos.CSV;
 using Reporteador.src.Reportes.ComprobantesPagos.XLSX;
 using System;
 

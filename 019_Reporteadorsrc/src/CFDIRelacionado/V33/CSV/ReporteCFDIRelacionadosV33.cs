@@ -1,4 +1,3 @@
-using Common.src.Formats.FormatBooks.XLSX.Interface;
 using Reporteador.src.Parametros;
 
 namespace Reporteador.src.CFDIRelacionado.V33.CSV

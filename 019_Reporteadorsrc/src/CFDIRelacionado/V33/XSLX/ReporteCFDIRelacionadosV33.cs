@@ -8,11 +8,7 @@ using Common.Loggin;
 using Common.src.Enum;
 using Reporteador.src.Utils;
 using Common.src.Utilerias;
-using Common.src.Formats.FormatBooks.XLSX.Interface;
-using Common.src.Formats.FormatBooks.XLSX.EPPlus4.Interface;
 using Reporteador.src.Parametros;
-using Common.src.Formats.FormatBooks.XLSX.EPPlus4;
-using Common.src.Formats.FormatBooks.XLSX.EPPlus4.Models.Style.Figura;
 
 namespace Reporteador.src.CFDIRelacionado.V33.XSLX
 {

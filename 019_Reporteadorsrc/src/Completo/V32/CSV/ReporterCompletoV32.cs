@@ -1,4 +1,3 @@
-using Common.src.Formats.FormatBooks.XLSX.Interface;
 using Reporteador.src.Parametros;
 
 namespace Reporteador.src.Completo.V32.CSV

@@ -1,6 +1,4 @@
 using Negocio;
-using Negocio.src.V32.Conceptos;
-using Reporteador.src.Interfaz;
 using Reporteador.src.Parametros;
 using System;
 

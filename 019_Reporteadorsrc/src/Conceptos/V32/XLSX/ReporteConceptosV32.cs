@@ -1,11 +1,8 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Msg;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
-using Common.src.Utilerias.Excel;
 using OfficeOpenXml.Style;
-using Reporteador.src.Interfaz;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
 using System;

@@ -1,5 +1,4 @@
 using Negocio;
-using Reporteador.src.Interfaz;
 using Reporteador.src.Parametros;
 using System;
 

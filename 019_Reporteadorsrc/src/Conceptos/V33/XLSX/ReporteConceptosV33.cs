@@ -9,7 +9,6 @@ using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
-using static Reporteador.src.Interfaces.IReporteadorEPPlus;
 using Common.src.Utilerias;
 using Common.Loggin;
 

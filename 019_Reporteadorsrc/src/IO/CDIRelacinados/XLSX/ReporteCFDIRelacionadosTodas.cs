@@ -10,7 +10,6 @@ using Common.src.Model;
 using Common.src.Utilerias;
 using Common.Loggin;
 using System.Drawing;
-using Common.src.Utils;
 using Reporteador.src.Parametros;
 using OfficeOpenXml.Style;
 

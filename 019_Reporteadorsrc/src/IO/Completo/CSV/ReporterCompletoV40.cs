@@ -1,5 +1,4 @@
 using Reporteador.src.Parametros;
-using Reporteador.src.Headers;
 
 namespace Reporteador.src.IO.Completo.CSV
 {

@@ -1,4 +1,3 @@
-using Common.src.Interface;
 using Common.src.Enum;
 
 using System;

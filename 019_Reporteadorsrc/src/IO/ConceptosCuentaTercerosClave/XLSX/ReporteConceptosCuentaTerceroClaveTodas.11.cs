@@ -1,12 +1,8 @@
-using AccesoDatos.Reporte;
 using ClosedXML.Excel;
-using Common.Reporte;
-using Negocio.Reportes;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System;
 using System.Drawing;
-using Reporteador.src.Entities.Reporte;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

@@ -1,11 +1,9 @@
 using AccesoDatos;
 using Common;
-using Common.Logic;
 using Negocio;
 using System;
 using System.Drawing;
 using Reporteador;
-using Reporteador.Business.ConceptosCuentaTercerosClave.XLSX.Todos;
 using OfficeOpenXml.Style;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

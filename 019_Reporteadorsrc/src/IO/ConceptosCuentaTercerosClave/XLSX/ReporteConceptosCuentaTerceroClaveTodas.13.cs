@@ -1,13 +1,10 @@
 using Aspose.Cells;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Loggin;
 using Common.src.Model;
-using Common.src.Properties;
 using Common.src.Utilerias.CFDI;
 using Reporteador.src.Parametros;
 using Reporteador.src.Parametros.Especializado;
-using Reporteador.src.Service.Impl;
 using Reporteador.src.Utils;
 using System;
 using System.Collections.Generic;
@@ -19,16 +16,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
     /// cursor and the current shade are fields, so the sections depend on each other: each one
     /// continues below the previous section and from its shade.
     /// </summary>
-    public class ReporteConceptosCuentaTerceroClaveTodas : IReporter, IDisposable
+    public partial class ReporteConceptosCuentaTerceroClaveTodas : IReporter, IDisposable
     {
-        private readonly IReporteadorEPPlus? _workbookManager;
-        private IEnumerable<ParametrosConceptosClave78111502>? _body78111502;
-        private IEnumerable<ParametrosConceptosClave80141628>? _body80141628;
-        private IEnumerable<ParametrosConceptosClave90111501>? _body90111501;
-        private IEnumerable<ParametrosConceptosClave90121502>? _body90121502;
-        private System.Drawing.Color BGcOLOR;
 
-        private int fila;
         private void createBody90111501()
         {
             // The shared row cursor is advanced once before this section starts, leaving one blank

@@ -1,37 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.Configuracion;
 using Common.Loggin;
 using Reporteador.src.IO;
 using System.Data;
 using Reporteador.src.Parametros;
-using Reporteador.src.Excepciones;
 using Common.src.Enum;
 using Common.src.Utilerias.CFDI;
 using Common.src.Model;
 using Common.src.Utilerias;
 using Negocio;
-using Negocio.ParametrosRequest;
 using System.Drawing;
 using ClosedXML;
-using Common.src.Model.DismProducto;
 using Reporteador.src.Utils;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
-using Common.src.Comunes;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {
     public partial class ReporteConceptosCuentaTerceroClaveTodas : IReporter, IDisposable
     {
-        private readonly IReporteadorEPPlus _workbookManager;
-        public IEnumerable<ParametrosConceptosClave80131500> _body80131500;
-        public IEnumerable<ParametrosConceptosClave78111808> _body78111808;
-        public IEnumerable<ParametrosConceptosClave80141627> _body80141627;
-        public IEnumerable<ParametrosConceptosClave82101603> _body82101603;
 
-        private Color BGcOLOR;
-        private int fila;
 
         /// <summary>
         /// Writes one row per concept line for code 80131500, 25 columns: UUID, dates, status,

@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Drawing;
-using Reporteador.src.Generator.Especializado.ConceptosCuentaTercerosClave;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
 using Reporteador.src.Utils;
 using System.Data.SqlTypes;

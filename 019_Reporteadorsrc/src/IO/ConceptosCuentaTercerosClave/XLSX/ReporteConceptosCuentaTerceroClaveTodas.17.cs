@@ -1,4 +1,3 @@
-using AccesoDatos.Helpers;
 using System;
 using System.Linq;
 using Common.Loggin;
@@ -8,9 +7,7 @@ using Common.src.Utilerias;
 using Reporteador.src.Reportes;
 using ReporteadorEnum = Common.src.Enum;
 using Reporteador.src.Utils;
-using DataAccess.Helpers;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
-using Common.src.Constants.WorkForm;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

@@ -1,11 +1,7 @@
 using System;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.Enum;
-using Reporteador.src.Costumer;
-using Negocio.RepositorioControlFiscal;
 using System.Windows;
-using Acceso.Repositorio;
 using System.Drawing;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

@@ -5,7 +5,6 @@ using Common.src.Enum;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
 using OfficeOpenXml.Style;
-using Reporteador.src.IO.Utils;
 using Reporteador.src.Parametros.Especializado;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
 using Reporteador.src.Utils;

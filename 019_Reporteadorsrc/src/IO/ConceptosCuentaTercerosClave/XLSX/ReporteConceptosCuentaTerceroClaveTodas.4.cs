@@ -1,16 +1,7 @@
 using System;
 using OfficeOpenXml;
-using Common.src.interfaz;
-using Reporteador.src.UI;
 using Reporteador.src.Utils;
-using Datos.src.Concepto;
-using Datos.src.ReporteDocRelacionados;
-using Datos.src.Utils;
-using Negocio.src.Utils;
-using static Datos.src.Utils.EstyloXLSX;
 using System.Drawing;
-using Reporteador.src.UI.ConceptosCuentaTercerosClave;
-using Negocio.src.Comprobante.Concepto;
 using OfficeOpenXml.Style;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

@@ -3,8 +3,6 @@ using OfficeOpenXml.Style;
 using Sylvan.Data.Excel;
 using System;
 using System.Drawing;
-using Utilidades.Contabilidad.Propiedades;
-using Utilidades.Persistencia.Factory;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

@@ -1,21 +1,6 @@
-using Common.src.Utility;
-using Common.XLSX;
-using Negocio.src.Nomina12.CarteraFideicomisoMZ.BC;
-using Negocio.src.Nomina12.CuentaTerceros.BC;
-using Negocio.src.Nomina12.TablaDinamica.BC;
-using Negocio.src.Nomina12.TablaDinamica.DTO;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.BC.Filter;
-using Reporteador.src.BC.ReporteStrategy;
-using Reporteador.src.DTO.CriteriaComboBox;
-using Reporteador.src.IO.XLSX;
-using Reporteador.src.IO.XLSX.model;
-using Reporteador.src.utile;
 using System;
-using static Negocio.src.Nomina12.Catalogos.ClasificacionesNomina;
-using static Negocio.src.Nomina12.CuentaTerceros.DTO.CuentaTerceroClavePps;
-using static Reporteador.src.BC.ReporteStrategy.CfdiPpsStrategyReportXCFDI;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

@@ -2,15 +2,7 @@ using System;
 using System.Drawing;
 using System.IO.Compression;
 using ClosedXML.Excel;
-using Datos.CFDIS;
-using Datos.ConceptosClaves;
 using DocumentFormat.OpenXml;
-using Negocio.Boveda;
-using Negocio.ConceptosClaves;
-using Negocio.ConceptosClaves.ValidacionDTO;
-using Negocio.ConceptosClaves.Reportes;
-using Negocio.Publica.Compras;
-using Negocio.Publica.Reportes.WorkbookManager;
 using OfficeOpenXml.Table.PivotTable;
 using OfficeOpenXml.Style;
 

@@ -1,10 +1,4 @@
-using Negocio.ReportesDAO;
-using Negocio.ConceptoInterno;
-using Negocio.Respositories.Solicitudes;
-using Negocio.Entities;
 using OfficeOpenXml.Style;
-using Reportador.Business.XLSX;
-using Reportador.Business.IO;
 using System;
 using System.Drawing;
 

@@ -1,13 +1,6 @@
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.DAO;
-using Reporteador.src.Exceptions;
-using Reporteador.src.Helpers;
 using Reporteador.src.IO;
-using Reporteador.src.IO.XMLS.XMLS_CFDI_3._3;
-using Reporteador.src.IO.XMLS.XMLS_CFDI_3._3.Complemento.Pagos;
-using Reporteador.src.Modelo;
-using Reporteador.src.UI;
 using Sylvan.Data.Excel;
 using System;
 using System.Drawing;

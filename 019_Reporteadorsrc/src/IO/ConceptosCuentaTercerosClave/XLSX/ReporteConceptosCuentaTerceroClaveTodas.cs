@@ -1,4 +1,3 @@
-using Reporteador.src.Builder;
 using System;
 using System.Linq;
 using Reporteador.src.Parametros;

@@ -1,9 +1,4 @@
-using Negocio.Common;
 using OfficeOpenXml.Style;
-using Reporteador.Common;
-using Reporteador.src.ConceptosConCuentaTerceros;
-using Reporteador.src.ConceptosCuentaTercerosClave2;
-using Reporteador.src.Repository.IO.Abstract;
 using System;
 using System.Drawing;
 

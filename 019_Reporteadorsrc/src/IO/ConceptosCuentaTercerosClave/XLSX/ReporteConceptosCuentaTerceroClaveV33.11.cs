@@ -1,8 +1,6 @@
 using System;
 using OfficeOpenXml.Style;
 using System.Drawing;
-using Reporteador.Interfaces;
-using Reporteador.util;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

@@ -1,12 +1,8 @@
-using Negocio.Propiedades;
 using OfficeOpenXml.Style;
-using Reporteador.Controllers;
 using System.Drawing;
 using System.Reflection.Emit;
 using OfficeOpenXml;
 using AccesoDatos;
-using Comun;
-using Comun.Propiedades;
 using OfficeOpenXml;
 using OfficeOpenXml.Drawing.Chart;
 using OfficeOpenXml.Style;
@@ -14,8 +10,6 @@ using ClosedXML;
 using ClosedXML.Excel;
 using Sylvan.Data.Excel;
 using Sylvan.Data.Csv;
-using Reporteador.src.controller;
-using Reporteador.src.Datos.ConceptosCuentaTercerosClave;
 using OfficeOpenXml.Drawing;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

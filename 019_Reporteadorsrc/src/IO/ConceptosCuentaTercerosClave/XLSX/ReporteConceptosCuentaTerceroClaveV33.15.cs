@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model;
-using Common.src.Util;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;

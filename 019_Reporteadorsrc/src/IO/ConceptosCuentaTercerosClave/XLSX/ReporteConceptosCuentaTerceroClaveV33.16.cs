@@ -1,7 +1,5 @@
 using Common;
 using Common.Loggin;
-using Common.src.Conexion;
-using Common.src.Conexion.DatosFacturacion;
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Utilerias.CFDI;

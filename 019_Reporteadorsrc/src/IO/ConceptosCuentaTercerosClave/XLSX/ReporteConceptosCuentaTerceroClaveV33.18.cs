@@ -1,4 +1,3 @@
-using Common.fs.Utilerias.Excel;
 using Common.Loggin;
 using System;
 using System.Collections.Generic;

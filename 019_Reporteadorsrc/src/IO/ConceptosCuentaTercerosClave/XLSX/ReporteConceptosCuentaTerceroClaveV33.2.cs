@@ -1,10 +1,5 @@
-using Reporteador.src.IO.ConceptosCuentaTercerosClave.Archivo;
-using AccesoDatos.Externo.Factura;
-using Common.Archivo;
-using NegocioContratosDEDUCIBLES.Configuracion;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.logica.xml.V33;
 using System;
 using System.Drawing;
 

@@ -4,15 +4,7 @@ using Microsoft.Win32;
 using OfficeOpenXml;
 using OfficeOpenXml.DataValidation;
 using OfficeOpenXml.Style;
-using Reporteador.src.core.master.models;
-using Warehouse.src.model.sp.replic.sat;
-using CSV = Warehouse.src.io.csv;
-using DB = Reporteador.src.db;
-using Disco = Reporteador.src.core.master.support;
 using IOM = Reporteador.src.IO;
-using Libreria = Reporteador.src.core.master.core.methods;
-using XLSX = Reporteador.src.IO.XLSX;
-using Reporteador.src.core.support;
 using Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

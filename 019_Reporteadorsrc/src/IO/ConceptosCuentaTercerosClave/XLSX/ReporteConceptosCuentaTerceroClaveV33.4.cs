@@ -1,15 +1,7 @@
-using Accesodatos.AppCode.bmt.Reporteador;
-using Accesodatos.AppCode.cnnBDD;
-using Common.Helper;
-using Common.Helpers;
 using Negocio;
 using OfficeOpenXml.Style;
-using Reporteador.src.IO.ConceptosCuentaTercerosClave.Report;
-using Reporteador.src.IO.ConceptosCuentaTercerosClave.Report.DTO;
-using Reporteador.src.IO.ConceptosCuentaTercerosClave.Report.Request;
 using System;
 using System.Drawing;
-using static Negocio.CuentaTerceros.Complemento.Tercero;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

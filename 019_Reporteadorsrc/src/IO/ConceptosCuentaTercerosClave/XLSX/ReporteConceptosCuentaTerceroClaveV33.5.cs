@@ -1,16 +1,9 @@
 using System;
-using Reporteador.Properties;
 using Negocio;
-using Reporteador.src.Forms;
-using Reporteador.DataInfo;
-using Reporteador.src.utilities;
 using System.Drawing;
 using OfficeOpenXml.Style;
-using Reporteador.src.info.impuestos;
-using Reporteador.Forms;
 using Reporteador.src.IO;
 using AccesoDatos;
-using AccesoDatos.externas.URI;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

@@ -1,6 +1,4 @@
-using Extractor.GastosViaticos;
 using OfficeOpenXml.Style;
-using Reporteador.Exportacion;
 using System.Drawing;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

@@ -1,19 +1,8 @@
 using System;
 using System.Drawing;
-using Reporteador.src.Json.Conceptos;
 using Common;
-using Reporteador.src.Xml;
-using Reporteador.src.Xml.Comprobante33.Complemento.Pagos.Pago10.Nomina12;
-using Reporteador.src.Xml.Comprobante33.Complemento.Pagos.Pago10;
-using Reporteador.src.Xml.Comprobante33.Complemento.Pagos.Pago20.Nomina12;
-using Reporteador.src.Xml.Comprobante33.Complemento.Pagos.Pago20;
-using Reporteador.src.Xml.Comprobante33.Complemento.Nomina12;
-using Reporteador.subComponentes.InforFinanciera.Negocio.Empleados;
 using OfficeOpenXml.Style;
-using Reporteador.src.Xlsx;
 using Negocio;
-using Reporteador.src.Xml.Comprobante33.Complemento.Timbre10;
-using Reporteador.src.Xml.Comprobante33;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX {
     public partial class ReporteConceptosCuentaTerceroClaveV33 : IReporter, IDisposable {

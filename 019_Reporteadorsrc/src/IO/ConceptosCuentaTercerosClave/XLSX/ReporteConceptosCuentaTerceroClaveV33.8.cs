@@ -1,5 +1,4 @@
 using OfficeOpenXml.Style;
-using Reporteador.src.IO.Reportador.XLSX;
 using System;
 using System.Drawing;
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

@@ -1,15 +1,9 @@
 using System;
 using System.Drawing;
 using Datos = AccesoDatos;
-using Entidades = AccesoDatos.ClasesParciales.Entidades;
-using Excepciones = Common.Excepciones;
-using Interfaces = Negocio.Interfaces;
-using Mensajes = Common.Mensajes;
 using Negocio;
 using Repositorios = AccesoDatos.Repositorios;
 using Utilerias = Common.Utilerias;
-using Validaciones = Common.Validaciones;
-using Logger = Common.Logger;
 
 
 

@@ -1,4 +1,3 @@
-using Reporteador.src.Business.IO.Concise.XLSX;
 using Reporteador.src.Parametros;
 using Reporteador.src.Parametros.Especializado;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;

@@ -1,11 +1,9 @@
 using Aspose.Cells;
 using ClosedXML;
 using Common;
-using Common.src.Entity;
 using Negocio;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.Model;
 using System;
 using System.Drawing;
 using System.IO.Compression;

@@ -1,12 +1,8 @@
-using Negocio.Common;
 using OfficeOpenXml.Style;
 using OfficeOpenXml;
-using Reporteador.src.IO.Common;
 using System.Drawing;
-using Reporteador.ReporteadorCFDI.src.IO.Common;
 using OfficeOpenXml.Drawing.Chart;
 using Reporteador.src.IO.ConceptosCuentaTerceros.XLSX;
-using Reporteador.src.IO.FondosFederales;
 using System;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

@@ -1,19 +1,14 @@
-using Common.EP;
 using Common.Loggin;
 using Common.src.Enum;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Common.src.Helpers;
 using Common.src.Utilerias;
 using OfficeOpenXml;
 using System.Drawing;
 using Reporteador.src.Utils;
-using static Common.src.Enum.CFDI;
 using Common.src.Utilerias.CFDI;
-using Common.src.Utilerias.Aerolineas;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
-using Common.src.DTO.Reporte.Aerolineas;
 using Common.src.Model;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

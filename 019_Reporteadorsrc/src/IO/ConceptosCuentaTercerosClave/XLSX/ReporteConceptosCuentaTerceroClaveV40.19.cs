@@ -1,21 +1,15 @@
-using AccesoDatos.DbModels;
-using AccesoDatos.Repositories;
 using ClosedXML.Excel;
 using Common.Loggin;
 using Common.src.Model;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
-using Negocio.src.Model;
-using Reporteador.src.Parametros.Especializado.ConceptosCuenta3;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
-using Reporteador.src.Reporter.CSV;
 using Reporteador.src.Utils;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Common.src.Enum;
-using Common.src.Utilerias.Archivos;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

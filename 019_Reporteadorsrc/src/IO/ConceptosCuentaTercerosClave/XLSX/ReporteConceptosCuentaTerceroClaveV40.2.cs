@@ -1,9 +1,6 @@
-using AccesoDatos.Models.Parametros.ConceptosCuentaTerceroClave;
 using Negocio;
-using Negocio.Almacen.CIFDI;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.RequestReporter;
 using System;
 using System.Drawing;
 

@@ -3,7 +3,6 @@ using Common.src.Enum;
 using Common.src.Utilerias.CFDI;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.Factory;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
 using Reporteador.src.Utils;
 using System;

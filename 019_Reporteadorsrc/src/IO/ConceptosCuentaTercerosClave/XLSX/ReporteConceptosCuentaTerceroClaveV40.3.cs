@@ -1,12 +1,7 @@
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.Datos.CuentaTercerosClave;
 using System.Drawing;
-using Reporteador.src.Negocio.CuentaTercerosClave;
 using Sylvan.Data.Excel;
-using Reporteador.src.Datos;
-using Negocio.ManagerReportes;
-using NegocioOracle;
 using System.Numerics;
 using OfficeOpenXml.FormulaParsing.Utilities;
 using System.Management;

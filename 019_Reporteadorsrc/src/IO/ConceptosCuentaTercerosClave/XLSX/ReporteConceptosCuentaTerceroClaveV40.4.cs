@@ -1,9 +1,6 @@
 using System.Drawing;
 using OfficeOpenXml.Style;
 using Negocio;
-using Reporteador.src.Reportes.ConceptosCfdi;
-using Reporteador.src.Reportes.Listados;
-using Reporteador.src.Reportes.ConceptosCuentaTerceroClave;
 using Color = System.Drawing.Color;
 using Common;
 

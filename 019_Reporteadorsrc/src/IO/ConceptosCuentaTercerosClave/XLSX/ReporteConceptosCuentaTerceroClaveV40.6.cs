@@ -4,30 +4,7 @@ using System;
 using System.Drawing;
 using System.Runtime.InteropServices.ComTypes;
 using System.Security.Authentication;
-using Interfaces;
-using Reporteador.Modelos.consultas;
-using Reporteador.Modelos.respuestas;
-using Reporteador.Negocio.consultas;
-using Reporteador.Negocio.respuestas;
-using Reporteador.src.Persistencia.respuesta;
-using Reporteador.src.util.extensions;
-using Reporteador.src.Validators;
-using Exceptions;
-using Reporteador.AccesoDatos;
-using Reporteador.src.IO.ComplementoIEDU.XLSX;
-using Reporteador.src.modelos.formatter;
-using Reporteador.src.Persistencia.Reporteador;
-using Reporteador.src.util.IO.excel;
-using Reporteador.src.IO.Comprobantes.XLSX;
-using Reporteador.Entidades;
-using static Reporteador.src.enums.Enums;
-using Reporteador.src.Reporteador;
 using ClosedXML.Excel;
-using Reporteador.src.modelos.valuesobject;
-using static Reporteador.src.declaraciones.IO.excel.plantillas.Plantilla;
-using static Reporteador.src.declaraciones.IO.excel.plantillas.PlantillaValues;
-using Reporteador.src.util.IO;
-using Reporteador.src.declaraciones.IO.excel.plantillas;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

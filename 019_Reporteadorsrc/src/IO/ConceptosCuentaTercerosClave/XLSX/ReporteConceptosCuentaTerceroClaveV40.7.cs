@@ -2,13 +2,7 @@ using Negocio;
 using OfficeOpenXml.Style;
 using System;
 using Common;
-using Reporteador.src.Common;
-using Negocio.Comun;
-using Reporteador.src.IO.Administracion;
-using AccesoDatos.Repositorios.Interfaces;
 using System.Drawing;
-using AccesoDatos.Consultas.Modelos.Conceptos;
-using Reporteador.src.IO.ConceptosCuentaTercerosClave.Common;
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {

@@ -1,11 +1,7 @@
-using Reporteador.src.util;
 using System;
 using OfficeOpenXml.Style;
 using System.Drawing;
 using Aspose.Cells;
-using AccesoDatos.src.enums;
-using AccesoDatos.src.objetos;
-using AccesoDatos.src.DAO.Reportes;
 
 
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX

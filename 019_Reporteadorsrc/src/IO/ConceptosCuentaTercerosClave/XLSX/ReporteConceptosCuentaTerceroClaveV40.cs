@@ -1,6 +1,5 @@
 namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 {
-    using AccesoDatos.src.Models;
     using OfficeOpenXml;
     using OfficeOpenXml.Style;
     using Reporteador.src.Parametros;
@@ -10,14 +9,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
     using System.Linq;
     using Common.Loggin;
     using Common.src.Enum;
-    using Common.src.SATKeys;
-    using Reporteador.src.IO.Interface;
     using Reporteador;
     using Reporteador.src.Parametros.Especializado.ConceptosClaves;
-    using Reporteador.src.IO.XLSX;
-    using Common.src.Core;
-    using Aspose.Cells.Charts;
-    using Common.Tools;
     using Reporteador.src.Parametros.Especializado;
 
     public partial class ReporteConceptosCuentaTerceroClaveV40 : IReporter, IDisposable

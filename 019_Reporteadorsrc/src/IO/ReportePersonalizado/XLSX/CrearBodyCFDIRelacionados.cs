@@ -15,7 +15,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using Common.src.CustomException;
 
 namespace Reporteador.src.IO.ReportePersonalizado.XLSX
 {

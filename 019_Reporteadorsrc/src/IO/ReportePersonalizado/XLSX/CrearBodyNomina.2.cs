@@ -1,4 +1,3 @@
-using AccesoDatos.src.DesktopApplicationDatabase.Repository.Models;
 using Reporteador.src.Parametros;
 
 namespace Reporteador.src.IO.ReportePersonalizado.XLSX

@@ -8,7 +8,6 @@ using Common.src.Enum;
 using Common.src.Model.Nomina._1_2; 
 
 using OfficeOpenXml;
-using OfficeOpenXml.Drawing.Chart.ChartEx;
 using OfficeOpenXml.Style;
 
 using Reporteador.src.Parametros;

@@ -7,9 +7,7 @@ using System.Drawing;
 using System.Linq;
 using Negocio.ComprobanteTradicional.Generales; // para ReportePersonalizadoExcel.cs
 using Negocio.ComprobanteTradicional.Complementos;  // para ReportePersonalizadoExcel.cs
-using Negocio.ComprobanteTradicional;
 
-using CL = Negocio.ComprobanteTradicional.Factura33;
 
 
 namespace Reporteador.src.IO.ReportePersonalizado.XLSX

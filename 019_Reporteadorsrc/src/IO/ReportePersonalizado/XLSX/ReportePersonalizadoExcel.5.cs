@@ -3,19 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.IO.Writer.CSV;
-using Common.src.IO.Writer.XLSX;
 using Common.src.Model;
-using Common.src.Model.TimbreFiscal;
-using Common.src.Parametros;
-using Common.src.Reports;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
-using Common.src.Utilerias.Log;
-using Negocio.ComplementosNegocio.Timbre;
-using Negocio.Empresas;
 using Reporteador.src.Impl;
-using Reporteador.src.IO.Reader.CFDIXML;
 using Reporteador.src.Parametros;
 
 namespace Reporteador.src.IO.ReportePersonalizado.XLSX

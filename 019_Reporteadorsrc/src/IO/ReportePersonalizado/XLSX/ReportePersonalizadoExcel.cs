@@ -1,13 +1,10 @@
 using Common.Loggin;
-using Common.src.Constantes;
 using Common.src.Enum;
 using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Nomina._1_2.Reportes;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.Dll;
 using Reporteador.src.Impl;
-using Reporteador.src.IO.Reporte.XLSX;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
 using System;

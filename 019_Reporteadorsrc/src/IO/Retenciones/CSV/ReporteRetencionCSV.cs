@@ -3,7 +3,6 @@ using Common.src.Utilerias.CFDI;
 using CsvHelper;
 using CsvHelper.Configuration;
 using Reporteador.src.Completo;
-using Reporteador.src.Enums;
 using Reporteador.src.Parametros;
 using System;
 using System.Collections.Generic;

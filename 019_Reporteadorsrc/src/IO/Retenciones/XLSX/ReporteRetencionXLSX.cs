@@ -3,7 +3,6 @@ using Common.src.Enum;
 using Common.src.Logger;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
-using Common.src.Utilerias.Util;
 using OfficeOpenXml.Style;
 using Reporteador.src.Parametros;
 using System;

@@ -1,7 +1,6 @@
 using AccesoDatos.src.Contratos.AerolineasR;
 using Common.Contratos;
 using Common.src.Enum;
-using Common.src.Extension;
 using Common.src.Model.AerolineasM;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
@@ -11,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static Common.src.Exceptions.VentResultExceptionFactory;
 
 namespace Reporteador.src.Impl.Adaptadores.Aerolineas
 {

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static Common.src.Exceptions.VentResultExceptionFactory;
 
 namespace Reporteador.src.Impl.Adaptadores.BlackList
 {

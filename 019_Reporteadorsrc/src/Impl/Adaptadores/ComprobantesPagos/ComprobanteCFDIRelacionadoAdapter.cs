@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Common.src.Extension;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Pago;
 using Negocio.src.Contratos;
@@ -9,7 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static Common.src.Exceptions.VentResultExceptionFactory;
 
 namespace Reporteador.src.Impl.Adaptadores.ComprobantesPagos
 {

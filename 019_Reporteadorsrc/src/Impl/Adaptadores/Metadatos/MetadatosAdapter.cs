@@ -5,9 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Dynamic;
 using Common.src.Model.Configuraciones;
-using AccesoDatos.Contratos.Config;
-using Negocio.src.Servicio.Config;
-using Negocio.src.Contratos.Config;
 using Negocio.src.Servicio.Metadata_;
 using Negocio.src.Contratos.Metadata_;
 

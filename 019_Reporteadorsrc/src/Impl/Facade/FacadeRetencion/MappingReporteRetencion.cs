@@ -1,7 +1,4 @@
-using Reporteador.src.Impl.Model.CatalogoModel;
 using Common.src.Model.Catalogos;
-using Common.src.Model.Conta;
-using Common.src.Parametros;
 using Common.src.Model.Configuraciones;
 using System.Collections.Generic;
 using Reporteador.src.Mapping;
@@ -9,7 +6,6 @@ using System.Data;
 using System;
 using System.Collections;
 using Reporteador.src.Parametros;
-using Reporteador.src.Model.Catalogos;
 using Common.src.Model;
 using Reporteador.src.Impl.Adaptadores.Retenciones;
 using Reporteador.src.Impl.Adaptadores.Emisor;
@@ -17,12 +13,11 @@ using Reporteador.src.Impl.Adaptadores.Receptor;
 using Common.src.Model.Retencion;
 using System.Linq;
 using System.Runtime;
-using Common.src.Model.Cfdi;
-using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
 using Common.src.Enum;
 
 namespace Reporteador.src.Impl.Facade.FacadeRetencion
 {
+using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
     /// <summary>
     /// Enriches each withholding certificate with its period, totals and complement sections,
     /// looked up by UUID from data preloaded through the adapters.

@@ -1,14 +1,10 @@
-using Reporteador.src.Impl.Model.CatalogoModel;
 using Common.src.Model.Catalogos;
-using Common.src.Model.Conta;
-using Common.src.Parametros;
 using Common.src.Model.Configuraciones;
 using System.Collections.Generic;
 using Reporteador.src.Mapping;
 using System.Data;
 using System.Collections;
 using Reporteador.src.Parametros;
-using Reporteador.src.Model.Catalogos;
 using Common.src.Model.BlackList;
 using Reporteador.src.Impl.Adaptadores.BlackList;
 using System.Linq;

@@ -1,7 +1,6 @@
 using AccesoDatos.Contratos;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Mapping;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
@@ -13,8 +12,8 @@ using Reporteador.src.Impl.Adaptadores.Emisor;
 using Reporteador.src.Impl.Adaptadores.Pagos;
 using Reporteador.src.Impl.Adaptadores.Pagos.DocumentosRelacionados;
 using Reporteador.src.Impl.Adaptadores.Receptor;
-using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
 using Reporteador.src.Mapping.Adaptadores.Comprobante;
+using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
 using Reporteador.src.Parametros;
 using Reporteador.src.Impl.Utils;
 using System;

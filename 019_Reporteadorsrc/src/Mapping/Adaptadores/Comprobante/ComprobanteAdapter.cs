@@ -2,7 +2,6 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Utils;
 using Negocio.src.Contratos;
 using Negocio.Servicio;
 using System;

@@ -1,10 +1,3 @@
-using Common.src.CrossCutting.Validaciones;
-using Common.src.Modelo;
-using Negocio.Comprobantes.CFDI.Pagos;
-using Negocio.Comprobantes.CFDI.Pagos.V10;
-using Negocio.Comprobantes.CFDI.Pagos.V20;
-using Negocio.Comprobantes.CFDI.PorContribuyente;
-using Negocio.Comprobantes.CFDI.PorContribuyente.Constancias;
 using Reporteador.src.Parametros;
 using System;
 

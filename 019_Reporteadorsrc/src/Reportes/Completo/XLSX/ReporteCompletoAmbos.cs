@@ -8,7 +8,6 @@ using OfficeOpenXml.Style;
 using Reporteador.src.Completo;
 using Reporteador.src.Impl;
 using Reporteador.src.Parametros;
-using Reporteador.src.Pdf;
 using Reporteador.src.Utils;
 
 using System;

@@ -2,7 +2,6 @@ using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
-using Common.src.Utils;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System;

@@ -10,7 +10,6 @@ using Common.src.Enum;
 using Common.src.Model.Pago;
 using Common.Loggin;
 using System.Drawing;
-using Common.src.Utilerias.Validaciones;
 using Reporteador.src.Utils;
 
 namespace Reporteador.src.IO.Pagos.XLSX.Especializado

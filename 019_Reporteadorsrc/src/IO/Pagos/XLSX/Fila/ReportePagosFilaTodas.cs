@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Management.Instrumentation;
-using AccesoDatos.Dao;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
-using Reporteador.src.Enums;
-using Reporteador.src.FactoriesManager;
-using Reporteador.src.IO.Pagos.XLS;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
 

@@ -2,7 +2,6 @@ using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Utilerias.CFDI;
 using Common.src.Utilerias;
-using Negocio.Reportador.Parametros;
 using OfficeOpenXml.Style;
 using OfficeOpenXml;
 using Reporteador.src.Parametros;
@@ -11,9 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Common.src.Utilerias.Constants;
 using System.Data;
-using Negocio.Reportador.Utils;
 
 namespace Reporteador.src.IO.Pagos.XLSX.Fila
 {

@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Utilerias.CFDI;
 using OfficeOpenXml.Style;
-using Reporteador.src.Models;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
 using System;
@@ -9,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.src.Enum;
 using System.Drawing;
-using Reporteador.src.IO.Pagos.Fila;
 using Common.src.Utilerias;
 
 namespace Reporteador.src.IO.Pagos.XLSX.Fila

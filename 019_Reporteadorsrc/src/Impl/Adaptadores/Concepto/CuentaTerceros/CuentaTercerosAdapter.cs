@@ -1,13 +1,11 @@
 using AccesoDatos.src.Contratos;
 using Common.src.Enum;
-using Common.src.Extension;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.ConceptoPorCuentaParte;
 using Negocio.src.Contratos;
 using Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar;
 using System.Collections.Generic;
 using System.Data;
-using static Common.src.Exceptions.VentResultExceptionFactory;
 
 namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros
 {

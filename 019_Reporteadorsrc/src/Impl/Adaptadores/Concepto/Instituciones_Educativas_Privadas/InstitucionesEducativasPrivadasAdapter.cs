@@ -1,6 +1,5 @@
 using AccesoDatos.src.Contratos;
 using Common.src.Enum;
-using Common.src.Extension;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Instituciones_Educativas_Privadas;
 using Negocio.src.Contratos;

@@ -1,7 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Exceptions.Service;
-using Common.src.Exceptions.Service.ProcedenciaModel;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
@@ -10,9 +8,9 @@ using Reporteador.src.Mapping.Adaptadores.Comprobante;
 using Reporteador.src.Impl.Adaptadores.Emisor;
 using Reporteador.src.Impl.Adaptadores.Parcial_Construccion;
 using Reporteador.src.Impl.Adaptadores.Receptor;
-using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
 using Reporteador.src.Impl.Utils;
 using Reporteador.src.Parametros;
+using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

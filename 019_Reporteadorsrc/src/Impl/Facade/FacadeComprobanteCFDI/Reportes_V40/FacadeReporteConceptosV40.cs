@@ -1,4 +1,3 @@
-using AccesoDatos.src.Impl.Conceptos.Repositorios;
 using Common.Contratos;
 using Common.Loggin;
 using Common.src.Enum;
@@ -11,12 +10,9 @@ using Reporteador.src.Impl.Adaptadores.Concepto.Impuesto.Retenio;
 using Reporteador.src.Impl.Adaptadores.Concepto.Impuesto.Trasladado;
 using Reporteador.src.Impl.Adaptadores.Emisor;
 using Reporteador.src.Impl.Adaptadores.Receptor;
-using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
-using Reporteador.src.Impl.Sql.Listados;
 using Reporteador.src.Impl.Utils;
+using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
 using Reporteador.src.Mapping.Adaptadores.Comprobante;
-using Reporteador.src.Mapping.Adaptadores.Conceptos;
-using Reporteador.src.Mapping.Adapters.Conceptos.Impuestos;
 using Reporteador.src.Parametros;
 using System;
 using System.Collections.Concurrent;

@@ -1,9 +1,6 @@
-using Common.src.Parametros;
 using System.Collections.Generic;
 using Reporteador.src.Mapping;
 using System.Collections;
-using Reporteador.src.Impl.Model.CatalogoModel;
-using Reporteador.src.Model.Catalogos;
 using Reporteador.src.Parametros;
 using Common.src.Model.Catalogos;
 

@@ -1,4 +1,3 @@
-using Common.Exceptions;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Nomina._1_2;

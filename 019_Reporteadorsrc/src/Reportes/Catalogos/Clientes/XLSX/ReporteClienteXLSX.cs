@@ -4,7 +4,6 @@ using System.Drawing;
 using Common.src.Enum;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.Interfaces;
 using Reporteador.src.Parametros;
 using static Common.Loggin.LoggerService;
 

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Common.src.Enum;
-using Common.src.types;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
-using Reporteador.src.Interfaces;
 using Reporteador.src.Parametros;
 using static Common.Loggin.LoggerService;
 

@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Temp;
 using Common.src.Utilerias.CFDI;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
@@ -8,7 +7,6 @@ using Reporteador.src.Completo;
 using Reporteador.src.Impl;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
-using Reporteador.src.XLSX.Especializacion.CuartaFase.Desglose;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,3 @@
-using Capa.NEGOCIO.IO.Impl.EPPlus.src;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Utilerias;

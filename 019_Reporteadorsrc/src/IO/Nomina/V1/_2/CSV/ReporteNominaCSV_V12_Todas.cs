@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Common.Loggin;
-using Common.src.CatalogosSAT;
 using Common.src.Enum;
 using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Nomina._1_2.Reportes;

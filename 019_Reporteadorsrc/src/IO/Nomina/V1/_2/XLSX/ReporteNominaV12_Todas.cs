@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Common.src.Extensions;
 using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Nomina._1_2.Reportes;
 using Common.src.Utilerias;

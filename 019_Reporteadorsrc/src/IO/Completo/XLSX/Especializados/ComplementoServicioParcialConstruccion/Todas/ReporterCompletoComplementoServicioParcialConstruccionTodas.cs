@@ -2,7 +2,6 @@ using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
 using OfficeOpenXml.Style;
 using Reporteador.src.Completo;
-using Reporteador.src.Factory;
 using Reporteador.src.Impl;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;

@@ -4,8 +4,6 @@ using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using Reporteador.src.Completo;
 using Reporteador.src.Impl;
-using Reporteador.src.IO.Excel;
-using Reporteador.src.IO.Excel.Styles.Colors;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
 using System;

@@ -5,7 +5,6 @@ using Common.src.Utilerias;
 using Reporteador.src.Completo;
 using Reporteador.src.Impl;
 using Reporteador.src.Parametros;
-using Reporteador.src.Workbook;
 using Reporteador.src.Utils;
 using System;
 using System.Collections.Generic;

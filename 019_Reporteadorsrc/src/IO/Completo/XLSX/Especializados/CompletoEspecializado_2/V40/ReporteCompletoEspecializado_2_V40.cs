@@ -1,8 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Factory;
-using Common.src.Interfaces;
-using Common.src.Modulos.Delegados.Validaciones;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
 using Negocio;
@@ -15,9 +12,6 @@ using System.Linq;
 using Reporteador.src.Parametros;
 using OfficeOpenXml;
 using System.Data;
-using Common.src.Modelo.G;
-using AccesoDatos.src.Query.CFDI;
-using AccesoDatos.src.Disposable.Query;
 using Reporteador.src.Completo;
 
 namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_2.V40

@@ -9,11 +9,8 @@ using Reporteador.src.Utils;
 using Reporteador.src.Parametros;
 using Reporteador.src.Impl;
 using System.Collections.Generic;
-using Common.src.Cache;
-using Reporteador.Services.Excel;
 using Common.src.Utilerias.CFDI;
 using Common.src.Model.Impuestos_locales;
-using Common.src.Utilerias.Extensions;
 using System.Drawing;
 
 namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Locales.Todas

@@ -1,11 +1,9 @@
 using AccesoDatos.src.Contratos;
 using Common.Contratos;
 using Common.src.Enum;
-using Common.src.Extension;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.ConceptoPorCuentaParte;
 using Negocio.Servicio;
-using Negocio.src.Adaptadores.ConceptoTrasladado.Adaptadores.SqlAdapter.ConceptoRetenido.Filter;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.CRUD.Find;
 using Negocio.src.Mappers.Listados;
@@ -14,7 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using static Common.src.Exceptions.VentResultExceptionFactory;
 
 namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros.Impuestos.Trasladados
 {

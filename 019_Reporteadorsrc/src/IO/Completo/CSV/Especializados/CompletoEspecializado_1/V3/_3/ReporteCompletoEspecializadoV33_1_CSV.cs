@@ -7,7 +7,6 @@ using CsvHelper;
 
 using Reporteador.src.Completo;
 using Reporteador.src.Impl;
-using Reporteador.src.Utils.CSV.Excel;
 
 using Common.src.Utilerias.CFDI;
 using Common.Loggin;

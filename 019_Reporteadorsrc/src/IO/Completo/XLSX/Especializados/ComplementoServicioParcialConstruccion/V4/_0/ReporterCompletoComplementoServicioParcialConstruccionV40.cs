@@ -10,7 +10,6 @@ using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
 using OfficeOpenXml.Style;
 using Reporteador.src.Completo;
-using Reporteador.src.IO.XLSX;
 using Reporteador.src.Impl;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;

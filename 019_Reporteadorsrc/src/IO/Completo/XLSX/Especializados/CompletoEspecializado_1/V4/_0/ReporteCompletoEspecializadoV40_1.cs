@@ -1,13 +1,10 @@
 using Common.Loggin;
-using Common.Loggin.Util;
 using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Utilerias;
 using Common.src.Utilerias.CFDI;
-using Common.src.Utilerias.Excel;
 using Reporteador.src.Completo;
 using Reporteador.src.Impl;
-using Reporteador.src.Interfaces;
 using Reporteador.src.Parametros;
 using Reporteador.src.Utils;
 using System;

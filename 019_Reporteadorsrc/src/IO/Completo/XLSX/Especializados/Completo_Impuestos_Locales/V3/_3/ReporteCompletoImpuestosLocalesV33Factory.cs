@@ -1,6 +1,5 @@
 using Common.src.Enum;
 using Reporteador.src.Completo;
-using Reporteador.src.Interfaces;
 using Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Locales.V4._0;
 using Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Locales.Todas;
 using System;

@@ -9,12 +9,8 @@ using Common.src.Utilerias.CFDI;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using Reporteador.src.Impl;
-using Reporteador.src.Path;
-using Reporteador.src.Utils.Nomina;
 using Reporteador.src.Parametros;
 using Reporteador.src.Completo;
-using Negocio.src.Impl.Comprobantes;
-using Negocio.src.Impl.Metodos;
 using Reporteador.src.Utils;
 
 namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Locales.V4._0

@@ -1,0 +1,9 @@
+namespace Reporteador.src.CDIRelacinados
+{
+    /// <summary>
+    /// Reporter of the related-CFDI report.
+    /// </summary>
+    public interface IReporteCFDIRelacionados : IReporter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Reporteador.src.IO.Catalogos
+{
+    /// <summary>
+    /// Reporter of the companies catalogue.
+    /// </summary>
+    public interface IEmpresaReporte : IReporter
+    {
+    }
+}

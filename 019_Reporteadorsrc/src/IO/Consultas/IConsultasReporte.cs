@@ -1,0 +1,9 @@
+namespace Reporteador.src.IO.Consultas
+{
+    /// <summary>
+    /// Reporter of the CIEC query history.
+    /// </summary>
+    public interface IConsultasReporte : IReporter
+    {
+    }
+}

@@ -1,0 +1,61 @@
+using Common.src.Model.Configuraciones;
+using Common.src.Model.Retencion;
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Common.src.Enum;
+using Negocio.src.Contratos.Retencion;
+using Negocio.src.Servicio.Retencion;
+
+namespace Reporteador.src.Impl.Adaptadores.Retenciones
+{
+    /// <summary>
+    /// Adapter for the sale of shares (enajenacion) complement of the withholding CFDIs, like PremiosAdapter: loadAll, then
+    /// lookups by receipt identifier, then Dispose.
+    /// </summary>
+    public class EnajenacionAdapter
+    {
+        private readonly IEnajenacionService _service;
+        private String _tipoProcedencia;
+        private Common.src.Model.Parametros.ParametrosBusquedaSQL _parametrosBusquedaSQL;
+        private static IEnumerable<EnajenacionModel> _lista = null;
+
+        public EnajenacionAdapter(
+            IDbConnection connection,
+            Configuracion configuracion,
+            TipoProcedencia tipoProcedencia,
+            Common.src.Model.Parametros.ParametrosBusquedaSQL parametrosBusquedaSQL,
+            IEnajenacionService service = null)
+        {
+            _tipoProcedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(tipoProcedencia);
+            _parametrosBusquedaSQL = parametrosBusquedaSQL;
+            _service = service ?? new EnajenacionService(connection, configuracion);
+        }
+
+        public void loadAll()
+        {
+            _lista = _service.getAllProcedenciaCFDIFull(_tipoProcedencia, _parametrosBusquedaSQL);
+        }
+
+        public EnajenacionModel extraerQuick(String uuid)
+        {
+            return _service.getListWhereFirstOrDefault(_lista, uuid, _tipoProcedencia);
+        }
+
+        public EnajenacionModel extraerSlow(String uuid)
+        {
+            EnajenacionModel resultado = null;
+            if (_lista != null)
+            {
+                resultado = _service.getListWhereFirstOrDefault(_lista, uuid, _tipoProcedencia);
+            }
+            return resultado;
+        }
+
+        public void Dispose()
+        {
+            _lista = null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Reporteador.src.Nomina
+{
+    /// <summary>
+    /// Reporter of the payroll report.
+    /// </summary>
+    public interface IReporteNomina : IReporter
+    {
+    }
+}

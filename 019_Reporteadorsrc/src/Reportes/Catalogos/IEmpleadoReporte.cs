@@ -1,0 +1,9 @@
+namespace Reporteador.src.Reportes.Catalogos
+{
+    /// <summary>
+    /// Reporter of the employees catalogue.
+    /// </summary>
+    public interface IEmpleadoReporte : IReporter
+    {
+    }
+}
