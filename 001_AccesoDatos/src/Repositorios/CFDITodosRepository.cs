@@ -1,6 +1,5 @@
 using AccesoDatos.src.Contratos;
 using AccesoDatos.Utilerias;
-using Common.Config.Services;
 using Common.DataBases;
 using Common.Enum;
 using Common.Loggin;
@@ -9,10 +8,7 @@ using Common.src.Contratos.CRUD.Find.Async;
 using Common.src.DataBase.SqlKataUtil;
 using Common.src.Entidades;
 using Common.src.Enum;
-using Common.src.Model.CustomException;
-using Common.src.Model.Exportar;
 using Common.src.Model.Parametros;
-using Common.src.Model.Pdf;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Consultas.Local.Busqueda;
 using Common.src.Utilerias.Consultas.Local.Limite;

@@ -8,7 +8,6 @@ using AccesoDatos.Utilerias;
 using Common.DataBases;
 using Common.Enum;
 using Common.src.Contractos.CRUD.Add;
-using Common.src.Contractos.CRUD.Read;
 using Common.src.Contratos.CRUD;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.DataBase.SqlKataUtil;
@@ -523,6 +522,29 @@ namespace AccesoDatos.src.Repositorios.Retencion
                 Common.Loggin.LoggerService.LogDebug(Messages.CONEXION_CLOSE(OPERACION_ACTUAL));
             }
             return res;
+        }
+
+        /// <summary>
+        /// First row with this UUID and Procedencia, or null when none matches or an error was
+        /// logged.
+        /// </summary>
+        public TotalesRetencionImpuestoRetenido findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            TotalesRetencionImpuestoRetenido resultado = null;
+            try
+            {
+                using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    resultado = connection.Query<TotalesRetencionImpuestoRetenido>(SQL_SELECT_WHERE_UUIDs, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs) })
+                        .FirstOrDefault(x => x.Procedencia == procedencia);
+                }
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            return resultado;
         }
     }
 }

@@ -5,29 +5,21 @@ using Common.src.Model.DrariVex;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Loggin;
 using Common.src.Utilerias;
-using DrariVex.Server.Modelos;
-using DrariVex.Server.Modelos.Comun;
-using DrariVex.Server.Modelos.Contratacion;
-using DrariVex.Server.Modelos.Consumo.Respond;
-using DrariVex.Server.Servicios;
 using TalleVex.Properties;
-using TalleVex.src.Formularios.Contrarecibo;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Utilerias;
 using TalleVex.src.Utilerias.Worker;
-using DescargaSATMasivamente;
 using FluentValidation;
 using Microsoft.Extensions.Configuration;
 using Negocio.src.Contratos.DrariVex;
-using Negocio.src.Contratos.CSValidarCfdi;
 using Negocio.src.Servicio.DrariVex;
-using Negocio.src.Servicio.CSValidarCfdi;
 using Negocio.src.Validaciones;
 using System;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using Negocio;
 
 namespace TalleVex.src.Formularios.Loggin
 {
