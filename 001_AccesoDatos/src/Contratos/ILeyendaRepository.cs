@@ -1,17 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Loggin;
-using Common.src.Contratos.CRUD;
-using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos
@@ -29,5 +17,8 @@ namespace AccesoDatos.src.Contratos
         IEnumerable<Leyenda> findAll();
         Leyenda findOne(string UUIDs);
         bool update(Leyenda instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        IEnumerable<Leyenda> findAllProcedencia(string procedencia);
+        Leyenda findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }

@@ -1,16 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Parciales_Constrsuccion;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.Parcial_Construccion
@@ -28,5 +17,8 @@ namespace AccesoDatos.src.Contratos.Parcial_Construccion
         IEnumerable<ParcialConstruccion> findAll();
         ParcialConstruccion findOne(string UUIDs);
         bool update(ParcialConstruccion instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        IEnumerable<ParcialConstruccion> findAllProcedencia(string procedencia);
+        ParcialConstruccion findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }
