@@ -137,5 +137,13 @@ namespace Negocio.src.Servicio.Retencion
             }
             return periodoRetModel;
         }
+
+        /// <summary>
+        /// The repository has no update, as for the other retention complements.
+        /// </summary>
+        public bool update(PeriodoModel value)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

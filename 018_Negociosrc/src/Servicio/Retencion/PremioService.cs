@@ -134,5 +134,13 @@ namespace Negocio.src.Servicio.Retencion
             }
             return premioRetModel;
         }
+
+        /// <summary>
+        /// The repository has no update, as for the other retention complements.
+        /// </summary>
+        public bool update(PremioModel value)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -141,5 +141,13 @@ namespace Negocio.src.Servicio.Retencion
             }
             return serviciosRetModel;
         }
+
+        /// <summary>
+        /// The repository has no update, as for the other retention complements.
+        /// </summary>
+        public bool update(ServiciosPlataformasTecnologicaModel value)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

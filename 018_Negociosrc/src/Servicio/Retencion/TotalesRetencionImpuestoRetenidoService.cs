@@ -141,5 +141,13 @@ namespace Negocio.src.Servicio.Retencion
             }
             return totalesRetModel;
         }
+
+        /// <summary>
+        /// The repository has no update, as for the other retention complements.
+        /// </summary>
+        public bool update(TotalesRetencionImpuestoRetenidoModel value)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -129,5 +129,13 @@ namespace Negocio.src.Servicio.Retencion
             return totalesRetencionModel;
 
         }
+
+        /// <summary>
+        /// The repository has no update, as for the other retention complements.
+        /// </summary>
+        public bool update(TotalesRetencionModel value)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

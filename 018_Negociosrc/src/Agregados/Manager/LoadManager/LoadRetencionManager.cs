@@ -99,5 +99,13 @@ namespace Negocio.src.Agregados.Manager.LoadManager
                 , _parametrosCSReporter.getCancelable()
                 , _parametrosCSReporter.getEstatusCancelacion());
         }
+
+        /// <summary>
+        /// This loader has no local-source mode.
+        /// </summary>
+        public Task loadLocalAsync()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }
