@@ -14,14 +14,14 @@ namespace Negocio.src.Mappers
     /// models. Every method catches its own exceptions and writes them to the log instead of
     /// passing them on, so callers must check what comes back.
     /// </summary>
-    public class CFDI_LOCALExtension
+    public static class CFDI_LOCALExtension
     {
         /// <summary>
         /// Builds the stored record from a parsed invoice. If any getter throws partway through,
         /// the log line includes the XML path, and the record is still returned with only the
         /// fields set before the failure.
         /// </summary>
-        public static CFDI_LOCAL MapingParametrosManagerCSReporterLocalBuilderToModel(Builder.ParametrosManagerCSReporterLocalBuilder parametro)
+        public static CFDI_LOCAL MapingParametrosManagerCSReporterLocalBuilderToModel(this Builder.ParametrosManagerCSReporterLocalBuilder parametro)
         {
             CFDI_LOCAL cfdiLocal1 = new CFDI_LOCAL();
             try
@@ -99,7 +99,7 @@ namespace Negocio.src.Mappers
         /// Copies a CFDILocalModel into a new entity field by field. If an exception happens, the
         /// log line has no invoice path and the entity is returned partly filled.
         /// </summary>
-        public static CFDI_LOCAL MapingModelToEntities(CFDILocalModel cfdiDto)
+        public static CFDI_LOCAL MapingModelToEntities(this CFDILocalModel cfdiDto)
         {
             CFDI_LOCAL cfdiLocal = new CFDI_LOCAL();
             try
@@ -165,7 +165,7 @@ namespace Negocio.src.Mappers
         /// (RFC_Emisor becomes RFCEmisor), so they need explicit member maps. The other members map
         /// by matching name. Returns null if the mapping throws.
         /// </summary>
-        public static CFDILocalModel MapingEntitiesToModel(CFDI_LOCAL cfdiLocal)
+        public static CFDILocalModel MapingEntitiesToModel(this CFDI_LOCAL cfdiLocal)
         {
             CFDILocalModel cfdiLocalModel = null;
             try
@@ -185,7 +185,7 @@ namespace Negocio.src.Mappers
         /// The reverse of MapingEntitiesToModel, with the RFC names mapped back. If the mapping
         /// throws, an empty new entity is returned instead of null.
         /// </summary>
-        public static CFDI_LOCAL MapingModelToEntities2(CFDILocalModel comprobanModel)
+        public static CFDI_LOCAL MapingModelToEntities2(this CFDILocalModel comprobanModel)
         {
             CFDI_LOCAL cfdiLocal = new CFDI_LOCAL();
             try
@@ -203,7 +203,7 @@ namespace Negocio.src.Mappers
         /// Maps a whole sequence with the same member maps as MapingEntitiesToModel. Returns null
         /// if the mapping throws.
         /// </summary>
-        public static IEnumerable<CFDILocalModel> MapingIEnumerableEntitiesToModel(IEnumerable<CFDI_LOCAL> cfdiLocal)
+        public static IEnumerable<CFDILocalModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CFDI_LOCAL> cfdiLocal)
         {
             IEnumerable<CFDILocalModel> localModelIenumerable = (IEnumerable<CFDILocalModel>)null;
             try
@@ -226,8 +226,7 @@ namespace Negocio.src.Mappers
         /// business name go into Emisor and Receptor, and Fecha goes into
         /// TimbreFiscal.FechaTimbrado. Returns null if the mapping throws.
         /// </summary>
-        public static IEnumerable<ComprobanteModel> MapingIEnumerableLocalModelToComprobanteModel(
-          IEnumerable<CFDILocalModel> cfdiLocalModel)
+        public static IEnumerable<ComprobanteModel> MapingIEnumerableLocalModelToComprobanteModel(this IEnumerable<CFDILocalModel> cfdiLocalModel)
         {
             IEnumerable<ComprobanteModel> comprobanteModels = (IEnumerable<ComprobanteModel>)null;
             try

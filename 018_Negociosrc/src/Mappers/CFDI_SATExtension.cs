@@ -9,14 +9,14 @@ using System.Collections.Generic;
 
 namespace Negocio.src.Mappers
 {
-    public class CFDI_SATExtension
+    public static class CFDI_SATExtension
     {
         /// <summary>
         /// Mapea las propiedades de una Entidad de tipo CFDI_SAT al modelo CFDISatModel
         /// </summary>
         /// <param name="cfdiLocal"></param>
         /// <returns>Objeto CFDI SatModel</returns>
-        public static CFDISatModel MapingEntitiesToModel(CFDI_SAT cfdiLocal)
+        public static CFDISatModel MapingEntitiesToModel(this CFDI_SAT cfdiLocal)
         {
             CFDISatModel cfdisatmodel = null;
             try
@@ -49,7 +49,7 @@ namespace Negocio.src.Mappers
         /// </summary>
         /// <param name="comprobanModel"></param>
         /// <returns></returns>
-        public static CFDI_SAT MapingModelToEntities(CFDISatModel comprobanModel)
+        public static CFDI_SAT MapingModelToEntities(this CFDISatModel comprobanModel)
         {
             // The result starts as an empty entity. If mapping throws, the caller gets this blank
             // object instead of null and cannot tell the failure from the return value.
@@ -82,7 +82,7 @@ namespace Negocio.src.Mappers
         /// </summary>
         /// <param name="comprobantecfdi"></param>
         /// <returns></returns>
-        public static CFDI_SAT Maping(CFDI.src.Comprobante comprobantecfdi)
+        public static CFDI_SAT Maping(this CFDI.src.Comprobante comprobantecfdi)
         {
             // Always returns a new entity with no fields taken from the Comprobante.
             CFDI_SAT cfdiSat = new CFDI_SAT();
@@ -103,7 +103,7 @@ namespace Negocio.src.Mappers
         /// </summary>
         /// <param name="cfdiSat"></param>
         /// <returns></returns>
-        public static IEnumerable<CFDISatModel> MapingIEnumerableEntitiesToModel(IEnumerable<CFDI_SAT> cfdiSat)
+        public static IEnumerable<CFDISatModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CFDI_SAT> cfdiSat)
         {
             IEnumerable<CFDISatModel> cfdisatmodel = null;
             try
@@ -135,7 +135,7 @@ namespace Negocio.src.Mappers
         /// </summary>
         /// <param name="cfdiSatModel"></param>
         /// <returns></returns>
-        public static IEnumerable<ComprobanteModel> MapingIEnumerableSatModelToComprobanteModel(IEnumerable<CFDISatModel> cfdiSatModel)
+        public static IEnumerable<ComprobanteModel> MapingIEnumerableSatModelToComprobanteModel(this IEnumerable<CFDISatModel> cfdiSatModel)
         {
             IEnumerable<ComprobanteModel> cfdisatmodel = null;
             try
@@ -177,7 +177,7 @@ namespace Negocio.src.Mappers
         /// </summary>
         /// <param name="cfdiSatModel"></param>
         /// <returns></returns>
-        public static ComprobanteModel MapingSatModelToComprobanteModel(CFDISatModel cfdiSatModel)
+        public static ComprobanteModel MapingSatModelToComprobanteModel(this CFDISatModel cfdiSatModel)
         {
             ComprobanteModel cfdisatmodel = null;
             try

@@ -13,14 +13,14 @@ namespace Negocio.src.Mappers
     /// Static mappers between the stored invoice entity and its view models. Every method logs any
     /// exception and returns instead of throwing, so callers must check the result.
     /// </summary>
-    public class CFDI_TODOSExtension
+    public static class CFDI_TODOSExtension
 	{
         /// <summary>
         /// Copies field by field from the model into a new entity. If an assignment throws, the log
         /// gets the message and the caller gets a partly filled entity, with the fields before the
         /// failure set and the rest at their defaults.
         /// </summary>
-        public static Entyti.CFDI_TODOS Maping(CFDI_TodosModel todos)
+        public static Entyti.CFDI_TODOS Maping(this CFDI_TodosModel todos)
 		{
 			Entyti.CFDI_TODOS cFDI_Local = new Entyti.CFDI_TODOS();
 			try
@@ -90,7 +90,7 @@ namespace Negocio.src.Mappers
         /// properties are named differently on the two sides, so they need explicit member maps;
         /// the other members match by name.
         /// </summary>
-        public static CFDITodosModel MapingEntitiesToModel(Entyti.CFDI_TODOS cfdiLocal)
+        public static CFDITodosModel MapingEntitiesToModel(this Entyti.CFDI_TODOS cfdiLocal)
         {
             // Stays null if the mapping throws, so callers can get null back.
             CFDITodosModel cFDITodosModel = null;
@@ -115,7 +115,7 @@ namespace Negocio.src.Mappers
         /// Reverse of the entity-to-model map, with the two RFC members mapped explicitly in the
         /// other direction.
         /// </summary>
-        public static Entyti.CFDI_TODOS MapingModelToEntities(CFDITodosModel comprobanModel)
+        public static Entyti.CFDI_TODOS MapingModelToEntities(this CFDITodosModel comprobanModel)
         {
             // Starts as an empty entity, so a failure returns that empty instance rather than
             // null.
@@ -141,7 +141,7 @@ namespace Negocio.src.Mappers
         /// Flattens each stored model into the report model. ForPath fills the nested Emisor and
         /// Receptor objects, and the certificate date comes from Fecha.
         /// </summary>
-        public static IEnumerable<ComprobanteModel> MapingIEnumerableSatModelToComprobanteModel(IEnumerable<CFDITodosModel> cfdiSatModel) 
+        public static IEnumerable<ComprobanteModel> MapingIEnumerableSatModelToComprobanteModel(this IEnumerable<CFDITodosModel> cfdiSatModel) 
         {
             // Null when the source is null or the mapping fails, since the exception is only
             // logged.

@@ -8,13 +8,13 @@ namespace Negocio.src.Mappers
     /// <summary>
     /// Turns the query parameters into Parametros for the download service, through the builder.
     /// </summary>
-    public class ConsultaParametrosCSMapToParametros
+    public static class ConsultaParametrosCSMapToParametros
 	{
         /// <summary>
         /// Date-range query: dates, status, RFC search, type, document type, complement, service
         /// type, metadata flag, proxy and data key and id all go into one builder chain.
         /// </summary>
-        public static Parametros MappingParametrosNormalWSCSMapToParametros(Models.ConsultaParametrosCS consultaParametrosCS)
+        public static Parametros MappingParametrosNormalWSCSMapToParametros(this Models.ConsultaParametrosCS consultaParametrosCS)
         {
             Parametros parametros = null;
             try
@@ -44,7 +44,7 @@ namespace Negocio.src.Mappers
 		/// Always returns a Proxy object and never null. Only the exact string "true" turns the
 		/// proxy on, so "True" or "1" leave it off.
 		/// </summary>
-		public static Proxy getProxy(Common.src.Model.Configuraciones.Proxy proxy) 
+		public static Proxy getProxy(this Common.src.Model.Configuraciones.Proxy proxy) 
 		{
 			Proxy proxyResulte = new Proxy();
 			try
@@ -75,7 +75,7 @@ namespace Negocio.src.Mappers
         /// Folio query: the request type and search type are both FOLIO, and the list of folios
         /// takes the place of the date range and filters.
         /// </summary>
-        public static Parametros MappingParametrosFolioWSCSMapToParametros(Models.ConsultaParametrosCS consultaParametrosCS)
+        public static Parametros MappingParametrosFolioWSCSMapToParametros(this Models.ConsultaParametrosCS consultaParametrosCS)
         {
             Parametros parametros = null;
             try
@@ -97,7 +97,7 @@ namespace Negocio.src.Mappers
         /// time. Several sources share a target; for example, VERSION_IMPRESA and
         /// PERSONAS_MORALES_PRIVADAS both give PRESTAMO_OTORGADO_O_RECIBIDO_SINTASA.
         /// </summary>
-        public static Complementos.Complementos parseComplementoApiCFDI(Common.Enum.Complemento complemento)
+        public static Complementos.Complementos parseComplementoApiCFDI(this Common.Enum.Complemento complemento)
         {
             Complementos.Complementos complementos = Complementos.Complementos.AEROLINEAS;
 

@@ -10,12 +10,12 @@ namespace Negocio.src.Mappers
     /// <summary>
     /// Fills the tax breakdown of a parsed voucher using the calculation extensions on Comprobante.
     /// </summary>
-    public class DesgloceImpuestosExtension
+    public static class DesgloceImpuestosExtension
     {
         /// <summary>
         /// The TipoProcedencia argument is not read here.
         /// </summary>
-        public static DesgloceImpuestoComprobante Maping(Comprobante comprobanteCFDI, TipoProcedencia TipoProcedencia)
+        public static DesgloceImpuestoComprobante Maping(this Comprobante comprobanteCFDI, TipoProcedencia TipoProcedencia)
         {
             DesgloceImpuestoComprobante desgloceImpuesto = new DesgloceImpuestoComprobante();
 

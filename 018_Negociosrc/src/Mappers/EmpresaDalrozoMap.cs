@@ -10,13 +10,13 @@ namespace Negocio.src.Mappers
     /// Maps company records between entity and model purely by AutoMapper name matching, with no
     /// custom member rules.
     /// </summary>
-    public class EmpresaDalrozoMap
+    public static class EmpresaDalrozoMap
     {
         /// <summary>
         /// Returns a new empty entity instead of null when the mapping throws. The log text names a
         /// different mapper, so search the logs by that message.
         /// </summary>
-        public static EmpresaDALROZO MapingModelToEntity(Models.EmpresaDALROZOModel firmaModel)
+        public static EmpresaDALROZO MapingModelToEntity(this Models.EmpresaDALROZOModel firmaModel)
         {
             EmpresaDALROZO firma = new EmpresaDALROZO();
             try
@@ -37,7 +37,7 @@ namespace Negocio.src.Mappers
         /// <summary>
         /// Same convention: a failed map returns an empty model, not null.
         /// </summary>
-        public static Models.EmpresaDALROZOModel MapingEntitiesToModel(EmpresaDALROZO firmas)
+        public static Models.EmpresaDALROZOModel MapingEntitiesToModel(this EmpresaDALROZO firmas)
         {
             Models.EmpresaDALROZOModel firma = new Models.EmpresaDALROZOModel();
             try
@@ -59,7 +59,7 @@ namespace Negocio.src.Mappers
         /// Unlike the single-item methods, this one returns null on failure, so callers must check
         /// for null.
         /// </summary>
-        public static IEnumerable<EmpresaDALROZOModel> MapingIEnumerableEntitiesToModel(IEnumerable<EmpresaDALROZO> firmas)
+        public static IEnumerable<EmpresaDALROZOModel> MapingIEnumerableEntitiesToModel(this IEnumerable<EmpresaDALROZO> firmas)
         {
             IEnumerable<EmpresaDALROZOModel> firmaModels = null;
             try

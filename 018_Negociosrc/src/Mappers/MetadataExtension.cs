@@ -16,7 +16,7 @@ namespace Negocio.src.Mappers
         /// </summary>
         /// <param name="cfdiMeta"></param>
         /// <returns></returns>
-        public static Common.src.Entidades.Metadatos.Metadata Maping(CFDIMeta cfdiMeta)
+        public static Common.src.Entidades.Metadatos.Metadata Maping(this CFDIMeta cfdiMeta)
         {
             Common.src.Entidades.Metadatos.Metadata metadata = new Common.src.Entidades.Metadatos.Metadata();
 
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers
         /// </summary>
         /// <param name="cfdiMeta"></param>
         /// <returns></returns>
-        public static Common.src.Entidades.Retencion MapingRetencion(CFDIMeta cfdiMeta)
+        public static Common.src.Entidades.Retencion MapingRetencion(this CFDIMeta cfdiMeta)
         {
             Common.src.Entidades.Retencion retenciones = new Common.src.Entidades.Retencion();
 
@@ -105,7 +105,7 @@ namespace Negocio.src.Mappers
         /// Maps a locally read record into the download-service shape. Dates are trimmed and money
         /// text may carry a currency sign.
         /// </summary>
-        public static CFDIMeta MapingToCFDILocalMeta(MetadataFIEL Meta)
+        public static CFDIMeta MapingToCFDILocalMeta(this MetadataFIEL Meta)
         {
             CFDIMeta cfdiMeta = new CFDIMeta();
 
@@ -160,7 +160,7 @@ namespace Negocio.src.Mappers
         /// FechaEmision and FechaCancelacion are copied untrimmed. A null Meta ends in the catch
         /// with an empty CFDIMeta.
         /// </summary>
-        public static CFDIMeta MapingToCFDIMeta(MetadataFIEL Meta)
+        public static CFDIMeta MapingToCFDIMeta(this MetadataFIEL Meta)
         {
             CFDIMeta cfdiMeta = new CFDIMeta();
 
@@ -204,7 +204,7 @@ namespace Negocio.src.Mappers
         /// Performs the same steps as MapingToCFDIMeta, so a change to one has to be repeated here
         /// to keep both outputs equal.
         /// </summary>
-        public static CFDIMeta MapingToCFDIMetadataLocal(MetadataFIEL Meta)
+        public static CFDIMeta MapingToCFDIMetadataLocal(this MetadataFIEL Meta)
         {
             CFDIMeta cfdiMeta = new CFDIMeta();
 
@@ -246,7 +246,7 @@ namespace Negocio.src.Mappers
         /// A new MapperConfiguration is built on every call; AutoMapper copies members whose names
         /// match. On failure an empty Metadata is returned, not null.
         /// </summary>
-        public static Common.src.Entidades.Metadatos.Metadata MapingModelToEntities(MetadatosModel metadatosModel)
+        public static Common.src.Entidades.Metadatos.Metadata MapingModelToEntities(this MetadatosModel metadatosModel)
         {
             Common.src.Entidades.Metadatos.Metadata metaEntities = new Common.src.Entidades.Metadatos.Metadata();
 
@@ -271,7 +271,7 @@ namespace Negocio.src.Mappers
         /// <summary>
         /// Inverse of MapingModelToEntities. On failure an empty MetadatosModel is returned.
         /// </summary>
-        public static MetadatosModel MapingEntitiesToModel(Common.src.Entidades.Metadatos.Metadata metadata)
+        public static MetadatosModel MapingEntitiesToModel(this Common.src.Entidades.Metadatos.Metadata metadata)
         {
             MetadatosModel metadatosModel = new MetadatosModel();
 
@@ -297,7 +297,7 @@ namespace Negocio.src.Mappers
         /// Unlike the single-item mappers, this one returns null on failure, so callers must check
         /// for null before enumerating.
         /// </summary>
-        public static IEnumerable<MetadatosModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Metadatos.Metadata> metadatos)
+        public static IEnumerable<MetadatosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Metadatos.Metadata> metadatos)
         {
             IEnumerable<MetadatosModel> metadatosModel = null;
 
@@ -368,7 +368,7 @@ namespace Negocio.src.Mappers
         /// Same map as MapingIEnumerableToCFDIMeta, except that null text fields become "" so the
         /// results carry no null strings. Total still must not be null.
         /// </summary>
-        public static IEnumerable<CFDIMeta> MapingIEnumerableToCFDIMetaFIEL(IEnumerable<MetadataFIEL> metadatos)
+        public static IEnumerable<CFDIMeta> MapingIEnumerableToCFDIMetaFIEL(this IEnumerable<MetadataFIEL> metadatos)
         {
             IEnumerable<CFDIMeta> metadataCFDIMeta = null;
 
@@ -410,7 +410,7 @@ namespace Negocio.src.Mappers
         /// fields, for example NombreEmisor to RazonSocialEmisor and EfectoComprobante to Tipo. A
         /// null Monto becomes "0". Returns null on failure.
         /// </summary>
-        public static IEnumerable<MetadataFIEL> MapingIEnumerableMetadaLocalToMetadataFIEL(List<MetadatoSAT> metadatos)
+        public static IEnumerable<MetadataFIEL> MapingIEnumerableMetadaLocalToMetadataFIEL(this List<MetadatoSAT> metadatos)
         {
             IEnumerable<MetadataFIEL> metadataFIEL = null;
 

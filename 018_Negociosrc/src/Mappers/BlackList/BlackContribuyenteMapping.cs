@@ -13,14 +13,14 @@ namespace Negocio.src.Mappers.BlackList
     /// Clase BlackContribuyenteMapping  |  mapea la respuesta que devuelve el servicio rest
     /// de black List de contribuyentes
     /// </summary>
-    public class BlackContribuyenteMapping
+    public static class BlackContribuyenteMapping
     {
         /// <summary>
         /// Mappea la respuesta de la api al model de contribuyentes
         /// </summary>
         /// <param name="contribuyente">Response de api</param>
         /// <returns>Model</returns>
-        public static BlackContribuyentesModel MappingAPiBlackToModel(Contribuyente contribuyente, bool isEstatus, bool isLCO)
+        public static BlackContribuyentesModel MappingAPiBlackToModel(this Contribuyente contribuyente, bool isEstatus, bool isLCO)
         {
             // If the response is null or a field access throws, the partly filled model is still
             // returned, with the error only logged.
@@ -54,7 +54,7 @@ namespace Negocio.src.Mappers.BlackList
         /// </summary>
         /// <param name="blackContribuyenteModel">BlackContribuyente Model</param>
         /// <returns>Entity</returns>
-        public static BlackContribuyentes MapingModelToEntities(BlackContribuyentesModel blackContribuyenteModel)
+        public static BlackContribuyentes MapingModelToEntities(this BlackContribuyentesModel blackContribuyenteModel)
         {
             // A failed mapping returns a new empty BlackContribuyentes rather than null.
             BlackContribuyentes entiti = new BlackContribuyentes();
@@ -81,7 +81,7 @@ namespace Negocio.src.Mappers.BlackList
         /// </summary>
         /// <param name="contribuyente">BlacklistContribuyentes entities</param>
         /// <returns>Model</returns>
-        public static BlackContribuyentesModel MapingEntitiesToModel(BlackContribuyentes contribuyente)
+        public static BlackContribuyentesModel MapingEntitiesToModel(this BlackContribuyentes contribuyente)
         {
             BlackContribuyentesModel model = new BlackContribuyentesModel();
 
@@ -105,7 +105,7 @@ namespace Negocio.src.Mappers.BlackList
         /// </summary>
         /// <param name="contribuyentes">BlackList de contribuyentes</param>
         /// <returns>IEnumerable de Model</returns>
-        public static IEnumerable<BlackContribuyentesModel> MapingIEnumerableEntitiesToModel(IEnumerable<BlackContribuyentes> contribuyentes)
+        public static IEnumerable<BlackContribuyentesModel> MapingIEnumerableEntitiesToModel(this IEnumerable<BlackContribuyentes> contribuyentes)
         {
             // Stays null if mapping throws, so callers must check before enumerating.
             IEnumerable<BlackContribuyentesModel> models = null;

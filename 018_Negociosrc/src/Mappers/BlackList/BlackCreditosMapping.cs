@@ -13,9 +13,9 @@ namespace Negocio.src.Mappers.BlackList
     /// Converts debt records from the blacklist lookup into local models and stored records; errors
     /// are logged, not raised.
     /// </summary>
-    public class BlackCreditosMapping
+    public static class BlackCreditosMapping
     {
-        public static List<BlackCreditosModel> MappingAPiBlackToModel(List<Credito> creditos)
+        public static List<BlackCreditosModel> MappingAPiBlackToModel(this List<Credito> creditos)
         {
             // The list is created before the loop, so a failure part-way returns the items mapped
             // so far, never null.
@@ -52,7 +52,7 @@ namespace Negocio.src.Mappers.BlackList
         /// <summary>
         /// Returns an empty BlackCreditos if mapping throws.
         /// </summary>
-        public static BlackCreditos MapingModelToEntities(BlackCreditosModel credeitoModel)
+        public static BlackCreditos MapingModelToEntities(this BlackCreditosModel credeitoModel)
         {
             BlackCreditos entitie = new BlackCreditos();
 
@@ -71,7 +71,7 @@ namespace Negocio.src.Mappers.BlackList
             return entitie;
         }
 
-        public static BlackCreditosModel MapingEntitiesToModel(BlackCreditos creditos)
+        public static BlackCreditosModel MapingEntitiesToModel(this BlackCreditos creditos)
         {
             BlackCreditosModel model = new BlackCreditosModel();
 
@@ -93,7 +93,7 @@ namespace Negocio.src.Mappers.BlackList
         /// <summary>
         /// Returns null rather than an empty sequence on failure.
         /// </summary>
-        public static IEnumerable<BlackCreditosModel> MapingIEnumerableEntitiesToModel(IEnumerable<BlackCreditos> creditos)
+        public static IEnumerable<BlackCreditosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<BlackCreditos> creditos)
         {
             IEnumerable<BlackCreditosModel> model = null;
             try

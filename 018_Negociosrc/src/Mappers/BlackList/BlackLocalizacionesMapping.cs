@@ -13,9 +13,9 @@ namespace Negocio.src.Mappers.BlackList
     /// Converts "not located" records from the blacklist lookup into local models and stored
     /// records; errors are logged only.
     /// </summary>
-    public class BlackLocalizacionesMapping
+    public static class BlackLocalizacionesMapping
     {
-        public static List<BlackLocalizacionesModel> MappingAPiBlackToModel(List<Localizacion> localizacion)
+        public static List<BlackLocalizacionesModel> MappingAPiBlackToModel(this List<Localizacion> localizacion)
         {
             // Created up front, so a failure part-way returns the entries mapped before it, never
             // null.
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers.BlackList
         /// <summary>
         /// Returns an empty BlackLocalizaciones if mapping throws.
         /// </summary>
-        public static BlackLocalizaciones MapingModelToEntities(BlackLocalizacionesModel localizacionModel)
+        public static BlackLocalizaciones MapingModelToEntities(this BlackLocalizacionesModel localizacionModel)
         {
             BlackLocalizaciones entitie = new BlackLocalizaciones();
 
@@ -72,7 +72,7 @@ namespace Negocio.src.Mappers.BlackList
         /// <summary>
         /// Returns an empty BlackLocalizacionesModel if mapping throws.
         /// </summary>
-        public static BlackLocalizacionesModel MapingEntitiesToModel(BlackLocalizaciones lolicazion)
+        public static BlackLocalizacionesModel MapingEntitiesToModel(this BlackLocalizaciones lolicazion)
         {
             BlackLocalizacionesModel model = new BlackLocalizacionesModel();
 
@@ -94,7 +94,7 @@ namespace Negocio.src.Mappers.BlackList
         /// <summary>
         /// Returns null on failure, so callers must check before iterating.
         /// </summary>
-        public static IEnumerable<BlackLocalizacionesModel> MapingIEnumerableEntitiesToModel(IEnumerable<BlackLocalizaciones> localizaciones)
+        public static IEnumerable<BlackLocalizacionesModel> MapingIEnumerableEntitiesToModel(this IEnumerable<BlackLocalizaciones> localizaciones)
         {
             IEnumerable<BlackLocalizacionesModel> model = null;
             try

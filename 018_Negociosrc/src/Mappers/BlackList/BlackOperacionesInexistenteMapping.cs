@@ -14,14 +14,14 @@ namespace Negocio.src.Mappers.BlackList
     /// application model and the storage entity. Every method logs a failure and returns a default
     /// result instead of throwing.
     /// </summary>
-    public class BlackOperacionesInexistenteMapping
+    public static class BlackOperacionesInexistenteMapping
     {
         /// <summary>
         /// mapeo de la lista Negra consumda desde la API al modelo
         /// </summary>
         /// <param name="operaciones"></param>
         /// <returns></returns>
-        public static List<BlackOperacionesInexistentesModel> MappingAPiBlackToModel(List<OperacionInexistente> operaciones)
+        public static List<BlackOperacionesInexistentesModel> MappingAPiBlackToModel(this List<OperacionInexistente> operaciones)
         {
             // The list is created before the loop, so the method never returns null, even when
             // conversion fails.
@@ -74,7 +74,7 @@ namespace Negocio.src.Mappers.BlackList
         /// </summary>
         /// <param name="blackContribuyenteModel"> obj de Type BlackOperacionesInexistentesModel </param>
         /// <returns> obj de Type BlackOperacionesInexistentes </returns>
-        public static BlackOperacionesInexistentes MapingModelToEntities(BlackOperacionesInexistentesModel blackContribuyenteModel)
+        public static BlackOperacionesInexistentes MapingModelToEntities(this BlackOperacionesInexistentesModel blackContribuyenteModel)
         {
             // An empty entity is returned if the mapping throws. A null model maps to null, which
             // replaces this default.
@@ -102,7 +102,7 @@ namespace Negocio.src.Mappers.BlackList
         /// </summary>
         /// <param name="contribuyente"> obj de Type BlackOperacionesInexistentes </param>
         /// <returns> obj de Type BlackOperacionesInexistentesModel </returns>
-        public static BlackOperacionesInexistentesModel MapingEntitiesToModel(BlackOperacionesInexistentes contribuyente)
+        public static BlackOperacionesInexistentesModel MapingEntitiesToModel(this BlackOperacionesInexistentes contribuyente)
         {
             // If the mapping fails, the caller gets an empty model rather than null.
             BlackOperacionesInexistentesModel black = new BlackOperacionesInexistentesModel();
@@ -124,7 +124,7 @@ namespace Negocio.src.Mappers.BlackList
         /// <summary>
         /// Maps a sequence of entities to models. It returns null only when mapping throws.
         /// </summary>
-        public static IEnumerable<BlackOperacionesInexistentesModel> MapingIEnumerableEntitiesToModel(IEnumerable<BlackOperacionesInexistentes> contribuyentes)
+        public static IEnumerable<BlackOperacionesInexistentesModel> MapingIEnumerableEntitiesToModel(this IEnumerable<BlackOperacionesInexistentes> contribuyentes)
         {
             IEnumerable<BlackOperacionesInexistentesModel> blackOperaciones = null;
             try

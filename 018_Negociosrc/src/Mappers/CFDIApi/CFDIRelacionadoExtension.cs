@@ -13,13 +13,13 @@ namespace Negocio.src.Mappers.CFDIApi
     /// Converts related-invoice records between the parsed CFDI, the entity and the model. Every
     /// method logs errors and still returns a non-null object, except the collection mapper.
     /// </summary>
-    public class CFDIRelacionadoExtension
+    public static class CFDIRelacionadoExtension
     {
         /// <summary>
         /// The related UUID is stored uppercased, so comparisons against it must use the same
         /// casing. Procedencia is stored as a numeric string.
         /// </summary>
-        public static Common.src.Entidades.CFDIRelacionado MapingCFDIToModel(CFDI.src.CFDIRelacionado cfdiRelacionadoCFDI, Common.src.Enum.TipoProcedencia TipoProcedencia, String uuid, String IdGuidRelacionados)
+        public static Common.src.Entidades.CFDIRelacionado MapingCFDIToModel(this CFDI.src.CFDIRelacionado cfdiRelacionadoCFDI, Common.src.Enum.TipoProcedencia TipoProcedencia, String uuid, String IdGuidRelacionados)
         {
             Common.src.Entidades.CFDIRelacionado cfdiRelacionado = new Common.src.Entidades.CFDIRelacionado();
             try
@@ -43,7 +43,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Overload that only fills UUIDRelacionado. The owner UUID and the group id are left to
         /// the caller.
         /// </summary>
-        public static CFDIRelacionadoModel MapingCFDIToModel(CFDI.src.CFDIRelacionado cfdiRelacionadoCFDI)
+        public static CFDIRelacionadoModel MapingCFDIToModel(this CFDI.src.CFDIRelacionado cfdiRelacionadoCFDI)
         {
             CFDIRelacionadoModel cfdiRelacionado = new CFDIRelacionadoModel();
             try
@@ -58,7 +58,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return cfdiRelacionado;
         }
 
-        public static Common.src.Entidades.CFDIRelacionado MapingModelToEntities(CFDIRelacionadoModel comprobanModel)
+        public static Common.src.Entidades.CFDIRelacionado MapingModelToEntities(this CFDIRelacionadoModel comprobanModel)
         {
             Common.src.Entidades.CFDIRelacionado cfdiRelacionado = new Common.src.Entidades.CFDIRelacionado();
             try
@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return cfdiRelacionado;
         }
 
-        public static CFDIRelacionadoModel MapingEntitiesToModel(Common.src.Entidades.CFDIRelacionado cfdiRelacionado)
+        public static CFDIRelacionadoModel MapingEntitiesToModel(this Common.src.Entidades.CFDIRelacionado cfdiRelacionado)
         {
             CFDIRelacionadoModel cfdiRelacionadoModel = new CFDIRelacionadoModel();
             try
@@ -100,7 +100,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null on failure, unlike the single-item mappers, so callers must check for null.
         /// </summary>
-        public static IEnumerable<CFDIRelacionadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.CFDIRelacionado> cfdiRelacionados)
+        public static IEnumerable<CFDIRelacionadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.CFDIRelacionado> cfdiRelacionados)
         {
             IEnumerable<CFDIRelacionadoModel> cfdiRelacionadoModels = null;
             try

@@ -19,14 +19,14 @@ namespace Negocio.src.Mappers.CFDIApi
     /// TipoLog.NODOS and returns whatever it had built so far, so callers get no exception when
     /// mapping fails.
     /// </summary>
-    public class ComprobanteExtension
+    public static class ComprobanteExtension
     {
         /// <summary>
         /// Builds the stored entity from a parsed invoice. If any step throws, the fields assigned
         /// before that step stay set, later fields keep their defaults, and the partly filled
         /// entity is still returned.
         /// </summary>
-        public static Comprobante MapingCFDIToModel(ComprobanteCFDI comprobanteCFDI, TipoProcedencia TipoProcedencia, string idGuidComprobante)
+        public static Comprobante MapingCFDIToModel(this ComprobanteCFDI comprobanteCFDI, TipoProcedencia TipoProcedencia, string idGuidComprobante)
         {
             Comprobante comprobante = new Comprobante();
             // The time is taken once, before mapping, so FechaProcesado is the moment mapping
@@ -120,7 +120,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// here are called without null guards. A missing stamp, folio or payment detail throws on
         /// that line, and the model comes back with only the fields set before it.
         /// </summary>
-        public static ComprobanteModel MapingCFDIToModel(ComprobanteCFDI comprobanteCFDI)
+        public static ComprobanteModel MapingCFDIToModel(this ComprobanteCFDI comprobanteCFDI)
         {
             ComprobanteModel comprobanteModel = new ComprobanteModel();
             DateTime horaEmisionEmitir = DateTime.Now;
@@ -193,7 +193,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Copies the model onto a new entity using AutoMapper's default same-name matching. On
         /// failure, an empty entity is returned instead of null.
         /// </summary>
-        public static Comprobante MapingModelToEntities(ComprobanteModel comprobanModel)
+        public static Comprobante MapingModelToEntities(this ComprobanteModel comprobanModel)
         {
             Comprobante comprobante = new Comprobante();
 
@@ -220,7 +220,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Reverse of the method above. On failure it returns an empty model, never null.
         /// </summary>
-        public static ComprobanteModel MapingEntitiesToModel(Comprobante comprobante)
+        public static ComprobanteModel MapingEntitiesToModel(this Comprobante comprobante)
         {
             ComprobanteModel comprobanteModel = new ComprobanteModel();
             DateTime horaEmisionEmitir = DateTime.Now;
@@ -247,7 +247,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Maps a whole collection in one call. Returns null, not an empty sequence, if mapping
         /// throws, so callers must check for null.
         /// </summary>
-        public static IEnumerable<ComprobanteModel> MapingIEnumerableEntitiesToModel(IEnumerable<Comprobante> comprobantes)
+        public static IEnumerable<ComprobanteModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Comprobante> comprobantes)
         {
 
             IEnumerable<ComprobanteModel> comprobanteModels = null;
@@ -275,7 +275,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// need explicit paths. All other fields are matched by name, and the issuer object is
         /// created by ForPath. Returns null on failure.
         /// </summary>
-        public static IEnumerable<ComprobanteModel> MapingIEnumerableSatModelToComprobanteModel(IEnumerable<CFDISatModel> cfdiSatModel)
+        public static IEnumerable<ComprobanteModel> MapingIEnumerableSatModelToComprobanteModel(this IEnumerable<CFDISatModel> cfdiSatModel)
         {
 
             IEnumerable<ComprobanteModel> comprobanteModels = null;
@@ -304,7 +304,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// and the two columns with no source are always the empty string. Returns null if mapping
         /// throws.
         /// </summary>
-        public static IEnumerable<ComprobanteNorvinixModel> MapingIEnumerableToComprobateNorvinixModel(IEnumerable<ComprobanteModel> metadatos)
+        public static IEnumerable<ComprobanteNorvinixModel> MapingIEnumerableToComprobateNorvinixModel(this IEnumerable<ComprobanteModel> metadatos)
         {
             IEnumerable<ComprobanteNorvinixModel> comprobanteNorvinixModel = null;
             try
@@ -360,7 +360,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Single-item form of the report row mapping. It also fills UUID_Sustitucion, which the
         /// collection form leaves to name matching. Returns null if mapping throws.
         /// </summary>
-        public static ComprobanteNorvinixModel MapingModelToComprobateNorvinixModel(ComprobanteModel metadatos)
+        public static ComprobanteNorvinixModel MapingModelToComprobateNorvinixModel(this ComprobanteModel metadatos)
         {
             ComprobanteNorvinixModel comprobanteNorvinixModel = null;
             try

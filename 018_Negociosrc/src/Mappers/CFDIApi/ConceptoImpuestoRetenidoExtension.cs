@@ -11,14 +11,14 @@ namespace Negocio.src.Mappers.CFDIApi
     /// the storage record. Every method logs an exception and returns what it has built so far
     /// instead of throwing.
     /// </summary>
-    public class ConceptoImpuestoRetenidoExtension
+    public static class ConceptoImpuestoRetenidoExtension
     {
         /// <summary>
         /// Despite the name, this overload returns the storage record, tagged with the source, the
         /// invoice UUID and the key of the owning line item. A failure part way through leaves the
         /// fields after the failing getter at their defaults.
         /// </summary>
-        public static Common.src.Entidades.ConceptoImpuestoRetenido MapingCFDIToModel(CFDI.src.Impuesto conceptoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidConcepto)
+        public static Common.src.Entidades.ConceptoImpuestoRetenido MapingCFDIToModel(this CFDI.src.Impuesto conceptoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidConcepto)
         {
             Common.src.Entidades.ConceptoImpuestoRetenido conceptoImpuestoRetenidos = new Common.src.Entidades.ConceptoImpuestoRetenido();
             try
@@ -45,7 +45,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// This overload fills only the tax values; source, UUID and parent key stay unset on the
         /// model.
         /// </summary>
-        public static Common.src.Model.ConceptoImpuestoRetenidoModel MapingCFDIToModel(CFDI.src.Impuesto conceptoImpuestoRetenidoCFDI)
+        public static Common.src.Model.ConceptoImpuestoRetenidoModel MapingCFDIToModel(this CFDI.src.Impuesto conceptoImpuestoRetenidoCFDI)
         {
             Common.src.Model.ConceptoImpuestoRetenidoModel conceptoImpuestoRetenidos = new Common.src.Model.ConceptoImpuestoRetenidoModel();
             try
@@ -67,7 +67,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// A new MapperConfiguration is built on every call, so each mapping pays the full
         /// configuration cost.
         /// </summary>
-        public static Common.src.Entidades.ConceptoImpuestoRetenido MapingModelToEntities(ConceptoImpuestoRetenidoModel impuestoModel)
+        public static Common.src.Entidades.ConceptoImpuestoRetenido MapingModelToEntities(this ConceptoImpuestoRetenidoModel impuestoModel)
         {
             Common.src.Entidades.ConceptoImpuestoRetenido impuestos = new Common.src.Entidades.ConceptoImpuestoRetenido();
             try
@@ -88,7 +88,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return impuestos;
         }
 
-        public static Common.src.Model.ConceptoImpuestoRetenidoModel MapingEntitiesToModel(Common.src.Entidades.ConceptoImpuestoRetenido impuesto)
+        public static Common.src.Model.ConceptoImpuestoRetenidoModel MapingEntitiesToModel(this Common.src.Entidades.ConceptoImpuestoRetenido impuesto)
         {
             Common.src.Model.ConceptoImpuestoRetenidoModel impuestos = new Common.src.Model.ConceptoImpuestoRetenidoModel();
             try
@@ -112,7 +112,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Returns null when mapping throws, unlike the single-item methods, which return an empty
         /// object.
         /// </summary>
-        public static IEnumerable<ConceptoImpuestoRetenidoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.ConceptoImpuestoRetenido> impuestoRetenido)
+        public static IEnumerable<ConceptoImpuestoRetenidoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.ConceptoImpuestoRetenido> impuestoRetenido)
         {
             IEnumerable<Common.src.Model.ConceptoImpuestoRetenidoModel> impuestoRetenidos = null;
             try

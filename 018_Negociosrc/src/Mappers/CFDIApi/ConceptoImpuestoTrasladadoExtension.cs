@@ -10,14 +10,14 @@ namespace Negocio.src.Mappers.CFDIApi
     /// Maps one transferred tax of a line item between the parsed invoice, the application model
     /// and the storage record. Errors are logged, not thrown.
     /// </summary>
-    public class ConceptoImpuestoTrasladadoExtension
+    public static class ConceptoImpuestoTrasladadoExtension
     {
         /// <summary>
         /// Despite the name, this overload returns the storage record, carrying the source, the
         /// invoice UUID and the key of the owning line item. If a getter throws, the fields set
         /// after it keep their defaults.
         /// </summary>
-        public static Common.src.Entidades.ConceptoImpuestoTrasladado MapingCFDIToModel(CFDI.src.Impuesto conceptoImpuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidConcepto)
+        public static Common.src.Entidades.ConceptoImpuestoTrasladado MapingCFDIToModel(this CFDI.src.Impuesto conceptoImpuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidConcepto)
         {
             Common.src.Entidades.ConceptoImpuestoTrasladado conceptoImpuestoTrasladadoModels = new Common.src.Entidades.ConceptoImpuestoTrasladado();
             try
@@ -45,7 +45,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Copies only the tax values; the model gets no source, UUID or parent key.
         /// </summary>
-        public static Common.src.Model.ConceptoImpuestoTrasladadoModel MapingCFDIToModel(CFDI.src.Impuesto conceptoImpuestoTrasladadoCFDI)
+        public static Common.src.Model.ConceptoImpuestoTrasladadoModel MapingCFDIToModel(this CFDI.src.Impuesto conceptoImpuestoTrasladadoCFDI)
         {
             Common.src.Model.ConceptoImpuestoTrasladadoModel conceptoImpuestoTrasladadoModels = new Common.src.Model.ConceptoImpuestoTrasladadoModel();
             try
@@ -62,7 +62,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             return conceptoImpuestoTrasladadoModels;
         }
-        public static Common.src.Entidades.ConceptoImpuestoTrasladado MapingModelToEntities(ConceptoImpuestoTrasladadoModel conceptoTrasladadoModel)
+        public static Common.src.Entidades.ConceptoImpuestoTrasladado MapingModelToEntities(this ConceptoImpuestoTrasladadoModel conceptoTrasladadoModel)
         {
             Common.src.Entidades.ConceptoImpuestoTrasladado conceptoTrasladadoEntities = new Common.src.Entidades.ConceptoImpuestoTrasladado();
             try
@@ -84,7 +84,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return conceptoTrasladadoEntities;
         }
 
-        public static Common.src.Model.ConceptoImpuestoTrasladadoModel MapingEntitiesToModel(Common.src.Entidades.ConceptoImpuestoTrasladado conceptoTrasladado)
+        public static Common.src.Model.ConceptoImpuestoTrasladadoModel MapingEntitiesToModel(this Common.src.Entidades.ConceptoImpuestoTrasladado conceptoTrasladado)
         {
             Common.src.Model.ConceptoImpuestoTrasladadoModel conceptoTrasladadoModels = new Common.src.Model.ConceptoImpuestoTrasladadoModel();
             try
@@ -108,7 +108,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// The result stays null if mapping throws, so callers must check for null as well as for
         /// an empty sequence.
         /// </summary>
-        public static IEnumerable<ConceptoImpuestoTrasladadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.ConceptoImpuestoTrasladado> conceptoTrasladado)
+        public static IEnumerable<ConceptoImpuestoTrasladadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.ConceptoImpuestoTrasladado> conceptoTrasladado)
         {
             IEnumerable<Common.src.Model.ConceptoImpuestoTrasladadoModel> conceptoTrasladadoModels = null;
             try

@@ -10,14 +10,14 @@ namespace Negocio.src.Mappers.CFDIApi
     /// Maps invoice line items between the parsed invoice, the application model and the storage
     /// record, logging errors instead of throwing them.
     /// </summary>
-    public class ConceptosExtension
+    public static class ConceptosExtension
     {
         /// <summary>
         /// Returns the storage record despite the name. guid becomes this line item's own key,
         /// which its tax records use as IdGuidConcepto. idGuidComprobante links the item to its
         /// invoice. Note the argument order: guid comes before the source and uuid.
         /// </summary>
-        public static Common.src.Entidades.Concepto MapingCFDIToModel(CFDI.src.Concepto conceptoCFDI, string guid, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
+        public static Common.src.Entidades.Concepto MapingCFDIToModel(this CFDI.src.Concepto conceptoCFDI, string guid, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
         {
             Common.src.Entidades.Concepto conceptoModels = new Common.src.Entidades.Concepto();
             try
@@ -48,7 +48,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Copies only the invoice data; source, UUID and both keys stay unset on the model.
         /// </summary>
-        public static Common.src.Model.ConceptoModel MapingCFDIToModel(CFDI.src.Concepto conceptoCFDI)
+        public static Common.src.Model.ConceptoModel MapingCFDIToModel(this CFDI.src.Concepto conceptoCFDI)
         {
             Common.src.Model.ConceptoModel conceptoModels = new Common.src.Model.ConceptoModel();
             try
@@ -75,7 +75,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Built per call. Fields that exist only on the record, such as the keys, keep their
         /// defaults unless the model has members with the same names.
         /// </summary>
-        public static Common.src.Entidades.Concepto MapingModelToEntities(ConceptoModel conceptoModel)
+        public static Common.src.Entidades.Concepto MapingModelToEntities(this ConceptoModel conceptoModel)
         {
             Common.src.Entidades.Concepto conceptos = new Common.src.Entidades.Concepto();
             try
@@ -95,7 +95,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return conceptos;
         }
 
-        public static Common.src.Model.ConceptoModel MapingEntitiesToModel(Common.src.Entidades.Concepto concepto)
+        public static Common.src.Model.ConceptoModel MapingEntitiesToModel(this Common.src.Entidades.Concepto concepto)
         {
             Common.src.Model.ConceptoModel conceptoModel = new Common.src.Model.ConceptoModel();
             try
@@ -118,7 +118,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null, not an empty sequence, when mapping throws.
         /// </summary>
-        public static IEnumerable<Common.src.Model.ConceptoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Concepto> concepto)
+        public static IEnumerable<Common.src.Model.ConceptoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Concepto> concepto)
         {
             IEnumerable<Common.src.Model.ConceptoModel> conceptoModel = null;
             try
@@ -143,7 +143,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// instance's own properties leave the source object untouched. On failure it returns a
         /// blank model instead of the input.
         /// </summary>
-        public static Common.src.Model.ConceptoModel MapingModelToModel(Common.src.Model.ConceptoModel concepto)
+        public static Common.src.Model.ConceptoModel MapingModelToModel(this Common.src.Model.ConceptoModel concepto)
         {
             Common.src.Model.ConceptoModel conceptoModel = new Common.src.Model.ConceptoModel();
             try

@@ -10,13 +10,13 @@ namespace Negocio.src.Mappers.CFDIApi
     /// Maps the invoice issuer between the parsed invoice, the application model and the storage
     /// record, logging errors instead of throwing them.
     /// </summary>
-    public class EmisorExtension
+    public static class EmisorExtension
     {
         /// <summary>
         /// Returns the storage record despite the name, tied to its invoice by UUID and
         /// idGuidComprobante.
         /// </summary>
-        public static Common.src.Entidades.Emisores MapingCFDIToModel(EmpresaFiscal emisorCFDI, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
+        public static Common.src.Entidades.Emisores MapingCFDIToModel(this EmpresaFiscal emisorCFDI, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
         {
             Common.src.Entidades.Emisores emisorModels = new Common.src.Entidades.Emisores();
             try
@@ -47,7 +47,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// leaves the remaining fields unset, and a null regime or FacAtrAdquirente is kept as
         /// null.
         /// </summary>
-        public static Common.src.Model.EmisorModel MapingCFDIToModel(EmpresaFiscal emisorCFDI)
+        public static Common.src.Model.EmisorModel MapingCFDIToModel(this EmpresaFiscal emisorCFDI)
         {
             Common.src.Model.EmisorModel emisorModels = new Common.src.Model.EmisorModel();
             try
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return emisorModels;
         }
 
-        public static Common.src.Entidades.Emisores MapingModelToEntities(Common.src.Model.EmisorModel emisorModel)
+        public static Common.src.Entidades.Emisores MapingModelToEntities(this Common.src.Model.EmisorModel emisorModel)
         {
             Common.src.Entidades.Emisores emisor = new Common.src.Entidades.Emisores();
             try
@@ -84,7 +84,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return emisor;
         }
 
-        public static Common.src.Model.EmisorModel MapingEntitiesToModel(Common.src.Entidades.Emisores emisor)
+        public static Common.src.Model.EmisorModel MapingEntitiesToModel(this Common.src.Entidades.Emisores emisor)
         {
             Common.src.Model.EmisorModel emisorModel = new Common.src.Model.EmisorModel();
             try
@@ -107,7 +107,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null when mapping throws.
         /// </summary>
-        public static IEnumerable<Common.src.Model.EmisorModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Emisores> emisores)
+        public static IEnumerable<Common.src.Model.EmisorModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Emisores> emisores)
         {
             IEnumerable<Common.src.Model.EmisorModel> emisoresModel = null;
             try

@@ -10,13 +10,13 @@ namespace Negocio.src.Mappers.CFDIApi
     /// Maps invoice-level withheld taxes between the parsed invoice, the application model and the
     /// storage record. Only tax, amount and base are copied, with no factor type or rate.
     /// </summary>
-    public class ImpuestoRetenidoExtension
+    public static class ImpuestoRetenidoExtension
     {
         /// <summary>
         /// Returns the storage record despite the name. IdGuidImpuesto links it to its parent tax
         /// group, and UUID links it to the invoice.
         /// </summary>
-        public static Common.src.Entidades.ImpuestosRetenidos MapingCFDIToModel(CFDI.src.Impuesto impuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidImpuesto)
+        public static Common.src.Entidades.ImpuestosRetenidos MapingCFDIToModel(this CFDI.src.Impuesto impuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidImpuesto)
         {
             Common.src.Entidades.ImpuestosRetenidos impuestoRetenidoModels = new Common.src.Entidades.ImpuestosRetenidos();
             try
@@ -39,7 +39,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Copies only tax, amount and base; source, UUID and parent key stay unset.
         /// </summary>
-        public static Common.src.Model.ImpuestosRetenidosModel MapingCFDIToModel(CFDI.src.Impuesto impuestoRetenidoCFDI)
+        public static Common.src.Model.ImpuestosRetenidosModel MapingCFDIToModel(this CFDI.src.Impuesto impuestoRetenidoCFDI)
         {
             Common.src.Model.ImpuestosRetenidosModel impuestoRetenidoModels = new Common.src.Model.ImpuestosRetenidosModel();
             try
@@ -55,7 +55,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return impuestoRetenidoModels;
         }
 
-        public static Common.src.Entidades.ImpuestosRetenidos MapingModelToEntities(ImpuestosRetenidosModel impuestoReteniodModel)
+        public static Common.src.Entidades.ImpuestosRetenidos MapingModelToEntities(this ImpuestosRetenidosModel impuestoReteniodModel)
         {
             Common.src.Entidades.ImpuestosRetenidos impuestos = new Common.src.Entidades.ImpuestosRetenidos();
             try
@@ -77,7 +77,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return impuestos;
         }
 
-        public static Common.src.Model.ImpuestosRetenidosModel MapingEntitiesToModel(Common.src.Entidades.ImpuestosRetenidos impuestoRetenido)
+        public static Common.src.Model.ImpuestosRetenidosModel MapingEntitiesToModel(this Common.src.Entidades.ImpuestosRetenidos impuestoRetenido)
         {
             Common.src.Model.ImpuestosRetenidosModel impuestos = new Common.src.Model.ImpuestosRetenidosModel();
             try
@@ -100,7 +100,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Yields null, not an empty sequence, if mapping throws.
         /// </summary>
-        public static IEnumerable<Common.src.Model.ImpuestosRetenidosModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.ImpuestosRetenidos> impuestoRetenido)
+        public static IEnumerable<Common.src.Model.ImpuestosRetenidosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.ImpuestosRetenidos> impuestoRetenido)
         {
             IEnumerable<ImpuestosRetenidosModel> impuestoRetenidos = null;
             try

@@ -11,7 +11,7 @@ namespace Negocio.src.Mappers.CFDIApi
     /// <summary>
     /// Static mappers for transferred taxes. Failures are logged and never rethrown.
     /// </summary>
-    public class ImpuestoTrasladadoExtension
+    public static class ImpuestoTrasladadoExtension
     {
 
         /// <summary>
@@ -19,7 +19,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// exception the fields set before the failing getter remain and the rest stay at their
         /// defaults.
         /// </summary>
-        public static ImpuestosTrasladados MapingCFDIToModel(CFDI.src.Impuesto impuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidImpuesto)
+        public static ImpuestosTrasladados MapingCFDIToModel(this CFDI.src.Impuesto impuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidImpuesto)
         {
             ImpuestosTrasladados IMT = new ImpuestosTrasladados();
             try
@@ -46,7 +46,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Same fields as the overload above but without origin, UUID or guid. Keep the two in step
         /// when a field is added.
         /// </summary>
-        public static ImpuestosTrasladadosModel MapingCFDIToModel(CFDI.src.Impuesto impuestoTrasladadoCFDI)
+        public static ImpuestosTrasladadosModel MapingCFDIToModel(this CFDI.src.Impuesto impuestoTrasladadoCFDI)
         {
             ImpuestosTrasladadosModel IMT = new ImpuestosTrasladadosModel();
             try
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return IMT;
         }
 
-        public static ImpuestosTrasladados MapingModelToEntities(ImpuestosTrasladadosModel impuestoModel)
+        public static ImpuestosTrasladados MapingModelToEntities(this ImpuestosTrasladadosModel impuestoModel)
         {
             ImpuestosTrasladados impuestoTrasladado = new ImpuestosTrasladados();
             try
@@ -92,7 +92,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Unlike MapingModelToEntities, this returns null when mapping throws, so callers must
         /// check for null.
         /// </summary>
-        public static ImpuestosTrasladadosModel MapingEntitiesToModel(ImpuestosTrasladados impuesto)
+        public static ImpuestosTrasladadosModel MapingEntitiesToModel(this ImpuestosTrasladados impuesto)
         {
             ImpuestosTrasladadosModel impuestoModel = null;
             try
@@ -115,7 +115,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null if mapping throws.
         /// </summary>
-        public static IEnumerable<ImpuestosTrasladadosModel> MapingIEnumerableEntitiesToModel(IEnumerable<ImpuestosTrasladados> impuestos)
+        public static IEnumerable<ImpuestosTrasladadosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ImpuestosTrasladados> impuestos)
         {
             IEnumerable<ImpuestosTrasladadosModel> impuestoModel = null;
             try

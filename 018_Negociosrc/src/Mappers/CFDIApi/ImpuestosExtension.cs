@@ -13,7 +13,7 @@ namespace Negocio.src.Mappers.CFDIApi
     /// ImpuestoModel. Every method catches and logs its own exceptions, so callers never see a
     /// throw.
     /// </summary>
-    public class ImpuestosExtension
+    public static class ImpuestosExtension
     {
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// guids. If the source is null or a getter throws, the error is logged and a partly filled
         /// record is still returned.
         /// </summary>
-        public static Impuesto MapingCFDIToModel(CFDI.src.ImporteImpuesto importeImpuesto, string IdGuidImpuesto ,TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
+        public static Impuesto MapingCFDIToModel(this CFDI.src.ImporteImpuesto importeImpuesto, string IdGuidImpuesto ,TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
         {
             Impuesto IMI = new Impuesto();
             try
@@ -45,7 +45,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// View-model variant that carries only the two totals, with no origin, UUID or guids.
         /// </summary>
-        public static ImpuestoModel MapingCFDIToModel(CFDI.src.ImporteImpuesto importeImpuesto)
+        public static ImpuestoModel MapingCFDIToModel(this CFDI.src.ImporteImpuesto importeImpuesto)
         {
             ImpuestoModel IMI = new ImpuestoModel();
             try
@@ -65,7 +65,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// A new MapperConfiguration is built on each call, so every conversion pays AutoMapper's
         /// setup cost.
         /// </summary>
-        public static Impuesto MapingModelToEntities(ImpuestoModel impuestoModel)
+        public static Impuesto MapingModelToEntities(this ImpuestoModel impuestoModel)
         {
             Impuesto impuesto = new Impuesto();
             try
@@ -89,7 +89,7 @@ namespace Negocio.src.Mappers.CFDIApi
             return impuesto;
         }
 
-        public static ImpuestoModel MapingEntitiesToModel(Impuesto impuesto)
+        public static ImpuestoModel MapingEntitiesToModel(this Impuesto impuesto)
         {
             ImpuestoModel impuestoModel = new ImpuestoModel();
             try
@@ -115,7 +115,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Returns null when mapping throws. Only AutoMapper's own null handling decides what comes
         /// back for a null source.
         /// </summary>
-        public static IEnumerable<ImpuestoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Impuesto> impuestos)
+        public static IEnumerable<ImpuestoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Impuesto> impuestos)
         {
             IEnumerable<ImpuestoModel> impuestosModel = null;
             try

@@ -12,14 +12,14 @@ namespace Negocio.src.Mappers.CFDIApi
     /// Static mappers for invoice recipients. Errors are logged and the caller gets a partial or
     /// null result.
     /// </summary>
-    public class ReceptorExtension
+    public static class ReceptorExtension
     {
 
         /// <summary>
         /// RFC and Nombre are read without a null check, so a missing RFC throws here. The record
         /// then comes back with only the fields set before it.
         /// </summary>
-        public static Receptores MapingCFDIToModel(CFDI.src.EmpresaFiscal receptorCFDI, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
+        public static Receptores MapingCFDIToModel(this CFDI.src.EmpresaFiscal receptorCFDI, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
         {
             Receptores RC = new Receptores();
             try
@@ -53,7 +53,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// Unlike the overload above, this does not copy NacionalidadR or CurpR, so models built
         /// here lack the payroll recipient data.
         /// </summary>
-        public static ReceptorModel MapingCFDIToModel(CFDI.src.EmpresaFiscal receptorCFDI)
+        public static ReceptorModel MapingCFDIToModel(this CFDI.src.EmpresaFiscal receptorCFDI)
         {
             ReceptorModel RC = new ReceptorModel();
             try
@@ -76,7 +76,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null if mapping throws, not an empty record.
         /// </summary>
-        public static Receptores MapingModelToEntities(ReceptorModel receptorModel)
+        public static Receptores MapingModelToEntities(this ReceptorModel receptorModel)
         {
             Receptores receptor = null;
             try
@@ -100,7 +100,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null if mapping throws.
         /// </summary>
-        public static ReceptorModel MapingEntitiesToModel(Receptores receptor)
+        public static ReceptorModel MapingEntitiesToModel(this Receptores receptor)
         {
             ReceptorModel receptorModel = null;
             try
@@ -126,7 +126,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null if mapping throws.
         /// </summary>
-        public static IEnumerable<ReceptorModel> MapingIEnumerableEntitiesToModel(IEnumerable<Receptores> receptor)
+        public static IEnumerable<ReceptorModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Receptores> receptor)
         {
             IEnumerable<ReceptorModel> receptorModel = null;
             try

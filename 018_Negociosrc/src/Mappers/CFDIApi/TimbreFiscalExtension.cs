@@ -13,14 +13,14 @@ namespace Negocio.src.Mappers.CFDIApi
     /// Static mappers for the tax authority's stamp data (TimbreFiscal). All exceptions are logged
     /// and swallowed.
     /// </summary>
-    public class TimbreFiscalExtension
+    public static class TimbreFiscalExtension
     {
 
         /// <summary>
         /// Builds the stored stamp record and links it to its voucher through idGuidComprobante.
         /// The UUID is taken from the stamp itself, not from a parameter.
         /// </summary>
-        public static TimbreFiscal MapingCFDIToModel(CFDI.src.Complementos.TimbreFiscal.TimbreFiscal timbreFiscalCFDI, TipoProcedencia TipoProcedencia, string idGuidComprobante)
+        public static TimbreFiscal MapingCFDIToModel(this CFDI.src.Complementos.TimbreFiscal.TimbreFiscal timbreFiscalCFDI, TipoProcedencia TipoProcedencia, string idGuidComprobante)
         {
             TimbreFiscal TimbreFiscalNeg = new TimbreFiscal();
             try
@@ -49,7 +49,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Same fields as the entity overload, without origin and voucher guid.
         /// </summary>
-        public static TimbreFiscalModel MapingCFDIToModel(CFDI.src.Complementos.TimbreFiscal.TimbreFiscal timbreFiscalCFDI)
+        public static TimbreFiscalModel MapingCFDIToModel(this CFDI.src.Complementos.TimbreFiscal.TimbreFiscal timbreFiscalCFDI)
         {
             TimbreFiscalModel TimbreFiscalMod = new TimbreFiscalModel();
             try
@@ -73,7 +73,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null if mapping throws.
         /// </summary>
-        public static TimbreFiscal MapingModelToEntities(TimbreFiscalModel timbreFiscalModel)
+        public static TimbreFiscal MapingModelToEntities(this TimbreFiscalModel timbreFiscalModel)
         {
             TimbreFiscal tfiscal = null;
             try
@@ -97,7 +97,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null if mapping throws.
         /// </summary>
-        public static TimbreFiscalModel MapingEntitiesToModel(TimbreFiscal timbreFiscal)
+        public static TimbreFiscalModel MapingEntitiesToModel(this TimbreFiscal timbreFiscal)
         {
             TimbreFiscalModel timbreFiscalModel = null;
             try
@@ -121,7 +121,7 @@ namespace Negocio.src.Mappers.CFDIApi
         /// <summary>
         /// Returns null if mapping throws.
         /// </summary>
-        public static IEnumerable<TimbreFiscalModel> MapingIEnumerableEntitiesToModel(IEnumerable<TimbreFiscal> timbreFiscal)
+        public static IEnumerable<TimbreFiscalModel> MapingIEnumerableEntitiesToModel(this IEnumerable<TimbreFiscal> timbreFiscal)
         {
             IEnumerable<TimbreFiscalModel> timbreFiscalModel = null;
             try

@@ -12,12 +12,12 @@ namespace Negocio.src.Mappers.Catalogos
     /// Static helpers that convert customers between model and stored record; failures are logged
     /// and never propagated.
     /// </summary>
-    public class ClienteMapping
+    public static class ClienteMapping
     {
         /// <summary>
         /// A failed mapping yields a new empty Cliente rather than null.
         /// </summary>
-        public static Cliente MapingModelToEntities(ClienteModel model)
+        public static Cliente MapingModelToEntities(this ClienteModel model)
         {
             Cliente entitie = new Cliente();
 
@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.Catalogos
         /// <summary>
         /// Returns an empty ClienteModel when mapping throws.
         /// </summary>
-        public static ClienteModel MapingEntitiesToModel(Cliente entitie)
+        public static ClienteModel MapingEntitiesToModel(this Cliente entitie)
         {
             ClienteModel model = new ClienteModel();
 
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.Catalogos
         /// On failure this returns null instead of an empty sequence, so callers must check before
         /// enumerating.
         /// </summary>
-        public static IEnumerable<ClienteModel> MapingIEnumerableEntitiesToModel(IEnumerable<Cliente> entities)
+        public static IEnumerable<ClienteModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Cliente> entities)
         {
             IEnumerable<ClienteModel> model = null;
             try

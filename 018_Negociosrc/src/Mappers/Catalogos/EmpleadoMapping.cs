@@ -12,12 +12,12 @@ namespace Negocio.src.Mappers.Catalogos
     /// Static helpers that convert employees between model and stored record; errors are logged,
     /// not raised.
     /// </summary>
-    public class EmpleadoMapping
+    public static class EmpleadoMapping
     {
         /// <summary>
         /// If mapping throws, the caller receives a new empty Empleado, never null.
         /// </summary>
-        public static Empleado MapingModelToEntities(EmpleadoModel model)
+        public static Empleado MapingModelToEntities(this EmpleadoModel model)
         {
             Empleado entitie = new Empleado();
 
@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.Catalogos
         /// <summary>
         /// Returns an empty EmpleadoModel when mapping fails.
         /// </summary>
-        public static EmpleadoModel MapingEntitiesToModel(Empleado entitie)
+        public static EmpleadoModel MapingEntitiesToModel(this Empleado entitie)
         {
             EmpleadoModel model = new EmpleadoModel();
 
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.Catalogos
         /// Returns null rather than an empty sequence when mapping fails, so the result needs a
         /// null check.
         /// </summary>
-        public static IEnumerable<EmpleadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Empleado> entities)
+        public static IEnumerable<EmpleadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Empleado> entities)
         {
             IEnumerable<EmpleadoModel> model = null;
             try

@@ -12,12 +12,12 @@ namespace Negocio.src.Mappers.Catalogos
     /// Static helpers that convert suppliers between model and stored record, logging failures
     /// instead of throwing.
     /// </summary>
-    public class ProveedoresMapping
+    public static class ProveedoresMapping
     {
         /// <summary>
         /// A mapping error yields a new empty Proveedor rather than null.
         /// </summary>
-        public static Proveedor MapingModelToEntities(ProveedorModel model)
+        public static Proveedor MapingModelToEntities(this ProveedorModel model)
         {
             Proveedor entitie = new Proveedor();
 
@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.Catalogos
         /// <summary>
         /// Returns an empty ProveedorModel if mapping throws.
         /// </summary>
-        public static ProveedorModel MapingEntitiesToModel(Proveedor entitie)
+        public static ProveedorModel MapingEntitiesToModel(this Proveedor entitie)
         {
             ProveedorModel model = new ProveedorModel();
 
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.Catalogos
         /// Returns null on failure, unlike the single-item methods, so callers must guard before
         /// iterating.
         /// </summary>
-        public static IEnumerable<ProveedorModel> MapingIEnumerableEntitiesToModel(IEnumerable<Proveedor> entities)
+        public static IEnumerable<ProveedorModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Proveedor> entities)
         {
             IEnumerable<ProveedorModel> model = null;
             try

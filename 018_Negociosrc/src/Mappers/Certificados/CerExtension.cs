@@ -11,12 +11,12 @@ namespace Negocio.src.Mappers.Certificados
     /// <summary>
     /// Maps certificate records between model and entity by matching property names.
     /// </summary>
-    public class CerExtension
+    public static class CerExtension
     {
         /// <summary>
         /// Returns an empty entity, not null, if mapping throws.
         /// </summary>
-        public static Cer MapingModelToEntity(CerModel cerModel)
+        public static Cer MapingModelToEntity(this CerModel cerModel)
         {
             Cer cer = new Cer();
             try
@@ -34,7 +34,7 @@ namespace Negocio.src.Mappers.Certificados
 
             return cer;
         }
-        public static CerModel MapingEntitiesToModel(Cer cer)
+        public static CerModel MapingEntitiesToModel(this Cer cer)
         {
             CerModel cerModel = new CerModel();
             try
@@ -56,7 +56,7 @@ namespace Negocio.src.Mappers.Certificados
         /// <summary>
         /// Returns null on failure, unlike the single-item methods, which return an empty object.
         /// </summary>
-        public static IEnumerable<CerModel> MapingIEnumerableEntitiesToModel(IEnumerable<Cer> cer)
+        public static IEnumerable<CerModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Cer> cer)
         {
             IEnumerable<CerModel> cerModel = null;
             try

@@ -11,9 +11,9 @@ namespace Negocio.src.Mappers.Certificados
     /// <summary>
     /// Maps tax-authority web service query records between model and entity.
     /// </summary>
-    public class ConsultasWSSATExtension
+    public static class ConsultasWSSATExtension
     {
-        public static ConsultasWSSAT MapingModelToEntity(ConsultaWSSATModel model)
+        public static ConsultasWSSAT MapingModelToEntity(this ConsultaWSSATModel model)
         {
             ConsultasWSSAT modelWSSAT = new ConsultasWSSAT();
             try
@@ -34,7 +34,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             return modelWSSAT;
         }
-        public static ConsultaWSSATModel MapingEntitiesToModel(ConsultasWSSAT cer)
+        public static ConsultaWSSATModel MapingEntitiesToModel(this ConsultasWSSAT cer)
         {
             ConsultaWSSATModel cerModel = new ConsultaWSSATModel();
             try
@@ -56,7 +56,7 @@ namespace Negocio.src.Mappers.Certificados
         /// <summary>
         /// Returns null when mapping fails; callers should check before enumerating.
         /// </summary>
-        public static IEnumerable<ConsultaWSSATModel> MapingIEnumerableEntitiesToModel(IEnumerable<ConsultasWSSAT> cer)
+        public static IEnumerable<ConsultaWSSATModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ConsultasWSSAT> cer)
         {
             IEnumerable<ConsultaWSSATModel> cerModel = null;
             try

@@ -12,13 +12,13 @@ namespace Negocio.src.Mappers.Certificados
     /// Static helpers that convert between the signing certificate model and its stored record;
     /// every method logs mapping failures instead of throwing.
     /// </summary>
-    public class FirmaExtension
+    public static class FirmaExtension
     {
         /// <summary>
         /// On failure the caller gets a fresh empty EmpresaFIEL, not null, so a failed mapping
         /// cannot be told apart from an empty record by the return value alone.
         /// </summary>
-        public static EmpresaFIEL MapingModelToEntity(EmpresaFIELModel firmaModel)
+        public static EmpresaFIEL MapingModelToEntity(this EmpresaFIELModel firmaModel)
         {
             EmpresaFIEL firmaEntiti = new EmpresaFIEL();
 
@@ -43,7 +43,7 @@ namespace Negocio.src.Mappers.Certificados
         /// Returns an empty EmpresaFIELModel rather than null when mapping throws; the error is
         /// only logged.
         /// </summary>
-        public static EmpresaFIELModel MapingEntitiesToModel(EmpresaFIEL firmas)
+        public static EmpresaFIELModel MapingEntitiesToModel(this EmpresaFIEL firmas)
         {
             EmpresaFIELModel firmaModel = new EmpresaFIELModel();
 
@@ -66,7 +66,7 @@ namespace Negocio.src.Mappers.Certificados
         /// Unlike the single-item methods, this one returns null when mapping throws, so callers
         /// must check for null before enumerating.
         /// </summary>
-        public static IEnumerable<EmpresaFIELModel> MapingIEnumerableEntitiesToModel(IEnumerable<EmpresaFIEL> firmas)
+        public static IEnumerable<EmpresaFIELModel> MapingIEnumerableEntitiesToModel(this IEnumerable<EmpresaFIEL> firmas)
         {
             IEnumerable<EmpresaFIELModel> firmasModel = null;
             try

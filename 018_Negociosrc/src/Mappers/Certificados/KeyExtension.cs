@@ -12,12 +12,12 @@ namespace Negocio.src.Mappers.Certificados
     /// Static helpers that convert between the key model and its stored record, logging errors
     /// instead of raising them.
     /// </summary>
-    public class KeyExtension
+    public static class KeyExtension
     {
         /// <summary>
         /// On any mapping error the result is a new empty Key, never null.
         /// </summary>
-        public static Key MapingModelToEntity(KeyModel keyModel)
+        public static Key MapingModelToEntity(this KeyModel keyModel)
         {
             Key keyEntiti = new Key();
 
@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.Certificados
         /// <summary>
         /// Returns an empty KeyModel if mapping throws; the exception is swallowed after logging.
         /// </summary>
-        public static KeyModel MapingEntitiesToModel(Key key)
+        public static KeyModel MapingEntitiesToModel(this Key key)
         {
             KeyModel keyModel = new KeyModel();
 
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.Certificados
         /// Returns null, not an empty sequence, when mapping fails, so callers must guard before
         /// iterating.
         /// </summary>
-        public static IEnumerable<KeyModel> MapingIEnumerableEntitiesToModel(IEnumerable<Key> key)
+        public static IEnumerable<KeyModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Key> key)
         {
             IEnumerable<KeyModel> keyModel = null;
             try

@@ -15,12 +15,12 @@ namespace Negocio.src.Mappers.Ext
     /// Holds the entry point for mapping complements onto the comprobante held by the SAT reporter
     /// builder.
     /// </summary>
-    public class ComprobanteComplementoExtension
+    public static class ComprobanteComplementoExtension
     {
         /// <summary>
         ///  Mapeo de los complementos del comprobante
         /// </summary>        
-        public static Comprobante Maping(ParametrosManagerCSReporterSATBuilder parametros)
+        public static Comprobante Maping(this ParametrosManagerCSReporterSATBuilder parametros)
         {
             // The comprobante is read before the try block, so a failure inside it still returns
             // this instance rather than null.

@@ -12,13 +12,13 @@ namespace Negocio.src.Mappers.Listados
     /// Builds a CFDI_SAT row from a parsed Comprobante alone, filling only the identity, date,
     /// type, total and UUID fields.
     /// </summary>
-    public class CFDI_SAT_MetadataExtension
+    public static class CFDI_SAT_MetadataExtension
     {
 
         /// <summary>
         /// Mapeo de CFDI_SAT desde un Comprobante
         /// </summary>
-        public static CFDI_SAT Maping(Comprobante comprobantecfdi)
+        public static CFDI_SAT Maping(this Comprobante comprobantecfdi)
         {
             // Created before the try block, so a failing getter returns a partly filled record
             // instead of throwing.

@@ -11,13 +11,13 @@ namespace Negocio.src.Mappers.Listados
     /// Copies a CFDI_SatModel into a CFDI_SAT, including the cancellation, certification and
     /// per-rate IVA fields.
     /// </summary>
-    public class CFDI_SAT_SATExtension
+    public static class CFDI_SAT_SATExtension
     {
 
         /// <summary>
         /// Mapeo de CFDI_SAT desde un CFDI_SatModel nuevo
         /// </summary>
-        public static CFDI_SAT Maping(CFDI_SatModel cfdi_sat)
+        public static CFDI_SAT Maping(this CFDI_SatModel cfdi_sat)
         {
             // Allocated before the try block; on an exception the fields copied so far are kept
             // and the rest stay at their defaults.

@@ -11,13 +11,13 @@ namespace Negocio.src.Mappers.Listados
     /// <summary>
     /// Copies a CFDI_SatModel into a CFDI_SAT for XML-sourced rows.
     /// </summary>
-    public class CFDI_SAT_XMLExtension
+    public static class CFDI_SAT_XMLExtension
     {
 
         /// <summary>
         /// Mapeo de CFDI_SAT desde un CFDI_SatModel nuevo
         /// </summary>
-        public static CFDI_SAT Maping(CFDI_SatModel cfdi_sat)
+        public static CFDI_SAT Maping(this CFDI_SatModel cfdi_sat)
         {
             // Origen, FechaCancelacion, FechaCertificacion, TipoDescargaWS, the per-rate IVA
             // totals and the cancellation fields are not copied below, so they keep CFDI_SAT's

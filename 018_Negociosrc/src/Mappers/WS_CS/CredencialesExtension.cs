@@ -10,12 +10,12 @@ namespace Negocio.src.Mappers.WS_CS
     /// <summary>
     /// Adapts the app's credentials to the bulk-download web service type.
     /// </summary>
-    public class CredencialesExtension
+    public static class CredencialesExtension
     {
         /// <summary>
         /// Mapeamos nuestras credenciales a credenciales del ws
         /// </summary>
-        public static SolsaRen.Credenciales mapping(Negocio.src.Models.Auth.Credenciales credencialesSATAuth)
+        public static SolsaRen.Credenciales mapping(this Negocio.src.Models.Auth.Credenciales credencialesSATAuth)
         {
             SolsaRen.Credenciales retorno = null;
 

@@ -11,14 +11,14 @@ namespace Negocio.src.Mapping.BlackList
     /// <summary>
     /// Maps login records between the stored entity and the model.
     /// </summary>
-    public class AutenticacionMapping
+    public static class AutenticacionMapping
     {
 
         /// <summary>
         /// Copies the password and token as stored. The authentication date is set to the local
         /// current time, not to the stored value.
         /// </summary>
-        public static AutenticacionModel MappingAutenticacionToModel(Autenticacion entity)
+        public static AutenticacionModel MappingAutenticacionToModel(this Autenticacion entity)
         {
             AutenticacionModel model = new AutenticacionModel();
             try
@@ -38,7 +38,7 @@ namespace Negocio.src.Mapping.BlackList
             return model;
         }
 
-        public static Autenticacion MapingModelToEntities(AutenticacionModel model)
+        public static Autenticacion MapingModelToEntities(this AutenticacionModel model)
         {
             Autenticacion contribuyente = new Autenticacion();
             try
@@ -57,7 +57,7 @@ namespace Negocio.src.Mapping.BlackList
             return contribuyente;
         }
 
-        public static AutenticacionModel MapingEntitiesToModel(Autenticacion contribuyente)
+        public static AutenticacionModel MapingEntitiesToModel(this Autenticacion contribuyente)
         {
             AutenticacionModel model = new AutenticacionModel();
             try
@@ -79,7 +79,7 @@ namespace Negocio.src.Mapping.BlackList
         /// <summary>
         /// Returns null on failure instead of an empty sequence.
         /// </summary>
-        public static IEnumerable<AutenticacionModel> MapingIEnumerableEntitiesToModel(IEnumerable<Autenticacion> entity)
+        public static IEnumerable<AutenticacionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Autenticacion> entity)
         {
             IEnumerable< AutenticacionModel> model = null;
             try

@@ -8,13 +8,13 @@ using System.Collections.Generic;
 
 namespace Negocio.src.Mapping.CFDIApi
 {
-    public class ACuentaTercerosExtension
+    public static class ACuentaTercerosExtension
     {
         /// <summary>
         /// Builds the stored third-party record for one concept, linked by concept id and document
         /// UUID. The guid argument is not read here.
         /// </summary>
-        public static ACuentaTerceros MapingCFDIToModel(CFDI.src.ACuentaTercerosCFDI porCuentadeTerceros, string idConcepto, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
+        public static ACuentaTerceros MapingCFDIToModel(this CFDI.src.ACuentaTercerosCFDI porCuentadeTerceros, string idConcepto, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
         {
             ACuentaTerceros model = new ACuentaTerceros();
 
@@ -46,7 +46,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Model overload with no context: concept id and UUID start empty and must be filled
         /// before the record is stored.
         /// </summary>
-        public static ACuentaTercerosModel MapingCFDIToModel(CFDI.src.ACuentaTercerosCFDI InmuebleCFDI)
+        public static ACuentaTercerosModel MapingCFDIToModel(this CFDI.src.ACuentaTercerosCFDI InmuebleCFDI)
         {
             ACuentaTercerosModel model = new ACuentaTercerosModel();
 
@@ -74,7 +74,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Single-map configuration built per call. If the map throws, the result is a new empty
         /// entity, not null.
         /// </summary>
-        public static ACuentaTerceros MapingModelToEntities(ACuentaTercerosModel model)
+        public static ACuentaTerceros MapingModelToEntities(this ACuentaTercerosModel model)
         {
             ACuentaTerceros PorCuentaDeTerceros = new ACuentaTerceros();
 
@@ -98,7 +98,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// On failure this returns null, not an empty sequence.
         /// </summary>
-        public static IEnumerable<ACuentaTercerosModel> MapingIEnumerableEntitiesToModel(IEnumerable<ACuentaTerceros> entidad)
+        public static IEnumerable<ACuentaTercerosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ACuentaTerceros> entidad)
         {
             IEnumerable<ACuentaTercerosModel> inmuebleModelo = null;
 
@@ -121,7 +121,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Fallback is null here, unlike MapingModelToEntities, which returns an empty instance.
         /// </summary>
-        public static ACuentaTercerosModel MapingEntitiesToModel(ACuentaTerceros inmueble)
+        public static ACuentaTercerosModel MapingEntitiesToModel(this ACuentaTerceros inmueble)
         {
 
             ACuentaTercerosModel inmuebleModelo = null;

@@ -8,13 +8,13 @@ using System.Collections.Generic;
 
 namespace Negocio.src.Mapping.CFDIApi
 {
-    public class ConceptoPorCuentasTerceroExtension
+    public static class ConceptoPorCuentasTerceroExtension
     {
         /// <summary>
         /// Builds the stored third-party record for a concept. Its own id comes from the passed
         /// guid, written as uppercase text.
         /// </summary>
-        public static PorCuentaTercero MapingCFDIToModel(CFDI.src.PorCuentadeTerceros porCuentadeTerceros,string idConcepto,string uuid, TipoProcedencia TipoProcedencia, Guid guid)
+        public static PorCuentaTercero MapingCFDIToModel(this CFDI.src.PorCuentadeTerceros porCuentadeTerceros,string idConcepto,string uuid, TipoProcedencia TipoProcedencia, Guid guid)
         {
             PorCuentaTercero porCuentaTercero = new PorCuentaTercero();
 
@@ -44,7 +44,7 @@ namespace Negocio.src.Mapping.CFDIApi
        /// Context-free overload: no id is assigned, and concept id and UUID are empty until the
        /// caller sets them.
        /// </summary>
-       public static PorCuentaTerceroModel MapingCFDIToModel(CFDI.src.PorCuentadeTerceros InmuebleCFDI)
+       public static PorCuentaTerceroModel MapingCFDIToModel(this CFDI.src.PorCuentadeTerceros InmuebleCFDI)
         {
             PorCuentaTerceroModel porCuentaTerceroModel = new PorCuentaTerceroModel();
 
@@ -71,7 +71,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// A configuration is built per call with only this map. A throw is logged and an empty
         /// entity is returned.
         /// </summary>
-        public static PorCuentaTercero MapingModelToEntities(PorCuentaTerceroModel model)
+        public static PorCuentaTercero MapingModelToEntities(this PorCuentaTerceroModel model)
         {
             PorCuentaTercero PorCuentaDeTerceros = new PorCuentaTercero();
 
@@ -96,7 +96,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Returns null if mapping fails, so callers must handle null separately from an empty
         /// list.
         /// </summary>
-        public static IEnumerable<PorCuentaTerceroModel> MapingIEnumerableEntitiesToModel(IEnumerable<PorCuentaTercero> entidad)
+        public static IEnumerable<PorCuentaTerceroModel> MapingIEnumerableEntitiesToModel(this IEnumerable<PorCuentaTercero> entidad)
         {
             IEnumerable<PorCuentaTerceroModel> inmuebleModelo = null;
 
@@ -119,7 +119,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Null is returned on failure, while model-to-entity returns a new empty instance.
         /// </summary>
-        public static PorCuentaTerceroModel MapingEntitiesToModel(PorCuentaTercero inmueble)
+        public static PorCuentaTerceroModel MapingEntitiesToModel(this PorCuentaTercero inmueble)
         {
 
             PorCuentaTerceroModel inmuebleModelo = null;

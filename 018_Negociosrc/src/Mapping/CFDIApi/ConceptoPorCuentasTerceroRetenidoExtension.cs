@@ -15,13 +15,13 @@ namespace Negocio.src.Mapping.CFDIApi
     /// method catches and logs its own errors, so callers never see an exception and get a partial
     /// or null result instead.
     /// </summary>
-    public class ConceptoPorCuentasTerceroRetenidoExtension
+    public static class ConceptoPorCuentasTerceroRetenidoExtension
     {
         /// <summary>
         /// Builds a storable record with a fresh Guid as its Id, so calling twice for the same tax
         /// yields two distinct rows.
         /// </summary>
-        public static PorCuentaTerceroRetenido MapingCFDIToModel(Impuesto porCuentadeTerceros, string IdPorCuentaTercero, string uuid, TipoProcedencia TipoProcedencia)
+        public static PorCuentaTerceroRetenido MapingCFDIToModel(this Impuesto porCuentadeTerceros, string IdPorCuentaTercero, string uuid, TipoProcedencia TipoProcedencia)
         {
             PorCuentaTerceroRetenido porCuentaTercero = new PorCuentaTerceroRetenido();
             // If a getter throws, the fields set before it are kept and the rest stay at their
@@ -48,7 +48,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Model variant: identifiers are set to empty strings rather than null, and no Id or
         /// Procedencia is assigned.
         /// </summary>
-        public static PorCuentaTerceroRetenidoModel MapingCFDIToModel(Impuesto InmuebleCFDI)
+        public static PorCuentaTerceroRetenidoModel MapingCFDIToModel(this Impuesto InmuebleCFDI)
         {
             PorCuentaTerceroRetenidoModel PorCuentaTerceroRetenido = new PorCuentaTerceroRetenidoModel();
             try
@@ -65,7 +65,7 @@ namespace Negocio.src.Mapping.CFDIApi
             return PorCuentaTerceroRetenido;
         }
 
-        public static PorCuentaTerceroRetenido MapingModelToEntities(PorCuentaTerceroRetenidoModel model)
+        public static PorCuentaTerceroRetenido MapingModelToEntities(this PorCuentaTerceroRetenidoModel model)
         {
             PorCuentaTerceroRetenido entidad = new PorCuentaTerceroRetenido();
             try
@@ -89,7 +89,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Returns null if mapping fails, and AutoMapper returns an empty sequence for a null input
         /// by default.
         /// </summary>
-        public static IEnumerable<PorCuentaTerceroRetenidoModel> MapingIEnumerableEntitiesToModel(IEnumerable<PorCuentaTerceroRetenido> entidad)
+        public static IEnumerable<PorCuentaTerceroRetenidoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<PorCuentaTerceroRetenido> entidad)
         {
             IEnumerable<PorCuentaTerceroRetenidoModel> PorCuentaTerceroRetenidoModels = null;
             try
@@ -111,7 +111,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Unlike MapingModelToEntities, this starts from null, so a failure yields null rather
         /// than an empty object.
         /// </summary>
-        public static PorCuentaTerceroRetenidoModel MapingEntitiesToModel(PorCuentaTerceroRetenido inmueble)
+        public static PorCuentaTerceroRetenidoModel MapingEntitiesToModel(this PorCuentaTerceroRetenido inmueble)
         {
             PorCuentaTerceroRetenidoModel PorCuentaTerceroRetenidoModel = null;
             try

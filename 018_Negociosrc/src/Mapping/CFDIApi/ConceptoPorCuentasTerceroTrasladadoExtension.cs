@@ -14,13 +14,13 @@ namespace Negocio.src.Mapping.CFDIApi
     /// Maps third-party transferred taxes; same shape as the withheld version plus the TasaCouta
     /// field. Errors are logged and swallowed.
     /// </summary>
-    public class ConceptoPorCuentasTerceroTrasladadoExtension
+    public static class ConceptoPorCuentasTerceroTrasladadoExtension
     {
         /// <summary>
         /// Each call generates a new Guid Id, so repeated mapping of the same tax produces separate
         /// records.
         /// </summary>
-        public static PorCuentaTerceroTrasladado MapingCFDIToModel(Impuesto porCuentadeTerceros, string IdPorCuentaTercero, string uuid, TipoProcedencia TipoProcedencia)
+        public static PorCuentaTerceroTrasladado MapingCFDIToModel(this Impuesto porCuentadeTerceros, string IdPorCuentaTercero, string uuid, TipoProcedencia TipoProcedencia)
         {
             PorCuentaTerceroTrasladado porCuentadTercero = new PorCuentaTerceroTrasladado();
             try
@@ -49,7 +49,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// View model with empty-string identifiers; no Id, Procedencia or source tagging is set
         /// here.
         /// </summary>
-        public static PorCuentaTerceroTrasladadoModel MapingCFDIToModel(Impuesto InmuebleCFDI)
+        public static PorCuentaTerceroTrasladadoModel MapingCFDIToModel(this Impuesto InmuebleCFDI)
         {
             PorCuentaTerceroTrasladadoModel PorCuentaTerceroTrasladado = new PorCuentaTerceroTrasladadoModel();
             try
@@ -71,7 +71,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Returns an empty record, not null, when mapping fails, because the initial instance is
         /// kept.
         /// </summary>
-        public static PorCuentaTerceroTrasladado MapingModelToEntities(PorCuentaTerceroTrasladadoModel model)
+        public static PorCuentaTerceroTrasladado MapingModelToEntities(this PorCuentaTerceroTrasladadoModel model)
         {
             PorCuentaTerceroTrasladado entidad = new PorCuentaTerceroTrasladado();
             try
@@ -92,7 +92,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// A failed mapping returns null, so callers must check before enumerating.
         /// </summary>
-        public static IEnumerable<PorCuentaTerceroTrasladadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<PorCuentaTerceroTrasladado> entidad)
+        public static IEnumerable<PorCuentaTerceroTrasladadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<PorCuentaTerceroTrasladado> entidad)
         {
             IEnumerable<PorCuentaTerceroTrasladadoModel> PorCuentaTerceroTrasladados = null;
             try
@@ -113,7 +113,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Returns null on failure since the result starts as null.
         /// </summary>
-        public static PorCuentaTerceroTrasladadoModel MapingEntitiesToModel(PorCuentaTerceroTrasladado inmueble)
+        public static PorCuentaTerceroTrasladadoModel MapingEntitiesToModel(this PorCuentaTerceroTrasladado inmueble)
         {
             PorCuentaTerceroTrasladadoModel PorCuentaTerceroTrasladadoModel = null;
             try

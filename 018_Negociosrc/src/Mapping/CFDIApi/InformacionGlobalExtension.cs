@@ -15,9 +15,9 @@ namespace Negocio.src.Mapping.CFDIApi
     /// Maps the period data of global invoices. Errors are logged and swallowed, leaving partly
     /// filled results.
     /// </summary>
-    public class InformacionGlobalExtension
+    public static class InformacionGlobalExtension
     {
-        public static InformacionGlobal MapingCFDIToModel(InformacionGlobalCFDI globalCFDI, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
+        public static InformacionGlobal MapingCFDIToModel(this InformacionGlobalCFDI globalCFDI, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
         {
             InformacionGlobal informacionGlobal = new InformacionGlobal();
             try
@@ -41,7 +41,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Model variant copies only the period fields, with no source or identifiers.
         /// </summary>
-        public static InformacionGlobalModel MapingCFDIToModel(InformacionGlobalCFDI emisorCFDI)
+        public static InformacionGlobalModel MapingCFDIToModel(this InformacionGlobalCFDI emisorCFDI)
         {
             InformacionGlobalModel informacionGlobal = new InformacionGlobalModel();
             try
@@ -57,7 +57,7 @@ namespace Negocio.src.Mapping.CFDIApi
             return informacionGlobal;
         }
 
-        public static InformacionGlobal MapingModelToEntities(InformacionGlobalModel globalModel)
+        public static InformacionGlobal MapingModelToEntities(this InformacionGlobalModel globalModel)
         {
             InformacionGlobal global = new InformacionGlobal();
             try
@@ -79,7 +79,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// Starts from an empty model, so a failure returns an empty object rather than null. The
         /// log text names Emisor, not Informacion Global.
         /// </summary>
-        public static InformacionGlobalModel MapingEntitiesToModel(InformacionGlobal global)
+        public static InformacionGlobalModel MapingEntitiesToModel(this InformacionGlobal global)
         {
             InformacionGlobalModel globalModel = new InformacionGlobalModel();
             try
@@ -100,7 +100,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// A failed mapping returns null, the default of the sequence type.
         /// </summary>
-        public static IEnumerable<InformacionGlobalModel> MapingIEnumerableEntitiesToModel (IEnumerable<InformacionGlobal> globales)
+        public static IEnumerable<InformacionGlobalModel> MapingIEnumerableEntitiesToModel (this IEnumerable<InformacionGlobal> globales)
         {
             var globalesModel = default(IEnumerable<InformacionGlobalModel>);
             try

@@ -13,13 +13,13 @@ namespace Negocio.src.Mapping.CFDIApi
     /// Maps single fiscal legends, tagged with their own Guid, the parent legends Guid, the invoice
     /// UUID and the source.
     /// </summary>
-    public class LeyendaExtension
+    public static class LeyendaExtension
     {
         /// <summary>
         /// The caller supplies both Guids, so the same idGuidLeyendasFiscales must be passed to
         /// LeyendasFiscalesExtencion to link a legend to its parent.
         /// </summary>
-        public static Leyenda MapingCFDIToModel(LeyendaCFDI leyendaCFDI, string idGuidLeyenda, string idGuidLeyendasFiscales, string uuid, TipoProcedencia TipoProcedencia)
+        public static Leyenda MapingCFDIToModel(this LeyendaCFDI leyendaCFDI, string idGuidLeyenda, string idGuidLeyendasFiscales, string uuid, TipoProcedencia TipoProcedencia)
         {
             Leyenda Leyenda = new Leyenda();
             try
@@ -44,7 +44,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Model variant sets all identifiers to empty strings and leaves Procedencia unassigned.
         /// </summary>
-        public static LeyendaModel MapingCFDIToModel(LeyendaCFDI leyendaCFDI)
+        public static LeyendaModel MapingCFDIToModel(this LeyendaCFDI leyendaCFDI)
         {
             LeyendaModel Leyenda = new LeyendaModel();
             try
@@ -63,7 +63,7 @@ namespace Negocio.src.Mapping.CFDIApi
             return Leyenda;
         }
 
-        public static Leyenda MapingModelToEntities(LeyendaModel model)
+        public static Leyenda MapingModelToEntities(this LeyendaModel model)
         {
             Leyenda entidad = new Leyenda();
             try
@@ -84,7 +84,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Returns null if mapping throws; callers should check before enumerating.
         /// </summary>
-        public static IEnumerable<LeyendaModel> MapingIEnumerableEntitiesToModel(IEnumerable<Leyenda> entidad)
+        public static IEnumerable<LeyendaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Leyenda> entidad)
         {
             IEnumerable<LeyendaModel> entidadModel = null;
             try
@@ -105,7 +105,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Starts from null, so a failure returns null.
         /// </summary>
-        public static LeyendaModel MapingEntitiesToModel(Leyenda leyenda)
+        public static LeyendaModel MapingEntitiesToModel(this Leyenda leyenda)
         {
             LeyendaModel entidadModel = null;
             try

@@ -13,13 +13,13 @@ namespace Negocio.src.Mapping.CFDIApi
     /// Maps the fiscal legends complement header. The per-legend entries are handled by
     /// LeyendaExtension and linked through idGuidLeyendasFiscales.
     /// </summary>
-    public class LeyendasFiscalesExtencion
+    public static class LeyendasFiscalesExtencion
     {
         /// <summary>
         /// Only the version is read from the invoice; everything else comes from the caller's
         /// identifiers and source.
         /// </summary>
-        public static LeyendasFiscales MapingCFDIToModel(LeyendasFiscalesCFDI leyendasFiscales, string idGuidLeyendasFiscales, string uuid ,TipoProcedencia TipoProcedencia, string idGuidComprobante)
+        public static LeyendasFiscales MapingCFDIToModel(this LeyendasFiscalesCFDI leyendasFiscales, string idGuidLeyendasFiscales, string uuid ,TipoProcedencia TipoProcedencia, string idGuidComprobante)
         {
             LeyendasFiscales LeyendasFiscales = new LeyendasFiscales();
             try
@@ -42,7 +42,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Model variant carries only the version.
         /// </summary>
-        public static LeyendasFiscalesModel MapingCFDIToModel(LeyendasFiscalesCFDI leyendasFiscales)
+        public static LeyendasFiscalesModel MapingCFDIToModel(this LeyendasFiscalesCFDI leyendasFiscales)
         {
             LeyendasFiscalesModel LeyendasFiscales = new LeyendasFiscalesModel();
             try
@@ -56,7 +56,7 @@ namespace Negocio.src.Mapping.CFDIApi
             return LeyendasFiscales;
         }
 
-        public static LeyendasFiscales MapingModelToEntities(LeyendasFiscalesModel model)
+        public static LeyendasFiscales MapingModelToEntities(this LeyendasFiscalesModel model)
         {
             LeyendasFiscales entidad = new LeyendasFiscales();
             try
@@ -77,7 +77,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Starts with an empty model, so a failure returns an empty object rather than null.
         /// </summary>
-        public static LeyendasFiscalesModel MapingEntitiesToModel(LeyendasFiscales entidad)
+        public static LeyendasFiscalesModel MapingEntitiesToModel(this LeyendasFiscales entidad)
         {
             LeyendasFiscalesModel entidadModel = new LeyendasFiscalesModel();
             try
@@ -98,7 +98,7 @@ namespace Negocio.src.Mapping.CFDIApi
         /// <summary>
         /// Returns null on failure.
         /// </summary>
-        public static IEnumerable<LeyendasFiscalesModel> MapingIEnumerableEntitiesToModel(IEnumerable<LeyendasFiscales> entidad)
+        public static IEnumerable<LeyendasFiscalesModel> MapingIEnumerableEntitiesToModel(this IEnumerable<LeyendasFiscales> entidad)
         {
             IEnumerable<LeyendasFiscalesModel> entidadModel = null;
             try

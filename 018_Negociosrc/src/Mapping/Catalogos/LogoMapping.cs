@@ -10,10 +10,10 @@ namespace Negocio.src.Mapping.Catalogos
     /// <summary>
     /// Maps company logos between stored entities and view models, one at a time or in sequences.
     /// </summary>
-    public class LogoMapping
+    public static class LogoMapping
     {
 
-        public static Logos MapingModelToEntities(LogoModel model)
+        public static Logos MapingModelToEntities(this LogoModel model)
         {
             // Starts from an empty entity, so a failed mapping yields an object with default
             // values, not null.
@@ -33,7 +33,7 @@ namespace Negocio.src.Mapping.Catalogos
             return e;
         }
 
-        public static LogoModel MapingEntitiesToModel(Logos entitie)
+        public static LogoModel MapingEntitiesToModel(this Logos entitie)
         {
             // A mapping error leaves the caller with an empty model, not null.
             LogoModel model = new LogoModel();
@@ -54,7 +54,7 @@ namespace Negocio.src.Mapping.Catalogos
         /// <summary>
         /// Null on failure. Callers rendering a list of logos must check for it.
         /// </summary>
-        public static IEnumerable<LogoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Logos> entities)
+        public static IEnumerable<LogoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Logos> entities)
         {
             IEnumerable<LogoModel> model = null;
             try
@@ -74,7 +74,7 @@ namespace Negocio.src.Mapping.Catalogos
         /// <summary>
         /// Maps in the model-to-entity direction for bulk saves. It returns null on failure.
         /// </summary>
-        public static IEnumerable<Logos> MapingIEnumerableModelToEntities(IEnumerable<LogoModel> entities)
+        public static IEnumerable<Logos> MapingIEnumerableModelToEntities(this IEnumerable<LogoModel> entities)
         {
             IEnumerable<Logos> model = null;
             try

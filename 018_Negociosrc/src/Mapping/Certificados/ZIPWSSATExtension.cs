@@ -10,10 +10,10 @@ namespace Negocio.src.Mapping.Certificados
     /// <summary>
     /// Maps records of packages downloaded from the tax authority between entity and model form.
     /// </summary>
-    public class ZIPWSSATExtension
+    public static class ZIPWSSATExtension
     {
 
-        public static ZIPWSSAT MapingModelToEntity(ZIPWSSATModel cerModel)
+        public static ZIPWSSAT MapingModelToEntity(this ZIPWSSATModel cerModel)
         {
             ZIPWSSAT cer = new ZIPWSSAT();
             try
@@ -32,7 +32,7 @@ namespace Negocio.src.Mapping.Certificados
             return cer;
         }
 
-        public static ZIPWSSATModel MapingEntitiesToModel(ZIPWSSAT cer)
+        public static ZIPWSSATModel MapingEntitiesToModel(this ZIPWSSAT cer)
         {
             // On failure the pre-built empty model is returned, so an empty model can mean a
             // mapping error.
@@ -54,7 +54,7 @@ namespace Negocio.src.Mapping.Certificados
         /// <summary>
         /// On failure this returns null rather than an empty list.
         /// </summary>
-        public static IEnumerable<ZIPWSSATModel> MapingIEnumerableEntitiesToModel(IEnumerable<ZIPWSSAT> cer)
+        public static IEnumerable<ZIPWSSATModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ZIPWSSAT> cer)
         {
             IEnumerable<ZIPWSSATModel> model = null;
             try

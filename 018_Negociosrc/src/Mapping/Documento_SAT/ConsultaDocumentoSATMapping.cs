@@ -9,14 +9,14 @@ using Common.src.Model.Documento_SAT;
 
 namespace Negocio.src.Mapping.Documento_SAT
 {
-    public class ConsultaDocumentoSATMapping
+    public static class ConsultaDocumentoSATMapping
     {
 
         /// <summary>
         /// Maps a status-query model to its entity with a one-map configuration built per call. On
         /// exception it returns a fresh empty entity after logging.
         /// </summary>
-        public static ConsultaDocumentoSAT MapingModelToEntities(ConsultaDocumentoSATModel model)
+        public static ConsultaDocumentoSAT MapingModelToEntities(this ConsultaDocumentoSATModel model)
         {
             ConsultaDocumentoSAT entity = new ConsultaDocumentoSAT();
 
@@ -40,7 +40,7 @@ namespace Negocio.src.Mapping.Documento_SAT
         /// The log text here says "Logos", which is the string to search for when tracing failures
         /// of this method.
         /// </summary>
-        public static ConsultaDocumentoSATModel MapingEntitiesToModel(ConsultaDocumentoSAT entitie)
+        public static ConsultaDocumentoSATModel MapingEntitiesToModel(this ConsultaDocumentoSAT entitie)
         {
 
             // The pre-created instance is what callers receive if the map throws, so a failure
@@ -65,7 +65,7 @@ namespace Negocio.src.Mapping.Documento_SAT
         /// <summary>
         /// Returns null if mapping throws. Callers iterating the result must check for null first.
         /// </summary>
-        public static IEnumerable<ConsultaDocumentoSATModel> MapingIEnumerableEntitiesToModel(IEnumerable<ConsultaDocumentoSAT> entities)
+        public static IEnumerable<ConsultaDocumentoSATModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ConsultaDocumentoSAT> entities)
         {
 
             IEnumerable <ConsultaDocumentoSATModel> logosModelo = null;
@@ -90,7 +90,7 @@ namespace Negocio.src.Mapping.Documento_SAT
         /// Despite the parameter name, the input is models and the output is entities. Like the
         /// other list maps, it returns null on failure.
         /// </summary>
-        public static IEnumerable<ConsultaDocumentoSAT> MapingIEnumerableModelToEntities(IEnumerable<ConsultaDocumentoSATModel> entities)
+        public static IEnumerable<ConsultaDocumentoSAT> MapingIEnumerableModelToEntities(this IEnumerable<ConsultaDocumentoSATModel> entities)
         {
 
             IEnumerable<ConsultaDocumentoSAT> logosModelo = null;

@@ -6,7 +6,7 @@ using System;
 
 namespace Negocio.src.Mapping.DrariVex
 {
-    public class DrariVexMapping
+    public static class DrariVexMapping
     {
         /// <summary>
         /// Copies the login user and password into the auth client credentials. A null model

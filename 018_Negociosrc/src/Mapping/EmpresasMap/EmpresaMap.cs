@@ -8,13 +8,13 @@ using System.Collections.Generic;
 
 namespace Negocio.src.Mapping.EmpresasMap
 {
-    public class EmpresaMap
+    public static class EmpresaMap
     {
         /// <summary>
         /// The configuration is rebuilt per call with a single map. On failure the error is logged
         /// and a new empty entity is returned, never null.
         /// </summary>
-        public static Empresas MapingModelToEntity(EmpresaModel firmaModel)
+        public static Empresas MapingModelToEntity(this EmpresaModel firmaModel)
         {
             Empresas EmpresaModel = new Empresas();
 
@@ -36,7 +36,7 @@ namespace Negocio.src.Mapping.EmpresasMap
         /// Same per-call configuration in the other direction. A failed map returns the empty model
         /// created up front.
         /// </summary>
-        public static  EmpresaModel MapingEntitiesToModel(Empresas firmas)
+        public static  EmpresaModel MapingEntitiesToModel(this Empresas firmas)
         {
 
             EmpresaModel empresa = new EmpresaModel();
@@ -63,7 +63,7 @@ namespace Negocio.src.Mapping.EmpresasMap
         /// <summary>
         /// Returns null when the map throws, so callers must guard against null as well as empty.
         /// </summary>
-        public static IEnumerable<EmpresaModel> MapingIEnumerableEntitiesToModel(IEnumerable<Empresas> firmas)
+        public static IEnumerable<EmpresaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Empresas> firmas)
         {
 
             IEnumerable<EmpresaModel> empresa = null;

@@ -13,14 +13,14 @@ namespace Negocio.src.Mapping.Retencion
     /// Maps the trust-leasing withholding complement from the CFDI type to the storage entity and
     /// the model, and between entity and model.
     /// </summary>
-    public class ArrendamientoEnFideicomisoExtension
+    public static class ArrendamientoEnFideicomisoExtension
     {
         /// <summary>
         /// Avilita el mapeo de ArrendamientoEnFideicomiso de Type CFDI a Type ArrendamientoEnFideicomiso
         /// </summary>
         /// <param name="arrendamientoEnFideicomiso"></param>
         /// <returns></returns>
-        public static ArrendamientoEnFideicomiso MapingCFDIToModel(ArrendamientoEnFideicomisoCFDI arrendamientoEnFideicomiso, string uuid, TipoProcedencia TipoProcedencia)
+        public static ArrendamientoEnFideicomiso MapingCFDIToModel(this ArrendamientoEnFideicomisoCFDI arrendamientoEnFideicomiso, string uuid, TipoProcedencia TipoProcedencia)
         {
             ArrendamientoEnFideicomiso arrendamiento = new ArrendamientoEnFideicomiso();
 
@@ -56,7 +56,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="arrendamientoEnFideicomiso"></param>
         /// <returns></returns>
-        public static ArrendamientoEnFideicomisoModel MapingCFDIToModel(ArrendamientoEnFideicomisoCFDI arrendamientoEnFideicomiso)
+        public static ArrendamientoEnFideicomisoModel MapingCFDIToModel(this ArrendamientoEnFideicomisoCFDI arrendamientoEnFideicomiso)
         {
             ArrendamientoEnFideicomisoModel arrendamiento = new ArrendamientoEnFideicomisoModel();
             try
@@ -87,7 +87,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public static ArrendamientoEnFideicomiso MapingModelToEntities(ArrendamientoEnFideicomisoModel model)
+        public static ArrendamientoEnFideicomiso MapingModelToEntities(this ArrendamientoEnFideicomisoModel model)
         {
             // An empty entity is returned when mapping throws; a null model maps to null.
             ArrendamientoEnFideicomiso modelMapped = new ArrendamientoEnFideicomiso();
@@ -115,7 +115,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns>IEnumerable<ArrendamientoEnFideicomisoModel></returns>
-        public static IEnumerable<ArrendamientoEnFideicomisoModel> MapingIEnumerableEntitiesToModel(IEnumerable<ArrendamientoEnFideicomiso> entidad)
+        public static IEnumerable<ArrendamientoEnFideicomisoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ArrendamientoEnFideicomiso> entidad)
         {
 
             // Returns null only if mapping throws, because AutoMapper maps a null sequence to an
@@ -146,7 +146,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="interes"></param>
         /// <returns></returns>
-        public static ArrendamientoEnFideicomisoModel MapingEntitiesToModel(ArrendamientoEnFideicomiso interes)
+        public static ArrendamientoEnFideicomisoModel MapingEntitiesToModel(this ArrendamientoEnFideicomiso interes)
         {
 
             // Unlike the other single-item methods, this one starts from null, so a failure

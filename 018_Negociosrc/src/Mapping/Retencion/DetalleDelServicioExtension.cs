@@ -13,14 +13,14 @@ namespace Negocio.src.Mapping.Retencion
     /// Maps the service details of the digital platform services complement from the CFDI type to
     /// the entity and the model, and between entity and model.
     /// </summary>
-    public class DetalleDelServicioExtension
+    public static class DetalleDelServicioExtension
     {
         /// <summary>
         /// Avilita el mapeo de DetallesDelServicio de Type CFDI a Type DetalleDelServicio
         /// </summary>
         /// <param name="detalles"></param>
         /// <returns></returns>
-        public static DetalleDelServicio MapingCFDIToModel(DetallesDelServicio detalles, string uuid, TipoProcedencia TipoProcedencia)
+        public static DetalleDelServicio MapingCFDIToModel(this DetallesDelServicio detalles, string uuid, TipoProcedencia TipoProcedencia)
         {
             DetalleDelServicio planes = new DetalleDelServicio();
             try
@@ -68,7 +68,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="detalles"></param>
         /// <returns></returns>
-        public static DetalleDelServicioModel MapingCFDIToModel(DetallesDelServicio detalles)
+        public static DetalleDelServicioModel MapingCFDIToModel(this DetallesDelServicio detalles)
         {
             DetalleDelServicioModel planes = new DetalleDelServicioModel();
             try
@@ -105,7 +105,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public static DetalleDelServicio MapingModelToEntities(DetalleDelServicioModel model)
+        public static DetalleDelServicio MapingModelToEntities(this DetalleDelServicioModel model)
         {
             // An empty entity is the fallback on failure; a null model maps to null.
             DetalleDelServicio detalle = new DetalleDelServicio();
@@ -131,7 +131,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns>IEnumerable<DetalleDelServicioModel></returns>
-        public static IEnumerable<DetalleDelServicioModel> MapingIEnumerableEntitiesToModel(IEnumerable<DetalleDelServicio> entidad)
+        public static IEnumerable<DetalleDelServicioModel> MapingIEnumerableEntitiesToModel(this IEnumerable<DetalleDelServicio> entidad)
         {
 
             // Null is returned only when mapping throws; a null input sequence maps to an empty
@@ -160,7 +160,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="inmueble"></param>
         /// <returns></returns>
-        public static DetalleDelServicioModel MapingEntitiesToModel(DetalleDelServicio inmueble)
+        public static DetalleDelServicioModel MapingEntitiesToModel(this DetalleDelServicio inmueble)
         {
 
             // Starts from null, so a failed mapping returns null rather than an empty model.

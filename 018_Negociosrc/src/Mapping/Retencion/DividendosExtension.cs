@@ -13,14 +13,14 @@ namespace Negocio.src.Mapping.Retencion
     /// Maps the dividends withholding complement from the CFDI type to the entity and the model,
     /// and between entity and model.
     /// </summary>
-    public class DividendosExtension
+    public static class DividendosExtension
     {
         /// <summary>
         /// Avilita el mapeo de Dividendos de Type CFDI a Type Dividendo
         /// </summary>
         /// <param name="dividendos"></param>
         /// <returns></returns>
-        public static Dividendo MapingCFDIToModel(Dividendos dividendos, string uuid, TipoProcedencia TipoProcedencia)
+        public static Dividendo MapingCFDIToModel(this Dividendos dividendos, string uuid, TipoProcedencia TipoProcedencia)
         {
             Dividendo div = new Dividendo();
             try
@@ -55,7 +55,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="dividendos"></param>
         /// <returns></returns>
-        public static DividendoModel MapingCFDIToModel(Dividendos dividendos)
+        public static DividendoModel MapingCFDIToModel(this Dividendos dividendos)
         {
             DividendoModel planes = new DividendoModel();
             try
@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public static Dividendo MapingModelToEntities(DividendoModel model)
+        public static Dividendo MapingModelToEntities(this DividendoModel model)
         {
             // The empty entity is the fallback when mapping throws.
             Dividendo detalle = new Dividendo();
@@ -112,7 +112,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns>IEnumerable<DividendoModel></returns>
-        public static IEnumerable<DividendoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Dividendo> entidad)
+        public static IEnumerable<DividendoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Dividendo> entidad)
         {
 
             // Null is returned only on a mapping failure; AutoMapper maps a null sequence to an
@@ -141,7 +141,7 @@ namespace Negocio.src.Mapping.Retencion
         /// </summary>
         /// <param name="inmueble"></param>
         /// <returns></returns>
-        public static DividendoModel MapingEntitiesToModel(Dividendo inmueble)
+        public static DividendoModel MapingEntitiesToModel(this Dividendo inmueble)
         {
 
             // Starts from null, so a failure returns null rather than an empty model.

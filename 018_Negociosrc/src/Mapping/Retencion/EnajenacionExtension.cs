@@ -11,7 +11,7 @@ namespace Negocio.src.Mapping.Retencion
     /// <summary>
     /// Extension para el mapeo de las clases tipo EF
     /// </summary>
-    public class EnajenacionExtension
+    public static class EnajenacionExtension
     {
         #region Mapeo del CFDI a los modelos..
 
@@ -21,7 +21,7 @@ namespace Negocio.src.Mapping.Retencion
         /// filled so far, never null.
         /// </summary>
         public static Common.src.Entidades.Retenciones.Enajenacion
-            MapingCFDIToModel(CFDI.src.Complementos.EnajenaciondeAcciones.EnajenaciondeAcciones enajenaciondeAcciones ,
+            MapingCFDIToModel(this CFDI.src.Complementos.EnajenaciondeAcciones.EnajenaciondeAcciones enajenaciondeAcciones ,
             string uuid, TipoProcedencia TipoProcedencia)
         {
             // Created before the try so a failure part-way still returns an object, with only the
@@ -56,7 +56,7 @@ namespace Negocio.src.Mapping.Retencion
         /// empty strings, not null.
         /// </summary>
         public static Common.src.Model.Retencion.EnajenacionModel
-            MapingCFDIToModel(CFDI.src.Complementos.EnajenaciondeAcciones.EnajenaciondeAcciones enajenaciondeAcciones)
+            MapingCFDIToModel(this CFDI.src.Complementos.EnajenaciondeAcciones.EnajenaciondeAcciones enajenaciondeAcciones)
         {
             Common.src.Model.Retencion.EnajenacionModel enajenacionModel = new Common.src.Model.Retencion.EnajenacionModel();
 
@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.Retencion
         /// failure the empty record made below is returned rather than null.
         /// </summary>
         public static Common.src.Entidades.Retenciones.Enajenacion
-            MapingModelToEntities(EnajenacionModel model)
+            MapingModelToEntities(this EnajenacionModel model)
         {
             Common.src.Entidades.Retenciones.Enajenacion
             enajenacion = new Common.src.Entidades.Retenciones.Enajenacion(); ;
@@ -118,7 +118,7 @@ namespace Negocio.src.Mapping.Retencion
         /// null. An empty input gives an empty result.
         /// </summary>
         public static IEnumerable<EnajenacionModel>
-            MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Retenciones.Enajenacion> entidad)
+            MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Retenciones.Enajenacion> entidad)
         {
             IEnumerable<EnajenacionModel> enajHis = null;
             IMapper mapper;
@@ -141,7 +141,7 @@ namespace Negocio.src.Mapping.Retencion
         /// returns an empty record.
         /// </summary>
         public static EnajenacionModel
-            MapingEntitiesToModel(Common.src.Entidades.Retenciones.Enajenacion enajenacion)
+            MapingEntitiesToModel(this Common.src.Entidades.Retenciones.Enajenacion enajenacion)
         {
             EnajenacionModel enajenacionModel = null;
 

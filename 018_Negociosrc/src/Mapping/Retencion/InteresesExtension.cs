@@ -12,7 +12,7 @@ namespace Negocio.src.Mapping.Retencion
     /// <summary>
     /// Extension para el mapeo de las clases tipo EF
     /// </summary>
-    public class InteresesExtension
+    public static class InteresesExtension
     {
         #region Mapeo del CFDI a los modelos..
 
@@ -21,7 +21,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Failures are logged and the partly filled record is returned.
         /// </summary>
         public static Common.src.Entidades.Retenciones.Interes
-            MapingCFDIToModel(Intereses intereses,
+            MapingCFDIToModel(this Intereses intereses,
             string uuid, TipoProcedencia TipoProcedencia)
         {
             Common.src.Entidades.Retenciones.Interes interesModel = new Common.src.Entidades.Retenciones.Interes();
@@ -57,7 +57,7 @@ namespace Negocio.src.Mapping.Retencion
         /// and returns a model with only the first four fields assigned.
         /// </summary>
         public static Common.src.Model.Retencion.InteresModel
-            MapingCFDIToModel(Intereses intereses)
+            MapingCFDIToModel(this Intereses intereses)
         {
             Common.src.Model.Retencion.InteresModel interesModel = new Common.src.Model.Retencion.InteresModel();
 
@@ -88,7 +88,7 @@ namespace Negocio.src.Mapping.Retencion
         /// returns an empty record, not null.
         /// </summary>
         public static Common.src.Entidades.Retenciones.Interes
-            MapingModelToEntities(InteresModel model)
+            MapingModelToEntities(this InteresModel model)
         {
             Common.src.Entidades.Retenciones.Interes
             interes = new Common.src.Entidades.Retenciones.Interes(); ;
@@ -118,7 +118,7 @@ namespace Negocio.src.Mapping.Retencion
         /// null input without the log.
         /// </summary>
         public static IEnumerable<InteresModel>
-            MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Retenciones.Interes> entidad)
+            MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Retenciones.Interes> entidad)
         {
             IEnumerable<InteresModel> interesModel = null;
             IMapper mapper;
@@ -141,7 +141,7 @@ namespace Negocio.src.Mapping.Retencion
         /// record.
         /// </summary>
         public static InteresModel
-            MapingEntitiesToModel(Common.src.Entidades.Retenciones.Interes interes)
+            MapingEntitiesToModel(this Common.src.Entidades.Retenciones.Interes interes)
         {
             InteresModel interesModel = null;
 

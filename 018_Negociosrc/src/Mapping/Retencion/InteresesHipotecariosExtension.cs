@@ -12,7 +12,7 @@ namespace Negocio.src.Mapping.Retencion
     /// <summary>
     /// Extension para el mapeo de las clases tipo EF
     /// </summary>
-    public class InteresesHipotecariosExtension
+    public static class InteresesHipotecariosExtension
     {
         #region Mapeo del CFDI a los modelos..
 
@@ -21,7 +21,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Failures are logged and the partial record is still returned.
         /// </summary>
         public static Common.src.Entidades.Retenciones.InteresesHipotecario
-            MapingCFDIToModel(InteresesHipotecarios intereses,
+            MapingCFDIToModel(this InteresesHipotecarios intereses,
             string uuid, TipoProcedencia TipoProcedencia)
         {
             Common.src.Entidades.Retenciones.InteresesHipotecario interesModel = new Common.src.Entidades.Retenciones.InteresesHipotecario();
@@ -59,7 +59,7 @@ namespace Negocio.src.Mapping.Retencion
         /// leaves the later fields at their defaults.
         /// </summary>
         public static Common.src.Model.Retencion.InteresesHipotecariosModel
-            MapingCFDIToModel(InteresesHipotecarios intereses)
+            MapingCFDIToModel(this InteresesHipotecarios intereses)
         {
             Common.src.Model.Retencion.InteresesHipotecariosModel interesModel = new Common.src.Model.Retencion.InteresesHipotecariosModel();
 
@@ -91,7 +91,7 @@ namespace Negocio.src.Mapping.Retencion
         /// returns an empty record.
         /// </summary>
         public static Common.src.Entidades.Retenciones.InteresesHipotecario
-            MapingModelToEntities(InteresesHipotecariosModel model)
+            MapingModelToEntities(this InteresesHipotecariosModel model)
         {
             Common.src.Entidades.Retenciones.InteresesHipotecario
             interes = new Common.src.Entidades.Retenciones.InteresesHipotecario(); ;
@@ -121,7 +121,7 @@ namespace Negocio.src.Mapping.Retencion
         /// first.
         /// </summary>
         public static IEnumerable<InteresesHipotecariosModel>
-            MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Retenciones.InteresesHipotecario> entidad)
+            MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Retenciones.InteresesHipotecario> entidad)
         {
             IEnumerable<InteresesHipotecariosModel> interesModel = null;
             IMapper mapper;
@@ -143,7 +143,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null on failure, while the model-to-record direction returns an empty record.
         /// </summary>
         public static InteresesHipotecariosModel
-            MapingEntitiesToModel(Common.src.Entidades.Retenciones.InteresesHipotecario interes)
+            MapingEntitiesToModel(this Common.src.Entidades.Retenciones.InteresesHipotecario interes)
         {
             InteresesHipotecariosModel interesModel = null;
 

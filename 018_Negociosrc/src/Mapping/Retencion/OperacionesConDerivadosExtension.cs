@@ -11,7 +11,7 @@ namespace Negocio.src.Mapping.Retencion
     /// <summary>
     /// Extension para el mapeo de las clases tipo EF
     /// </summary>
-    public class OperacionesConDerivadosExtension
+    public static class OperacionesConDerivadosExtension
     {
         #region Mapeo del CFDI a los modelos..
 
@@ -21,7 +21,7 @@ namespace Negocio.src.Mapping.Retencion
         /// logged.
         /// </summary>
         public static Common.src.Entidades.Retenciones.OperacionesConDerivado
-            MapingCFDIToModel(CFDI.src.Complementos.OperacionesConDerivados.OperacionesConDerivados operaciones,
+            MapingCFDIToModel(this CFDI.src.Complementos.OperacionesConDerivados.OperacionesConDerivados operaciones,
             string uuid, TipoProcedencia TipoProcedencia)
         {
             Common.src.Entidades.Retenciones.OperacionesConDerivado operacionesModel = new Common.src.Entidades.Retenciones.OperacionesConDerivado();
@@ -49,7 +49,7 @@ namespace Negocio.src.Mapping.Retencion
         /// here, logs an error and returns a model with no fields set, not zeros.
         /// </summary>
         public static Common.src.Model.Retencion.OperacionesConDerivadosModel
-            MapingCFDIToModel(CFDI.src.Complementos.OperacionesConDerivados.OperacionesConDerivados operaciones)
+            MapingCFDIToModel(this CFDI.src.Complementos.OperacionesConDerivados.OperacionesConDerivados operaciones)
         {
             Common.src.Model.Retencion.OperacionesConDerivadosModel operacionesModel = new Common.src.Model.Retencion.OperacionesConDerivadosModel();
 
@@ -77,7 +77,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Maps the model to a stored record per call. Failure returns the empty record made below.
         /// </summary>
         public static Common.src.Entidades.Retenciones.OperacionesConDerivado
-            MapingModelToEntities(OperacionesConDerivadosModel model)
+            MapingModelToEntities(this OperacionesConDerivadosModel model)
         {
             Common.src.Entidades.Retenciones.OperacionesConDerivado
             operaciones = new Common.src.Entidades.Retenciones.OperacionesConDerivado(); ;
@@ -106,7 +106,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null when mapping throws. An empty input sequence maps to an empty sequence.
         /// </summary>
         public static IEnumerable<OperacionesConDerivadosModel>
-            MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Retenciones.OperacionesConDerivado> entidad)
+            MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Retenciones.OperacionesConDerivado> entidad)
         {
             IEnumerable<OperacionesConDerivadosModel> operacionesModel = null;
             IMapper mapper;
@@ -128,7 +128,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null on failure, unlike the model-to-record direction.
         /// </summary>
         public static OperacionesConDerivadosModel
-            MapingEntitiesToModel(Common.src.Entidades.Retenciones.OperacionesConDerivado operaciones)
+            MapingEntitiesToModel(this Common.src.Entidades.Retenciones.OperacionesConDerivado operaciones)
         {
             OperacionesConDerivadosModel operacionesModel = null;
 

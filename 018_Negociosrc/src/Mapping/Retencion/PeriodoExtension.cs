@@ -11,7 +11,7 @@ namespace Negocio.src.Mapping.Retencion
     /// <summary>
     /// Extension para el mapeo de las clases tipo EF
     /// </summary>
-    public class PeriodoExtension
+    public static class PeriodoExtension
     {
         #region Mapeo del CFDI a los modelos..
 
@@ -20,7 +20,7 @@ namespace Negocio.src.Mapping.Retencion
         /// so a null period logs an error and returns a record with nothing set.
         /// </summary>
         public static Common.src.Entidades.Retenciones.Periodo
-            MapingCFDIToModel(CFDI.Periodo periodo,
+            MapingCFDIToModel(this CFDI.Periodo periodo,
             string uuid, TipoProcedencia TipoProcedencia)
         {
             Common.src.Entidades.Retenciones.Periodo periodoModel = new Common.src.Entidades.Retenciones.Periodo();
@@ -49,7 +49,7 @@ namespace Negocio.src.Mapping.Retencion
         /// returns a model with no fields set.
         /// </summary>
         public static Common.src.Model.Retencion.PeriodoModel
-            MapingCFDIToModel(CFDI.Periodo periodo)
+            MapingCFDIToModel(this CFDI.Periodo periodo)
         {
             Common.src.Model.Retencion.PeriodoModel periodoModel = new Common.src.Model.Retencion.PeriodoModel();
 
@@ -75,7 +75,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Maps the model to a stored record per call. Failure returns an empty record.
         /// </summary>
         public static Common.src.Entidades.Retenciones.Periodo
-            MapingModelToEntities(PeriodoModel model)
+            MapingModelToEntities(this PeriodoModel model)
         {
             Common.src.Entidades.Retenciones.Periodo
             periodo = new Common.src.Entidades.Retenciones.Periodo(); ;
@@ -104,7 +104,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null when mapping throws, so callers must check for null before enumerating.
         /// </summary>
         public static IEnumerable<PeriodoModel>
-            MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Retenciones.Periodo> entidad)
+            MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Retenciones.Periodo> entidad)
         {
             IEnumerable<PeriodoModel> periodoModel = null;
             IMapper mapper;
@@ -126,7 +126,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null on failure. The parameter name is kept as it is.
         /// </summary>
         public static PeriodoModel
-            MapingEntitiesToModel(Common.src.Entidades.Retenciones.Periodo inmueble)
+            MapingEntitiesToModel(this Common.src.Entidades.Retenciones.Periodo inmueble)
         {
             PeriodoModel periodoModel = null;
 

@@ -14,14 +14,14 @@ namespace Negocio.src.Mapping.Retencion
     /// display model. No method throws: any exception is logged and the result is returned as it
     /// stands.
     /// </summary>
-    public class PremiosExtension
+    public static class PremiosExtension
     {
         /// <summary>
         /// Builds the stored entity and tags it with the receipt UUID and the origin code, so the
         /// row can be joined back to its receipt. If a getter throws, the fields set before it keep
         /// their values and the rest stay at their defaults.
         /// </summary>
-        public static Premio MapingCFDIToModel(CFDI.src.Complementos.Premios.Premios premios, string uuid, TipoProcedencia TipoProcedencia)
+        public static Premio MapingCFDIToModel(this CFDI.src.Complementos.Premios.Premios premios, string uuid, TipoProcedencia TipoProcedencia)
         {
             var premio = new Premio();
             try
@@ -46,7 +46,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Display-model variant with no receipt context. Origin and UUID are set to empty strings
         /// rather than left null.
         /// </summary>
-        public static PremioModel MapingCFDIToModel(CFDI.src.Complementos.Premios.Premios premios)
+        public static PremioModel MapingCFDIToModel(this CFDI.src.Complementos.Premios.Premios premios)
         {
             var premio = new PremioModel();
             try
@@ -71,7 +71,7 @@ namespace Negocio.src.Mapping.Retencion
         /// alone with no custom rules. On failure the caller receives a new, empty entity rather
         /// than null.
         /// </summary>
-        public static Premio MapingModelToEntities(PremioModel model)
+        public static Premio MapingModelToEntities(this PremioModel model)
         {
             Premio premio = new Premio();
             try
@@ -94,7 +94,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null when mapping fails. Callers must tell that apart from an empty sequence,
         /// which maps to an empty result.
         /// </summary>
-        public static IEnumerable<PremioModel> MapingIEnumerableEntitiesToModel(IEnumerable<Premio> entidad)
+        public static IEnumerable<PremioModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Premio> entidad)
         {
             IEnumerable<PremioModel> mapeoConstribucion = null;
             try
@@ -117,7 +117,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null on failure, unlike the model-to-entity direction, which returns an empty
         /// object.
         /// </summary>
-        public static PremioModel MapingEntitiesToModel(Premio premio)
+        public static PremioModel MapingEntitiesToModel(this Premio premio)
         {
             PremioModel mapeoPermio = null;
             try

@@ -14,7 +14,7 @@ namespace Negocio.src.Mapping.Retencion
     /// download metadata, from the parsed document, or from stored and display objects. Each mapper
     /// logs errors and returns whatever object it has so far.
     /// </summary>
-    public class RetencionExtension
+    public static class RetencionExtension
     {
         /// <summary>
         /// Network fields such as RFCs, dates, total, status and URL come from the download
@@ -23,7 +23,7 @@ namespace Negocio.src.Mapping.Retencion
         /// metadata itself is not null-guarded, so a missing issuer, receiver or certifier ends the
         /// mapping early through the catch.
         /// </summary>
-        public static Common.src.Entidades.Retencion Maping(ParametrosManagerCSReporterSATBuilder parametros)
+        public static Common.src.Entidades.Retencion Maping(this ParametrosManagerCSReporterSATBuilder parametros)
         {
             var retenciones = new Common.src.Entidades.Retencion();
             var metaDatos = parametros.getCFDIMetaWSSat();
@@ -96,7 +96,7 @@ namespace Negocio.src.Mapping.Retencion
         /// from the stamp, uppercased. Status, path and cancellation date are read from properties
         /// set on the document object by its loader.
         /// </summary>
-        public static Common.src.Entidades.Retencion MapingModel(API.CFDI.src.Retenciones.Retencion retencion)
+        public static Common.src.Entidades.Retencion MapingModel(this API.CFDI.src.Retenciones.Retencion retencion)
         {
             Common.src.Entidades.Retencion retenciones = new Common.src.Entidades.Retencion();
             try
@@ -155,7 +155,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Name-based AutoMapper copy from the display model to the entity. On failure the caller
         /// receives a new, empty entity.
         /// </summary>
-        public static Common.src.Entidades.Retencion MapingModelToEntities(RetencionModel metadatosModel)
+        public static Common.src.Entidades.Retencion MapingModelToEntities(this RetencionModel metadatosModel)
         {
             Common.src.Entidades.Retencion metadatosEntidad = new Common.src.Entidades.Retencion();
             try
@@ -179,7 +179,7 @@ namespace Negocio.src.Mapping.Retencion
         /// through getter methods do not appear in the plain mapping; for a field-by-field header
         /// use MapingModel.
         /// </summary>
-        public static RetencionModel MapingAPIToModel(API.CFDI.src.Retenciones.Retencion metadatosModel)
+        public static RetencionModel MapingAPIToModel(this API.CFDI.src.Retenciones.Retencion metadatosModel)
         {
             RetencionModel metadatosEntidad = new RetencionModel();
             try
@@ -201,7 +201,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Same name-only rule as above, targeting the stored entity.
         /// </summary>
-        public static Common.src.Entidades.Retencion MapingAPIToEntity(API.CFDI.src.Retenciones.Retencion metadatosModel)
+        public static Common.src.Entidades.Retencion MapingAPIToEntity(this API.CFDI.src.Retenciones.Retencion metadatosModel)
         {
             Common.src.Entidades.Retencion retencionEntidad = new Common.src.Entidades.Retencion();
             try
@@ -223,7 +223,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Returns a new, empty model on failure, never null.
         /// </summary>
-        public static RetencionModel MapingEntitiesToModel(Common.src.Entidades.Retencion metadata)
+        public static RetencionModel MapingEntitiesToModel(this Common.src.Entidades.Retencion metadata)
         {
             RetencionModel MetadatosModel = new RetencionModel();
             try
@@ -245,7 +245,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Returns null on failure, but an empty sequence for empty input.
         /// </summary>
-        public static IEnumerable<RetencionModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Retencion> metadatos)
+        public static IEnumerable<RetencionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Retencion> metadatos)
         {
             IEnumerable<RetencionModel> metadatosModel = null;
             try
@@ -267,7 +267,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Returns null on failure. Callers that save the result need a null check.
         /// </summary>
-        public static IEnumerable<Common.src.Entidades.Retencion> MapingIEnumerableModelToEntities(IEnumerable<RetencionModel> metadatos)
+        public static IEnumerable<Common.src.Entidades.Retencion> MapingIEnumerableModelToEntities(this IEnumerable<RetencionModel> metadatos)
         {
             IEnumerable<Common.src.Entidades.Retencion> metadatosModel = null;
             try

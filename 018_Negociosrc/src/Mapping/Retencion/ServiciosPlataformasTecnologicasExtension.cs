@@ -13,7 +13,7 @@ namespace Negocio.src.Mapping.Retencion
     /// Static mappers for the digital-platform services add-on. Failures are logged and a partly
     /// filled object is returned.
     /// </summary>
-    public class ServiciosPlataformasTecnologicasExtension
+    public static class ServiciosPlataformasTecnologicasExtension
     {
         /// <summary>
         /// Only the first three fields have null checks. A null add-on throws at the first amount
@@ -21,7 +21,7 @@ namespace Negocio.src.Mapping.Retencion
         /// null. UUID and origin link the row to its receipt and are assigned last, so any earlier
         /// failure leaves them unset.
         /// </summary>
-        public static ServiciosPlataformasTecnologica MapingCFDIToModel(CFDI.src.Complementos.ServiciosPlataformasTecnologicas.ServiciosPlataformasTecnologicas serviciosPlataformas, string uuid, TipoProcedencia TipoProcedencia)
+        public static ServiciosPlataformasTecnologica MapingCFDIToModel(this CFDI.src.Complementos.ServiciosPlataformasTecnologicas.ServiciosPlataformasTecnologicas serviciosPlataformas, string uuid, TipoProcedencia TipoProcedencia)
         {
             ServiciosPlataformasTecnologica serviciosPlataformastecnologicas = new ServiciosPlataformasTecnologica();
             try
@@ -50,7 +50,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Display variant: the same values without receipt context. Origin and UUID are empty
         /// strings, which may not match entities keyed by UUID.
         /// </summary>
-        public static ServiciosPlataformasTecnologicaModel MapingCFDIToModel(CFDI.src.Complementos.ServiciosPlataformasTecnologicas.ServiciosPlataformasTecnologicas serviciosPlataformas)
+        public static ServiciosPlataformasTecnologicaModel MapingCFDIToModel(this CFDI.src.Complementos.ServiciosPlataformasTecnologicas.ServiciosPlataformasTecnologicas serviciosPlataformas)
         {
             ServiciosPlataformasTecnologicaModel serviciosPlataformastecnologicas = new ServiciosPlataformasTecnologicaModel();
             try
@@ -79,7 +79,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Configuration is rebuilt per call and matches by name. On error the caller gets an empty
         /// entity.
         /// </summary>
-        public static ServiciosPlataformasTecnologica MapingModelToEntities(ServiciosPlataformasTecnologicaModel model)
+        public static ServiciosPlataformasTecnologica MapingModelToEntities(this ServiciosPlataformasTecnologicaModel model)
         {
             ServiciosPlataformasTecnologica serviciosPlataformastecnologicas = new ServiciosPlataformasTecnologica();
             try
@@ -101,7 +101,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Returns null if mapping fails. An empty input sequence maps to an empty result.
         /// </summary>
-        public static IEnumerable<ServiciosPlataformasTecnologicaModel> MapingIEnumerableEntitiesToModel(IEnumerable<ServiciosPlataformasTecnologica> entidad)
+        public static IEnumerable<ServiciosPlataformasTecnologicaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ServiciosPlataformasTecnologica> entidad)
         {
             IEnumerable<ServiciosPlataformasTecnologicaModel> serviciosPlataformastecnologicas = null;
             try
@@ -123,7 +123,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Returns null on failure, so callers must check it before reading fields.
         /// </summary>
-        public static ServiciosPlataformasTecnologicaModel MapingEntitiesToModel(ServiciosPlataformasTecnologica inmueble)
+        public static ServiciosPlataformasTecnologicaModel MapingEntitiesToModel(this ServiciosPlataformasTecnologica inmueble)
         {
             ServiciosPlataformasTecnologicaModel mapeo = null;
             try

@@ -11,7 +11,7 @@ namespace Negocio.src.Mapping.Retencion
     /// <summary>
     /// Static mappers for the receipt totals. Errors are logged, never thrown.
     /// </summary>
-    public class TotalesRetencionExtension
+    public static class TotalesRetencionExtension
     {
         /// <summary>
         /// Stores the totals under both the receipt UUID and a separate totals identifier supplied
@@ -19,7 +19,7 @@ namespace Negocio.src.Mapping.Retencion
         /// distinct. A null total throws at the first getter, so every field, including both keys
         /// and the origin, stays at its default.
         /// </summary>
-        public static TotalesRetencion MapingCFDIToModel(CFDI.src.TotalesRetencion total, string uuid, string idGuidTotales, TipoProcedencia TipoProcedencia)
+        public static TotalesRetencion MapingCFDIToModel(this CFDI.src.TotalesRetencion total, string uuid, string idGuidTotales, TipoProcedencia TipoProcedencia)
         {
             TotalesRetencion nomina = new TotalesRetencion();
             try
@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Display variant: no keys are given, so the origin and UUID are empty strings and the
         /// totals identifier is left at its default.
         /// </summary>
-        public static TotalesRetencionModel MapingCFDIToModel(CFDI.src.TotalesRetencion total)
+        public static TotalesRetencionModel MapingCFDIToModel(this CFDI.src.TotalesRetencion total)
         {
             TotalesRetencionModel nomina = new TotalesRetencionModel();
             try
@@ -69,7 +69,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// An empty entity is returned on error instead of null.
         /// </summary>
-        public static TotalesRetencion MapingModelToEntities(TotalesRetencionModel model)
+        public static TotalesRetencion MapingModelToEntities(this TotalesRetencionModel model)
         {
             TotalesRetencion nomina = new TotalesRetencion();
             try
@@ -91,7 +91,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Returns null on failure. An empty input gives an empty result.
         /// </summary>
-        public static IEnumerable<TotalesRetencionModel> MapingIEnumerableEntitiesToModel(IEnumerable<TotalesRetencion> entidad)
+        public static IEnumerable<TotalesRetencionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<TotalesRetencion> entidad)
         {
             IEnumerable<TotalesRetencionModel> nominasModel = null;
             try
@@ -113,7 +113,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Returns null when mapping fails.
         /// </summary>
-        public static TotalesRetencionModel MapingEntitiesToModel(TotalesRetencion total)
+        public static TotalesRetencionModel MapingEntitiesToModel(this TotalesRetencion total)
         {
             TotalesRetencionModel nominaModel = null;
             try

@@ -8,13 +8,13 @@ using System.Collections.Generic;
 
 namespace Negocio.src.Mapping.Retencion
 {
-    public class TotalesRetencionImpuestoRetenidoExtension
+    public static class TotalesRetencionImpuestoRetenidoExtension
     {
         /// <summary>
         /// Copies one withheld-tax total from the parsed document into the stored entity, tagged
         /// with the document UUID, the parent totals id and the origin code.
         /// </summary>
-        public static TotalesRetencionImpuestoRetenido MapingCFDIToModel(CFDI.src.TotalesImpuestoRetenido impuesto, string uuid, string idGuidTotales, TipoProcedencia TipoProcedencia)
+        public static TotalesRetencionImpuestoRetenido MapingCFDIToModel(this CFDI.src.TotalesImpuestoRetenido impuesto, string uuid, string idGuidTotales, TipoProcedencia TipoProcedencia)
         {
             TotalesRetencionImpuestoRetenido model = new TotalesRetencionImpuestoRetenido();
 
@@ -54,7 +54,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Model overload with no document context: origin and UUID start empty and must be set by
         /// the caller before storing.
         /// </summary>
-        public static TotalesRetencionImpuestoRetenidoModel MapingCFDIToModel(CFDI.src.TotalesImpuestoRetenido impuesto)
+        public static TotalesRetencionImpuestoRetenidoModel MapingCFDIToModel(this CFDI.src.TotalesImpuestoRetenido impuesto)
         {
 
             TotalesRetencionImpuestoRetenidoModel model = new TotalesRetencionImpuestoRetenidoModel();
@@ -89,7 +89,7 @@ namespace Negocio.src.Mapping.Retencion
         /// The configuration is built on every call and holds only this one map, so any member
         /// needing another map makes Map throw; that is logged and an empty entity is returned.
         /// </summary>
-        public static TotalesRetencionImpuestoRetenido MapingModelToEntities(TotalesRetencionImpuestoRetenidoModel model)
+        public static TotalesRetencionImpuestoRetenido MapingModelToEntities(this TotalesRetencionImpuestoRetenidoModel model)
         {
             TotalesRetencionImpuestoRetenido entity = new TotalesRetencionImpuestoRetenido();
 
@@ -113,7 +113,7 @@ namespace Negocio.src.Mapping.Retencion
         /// Returns null when mapping throws, so callers must check for null, not just for an empty
         /// sequence.
         /// </summary>
-        public static IEnumerable<TotalesRetencionImpuestoRetenidoModel> MapingIEnumerableEntitiesToModel(IEnumerable<TotalesRetencionImpuestoRetenido> entidad)
+        public static IEnumerable<TotalesRetencionImpuestoRetenidoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<TotalesRetencionImpuestoRetenido> entidad)
         {
 
             IEnumerable<TotalesRetencionImpuestoRetenidoModel> inmuebleModelo = null;
@@ -136,7 +136,7 @@ namespace Negocio.src.Mapping.Retencion
         /// <summary>
         /// Unlike the model-to-entity direction, the fallback here is null, not a new instance.
         /// </summary>
-        public static TotalesRetencionImpuestoRetenidoModel MapingEntitiesToModel(TotalesRetencionImpuestoRetenido inmueble)
+        public static TotalesRetencionImpuestoRetenidoModel MapingEntitiesToModel(this TotalesRetencionImpuestoRetenido inmueble)
         {
 
             TotalesRetencionImpuestoRetenidoModel inmuebleModelo = null;

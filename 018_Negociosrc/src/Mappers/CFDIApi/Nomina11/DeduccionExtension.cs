@@ -17,14 +17,14 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
     /// Maps individual payroll 1.1 deduction lines between the parsed detail, the model and the
     /// database record.
     /// </summary>
-    public class DeduccionExtension
+    public static class DeduccionExtension
     {
         #region [MAPING CFDI TO MODEL]
         /// <summary>
         /// Builds one deduction row. IdGuidRelacionadon is written to IdGuidDeducciones, so it must
         /// be the id of the deductions summary record, not the payroll record.
         /// </summary>
-        public static EntidadesNomina11.Deduccion MapingCFDIToModel(DetalleNomina deduccionModel, TipoProcedencia TipoProcedencia, string uuid, string IdGuidRelacionadon)
+        public static EntidadesNomina11.Deduccion MapingCFDIToModel(this DetalleNomina deduccionModel, TipoProcedencia TipoProcedencia, string uuid, string IdGuidRelacionadon)
         {
             EntidadesNomina11.Deduccion Deducciones = new EntidadesNomina11.Deduccion();
             // Fields are set in order. An exception leaves the earlier ones filled, and that
@@ -57,7 +57,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// Model overload. It copies only type, key, concept and the two amounts, leaving out all
         /// ids and the source.
         /// </summary>
-        public static ModelNomina11.DeduccionModel MapingCFDIToModel(DetalleNomina deduccionModel)
+        public static ModelNomina11.DeduccionModel MapingCFDIToModel(this DetalleNomina deduccionModel)
         {
             ModelNomina11.DeduccionModel Deducciones = new ModelNomina11.DeduccionModel();
             try
@@ -82,7 +82,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// AutoMapper name matching applies here. Record fields missing from the model stay at
         /// their defaults.
         /// </summary>
-        public static EntidadesNomina11.Deduccion MapingModelToEntities(ModelNomina11.DeduccionModel deduccionesModel)
+        public static EntidadesNomina11.Deduccion MapingModelToEntities(this ModelNomina11.DeduccionModel deduccionesModel)
         {
             EntidadesNomina11.Deduccion DeduccionesEntidadModel = new EntidadesNomina11.Deduccion();
             try
@@ -105,7 +105,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// <summary>
         /// On failure this returns the empty model created above, not null.
         /// </summary>
-        public static ModelNomina11.DeduccionModel MapingEntitiesToModel(EntidadesNomina11.Deduccion deduccion)
+        public static ModelNomina11.DeduccionModel MapingEntitiesToModel(this EntidadesNomina11.Deduccion deduccion)
         {
             ModelNomina11.DeduccionModel DeduccionesCFDIModel = new ModelNomina11.DeduccionModel();
             try
@@ -126,7 +126,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// <summary>
         /// Starts as null. When mapping throws the caller receives null, so guard before iterating.
         /// </summary>
-        public static IEnumerable<ModelNomina11.DeduccionModel> MapingIEnumerableEntitiesToModel(IEnumerable<EntidadesNomina11.Deduccion> deduccion)
+        public static IEnumerable<ModelNomina11.DeduccionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<EntidadesNomina11.Deduccion> deduccion)
         {
             IEnumerable<ModelNomina11.DeduccionModel> DeduccionesCFDIModel = null;
             try

@@ -16,7 +16,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
     /// Maps the payroll 1.1 deductions summary between the parsed complement, the model and the
     /// database record.
     /// </summary>
-    public class DeduccionesExtension
+    public static class DeduccionesExtension
     {
 
         #region [MAPING CFDI TO MODEL]
@@ -25,7 +25,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
           /// summary to its payroll record, while IdGuidDeducciones is its own id, which the detail
           /// rows reference.
           /// </summary>
-          public static EntidadesNomina11.Deducciones MapingCFDIToModel( Deducciones deduccionesModel ,  TipoProcedencia TipoProcedencia, string uuid,string IdGuidRelacionadon, string IdGuidDeducciones)
+          public static EntidadesNomina11.Deducciones MapingCFDIToModel(this Deducciones deduccionesModel ,  TipoProcedencia TipoProcedencia, string uuid,string IdGuidRelacionadon, string IdGuidDeducciones)
           {
             EntidadesNomina11.Deducciones Deducciones = new EntidadesNomina11.Deducciones();
             // Exceptions are logged and the partially filled record is returned rather than
@@ -55,7 +55,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// Model overload. It copies only the two totals, with the same pairing as the record
         /// overload.
         /// </summary>
-        public static ModelNomina11.DeduccionesModel MapingCFDIToModel(Deducciones deduccionesModel)
+        public static ModelNomina11.DeduccionesModel MapingCFDIToModel(this Deducciones deduccionesModel)
         {
             ModelNomina11.DeduccionesModel Deducciones = new ModelNomina11.DeduccionesModel();
             try
@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// AutoMapper copies same-named properties. Id and UUID fields absent from the model keep
         /// their defaults.
         /// </summary>
-        public static EntidadesNomina11.Deducciones MapingModelToEntities(ModelNomina11.DeduccionesModel deduccionesModel)
+        public static EntidadesNomina11.Deducciones MapingModelToEntities(this ModelNomina11.DeduccionesModel deduccionesModel)
         {
             EntidadesNomina11.Deducciones DeduccionesEntidadModel = new EntidadesNomina11.Deducciones();
             try
@@ -102,7 +102,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// <summary>
         /// The empty model created above is returned on failure.
         /// </summary>
-        public static ModelNomina11.DeduccionesModel MapingEntitiesToModel(EntidadesNomina11.Deducciones deducciones)
+        public static ModelNomina11.DeduccionesModel MapingEntitiesToModel(this EntidadesNomina11.Deducciones deducciones)
         {
             ModelNomina11.DeduccionesModel DeduccionesCFDIModel = new ModelNomina11.DeduccionesModel();
             try
@@ -123,7 +123,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// <summary>
         /// Returns null, not an empty sequence, when mapping throws.
         /// </summary>
-        public static IEnumerable<ModelNomina11.DeduccionesModel> MapingIEnumerableEntitiesToModel(IEnumerable<EntidadesNomina11.Deducciones> deducciones)
+        public static IEnumerable<ModelNomina11.DeduccionesModel> MapingIEnumerableEntitiesToModel(this IEnumerable<EntidadesNomina11.Deducciones> deducciones)
         {
             IEnumerable<ModelNomina11.DeduccionesModel> DeduccionesCFDIModel = null;
             try

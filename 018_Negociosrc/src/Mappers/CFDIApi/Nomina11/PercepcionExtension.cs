@@ -13,13 +13,13 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
     /// Static converters for payroll earnings between invoice detail, the storage entity and the
     /// business model; every method logs a failure to the text log instead of throwing.
     /// </summary>
-    public class PercepcionExtension
+    public static class PercepcionExtension
     {
         /// <summary>
         /// Builds the storage entity directly, stamping procedence, UUID and the parent link; if a
         /// getter throws, the fields set before it remain and the rest keep their defaults.
         /// </summary>
-        public static Percepcion MapingCFDIToModel(DetalleNomina percepcionNomina,
+        public static Percepcion MapingCFDIToModel(this DetalleNomina percepcionNomina,
             TipoProcedencia TipoProcedencia, String uuid, String IdGuidRelacionadon)
         {
             Percepcion percepcion = new Percepcion();
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// Same field copy as the entity overload but without procedence, UUID or parent link,
         /// since the model carries none of them.
         /// </summary>
-        public static PercepcionModel MapingCFDIToModel(DetalleNomina percepcionNomina)
+        public static PercepcionModel MapingCFDIToModel(this DetalleNomina percepcionNomina)
         {
             PercepcionModel percepcion = new PercepcionModel();
             try
@@ -68,7 +68,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             return percepcion;
         }
 
-        public static Percepcion MapingModelToEntities(PercepcionModel perepcionModel)
+        public static Percepcion MapingModelToEntities(this PercepcionModel perepcionModel)
         {
             Percepcion percepcion = new Percepcion();
             try
@@ -91,7 +91,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             return percepcion;
         }
 
-        public static PercepcionModel MapingEntitiesToModel(Percepcion percepcion)
+        public static PercepcionModel MapingEntitiesToModel(this Percepcion percepcion)
         {
             PercepcionModel percepcionModel = new PercepcionModel();
             try
@@ -114,7 +114,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
         /// Unlike the single-item methods, this one returns null when mapping fails, so callers
         /// must check for null.
         /// </summary>
-        public static IEnumerable<PercepcionModel> MapingIEnumerableEntitiesToModel(IEnumerable<Percepcion> percepcion)
+        public static IEnumerable<PercepcionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Percepcion> percepcion)
         {
             IEnumerable<PercepcionModel> percepcionModel = null;
             try

@@ -13,12 +13,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
     /// Static mappers for payroll share or title grant items (Nomina 1.2). Failures are logged and
     /// never rethrown.
     /// </summary>
-    public class AccionesOTitulosExtension
+    public static class AccionesOTitulosExtension
     {
         /// <summary>
         /// Links the item to its parent perception through IdGuidPercepcion, with origin and UUID.
         /// </summary>
-        public static AccionTitulo MapingCFDIToModel(AccionesTitulo accionesTituloCFDI, string uuid,
+        public static AccionTitulo MapingCFDIToModel(this AccionesTitulo accionesTituloCFDI, string uuid,
             TipoProcedencia TipoProcedencia, string IdGuidPercepcion)
         {
             AccionTitulo AC = new AccionTitulo();
@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Carries only the two amounts, with no origin, UUID or perception link.
         /// </summary>
-        public static AccionTituloModel MapingCFDIToModel(AccionesTitulo accionesTituloCFDI)
+        public static AccionTituloModel MapingCFDIToModel(this AccionesTitulo accionesTituloCFDI)
         {
             AccionTituloModel AC = new AccionTituloModel();
             try
@@ -59,7 +59,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// On failure the empty entity created above is returned rather than null.
         /// </summary>
-        public static AccionTitulo MapingModelToEntities(AccionTituloModel model)
+        public static AccionTitulo MapingModelToEntities(this AccionTituloModel model)
         {
             AccionTitulo accionTitulo = new AccionTitulo();
             try
@@ -83,7 +83,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// On failure an empty model is returned rather than null.
         /// </summary>
-        public static AccionTituloModel MapingEntitiesToModel(AccionTitulo entidad)
+        public static AccionTituloModel MapingEntitiesToModel(this AccionTitulo entidad)
         {
             AccionTituloModel model = new AccionTituloModel();
             try
@@ -107,7 +107,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Returns null if mapping throws.
         /// </summary>
-        public static IEnumerable<AccionTituloModel> MapingIEnumerableEntitiesToModel(IEnumerable<AccionTitulo> entidad)
+        public static IEnumerable<AccionTituloModel> MapingIEnumerableEntitiesToModel(this IEnumerable<AccionTitulo> entidad)
         {
             IEnumerable<AccionTituloModel> model = null;
             try

@@ -13,13 +13,13 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
     /// Converts the employer part of a payroll receipt; every method logs a failure to file and
     /// returns whatever was filled instead of throwing.
     /// </summary>
-    public class PatronExtension
+    public static class PatronExtension
     {
         /// <summary>
         /// Returns a stored record despite the name; the caller supplies the receipt UUID and both
         /// GUIDs, so each call links the record to one payroll.
         /// </summary>
-        public static AccesoDatos.Entities.Nomina.Nomina12.Patron MapingCFDIToModel(CFDI.src.Complementos.Nomina.Patron patronCFDI, string uuid, string IdGuidNomina, TipoProcedencia TipoProcedencia, string IdGuidPatron)
+        public static AccesoDatos.Entities.Nomina.Nomina12.Patron MapingCFDIToModel(this CFDI.src.Complementos.Nomina.Patron patronCFDI, string uuid, string IdGuidNomina, TipoProcedencia TipoProcedencia, string IdGuidPatron)
         {
             AccesoDatos.Entities.Nomina.Nomina12.Patron entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.Patron();
             // A failure partway leaves the earlier fields set and the later ones at their
@@ -46,7 +46,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Same fields as the record overload, without the origin, UUID and link GUIDs.
         /// </summary>
-        public static PatronModel MapingCFDIToModel(CFDI.src.Complementos.Nomina.Patron patronCFDI)
+        public static PatronModel MapingCFDIToModel(this CFDI.src.Complementos.Nomina.Patron patronCFDI)
         {
             PatronModel modelTemp = new PatronModel();
             try
@@ -62,7 +62,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return modelTemp;
         }
         
-        public static AccesoDatos.Entities.Nomina.Nomina12.Patron MapingModelToEntities(PatronModel model)
+        public static AccesoDatos.Entities.Nomina.Nomina12.Patron MapingModelToEntities(this PatronModel model)
         {
             AccesoDatos.Entities.Nomina.Nomina12.Patron entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.Patron();
             try
@@ -83,7 +83,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return entidadTemp;
         }
 
-        public static PatronModel MapingEntitiesToModel(AccesoDatos.Entities.Nomina.Nomina12.Patron entidad)
+        public static PatronModel MapingEntitiesToModel(this AccesoDatos.Entities.Nomina.Nomina12.Patron entidad)
         {
             PatronModel modelTemp = new PatronModel();
             try
@@ -102,7 +102,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return modelTemp;
         }
 
-        public static IEnumerable<PatronModel> MapingIEnumerableEntitiesToModel(IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Patron> entidad)
+        public static IEnumerable<PatronModel> MapingIEnumerableEntitiesToModel(this IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Patron> entidad)
         {
             // Starts as null, so a failed conversion returns null rather than an empty sequence.
             IEnumerable<PatronModel> modelTemp = null;

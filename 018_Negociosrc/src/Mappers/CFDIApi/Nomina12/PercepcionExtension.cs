@@ -14,13 +14,13 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
     /// Converts one earnings line of a payroll receipt; each method logs failures to file and
     /// returns what it could fill.
     /// </summary>
-    public class PercepcionExtension
+    public static class PercepcionExtension
     {
         /// <summary>
         /// Takes the generic receipt detail type; the caller must pass an earnings line, since
         /// nothing here tells it apart from other detail kinds.
         /// </summary>
-        public static AccesoDatos.Entities.Nomina.Nomina12.Percepcion MapingCFDIToModel(DetalleNomina percepcionCFDI, string uuid, string IdGuidPercepciones, TipoProcedencia TipoProcedencia, string IdGuidPercepcion)
+        public static AccesoDatos.Entities.Nomina.Nomina12.Percepcion MapingCFDIToModel(this DetalleNomina percepcionCFDI, string uuid, string IdGuidPercepciones, TipoProcedencia TipoProcedencia, string IdGuidPercepcion)
         {
             // IdGuidPercepciones ties this line to its parent earnings totals record, and
             // IdGuidPercepcion identifies the line itself.
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Same five fields as the record overload, without origin, UUID or link GUIDs.
         /// </summary>
-        public static PercepcionModel MapingCFDIToModel(DetalleNomina percepcionCFDI)
+        public static PercepcionModel MapingCFDIToModel(this DetalleNomina percepcionCFDI)
         {
             PercepcionModel modelTemp = new PercepcionModel();
             try
@@ -68,7 +68,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             return modelTemp;
         }
-        public static AccesoDatos.Entities.Nomina.Nomina12.Percepcion MapingModelToEntities(PercepcionModel model)
+        public static AccesoDatos.Entities.Nomina.Nomina12.Percepcion MapingModelToEntities(this PercepcionModel model)
         {
             AccesoDatos.Entities.Nomina.Nomina12.Percepcion entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.Percepcion();
             try
@@ -87,7 +87,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return entidadTemp;
         }
 
-        public static PercepcionModel MapingEntitiesToModel(AccesoDatos.Entities.Nomina.Nomina12.Percepcion entidad)
+        public static PercepcionModel MapingEntitiesToModel(this AccesoDatos.Entities.Nomina.Nomina12.Percepcion entidad)
         {
             PercepcionModel modelTemp = new PercepcionModel();
             try
@@ -108,7 +108,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return modelTemp;
         }
 
-        public static IEnumerable<PercepcionModel> MapingIEnumerableEntitiesToModel(IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Percepcion> entidad)
+        public static IEnumerable<PercepcionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Percepcion> entidad)
         {
             // A failure returns null, not an empty sequence.
             IEnumerable<PercepcionModel> modelTemp = null;
@@ -132,7 +132,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// Maps stored earnings lines to the report model; only members with matching names are
         /// copied, and a failure returns null.
         /// </summary>
-        public static IEnumerable<PercepcionReporteModel> MapingIEnumerableEntitiesToReporteModel(IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Percepcion> entidad)
+        public static IEnumerable<PercepcionReporteModel> MapingIEnumerableEntitiesToReporteModel(this IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Percepcion> entidad)
         {
             IEnumerable<PercepcionReporteModel> modelTemp = null;
             try

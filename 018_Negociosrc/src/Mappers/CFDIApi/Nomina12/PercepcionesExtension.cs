@@ -13,13 +13,13 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
     /// Converts the earnings totals part of a payroll receipt; failures are logged to file and the
     /// partly filled object is returned.
     /// </summary>
-    public class PercepcionesExtension
+    public static class PercepcionesExtension
     {
         /// <summary>
         /// Returns a stored record linked to the payroll by IdGuidNomina and identified by
         /// IdGuidPercepciones, which individual earnings and severance records reference.
         /// </summary>
-        public static AccesoDatos.Entities.Nomina.Nomina12.Percepciones MapingCFDIToModel(CFDI.src.Complementos.Nomina.Percepciones percepcionesCFDI, string uuid, string IdGuidNomina, TipoProcedencia TipoProcedencia, string IdGuidPercepciones)
+        public static AccesoDatos.Entities.Nomina.Nomina12.Percepciones MapingCFDIToModel(this CFDI.src.Complementos.Nomina.Percepciones percepcionesCFDI, string uuid, string IdGuidNomina, TipoProcedencia TipoProcedencia, string IdGuidPercepciones)
         {
             AccesoDatos.Entities.Nomina.Nomina12.Percepciones entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.Percepciones();
             try
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Fills only the five totals; origin, UUID and link GUIDs are left unset.
         /// </summary>
-        public static PercepcionesModel MapingCFDIToModel(CFDI.src.Complementos.Nomina.Percepciones percepcionesCFDI)
+        public static PercepcionesModel MapingCFDIToModel(this CFDI.src.Complementos.Nomina.Percepciones percepcionesCFDI)
         {
             PercepcionesModel modelTemp = new PercepcionesModel();
             try
@@ -68,7 +68,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return modelTemp;
         }
 
-        public static AccesoDatos.Entities.Nomina.Nomina12.Percepciones MapingModelToEntities(PercepcionesModel model)
+        public static AccesoDatos.Entities.Nomina.Nomina12.Percepciones MapingModelToEntities(this PercepcionesModel model)
         {
             AccesoDatos.Entities.Nomina.Nomina12.Percepciones entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.Percepciones();
             try
@@ -89,7 +89,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return entidadTemp;
         }
 
-        public static PercepcionesModel MapingEntitiesToModel(AccesoDatos.Entities.Nomina.Nomina12.Percepciones entidad)
+        public static PercepcionesModel MapingEntitiesToModel(this AccesoDatos.Entities.Nomina.Nomina12.Percepciones entidad)
         {
             PercepcionesModel modelTemp = new PercepcionesModel();
             try
@@ -108,7 +108,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return modelTemp;
         }
 
-        public static IEnumerable<PercepcionesModel> MapingIEnumerableEntitiesToModel(IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Percepciones> entidad)
+        public static IEnumerable<PercepcionesModel> MapingIEnumerableEntitiesToModel(this IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.Percepciones> entidad)
         {
             // A failure returns null, not an empty sequence, so callers must check before
             // enumerating.

@@ -13,13 +13,13 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
     /// Converts the severance part of the earnings totals; failures are logged to file and the
     /// partly filled object is returned.
     /// </summary>
-    public class SeparacionIndemimnizacionExtension
+    public static class SeparacionIndemimnizacionExtension
     {
         /// <summary>
         /// Links to the earnings totals through IdGuidPercepciones only; the record gets no GUID of
         /// its own here.
         /// </summary>
-        public static AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion MapingCFDIToModel(SeparacionIndemimnizacion seperaacionCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPercepciones)
+        public static AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion MapingCFDIToModel(this SeparacionIndemimnizacion seperaacionCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPercepciones)
         {
             AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion();
             try
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Fills only the five severance values, with no origin, UUID or link GUID.
         /// </summary>
-        public static SeparacionIndemnizacionModel MapingCFDIToModel(SeparacionIndemimnizacion seperaacionCFDI)
+        public static SeparacionIndemnizacionModel MapingCFDIToModel(this SeparacionIndemimnizacion seperaacionCFDI)
         {
             SeparacionIndemnizacionModel modelTemp = new SeparacionIndemnizacionModel();
             try
@@ -67,7 +67,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             return modelTemp;
         }
-        public static AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion MapingModelToEntities(SeparacionIndemnizacionModel model)
+        public static AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion MapingModelToEntities(this SeparacionIndemnizacionModel model)
         {
             AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion();
             try
@@ -88,7 +88,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return entidadTemp;
         }
 
-        public static SeparacionIndemnizacionModel MapingEntitiesToModel(AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion entidad)
+        public static SeparacionIndemnizacionModel MapingEntitiesToModel(this AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion entidad)
         {
             SeparacionIndemnizacionModel modelTemp = new SeparacionIndemnizacionModel();
             try
@@ -107,7 +107,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return modelTemp;
         }
 
-        public static IEnumerable<SeparacionIndemnizacionModel> MapingIEnumerableEntitiesToModel(IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion> entidad)
+        public static IEnumerable<SeparacionIndemnizacionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.SeparacionIndemnizacion> entidad)
         {
             // A failure returns null instead of an empty sequence, so callers must check before
             // enumerating.

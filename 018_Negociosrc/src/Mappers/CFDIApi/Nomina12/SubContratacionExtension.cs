@@ -13,13 +13,13 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
     /// Converts the subcontracting part of a payroll receipt; failures are logged to file and the
     /// partly filled object is returned.
     /// </summary>
-    public class SubContratacionExtension
+    public static class SubContratacionExtension
     {
         /// <summary>
         /// Linked to the employee through IdGuidEmpleado, not to the payroll; the caller supplies
         /// that GUID.
         /// </summary>
-        public static AccesoDatos.Entities.Nomina.Nomina12.SubContratacion MapingCFDIToModel(SubContracion subContratacionCFDI, string uuid, TipoProcedencia tipoProcedencia, string IdGuidEmpleado)
+        public static AccesoDatos.Entities.Nomina.Nomina12.SubContratacion MapingCFDIToModel(this SubContracion subContratacionCFDI, string uuid, TipoProcedencia tipoProcedencia, string IdGuidEmpleado)
         {
             AccesoDatos.Entities.Nomina.Nomina12.SubContratacion entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.SubContratacion();
             try
@@ -44,7 +44,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Fills only the RFC and percentage; origin, UUID and employee link are left unset.
         /// </summary>
-        public static SubContratacionModel MapingCFDIToModel(SubContracion subContratacionCFDI)
+        public static SubContratacionModel MapingCFDIToModel(this SubContracion subContratacionCFDI)
         {
             SubContratacionModel modelTemp = new SubContratacionModel();
             try
@@ -58,7 +58,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             return modelTemp;
         }
-        public static AccesoDatos.Entities.Nomina.Nomina12.SubContratacion MapingModelToEntities(SubContratacionModel model)
+        public static AccesoDatos.Entities.Nomina.Nomina12.SubContratacion MapingModelToEntities(this SubContratacionModel model)
         {
             AccesoDatos.Entities.Nomina.Nomina12.SubContratacion entidadTemp = new AccesoDatos.Entities.Nomina.Nomina12.SubContratacion();
             try
@@ -79,7 +79,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return entidadTemp;
         }
 
-        public static SubContratacionModel MapingEntitiesToModel(AccesoDatos.Entities.Nomina.Nomina12.SubContratacion entidad)
+        public static SubContratacionModel MapingEntitiesToModel(this AccesoDatos.Entities.Nomina.Nomina12.SubContratacion entidad)
         {
             SubContratacionModel modelTemp = new SubContratacionModel();
             try
@@ -98,7 +98,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return modelTemp;
         }
 
-        public static IEnumerable<SubContratacionModel> MapingIEnumerableEntitiesToModel(IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.SubContratacion> entidad)
+        public static IEnumerable<SubContratacionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<AccesoDatos.Entities.Nomina.Nomina12.SubContratacion> entidad)
         {
             // A failure returns null, not an empty sequence.
             IEnumerable<SubContratacionModel> modelTemp = null;

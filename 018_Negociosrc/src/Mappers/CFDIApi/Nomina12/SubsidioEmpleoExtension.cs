@@ -13,14 +13,14 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
     /// Static mappers for the employment subsidy between the invoice object, the model and the
     /// stored entity; every method logs a failure and returns what it has instead of throwing.
     /// </summary>
-    public class SubsidioEmpleoExtension
+    public static class SubsidioEmpleoExtension
     {
         #region CFDI
         /// <summary>
         /// Builds the stored entity straight from the invoice, adding the origin, the invoice UUID
         /// and the key of the owning other-payment row.
         /// </summary>
-        public static SubsidioAlEmpleo MapingCFDIToModel(SubsidioEmpleo subsidioCFDI, String UUID, TipoProcedencia TipoProcedencia, string IdGuiOtroPago)
+        public static SubsidioAlEmpleo MapingCFDIToModel(this SubsidioEmpleo subsidioCFDI, String UUID, TipoProcedencia TipoProcedencia, string IdGuiOtroPago)
         {
             SubsidioAlEmpleo subsidioAlEmpleo = new SubsidioAlEmpleo();
             // If reading the invoice throws, the fields set before the failure stay set and the
@@ -44,7 +44,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         /// <summary>
         /// Model version carries only the subsidy amount; no UUID, origin or parent key is set.
         /// </summary>
-        public static SubsidioAlEmpleoModel MapingCFDIToModel(SubsidioEmpleo subsidioCFDI)
+        public static SubsidioAlEmpleoModel MapingCFDIToModel(this SubsidioEmpleo subsidioCFDI)
         {
             SubsidioAlEmpleoModel subsidioAlEmpleo = new SubsidioAlEmpleoModel();
             try
@@ -61,7 +61,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
         #endregion
 
         #region Entities
-        public static SubsidioAlEmpleo MapingModelToEntities(SubsidioAlEmpleoModel model)
+        public static SubsidioAlEmpleo MapingModelToEntities(this SubsidioAlEmpleoModel model)
         {
             SubsidioAlEmpleo subsidioAlEmpleo = new SubsidioAlEmpleo();
             try
@@ -80,7 +80,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return subsidioAlEmpleo;
         }
 
-        public static SubsidioAlEmpleoModel MapingEntitiesToModel(SubsidioAlEmpleo entidad)
+        public static SubsidioAlEmpleoModel MapingEntitiesToModel(this SubsidioAlEmpleo entidad)
         {
             SubsidioAlEmpleoModel model = new SubsidioAlEmpleoModel();
             try
@@ -96,7 +96,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             return model;
         }
 
-        public static IEnumerable<SubsidioAlEmpleoModel> MapingIEnumerableEntitiesToModel(IEnumerable<SubsidioAlEmpleo> entidad)
+        public static IEnumerable<SubsidioAlEmpleoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<SubsidioAlEmpleo> entidad)
         {
             // Unlike the single-item methods, a failure leaves this null, so callers must check
             // for null rather than empty.

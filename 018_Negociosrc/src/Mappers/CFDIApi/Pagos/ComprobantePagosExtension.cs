@@ -12,14 +12,14 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
     /// Static mappers between the payment voucher model and its stored entity, logging errors
     /// instead of throwing.
     /// </summary>
-    public class ComprobantePagosExtension
+    public static class ComprobantePagosExtension
     {
         #region  Entities
         /// <summary>
         /// Fully qualified names keep the entity type apart from other types of the same name in
         /// the imported namespaces.
         /// </summary>
-        public static Common.src.Entidades.Pago.ComprobantePago MapingModelToEntities(ComprobantePagosModel model)
+        public static Common.src.Entidades.Pago.ComprobantePago MapingModelToEntities(this ComprobantePagosModel model)
         {
             Common.src.Entidades.Pago.ComprobantePago comprobante = new Common.src.Entidades.Pago.ComprobantePago();
             try
@@ -35,7 +35,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return comprobante;
         }
 
-        public static ComprobantePagosModel MapingEntitiesToModel(Common.src.Entidades.Pago.ComprobantePago entidad)
+        public static ComprobantePagosModel MapingEntitiesToModel(this Common.src.Entidades.Pago.ComprobantePago entidad)
         {
             // Returned as is, empty, when mapping throws.
             ComprobantePagosModel comprobante = new ComprobantePagosModel();
@@ -52,7 +52,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return comprobante;
         }
 
-        public static IEnumerable<ComprobantePagosModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Pago.ComprobantePago> entidad)
+        public static IEnumerable<ComprobantePagosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Pago.ComprobantePago> entidad)
         {
             // Stays null on failure; an empty input yields an empty sequence.
             IEnumerable<ComprobantePagosModel> comprobantes = null;

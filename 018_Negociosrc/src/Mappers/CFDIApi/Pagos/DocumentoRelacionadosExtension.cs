@@ -12,13 +12,13 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
     /// Static mappers for related documents of a payment, from the invoice to entity or model and
     /// between model and entity.
     /// </summary>
-    public class DocumentoRelacionadosExtension
+    public static class DocumentoRelacionadosExtension
     {
         /// <summary>
         /// Builds the stored entity with origin, invoice UUID and the key of the parent payment; no
         /// related-document key or payment date is set here.
         /// </summary>
-        public static Common.src.Entidades.Pago.DocumentoRelacionado MapingCFDIToModel(DocumentoRelacionado documentoRelacionadoCFDI, string uuid, TipoProcedencia TipoProcedencia, String IdGuidPago)
+        public static Common.src.Entidades.Pago.DocumentoRelacionado MapingCFDIToModel(this DocumentoRelacionado documentoRelacionadoCFDI, string uuid, TipoProcedencia TipoProcedencia, String IdGuidPago)
         {
             Common.src.Entidades.Pago.DocumentoRelacionado documentoRelacionado = new Common.src.Entidades.Pago.DocumentoRelacionado();
             // Each nested getter is dereferenced directly, so a missing fiscal folio, currency or
@@ -60,7 +60,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <param name="TipoProcedencia"></param>
         /// <param name="IdGuidPago"></param>
         /// <returns></returns>
-        public static Common.src.Entidades.Pago.DocumentoRelacionado MapingCFDIToModelPago20(DocumentoRelacionado documentoRelacionadoCFDI, string uuid, TipoProcedencia TipoProcedencia, String IdGuidPago, string guidDR)
+        public static Common.src.Entidades.Pago.DocumentoRelacionado MapingCFDIToModelPago20(this DocumentoRelacionado documentoRelacionadoCFDI, string uuid, TipoProcedencia TipoProcedencia, String IdGuidPago, string guidDR)
         {
             Common.src.Entidades.Pago.DocumentoRelacionado documentoRelacionado = new Common.src.Entidades.Pago.DocumentoRelacionado();
             try
@@ -98,7 +98,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// Model version without UUID, origin or parent keys.
         /// </summary>
-        public static DocumentoRelacionadoModel MapingCFDIToModel(DocumentoRelacionado documentoRelacionadoCFDI)
+        public static DocumentoRelacionadoModel MapingCFDIToModel(this DocumentoRelacionado documentoRelacionadoCFDI)
         {
             DocumentoRelacionadoModel documentoRelacionado = new DocumentoRelacionadoModel();
             try
@@ -127,7 +127,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// Entity and model must share property names for the default mapping to copy a field.
         /// </summary>
-        public static Common.src.Entidades.Pago.DocumentoRelacionado MapingModelToEntities(DocumentoRelacionadoModel model)
+        public static Common.src.Entidades.Pago.DocumentoRelacionado MapingModelToEntities(this DocumentoRelacionadoModel model)
         {
             Common.src.Entidades.Pago.DocumentoRelacionado documentoRelacionado = new Common.src.Entidades.Pago.DocumentoRelacionado();
             try
@@ -143,7 +143,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return documentoRelacionado;
         }
 
-        public static DocumentoRelacionadoModel MapingEntitiesToModel(Common.src.Entidades.Pago.DocumentoRelacionado entidad)
+        public static DocumentoRelacionadoModel MapingEntitiesToModel(this Common.src.Entidades.Pago.DocumentoRelacionado entidad)
         {
             DocumentoRelacionadoModel documentoRelacionado = new DocumentoRelacionadoModel();
             try
@@ -159,7 +159,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return documentoRelacionado;
         }
 
-        public static IEnumerable<DocumentoRelacionadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Pago.DocumentoRelacionado> entidad)
+        public static IEnumerable<DocumentoRelacionadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Pago.DocumentoRelacionado> entidad)
         {
             // Stays null on failure, not empty.
             IEnumerable<DocumentoRelacionadoModel> documentoRelacionados = null;

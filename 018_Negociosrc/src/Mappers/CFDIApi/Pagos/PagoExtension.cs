@@ -11,12 +11,12 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
     /// <summary>
     /// Static mappers for a single payment of the payments complement.
     /// </summary>
-    public class PagoExtension
+    public static class PagoExtension
     {
         /// <summary>
         /// Receives two keys: one for the payments container and one for this payment row.
         /// </summary>
-        public static Common.src.Entidades.Pago_.Pago MapingCFDIToModel(Pago pagoCFDI, String uuid, String IdGuidPagos, TipoProcedencia TipoProcedencia, String IdGuidPago)
+        public static Common.src.Entidades.Pago_.Pago MapingCFDIToModel(this Pago pagoCFDI, String uuid, String IdGuidPagos, TipoProcedencia TipoProcedencia, String IdGuidPago)
         {
             Common.src.Entidades.Pago_.Pago pago = new Common.src.Entidades.Pago_.Pago();
             try
@@ -56,7 +56,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// Same reads as the entity overload, but without origin, UUID or keys.
         /// </summary>
-        public static PagoModel MapingCFDIToModel(Pago pagoCFDI)
+        public static PagoModel MapingCFDIToModel(this Pago pagoCFDI)
         {
             PagoModel pago = new PagoModel();
             try
@@ -85,7 +85,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return pago;
         }
         #region  Entities
-        public static Common.src.Entidades.Pago_.Pago MapingModelToEntities(PagoModel model)
+        public static Common.src.Entidades.Pago_.Pago MapingModelToEntities(this PagoModel model)
         {
             Common.src.Entidades.Pago_.Pago pago = new Common.src.Entidades.Pago_.Pago();
             try
@@ -101,7 +101,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return pago;
         }
 
-        public static PagoModel MapingEntitiesToModel(Common.src.Entidades.Pago_.Pago entidad)
+        public static PagoModel MapingEntitiesToModel(this Common.src.Entidades.Pago_.Pago entidad)
         {
             PagoModel pago = new PagoModel();
             try
@@ -117,7 +117,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return pago;
         }
 
-        public static IEnumerable<PagoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Pago_.Pago> entidad)
+        public static IEnumerable<PagoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Pago_.Pago> entidad)
         {
             // Stays null on failure.
             IEnumerable<PagoModel> pagos = null;

@@ -12,13 +12,13 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
     /// <summary>
     /// Static mappers for the tax totals of a payment.
     /// </summary>
-    public class PagoImpuestoExtension
+    public static class PagoImpuestoExtension
     {
         /// <summary>
         /// Parameter order differs from the payment mapper: the parent payment key comes before
         /// origin and the row's own key is last.
         /// </summary>
-        public static Common.src.Entidades.Pago.PagoImpuesto MapingCFDIToModel(ImporteImpuesto impuestoCFDI, String uuid, String IdGuidPago, TipoProcedencia TipoProcedencia , String IdGuidPagoImpuesto)
+        public static Common.src.Entidades.Pago.PagoImpuesto MapingCFDIToModel(this ImporteImpuesto impuestoCFDI, String uuid, String IdGuidPago, TipoProcedencia TipoProcedencia , String IdGuidPagoImpuesto)
         {
             Common.src.Entidades.Pago.PagoImpuesto pagoImpuesto = new Common.src.Entidades.Pago.PagoImpuesto();
             try
@@ -43,7 +43,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// Model version with only the two totals.
         /// </summary>
-        public static PagoImpuestoModel MapingCFDIToModel(ImporteImpuesto impuestoCFDI)
+        public static PagoImpuestoModel MapingCFDIToModel(this ImporteImpuesto impuestoCFDI)
         {
             PagoImpuestoModel pagoImpuesto = new PagoImpuestoModel();
             try
@@ -62,7 +62,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// A new mapper configuration per call; the empty entity is returned when mapping throws.
         /// </summary>
-        public static Common.src.Entidades.Pago.PagoImpuesto MapingModelToEntities(PagoImpuestoModel model)
+        public static Common.src.Entidades.Pago.PagoImpuesto MapingModelToEntities(this PagoImpuestoModel model)
         {
             Common.src.Entidades.Pago.PagoImpuesto pagoImpuesto = new Common.src.Entidades.Pago.PagoImpuesto();
             try
@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return pagoImpuesto;
         }
 
-        public static PagoImpuestoModel MapingEntitiesToModel(Common.src.Entidades.Pago.PagoImpuesto entidad)
+        public static PagoImpuestoModel MapingEntitiesToModel(this Common.src.Entidades.Pago.PagoImpuesto entidad)
         {
             PagoImpuestoModel pagoImp = new PagoImpuestoModel();
             try
@@ -94,7 +94,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             return pagoImp;
         }
 
-        public static IEnumerable<PagoImpuestoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Pago.PagoImpuesto> entidad)
+        public static IEnumerable<PagoImpuestoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Pago.PagoImpuesto> entidad)
         {
             // Stays null on failure; callers must handle null.
             IEnumerable<PagoImpuestoModel> pagoImps = null;

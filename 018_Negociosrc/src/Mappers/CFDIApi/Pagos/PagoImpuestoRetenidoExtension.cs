@@ -16,14 +16,14 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
     /// Maps a payment's withheld tax between the parsed invoice object, the business model and the
     /// database record, in both directions.
     /// </summary>
-    public class PagoImpuestoRetenidoExtension
+    public static class PagoImpuestoRetenidoExtension
     {
 
         /// <summary>
         /// Builds the database record straight from the parsed tax, adding the invoice UUID, the
         /// source code and the link id to the parent payment-tax record.
         /// </summary>
-        public static EntidadesPago.PagoImpuestoRetenido MapingCFDIToModel(Impuesto pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
+        public static EntidadesPago.PagoImpuestoRetenido MapingCFDIToModel(this Impuesto pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
         {
             EntidadesPago.PagoImpuestoRetenido PagoImpuestoRetenidoModel = new EntidadesPago.PagoImpuestoRetenido();
             // Any exception is logged and swallowed. The caller then gets a record holding only
@@ -55,7 +55,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Same mapping as the overload above, but it fills only tax type and amount, so the model
         /// carries no UUID, source or link id.
         /// </summary>
-        public static ModelPago.PagoImpuestoRetenidoModel MapingCFDIToModel(Impuesto pagoImpuestoRetenidoCFDI)
+        public static ModelPago.PagoImpuestoRetenidoModel MapingCFDIToModel(this Impuesto pagoImpuestoRetenidoCFDI)
         {
             ModelPago.PagoImpuestoRetenidoModel PagoImpuestoRetenidoModel = new ModelPago.PagoImpuestoRetenidoModel();
             try
@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Copies the model into the record through AutoMapper's default name matching. Record
         /// properties with no same-named model property keep their defaults.
         /// </summary>
-        public static EntidadesPago.PagoImpuestoRetenido MapingModelToEntities(ModelPago.PagoImpuestoRetenidoModel model)
+        public static EntidadesPago.PagoImpuestoRetenido MapingModelToEntities(this ModelPago.PagoImpuestoRetenidoModel model)
         {
             EntidadesPago.PagoImpuestoRetenido PagoImpuestoRetenidoEntidadModel = new EntidadesPago.PagoImpuestoRetenido();
             try
@@ -101,7 +101,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Reverse of MapingModelToEntities. A failure returns the empty model created above, not
         /// null.
         /// </summary>
-        public static ModelPago.PagoImpuestoRetenidoModel MapingEntitiesToModel(EntidadesPago.PagoImpuestoRetenido entidad)
+        public static ModelPago.PagoImpuestoRetenidoModel MapingEntitiesToModel(this EntidadesPago.PagoImpuestoRetenido entidad)
         {
             ModelPago.PagoImpuestoRetenidoModel PagoImpuestoRetenidoModel = new ModelPago.PagoImpuestoRetenidoModel();
             try
@@ -123,7 +123,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Unlike the single-item mappers, this one starts from null. A failed mapping therefore
         /// returns null instead of an empty sequence, so callers must check for null.
         /// </summary>
-        public static IEnumerable<ModelPago.PagoImpuestoRetenidoModel> MapingIEnumerableEntitiesToModel(IEnumerable<EntidadesPago.PagoImpuestoRetenido> entidad)
+        public static IEnumerable<ModelPago.PagoImpuestoRetenidoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<EntidadesPago.PagoImpuestoRetenido> entidad)
         {
             IEnumerable<ModelPago.PagoImpuestoRetenidoModel> PagoImpuestoRetenidoModel = null;
             try

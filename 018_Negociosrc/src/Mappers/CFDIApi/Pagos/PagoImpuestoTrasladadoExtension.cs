@@ -14,14 +14,14 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
     /// Maps a payment's transferred tax between the parsed invoice object, the business model and
     /// the database record, in both directions.
     /// </summary>
-    public class PagoImpuestoTrasladadoExtension
+    public static class PagoImpuestoTrasladadoExtension
     {
 
         /// <summary>
         /// Builds the database record from the parsed tax. Along with the tax fields it stamps the
         /// invoice UUID, the numeric source code and the link id to the parent payment-tax record.
         /// </summary>
-        public static EntidadesPago.PagoImpuestoTrasladado MapingCFDIToModel(Impuesto pagoImpuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
+        public static EntidadesPago.PagoImpuestoTrasladado MapingCFDIToModel(this Impuesto pagoImpuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
         {
             EntidadesPago.PagoImpuestoTrasladado PagoImpuestoTrasladadoModel = new EntidadesPago.PagoImpuestoTrasladado();
             // Fields are assigned in order, so an exception from a later getter leaves the earlier
@@ -54,7 +54,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Model-only overload. It carries the same tax fields as the record overload but no UUID,
         /// source or link id.
         /// </summary>
-        public static ModelPago.PagoImpuestoTrasladadoModel MapingCFDIToModel(Impuesto pagoImpuestoTrasladadoCFDI)
+        public static ModelPago.PagoImpuestoTrasladadoModel MapingCFDIToModel(this Impuesto pagoImpuestoTrasladadoCFDI)
         {
             ModelPago.PagoImpuestoTrasladadoModel PagoImpuestoTrasladadoModel = new ModelPago.PagoImpuestoTrasladadoModel();
             try
@@ -77,7 +77,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Uses AutoMapper name matching, so TasaCouta and Base transfer only while both types keep
         /// identical property names.
         /// </summary>
-        public static EntidadesPago.PagoImpuestoTrasladado MapingModelToEntities(ModelPago.PagoImpuestoTrasladadoModel model)
+        public static EntidadesPago.PagoImpuestoTrasladado MapingModelToEntities(this ModelPago.PagoImpuestoTrasladadoModel model)
         {
             EntidadesPago.PagoImpuestoTrasladado PagoImpuestoTrasladadoEntidadModel = new EntidadesPago.PagoImpuestoTrasladado();
             try
@@ -99,7 +99,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// On failure the empty model created above is returned, never null.
         /// </summary>
-        public static ModelPago.PagoImpuestoTrasladadoModel MapingEntitiesToModel(EntidadesPago.PagoImpuestoTrasladado entidad)
+        public static ModelPago.PagoImpuestoTrasladadoModel MapingEntitiesToModel(this EntidadesPago.PagoImpuestoTrasladado entidad)
         {
             ModelPago.PagoImpuestoTrasladadoModel PagoImpuestoTrasladadoModel = new ModelPago.PagoImpuestoTrasladadoModel();
             try
@@ -121,7 +121,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Starts from null, so a mapping failure yields null rather than an empty sequence.
         /// Callers that enumerate the result without a null check will throw.
         /// </summary>
-        public static IEnumerable<ModelPago.PagoImpuestoTrasladadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<EntidadesPago.PagoImpuestoTrasladado> entidad)
+        public static IEnumerable<ModelPago.PagoImpuestoTrasladadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<EntidadesPago.PagoImpuestoTrasladado> entidad)
         {
             IEnumerable<ModelPago.PagoImpuestoTrasladadoModel> PagoImpuestoTrasladadoModel = null;
             try

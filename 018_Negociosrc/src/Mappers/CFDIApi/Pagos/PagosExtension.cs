@@ -16,7 +16,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
     /// Maps the payments complement header between the parsed invoice, the business model and the
     /// database record.
     /// </summary>
-    public class PagosExtension
+    public static class PagosExtension
     {
 
         /// <summary>
@@ -24,7 +24,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// source and ids supplied by the caller; idGuidComprobante links the header to its
         /// invoice.
         /// </summary>
-        public static EntidadesPago.Pagos MapingCFDIToModel(CFDI.src.Complementos.Pagos_.Pagos pagosCFDI, string idGuidPagos, TipoProcedencia TipoProcedencia, string uuid,String idGuidComprobante)
+        public static EntidadesPago.Pagos MapingCFDIToModel(this CFDI.src.Complementos.Pagos_.Pagos pagosCFDI, string idGuidPagos, TipoProcedencia TipoProcedencia, string uuid,String idGuidComprobante)
         {
             EntidadesPago.Pagos PagosModel = new EntidadesPago.Pagos();
             // An exception is logged and a record holding whatever was set so far is returned, so
@@ -51,7 +51,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// Model overload. It keeps only the version and no identifiers, so it cannot be matched to
         /// stored rows by itself.
         /// </summary>
-        public static PagosModel MapingCFDIToModel(CFDI.src.Complementos.Pagos_.Pagos pagosCFDI)
+        public static PagosModel MapingCFDIToModel(this CFDI.src.Complementos.Pagos_.Pagos pagosCFDI)
         {
            PagosModel PagosModel = new PagosModel();
             try
@@ -72,7 +72,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// AutoMapper copies same-named properties. Ids the model lacks stay at their defaults in
         /// the returned record.
         /// </summary>
-        public static EntidadesPago.Pagos MapingModelToEntities(PagosModel model)
+        public static EntidadesPago.Pagos MapingModelToEntities(this PagosModel model)
         {
             EntidadesPago.Pagos PagosEntidadModel = new EntidadesPago.Pagos();
             try
@@ -92,7 +92,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// Returns the empty model created above if mapping throws.
         /// </summary>
-        public static PagosModel MapingEntitiesToModel(EntidadesPago.Pagos entidad)
+        public static PagosModel MapingEntitiesToModel(this EntidadesPago.Pagos entidad)
         {
             PagosModel PagosModel = new PagosModel();
             try
@@ -113,7 +113,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         /// <summary>
         /// A failure leaves the result null, not empty, so check before enumerating.
         /// </summary>
-        public static IEnumerable<PagosModel> MapingIEnumerableEntitiesToModel(IEnumerable<EntidadesPago.Pagos> entidad)
+        public static IEnumerable<PagosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<EntidadesPago.Pagos> entidad)
         {
             IEnumerable<PagosModel> PagosModel = null;
             try

@@ -13,13 +13,13 @@ namespace Negocio.src.Mappers.Listados.dtos
     /// Builds a CFDI_SatModel from the SAT download metadata, which has no concept lines, so most
     /// fields are fixed placeholders.
     /// </summary>
-    public class CFDI_SATMetadata_DtoExtension
+    public static class CFDI_SATMetadata_DtoExtension
     {
 
         /// <summary>
         /// Mapeo de un CFDI_SatModel desde los metadatos del SAT
         /// </summary>
-        public static CFDI_SatModel Maping(ParametrosManagerCSReporterSATBuilder parametrosManager)
+        public static CFDI_SatModel Maping(this ParametrosManagerCSReporterSATBuilder parametrosManager)
         {
             CFDI_SatModel cfdi = new CFDI_SatModel();
             try

@@ -14,13 +14,13 @@ namespace Negocio.src.Mappers.Listados.dtos
     /// Builds a CFDI_SatModel from a parsed XML comprobante, using SAT metadata only for status and
     /// cancellation data when it is present.
     /// </summary>
-    public class CFDI_SATXML_DtoExtension
+    public static class CFDI_SATXML_DtoExtension
     {
 
         /// <summary>
         /// Mapa de un CFDI_SATDto CFDI viene de un ParametrosManagerCSReporterSATBuilder
         /// </summary>
-        public static CFDI_SatModel Maping(ParametrosManagerCSReporterSATBuilder parametrosManager)
+        public static CFDI_SatModel Maping(this ParametrosManagerCSReporterSATBuilder parametrosManager)
         {
             CFDI_SatModel cfdi = new CFDI_SatModel();
             try

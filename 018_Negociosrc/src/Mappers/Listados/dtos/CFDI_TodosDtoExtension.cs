@@ -13,14 +13,14 @@ namespace Negocio.src.Mappers.Listados.dtos
     /// Static helpers that flatten every invoice source into one listing model, so the listing code
     /// reads a single shape whatever the invoice came from.
     /// </summary>
-    public class CFDI_TodosDtoExtension
+    public static class CFDI_TodosDtoExtension
     {
         /// <summary>
         /// Builds a listing row from a tax-authority download. Only the SAT path is filled, and
         /// PathLocal is set to an empty string rather than left null. A null sat throws
         /// NullReferenceException to the caller, because the catch rethrows.
         /// </summary>
-        public static CFDI_TodosModel MapingCFDISAT_To_CFDITODOSDto(CFDI_SAT sat, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
+        public static CFDI_TodosModel MapingCFDISAT_To_CFDITODOSDto(this CFDI_SAT sat, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
         {
             CFDI_TodosModel newCFDI_TodosModel = new CFDI_TodosModel();
             try
@@ -107,7 +107,7 @@ namespace Negocio.src.Mappers.Listados.dtos
         /// Used for both metadata rows and local files stored as CFDI_LOCAL. Only PathLocal is
         /// filled here, and PathSat is set to an empty string.
         /// </summary>
-        public static CFDI_TodosModel MapingMetadata_Or_CFDILocal_To_CFDITODOSDto(CFDI_LOCAL local, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
+        public static CFDI_TodosModel MapingMetadata_Or_CFDILocal_To_CFDITODOSDto(this CFDI_LOCAL local, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
         {
             CFDI_TodosModel newCFDI_TodosModel = new CFDI_TodosModel();
             try
@@ -186,7 +186,7 @@ namespace Negocio.src.Mappers.Listados.dtos
         /// For an invoice present both in the SAT download and locally. All fields come from sat,
         /// and only the local path is taken from the caller.
         /// </summary>
-        public static CFDI_TodosModel MapingCFDISAT_And_CFDILocal_To_CFDITODOSDto(CFDI_SAT sat, string pathLocal, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
+        public static CFDI_TodosModel MapingCFDISAT_And_CFDILocal_To_CFDITODOSDto(this CFDI_SAT sat, string pathLocal, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
         {
             CFDI_TodosModel newCFDI_TodosModel = new CFDI_TodosModel();
             try
@@ -265,7 +265,7 @@ namespace Negocio.src.Mappers.Listados.dtos
         /// amounts to 0, so consumers never see null for these fields. A 0 amount here therefore
         /// means "not provided", not a real zero.
         /// </summary>
-        public static CFDI_TodosModel MapingMetadata_To_CFDITODOSDto(CFDI_SAT sat, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
+        public static CFDI_TodosModel MapingMetadata_To_CFDITODOSDto(this CFDI_SAT sat, Common.Enum.TipoListado tipoListado, TipoDatoInformacion tipoDatoInformacion)
         {
             CFDI_TodosModel newCFDI_TodosModel = new CFDI_TodosModel();
             try
@@ -339,7 +339,7 @@ namespace Negocio.src.Mappers.Listados.dtos
         /// Builds a fresh MapperConfiguration on every call. The three ForMember lines map the
         /// underscore-named RFC fields, which AutoMapper would not match by name.
         /// </summary>
-        public static IEnumerable<Common.src.Model.CFDITodosModel> MapingIEnumerableEntitiesToModel(IEnumerable<CFDI_TODOS> cfdiTodos)
+        public static IEnumerable<Common.src.Model.CFDITodosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CFDI_TODOS> cfdiTodos)
         {
             IEnumerable<Common.src.Model.CFDITodosModel> cfdiTodosModel = null;
 
@@ -375,7 +375,7 @@ namespace Negocio.src.Mappers.Listados.dtos
         /// <summary>
         /// <para>Descripción: Se mapea una entidad a un modelo CFDI_TODOS a CFDITodosModel.</para>
         /// </summary>
-        public static Common.src.Model.CFDITodosModel MapingEntityToModel(CFDI_TODOS cfdiTodos)
+        public static Common.src.Model.CFDITodosModel MapingEntityToModel(this CFDI_TODOS cfdiTodos)
         {
             // On failure this returns null after logging, with the same message text as the
             // collection version.

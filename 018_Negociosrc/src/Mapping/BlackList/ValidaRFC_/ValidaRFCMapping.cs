@@ -3,7 +3,7 @@ namespace Negocio.src.Mapping.BlackList.ValidaRFC_
     /// <summary>
     /// Has no members.
     /// </summary>
-    public class ValidaRFCMapping
+    public static class ValidaRFCMapping
     {
 
     }

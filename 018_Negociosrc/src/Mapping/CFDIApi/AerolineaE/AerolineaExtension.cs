@@ -12,14 +12,14 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
     /// Maps the airline fee complement between the parsed invoice node, the stored record and the
     /// view model. Every method logs a failure and still returns a value instead of throwing.
     /// </summary>
-    public class AerolineaExtension
+    public static class AerolineaExtension
     {
 
         /// <summary>
         /// Builds the stored record. If the complement is null, the log entry is written and an
         /// empty record holding only the new identifier is returned.
         /// </summary>
-        public static Aerolinea MapingCFDIToModel(CFDI.src.Complementos.Aerolineas.Aerolinea aerolinea, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
+        public static Aerolinea MapingCFDIToModel(this CFDI.src.Complementos.Aerolineas.Aerolinea aerolinea, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
         {
             Aerolinea aerolineaModel = new Aerolinea();
             try
@@ -43,7 +43,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// Builds a view model that has no link to a stored invoice yet. The identifier and UUID
         /// are empty strings rather than null.
         /// </summary>
-        public static AerolineaModel MapingCFDIToModel(CFDI.src.Complementos.Aerolineas.Aerolinea aerolineas)
+        public static AerolineaModel MapingCFDIToModel(this CFDI.src.Complementos.Aerolineas.Aerolinea aerolineas)
         {
             AerolineaModel aerolineaModel = new AerolineaModel();
             try
@@ -60,7 +60,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
             return aerolineaModel;
         }
 
-        public static Aerolinea MapingModelToEntities(AerolineaModel model)
+        public static Aerolinea MapingModelToEntities(this AerolineaModel model)
         {
             Aerolinea contribuyente = new Aerolinea();
             try
@@ -82,7 +82,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// <summary>
         /// Returns null, not an empty sequence, when mapping fails. Callers must check for null.
         /// </summary>
-        public static IEnumerable<AerolineaModel> MapingIEnumerableEntitiesToModel(IEnumerable<Aerolinea> entidad)
+        public static IEnumerable<AerolineaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Aerolinea> entidad)
         {
             IEnumerable<AerolineaModel> model = null;
             try
@@ -103,7 +103,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// A failed or null input gives null here, while the model-to-entity method gives an empty
         /// record.
         /// </summary>
-        public static AerolineaModel MapingEntitiesToModel(Aerolinea inmueble)
+        public static AerolineaModel MapingEntitiesToModel(this Aerolinea inmueble)
         {
             AerolineaModel model = null;
             try

@@ -12,14 +12,14 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
     /// Maps a single charge of the airline complement. Each charge points to its parent
     /// other-charges group by that group's identifier.
     /// </summary>
-    public class CargosExtension
+    public static class CargosExtension
     {
 
         /// <summary>
         /// The new charge identifier is upper-cased. The idOtroCargo argument is stored as given,
         /// so it must already match the parent's stored form.
         /// </summary>
-        public static Cargo MapingCFDIToModel(CFDI.src.Complementos.Aerolineas.Cargo cargo, string idOtroCargo, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
+        public static Cargo MapingCFDIToModel(this CFDI.src.Complementos.Aerolineas.Cargo cargo, string idOtroCargo, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
         {
             Cargo cargosModel = new Cargo();
             try
@@ -42,7 +42,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// Builds a detached view model. The parent link and UUID are empty strings until the
         /// charge is saved.
         /// </summary>
-        public static CargosModel MapingCFDIToModel(CFDI.src.Complementos.Aerolineas.Cargo aerolineas)
+        public static CargosModel MapingCFDIToModel(this CFDI.src.Complementos.Aerolineas.Cargo aerolineas)
         {
             CargosModel cargosModel = new CargosModel();
             try
@@ -62,7 +62,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// <summary>
         /// If mapping throws, the caller gets an empty entity instead of an exception.
         /// </summary>
-        public static Cargo MapingModelToEntities(CargosModel model)
+        public static Cargo MapingModelToEntities(this CargosModel model)
         {
             Cargo contribuyente = new Cargo();
             try
@@ -82,7 +82,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// <summary>
         /// Returns null, not an empty sequence, on failure. A null input can give null as well.
         /// </summary>
-        public static IEnumerable<CargosModel> MapingIEnumerableEntitiesToModel(IEnumerable<Cargo> entidad)
+        public static IEnumerable<CargosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Cargo> entidad)
         {
             IEnumerable<CargosModel> model = null;
             try
@@ -102,7 +102,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// <summary>
         /// A failure returns null rather than an empty model.
         /// </summary>
-        public static CargosModel MapingEntitiesToModel(Cargo inmueble)
+        public static CargosModel MapingEntitiesToModel(this Cargo inmueble)
         {
             CargosModel model = null;
             try

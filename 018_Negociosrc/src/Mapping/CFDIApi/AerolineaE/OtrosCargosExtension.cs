@@ -13,14 +13,14 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
     /// Maps the other-charges group, which sits between the airline complement and its individual
     /// charges.
     /// </summary>
-    public class OtrosCargosExtension
+    public static class OtrosCargosExtension
     {
 
         /// <summary>
         /// The group takes a new upper-case identifier and stores the airline identifier as passed.
         /// Its charges must reference this identifier in the same case.
         /// </summary>
-        public static OtroCargo MapingCFDIToModel(CFDI.src.Complementos.Aerolineas.OtrosCargos otrosCargos, string idAerolinea, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
+        public static OtroCargo MapingCFDIToModel(this CFDI.src.Complementos.Aerolineas.OtrosCargos otrosCargos, string idAerolinea, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
         {
             OtroCargo otrosCargosModel = new OtroCargo();
             try
@@ -42,7 +42,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// Only the total is copied. The group identifier and UUID are left as empty strings
         /// because no stored record exists yet.
         /// </summary>
-        public static OtrosCargosModel MapingCFDIToModel(CFDI.src.Complementos.Aerolineas.OtrosCargos aerolineas)
+        public static OtrosCargosModel MapingCFDIToModel(this CFDI.src.Complementos.Aerolineas.OtrosCargos aerolineas)
         {
             OtrosCargosModel otrosCargosModel = new OtrosCargosModel();
             try
@@ -61,7 +61,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// <summary>
         /// Same-name property mapping. On error, the default entity created above is returned.
         /// </summary>
-        public static OtroCargo MapingModelToEntities(OtrosCargosModel model)
+        public static OtroCargo MapingModelToEntities(this OtrosCargosModel model)
         {
             OtroCargo contribuyente = new OtroCargo();
             try
@@ -81,7 +81,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// <summary>
         /// Null is returned on failure, so callers must check before enumerating.
         /// </summary>
-        public static IEnumerable<OtrosCargosModel> MapingIEnumerableEntitiesToModel(IEnumerable<OtroCargo> entidad)
+        public static IEnumerable<OtrosCargosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<OtroCargo> entidad)
         {
             IEnumerable<OtrosCargosModel> model = null;
             try
@@ -101,7 +101,7 @@ namespace Negocio.src.Mapping.CFDIApi.AerolineaE
         /// <summary>
         /// Returns null on failure, unlike the entity direction.
         /// </summary>
-        public static OtrosCargosModel MapingEntitiesToModel(OtroCargo inmueble)
+        public static OtrosCargosModel MapingEntitiesToModel(this OtroCargo inmueble)
         {
             OtrosCargosModel model = null;
             try

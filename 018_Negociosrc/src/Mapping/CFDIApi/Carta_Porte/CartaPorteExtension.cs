@@ -7,14 +7,14 @@ using Common.src.Model.Carta_Porte;
 
 namespace Negocio.src.Mapping.CFDIApi.Carta_Porte
 {
-    public class CartaPorteExtension
+    public static class CartaPorteExtension
     {
         /// <summary>
         /// Copies the waybill header (version, entry or exit, country, distance, international
         /// flag, route) into a stored record with origin, UUID and identifiers. Errors are logged
         /// and the partly filled record is returned.
         /// </summary>
-        public static Common.src.Entidades.Carta_Porte.CartaPorte MapingCFDIToModel(CFDI.src.Complementos.Carta_Porte.CartaPorteCFDI cartaPorteCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidComercioExterior)
+        public static Common.src.Entidades.Carta_Porte.CartaPorte MapingCFDIToModel(this CFDI.src.Complementos.Carta_Porte.CartaPorteCFDI cartaPorteCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidComercioExterior)
         {
             Common.src.Entidades.Carta_Porte.CartaPorte cartaPorte = new Common.src.Entidades.Carta_Porte.CartaPorte();
             // Any exception stops the copy at that field. Callers cannot tell a failed conversion
@@ -46,7 +46,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte
         /// Entity to view model by matching names, with a configuration built on each call. Never
         /// throws to the caller.
         /// </summary>
-        public static CartaPorteModel MapingEntitiesToModel(Common.src.Entidades.Carta_Porte.CartaPorte cartaPorte)
+        public static CartaPorteModel MapingEntitiesToModel(this Common.src.Entidades.Carta_Porte.CartaPorte cartaPorte)
         {
             CartaPorteModel c = new CartaPorteModel();
             try
@@ -65,7 +65,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte
         /// The reverse mapping. A failure leaves the blank entity created beforehand or the
         /// mapper's partial result.
         /// </summary>
-        public static Common.src.Entidades.Carta_Porte.CartaPorte MapingModelToEntities(CartaPorteModel model)
+        public static Common.src.Entidades.Carta_Porte.CartaPorte MapingModelToEntities(this CartaPorteModel model)
         {
             Common.src.Entidades.Carta_Porte.CartaPorte c = new Common.src.Entidades.Carta_Porte.CartaPorte();
 
@@ -84,7 +84,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte
         /// <summary>
         /// Gives null on failure instead of an empty list. An empty input is not a failure.
         /// </summary>
-        public static IEnumerable<CartaPorteModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Carta_Porte.CartaPorte> entidad)
+        public static IEnumerable<CartaPorteModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Carta_Porte.CartaPorte> entidad)
         {
             IEnumerable<CartaPorteModel> lista = null;
             try

@@ -12,13 +12,13 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
     /// Mappers for the foreign trade recipient address. The record links to its parent recipient
     /// through IdGuidComercioDestinatario.
     /// </summary>
-    public class ComercioDestinatarioDomicilioExtension
+    public static class ComercioDestinatarioDomicilioExtension
     {
         /// <summary>
         /// Builds the stored address record. A fresh guid becomes the record's own id, so mapping
         /// the same address twice produces two different ids.
         /// </summary>
-        public static ComercioDestinatarioDomicilio MapingCFDIToModel(CFDI.src.Complementos.Comercio_Exterior.Domicilio domicilio,
+        public static ComercioDestinatarioDomicilio MapingCFDIToModel(this CFDI.src.Complementos.Comercio_Exterior.Domicilio domicilio,
             TipoProcedencia TipoProcedencia, string IdGuidComercioDestinatario, string uuid)
         {
             ComercioDestinatarioDomicilio entidades = new ComercioDestinatarioDomicilio();
@@ -53,7 +53,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <summary>
         /// If mapping fails, an empty model is returned, not null.
         /// </summary>
-        public static ComercioDestinatarioDomicilioModel MapingEntitiesToModel(ComercioDestinatarioDomicilio domicilio)
+        public static ComercioDestinatarioDomicilioModel MapingEntitiesToModel(this ComercioDestinatarioDomicilio domicilio)
         {
             ComercioDestinatarioDomicilioModel model = new ComercioDestinatarioDomicilioModel();
             try
@@ -75,7 +75,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <summary>
         /// If mapping fails, an empty entity is returned, not null.
         /// </summary>
-        public static ComercioDestinatarioDomicilio MapingModelToEntities(ComercioDestinatarioDomicilioModel model)
+        public static ComercioDestinatarioDomicilio MapingModelToEntities(this ComercioDestinatarioDomicilioModel model)
         {
             ComercioDestinatarioDomicilio entidad = new ComercioDestinatarioDomicilio();
             try
@@ -96,7 +96,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <summary>
         /// Returns null when mapping fails.
         /// </summary>
-        public static IEnumerable<ComercioDestinatarioDomicilioModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioDestinatarioDomicilio> entidad)
+        public static IEnumerable<ComercioDestinatarioDomicilioModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioDestinatarioDomicilio> entidad)
         {
             IEnumerable<ComercioDestinatarioDomicilioModel> model = null;
             try

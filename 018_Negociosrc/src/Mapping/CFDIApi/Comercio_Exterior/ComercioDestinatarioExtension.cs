@@ -14,7 +14,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
     /// Maps the foreign-trade recipient (tax registration number and name) between the library's
     /// Destinatario, the ComercioDestinatarios entity and ComercioDestinatarioModel.
     /// </summary>
-    public class ComercioDestinatarioExtension
+    public static class ComercioDestinatarioExtension
     {
         /// <summary>
         ///  Metodo de mapeo de los datos 
@@ -23,7 +23,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="destinatarioComercio"></param>
         /// <returns>   retorna entity de ComercioDestinatarios</returns>
-        public static ComercioDestinatarios MapingCFDIToModel(Destinatario destinatarioComercio, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string idGuidDestinatario)
+        public static ComercioDestinatarios MapingCFDIToModel(this Destinatario destinatarioComercio, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string idGuidDestinatario)
         {
             // The entity is created before the try, so a getter that throws still returns an
             // object with only the fields copied up to that point.
@@ -58,7 +58,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <param name="destinatario"></param>
         /// <returns>retorna un model de ComercioDestinatarioModel   
         /// es el objeto a propagar a la presentación (cliente)   </returns>
-        public static ComercioDestinatarioModel MapingEntitiesToModel(ComercioDestinatarios destinatario)
+        public static ComercioDestinatarioModel MapingEntitiesToModel(this ComercioDestinatarios destinatario)
         {
             ComercioDestinatarioModel model = new ComercioDestinatarioModel();
 
@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="model"></param>
         /// <returns>     retorna un entities de ComercioDestinatarios      </returns>
-        public static ComercioDestinatarios MapingModelToEntities(ComercioDestinatarioModel model)
+        public static ComercioDestinatarios MapingModelToEntities(this ComercioDestinatarioModel model)
         {
             // This blank entity is returned unchanged when AutoMapper throws.
             ComercioDestinatarios entities = new ComercioDestinatarios();
@@ -104,7 +104,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             return entities;
         }
 
-        public static IEnumerable<ComercioDestinatarioModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioDestinatarios> entidad)
+        public static IEnumerable<ComercioDestinatarioModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioDestinatarios> entidad)
         {
             // Stays null if mapping throws, so callers have to handle a null result.
             IEnumerable<ComercioDestinatarioModel> model = null;

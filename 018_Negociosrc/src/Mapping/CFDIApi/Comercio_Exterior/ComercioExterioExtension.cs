@@ -16,7 +16,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
     /// Maps the foreign-trade header, ComercioExterior, in all three directions. A failure is
     /// logged, and the object is returned partly filled, or null for the sequence method.
     /// </summary>
-    public class ComercioExterioExtension
+    public static class ComercioExterioExtension
     {
         /// <summary>
         ///  Metodo de mapeo de los datos 
@@ -25,7 +25,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="comercio"></param>
         /// <returns>   retorna entity de ComercioExterior     </returns>
-        public static ComercioExterior MapingCFDIToModel(ComercioExteriorCFDI comercio,
+        public static ComercioExterior MapingCFDIToModel(this ComercioExteriorCFDI comercio,
                                                         TipoProcedencia TipoProcedencia,
                                                         string uuid,
                                                         string IdGuidComprobante,
@@ -79,7 +79,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="comercioExterior"></param>
         /// <returns> retorna un model de ComercioExteriorModel  es el objeto a propagar a la presentación (cliente) </returns>
-        public static ComercioExteriorModel MapingEntitiesToModel(ComercioExterior comercioExterior)
+        public static ComercioExteriorModel MapingEntitiesToModel(this ComercioExterior comercioExterior)
         {
             ComercioExteriorModel model = new ComercioExteriorModel();
 
@@ -107,7 +107,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="model"></param>
         /// <returns>  retorna un entities de ComercioExterior     </returns>
-        public static ComercioExterior MapingModelToEntities(ComercioExteriorModel model)
+        public static ComercioExterior MapingModelToEntities(this ComercioExteriorModel model)
         {
             // If AutoMapper throws, the blank entity created here is returned instead of a mapped
             // one.
@@ -132,7 +132,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// The result is null when mapping fails, and an empty input gives an empty sequence, so
         /// null is the only sign of an error.
         /// </summary>
-        public static IEnumerable<ComercioExteriorModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioExterior> entidad)
+        public static IEnumerable<ComercioExteriorModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioExterior> entidad)
         {
             IEnumerable<ComercioExteriorModel> model = null;
 

@@ -16,7 +16,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
     /// entity and ComercioEmisorModel. Every method catches its own exceptions, logs them and
     /// returns what it has, so callers never see a throw from here.
     /// </summary>
-    public class ComercioExteriorExtension
+    public static class ComercioExteriorExtension
     {
         /// <summary>
         ///  Metodo de mapeo de los datos 
@@ -25,7 +25,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="emisor"></param>
         /// <returns>   retorna entity de ComercioEmisores     </returns>
-        public static ComercioEmisores MapingCFDIToModel(ComercioEmisor emisor, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string IdGuidComercioEmisor)
+        public static ComercioEmisores MapingCFDIToModel(this ComercioEmisor emisor, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string IdGuidComercioEmisor)
         {
             // The entity is created before the try so it is returned even when a getter throws. In
             // that case the fields set before the failure are kept and the rest stay at their
@@ -70,7 +70,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <param name="emisor"></param>
         /// <returns>retorna un model de ComercioEmisorModel   
         /// es el objeto a propagar a la presentación (cliente)   </returns>
-        public static ComercioEmisorModel MapingEntitiesToModel(ComercioEmisores emisor)
+        public static ComercioEmisorModel MapingEntitiesToModel(this ComercioEmisores emisor)
         {
             ComercioEmisorModel model = new ComercioEmisorModel();
 
@@ -97,7 +97,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="model"></param>
         /// <returns>     retorna un entities de ComercioEmisores      </returns>
-        public static ComercioEmisores MapingModelToEntities(ComercioEmisorModel model)
+        public static ComercioEmisores MapingModelToEntities(this ComercioEmisorModel model)
         {
             ComercioEmisores entities = new ComercioEmisores();
 
@@ -118,7 +118,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// Returns null, not an empty sequence, when mapping throws, so callers must check for
         /// null.
         /// </summary>
-        public static IEnumerable<ComercioEmisorModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioEmisores> entidad)
+        public static IEnumerable<ComercioEmisorModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioEmisores> entidad)
         {
             IEnumerable<ComercioEmisorModel> model = null;
 

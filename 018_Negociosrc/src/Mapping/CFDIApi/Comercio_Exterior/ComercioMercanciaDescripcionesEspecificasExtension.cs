@@ -14,7 +14,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
     /// Maps the specific descriptions of a good (brand, model, submodel, serial number) that belong
     /// to one merchandise row.
     /// </summary>
-    public class ComercioMercanciaDescripcionesEspecificasExtension
+    public static class ComercioMercanciaDescripcionesEspecificasExtension
     {
         /// <summary>
         ///  Metodo de mapeo de los datos 
@@ -23,8 +23,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="descripcion"></param>
         /// <returns>   retorna entity de ComercioMercanciaDesripcionesEspecificas     </returns>
-        public static ComercioMercanciaDesripcionesEspecificas MapingCFDIToModel(
-                                    ComercioDescripcionesEspecificas descripcion,
+        public static ComercioMercanciaDesripcionesEspecificas MapingCFDIToModel(this ComercioDescripcionesEspecificas descripcion,
                                     TipoProcedencia TipoProcedencia,
                                     string IdGuidComercioMercancia,
                                     string uuid)
@@ -68,7 +67,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <param name="ComercioDesripcionesEspecificas"></param>
         /// <returns>retorna un model de ComercioMercanciaDescripcionesEspecifcasModel   
         /// es el objeto a propagar a la presentación (cliente)   </returns>
-        public static ComercioMercanciaDescripcionesEspecifcasModel MapingEntitiesToModel(ComercioMercanciaDesripcionesEspecificas ComercioDesripcionesEspecificas)
+        public static ComercioMercanciaDescripcionesEspecifcasModel MapingEntitiesToModel(this ComercioMercanciaDesripcionesEspecificas ComercioDesripcionesEspecificas)
         {
             ComercioMercanciaDescripcionesEspecifcasModel model = new ComercioMercanciaDescripcionesEspecifcasModel();
 
@@ -95,7 +94,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="model"></param>
         /// <returns>     retorna un entities de ComercioMercanciaDesripcionesEspecificas      </returns>
-        public static ComercioMercanciaDesripcionesEspecificas MapingModelToEntities(ComercioMercanciaDescripcionesEspecifcasModel model)
+        public static ComercioMercanciaDesripcionesEspecificas MapingModelToEntities(this ComercioMercanciaDescripcionesEspecifcasModel model)
         {
             // If mapping throws, this empty entity is returned and the error is only logged.
             ComercioMercanciaDesripcionesEspecificas entities = new ComercioMercanciaDesripcionesEspecificas();
@@ -118,7 +117,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// Returns null when mapping fails, so callers cannot tell a failure apart from a missing
         /// value without a null check.
         /// </summary>
-        public static IEnumerable<ComercioMercanciaDescripcionesEspecifcasModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioMercanciaDesripcionesEspecificas> entidad)
+        public static IEnumerable<ComercioMercanciaDescripcionesEspecifcasModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioMercanciaDesripcionesEspecificas> entidad)
         {
             IEnumerable<ComercioMercanciaDescripcionesEspecifcasModel> model = null;
 

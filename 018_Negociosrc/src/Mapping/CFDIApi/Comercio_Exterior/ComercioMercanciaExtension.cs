@@ -7,14 +7,14 @@ using Common.src.Model.Comercio_Exterior;
 
 namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
 {
-    public class ComercioMercanciaExtension
+    public static class ComercioMercanciaExtension
     {
         /// <summary>
         /// Copies one foreign-trade goods item from the invoice complement into a stored record,
         /// tagged with origin, invoice UUID and the parent and own identifiers. Never throws: any
         /// failure is logged and the record is returned as filled so far.
         /// </summary>
-        public static ComercioMercancia MapingCFDIToModel(CFDI.src.Complementos.Comercio_Exterior.Mercancia mercancia, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string idGuidMercancia)
+        public static ComercioMercancia MapingCFDIToModel(this CFDI.src.Complementos.Comercio_Exterior.Mercancia mercancia, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string idGuidMercancia)
         {
             ComercioMercancia comercioMercancia = new ComercioMercancia();
             // Assignments run in order, so if a getter throws, the fields before it keep their
@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// Entity to view model by matching property names. On failure the caller gets either a
         /// blank model or whatever the mapper returned, never an exception.
         /// </summary>
-        public static ComercioMercanciaModel MapingEntitiesToModel(ComercioMercancia ComercioMercancia)
+        public static ComercioMercanciaModel MapingEntitiesToModel(this ComercioMercancia ComercioMercancia)
         {
             ComercioMercanciaModel c = new ComercioMercanciaModel();
             try
@@ -66,7 +66,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// The reverse of MapingEntitiesToModel. Fields the model lacks stay at their defaults in
         /// the entity.
         /// </summary>
-        public static ComercioMercancia MapingModelToEntities(ComercioMercanciaModel model)
+        public static ComercioMercancia MapingModelToEntities(this ComercioMercanciaModel model)
         {
             ComercioMercancia c = new ComercioMercancia();
             try
@@ -85,7 +85,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// Unlike the single-item methods, this one returns null when mapping fails, so callers
         /// must check for null before iterating.
         /// </summary>
-        public static IEnumerable<ComercioMercanciaModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioMercancia> entidad)
+        public static IEnumerable<ComercioMercanciaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioMercancia> entidad)
         {
             IEnumerable<ComercioMercanciaModel> lista = null;
             try

@@ -7,13 +7,13 @@ using Common.src.Model.Comercio_Exterior;
 
 namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
 {
-    public class ComercioPropietarioExtension
+    public static class ComercioPropietarioExtension
     {
         /// <summary>
         /// Copies one goods owner from the foreign-trade complement into a stored record with
         /// origin, invoice UUID and both identifiers. Failures are logged, not raised.
         /// </summary>
-        public static ComercioPropietarios MapingCFDIToModel(CFDI.src.Complementos.Comercio_Exterior.Propietario propietario, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string idGuidProietario)
+        public static ComercioPropietarios MapingCFDIToModel(this CFDI.src.Complementos.Comercio_Exterior.Propietario propietario, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComercioExterior, string idGuidProietario)
         {
             ComercioPropietarios comercioPropietario = new ComercioPropietarios();
             // If a getter throws, the fields assigned before it stay filled and the rest keep
@@ -39,7 +39,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// Maps by property name with a configuration built on each call. A failure is logged and a
         /// blank or partially mapped model comes back.
         /// </summary>
-        public static ComercioPropietarioModel MapingEntitiesToModel(ComercioPropietarios ComercioPropietarios)
+        public static ComercioPropietarioModel MapingEntitiesToModel(this ComercioPropietarios ComercioPropietarios)
         {
             ComercioPropietarioModel c = new ComercioPropietarioModel();
             try
@@ -57,7 +57,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <summary>
         /// Model to entity. Properties with no matching name in the model stay at their defaults.
         /// </summary>
-        public static ComercioPropietarios MapingModelToEntities(ComercioPropietarioModel model)
+        public static ComercioPropietarios MapingModelToEntities(this ComercioPropietarioModel model)
         {
             ComercioPropietarios c = new ComercioPropietarios();
             try
@@ -76,7 +76,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// Returns null, not an empty sequence, when mapping throws, so callers must handle both
         /// null and empty.
         /// </summary>
-        public static IEnumerable<ComercioPropietarioModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioPropietarios> entidad)
+        public static IEnumerable<ComercioPropietarioModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioPropietarios> entidad)
         {
             IEnumerable<ComercioPropietarioModel> lista = null;
             try

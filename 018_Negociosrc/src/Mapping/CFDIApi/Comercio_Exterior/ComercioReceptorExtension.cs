@@ -15,7 +15,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
     /// ComercioReceptores entity and ComercioReceptorModel. Exceptions are logged and swallowed,
     /// and the partially built result is returned.
     /// </summary>
-    public class ComercioReceptorExtension
+    public static class ComercioReceptorExtension
     {
         /// <summary>
         ///  Metodo de mapeo de los datos 
@@ -24,8 +24,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="receptor"></param>
         /// <returns>   retorna entity de ComercioReceptores     </returns>
-        public static ComercioReceptores MapingCFDIToModel(
-                                            ComercioReceptor receptor,
+        public static ComercioReceptores MapingCFDIToModel(this ComercioReceptor receptor,
                                             TipoProcedencia TipoProcedencia,
                                             string uuid,
                                             string IdGuidComercioExterior,
@@ -77,7 +76,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// <param name="receptor"></param>
         /// <returns>retorna un model de ComercioReceptorModel   
         /// es el objeto a propagar a la presentación (cliente)   </returns>
-        public static ComercioReceptorModel MapingEntitiesToModel(ComercioReceptores receptor)
+        public static ComercioReceptorModel MapingEntitiesToModel(this ComercioReceptores receptor)
         {
             ComercioReceptorModel model = new ComercioReceptorModel();
 
@@ -105,7 +104,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="model"></param>
         /// <returns>     retorna un entities de ComercioReceptores      </returns>
-        public static ComercioReceptores MapingModelToEntities(ComercioReceptorModel model)
+        public static ComercioReceptores MapingModelToEntities(this ComercioReceptorModel model)
         {
             // This empty entity is what the caller receives if mapping throws, so a failed update
             // looks like a blank record.
@@ -129,7 +128,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns>     retorna un List model     </returns>
-        public static IEnumerable<ComercioReceptorModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComercioReceptores> entidad)
+        public static IEnumerable<ComercioReceptorModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComercioReceptores> entidad)
         {
             // Stays null when mapping throws, so callers must test for null before enumerating.
             IEnumerable<ComercioReceptorModel> model = null;

@@ -13,13 +13,13 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
     /// record, and between the record and the display model. Errors are logged and a default or
     /// partial object is returned.
     /// </summary>
-    public class InstitucionesEducativasPrivadasExtension
+    public static class InstitucionesEducativasPrivadasExtension
     {
         /// <summary>
         /// The guid parameter is never read here. The concept id comes in as a string through
         /// idConcepto instead.
         /// </summary>
-        public static Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas MapingCFDIToModel(CFDI.src.Complementos.InstitucionesEducativasPrivadas.InstitucionesEducativasPrivadas institucionesEducativasPrivadas,
+        public static Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas MapingCFDIToModel(this CFDI.src.Complementos.InstitucionesEducativasPrivadas.InstitucionesEducativasPrivadas institucionesEducativasPrivadas,
             string idConcepto, string uuid, TipoProcedencia TipoProcedencia, Guid guid)
         {
             Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas intitucion = new Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas();
@@ -47,7 +47,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
         /// different complement, so log searches for this complement's name will miss failures
         /// here.
         /// </summary>
-        public static Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas MapingCFDIToModel(CFDI.src.Complementos.InstitucionesEducativasPrivadas.InstitucionesEducativasPrivadas institucionesEducativasPrivadas)
+        public static Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas MapingCFDIToModel(this CFDI.src.Complementos.InstitucionesEducativasPrivadas.InstitucionesEducativasPrivadas institucionesEducativasPrivadas)
         {
             Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas intitucion = new Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas();
             try
@@ -72,7 +72,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
         /// A new mapper configuration is built on each call. On failure the empty entity created
         /// above is returned.
         /// </summary>
-        public static Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas MapingModelToEntities(InstitucionesEducativasPrivadasModel model)
+        public static Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas MapingModelToEntities(this InstitucionesEducativasPrivadasModel model)
         {
             Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas inmueble = new Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas();
             try
@@ -93,7 +93,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
         /// <summary>
         /// Returns null when mapping fails.
         /// </summary>
-        public static IEnumerable<InstitucionesEducativasPrivadasModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas> entidad)
+        public static IEnumerable<InstitucionesEducativasPrivadasModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas> entidad)
         {
             IEnumerable<InstitucionesEducativasPrivadasModel> model = null;
             try
@@ -115,7 +115,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
         /// Unlike the other single-item entity-to-model methods, this starts from null, so a
         /// mapping failure returns null rather than an empty model.
         /// </summary>
-        public static InstitucionesEducativasPrivadasModel MapingEntitiesToModel(Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas inmueble)
+        public static InstitucionesEducativasPrivadasModel MapingEntitiesToModel(this Common.src.Entidades.Instituciones_Educativas_Privadas.InstitucionesEducativasPrivadas inmueble)
         {
             InstitucionesEducativasPrivadasModel inmuebleModel = null;
             try

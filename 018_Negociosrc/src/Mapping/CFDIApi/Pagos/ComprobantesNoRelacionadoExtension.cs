@@ -11,12 +11,12 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
     /// AutoMapper-based conversions for unrelated receipts. Any exception is logged under
     /// TipoLog.Codigo instead of being thrown.
     /// </summary>
-    public class ComprobantesNoRelacionadoExtension
+    public static class ComprobantesNoRelacionadoExtension
     {
         /// <summary>
         /// If mapping fails, an empty entity is returned, not null.
         /// </summary>
-        public static ComprobantesNoRelacionado MapingModelToEntities(ComprobantesNoRelacionadoModel model)
+        public static ComprobantesNoRelacionado MapingModelToEntities(this ComprobantesNoRelacionadoModel model)
         {
             ComprobantesNoRelacionado entidad = new ComprobantesNoRelacionado();
             try
@@ -38,7 +38,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// <summary>
         /// If mapping fails, an empty model is returned, not null.
         /// </summary>
-        public static ComprobantesNoRelacionadoModel MapingEntitiesToModel(ComprobantesNoRelacionado entidad)
+        public static ComprobantesNoRelacionadoModel MapingEntitiesToModel(this ComprobantesNoRelacionado entidad)
         {
             ComprobantesNoRelacionadoModel model = new ComprobantesNoRelacionadoModel();
             try
@@ -60,7 +60,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// Returns null when mapping fails, so callers cannot tell a failure from a null input
         /// without checking the log.
         /// </summary>
-        public static IEnumerable<ComprobantesNoRelacionadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<ComprobantesNoRelacionado> entidad)
+        public static IEnumerable<ComprobantesNoRelacionadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ComprobantesNoRelacionado> entidad)
         {
             IEnumerable<ComprobantesNoRelacionadoModel> model = null;
             try

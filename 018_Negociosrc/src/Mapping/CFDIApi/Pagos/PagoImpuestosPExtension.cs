@@ -9,13 +9,13 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
     /// <summary>
     /// Static mappers for the payment-level tax summary.
     /// </summary>
-    public class PagoImpuestosPExtension
+    public static class PagoImpuestosPExtension
     {
         /// <summary>
         ///     Metodo para mapear la entidad impuestos de API a model BS
         /// </summary>
         /// <param name="impuestoCFDI">Entidad que contiene la entidad impuestos desde el API</param>
-        public static Common.src.Entidades.Pago.PagoImpuesto MapingCFDIToModel(CFDI.src.Complementos.Pagos.ImpuestosP impuestoCFDI, string uuid, string IdGuidPago, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
+        public static Common.src.Entidades.Pago.PagoImpuesto MapingCFDIToModel(this CFDI.src.Complementos.Pagos.ImpuestosP impuestoCFDI, string uuid, string IdGuidPago, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
         {
             Common.src.Entidades.Pago.PagoImpuesto PagoImpuest = new Common.src.Entidades.Pago.PagoImpuesto();
             try
@@ -41,7 +41,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// <summary>
         /// Ignores its argument and returns a model with both totals set to zero.
         /// </summary>
-        public static PagoImpuestoModel MapingCFDIToModel(CFDI.src.Complementos.Pagos.ImpuestosP impuestoCFDI)
+        public static PagoImpuestoModel MapingCFDIToModel(this CFDI.src.Complementos.Pagos.ImpuestosP impuestoCFDI)
         {
             PagoImpuestoModel model = new PagoImpuestoModel();
             try

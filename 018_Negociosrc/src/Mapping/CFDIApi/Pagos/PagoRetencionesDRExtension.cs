@@ -12,13 +12,13 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
     /// feeds PagoTrasladosDRExtension, so these mappers themselves do not tell withheld from
     /// transferred.
     /// </summary>
-    public class PagoRetencionesDRExtension
+    public static class PagoRetencionesDRExtension
     {
         /// <summary>
         ///     Metodo para mapear la entidad retenciones de API a model BS
         /// </summary>
         /// <param name="pagoImpuestoRetenidoCFDI">Entidad que contiene la entidad retenciones desde el API</param>
-        public static Common.src.Entidades.Pago.PagoRetencionesDR MapingCFDIToModel(CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
+        public static Common.src.Entidades.Pago.PagoRetencionesDR MapingCFDIToModel(this CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
         {
             Common.src.Entidades.Pago.PagoRetencionesDR pagoImpuestoRetenido = new Common.src.Entidades.Pago.PagoRetencionesDR();
 
@@ -47,7 +47,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// <summary>
         /// Copies only the tax fields. The identifiers and origin are left for the caller to fill.
         /// </summary>
-        public static PagoRetencionesDRModel MapingCFDIToModel(CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI)
+        public static PagoRetencionesDRModel MapingCFDIToModel(this CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI)
         {
             PagoRetencionesDRModel pagoImpuestoRetenido = new PagoRetencionesDRModel();
             try
@@ -66,7 +66,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             return pagoImpuestoRetenido;
         }
 
-        public static Common.src.Entidades.Pago.PagoRetencionesDR MapingModelToEntities(PagoRetencionesDRModel model)
+        public static Common.src.Entidades.Pago.PagoRetencionesDR MapingModelToEntities(this PagoRetencionesDRModel model)
         {
             Common.src.Entidades.Pago.PagoRetencionesDR entidad = new Common.src.Entidades.Pago.PagoRetencionesDR();
             try
@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             return entidad;
         }
 
-        public static PagoRetencionesDRModel MapingEntitiesToModel(Common.src.Entidades.Pago.PagoRetencionesDR entidad)
+        public static PagoRetencionesDRModel MapingEntitiesToModel(this Common.src.Entidades.Pago.PagoRetencionesDR entidad)
         {
             PagoRetencionesDRModel model = new PagoRetencionesDRModel();
             try
@@ -107,7 +107,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// <summary>
         /// Returns null when mapping fails, so callers must guard against it before enumerating.
         /// </summary>
-        public static IEnumerable<PagoRetencionesDRModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Pago.PagoRetencionesDR> entidad)
+        public static IEnumerable<PagoRetencionesDRModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Pago.PagoRetencionesDR> entidad)
         {
             IEnumerable<PagoRetencionesDRModel> listaComplemento = null;
             try

@@ -11,13 +11,13 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
     /// Static mappers for transferred taxes on a related document. They mirror
     /// PagoRetencionesDRExtension field for field but target the PagoTrasladosDR types.
     /// </summary>
-    public class PagoTrasladosDRExtension
+    public static class PagoTrasladosDRExtension
     {
         /// <summary>
         ///     Metodo para mapear la entidad traslados de API a model BS
         /// </summary>
         /// <param name="pagoImpuestoRetenidoCFDI">Entidad que contiene la entidad traslados desde el API</param>
-        public static Common.src.Entidades.Pago.PagoTrasladosDR MapingCFDIToModel(CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
+        public static Common.src.Entidades.Pago.PagoTrasladosDR MapingCFDIToModel(this CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
         {
             Common.src.Entidades.Pago.PagoTrasladosDR pagoImpuestoRetenido = new Common.src.Entidades.Pago.PagoTrasladosDR();
 
@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// <summary>
         /// Copies only the tax fields. The identifiers are left for the caller.
         /// </summary>
-        public static PagoTrasladosDRModel MapingCFDIToModel(CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI)
+        public static PagoTrasladosDRModel MapingCFDIToModel(this CFDI.src.Complementos.Pagos.ImpuestosDR pagoImpuestoRetenidoCFDI)
         {
             PagoTrasladosDRModel pagoImpuestoRetenido = new PagoTrasladosDRModel();
             try
@@ -64,7 +64,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             return pagoImpuestoRetenido;
         }
 
-        public static Common.src.Entidades.Pago.PagoTrasladosDR MapingModelToEntities(PagoTrasladosDRModel model)
+        public static Common.src.Entidades.Pago.PagoTrasladosDR MapingModelToEntities(this PagoTrasladosDRModel model)
         {
             Common.src.Entidades.Pago.PagoTrasladosDR entidad = new Common.src.Entidades.Pago.PagoTrasladosDR();
             try
@@ -84,7 +84,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             return entidad;
         }
 
-        public static PagoTrasladosDRModel MapingEntitiesToModel(Common.src.Entidades.Pago.PagoTrasladosDR entidad)
+        public static PagoTrasladosDRModel MapingEntitiesToModel(this Common.src.Entidades.Pago.PagoTrasladosDR entidad)
         {
             PagoTrasladosDRModel model = new PagoTrasladosDRModel();
             try
@@ -105,7 +105,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// <summary>
         /// Returns null on failure rather than an empty sequence.
         /// </summary>
-        public static IEnumerable<PagoTrasladosDRModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Pago.PagoTrasladosDR> entidad)
+        public static IEnumerable<PagoTrasladosDRModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Pago.PagoTrasladosDR> entidad)
         {
             IEnumerable<PagoTrasladosDRModel> listaComplemento = null;
             try

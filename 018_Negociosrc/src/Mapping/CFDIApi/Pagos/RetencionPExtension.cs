@@ -10,13 +10,13 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
     /// Static mappers for a payment-level withholding (RetencionP) into the withheld-tax entity or
     /// model.
     /// </summary>
-    public class RetencionPExtension
+    public static class RetencionPExtension
     {
         /// <summary>
         ///     Metodo para mapear la entidad retenciones de API a model BS
         /// </summary>
         /// <param name="pagoImpuestoRetenidoCFDI">Entidad que contiene la entidad retenciones desde el API</param>
-        public static Common.src.Entidades.Pago.PagoImpuestoRetenido MapingCFDIToModel(CFDI.src.Complementos.Pagos.RetencionP pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
+        public static Common.src.Entidades.Pago.PagoImpuestoRetenido MapingCFDIToModel(this CFDI.src.Complementos.Pagos.RetencionP pagoImpuestoRetenidoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
         {
             Common.src.Entidades.Pago.PagoImpuestoRetenido pagoImpuestoRetenido = new Common.src.Entidades.Pago.PagoImpuestoRetenido();
             try
@@ -38,7 +38,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// <summary>
         /// Copies only the tax type and amount. A null input is logged and returns an empty model.
         /// </summary>
-        public static PagoImpuestoRetenidoModel MapingCFDIToModel(CFDI.src.Complementos.Pagos.RetencionP pagoImpuestoRetenidoCFDI)
+        public static PagoImpuestoRetenidoModel MapingCFDIToModel(this CFDI.src.Complementos.Pagos.RetencionP pagoImpuestoRetenidoCFDI)
         {
             PagoImpuestoRetenidoModel pagoImpuestoRetenido = new PagoImpuestoRetenidoModel();
             try

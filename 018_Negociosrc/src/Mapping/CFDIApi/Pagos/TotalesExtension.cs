@@ -13,7 +13,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
     /// under TipoLog.Codigo and still returns a value, so callers must check the result rather than
     /// expect an exception.
     /// </summary>
-    public class TotalesExtension
+    public static class TotalesExtension
     {
         /// <summary>
         /// Builds the stored Totales record from a parsed totals block, attaching the invoice UUID,
@@ -21,7 +21,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// before it keep their values and the rest stay at their defaults, so a partly filled
         /// record is returned.
         /// </summary>
-        public static Totales MapingCFDIToModel(CFDI.src.Complementos.Pagos.Totales toalesCFDI, string uuid, string IdGuidPagos, TipoProcedencia TipoProcedencia)
+        public static Totales MapingCFDIToModel(this CFDI.src.Complementos.Pagos.Totales toalesCFDI, string uuid, string IdGuidPagos, TipoProcedencia TipoProcedencia)
         {
             Totales entidades = new Totales();
             try
@@ -54,7 +54,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// Display-model overload: copies the same amounts but carries no UUID, payment id or
         /// origin.
         /// </summary>
-        public static TotalesModel MapingCFDIToModel(CFDI.src.Complementos.Pagos.Totales pagoCFDI)
+        public static TotalesModel MapingCFDIToModel(this CFDI.src.Complementos.Pagos.Totales pagoCFDI)
         {
             TotalesModel model = new TotalesModel();
             try
@@ -82,7 +82,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// A new MapperConfiguration is built on every call, so calling this in a loop repeats the
         /// configuration work each time. On failure the empty Totales created above is returned.
         /// </summary>
-        public static Totales MapingModelToEntities(TotalesModel model)
+        public static Totales MapingModelToEntities(this TotalesModel model)
         {
             Totales entidad = new Totales();
             try
@@ -101,7 +101,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             return entidad;
         }
 
-        public static TotalesModel MapingEntitiesToModel(Totales entidad)
+        public static TotalesModel MapingEntitiesToModel(this Totales entidad)
         {
             TotalesModel model = new TotalesModel();
             try
@@ -123,7 +123,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// Unlike the single-item methods, this returns null rather than an empty sequence when
         /// mapping fails, so callers must handle null.
         /// </summary>
-        public static IEnumerable<TotalesModel> MapingIEnumerableEntitiesToModel(IEnumerable<Totales> entidad)
+        public static IEnumerable<TotalesModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Totales> entidad)
         {
             IEnumerable<TotalesModel> model = null;
             try

@@ -11,13 +11,13 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
     /// Static mappers for taxes transferred on a payment. Errors are logged and the partly filled
     /// object is returned.
     /// </summary>
-    public class TrasladosPExtension
+    public static class TrasladosPExtension
     {
         /// <summary>
         /// Builds the stored record, linking it to the invoice UUID and the payment-tax id, and
         /// stores the origin as its string code.
         /// </summary>
-        public static PagoImpuestoTrasladado MapingCFDIToModel(CFDI.src.Complementos.Pagos.TrasladoP pagoImpuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
+        public static PagoImpuestoTrasladado MapingCFDIToModel(this CFDI.src.Complementos.Pagos.TrasladoP pagoImpuestoTrasladadoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPagoImpuesto)
         {
             PagoImpuestoTrasladado pagoImpuestoTrasladado = new PagoImpuestoTrasladado();
             try
@@ -46,7 +46,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
         /// Display-model overload: leaves out Base, the UUID, the ids and the origin, so those
         /// fields keep their defaults on the model.
         /// </summary>
-        public static PagoImpuestoTrasladadoModel MapingCFDIToModel(CFDI.src.Complementos.Pagos.TrasladoP pagoImpuestoTrasladadoCFDI)
+        public static PagoImpuestoTrasladadoModel MapingCFDIToModel(this CFDI.src.Complementos.Pagos.TrasladoP pagoImpuestoTrasladadoCFDI)
         {
             PagoImpuestoTrasladadoModel model = new PagoImpuestoTrasladadoModel();
             try

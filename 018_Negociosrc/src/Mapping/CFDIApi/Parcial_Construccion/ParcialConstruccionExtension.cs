@@ -11,14 +11,14 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
     /// Static mappers for the partial-construction add-on. Every method catches any exception, logs
     /// its message and returns whatever it holds by then, so callers never see a throw.
     /// </summary>
-    public class ParcialConstruccionExtension
+    public static class ParcialConstruccionExtension
     {
         /// <summary>
         /// Builds the storage entity straight from the invoice object, stamping it with the
         /// caller's identifiers and origin. A null input throws on the first getter and returns an
         /// entity with every field left at its default.
         /// </summary>
-        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion MapingCFDIToModel(CFDI.src.Complementos.Servicio_Parciales_Construccion.ServicioParcialesConstruccion parcialesConstruccion, string idGuidParcialConstruccion, string uuid, TipoProcedencia TipoProcedencia, string idGuidComprobante)
+        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion MapingCFDIToModel(this CFDI.src.Complementos.Servicio_Parciales_Construccion.ServicioParcialesConstruccion parcialesConstruccion, string idGuidParcialConstruccion, string uuid, TipoProcedencia TipoProcedencia, string idGuidComprobante)
         {
             Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion ModelR = new Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion();
 
@@ -46,7 +46,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
         /// Copies only the version and permit number. The identifier fields stay at their model
         /// defaults, so a caller must set them before persisting.
         /// </summary>
-        public static ParcialConstruccionModel MapingCFDIToModel(CFDI.src.Complementos.Servicio_Parciales_Construccion.ServicioParcialesConstruccion parcialCFDI)
+        public static ParcialConstruccionModel MapingCFDIToModel(this CFDI.src.Complementos.Servicio_Parciales_Construccion.ServicioParcialesConstruccion parcialCFDI)
         {
             ParcialConstruccionModel parcialConstruccion = new ParcialConstruccionModel();
             try
@@ -64,7 +64,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             return parcialConstruccion;
         }
 
-        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion MapingModelToEntities(ParcialConstruccionModel model)
+        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion MapingModelToEntities(this ParcialConstruccionModel model)
         {
             Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion entidad = new Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion();
             try
@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             return entidad;
         }
 
-        public static ParcialConstruccionModel MapingEntitiesToModel(Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion entidad)
+        public static ParcialConstruccionModel MapingEntitiesToModel(this Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion entidad)
         {
             ParcialConstruccionModel ParcialConstruccion = new ParcialConstruccionModel();
             try
@@ -106,7 +106,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
         /// Returns null when mapping fails, while the single-item methods return an empty object,
         /// so callers must check for null here.
         /// </summary>
-        public static IEnumerable<ParcialConstruccionModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion> entidad)
+        public static IEnumerable<ParcialConstruccionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccion> entidad)
         {
             IEnumerable<ParcialConstruccionModel> listaComplemento = null;
             try

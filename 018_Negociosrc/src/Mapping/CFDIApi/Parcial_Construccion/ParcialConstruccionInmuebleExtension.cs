@@ -11,14 +11,14 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
     /// Static mappers for the property address attached to a partial-construction add-on. Errors
     /// are logged and swallowed.
     /// </summary>
-    public class ParcialConstruccionInmuebleExtension
+    public static class ParcialConstruccionInmuebleExtension
     {
         /// <summary>
         /// This overload returns the storage entity, not a model, even though its name says
         /// otherwise. It links the address to its parent through idGuidParcialConstruccion and the
         /// invoice uuid.
         /// </summary>
-        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble MapingCFDIToModel(CFDI.src.Complementos.Servicio_Parciales_Construccion.Inmueble InmuebleCFDI, string idGuidParcialConstruccion, string uuid, TipoProcedencia TipoProcedencia)
+        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble MapingCFDIToModel(this CFDI.src.Complementos.Servicio_Parciales_Construccion.Inmueble InmuebleCFDI, string idGuidParcialConstruccion, string uuid, TipoProcedencia TipoProcedencia)
         {
             Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble ModelR = new Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble();
             try
@@ -51,7 +51,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
         /// Fills the identifiers with empty strings rather than null, so the model has no link to
         /// its parent until a caller sets them.
         /// </summary>
-        public static ParcialConstruccionInmuebleModel MapingCFDIToModel(CFDI.src.Complementos.Servicio_Parciales_Construccion.Inmueble InmuebleCFDI)
+        public static ParcialConstruccionInmuebleModel MapingCFDIToModel(this CFDI.src.Complementos.Servicio_Parciales_Construccion.Inmueble InmuebleCFDI)
         {
             ParcialConstruccionInmuebleModel ModelR = new ParcialConstruccionInmuebleModel();
             try
@@ -76,7 +76,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             return ModelR;
         }
 
-        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble MapingModelToEntities(ParcialConstruccionInmuebleModel model)
+        public static Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble MapingModelToEntities(this ParcialConstruccionInmuebleModel model)
         {
             Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble entidad = new Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble();
             try
@@ -96,7 +96,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
         /// <summary>
         /// Yields null on failure, not an empty sequence.
         /// </summary>
-        public static IEnumerable<ParcialConstruccionInmuebleModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble> entidad)
+        public static IEnumerable<ParcialConstruccionInmuebleModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble> entidad)
         {
             IEnumerable<ParcialConstruccionInmuebleModel> listaComplemento = null;
             try
@@ -117,7 +117,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
         /// Unlike the other single-item methods, this one starts from null. A mapping failure
         /// therefore returns null rather than an empty model.
         /// </summary>
-        public static ParcialConstruccionInmuebleModel MapingEntitiesToModel(Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble inmueble)
+        public static ParcialConstruccionInmuebleModel MapingEntitiesToModel(this Common.src.Entidades.Parciales_Constrsuccion.ParcialConstruccionInmueble inmueble)
         {
             ParcialConstruccionInmuebleModel model = null;
             try

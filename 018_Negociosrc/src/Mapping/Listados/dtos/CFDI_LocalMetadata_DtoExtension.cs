@@ -7,14 +7,14 @@ using System;
 
 namespace Negocio.src.Mapping.Listados.dtos
 {
-    public class CFDI_LocalMetadata_DtoExtension
+    public static class CFDI_LocalMetadata_DtoExtension
     {
         /// <summary>
         /// Builds a local record from downloaded tax-authority metadata alone. Fields the metadata
         /// lacks are set to empty strings or zero, and the record is marked valid with "Metadata"
         /// as its source.
         /// </summary>
-        public static CFDILocalModel Maping(ParametrosManagerCSReporterLocalBuilder parametrosManager)
+        public static CFDILocalModel Maping(this ParametrosManagerCSReporterLocalBuilder parametrosManager)
         {
             CFDILocalModel CFDILocal = new CFDILocalModel();
 

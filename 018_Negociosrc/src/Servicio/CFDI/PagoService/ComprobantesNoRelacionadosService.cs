@@ -105,5 +105,18 @@ namespace Negocio.src.Servicio.CFDI.PagoService
             var comprobantes = await _comprobantesNoRelacionadosRepository.findAllAsync();
             return comprobantes.MapingIEnumerableEntitiesToModel();
         }
+
+        public ComprobantesNoRelacionadoModel get(string uuid)
+        {
+            return _comprobantesNoRelacionadosRepository.findOne(uuid).MapingEntitiesToModel();
+        }
+
+        /// <summary>
+        /// The repository has no update; a voucher is stored again with add.
+        /// </summary>
+        public bool update(ComprobantesNoRelacionadoModel value)
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

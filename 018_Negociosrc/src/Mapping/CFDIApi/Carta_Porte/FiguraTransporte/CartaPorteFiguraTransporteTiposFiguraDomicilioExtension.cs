@@ -13,7 +13,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// Static helpers that convert the address of a transport figure between the tax document, the
     /// stored entity and the screen model. Errors are logged, never thrown.
     /// </summary>
-    public class CartaPorteFiguraTransporteTiposFiguraDomicilioExtension
+    public static class CartaPorteFiguraTransporteTiposFiguraDomicilioExtension
     {
 
         /*
@@ -23,7 +23,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="domicilio"> CFDI a Mapear</param>
     /// <returns>Un objeto con los datos del CFDI mapeados a CartaPorteTiposFiguraDomicilio</returns>
     */
-        public static CartaPorteTiposFiguraDomicilio MapingCFDIToModel(CartaPorteFiguraTransporteTiposFiguraDomicilioCFDI domicilio, TipoProcedencia TipoProcedencia, String uuid, String IdGuidCartaPorte, String IdGuidCartaPorteUbicacion)
+        public static CartaPorteTiposFiguraDomicilio MapingCFDIToModel(this CartaPorteFiguraTransporteTiposFiguraDomicilioCFDI domicilio, TipoProcedencia TipoProcedencia, String uuid, String IdGuidCartaPorte, String IdGuidCartaPorteUbicacion)
         {
             // The entity is created up front, so a null source or a failing getter still returns
             // an instance, possibly partly filled.
@@ -69,7 +69,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="cartaPorteMercancia"> Entidad a Mapear</param>
     /// <returns>Un objeto con los datos de la entidad mapeados al CartaPorteTiposFiguraDomicilioModel</returns>
     */
-        public static CartaPorteTiposFiguraDomicilioModel MapingEntitiesToModel(CartaPorteTiposFiguraDomicilio cartaPorteMercancia)
+        public static CartaPorteTiposFiguraDomicilioModel MapingEntitiesToModel(this CartaPorteTiposFiguraDomicilio cartaPorteMercancia)
         {
             // This default model is what callers get if configuring or mapping throws.
             CartaPorteTiposFiguraDomicilioModel cartaPorteMercanciasModel = new CartaPorteTiposFiguraDomicilioModel();
@@ -103,7 +103,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="model"> Modelo a Mapear</param>
     /// <returns>Un objeto con los datos del modelo mapeados a CartaPorteTiposFiguraDomicilio</returns>
     */
-        public static CartaPorteTiposFiguraDomicilio MapingModelToEntities(CartaPorteTiposFiguraDomicilioModel model)
+        public static CartaPorteTiposFiguraDomicilio MapingModelToEntities(this CartaPorteTiposFiguraDomicilioModel model)
         {
             // This empty entity is returned when the mapping fails.
             CartaPorteTiposFiguraDomicilio cartaPorteMercancia = new CartaPorteTiposFiguraDomicilio();
@@ -136,7 +136,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="entidad"> Entidades a Mapear</param>
     /// <returns>Los datos de las entidades mapeados a CartaPorteTiposFiguraDomicilioModel</returns>
     */
-        public static IEnumerable<CartaPorteTiposFiguraDomicilioModel> MapingIEnumerableEntitiesToModel(IEnumerable<CartaPorteTiposFiguraDomicilio> entidad)
+        public static IEnumerable<CartaPorteTiposFiguraDomicilioModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CartaPorteTiposFiguraDomicilio> entidad)
         {
             // This method stays null on failure, so callers must handle a null result rather than
             // an empty list.

@@ -13,7 +13,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// Static helpers that convert transport figures, such as the driver or the owner with their
     /// tax and licence data, between the tax document, the stored entity and the screen model.
     /// </summary>
-    public class CartaPorteFiguraTransporteTiposFiguraExtension
+    public static class CartaPorteFiguraTransporteTiposFiguraExtension
     {
 
         /*
@@ -23,7 +23,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
   /// <param name="cartaPorteMercanciasCFDI"> CFDI a Mapear</param>
   /// <returns>Un objeto con los datos del CFDI mapeados a CartaPorteFiguraTransporteTiposFigura</returns>
   */
-        public static CartaPorteFiguraTransporteTiposFigura MapingCFDIToModel(CartaPorteFiguraTransporteTiposFiguraCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
+        public static CartaPorteFiguraTransporteTiposFigura MapingCFDIToModel(this CartaPorteFiguraTransporteTiposFiguraCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
         {
             // The entity is created before the try block, so an instance is always returned even
             // when the source is null.
@@ -67,7 +67,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="cartaPorteMercancia"> Entidad a Mapear</param>
     /// <returns>Un objeto con los datos de la entidad mapeados al CartaPorteFiguraTransporteTiposFiguraModel</returns>
     */
-        public static CartaPorteFiguraTransporteTiposFiguraModel MapingEntitiesToModel(CartaPorteFiguraTransporteTiposFigura cartaPorteMercancia)
+        public static CartaPorteFiguraTransporteTiposFiguraModel MapingEntitiesToModel(this CartaPorteFiguraTransporteTiposFigura cartaPorteMercancia)
         {
             // This default model is returned if configuring or mapping throws.
             CartaPorteFiguraTransporteTiposFiguraModel cartaPorteMercanciasModel = new CartaPorteFiguraTransporteTiposFiguraModel();
@@ -101,7 +101,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="model"> Modelo a Mapear</param>
     /// <returns>Un objeto con los datos del modelo mapeados a CartaPorteFiguraTransporteTiposFigura</returns>
     */
-        public static CartaPorteFiguraTransporteTiposFigura MapingModelToEntities(CartaPorteFiguraTransporteTiposFiguraModel model)
+        public static CartaPorteFiguraTransporteTiposFigura MapingModelToEntities(this CartaPorteFiguraTransporteTiposFiguraModel model)
         {
             // An empty entity is returned when mapping from the model fails.
             CartaPorteFiguraTransporteTiposFigura cartaPorteMercancia = new CartaPorteFiguraTransporteTiposFigura();
@@ -134,7 +134,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="entidad"> Entidades a Mapear</param>
     /// <returns>Los datos de las entidades mapeados a CartaPorteFiguraTransporteTiposFiguraModel</returns>
     */
-        public static IEnumerable<CartaPorteFiguraTransporteTiposFiguraModel> MapingIEnumerableEntitiesToModel(IEnumerable<CartaPorteFiguraTransporteTiposFigura> entidad)
+        public static IEnumerable<CartaPorteFiguraTransporteTiposFiguraModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CartaPorteFiguraTransporteTiposFigura> entidad)
         {
             // This method starts as null, so a failure returns null instead of an empty sequence.
             IEnumerable<CartaPorteFiguraTransporteTiposFiguraModel> cartaPorteMercanciasModel = null;

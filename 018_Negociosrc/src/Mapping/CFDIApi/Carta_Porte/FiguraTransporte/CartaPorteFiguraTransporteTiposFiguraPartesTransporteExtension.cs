@@ -13,7 +13,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// Static helpers that convert the part of transport a figure covers between the tax document,
     /// the stored entity and the screen model. Errors are logged and a value is always returned.
     /// </summary>
-    public class CartaPorteFiguraTransporteTiposFiguraPartesTransporteExtension
+    public static class CartaPorteFiguraTransporteTiposFiguraPartesTransporteExtension
     {
 
         /*
@@ -23,7 +23,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="cartaPorteMercanciasCFDI"> CFDI a Mapear</param>
     /// <returns>Un objeto con los datos del CFDI mapeados a CartaPorteTiposFiguraPartesTransporte</returns>
     */
-        public static CartaPorteTiposFiguraPartesTransporte MapingCFDIToModel(CartaPorteFiguraTransporteTiposFiguraPartesTransporteCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
+        public static CartaPorteTiposFiguraPartesTransporte MapingCFDIToModel(this CartaPorteFiguraTransporteTiposFiguraPartesTransporteCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
         {
             // The entity is created before the try block, so a null source still returns an
             // instance with no fields set.
@@ -58,7 +58,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="cartaPorteMercancia"> Entidad a Mapear</param>
     /// <returns>Un objeto con los datos de la entidad mapeados al CartaPorteTiposFiguraPartesTransporteModel</returns>
     */
-        public static CartaPorteTiposFiguraPartesTransporteModel MapingEntitiesToModel(CartaPorteTiposFiguraPartesTransporte cartaPorteMercancia)
+        public static CartaPorteTiposFiguraPartesTransporteModel MapingEntitiesToModel(this CartaPorteTiposFiguraPartesTransporte cartaPorteMercancia)
         {
             // This default model is returned when configuring or mapping throws.
             CartaPorteTiposFiguraPartesTransporteModel cartaPorteMercanciasModel = new CartaPorteTiposFiguraPartesTransporteModel();
@@ -92,7 +92,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="model"> Modelo a Mapear</param>
     /// <returns>Un objeto con los datos del modelo mapeados a CartaPorteTiposFiguraPartesTransporte</returns>
     */
-        public static CartaPorteTiposFiguraPartesTransporte MapingModelToEntities(CartaPorteTiposFiguraPartesTransporteModel model)
+        public static CartaPorteTiposFiguraPartesTransporte MapingModelToEntities(this CartaPorteTiposFiguraPartesTransporteModel model)
         {
             // An empty entity is returned if mapping from the model fails.
             CartaPorteTiposFiguraPartesTransporte cartaPorteMercancia = new CartaPorteTiposFiguraPartesTransporte();
@@ -125,7 +125,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
     /// <param name="entidad"> Entidades a Mapear</param>
     /// <returns>Los datos de las entidades mapeados a CartaPorteTiposFiguraPartesTransporteModel</returns>
     */
-        public static IEnumerable<CartaPorteTiposFiguraPartesTransporteModel> MapingIEnumerableEntitiesToModel(IEnumerable<CartaPorteTiposFiguraPartesTransporte> entidad)
+        public static IEnumerable<CartaPorteTiposFiguraPartesTransporteModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CartaPorteTiposFiguraPartesTransporte> entidad)
         {
             // This method returns null on failure, so callers must check for it before
             // enumerating.

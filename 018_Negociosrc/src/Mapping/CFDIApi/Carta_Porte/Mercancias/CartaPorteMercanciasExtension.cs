@@ -13,14 +13,14 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// model. Every method logs a failure instead of throwing, so callers always get a value back,
     /// possibly incomplete.
     /// </summary>
-    public class CartaPorteMercanciasExtension
+    public static class CartaPorteMercanciasExtension
     {
         /// <summary>
         /// Metodo para mapear Modelo CFDI a CartaPorte
         /// </summary>
         /// <param name="cfdi"></param>
         /// <returns></returns>
-        public static CartaPorteMercancias MapingCFDIToModel(CartaPorteMercanciasCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
+        public static CartaPorteMercancias MapingCFDIToModel(this CartaPorteMercanciasCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
         {
             // Created before the try so a failure partway through still returns an object, holding
             // whatever fields were set before the exception.
@@ -53,7 +53,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="cfdi"></param>
         /// <returns></returns>
-        public static CartaPorteMercanciasModel MapingEntitiesToModel(CartaPorteMercancias cartaPorteMercancia)
+        public static CartaPorteMercanciasModel MapingEntitiesToModel(this CartaPorteMercancias cartaPorteMercancia)
         {
             CartaPorteMercanciasModel MapComprobanteModel = new CartaPorteMercanciasModel();
             try
@@ -77,7 +77,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public static CartaPorteMercancias MapingModelToEntities(CartaPorteMercanciasModel  model)
+        public static CartaPorteMercancias MapingModelToEntities(this CartaPorteMercanciasModel  model)
         {
             CartaPorteMercancias MapComprobante = new CartaPorteMercancias();
             try
@@ -97,7 +97,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns></returns>
-        public static IEnumerable<CartaPorteMercanciasModel> MapingIEnumerableEntitiesToModel(IEnumerable<CartaPorteMercancias> entidad)
+        public static IEnumerable<CartaPorteMercanciasModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CartaPorteMercancias> entidad)
         {
             // Starts as null, so a mapping failure returns null rather than an empty sequence;
             // callers must check for it.

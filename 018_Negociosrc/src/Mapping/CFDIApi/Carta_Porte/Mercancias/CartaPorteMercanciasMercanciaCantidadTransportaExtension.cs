@@ -13,9 +13,9 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
    /// Static helpers for the transported-quantity rows of an item. Errors are logged and a value is
    /// still returned.
    /// </summary>
-   public class CartaPorteMercanciasMercanciaCantidadTransportaExtension
+   public static class CartaPorteMercanciasMercanciaCantidadTransportaExtension
     {
-        public static MercanciaCantidadTransporta MapingCFDIToModel(CartaPorteMercanciaCantidadTransportaCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
+        public static MercanciaCantidadTransporta MapingCFDIToModel(this CartaPorteMercanciaCantidadTransportaCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
         {
             // Created before the try so callers always receive an instance, even when a getter
             // throws partway through.
@@ -46,7 +46,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="cfdi"></param>
         /// <returns></returns>
-        public static MercanciaCantidadTransportaModel MapingEntitiesToModel(MercanciaCantidadTransporta cartaPorteMercancia)
+        public static MercanciaCantidadTransportaModel MapingEntitiesToModel(this MercanciaCantidadTransporta cartaPorteMercancia)
         {
             MercanciaCantidadTransportaModel MapComprobanteModel = new MercanciaCantidadTransportaModel();
             try
@@ -69,7 +69,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public static MercanciaCantidadTransporta MapingModelToEntities(MercanciaCantidadTransportaModel model)
+        public static MercanciaCantidadTransporta MapingModelToEntities(this MercanciaCantidadTransportaModel model)
         {
             MercanciaCantidadTransporta MapComprobante = new MercanciaCantidadTransporta();
             try
@@ -91,7 +91,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns></returns>
-        public static IEnumerable<MercanciaCantidadTransportaModel> MapingIEnumerableEntitiesToModel(IEnumerable<MercanciaCantidadTransporta> entidad)
+        public static IEnumerable<MercanciaCantidadTransportaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<MercanciaCantidadTransporta> entidad)
         {
             // A mapping failure yields null, unlike the single-item methods, which return an empty
             // object.

@@ -12,9 +12,9 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
    /// Static helpers for the detail block of an item (weights and pieces). Failures are logged and
    /// a value is still returned.
    /// </summary>
-   public class CartaPorteMercanciasMercanciaDetalleExtension
+   public static class CartaPorteMercanciasMercanciaDetalleExtension
     {
-        public static MercanciaDetalleMercancia MapingCFDIToModel(CartaPorteMercanciaDetalleMercanciaCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
+        public static MercanciaDetalleMercancia MapingCFDIToModel(this CartaPorteMercanciaDetalleMercanciaCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
         {
             // Created before the try so a failure returns a partly filled detail instead of
             // throwing.
@@ -47,7 +47,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="cfdi"></param>
         /// <returns></returns>
-        public static MercanciaDetalleMercanciaModel MapingEntitiesToModel(MercanciaDetalleMercancia cartaPorteMercancia)
+        public static MercanciaDetalleMercanciaModel MapingEntitiesToModel(this MercanciaDetalleMercancia cartaPorteMercancia)
         {
             MercanciaDetalleMercanciaModel MapComprobanteModel = new MercanciaDetalleMercanciaModel();
             try
@@ -70,7 +70,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public static MercanciaDetalleMercancia MapingModelToEntities(MercanciaDetalleMercanciaModel model)
+        public static MercanciaDetalleMercancia MapingModelToEntities(this MercanciaDetalleMercanciaModel model)
         {
             MercanciaDetalleMercancia MapComprobante = new MercanciaDetalleMercancia();
             try
@@ -92,7 +92,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns></returns>
-        public static IEnumerable<MercanciaDetalleMercanciaModel> MapingIEnumerableEntitiesToModel(IEnumerable<MercanciaDetalleMercancia> entidad)
+        public static IEnumerable<MercanciaDetalleMercanciaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<MercanciaDetalleMercancia> entidad)
         {
             // Null is returned when mapping fails, so callers must handle null as well as an empty
             // sequence.

@@ -14,14 +14,14 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// Static helpers for a single goods item of the waybill. Each method logs a failure and
     /// returns a default value instead of throwing.
     /// </summary>
-    public class CartaPorteMercanciasMercanciaExtension
+    public static class CartaPorteMercanciasMercanciaExtension
     {
         /// <summary>
         /// Metodo para mapear Modelo CFDI a CartaPorte
         /// </summary>
         /// <param name="cfdi"></param>
         /// <returns></returns>
-        public static CartaPorteMercanciasMercancia MapingCFDIToModel(CartaPorteMercanciasMercanciaCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
+        public static CartaPorteMercanciasMercancia MapingCFDIToModel(this CartaPorteMercanciasMercanciaCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidComprobante, string IdGuidCartaPorteMercancias)
         {
             // Created before the try so the caller always gets an object, even if a getter throws
             // midway.
@@ -67,7 +67,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="cfdi"></param>
         /// <returns></returns>
-        public static CartaPorteMercanciasMercanciaModel MapingEntitiesToModel(CartaPorteMercanciasMercancia cartaPorteMercancia)
+        public static CartaPorteMercanciasMercanciaModel MapingEntitiesToModel(this CartaPorteMercanciasMercancia cartaPorteMercancia)
         {
             CartaPorteMercanciasMercanciaModel MapComprobanteModel = new CartaPorteMercanciasMercanciaModel();
             try
@@ -90,7 +90,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="model"></param>
         /// <returns></returns>
-        public static CartaPorteMercanciasMercancia MapingModelToEntities(CartaPorteMercanciasMercanciaModel model)
+        public static CartaPorteMercanciasMercancia MapingModelToEntities(this CartaPorteMercanciasMercanciaModel model)
         {
             CartaPorteMercanciasMercancia MapComprobante = new CartaPorteMercanciasMercancia();
             try
@@ -112,7 +112,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
         /// </summary>
         /// <param name="entidad"></param>
         /// <returns></returns>
-        public static IEnumerable<CartaPorteMercanciasMercanciaModel> MapingIEnumerableEntitiesToModel(IEnumerable<CartaPorteMercanciasMercancia> entidad)
+        public static IEnumerable<CartaPorteMercanciasMercanciaModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CartaPorteMercanciasMercancia> entidad)
         {
             // Stays null if mapping fails, so callers get null rather than an empty sequence.
             IEnumerable<CartaPorteMercanciasMercanciaModel> CartaPorteModel = null;

@@ -14,7 +14,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// entity and the screen model. Every method logs errors and returns a value instead of
     /// throwing.
     /// </summary>
-    public class CartaPorteMercanciasMercanciaGuiasIdentificacionExtension
+    public static class CartaPorteMercanciasMercanciaGuiasIdentificacionExtension
     {
 
         /*
@@ -24,7 +24,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="cartaPorteMercanciasCFDI"> CFDI a Mapear</param>
     /// <returns>Un objeto con los datos del CFDI mapeados a MercanciaGuiasIdentificacion</returns>
     */
-        public static MercanciaGuiasIdentificacion MapingCFDIToModel(CartaPorteMercanciaGuiasIdentificacionCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
+        public static MercanciaGuiasIdentificacion MapingCFDIToModel(this CartaPorteMercanciaGuiasIdentificacionCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
         {
             // The entity is created before the try block, so callers always get an object back. If
             // a getter throws, it comes back only partly filled.
@@ -66,7 +66,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="cartaPorteMercancia"> Entidad a Mapear</param>
     /// <returns>Un objeto con los datos de la entidad mapeados al MercanciaGuiasIdentificacionModel</returns>
     */
-        public static MercanciaGuiasIdentificacionModel MapingEntitiesToModel(MercanciaGuiasIdentificacion cartaPorteMercancia)
+        public static MercanciaGuiasIdentificacionModel MapingEntitiesToModel(this MercanciaGuiasIdentificacion cartaPorteMercancia)
         {
             // This default instance is what the caller receives if configuring or mapping throws.
             MercanciaGuiasIdentificacionModel cartaPorteMercanciasModel = new MercanciaGuiasIdentificacionModel();
@@ -102,7 +102,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="model"> Modelo a Mapear</param>
     /// <returns>Un objeto con los datos del modelo mapeados a MercanciaGuiasIdentificacion</returns>
     */
-        public static MercanciaGuiasIdentificacion MapingModelToEntities(MercanciaGuiasIdentificacionModel model)
+        public static MercanciaGuiasIdentificacion MapingModelToEntities(this MercanciaGuiasIdentificacionModel model)
         {
             MercanciaGuiasIdentificacion cartaPorteMercancia = new MercanciaGuiasIdentificacion();
 
@@ -134,7 +134,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="entidad"> Entidades a Mapear</param>
     /// <returns>Los datos de las entidades mapeados a MercanciaGuiasIdentificacionModel</returns>
     */
-        public static IEnumerable<MercanciaGuiasIdentificacionModel> MapingIEnumerableEntitiesToModel(IEnumerable<MercanciaGuiasIdentificacion> entidad)
+        public static IEnumerable<MercanciaGuiasIdentificacionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<MercanciaGuiasIdentificacion> entidad)
         {
             // This method starts as null, not empty, so a failure returns null and callers must
             // check for it before enumerating.

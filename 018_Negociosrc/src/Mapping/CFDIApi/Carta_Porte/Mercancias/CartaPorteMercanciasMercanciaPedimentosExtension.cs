@@ -13,7 +13,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// Static helpers that convert customs declarations between the tax document, the stored entity
     /// and the screen model. Errors are logged and a value is always returned.
     /// </summary>
-    public class CartaPorteMercanciasMercanciaPedimentosExtension
+    public static class CartaPorteMercanciasMercanciaPedimentosExtension
     {
 
         /*
@@ -23,7 +23,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="cartaPorteMercanciasCFDI"> CFDI a Mapear</param>
     /// <returns>Un objeto con los datos del CFDI mapeados a MercanciaPedimentos</returns>
     */
-        public static MercanciaPedimentos MapingCFDIToModel(CartaPorteMercanciasMercanciaPedimentosCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
+        public static MercanciaPedimentos MapingCFDIToModel(this CartaPorteMercanciasMercanciaPedimentosCFDI cartaPorteMercanciasCFDI, TipoProcedencia TipoProcedencia, String uuid, String IdGuidComprobante, String IdGuidCartaPorteMercancias)
         {
             // The entity is created before the try block, so callers always receive an instance.
             // If the source is null it stays empty.
@@ -62,7 +62,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="cartaPorteMercancia"> Entidad a Mapear</param>
     /// <returns>Un objeto con los datos de la entidad mapeados al MercanciaPedimentosModel</returns>
     */
-        public static MercanciaPedimentosModel MapingEntitiesToModel(MercanciaPedimentos cartaPorteMercancia)
+        public static MercanciaPedimentosModel MapingEntitiesToModel(this MercanciaPedimentos cartaPorteMercancia)
         {
             MercanciaPedimentosModel cartaPorteMercanciasModel = new MercanciaPedimentosModel();
 
@@ -95,7 +95,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="model"> Modelo a Mapear</param>
     /// <returns>Un objeto con los datos del modelo mapeados a MercanciaPedimentos</returns>
     */
-        public static MercanciaPedimentos MapingModelToEntities(MercanciaPedimentosModel model)
+        public static MercanciaPedimentos MapingModelToEntities(this MercanciaPedimentosModel model)
         {
             // This default instance is returned if configuring or mapping fails.
             MercanciaPedimentos cartaPorteMercancia = new MercanciaPedimentos();
@@ -128,7 +128,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
     /// <param name="entidad"> Entidades a Mapear</param>
     /// <returns>Los datos de las entidades mapeados a MercanciaPedimentosModel</returns>
     */
-        public static IEnumerable<MercanciaPedimentosModel> MapingIEnumerableEntitiesToModel(IEnumerable<MercanciaPedimentos> entidad)
+        public static IEnumerable<MercanciaPedimentosModel> MapingIEnumerableEntitiesToModel(this IEnumerable<MercanciaPedimentos> entidad)
         {
             // This method returns null, not an empty sequence, when mapping throws.
             IEnumerable<MercanciaPedimentosModel> cartaPorteMercanciasModel = null;

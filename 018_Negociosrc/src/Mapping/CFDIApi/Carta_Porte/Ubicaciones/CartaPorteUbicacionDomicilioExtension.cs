@@ -7,14 +7,14 @@ using Common.src.Model.Carta_Porte;
 
 namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
 {
-    public class CartaPorteUbicacionDomicilioExtension
+    public static class CartaPorteUbicacionDomicilioExtension
     {
         /// <summary>
         /// Copies one location address from the waybill into a stored record. Only the location
         /// identifier and the UUID link it back. The waybill identifier passed in is not stored on
         /// the address.
         /// </summary>
-        public static CartaPorteUbicacionDomicilio MapingCFDIToModel(CFDI.src.Complementos.Carta_Porte.CartaPorteUbicacionDomicilioCFDI domicilio, TipoProcedencia TipoProcedencia, string uuid, string IdGuidCartaPorte, string IdGuidCartaPorteUbicacion)
+        public static CartaPorteUbicacionDomicilio MapingCFDIToModel(this CFDI.src.Complementos.Carta_Porte.CartaPorteUbicacionDomicilioCFDI domicilio, TipoProcedencia TipoProcedencia, string uuid, string IdGuidCartaPorte, string IdGuidCartaPorteUbicacion)
         {
             CartaPorteUbicacionDomicilio cartaPorteUbicacionDomicilio = new CartaPorteUbicacionDomicilio();
             // The ten address fields are copied in order. A throwing getter leaves the fields
@@ -47,7 +47,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
         /// Converts a stored address to its view model by property name. The configuration is
         /// rebuilt on every call, and errors are logged, not raised.
         /// </summary>
-        public static CartaPorteUbicacionDomicilioModel MapingEntitiesToModel(CartaPorteUbicacionDomicilio cartaPorteMercancia)
+        public static CartaPorteUbicacionDomicilioModel MapingEntitiesToModel(this CartaPorteUbicacionDomicilio cartaPorteMercancia)
         {
             CartaPorteUbicacionDomicilioModel c = new CartaPorteUbicacionDomicilioModel();
             try
@@ -65,7 +65,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
         /// <summary>
         /// Model to entity by matching names. Unmatched properties keep their defaults.
         /// </summary>
-        public static CartaPorteUbicacionDomicilio MapingModelToEntities(CartaPorteUbicacionDomicilioModel model)
+        public static CartaPorteUbicacionDomicilio MapingModelToEntities(this CartaPorteUbicacionDomicilioModel model)
         {
             CartaPorteUbicacionDomicilio c = new CartaPorteUbicacionDomicilio();
             try
@@ -83,7 +83,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
         /// <summary>
         /// Returns null when mapping throws, so callers must guard against null before enumerating.
         /// </summary>
-        public static IEnumerable<CartaPorteUbicacionDomicilioModel> MapingIEnumerableEntitiesToModel(IEnumerable<CartaPorteUbicacionDomicilio> entidad)
+        public static IEnumerable<CartaPorteUbicacionDomicilioModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CartaPorteUbicacionDomicilio> entidad)
         {
             IEnumerable<CartaPorteUbicacionDomicilioModel> lista = null;
             try

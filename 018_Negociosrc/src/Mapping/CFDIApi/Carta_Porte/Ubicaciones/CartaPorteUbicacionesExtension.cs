@@ -7,14 +7,14 @@ using Common.src.Model.Carta_Porte;
 
 namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
 {
-    public class CartaPorteUbicacionesExtension
+    public static class CartaPorteUbicacionesExtension
     {
         /// <summary>
         /// Copies one waybill location (origin or destination, sender or receiver data, station,
         /// date and time, distance) into a stored record. It is linked to the invoice by UUID and
         /// to its waybill by the waybill identifier.
         /// </summary>
-        public static CartaPorteUbicacion MapingCFDIToModel(CFDI.src.Complementos.Carta_Porte.CartaPorteUbicacionCFDI cartaPorteUbicacionCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidCartaPorte, string IdGuidCartaPorteUbicacion)
+        public static CartaPorteUbicacion MapingCFDIToModel(this CFDI.src.Complementos.Carta_Porte.CartaPorteUbicacionCFDI cartaPorteUbicacionCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidCartaPorte, string IdGuidCartaPorteUbicacion)
         {
             CartaPorteUbicacion cartaPorteUbicacion = new CartaPorteUbicacion();
             // If any getter throws, the copy stops there, the error is logged, and the partly
@@ -52,7 +52,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
         /// Entity to view model by property name, with a configuration built on each call. A
         /// failure gives a blank or partial model.
         /// </summary>
-        public static CartaPorteUbicacionModel MapingEntitiesToModel(CartaPorteUbicacion cartaPorteMercancia)
+        public static CartaPorteUbicacionModel MapingEntitiesToModel(this CartaPorteUbicacion cartaPorteMercancia)
         {
             CartaPorteUbicacionModel c = new CartaPorteUbicacionModel();
             try
@@ -70,7 +70,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
         /// <summary>
         /// The reverse mapping. Fields the model lacks stay at their defaults.
         /// </summary>
-        public static CartaPorteUbicacion MapingModelToEntities(CartaPorteUbicacionModel model)
+        public static CartaPorteUbicacion MapingModelToEntities(this CartaPorteUbicacionModel model)
         {
             CartaPorteUbicacion c = new CartaPorteUbicacion();
             try
@@ -89,7 +89,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
         /// Returns null when mapping throws, unlike the single-item methods, which always return an
         /// object.
         /// </summary>
-        public static IEnumerable<CartaPorteUbicacionModel> MapingIEnumerableEntitiesToModel(IEnumerable<CartaPorteUbicacion> entidad)
+        public static IEnumerable<CartaPorteUbicacionModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CartaPorteUbicacion> entidad)
         {
             IEnumerable<CartaPorteUbicacionModel> lista = null;
             try
