@@ -51,10 +51,10 @@ namespace Negocio.src.Builder
         private DateTime localDate = DateTime.Now;
 
         /// <summary>
-        /// Defaults to the complement download type and local status checking unless they are set.
+        /// Defaults to the CIEC gateway download type and no status checking unless they are set.
         /// </summary>
-        private TipoDescargaWS tipoDescargaWS = TipoDescargaWS.Complemento;
-        private TipoVerificarEstatus tipoVerificarEstatus = Common.src.Enum.TipoVerificarEstatus.local;
+        private TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WS_Gateway_CS;
+        private TipoVerificarEstatus tipoVerificarEstatus = Common.src.Enum.TipoVerificarEstatus.NORMAL;
         private bool _isMetadata;
 
         /// <summary>

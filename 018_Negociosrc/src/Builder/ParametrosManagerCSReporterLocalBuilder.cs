@@ -18,7 +18,7 @@ namespace Negocio.src.Builder
         /// <summary>
         /// Only a getter exposes this, so it always stays Local.
         /// </summary>
-        private TipoProcedencia _procedencia = TipoProcedencia.Local;
+        private TipoProcedencia _procedencia = TipoProcedencia.LISTADO_LOCAL;
 
         private IDbConnection connection;
         private Comprobante ComprobanteCFDI;

@@ -23,10 +23,10 @@ namespace Negocio.src.Builder
         private string Motivo;
         private string UUIDRelacion;
         /// <summary>
-        /// NoAsignado is only the starting value; the constructor always overwrites it with the
+        /// The default is only the starting value; the constructor always overwrites it with the
         /// source's TipoOrigen.
         /// </summary>
-        private TipoOrigen TipoOrigen = TipoOrigen.NoAsignado;
+        private TipoOrigen TipoOrigen = default(TipoOrigen);
         public string Cancelable, EstatusCancelacion;
         private String IsTipoListado;
         private DateTime fechaProcesado;
@@ -34,10 +34,10 @@ namespace Negocio.src.Builder
         public TipoDatoInformacion TipoOrigenInformacion;
         public Configuracion Configuracion { get; set; }
         /// <summary>
-        /// This getter-only property always stays NoAsignado; the value read from the source goes
+        /// This getter-only property always stays LISTADO_TODOS; the value read from the source goes
         /// into the private field tipoProcedencia, which getTipoProcedencia returns.
         /// </summary>
-        public TipoProcedencia TipoProcedencia { get; } = TipoProcedencia.NoAsignado;
+        public TipoProcedencia TipoProcedencia { get; } = TipoProcedencia.LISTADO_TODOS;
 
 
         private TipoProcedencia tipoProcedencia;

@@ -39,7 +39,7 @@ namespace Negocio.src.Mappers
             {
                 // Errors are logged and not rethrown, so callers receive null on failure and must
                 // check for it.
-                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdisatmodel;
         }
@@ -71,7 +71,7 @@ namespace Negocio.src.Mappers
 
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdiSat;
         }
@@ -93,7 +93,7 @@ namespace Negocio.src.Mappers
 
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdiSat;
         }
@@ -125,7 +125,7 @@ namespace Negocio.src.Mappers
             catch (Exception ex)
             {
                 // On failure the method returns null, not an empty sequence.
-                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdisatmodel;
         }
@@ -167,7 +167,7 @@ namespace Negocio.src.Mappers
             catch (Exception ex)
             {
                 // On failure the method returns null, and the failure is only visible in the log.
-                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdisatmodel;
         }
@@ -203,7 +203,7 @@ namespace Negocio.src.Mappers
             catch (Exception ex)
             {
                 // On failure the method returns null.
-                LoggerService.LogError("Error en mapear ComprobanteModel del Reporteador | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear ComprobanteModel del Reporteador | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdisatmodel;
         }

@@ -80,7 +80,7 @@ namespace Negocio.src.Mappers
 			}
 			catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.LOG_INFO);
             }
 			return cFDI_Local;
 		}
@@ -106,7 +106,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.LOG_INFO);
             }
             return cFDITodosModel;
         }
@@ -132,7 +132,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.LOG_INFO);
             }
             return cFDI_TODOS;
         }
@@ -167,7 +167,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.LOG_INFO);
             }
             return comprobanteModels;
         }

@@ -35,7 +35,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Mapper | MappingParametrosCSMapToParametros | " + e.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Mapper | MappingParametrosCSMapToParametros | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return parametros;
         }
@@ -65,7 +65,7 @@ namespace Negocio.src.Mappers
             }
 			catch (System.Exception e)
             {
-				Common.Loggin.LoggerService.LogError("Mapper | Error en extrar la informacion del proxy | " + e.Message, Common.src.Enum.TipoLog.OTHER);
+				Common.Loggin.LoggerService.LogError("Mapper | Error en extrar la informacion del proxy | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 			return proxyResulte;
 		}
@@ -87,7 +87,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Mapper | MappingParametrosFolioWSCSMapToParametros | " + e.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Mapper | MappingParametrosFolioWSCSMapToParametros | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return parametros;
         }

@@ -36,7 +36,7 @@ namespace Negocio.src.Mappers
             
             }catch(Exception e)
             {
-                LoggerService.LogError("Error en mapear DesgloceImpuestoComprobante | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear DesgloceImpuestoComprobante | " + e.Message, TipoLog.LOG_INFO);
             }
             return desgloceImpuesto;
         }

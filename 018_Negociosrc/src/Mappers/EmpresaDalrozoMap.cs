@@ -29,7 +29,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear FirmaExtension | " + ex.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Error en mapear FirmaExtension | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return firma;
         }
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear MapingEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Error en mapear MapingEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return firma;
         }
@@ -72,7 +72,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return firmaModels;
         }

@@ -53,7 +53,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return metadata;
@@ -95,7 +95,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los retenciones | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear los retenciones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return retenciones;
@@ -149,7 +149,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiMeta;
@@ -194,7 +194,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiMeta;
@@ -236,7 +236,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear los metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiMeta;
@@ -262,7 +262,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return metaEntities;
@@ -287,7 +287,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return metadatosModel;
@@ -313,7 +313,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return metadatosModel;
@@ -358,7 +358,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return metadataCFDIMeta;
@@ -399,7 +399,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return metadataCFDIMeta;
@@ -442,7 +442,7 @@ namespace Negocio.src.Mappers
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear metadatos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return metadataFIEL;

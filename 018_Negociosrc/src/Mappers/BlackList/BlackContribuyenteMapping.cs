@@ -43,7 +43,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -70,7 +70,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entiti;
@@ -94,7 +94,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -118,7 +118,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackContribuyentes | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return models;

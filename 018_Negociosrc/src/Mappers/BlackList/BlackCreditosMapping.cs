@@ -43,7 +43,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -65,7 +65,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entitie;
@@ -84,7 +84,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -105,7 +105,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;

@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -63,7 +63,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entitie;
@@ -85,7 +85,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -106,7 +106,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;

@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.BlackList
             {
                 // The message names BlackLocalizaciones although this method maps operaciones, so
                 // log searches should use that text.
-                LoggerService.LogError("Error en mapear BlackLocalizaciones | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear BlackLocalizaciones | " + e.Message, TipoLog.LOG_INFO);
             }
             return blackOperacion;
         }
@@ -93,7 +93,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear BlackOperacionesInexistentes | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear BlackOperacionesInexistentes | " + e.Message, TipoLog.LOG_INFO);
             }
             return black;
         }
@@ -117,7 +117,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear BlackOperacionesInexistentes | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear BlackOperacionesInexistentes | " + e.Message, TipoLog.LOG_INFO);
             }
             return black;
         }
@@ -141,7 +141,7 @@ namespace Negocio.src.Mappers.BlackList
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear BlackOperacionesInexistentes | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear BlackOperacionesInexistentes | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return blackOperaciones;

@@ -33,7 +33,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiRelacionado;
@@ -52,7 +52,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiRelacionado;
@@ -72,7 +72,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiRelacionado;
@@ -91,7 +91,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiRelacionadoModel;
@@ -113,7 +113,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiRelacionadoModels;

@@ -16,7 +16,7 @@ namespace Negocio.src.Mappers.CFDIApi
     /// <summary>
     /// Static helpers that turn a parsed invoice into the stored entity or the model, and turn
     /// models into report rows. Every method catches its own exceptions, logs them under
-    /// TipoLog.NODOS and returns whatever it had built so far, so callers get no exception when
+    /// TipoLog.LOG_INFO and returns whatever it had built so far, so callers get no exception when
     /// mapping fails.
     /// </summary>
     public class ComprobanteExtension
@@ -110,7 +110,7 @@ namespace Negocio.src.Mappers.CFDIApi
                 // The log line starts with the UUID and the file path, when they are known, so the
                 // failing invoice can be found. If the stamp is missing, the line starts with the
                 // path only.
-                LoggerService.LogError(comprobanteCFDI.getTimbreFiscal()?.getUUID()?.getUUIDMayusculas() + " " + comprobante?.PathFull + "Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError(comprobanteCFDI.getTimbreFiscal()?.getUUID()?.getUUIDMayusculas() + " " + comprobante?.PathFull + "Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
             return comprobante;
         }
@@ -183,7 +183,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModel;
@@ -211,7 +211,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobante;
@@ -237,7 +237,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModel;
@@ -264,7 +264,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModels;
@@ -293,7 +293,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModels;
@@ -349,7 +349,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -407,7 +407,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.LOG_INFO);
             }
             return comprobanteNorvinixModel;
         }

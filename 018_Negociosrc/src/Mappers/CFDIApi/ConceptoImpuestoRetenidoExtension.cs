@@ -36,7 +36,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoImpuestoRetenidos;
         }
@@ -58,7 +58,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoImpuestoRetenidos;
         }
@@ -83,7 +83,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestos;
         }
@@ -103,7 +103,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestos;
         }
@@ -128,7 +128,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoRetenido | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestoRetenidos;
         }

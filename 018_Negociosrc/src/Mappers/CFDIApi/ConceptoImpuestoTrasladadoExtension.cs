@@ -37,7 +37,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoImpuestoTrasladadoModels;
         }
@@ -58,7 +58,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoImpuestoTrasladadoModels;
         }
@@ -79,7 +79,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoTrasladadoEntities;
         }
@@ -99,7 +99,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoTrasladadoModels;
         }
@@ -124,7 +124,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ConceptoImpuestoTrasladado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoTrasladadoModels;
         }

@@ -40,7 +40,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoModels;
         }
@@ -66,7 +66,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoModels;
         }
@@ -90,7 +90,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptos;
         }
@@ -110,7 +110,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoModel;
         }
@@ -133,7 +133,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoModel;
         }
@@ -158,7 +158,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Concepto | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return conceptoModel;
         }

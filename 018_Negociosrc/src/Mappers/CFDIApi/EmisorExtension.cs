@@ -36,7 +36,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return emisorModels;
         }
@@ -59,7 +59,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return emisorModels;
         }
@@ -79,7 +79,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return emisor;
         }
@@ -99,7 +99,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return emisorModel;
         }
@@ -122,7 +122,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Emisor | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return emisoresModel;
         }

@@ -31,7 +31,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Impuestos Retenidos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Impuestos Retenidos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestoRetenidoModels;
         }
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ImpuestosRetenidos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ImpuestosRetenidos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestoRetenidoModels;
         }
@@ -72,7 +72,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ImpuestosRetenidos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ImpuestosRetenidos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestos;
         }
@@ -92,7 +92,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear ImpuestosRetenidos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear ImpuestosRetenidos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestos;
         }
@@ -116,7 +116,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear Impuestos Retenidos | " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en mapear Impuestos Retenidos | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return impuestoRetenidos;
         }

@@ -32,7 +32,7 @@ namespace Negocio.src.Mappers.Catalogos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear Empleado | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear Empleado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entitie;
@@ -54,7 +54,7 @@ namespace Negocio.src.Mappers.Catalogos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear Empleado | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear Empleado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -76,7 +76,7 @@ namespace Negocio.src.Mappers.Catalogos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear Empleado | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear Empleado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;

@@ -30,7 +30,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear CerExtension | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear CerExtension | " + e.Message, TipoLog.LOG_INFO);
             }
             return modelWSSAT;
         }
@@ -47,7 +47,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear MapingEntitiesToModel | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear MapingEntitiesToModel | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return cerModel;
@@ -69,7 +69,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return cerModel;

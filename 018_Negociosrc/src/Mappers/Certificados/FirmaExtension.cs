@@ -33,7 +33,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear FirmaExtension | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear FirmaExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return firmaEntiti;
@@ -56,7 +56,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear MapingEntitiesToModel | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear MapingEntitiesToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return firmaModel;
@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return firmasModel;

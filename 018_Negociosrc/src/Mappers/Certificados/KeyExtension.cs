@@ -32,7 +32,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear KeyExtension | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear KeyExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return keyEntiti;
@@ -54,7 +54,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear MapingEntitiesToModel | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear MapingEntitiesToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return keyModel;
@@ -76,7 +76,7 @@ namespace Negocio.src.Mappers.Certificados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(message: "Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError(message: "Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return keyModel;

@@ -32,7 +32,7 @@ namespace Negocio.src.Mappers.Ext
             {
                 // Errors are logged, not rethrown, so the caller cannot tell from the result
                 // whether the mapping failed.
-                LoggerService.LogError("Error en mapear ComprobanteComplementoExtension | " + ex.Message, TipoLog.SQL);
+                LoggerService.LogError("Error en mapear ComprobanteComplementoExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return comprobante;
         }

@@ -79,7 +79,7 @@ namespace Negocio.src.Mappers.Listados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.SQL);
+                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdi_sat;
         }

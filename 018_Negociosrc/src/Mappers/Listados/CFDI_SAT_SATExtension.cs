@@ -88,7 +88,7 @@ namespace Negocio.src.Mappers.Listados
             catch (Exception ex)
             {
                 // The exception is logged, and the partly built record is still returned.
-                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.SQL);
+                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdi;
         }

@@ -75,7 +75,7 @@ namespace Negocio.src.Mappers.Listados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.SQL);
+                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             // Any exception is logged, and the partly built record is still returned.
             return cfdi;

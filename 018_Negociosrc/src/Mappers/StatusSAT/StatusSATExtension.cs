@@ -31,7 +31,7 @@ namespace Negocio.src.Mappers.StatusSAT
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el status | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear el status | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return retorno;

@@ -28,7 +28,7 @@ namespace Negocio.src.Mappers.Utils
             {
                 // The log text names ComprobanteComplementoExtension, so local and SAT errors
                 // share one message prefix in the log.
-                LoggerService.LogError("Error en mapear ComprobanteComplementoExtension | " + ex.Message, Common.src.Enum.TipoLog.SQL);
+                LoggerService.LogError("Error en mapear ComprobanteComplementoExtension | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return comprobante;
         }

@@ -37,7 +37,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTercero | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTercero | " + ex.Message, TipoLog.LOG_INFO);
             }
 
         return model;
@@ -65,7 +65,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
             return model;
         }
@@ -89,7 +89,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return PorCuentaDeTerceros;
@@ -112,7 +112,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
             return inmuebleModelo;
 
@@ -134,7 +134,7 @@ namespace Negocio.src.Mapping.CFDIApi
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
             return inmuebleModelo;
 

@@ -35,7 +35,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTercero | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTercero | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return porCuentaTercero;
@@ -62,7 +62,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
             return porCuentaTerceroModel;
         }
@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return PorCuentaDeTerceros;
@@ -110,7 +110,7 @@ namespace Negocio.src.Mapping.CFDIApi
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
             return inmuebleModelo;
 
@@ -132,7 +132,7 @@ namespace Negocio.src.Mapping.CFDIApi
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el complemento servicios PorCuentaTerceroModel | " + ex.Message, TipoLog.LOG_INFO);
             }
             return inmuebleModelo;
 

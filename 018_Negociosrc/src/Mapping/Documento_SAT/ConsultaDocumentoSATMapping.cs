@@ -30,7 +30,7 @@ namespace Negocio.src.Mapping.Documento_SAT
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ConsultaDocumentoSAT | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear ConsultaDocumentoSAT | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entity;
@@ -56,7 +56,7 @@ namespace Negocio.src.Mapping.Documento_SAT
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return docConsulta;
@@ -79,7 +79,7 @@ namespace Negocio.src.Mapping.Documento_SAT
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return logosModelo;
@@ -104,7 +104,7 @@ namespace Negocio.src.Mapping.Documento_SAT
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return logosModelo;

@@ -25,7 +25,7 @@ namespace Negocio.src.Mapping.DrariVex
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear APiDrariVexToModel | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear APiDrariVexToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entity;

@@ -27,7 +27,7 @@ namespace Negocio.src.Mapping.EmpresasMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear EmpresaMap | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear EmpresaMap | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return EmpresaModel;
@@ -50,7 +50,7 @@ namespace Negocio.src.Mapping.EmpresasMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear EmpresaMap | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear EmpresaMap | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return empresa;
@@ -77,7 +77,7 @@ namespace Negocio.src.Mapping.EmpresasMap
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear EmpresaMap | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear EmpresaMap | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return empresa;

@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los ArrendamientoEnFideicomiso | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear los ArrendamientoEnFideicomiso | " + e.Message, TipoLog.LOG_INFO);
             }
             return arrendamiento;
         }
@@ -77,7 +77,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el ArrendamientoEnFideicomiso | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el ArrendamientoEnFideicomiso | " + e.Message, TipoLog.LOG_INFO);
             }
             return  arrendamiento;
         }
@@ -104,7 +104,7 @@ namespace Negocio.src.Mapping.Retencion
             catch (Exception e)
             {
 
-                LoggerService.LogError("Error en mapear el ArrendamientoEnFideicomiso | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el ArrendamientoEnFideicomiso | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return modelMapped;
@@ -135,7 +135,7 @@ namespace Negocio.src.Mapping.Retencion
             {
                 // The log text says Intereses, though the type mapped is
                 // ArrendamientoEnFideicomiso.
-                LoggerService.LogError("Error en mapear los Intereses | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear los Intereses | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return modelMapped;
@@ -163,7 +163,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los ArrendamientoEnFideicomiso | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear los ArrendamientoEnFideicomiso | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return modelMapped;

@@ -58,7 +58,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el DetallesDelServicio | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el DetallesDelServicio | " + e.Message, TipoLog.LOG_INFO);
             }
             return planes;
         }
@@ -95,7 +95,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el DetallesDelServicio | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el DetallesDelServicio | " + e.Message, TipoLog.LOG_INFO);
             }
             return planes;
         }
@@ -121,7 +121,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el DetallesDelServicioModel | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el DetallesDelServicioModel | " + e.Message, TipoLog.LOG_INFO);
             }
             return detalle;
         }
@@ -149,7 +149,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el DetallesDelServicioModel | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el DetallesDelServicioModel | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return detallesModel;
@@ -176,7 +176,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el DetallesDelServicio | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el DetallesDelServicio | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return detallesModel;

@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.LOG_INFO);
             }
             return div;
         }
@@ -76,7 +76,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.LOG_INFO);
             }
             return planes;
         }
@@ -102,7 +102,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.LOG_INFO);
             }
             return detalle;
         }
@@ -130,7 +130,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el Dividendos | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return detallesModel;
@@ -157,7 +157,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el Dividendo | " + e.Message, TipoLog.TipoAplicativo);
+                LoggerService.LogError("Error en mapear el Dividendo | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return detallesModel;

@@ -38,7 +38,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return premio;
         }
@@ -61,7 +61,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return premio;
         }
@@ -85,7 +85,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return premio;
         }
@@ -108,7 +108,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return mapeoConstribucion;
         }
@@ -131,7 +131,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Premios | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return mapeoPermio;
         }

@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return retenciones;
         }
@@ -146,7 +146,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return retenciones;
         }
@@ -169,7 +169,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosEntidad;
         }
@@ -193,7 +193,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosEntidad;
         }
@@ -215,7 +215,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return retencionEntidad;
         }
@@ -237,7 +237,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return MetadatosModel;
         }
@@ -259,7 +259,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosModel;
         }
@@ -281,7 +281,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosModel;
         }

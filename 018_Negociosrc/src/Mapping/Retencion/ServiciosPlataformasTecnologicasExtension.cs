@@ -41,7 +41,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return serviciosPlataformastecnologicas;
         }
@@ -70,7 +70,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return serviciosPlataformastecnologicas;
         }
@@ -93,7 +93,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return serviciosPlataformastecnologicas;
         }
@@ -115,7 +115,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return serviciosPlataformastecnologicas;
         }
@@ -137,7 +137,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear el ServiciosPlataformasTecnologica | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return mapeo;
         }

@@ -36,7 +36,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los totales Retencion | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los totales Retencion | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return nomina;
         }
@@ -61,7 +61,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los totales Retencion | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los totales Retencion | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return nomina;
         }
@@ -83,7 +83,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Totales Retencion | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Totales Retencion | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return nomina;
         }
@@ -105,7 +105,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Totales Retencion | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Totales Retencion | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return nominasModel;
         }
@@ -127,7 +127,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los Totales Retencion | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los Totales Retencion | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return nominaModel;
         }

@@ -44,7 +44,7 @@ namespace Negocio.src.Mapping.Retencion
 
                 // The log text says "Periodo", so search for that message when tracing failures
                 // from this overload.
-                LoggerService.LogError("Error en mapear el Periodo | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear el Periodo | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -79,7 +79,7 @@ namespace Negocio.src.Mapping.Retencion
             catch (Exception ex)
             {
 
-                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -103,7 +103,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return entity;
@@ -127,7 +127,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.LOG_INFO);
             }
             return inmuebleModelo;
 
@@ -150,7 +150,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear TotalesRetencionImpuestoRetenido | " + ex.Message, TipoLog.LOG_INFO);
             }
             return inmuebleModelo;
 

@@ -52,7 +52,7 @@ namespace Negocio.src.Agregados.CFDI.LeyendasFiscalesAdapter
             catch (Exception ex)
             {
                 // Failures are only logged; legends after the failing one are not stored.
-                LoggerService.LogError(ex.Message, TipoLog.Info);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
         internal async Task loadAsync(List<Leyenda> leyendaCFDI, string idGuidLeyendasFiscales, string UUID, TipoProcedencia TipoProcedencia)
@@ -72,7 +72,7 @@ namespace Negocio.src.Agregados.CFDI.LeyendasFiscalesAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Info);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -57,7 +57,7 @@ namespace Negocio.src.Agregados.CFDI.LeyendasFiscalesAdapter
             catch (Exception ex)
             {
                 // Failures are logged with a prefix naming this loader and never reach the caller.
-                LoggerService.LogError("Error en cargar leyendas fiscales en LoadLeyendasFiscales | " + ex.Message, TipoLog.Info);
+                LoggerService.LogError("Error en cargar leyendas fiscales en LoadLeyendasFiscales | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -83,7 +83,7 @@ namespace Negocio.src.Agregados.CFDI.LeyendasFiscalesAdapter
             catch (Exception ex)
             {
                 // Logged only, so the caller cannot tell that the legends were not stored.
-                LoggerService.LogError("Error en cargar leyendas fiscales en LoadLeyendasFiscales | " + ex.Message, TipoLog.Info);
+                LoggerService.LogError("Error en cargar leyendas fiscales en LoadLeyendasFiscales | " + ex.Message, TipoLog.LOG_INFO);
             }
 
         }

@@ -60,7 +60,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Error);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -97,7 +97,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Error);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
 

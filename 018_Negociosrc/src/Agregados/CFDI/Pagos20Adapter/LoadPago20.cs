@@ -78,7 +78,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             {
                 // Any failure is logged and swallowed, so payments after the failing one are not
                 // stored and the caller is not told.
-                LoggerService.LogError(ex.Message,TipoLog.Info);
+                LoggerService.LogError(ex.Message,TipoLog.LOG_INFO);
             }
         }
 
@@ -124,7 +124,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Info);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

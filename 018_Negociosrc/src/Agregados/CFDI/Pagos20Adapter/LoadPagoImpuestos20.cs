@@ -84,7 +84,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             catch(Exception ex) {
                 // Exceptions rethrown by the child loaders end up here and are only logged, so a
                 // failed group also skips every later group.
-                LoggerService.LogError(ex.Message,TipoLog.Info);
+                LoggerService.LogError(ex.Message,TipoLog.LOG_INFO);
             }
         }
        
@@ -132,7 +132,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             {
                 // Logged, not rethrown, so LoadPago20 keeps going as if this group had been
                 // stored.
-                LoggerService.LogError(ex.Message,TipoLog.Info);
+                LoggerService.LogError(ex.Message,TipoLog.LOG_INFO);
             }
         }
     }

@@ -43,7 +43,7 @@ namespace Negocio.src.Agregados.CFDI.PagosAdapter
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Error);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -59,7 +59,7 @@ namespace Negocio.src.Agregados.CFDI.PagosAdapter
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Error);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -71,7 +71,7 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

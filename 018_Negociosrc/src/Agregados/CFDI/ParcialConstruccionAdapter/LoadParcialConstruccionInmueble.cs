@@ -55,7 +55,7 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Error);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
 
            
@@ -75,7 +75,7 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
             }
             catch(Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.Error);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -46,7 +46,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos dde los OperacionesConDerivados | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos dde los OperacionesConDerivados | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -64,7 +64,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los OperacionesConDerivados | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los OperacionesConDerivados | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

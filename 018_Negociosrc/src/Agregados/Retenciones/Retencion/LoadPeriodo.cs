@@ -48,7 +48,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -66,7 +66,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

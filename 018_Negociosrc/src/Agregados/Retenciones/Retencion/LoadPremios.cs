@@ -42,7 +42,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos dde los Premios | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos dde los Premios | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -59,7 +59,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los Premios | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los Premios | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -54,7 +54,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -80,7 +80,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

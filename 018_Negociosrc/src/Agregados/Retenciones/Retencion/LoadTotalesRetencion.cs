@@ -55,7 +55,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -74,7 +74,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

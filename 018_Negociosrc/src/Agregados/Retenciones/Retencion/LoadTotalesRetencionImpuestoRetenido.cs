@@ -48,7 +48,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales Impuesto | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales Impuesto | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -68,7 +68,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales impuesto | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales impuesto | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

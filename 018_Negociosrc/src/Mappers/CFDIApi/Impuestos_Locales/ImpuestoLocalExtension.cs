@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return impuestoLocal;
         }
@@ -62,7 +62,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return impuestoLocal;
@@ -81,7 +81,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;
@@ -103,7 +103,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;

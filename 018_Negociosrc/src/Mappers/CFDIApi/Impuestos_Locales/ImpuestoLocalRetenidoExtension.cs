@@ -35,7 +35,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return impuestoLocal;
         }
@@ -56,7 +56,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return impuesto;
@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalRetenido 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocalRetenido 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;
@@ -101,7 +101,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalRetenido 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocalRetenido 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;

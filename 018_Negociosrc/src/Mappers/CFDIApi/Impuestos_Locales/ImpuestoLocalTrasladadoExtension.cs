@@ -36,7 +36,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Deduciones 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return impuestoLocal;
         }
@@ -58,7 +58,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return impuesto;
@@ -77,7 +77,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;
@@ -99,7 +99,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocalTrasladado 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;

@@ -48,7 +48,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deducion 1.1 | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deducion 1.1 | {e.Message}", TipoLog.LOG_INFO);
             }
             return Deducciones;
         }
@@ -71,7 +71,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deducion 1.1 | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deducion 1.1 | {e.Message}", TipoLog.LOG_INFO);
             }
             return Deducciones;
         }
@@ -93,7 +93,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deducion 1.1 | { e.Message }", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deducion 1.1 | { e.Message }", TipoLog.LOG_INFO);
 
             }
 
@@ -116,7 +116,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deducion 1.1 | { e.Message }", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deducion 1.1 | { e.Message }", TipoLog.LOG_INFO);
 
             }
 
@@ -137,7 +137,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deduccion 1.1 | { e.Message }", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deduccion 1.1 | { e.Message }", TipoLog.LOG_INFO);
 
             }
 

@@ -45,7 +45,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.LOG_INFO);
 
             }
             return Deducciones;
@@ -65,7 +65,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.LOG_INFO);
 
             }
             return Deducciones;
@@ -89,7 +89,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -113,7 +113,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deduciones 1.1 | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -134,7 +134,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Deducciones 1.1 | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Deducciones 1.1 | {e.Message}", TipoLog.LOG_INFO);
 
             }
 

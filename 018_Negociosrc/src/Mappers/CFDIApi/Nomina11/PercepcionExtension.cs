@@ -40,7 +40,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Percepcino 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Percepcino 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return percepcion;
         }
@@ -63,7 +63,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Percepcino 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Percepcino 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return percepcion;
         }
@@ -85,7 +85,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Percepcion 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Percepcion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return percepcion;
@@ -104,7 +104,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Percepcion 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Percepcion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return percepcionModel;
@@ -127,7 +127,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Percepcion 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear Percepcion 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return percepcionModel;

@@ -38,7 +38,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -57,7 +57,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de Patron V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -97,7 +97,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -117,7 +117,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Patron | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }

@@ -42,7 +42,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de Percepcion V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de Percepcion V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de Percepcion V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de Percepcion V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -82,7 +82,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepcion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Percepcion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -103,7 +103,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             {
                 // The logged label names a different entity, so searches for earnings-line
                 // failures in the log file must also look for this text.
-                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -123,7 +123,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepcion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Percepcion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -146,7 +146,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepcion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Percepcion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }

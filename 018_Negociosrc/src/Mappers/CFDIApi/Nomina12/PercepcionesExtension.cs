@@ -42,7 +42,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de Percepciones V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de Percepciones V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -63,7 +63,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de Percepciones V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de Percepciones V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -84,7 +84,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepciones | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Percepciones | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -103,7 +103,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepciones | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Percepciones | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -124,7 +124,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Percepciones | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear Percepciones | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }

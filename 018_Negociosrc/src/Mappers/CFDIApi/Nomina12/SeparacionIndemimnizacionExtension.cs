@@ -42,7 +42,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de SeparacionIndemnizacion V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de SeparacionIndemnizacion V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -63,7 +63,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de SeparacionIndemnizacion V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de SeparacionIndemnizacion V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -83,7 +83,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear SeparacionIndemnizacion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear SeparacionIndemnizacion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -102,7 +102,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear SeparacionIndemnizacion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear SeparacionIndemnizacion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -123,7 +123,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear SeparacionIndemnizacion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear SeparacionIndemnizacion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         } 

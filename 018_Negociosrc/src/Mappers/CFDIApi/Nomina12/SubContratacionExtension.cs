@@ -36,7 +36,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
                
             }catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de SubContratacion V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de SubContratacion V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -54,7 +54,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de SubContratacion V12 | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear los datos de SubContratacion V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -74,7 +74,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             {
                 // The logged label names a different entity, so subcontracting failures from this
                 // method appear under that text in the log file.
-                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidadTemp;
         }
@@ -93,7 +93,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear SubContratacion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear SubContratacion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }
@@ -113,7 +113,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear SubContratacion | " + ex.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en mapear SubContratacion | " + ex.Message, TipoLog.LOG_INFO);
             }
             return modelTemp;
         }

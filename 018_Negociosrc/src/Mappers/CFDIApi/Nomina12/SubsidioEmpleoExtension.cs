@@ -35,7 +35,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de SubsidioAlEmpleo V12 | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear los datos de SubsidioAlEmpleo V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return subsidioAlEmpleo;
@@ -53,7 +53,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear los datos de SubsidioAlEmpleo V12 | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear los datos de SubsidioAlEmpleo V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return subsidioAlEmpleo;
@@ -73,7 +73,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear SubsidioAlEmpleo | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear SubsidioAlEmpleo | " + e.Message, TipoLog.LOG_INFO);
             }
 
             // On failure this is the empty entity created above, never null.
@@ -90,7 +90,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear SubsidioAlEmpleo | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear SubsidioAlEmpleo | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -108,7 +108,7 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear SubsidioAlEmpleo | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear SubsidioAlEmpleo | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return models;

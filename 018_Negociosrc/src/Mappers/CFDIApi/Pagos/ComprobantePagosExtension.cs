@@ -29,7 +29,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComprobantePagosModel | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear ComprobantePagosModel | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobante;
@@ -46,7 +46,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComprobantePagosModel | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear ComprobantePagosModel | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobante;
@@ -65,7 +65,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComprobantePagosModel | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear ComprobantePagosModel | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobantes;

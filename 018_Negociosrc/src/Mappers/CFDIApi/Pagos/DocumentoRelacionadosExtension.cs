@@ -45,7 +45,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear DocumentoRelacionado | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear DocumentoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return documentoRelacionado;
@@ -89,7 +89,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear DocumentoRelacionado | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear DocumentoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return documentoRelacionado;
@@ -118,7 +118,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Documento Relacionado | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear Documento Relacionado | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return documentoRelacionado;
@@ -137,7 +137,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return documentoRelacionado;
@@ -153,7 +153,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return documentoRelacionado;
@@ -170,7 +170,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoDocumentoRelacionado | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return documentoRelacionados;

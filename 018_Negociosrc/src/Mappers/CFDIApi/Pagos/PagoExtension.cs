@@ -47,7 +47,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Pago | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear Pago | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return pago;
@@ -79,7 +79,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Pago | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear Pago | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return pago;
@@ -95,7 +95,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pago | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear Pago | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pago;
@@ -111,7 +111,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pago | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear Pago | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pago;
@@ -128,7 +128,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pago | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear Pago | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagos;

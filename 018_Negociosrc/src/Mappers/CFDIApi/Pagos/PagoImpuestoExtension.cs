@@ -34,7 +34,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuesto;
@@ -53,7 +53,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + ex.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuesto;
@@ -72,7 +72,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuesto;
@@ -88,7 +88,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImp;
@@ -105,7 +105,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.error);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImps;

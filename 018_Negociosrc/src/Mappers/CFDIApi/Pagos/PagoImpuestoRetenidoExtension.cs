@@ -43,7 +43,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.LOG_INFO);
                 
             }
 
@@ -65,7 +65,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -91,7 +91,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -112,7 +112,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -134,7 +134,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoRetenido | {e.Message}", TipoLog.LOG_INFO);
 
             }
 

@@ -44,7 +44,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.LOG_INFO);
             }
             return PagoImpuestoTrasladadoModel;
         }
@@ -69,7 +69,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.LOG_INFO);
             }
             return PagoImpuestoTrasladadoModel;
         }
@@ -90,7 +90,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -110,7 +110,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -132,7 +132,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear PagoImpuestoTrasladado | {e.Message}", TipoLog.LOG_INFO);
 
             }
 

@@ -41,7 +41,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.LOG_INFO);
             }
 
             return PagosModel;
@@ -60,7 +60,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.LOG_INFO);
             }
 
             return PagosModel;
@@ -83,7 +83,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -103,7 +103,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -124,7 +124,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.LOG_INFO);
 
             }
 

@@ -110,7 +110,7 @@ namespace Negocio.src.Mappers.Listados.dtos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATMetadata_DtoExtension | " + ex.Message, TipoLog.SQL);
+                LoggerService.LogError("Error en mapear CFDI_SATMetadata_DtoExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdi;
         }

@@ -130,7 +130,7 @@ namespace Negocio.src.Mappers.Listados.dtos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATDtoExtension | " + ex.Message, TipoLog.SQL);
+                LoggerService.LogError("Error en mapear CFDI_SATDtoExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdi;
         }

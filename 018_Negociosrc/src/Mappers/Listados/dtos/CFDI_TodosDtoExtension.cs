@@ -366,7 +366,7 @@ namespace Negocio.src.Mappers.Listados.dtos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiTodosModel;
@@ -401,7 +401,7 @@ namespace Negocio.src.Mappers.Listados.dtos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return cfdiTodosModel;

@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapea Comercio domicilio | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapea Comercio domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return entidades;
         }
@@ -67,7 +67,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear comercio Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear comercio Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return model;
         }
@@ -89,7 +89,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Comercio Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear Comercio Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return entidad;
         }
@@ -110,7 +110,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear comercio Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear comercio Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return model;
         }

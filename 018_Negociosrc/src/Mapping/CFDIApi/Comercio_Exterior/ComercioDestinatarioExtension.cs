@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapea ComercioDestinatario | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapea ComercioDestinatario | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -71,7 +71,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDestinatario | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDestinatario | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -98,7 +98,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDestinatario | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDestinatario | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entities;
@@ -116,7 +116,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDestinatario | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDestinatario | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;

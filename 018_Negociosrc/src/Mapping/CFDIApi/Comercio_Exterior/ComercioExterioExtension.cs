@@ -66,7 +66,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapea ComercioExterior | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapea ComercioExterior | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -92,7 +92,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioExterior | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioExterior | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -120,7 +120,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioExterior | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioExterior | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entities;
@@ -143,7 +143,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioExterior | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioExterior | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;

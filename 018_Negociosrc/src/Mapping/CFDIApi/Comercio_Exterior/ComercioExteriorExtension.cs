@@ -57,7 +57,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapea ComercioEmisor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapea ComercioEmisor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -83,7 +83,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioEmisor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioEmisor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -108,7 +108,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioEmisor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioEmisor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entities;
@@ -129,7 +129,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioEmisor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioEmisor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;

@@ -55,7 +55,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapea ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapea ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -81,7 +81,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -107,7 +107,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entities;
@@ -129,7 +129,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;

@@ -64,7 +64,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapea Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapea Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -90,7 +90,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -118,7 +118,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entities;
@@ -141,7 +141,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;

@@ -37,7 +37,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return intitucion;
         }
@@ -63,7 +63,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear el complemento servicios ACuentaTerceroModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return intitucion;
         }
@@ -86,7 +86,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return inmueble;
         }
@@ -107,7 +107,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return model;
         }
@@ -129,7 +129,7 @@ namespace Negocio.src.Mapping.CFDIApi.Instituciones_Educativas_Privadas
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear el complemento servicios InstitucionesEducativasPrivadas | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return inmuebleModel;
         }

@@ -9,7 +9,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
 {
     /// <summary>
     /// AutoMapper-based conversions for unrelated receipts. Any exception is logged under
-    /// TipoLog.Codigo instead of being thrown.
+    /// TipoLog.LOG_INFO instead of being thrown.
     /// </summary>
     public class ComprobantesNoRelacionadoExtension
     {
@@ -30,7 +30,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ComprobantesNoRelacionado | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear ComprobantesNoRelacionado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return entidad;
         }
@@ -52,7 +52,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ComprobantesNoRelacionado | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear ComprobantesNoRelacionado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return model;
         }
@@ -74,7 +74,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear ComprobantesNoRelacionado | " + ex.Message, Common.src.Enum.TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear ComprobantesNoRelacionado | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return model;
         }

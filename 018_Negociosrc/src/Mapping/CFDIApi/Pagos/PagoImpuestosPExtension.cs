@@ -31,7 +31,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pago ImpuestosP | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear Pago ImpuestosP | " + e.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -51,7 +51,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuesto | " + e.Message, TipoLog.LOG_INFO);
             }
 
 

@@ -38,7 +38,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pago RetencionesDR | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear Pago RetencionesDR | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuestoRetenido;
@@ -60,7 +60,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuestoRetenido;
@@ -80,7 +80,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entidad;
@@ -98,7 +98,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -119,7 +119,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return listaComplemento;

@@ -36,7 +36,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Pago RetencionesDR | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear Pago RetencionesDR | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuestoRetenido;
@@ -58,7 +58,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuestoRetenido;
@@ -78,7 +78,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entidad;
@@ -96,7 +96,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -117,7 +117,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear PagoImpuestoRetenido | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return listaComplemento;

@@ -29,7 +29,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Impuestos RetencionP | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear Impuestos RetencionP | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuestoRetenido;
@@ -48,7 +48,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Impuestos RetencionP | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear Impuestos RetencionP | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return pagoImpuestoRetenido;

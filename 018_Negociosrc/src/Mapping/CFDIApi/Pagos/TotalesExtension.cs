@@ -10,7 +10,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
 {
     /// <summary>
     /// Static mappers for the payment totals block. Every method catches any exception, logs it
-    /// under TipoLog.Codigo and still returns a value, so callers must check the result rather than
+    /// under TipoLog.LOG_INFO and still returns a value, so callers must check the result rather than
     /// expect an exception.
     /// </summary>
     public class TotalesExtension
@@ -45,7 +45,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidades;
         }
@@ -73,7 +73,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.LOG_INFO);
             }
             return model;
         }
@@ -96,7 +96,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.LOG_INFO);
             }
             return entidad;
         }
@@ -115,7 +115,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.LOG_INFO);
             }
             return model;
         }
@@ -137,7 +137,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear Totales | " + ex.Message, TipoLog.LOG_INFO);
             }
             return model;
         }

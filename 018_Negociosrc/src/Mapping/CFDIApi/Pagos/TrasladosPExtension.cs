@@ -36,7 +36,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear PagoImpuestoTrasladado | " + ex.Message, TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear PagoImpuestoTrasladado | " + ex.Message, TipoLog.LOG_INFO);
             }
             return pagoImpuestoTrasladado;
         }
@@ -58,7 +58,7 @@ namespace Negocio.src.Mapping.CFDIApi.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear TrasladadosP | " + ex.Message, TipoLog.Codigo);
+                LoggerService.LogError("Error en mapear TrasladadosP | " + ex.Message, TipoLog.LOG_INFO);
             }
             return model;
         }

@@ -36,7 +36,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ModelR;
@@ -58,7 +58,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return parcialConstruccion;
@@ -81,7 +81,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LOG_INFO);
             }
             return entidad;
         }
@@ -98,7 +98,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LOG_INFO);
             }
             return ParcialConstruccion;
         }
@@ -120,7 +120,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion | " + e.Message, TipoLog.LOG_INFO);
             }
             return listaComplemento;
         }

@@ -41,7 +41,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ModelR;
@@ -70,7 +70,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ModelR;
@@ -88,7 +88,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
             return entidad;
         }
@@ -108,7 +108,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
             return listaComplemento;
         }
@@ -129,7 +129,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
             return model;
         }

@@ -98,7 +98,7 @@ namespace Negocio.src.Mapping.Listados.dtos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATMetadata_DtoExtension | " + ex.Message, TipoLog.TraceLog);
+                LoggerService.LogError("Error en mapear CFDI_SATMetadata_DtoExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return CFDILocal;

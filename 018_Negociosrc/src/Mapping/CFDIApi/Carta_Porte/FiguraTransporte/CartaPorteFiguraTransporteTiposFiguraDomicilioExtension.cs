@@ -55,7 +55,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             {
                 // Only the exception message is logged, and processing continues with whatever was
                 // assigned.
-                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasEntidad;
@@ -90,7 +90,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;
@@ -123,7 +123,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones| Ubicacion | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones| Ubicacion | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercancia;
@@ -158,7 +158,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;

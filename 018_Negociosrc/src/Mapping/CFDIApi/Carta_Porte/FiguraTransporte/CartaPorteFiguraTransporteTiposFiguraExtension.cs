@@ -53,7 +53,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             {
                 // Errors are logged with their message only, and the method still returns
                 // normally.
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasEntidad;
@@ -88,7 +88,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;
@@ -121,7 +121,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercancia;
@@ -155,7 +155,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;

@@ -44,7 +44,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             catch (Exception ex)
             {
                 // The failure is logged and swallowed, and the caller receives the partial entity.
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasEntidad;
@@ -79,7 +79,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;
@@ -112,7 +112,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercancia;
@@ -147,7 +147,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;

@@ -43,7 +43,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return MapComprobanteCFDI;
@@ -68,7 +68,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobanteModel;
         }
@@ -88,7 +88,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte| Mercancias | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte| Mercancias | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobante;
         }
@@ -112,7 +112,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
              catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | " + ex.Message, TipoLog.LOG_INFO);
             }
             return CartaPorteModel;
         }

@@ -37,7 +37,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta| " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta| " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobanteCFDI;
         }
@@ -60,7 +60,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobanteModel;
         }
@@ -82,7 +82,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobante;
         }
@@ -104,7 +104,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Cantidad Transporta | " + ex.Message, TipoLog.LOG_INFO);
             }
             return CartaPorteModel;
         }

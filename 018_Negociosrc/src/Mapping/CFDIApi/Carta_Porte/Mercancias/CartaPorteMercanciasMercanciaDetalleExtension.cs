@@ -38,7 +38,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle Mercancia| " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle Mercancia| " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobanteCFDI;
         }
@@ -61,7 +61,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobanteModel;
         }
@@ -83,7 +83,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobante;
         }
@@ -105,7 +105,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Detalle | " + ex.Message, TipoLog.LOG_INFO);
             }
             return CartaPorteModel;
         }

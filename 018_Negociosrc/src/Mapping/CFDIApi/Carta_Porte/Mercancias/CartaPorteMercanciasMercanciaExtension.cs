@@ -57,7 +57,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Mercancias | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte Mercancias | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return MapComprobanteCFDI;
@@ -81,7 +81,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Mercancia | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte Mercancia | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobanteModel;
         }
@@ -103,7 +103,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte | " + ex.Message, TipoLog.LOG_INFO);
             }
             return MapComprobante;
         }
@@ -124,7 +124,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Mercancia | " + ex.Message, TipoLog.notificcion);
+                LoggerService.LogError("Error en mapear Carta Porte Mercancia | " + ex.Message, TipoLog.LOG_INFO);
             }
             return CartaPorteModel;
         }

@@ -52,7 +52,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             {
                 // Failures are only logged. The caller cannot tell a failed mapping from a
                 // successful one except by inspecting the fields.
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasEntidad;
@@ -89,7 +89,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;
@@ -121,7 +121,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercancia;
@@ -156,7 +156,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte | Mercancias | Mercancia | Guias Identificacion | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;
