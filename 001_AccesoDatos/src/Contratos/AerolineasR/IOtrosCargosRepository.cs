@@ -1,19 +1,5 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
-using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.AerolineasE;
-using Common.src.Enum;
-using Common.src.Model.Configuraciones;
-using Common.src.Utilerias;
-using Dapper;
-using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.Common;
-using System.Data.SqlClient;
-using System.Linq;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.AerolineasR
@@ -32,5 +18,7 @@ namespace AccesoDatos.src.Contratos.AerolineasR
         IEnumerable<OtroCargo> findAllProcedencia(string procedencia);
         OtroCargo findOne(string UUIDs);
         bool update(OtroCargo instance);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
+        OtroCargo findAnByUUIDAndProcedencia(string UUIDs, string procedencia);
     }
 }
