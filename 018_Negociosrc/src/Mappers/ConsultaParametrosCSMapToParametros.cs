@@ -72,16 +72,16 @@ namespace Negocio.src.Mappers
 
 
         /// <summary>
-        /// Folio query: the request type and search type are both FOLIO, and the list of folios
-        /// takes the place of the date range and filters.
+        /// Folio query: the search type is Folios and the request goes to the gateway's folio finder
+        /// (FORM_URLENCODED); the list of folios takes the place of the date range and filters.
         /// </summary>
         public static Parametros MappingParametrosFolioWSCSMapToParametros(Models.ConsultaParametrosCS consultaParametrosCS)
         {
             Parametros parametros = null;
             try
             {
-                parametros = (Parametros)new ParametrosBuilder().TipoPeticion(TipoPeticion.FOLIO).Folios(consultaParametrosCS.Folios)
-                        .addTipoBusqueda(TipoBusqueda.FOLIO).addTipoWS(consultaParametrosCS.TipoDescargaWS).addProxy(getProxy(consultaParametrosCS.Configuracion?.Proxy))
+                parametros = (Parametros)new ParametrosBuilder().TipoPeticion(TipoPeticion.FORM_URLENCODED).Folios(consultaParametrosCS.Folios)
+                        .addTipoBusqueda(TipoBusqueda.Folios).addTipoWS(consultaParametrosCS.TipoDescargaWS).addProxy(getProxy(consultaParametrosCS.Configuracion?.Proxy))
                         .addDataKey(consultaParametrosCS.DataKey).addDataId(consultaParametrosCS.DataID)
                   .Build();
             }
@@ -94,8 +94,8 @@ namespace Negocio.src.Mappers
 
         /// <summary>
         /// Translates the common complement enum into the download library's enum, one case at a
-        /// time. Several sources share a target; for example, VERSION_IMPRESA and
-        /// PERSONAS_MORALES_PRIVADAS both give PRESTAMO_OTORGADO_O_RECIBIDO_SINTASA.
+        /// time. Several sources share a target; for example, Sin_Complemento and any complement
+        /// without a case both give AEROLINEAS.
         /// </summary>
         public static Complementos.Complementos parseComplementoApiCFDI(Common.Enum.Complemento complemento)
         {
@@ -103,49 +103,27 @@ namespace Negocio.src.Mappers
 
             switch (complemento)
             {
-                case Common.Enum.Complemento.TODOS: complementos = Complementos.Complementos.AEROLINEAS; break;
-                case Common.Enum.Complemento.NOMINA: complementos = Complementos.Complementos.AMORTIZACIONES; break;
-                case Common.Enum.Complemento.PAGOS10: complementos = Complementos.Complementos.API; break;
-                case Common.Enum.Complemento.PAGOS20: complementos = Complementos.Complementos.APUESTAS_SORTEOS; break;
-                case Common.Enum.Complemento.CARTA_PORTE: complementos = Complementos.Complementos.ARRENDAMIENTO_EN_FIDEICOMISO; break;
-                case Common.Enum.Complemento.IMPUESTOS_LOCALES: complementos = Complementos.Complementos.ASISTENCIA_MEDICA; break;
-                case Common.Enum.Complemento.INE: complementos = Complementos.Complementos.CFDI_ASISTENCIA_ALIMENTARIA; break;
-                case Common.Enum.Complemento.DONATARIAS: complementos = Complementos.Complementos.COMERCIO_EXTERIOR_11; break;
-                case Common.Enum.Complemento.IEDU: complementos = Complementos.Complementos.COMERCIO_EXTERIOR; break;
-                case Common.Enum.Complemento.ECONTABILIDAD: complementos = Complementos.Complementos.COMPRA_VENTA_DIVISAS; break;
-                case Common.Enum.Complemento.TIMBRE_FISCAL_DIGITAL: complementos = Complementos.Complementos.COBRO_INTERESES_PARTE_RELACIONADA; break;
-                case Common.Enum.Complemento.DERECHOS_AGRARIOS: complementos = Complementos.Complementos.SERVICIOS_PROFESIONALES; break;
-                case Common.Enum.Complemento.PFIC: complementos = Complementos.Complementos.SERVICIOS_PARCIALES_CONSTRUCCION; break;
-                case Common.Enum.Complemento.NOTARIOS_PUBLICOS: complementos = Complementos.Complementos.RENTA; break;
-                case Common.Enum.Complemento.VENTA_VEHICULOS: complementos = Complementos.Complementos.RECEPCION_PAGOS; break;
-                case Common.Enum.Complemento.SPEI: complementos = Complementos.Complementos.RECEPCION_DONATIVOS; break;
-                case Common.Enum.Complemento.CANCELACION: complementos = Complementos.Complementos.PRESTAMOS_PARTE_RELACIONADA; break;
-                case Common.Enum.Complemento.BALANZA: complementos = Complementos.Complementos.PRESTAMOS_O_INCREMENTO_ANTICIPOS; break;
-                case Common.Enum.Complemento.ANTICIPOS: complementos = Complementos.Complementos.PRESTAMO_CELEBRADOS_CON_TERCEROS; break;
-                case Common.Enum.Complemento.VERSION_IMPRESA: complementos = Complementos.Complementos.PRESTAMO_OTORGADO_O_RECIBIDO_SINTASA; break;
-                case Common.Enum.Complemento.CONSULTA_ESTATUS: complementos = Complementos.Complementos.PRESTAMO_OTORGADO_O_RECIBIDO; break;
-                case Common.Enum.Complemento.LEYENDAS_FISCALES: complementos = Complementos.Complementos.PRESTAMO_OTORGADO_O_RECIBIDO_A_INTERESES_SINTASA; break;
-                case Common.Enum.Complemento.CFDI_RELACIONADOS: complementos = Complementos.Complementos.PRESTACION_SERVICIOS_FLETE; break;
-                case Common.Enum.Complemento.DATO_RECTIFICADO: complementos = Complementos.Complementos.PRESTACION_SERVICIOS; break;
-                case Common.Enum.Complemento.INFORMACION_ADUANERA: complementos = Complementos.Complementos.PREMIOS; break; 
-                case Common.Enum.Complemento.RENOVACION_CERTIFICADO: complementos = Complementos.Complementos.PARCIALIDADES_CONSTRUCCION; break;
-                case Common.Enum.Complemento.PERMISO_AIE: complementos = Complementos.Complementos.OTROS_INGRESOS_ENAJENACIÓN_INMUEBLES; break;
-                case Common.Enum.Complemento.INE_GLOBAL_MENSUAL: complementos = Complementos.Complementos.OTROS_INGRESOS_ENAJENACIÓN_ACTIVOS_FIJOS; break;
-                case Common.Enum.Complemento.INE_ELECTORAL: complementos = Complementos.Complementos.OTROS_INGRESOS; break;
-                case Common.Enum.Complemento.CFDI_ESTADO_CUENTA_COMBUSTIBLE: complementos = Complementos.Complementos.ESTADO_CUENTA_COMBUSTIBLE; break;
-                case Common.Enum.Complemento.REGISTRO_FISCAL_FORANEO: complementos = Complementos.Complementos.PRESTAMOS_TERCERO; break;
-                case Common.Enum.Complemento.PERSONAS_MORALES_PRIVADAS: complementos = Complementos.Complementos.PRESTAMO_OTORGADO_O_RECIBIDO_SINTASA; break;
-                case Common.Enum.Complemento.INTERNACIONAL: complementos = Complementos.Complementos.PAGOS_EXTRANJEROS; break;
-                case Common.Enum.Complemento.FIDEICOMISO: complementos = Complementos.Complementos.DONATIVOS_RECIBIDOS_NO_DEDUCIBLES; break;
-                case Common.Enum.Complemento.DIVIDENDOS: complementos = Complementos.Complementos.PRESTAMOS_OTORGADO_O_RECIBIDO_SINTASA; break;
-                case Common.Enum.Complemento.IMPUESTOS_RETENIDOS: complementos = Complementos.Complementos.PRESTAMOS_A_INTERESES; break;
-                case Common.Enum.Complemento.TURISTA: complementos = Complementos.Complementos.PRESTACION_SERVICIO; break;
-                case Common.Enum.Complemento.INGRESOS_HIDROCARBUROS: complementos = Complementos.Complementos.INGRESOS_HIDROCARBUROS; break;
-                case Common.Enum.Complemento.descargaNominaEmitidaReceptor: complementos = Complementos.Complementos.OTRAS_COMPENSACIONES; break;
-                case Common.Enum.Complemento.OBRAS_ARTE: complementos = Complementos.Complementos.OBRAS_ARTE; break;
-                case Common.Enum.Complemento.CONSUMO_COMBUSTIBLES: complementos = Complementos.Complementos.CONSUMO_COMBUSTIBLES; break;
-                case Common.Enum.Complemento.VALES_DESPENSA: complementos = Complementos.Complementos.VALES_DESPENSA; break;
-                case Common.Enum.Complemento.DETALLISTA: complementos = Complementos.Complementos.DETALLISTA; break;
+                case Common.Enum.Complemento.Sin_Complemento: complementos = Complementos.Complementos.AEROLINEAS; break;
+                case Common.Enum.Complemento.Recibo_Pago_Salarios: complementos = Complementos.Complementos.AMORTIZACIONES; break;
+                case Common.Enum.Complemento.Recepcion_Pagos: complementos = Complementos.Complementos.API; break;
+                case Common.Enum.Complemento.Recepcion_Pagos20: complementos = Complementos.Complementos.APUESTAS_SORTEOS; break;
+                case Common.Enum.Complemento.Carta_Porte: complementos = Complementos.Complementos.ARRENDAMIENTO_EN_FIDEICOMISO; break;
+                case Common.Enum.Complemento.INE11: complementos = Complementos.Complementos.CFDI_ASISTENCIA_ALIMENTARIA; break;
+                case Common.Enum.Complemento.Donatarias: complementos = Complementos.Complementos.COMERCIO_EXTERIOR_11; break;
+                case Common.Enum.Complemento.Educativas_Privadas: complementos = Complementos.Complementos.COMERCIO_EXTERIOR; break;
+                case Common.Enum.Complemento.Timbre_Fiscal_Digital: complementos = Complementos.Complementos.COBRO_INTERESES_PARTE_RELACIONADA; break;
+                case Common.Enum.Complemento.Persona_Física_Integrante_Coordinado: complementos = Complementos.Complementos.SERVICIOS_PARCIALES_CONSTRUCCION; break;
+                case Common.Enum.Complemento.Notarios_Publicos: complementos = Complementos.Complementos.RENTA; break;
+                case Common.Enum.Complemento.Venta_Vehiculos: complementos = Complementos.Complementos.RECEPCION_PAGOS; break;
+                case Common.Enum.Complemento.SPEI_Tercero_Tercero: complementos = Complementos.Complementos.RECEPCION_DONATIVOS; break;
+                case Common.Enum.Complemento.Leyendas_Fiscales: complementos = Complementos.Complementos.PRESTAMO_OTORGADO_O_RECIBIDO_A_INTERESES_SINTASA; break;
+                case Common.Enum.Complemento.Estado_cuenta_combustibles_monederos_electrónicos: complementos = Complementos.Complementos.ESTADO_CUENTA_COMBUSTIBLE; break;
+                case Common.Enum.Complemento.Turista_Pasajero_Extranjero: complementos = Complementos.Complementos.PRESTACION_SERVICIO; break;
+                case Common.Enum.Complemento.Ingresos_de_Hidrocarburos: complementos = Complementos.Complementos.INGRESOS_HIDROCARBUROS; break;
+                case Common.Enum.Complemento.Obras_artes_antigüedades: complementos = Complementos.Complementos.OBRAS_ARTE; break;
+                case Common.Enum.Complemento.Consumo_Combustibles: complementos = Complementos.Complementos.CONSUMO_COMBUSTIBLES; break;
+                case Common.Enum.Complemento.Vales_Despensa: complementos = Complementos.Complementos.VALES_DESPENSA; break;
+                case Common.Enum.Complemento.Sector_Ventas_Detalle: complementos = Complementos.Complementos.DETALLISTA; break;
                 default:
                     return complementos = Complementos.Complementos.AEROLINEAS;
             }

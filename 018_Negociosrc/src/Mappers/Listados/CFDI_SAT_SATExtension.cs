@@ -61,7 +61,7 @@ namespace Negocio.src.Mappers.Listados
                 cfdi.IndexImagen = cfdi_sat.IndexImagen;
                 cfdi.IsCFDI_Relacionado = cfdi_sat.IsCFDI_Relacionado;
                 cfdi.NumeroCFDI_Relacionados = cfdi_sat.NumeroCFDI_Relacionados;
-                cfdi.IsPagos = cfdi_sat.IsPagos;
+                cfdi.IsPagos = cfdi_sat.IsPagos.ToString();
                 cfdi.NumeroDocumentoRelacionado = cfdi_sat.NumeroDocumentoRelacionado;
                 cfdi.NumeroPagoRelacionado = cfdi_sat.NumeroPagoRelacionado;
                 cfdi.PathFull = cfdi_sat.PathFull;

@@ -58,7 +58,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                 {
                     Guid guid = Guid.NewGuid();
                     idGuidComercioExterior = guid.ToString();
-                    CartaPorte cartaPorteModel = cartaPorte.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    CartaPorte cartaPorteModel = CartaPorteExtension.MapingCFDIToModel(cartaPorte, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
                     // Overrides the service from the constructor.
                     this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
                     _cartaPorteService.add(cartaPorteModel);
@@ -93,7 +93,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                 {
                     Guid guid = Guid.NewGuid();
                     idGuidComercioExterior = guid.ToString();
-                    CartaPorte cartaPorte = cartaPorteCFDI.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    CartaPorte cartaPorte = CartaPorteExtension.MapingCFDIToModel(cartaPorteCFDI, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
                     this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
                     await _cartaPorteService.addAsync(cartaPorte);
 

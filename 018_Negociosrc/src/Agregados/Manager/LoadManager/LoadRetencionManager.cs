@@ -99,5 +99,12 @@ namespace Negocio.src.Agregados.Manager.LoadManager
                 , _parametrosCSReporter.getCancelable()
                 , _parametrosCSReporter.getEstatusCancelacion());
         }
+        /// <summary>
+        /// Withholding certificates have no local load.
+        /// </summary>
+        public Task loadLocalAsync()
+        {
+            throw new NotSupportedException();
+        }
     }
 }

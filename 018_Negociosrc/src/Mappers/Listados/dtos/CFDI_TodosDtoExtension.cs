@@ -78,7 +78,7 @@ namespace Negocio.src.Mappers.Listados.dtos
                 newCFDI_TodosModel.DescripcionValidez = sat.DescripcionValidez;
                 newCFDI_TodosModel.IsCFDI_Relacionado = sat.IsCFDI_Relacionado;
                 newCFDI_TodosModel.NumeroCFDI_Relacionados = sat.NumeroCFDI_Relacionados;
-                newCFDI_TodosModel.IsPagos = sat.IsPagos;
+                newCFDI_TodosModel.IsPagos = Convert.ToInt32(sat.IsPagos);
                 newCFDI_TodosModel.NumeroPagoRelacionado = sat.NumeroPagoRelacionado;
                 newCFDI_TodosModel.NumeroDocumentoRelacionado = sat.NumeroDocumentoRelacionado;
                 // PathSat goes through replaceFormatoXMLDoble, as every non-empty path in this
@@ -244,7 +244,7 @@ namespace Negocio.src.Mappers.Listados.dtos
                 newCFDI_TodosModel.DescripcionValidez = sat.DescripcionValidez;
                 newCFDI_TodosModel.IsCFDI_Relacionado = sat.IsCFDI_Relacionado;
                 newCFDI_TodosModel.NumeroCFDI_Relacionados = sat.NumeroCFDI_Relacionados;
-                newCFDI_TodosModel.IsPagos = sat.IsPagos;
+                newCFDI_TodosModel.IsPagos = Convert.ToInt32(sat.IsPagos);
                 newCFDI_TodosModel.NumeroPagoRelacionado = sat.NumeroPagoRelacionado;
                 newCFDI_TodosModel.NumeroDocumentoRelacionado = sat.NumeroDocumentoRelacionado;
                 newCFDI_TodosModel.PathSat = Common.src.Utilerias.AppPathUtils.replaceFormatoXMLDoble(sat.PathFull);
@@ -315,7 +315,7 @@ namespace Negocio.src.Mappers.Listados.dtos
                 newCFDI_TodosModel.DescripcionValidez = sat.DescripcionValidez;
                 newCFDI_TodosModel.IsCFDI_Relacionado = sat.IsCFDI_Relacionado;
                 newCFDI_TodosModel.NumeroCFDI_Relacionados = sat.NumeroCFDI_Relacionados;
-                newCFDI_TodosModel.IsPagos = sat.IsPagos;
+                newCFDI_TodosModel.IsPagos = Convert.ToInt32(sat.IsPagos);
                 newCFDI_TodosModel.NumeroPagoRelacionado = sat.NumeroPagoRelacionado;
                 newCFDI_TodosModel.NumeroDocumentoRelacionado = sat.NumeroDocumentoRelacionado;
                 // Metadata rows have no file behind them, so both paths are left empty.

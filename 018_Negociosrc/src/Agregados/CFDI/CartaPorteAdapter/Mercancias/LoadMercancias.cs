@@ -44,7 +44,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                     // link, so it must exist before both uses.
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteMercancias mercancia = mercanciaCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteMercancias mercancia = CartaPorteMercanciasExtension.MapingCFDIToModel(mercanciaCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     // The group is saved before its items, so the parent row is written first.
                     this._mercanciasService.add(mercancia);
@@ -80,7 +80,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                 {
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteMercancias mercancia = mercancias.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteMercancias mercancia = CartaPorteMercanciasExtension.MapingCFDIToModel(mercancias, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     await this._mercanciasService.addAsync(mercancia);
 

@@ -44,7 +44,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                     // One GUID per item, shared as the link by all of that item's child lists.
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteMercanciasMercancia mercancia = mercanciaCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteMercanciasMercancia mercancia = CartaPorteMercanciasMercanciaExtension.MapingCFDIToModel(mercanciaCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     this._mercanciasService.add(mercancia);
 
@@ -77,7 +77,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                 {
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteMercanciasMercancia mercancia = mercanciaCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteMercanciasMercancia mercancia = CartaPorteMercanciasMercanciaExtension.MapingCFDIToModel(mercanciaCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     // The item is saved before any of its child rows.
                     await this._mercanciasService.addAsync(mercancia);

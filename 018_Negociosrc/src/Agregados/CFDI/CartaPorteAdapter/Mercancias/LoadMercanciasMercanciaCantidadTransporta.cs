@@ -48,7 +48,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                     // A fresh GUID per row. Nothing below this level uses it.
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    MercanciaCantidadTransporta ubicacion = ubicacionCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    MercanciaCantidadTransporta ubicacion = CartaPorteMercanciasMercanciaCantidadTransportaExtension.MapingCFDIToModel(ubicacionCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     // A throwing save skips the remaining rows. Earlier rows stay saved.
                     this._mercanciasDetalleService.add(ubicacion);
@@ -72,7 +72,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                 {
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    MercanciaCantidadTransporta mercancia = mercancias.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    MercanciaCantidadTransporta mercancia = CartaPorteMercanciasMercanciaCantidadTransportaExtension.MapingCFDIToModel(mercancias, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     await this._mercanciasDetalleService.addAsync(mercancia);
                 }

@@ -48,7 +48,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                     // A fresh GUID per detail row. No child loader uses it.
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    MercanciaDetalleMercancia ubicacion = ubicacionCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    MercanciaDetalleMercancia ubicacion = CartaPorteMercanciasMercanciaDetalleExtension.MapingCFDIToModel(ubicacionCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     // A throwing save skips the rest of the list. Rows already saved remain.
                     this._mercanciasDetalleService.add(ubicacion);
@@ -72,7 +72,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                 {
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    MercanciaDetalleMercancia mercancia = mercancias.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    MercanciaDetalleMercancia mercancia = CartaPorteMercanciasMercanciaDetalleExtension.MapingCFDIToModel(mercancias, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     await this._mercanciasDetalleService.addAsync(mercancia);
                 }

@@ -48,7 +48,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                     // A fresh GUID per guide row. No child loader consumes it here.
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    MercanciaGuiasIdentificacion ubicacion = ubicacionCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    MercanciaGuiasIdentificacion ubicacion = CartaPorteMercanciasMercanciaGuiasIdentificacionExtension.MapingCFDIToModel(ubicacionCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     // A throwing save skips the rest of the list. Rows already saved stay.
                     this._mercanciasGuiasIdentificacionService.add(ubicacion);
@@ -73,7 +73,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias
                 {
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    MercanciaGuiasIdentificacion mercancia = mercancias.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    MercanciaGuiasIdentificacion mercancia = CartaPorteMercanciasMercanciaGuiasIdentificacionExtension.MapingCFDIToModel(mercancias, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     await this._mercanciasGuiasIdentificacionService.addAsync(mercancia);
                 }

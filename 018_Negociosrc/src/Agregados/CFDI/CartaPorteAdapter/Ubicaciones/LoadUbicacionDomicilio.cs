@@ -48,7 +48,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Ubicaciones
                     // A new GUID per address, so no two rows share an ID even within one call.
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteUbicacionDomicilio ubicacion = ubicacionCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteUbicacionDomicilio ubicacion = CartaPorteUbicacionDomicilioExtension.MapingCFDIToModel(ubicacionCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     // If a save throws, the remaining addresses are skipped. Rows already added
                     // stay, because nothing here undoes them.
@@ -77,7 +77,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Ubicaciones
                 {
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteUbicacionDomicilio ubicacion = ubicacionCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteUbicacionDomicilio ubicacion = CartaPorteUbicacionDomicilioExtension.MapingCFDIToModel(ubicacionCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     await this._ubicacionDomicilioService.addAsync(ubicacion);
 

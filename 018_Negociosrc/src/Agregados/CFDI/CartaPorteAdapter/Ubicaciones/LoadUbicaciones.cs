@@ -44,7 +44,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Ubicaciones
                     // so it must be set before the mapping and the child load.
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteUbicacion ubicacion = ubicacionCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteUbicacion ubicacion = CartaPorteUbicacionesExtension.MapingCFDIToModel(ubicacionCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     // The location is saved before its addresses, so the parent row is written
                     // before any row that points to it.
@@ -82,7 +82,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Ubicaciones
                 {
                     idGuidComercioEmisor = Guid.NewGuid().ToString();
 
-                    CartaPorteUbicacion ubicacion = ubicacionCFDI.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
+                    CartaPorteUbicacion ubicacion = CartaPorteUbicacionesExtension.MapingCFDIToModel(ubicacionCFDI, TipoProcedencia, UUID, IdGuidComercioExterior, idGuidComercioEmisor);
 
                     await this._ubicacionesService.addAsync(ubicacion);
 

@@ -33,16 +33,16 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             {
                 // The address parts are copied in order. If one getter throws, the fields after
                 // it, including Procedencia and the ids, stay unset.
-                cartaPorteMercanciasEntidad.Calle = domicilio.getCalle();
-                cartaPorteMercanciasEntidad.NumeroExterior = domicilio.getNumeroExterior();
-                cartaPorteMercanciasEntidad.NumeroInterior = domicilio.getNumeroInterior();
-                cartaPorteMercanciasEntidad.Colonia = domicilio.getColonia();
-                cartaPorteMercanciasEntidad.Localidad = domicilio.getLocalidad();
-                cartaPorteMercanciasEntidad.Referencia = domicilio.getReferencia();
-                cartaPorteMercanciasEntidad.Municipio = domicilio.getMunicipio();
-                cartaPorteMercanciasEntidad.Estado = domicilio.getEstado();
-                cartaPorteMercanciasEntidad.Pais = domicilio.getPais();
-                cartaPorteMercanciasEntidad.CodigoPostal = domicilio.getCodigoPostal();
+                cartaPorteMercanciasEntidad.calle = domicilio.getCalle();
+                cartaPorteMercanciasEntidad.numeroExterior = domicilio.getNumeroExterior();
+                cartaPorteMercanciasEntidad.numeroInterior = domicilio.getNumeroInterior();
+                cartaPorteMercanciasEntidad.colonia = domicilio.getColonia();
+                cartaPorteMercanciasEntidad.localidad = domicilio.getLocalidad();
+                cartaPorteMercanciasEntidad.referencia = domicilio.getReferencia();
+                cartaPorteMercanciasEntidad.municipio = domicilio.getMunicipio();
+                cartaPorteMercanciasEntidad.estado = domicilio.getEstado();
+                cartaPorteMercanciasEntidad.pais = domicilio.getPais();
+                cartaPorteMercanciasEntidad.codigoPostal = domicilio.getCodigoPostal();
                 // Procedencia is stored as the string produced by ParseTipoProcedencia for the
                 // given enum value.
                 cartaPorteMercanciasEntidad.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);

@@ -41,7 +41,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Mercancias
                 MapComprobanteCFDI.CveMaterialPeligroso = cartaPorteMercanciasCFDI.getCveMaterialPeligroso();
                 MapComprobanteCFDI.Embalaje = cartaPorteMercanciasCFDI.getEmbalaje();
                 MapComprobanteCFDI.DescripEmbalaje = cartaPorteMercanciasCFDI.getDescripEmbalaje();
-                MapComprobanteCFDI.PesoEnKg = cartaPorteMercanciasCFDI.getPesoEnKg();
+                MapComprobanteCFDI.PesoEnKg = cartaPorteMercanciasCFDI.getPesoEnKg().ToString();
                 MapComprobanteCFDI.ValorMercancia = cartaPorteMercanciasCFDI.getValorMercancia();
                 MapComprobanteCFDI.Moneda = cartaPorteMercanciasCFDI.getMoneda();
                 MapComprobanteCFDI.FraccionArancelaria = cartaPorteMercanciasCFDI.getFraccionArancelaria();

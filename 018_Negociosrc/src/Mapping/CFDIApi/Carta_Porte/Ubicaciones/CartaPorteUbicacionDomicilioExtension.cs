@@ -21,16 +21,16 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.Ubicaciones
             // before it set and the ones after it empty, and the record is still returned.
             try
             {
-                cartaPorteUbicacionDomicilio.Calle = domicilio.getCalle();
-                cartaPorteUbicacionDomicilio.NumeroExterior = domicilio.getNumeroExterior();
-                cartaPorteUbicacionDomicilio.NumeroInterior = domicilio.getNumeroInterior();
-                cartaPorteUbicacionDomicilio.Colonia = domicilio.getColonia();
-                cartaPorteUbicacionDomicilio.Localidad = domicilio.getLocalidad();
-                cartaPorteUbicacionDomicilio.Referencia = domicilio.getReferencia();
-                cartaPorteUbicacionDomicilio.Municipio = domicilio.getMunicipio();
-                cartaPorteUbicacionDomicilio.Estado = domicilio.getEstado();
-                cartaPorteUbicacionDomicilio.Pais = domicilio.getPais();
-                cartaPorteUbicacionDomicilio.CodigoPostal = domicilio.getCodigoPostal();
+                cartaPorteUbicacionDomicilio.calle = domicilio.getCalle();
+                cartaPorteUbicacionDomicilio.numeroExterior = domicilio.getNumeroExterior();
+                cartaPorteUbicacionDomicilio.numeroInterior = domicilio.getNumeroInterior();
+                cartaPorteUbicacionDomicilio.colonia = domicilio.getColonia();
+                cartaPorteUbicacionDomicilio.localidad = domicilio.getLocalidad();
+                cartaPorteUbicacionDomicilio.referencia = domicilio.getReferencia();
+                cartaPorteUbicacionDomicilio.municipio = domicilio.getMunicipio();
+                cartaPorteUbicacionDomicilio.estado = domicilio.getEstado();
+                cartaPorteUbicacionDomicilio.pais = domicilio.getPais();
+                cartaPorteUbicacionDomicilio.codigoPostal = domicilio.getCodigoPostal();
                 // Origin uses the same string form as the parent waybill and location records, so
                 // they stay consistent.
                 cartaPorteUbicacionDomicilio.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
