@@ -284,7 +284,7 @@ namespace Negocio.src.Builder
                     case TipoOrderByListados.RAZON_SOCIAL_RECEPTOR:
                         orderBy = String.Format(" Order by {0} ", "todos.RazonSocialReceptor");
                         break;
-                    case TipoOrderByListados.EMISION:
+                    case TipoOrderByListados.FECHA_EMISION:
                         orderBy = String.Format(" Order by {0} ", "todos.Fecha");
                         break;
                     case TipoOrderByListados.TIPO_COMPROBANTE:
@@ -299,22 +299,22 @@ namespace Negocio.src.Builder
                     case TipoOrderByListados.UUID:
                         orderBy = String.Format(" Order by {0} ", "todos.UUID");
                         break;
-                    case TipoOrderByListados.Status:
+                    case TipoOrderByListados.STATUS:
                         orderBy = String.Format(" Order by {0} ", "todos.Status");
                         break;
                     case TipoOrderByListados.METODO_PAGO:
                         orderBy = String.Format(" Order by {0} ", "todos.MetodoPago");
                         break;
-                    case TipoOrderByListados.SUB_TOTAL:
+                    case TipoOrderByListados.SUBTOTAL:
                         orderBy = String.Format(" Order by {0} ", "todos.Subtotal");
                         break;
-                    case TipoOrderByListados.RETENIDOS:
+                    case TipoOrderByListados.TT_IMP_RETENIDOS:
                         orderBy = String.Format(" Order by {0} ", "todos.TotalRetenidos");
                         break;
-                    case TipoOrderByListados.TRASLADADO:
+                    case TipoOrderByListados.TT_IMP_TRASLADADOS:
                         orderBy = String.Format(" Order by {0} ", "todos.TotalTrasladado");
                         break;
-                    case TipoOrderByListados.DESCUENTO:
+                    case TipoOrderByListados.DESCUENTOS:
                         orderBy = String.Format(" Order by {0} ", "todos.Descuento");
                         break;
                     case TipoOrderByListados.TOTAL:

@@ -45,55 +45,55 @@ namespace Negocio.src.Builder.ParametroSql
                     case TipoOrderByListados.UUID:
                         order = string.Format(" Order by {0} ", "UUID");
                         break;
-                    case TipoOrderByListados.RFCEmisor:
+                    case TipoOrderByListados.RFC_EMISOR:
                         order = string.Format(" Order by {0} ", "RFCEmisor");
                         break;
-                    case TipoOrderByListados.RazonSocialEmisor:
+                    case TipoOrderByListados.RAZON_SOCIAL_EMISOR:
                         order = string.Format(" Order by {0} ", "RazonSocialEmisor");
                         break;
-                    case TipoOrderByListados.RFCReceptor:
+                    case TipoOrderByListados.RFC_RECEPTOR:
                         order = string.Format(" Order by {0} ", "RFCReceptor");
                         break;
-                    case TipoOrderByListados.RazonSocialReceptor:
+                    case TipoOrderByListados.RAZON_SOCIAL_RECEPTOR:
                         order = string.Format(" Order by {0} ", "RazonSocialReceptor");
                         break;
-                    case TipoOrderByListados.Fecha:
+                    case TipoOrderByListados.FECHA_EMISION:
                         order = string.Format(" Order by {0} ", "Fecha");
                         break;
-                    case TipoOrderByListados.TipoComprobante:
+                    case TipoOrderByListados.TIPO_COMPROBANTE:
                         order = string.Format(" Order by {0} ", "TipoComprobante");
                         break;
-                    case TipoOrderByListados.Serie:
+                    case TipoOrderByListados.SERIE:
                         order = string.Format(" Order by {0} ", "Serie");
                         break;
-                    case TipoOrderByListados.Folio:
+                    case TipoOrderByListados.FOLIO:
                         order = string.Format(" Order by {0} ", "Folio");
                         break;
-                    case TipoOrderByListados.Status:
+                    case TipoOrderByListados.STATUS:
                         order = string.Format(" Order by {0} ", "Status");
                         break;
-                    case TipoOrderByListados.MetodoPago:
+                    case TipoOrderByListados.METODO_PAGO:
                         order = string.Format(" Order by {0} ", "MetodoPago");
                         break;
-                    case TipoOrderByListados.FormaPago:
+                    case TipoOrderByListados.FORMA_PAGO:
                         order = string.Format(" Order by {0} ", "FormaPago");
                         break;
-                    case TipoOrderByListados.CondicionPago:
+                    case TipoOrderByListados.CONDICION_PAGO:
                         order = string.Format(" Order by {0} ", "CondicionPago");
                         break;
-                    case TipoOrderByListados.Subtotal:
+                    case TipoOrderByListados.SUBTOTAL:
                         order = string.Format(" Order by {0} ", "Subtotal");
                         break;
-                    case TipoOrderByListados.Total:
+                    case TipoOrderByListados.TOTAL:
                         order = string.Format(" Order by {0} ", "Total");
                         break;
-                    case TipoOrderByListados.Moneda:
+                    case TipoOrderByListados.MONEDA:
                         order = string.Format(" Order by {0} ", "Moneda");
                         break;
-                    case TipoOrderByListados.TipoCambio:
+                    case TipoOrderByListados.TIPO_CAMBIO:
                         order = string.Format(" Order by {0} ", "TipoCambio");
                         break;
-                    case TipoOrderByListados.Movimiento:
+                    case TipoOrderByListados.MOVIMIENTO:
                         order = string.Format(" Order by {0} ", "Movimiento");
                         break;
                     default:

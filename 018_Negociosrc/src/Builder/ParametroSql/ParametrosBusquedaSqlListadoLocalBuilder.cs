@@ -82,76 +82,76 @@ namespace Negocio.src.Builder.ParametroSql
                 string orderBy = "";
                 switch (tipoOrderByListados)
                 {
-                    case TipoOrderByListados.Version:
+                    case TipoOrderByListados.VERSION:
                         orderBy = string.Format(" Order by {0} ", "local.Version");
                         break;
-                    case TipoOrderByListados.RFCEmisor:
+                    case TipoOrderByListados.RFC_EMISOR:
                         orderBy = string.Format(" Order by {0} ", "local.RFC_Emisor");
                         break;
-                    case TipoOrderByListados.NombreEmisor:
+                    case TipoOrderByListados.RAZON_SOCIAL_EMISOR:
                         orderBy = string.Format(" Order by {0} ", "local.RazonSocialEmisor");
                         break;
-                    case TipoOrderByListados.RFCReceptor:
+                    case TipoOrderByListados.RFC_RECEPTOR:
                         orderBy = string.Format(" Order by {0} ", "local.RFC_Receptor");
                         break;
-                    case TipoOrderByListados.NombreReceptor:
+                    case TipoOrderByListados.RAZON_SOCIAL_RECEPTOR:
                         orderBy = string.Format(" Order by {0} ", "local.RazonSocialReceptor");
                         break;
-                    case TipoOrderByListados.FechaEmision:
+                    case TipoOrderByListados.FECHA_EMISION:
                         orderBy = string.Format(" Order by {0} ", "local.Fecha");
                         break;
-                    case TipoOrderByListados.TipoComprobante:
+                    case TipoOrderByListados.TIPO_COMPROBANTE:
                         orderBy = string.Format(" Order by {0} ", "local.TipoComprobante");
                         break;
-                    case TipoOrderByListados.Serie:
+                    case TipoOrderByListados.SERIE:
                         orderBy = string.Format(" Order by {0} ", "local.Serie");
                         break;
-                    case TipoOrderByListados.Folio:
+                    case TipoOrderByListados.FOLIO:
                         orderBy = string.Format(" Order by {0} ", "local.Folio");
                         break;
                     case TipoOrderByListados.UUID:
                         orderBy = string.Format(" Order by {0} ", "local.UUID");
                         break;
-                    case TipoOrderByListados.MetodoPago:
+                    case TipoOrderByListados.METODO_PAGO:
                         orderBy = string.Format(" Order by {0} ", "local.MetodoPago");
                         break;
-                    case TipoOrderByListados.FormaPago:
+                    case TipoOrderByListados.FORMA_PAGO:
                         orderBy = string.Format(" Order by {0} ", "local.FormaPago");
                         break;
-                    case TipoOrderByListados.CondicionesPago:
+                    case TipoOrderByListados.CONDICION_PAGO:
                         orderBy = string.Format(" Order by {0} ", "local.CondicionesPago");
                         break;
-                    case TipoOrderByListados.Descripcion:
+                    case TipoOrderByListados.DESCRIPCION:
                         orderBy = string.Format(" Order by {0} ", "local.Descripcion");
                         break;
-                    case TipoOrderByListados.Subtotal:
+                    case TipoOrderByListados.SUBTOTAL:
                         orderBy = string.Format(" Order by {0} ", "local.Subtotal");
                         break;
-                    case TipoOrderByListados.ImpuestoTrasladado:
-                        orderBy = string.Format(" Order by {0} ", "local.TotalRetenidos");
-                        break;
-                    case TipoOrderByListados.ImpuestoRetenido:
+                    case TipoOrderByListados.TT_IMP_TRASLADADOS:
                         orderBy = string.Format(" Order by {0} ", "local.TotalTrasladado");
                         break;
-                    case TipoOrderByListados.Descuento:
+                    case TipoOrderByListados.TT_IMP_RETENIDOS:
+                        orderBy = string.Format(" Order by {0} ", "local.TotalRetenidos");
+                        break;
+                    case TipoOrderByListados.DESCUENTOS:
                         orderBy = string.Format(" Order by {0} ", "local.Descuento");
                         break;
-                    case TipoOrderByListados.Total:
+                    case TipoOrderByListados.TOTAL:
                         orderBy = string.Format(" Order by {0} ", "local.Total");
                         break;
-                    case TipoOrderByListados.Moneda:
+                    case TipoOrderByListados.MONEDA:
                         orderBy = string.Format(" Order by {0} ", "local.Moneda");
                         break;
-                    case TipoOrderByListados.TipoCambio:
+                    case TipoOrderByListados.TIPO_CAMBIO:
                         orderBy = string.Format(" Order by {0} ", "local.TipoCambio");
                         break;
-                    case TipoOrderByListados.LugarExpedicion:
+                    case TipoOrderByListados.LUGAR_EXPEDICION:
                         orderBy = string.Format(" Order by {0} ", "local.LugarExpedicion");
                         break;
-                    case TipoOrderByListados.FechaProcesado:
+                    case TipoOrderByListados.FECHA_PROCESADO:
                         orderBy = string.Format(" Order by {0} ", "local.FechaProcesado");
                         break;
-                    case TipoOrderByListados.Movimiento:
+                    case TipoOrderByListados.MOVIMIENTO:
                         orderBy = string.Format(" Order by {0} ", "local.Movimiento");
                         break;
                     default:

@@ -58,40 +58,40 @@ namespace Negocio.src.Builder.ParametroSql
                     case TipoOrderByListados.UUID:
                         orderBy = string.Format(" Order by {0} ", "metadata.UUID");
                         break;
-                    case TipoOrderByListados.RFCEmisor:
+                    case TipoOrderByListados.RFC_EMISOR:
                         orderBy = string.Format(" Order by {0} ", "metadata.RFCEmisor");
                         break;
-                    case TipoOrderByListados.NombreEmisor:
+                    case TipoOrderByListados.RAZON_SOCIAL_EMISOR:
                         orderBy = string.Format(" Order by {0} ", "metadata.RazonSocialEmisor");
                         break;
-                    case TipoOrderByListados.RFCReceptor:
+                    case TipoOrderByListados.RFC_RECEPTOR:
                         orderBy = string.Format(" Order by {0} ", "metadata.RFCReceptor");
                         break;
-                    case TipoOrderByListados.NombreReceptor:
+                    case TipoOrderByListados.RAZON_SOCIAL_RECEPTOR:
                         orderBy = string.Format(" Order by {0} ", "metadata.RazonSocialReceptor");
                         break;
-                    case TipoOrderByListados.FechaEmision:
+                    case TipoOrderByListados.FECHA_EMISION:
                         orderBy = string.Format(" Order by {0} ", "metadata.FechaEmision");
                         break;
                     case TipoOrderByListados.fechaCertificacion:
                         orderBy = string.Format(" Order by {0} ", "metadata.FechaCertificacion");
                         break;
-                    case TipoOrderByListados.PacCertificador:
+                    case TipoOrderByListados.PACCERTIFICADOR:
                         orderBy = string.Format(" Order by {0} ", "metadata.PACCertificador");
                         break;
-                    case TipoOrderByListados.Total:
+                    case TipoOrderByListados.TOTAL:
                         orderBy = string.Format(" Order by {0} ", "metadata.Total");
                         break;
-                    case TipoOrderByListados.TipoComprobante:
+                    case TipoOrderByListados.TIPO_COMPROBANTE:
                         orderBy = string.Format(" Order by {0} ", "metadata.Tipo");
                         break;
-                    case TipoOrderByListados.Estado:
+                    case TipoOrderByListados.STATUS:
                         orderBy = string.Format(" Order by {0} ", "metadata.Status");
                         break;
-                    case TipoOrderByListados.FechaCancelacion:
+                    case TipoOrderByListados.FECHA_CANCELACION:
                         orderBy = string.Format(" Order by {0} ", "metadata.FechaCancelacion");
                         break;
-                    case TipoOrderByListados.FechaProcesado:
+                    case TipoOrderByListados.FECHA_PROCESADO:
                         orderBy = string.Format(" Order by {0} ", "metadata.FechaProcesado");
                         break;
                     default:

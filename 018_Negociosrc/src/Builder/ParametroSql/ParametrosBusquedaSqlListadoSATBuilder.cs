@@ -93,85 +93,85 @@ namespace Negocio.src.Builder.ParametroSql
                 string orderBy = "";
                 switch (tipoOrderByListados)
                 {
-                    case TipoOrderByListados.Version:
+                    case TipoOrderByListados.VERSION:
                         orderBy = string.Format(" Order by {0} ", "sat.Version");
                         break;
-                    case TipoOrderByListados.RFCEmisor:
+                    case TipoOrderByListados.RFC_EMISOR:
                         orderBy = string.Format(" Order by {0} ", "sat.RFC_Emisor");
                         break;
-                    case TipoOrderByListados.NombreEmisor:
+                    case TipoOrderByListados.RAZON_SOCIAL_EMISOR:
                         orderBy = string.Format(" Order by {0} ", "sat.RazonSocialEmisor");
                         break;
-                    case TipoOrderByListados.RFCReceptor:
+                    case TipoOrderByListados.RFC_RECEPTOR:
                         orderBy = string.Format(" Order by {0} ", "sat.RFC_Receptor");
                         break;
-                    case TipoOrderByListados.NombreReceptor:
+                    case TipoOrderByListados.RAZON_SOCIAL_RECEPTOR:
                         orderBy = string.Format(" Order by {0} ", "sat.RazonSocialReceptor");
                         break;
-                    case TipoOrderByListados.FechaEmision:
+                    case TipoOrderByListados.FECHA_EMISION:
                         orderBy = string.Format(" Order by {0} ", "sat.Fecha");
                         break;
-                    case TipoOrderByListados.TipoComprobante:
+                    case TipoOrderByListados.TIPO_COMPROBANTE:
                         orderBy = string.Format(" Order by {0} ", "sat.TipoComprobante");
                         break;
-                    case TipoOrderByListados.Serie:
+                    case TipoOrderByListados.SERIE:
                         orderBy = string.Format(" Order by {0} ", "sat.Serie");
                         break;
-                    case TipoOrderByListados.Folio:
+                    case TipoOrderByListados.FOLIO:
                         orderBy = string.Format(" Order by {0} ", "sat.Folio");
                         break;
                     case TipoOrderByListados.UUID:
                         orderBy = string.Format(" Order by {0} ", "sat.UUID");
                         break;
-                    case TipoOrderByListados.Estado:
+                    case TipoOrderByListados.STATUS:
                         orderBy = string.Format(" Order by {0} ", "sat.Status");
                         break;
-                    case TipoOrderByListados.MetodoPago:
+                    case TipoOrderByListados.METODO_PAGO:
                         orderBy = string.Format(" Order by {0} ", "sat.MetodoPago");
                         break;
-                    case TipoOrderByListados.FormaPago:
+                    case TipoOrderByListados.FORMA_PAGO:
                         orderBy = string.Format(" Order by {0} ", "sat.FormaPago");
                         break;
-                    case TipoOrderByListados.CondicionesPago:
+                    case TipoOrderByListados.CONDICION_PAGO:
                         orderBy = string.Format(" Order by {0} ", "sat.CondicionesPago");
                         break;
-                    case TipoOrderByListados.Descripcion:
+                    case TipoOrderByListados.DESCRIPCION:
                         orderBy = string.Format(" Order by {0} ", "sat.Descripcion");
                         break;
-                    case TipoOrderByListados.Subtotal:
+                    case TipoOrderByListados.SUBTOTAL:
                         orderBy = string.Format(" Order by {0} ", "sat.Subtotal");
                         break;
-                    case TipoOrderByListados.ImpuestoTrasladado:
-                        orderBy = string.Format(" Order by {0} ", "sat.TotalRetenidos");
-                        break;
-                    case TipoOrderByListados.ImpuestoRetenido:
+                    case TipoOrderByListados.TT_IMP_TRASLADADOS:
                         orderBy = string.Format(" Order by {0} ", "sat.TotalTrasladado");
                         break;
-                    case TipoOrderByListados.Descuento:
+                    case TipoOrderByListados.TT_IMP_RETENIDOS:
+                        orderBy = string.Format(" Order by {0} ", "sat.TotalRetenidos");
+                        break;
+                    case TipoOrderByListados.DESCUENTOS:
                         orderBy = string.Format(" Order by {0} ", "sat.Descuento");
                         break;
-                    case TipoOrderByListados.Total:
+                    case TipoOrderByListados.TOTAL:
                         orderBy = string.Format(" Order by {0} ", "sat.Total");
                         break;
-                    case TipoOrderByListados.Moneda:
+                    case TipoOrderByListados.MONEDA:
                         orderBy = string.Format(" Order by {0} ", "sat.Moneda");
                         break;
-                    case TipoOrderByListados.TipoCambio:
+                    case TipoOrderByListados.TIPO_CAMBIO:
                         orderBy = string.Format(" Order by {0} ", "sat.TipoCambio");
                         break;
-                    case TipoOrderByListados.LugarExpedicion:
+                    case TipoOrderByListados.LUGAR_EXPEDICION:
                         orderBy = string.Format(" Order by {0} ", "sat.LugarExpedicion");
                         break;
-                    case TipoOrderByListados.FechaProcesado:
+                    case TipoOrderByListados.FECHA_PROCESADO:
                         orderBy = string.Format(" Order by {0} ", "sat.FechaProcesado");
                         break;
-                    case TipoOrderByListados.Movimiento:
+                    case TipoOrderByListados.MOVIMIENTO:
                         orderBy = string.Format(" Order by {0} ", "sat.Movimiento");
                         break;
-                    case TipoOrderByListados.PacCertificador:
+                    case TipoOrderByListados.PACCERTIFICADOR:
                         orderBy = string.Format(" Order by {0} ", "sat.PacCertificador");
                         break;
-                    case TipoOrderByListados.FechaCancelacion:
+                    case TipoOrderByListados.FECHA_CANCELACION:
                         orderBy = string.Format(" Order by {0} ", "sat.FechaCancelacion");
                         break;
                     default:

@@ -78,76 +78,76 @@ namespace Negocio.src.Builder.ParametroSql
                 string order = "";
                 switch (tipoOrderByListados)
                 {
-                    case TipoOrderByListados.Version:
+                    case TipoOrderByListados.VERSION:
                         order = string.Format(" Order by {0} ", "retencion.Version");
                         break;
-                    case TipoOrderByListados.RFCEmisor:
+                    case TipoOrderByListados.RFC_EMISOR:
                         order = string.Format(" Order by {0} ", "retencion.RFC_Emisor");
                         break;
-                    case TipoOrderByListados.RazonSocialEmisor:
+                    case TipoOrderByListados.RAZON_SOCIAL_EMISOR:
                         order = string.Format(" Order by {0} ", "retencion.RazonSocialEmisor");
                         break;
-                    case TipoOrderByListados.RFCReceptor:
+                    case TipoOrderByListados.RFC_RECEPTOR:
                         order = string.Format(" Order by {0} ", "retencion.RFC_Receptor");
                         break;
-                    case TipoOrderByListados.RazonSocialReceptor:
+                    case TipoOrderByListados.RAZON_SOCIAL_RECEPTOR:
                         order = string.Format(" Order by {0} ", "retencion.RazonSocialReceptor");
                         break;
-                    case TipoOrderByListados.Fecha:
+                    case TipoOrderByListados.FECHA_EMISION:
                         order = string.Format(" Order by {0} ", "retencion.Fecha");
                         break;
-                    case TipoOrderByListados.TipoComprobante:
+                    case TipoOrderByListados.TIPO_COMPROBANTE:
                         order = string.Format(" Order by {0} ", "retencion.TipoComprobante");
                         break;
-                    case TipoOrderByListados.Serie:
+                    case TipoOrderByListados.SERIE:
                         order = string.Format(" Order by {0} ", "retencion.Serie");
                         break;
-                    case TipoOrderByListados.Folio:
+                    case TipoOrderByListados.FOLIO:
                         order = string.Format(" Order by {0} ", "retencion.Folio");
                         break;
                     case TipoOrderByListados.UUID:
                         order = string.Format(" Order by {0} ", "retencion.UUID");
                         break;
-                    case TipoOrderByListados.MetodoPago:
+                    case TipoOrderByListados.METODO_PAGO:
                         order = string.Format(" Order by {0} ", "retencion.MetodoPago");
                         break;
-                    case TipoOrderByListados.FormaPago:
+                    case TipoOrderByListados.FORMA_PAGO:
                         order = string.Format(" Order by {0} ", "retencion.FormaPago");
                         break;
-                    case TipoOrderByListados.CondicionPago:
+                    case TipoOrderByListados.CONDICION_PAGO:
                         order = string.Format(" Order by {0} ", "retencion.CondicionesPago");
                         break;
-                    case TipoOrderByListados.Descripcion:
+                    case TipoOrderByListados.DESCRIPCION:
                         order = string.Format(" Order by {0} ", "retencion.Descripcion");
                         break;
-                    case TipoOrderByListados.Subtotal:
+                    case TipoOrderByListados.SUBTOTAL:
                         order = string.Format(" Order by {0} ", "retencion.Subtotal");
                         break;
-                    case TipoOrderByListados.TotalRetenidos:
+                    case TipoOrderByListados.TT_IMP_RETENIDOS:
                         order = string.Format(" Order by {0} ", "retencion.TotalRetenidos");
                         break;
-                    case TipoOrderByListados.TotalTrasladado:
+                    case TipoOrderByListados.TT_IMP_TRASLADADOS:
                         order = string.Format(" Order by {0} ", "retencion.TotalTrasladado");
                         break;
-                    case TipoOrderByListados.Descuento:
+                    case TipoOrderByListados.DESCUENTOS:
                         order = string.Format(" Order by {0} ", "retencion.Descuento");
                         break;
-                    case TipoOrderByListados.Total:
+                    case TipoOrderByListados.TOTAL:
                         order = string.Format(" Order by {0} ", "retencion.Total");
                         break;
-                    case TipoOrderByListados.Moneda:
+                    case TipoOrderByListados.MONEDA:
                         order = string.Format(" Order by {0} ", "retencion.Moneda");
                         break;
-                    case TipoOrderByListados.TipoCambio:
+                    case TipoOrderByListados.TIPO_CAMBIO:
                         order = string.Format(" Order by {0} ", "retencion.TipoCambio");
                         break;
-                    case TipoOrderByListados.LugarExpedicion:
+                    case TipoOrderByListados.LUGAR_EXPEDICION:
                         order = string.Format(" Order by {0} ", "retencion.LugarExpedicion");
                         break;
-                    case TipoOrderByListados.FechaProcesado:
+                    case TipoOrderByListados.FECHA_PROCESADO:
                         order = string.Format(" Order by {0} ", "retencion.FechaProcesado");
                         break;
-                    case TipoOrderByListados.Movimiento:
+                    case TipoOrderByListados.MOVIMIENTO:
                         order = string.Format(" Order by {0} ", "retencion.Movimiento");
                         break;
                     default:
