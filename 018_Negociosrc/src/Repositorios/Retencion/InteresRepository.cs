@@ -1,0 +1,508 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Threading.Tasks;
+using AccesoDatos.Utilerias;
+using AccesoDatos.src.Contratos.Retencion;
+using Common.DataBases;
+using Common.Enum;
+using Common.Loggin;
+using Common.src.DataBase.SqlKataUtil;
+using Common.src.Entidades.Retenciones;
+using Common.src.Model.Configuraciones;
+using Common.src.Model.Parametros;
+using Common.src.Utilerias;
+using Dapper;
+using SqlKata.Execution;
+
+namespace AccesoDatos.src.Repositorios.Retencion
+{
+    /// <summary>
+    /// The interest complement of withholding certificates, table Intereses (part 014 migration),
+    /// one row per certificate UUID and origin (Procedencia).
+    /// </summary>
+    public class InteresRepository : IInteresRepository
+    {
+        private static string OPERACION_ACTUAL = "Intereses";
+
+        private static string SQL_SELECT_All = "SELECT * FROM Intereses";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM Intereses WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID_PROCEDENCIA = "SELECT * FROM Intereses WHERE UUID = @UUID AND Procedencia = @Procedencia";
+        private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM Intereses WHERE Procedencia = @Procedencia";
+        private static string SQL_DELETE_All = "DELETE FROM Intereses";
+        private static string SQL_DELETE_WHERE_UUID = "DELETE FROM Intereses WHERE UUID = @UUID";
+        private static string SQL_DELETE_WHERE_UUID_PROCEDENCIA = "DELETE FROM Intereses WHERE UUID = @UUID AND Procedencia = @Procedencia";
+        private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM Intereses WHERE Procedencia = @Procedencia";
+        private static string SQL_INSERT = "INSERT INTO Intereses (Version,SistFinanciero,RetiroAORESRetInt,OperFinancDerivad,MontIntNominal,MontIntReal,Perdida,UUID,Procedencia) VALUES (@Version,@SistFinanciero,@RetiroAORESRetInt,@OperFinancDerivad,@MontIntNominal,@MontIntReal,@Perdida,@UUID,@Procedencia)";
+        private static string SQL_UPDATE_SET_UUID = "UPDATE Intereses SET Version = @Version, SistFinanciero = @SistFinanciero, RetiroAORESRetInt = @RetiroAORESRetInt, OperFinancDerivad = @OperFinancDerivad, MontIntNominal = @MontIntNominal, MontIntReal = @MontIntReal, Perdida = @Perdida, Procedencia = @Procedencia WHERE UUID = @UUID";
+
+        private IDbConnection _Connection;
+        private Configuracion _configuracion;
+        private TypeDB _TypeDB = TypeDB.Sqlite;
+
+        public InteresRepository(IDbConnection Connection, Configuracion configuracion)
+        {
+            if (Connection == null)
+                throw new ArgumentNullException($"A valid database connection is required {nameof(Connection)}");
+
+            _Connection = Connection;
+            _configuracion = configuracion;
+            _TypeDB = TypeDBParse.TypeDbParseStringToObject(configuracion.Server.GestorBd);
+        }
+
+        public int add(Interes value)
+        {
+            int resultado = 0;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Execute(SQL_INSERT, value, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado;
+        }
+
+        public async Task<int> addAsync(Interes value)
+        {
+            int resultado = 0;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    await connection.OpenAsync();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = await connection.ExecuteAsync(SQL_INSERT, value, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado;
+        }
+
+        public bool delete(string UUIDs)
+        {
+            int resultado = 0;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Execute(SQL_DELETE_WHERE_UUID, new { UUID = ConvertToLower.UUID(UUIDs) }, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado >= 1;
+        }
+
+        public bool deleteAll()
+        {
+            int resultado = 0;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Execute(SQL_DELETE_All, null, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado >= 1;
+        }
+
+        public bool deleteWhereProcedencia(string procedencia)
+        {
+            int resultado = 0;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia }, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado >= 1;
+        }
+
+        public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
+        {
+            int resultado = 0;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Execute(SQL_DELETE_WHERE_UUID_PROCEDENCIA, new { UUID = ConvertToLower.UUID(uuid), Procedencia = procedencia }, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado >= 1;
+        }
+
+        public bool update(Interes instance)
+        {
+            int resultado = 0;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Execute(SQL_UPDATE_SET_UUID, instance, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado >= 1;
+        }
+
+        public IEnumerable<Interes> findAll()
+        {
+            IEnumerable<Interes> resultado = null;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Query<Interes>(SQL_SELECT_All, null, transaction).ToList();
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado;
+        }
+
+        public IEnumerable<Interes> findAllProcedencia(string procedencia)
+        {
+            IEnumerable<Interes> resultado = null;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.Query<Interes>(SQL_SELECT_WHERE_PROCEDENCIA, new { Procedencia = procedencia }, transaction).ToList();
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado;
+        }
+
+        public Interes findOne(string UUIDs)
+        {
+            Interes resultado = null;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.QueryFirstOrDefault<Interes>(SQL_SELECT_WHERE_UUID, new { UUID = ConvertToLower.UUID(UUIDs) }, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado;
+        }
+
+        public Interes findAnByUUIDAndProcedencia(string UUIDs, string procedencia)
+        {
+            Interes resultado = null;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = connection.QueryFirstOrDefault<Interes>(SQL_SELECT_WHERE_UUID_PROCEDENCIA, new { UUID = ConvertToLower.UUID(UUIDs), Procedencia = procedencia }, transaction);
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado;
+        }
+
+        /// <summary>
+        /// Rows of one origin, built with SqlKata so the compiler matches the configured engine.
+        /// parametrosBusquedaSQL and orderBy are not read, as in the other withholding complements.
+        /// </summary>
+        public IEnumerable<Interes> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "ASC")
+        {
+            IEnumerable<Interes> resultado = null;
+            try
+            {
+                using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
+                {
+                    QueryFactory queryFactory = new QueryFactory(connection: connection, compiler: KataCompilerFactory.selectDB(_TypeDB), timeout: 30);
+                    var query = queryFactory.Query("Intereses as Intereses")
+                        .Where(column: "Intereses.Procedencia", value: procedencia);
+
+                    connection.Open();
+                    using (DbTransaction transaction = connection.BeginTransaction())
+                    {
+                        resultado = query.Get<Interes>(transaction).ToList();
+                        transaction.Commit();
+                    }
+                }
+                LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL));
+            }
+            catch (TimeoutException ex)
+            {
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (SqlException ex)
+            {
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            finally
+            {
+                _Connection.Close();
+                LoggerService.LogDebug(Messages.CONEXION_CLOSE());
+            }
+
+            return resultado;
+        }
+    }
+}
