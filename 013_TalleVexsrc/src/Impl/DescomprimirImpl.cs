@@ -329,6 +329,19 @@ public class DescomprimirImpl : IDescomprimirImpl
 
 
     /// <summary>
+    /// The ZIP of a CS request is downloaded and unpacked in one step.
+    /// </summary>
+    public void descargarZIP()
+    {
+        descomprimir();
+    }
+
+    public Task descargarZIPAsync()
+    {
+        return descomprimirAsync();
+    }
+
+    /// <summary>
     /// Devuelve la lista de path de los xmls descargados
     /// </summary>
     /// <returns> Lista de direcciones </returns>

@@ -1,6 +1,5 @@
 namespace TalleVex.src.Impl;
 
-using DataMigrations.src.Common;
 using TalleVex.src.Utilerias.Worker;
 using SolsaRen;
 using Common.Enum;

@@ -1,9 +1,8 @@
 using AccesoDatos.src.Contratos.Certificados;
 using Common.src.Contractos.AccesoDatos;
-using Common.src.Entidades.Credenciales;
 using Common.src.Enum;
+using Common.src.Model;
 using Common.src.Model.Certificados;
-using Common.src.Model.Credenciales;
 using TalleVex.src.Impl.ConsumirWS.Contabilizar;
 using TalleVex.src.Impl.ConsumirWS.Interfaces;
 using TalleVex.src.Utilerias.Worker;

@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows;
-using Common.src.Model.CFDI_SAT;
 using TalleVex.src.Utilerias;
 
 namespace TalleVex.src.Utilerias

@@ -1,8 +1,6 @@
 using AccesoDatos.Contratos;
 using AccesoDatos.src.Contratos;
-using AccesoDatos.src.Repository;
 using Common;
-using Common.src.Envs;
 using Common.src.Model;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
@@ -17,7 +15,6 @@ using Negocio;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.Empresas;
 using Negocio.src.Contratos.Listados;
-using Negocio.src.Impl.Forms.Functions;
 using Negocio.src.Servicio.Empresas_;
 using Negocio.Servicio;
 using Reporteador.src.Impl.Utils;

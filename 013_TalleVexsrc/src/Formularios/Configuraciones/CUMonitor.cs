@@ -1,4 +1,3 @@
-using Common.Config;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Helpers;

@@ -1,24 +1,8 @@
 using Bunifu.Framework.UI;
-using Common.src.CamposLibros;
-using Common.src.Common;
-using Common.src.Configuraciones;
-using Common.src.Entity.Comprobantes;
-using Common.src.Entity.Empresas;
-using Common.src.Entity.Pagos;
 using Common.src.Enum;
-using Common.src.Extensions.Parametros;
-using Common.src.Funciones;
-using Common.src.Funciones.JWT;
-using Common.src.Impl.Library;
-using Common.src.Interfaces.Comprobantes;
 using Common.Loggin;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Empresas;
-using Common.src.Model.Errores;
-using Common.src.Model.Exceptions;
-using Common.src.Parse;
-using Common.src.Parse.DataBase;
 using Common.src.Responses;
 using TalleVex.src.Formularios.Pagos.Reportes;
 using System;
@@ -27,7 +11,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using static Common.src.Common.Deleage;
 
 namespace TalleVex.src.Formularios.Pagos
 {

@@ -9,9 +9,7 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Pago;
-using Negocio.src.Services;
 using Reporteador.src.Impl.Utils;
-using AccesoDatos.src.Docker;
 
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Common.src.Enum;
-using Common.src.Model.Ciec;
 using TalleVex.Properties;
 using System;
 using System.Collections.Generic;

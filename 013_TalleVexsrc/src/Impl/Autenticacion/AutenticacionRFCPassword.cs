@@ -5,12 +5,8 @@ using Common.src.Model.DrariVex;
 using System.Windows.Forms;
 using Negocio.src.Servicio.DrariVex;
 using Common.src.Model.Configuraciones;
-using Common.src.Constante;
 using Microsoft.Extensions.Configuration;
 using DataMigrations;
-using Common.src.Model.ExceptionModel;
-using AccesoDatos.src.Extensiones;
-using AccesoDatos.src.Impl.Common;
 using Negocio.src.Contratos.DrariVex;
 using Negocio;
 

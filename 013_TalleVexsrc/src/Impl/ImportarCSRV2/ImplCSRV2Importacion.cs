@@ -1,13 +1,11 @@
 using Common.src.Contractos.AccesoDatos;
 using Common.src.Entidades;
-using Common.src.Entidades.CFDI.Pagos;
 using Common.src.Enum;
 using Common.src.IO.FileStream.ZIP;
 using Common.src.Model.Certificados;
 using Common.src.Utilerias;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Utilerias.Worker;
-using Negocio.src.Builder.Models;
 using Negocio.src.Contratos.ZIP;
 using Negocio.src.Servicio;
 using Negocio.src.Servicio.WS_CS;

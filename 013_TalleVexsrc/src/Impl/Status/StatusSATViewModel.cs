@@ -1,9 +1,7 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.File;
 using Common.src.Model;
 using Common.src.Model.Parametros;
-using Common.src.Resources;
 using ConsultaEstatusCFDI;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Utilerias.Worker;

@@ -11,7 +11,6 @@ using Common.src.Model.Certificados;
 using Negocio.src.Contratos;
 using Negocio.src.Models.Builders;
 using Negocio.src.Servicio.Certificados;
-using Negocio.src.Servicio.Consulta;
 using Negocio.src.Servicio.WS_CS;
 using Negocio.src.Servicio.WS_CS.Consulta;
 using TalleVex.src.Impl.ConsumirWS.Contabilizar;

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 using AccesoDatos.src.Contratos.Certificados;
-using AccesoDatos.src.Repositorio.Consulta;
 using TalleVex.src.Utilerias.Worker;
 using Negocio.src.Contratos;
 using Negocio.src.Models.Builders;

@@ -43,6 +43,11 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
             this._procesarService = wSProcesarService ?? new WSProcesarService(null);
         }
 
+        public ResumenDescargaTotal getResumenDesgarTotal()
+        {
+            return _procesarService.getResumen();
+        }
+
         /// <summary>
         /// Processes files in list order. The first failing file ends the whole run: the progress
         /// window is stopped and a new exception carrying only the original message is thrown.

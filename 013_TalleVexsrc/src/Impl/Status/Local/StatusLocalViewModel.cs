@@ -6,7 +6,6 @@ using System;
 using System.Data;
 using System.Threading;
 using System.Threading.Tasks;
-using Common.src.Model.CatalogoCliente;
 using Common.src.Model.Parametros;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using AccesoDatos.src.Contextos;
 using AccesoDatos.src.Contratos;
 using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Utilerias.Worker;
@@ -6,7 +5,6 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Model.YAML;
 using Common.src.Utilerias;
 using ConsultaEstatusCFDI;
 using Negocio.src.Contratos.Listados;
