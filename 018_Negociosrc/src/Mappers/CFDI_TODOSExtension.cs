@@ -1,7 +1,6 @@
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Enum.SAT;
 using Common.src.Model;
 using Negocio.src.Models;
 using System.Collections.Generic;

@@ -1,6 +1,3 @@
-using Common.src.Contratos.Configuraciones;
-using Common.src.Contratos.LocalStorage;
-using Common.src.LocalStorage;
 using Common.src.Model.Configuraciones;
 using Common.src.Polly;
 using System;
@@ -9,10 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using AccesoDatos.src.Contratos.OrigenProdencia;
-using AccesoDatos.src.Data;
 using AccesoDatos.src.Repositorios;
-using Common.src.Contratos.Listado;
-using Common.src.Contratos.Repositorios;
 using Common.src.Entidades;
 using Negocio.src.Mappers;
 using Negocio.src.Mappers.Listados.dtos;

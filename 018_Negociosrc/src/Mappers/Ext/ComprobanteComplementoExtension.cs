@@ -1,17 +1,13 @@
 using CFDI.src;
-using CFDI.src.Complementos.Impuestos;
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.Complementos.Nomina.Perceptores;
 using CFDI.src.Complementos.Pagos;
-using CFDI.src.Complementos.Timbre_Fiscal;
-using CFDI.src.Conceptos;
-using CFDI.src.Impuestos;
 using Common.src.Entidades;
 using Common.src.Enum;
 using Common.Loggin;
 using Common.Utilerias;
 using Negocio.src.Builder;
 using System;
+using Comprobante = CFDI.src.Comprobante;
 
 namespace Negocio.src.Mappers.Ext
 {

@@ -1,4 +1,3 @@
-using AccesoDatos.DTO;
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Enum;

@@ -1,8 +1,6 @@
-using Common.Constantes;
 using Common.Contratos;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades;
-using Common.src.Enum.Enumerables;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;

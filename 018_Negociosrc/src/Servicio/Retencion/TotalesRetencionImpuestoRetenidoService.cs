@@ -1,6 +1,5 @@
 using AccesoDatos.src.Contratos.Retencion;
 using AccesoDatos.src.Repositorios.Retencion;
-using AccesoDatos.src.Utilerias;
 using AutoMapper;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades.Retenciones;

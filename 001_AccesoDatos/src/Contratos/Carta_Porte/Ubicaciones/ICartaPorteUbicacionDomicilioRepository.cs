@@ -1,12 +1,4 @@
-using AccesoDatos.Utilerias;
-using Common.DataBases;
-using Common.Enum;
-using Common.Loggin;
 using Common.src.Entidades.Carta_Porte.Ubicaciones;
-using Common.src.Model.Configuraciones;
-using Dapper;
-using System;
-using System.Data;
 using System.Threading.Tasks;
 
 namespace AccesoDatos.src.Contratos.Carta_Porte.Ubicaciones
@@ -21,5 +13,6 @@ namespace AccesoDatos.src.Contratos.Carta_Porte.Ubicaciones
         bool delete(string instance);
         bool deleteAll();
         bool deleteWhereProcedencia(string procedencia);
+        bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia);
     }
 }

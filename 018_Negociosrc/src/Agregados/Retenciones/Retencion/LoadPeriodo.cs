@@ -1,12 +1,10 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using CFDI.src.Complementos.Pagos10.Doctos;
 using System;
 using System.Data;
 using System.Threading.Tasks;
 using Negocio.src.Contratos.Pagos;
-using CFDI.src.Complementos.Donatarias;
 using Negocio.src.Mapping.Retencion;
 using Negocio.src.Contratos.Retencion;
 using Negocio.src.Servicio.Retencion;

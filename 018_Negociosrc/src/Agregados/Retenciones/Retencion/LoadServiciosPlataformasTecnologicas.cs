@@ -6,7 +6,6 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 using Negocio.src.Contratos.Pagos;
-using CFDI.src.Complementos.Donatarias;
 using Negocio.src.Mapping.Retencion;
 using Negocio.src.Contratos.Retencion;
 using Negocio.src.Servicio.Retencion;

@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using CFDI.src.Complementos.Donatarias.Pagos;
 using System;
 using System.Collections.Generic;
 using System.Data;

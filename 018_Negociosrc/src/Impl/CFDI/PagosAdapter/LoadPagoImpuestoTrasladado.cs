@@ -1,6 +1,4 @@
-using AccesoDatos.src.Conexion;
 using Common.src.Entidades.Pago;
-using Common.src.Entidades.CFDI.Pago;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Pago;

@@ -6,7 +6,6 @@ using Common.src.Clave;
 using Common.src.Contractos;
 using Common.src.Entidades;
 using Common.src.Enum;
-using Common.src.Model.Bloqueo;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Bloqueo;

@@ -19,7 +19,6 @@ using Negocio.src.Builder;
 using Negocio.src.Impl.ExportacionMasiva;
 using Negocio.Impl.ExportacionMasiva;
 
-using Common.Library;
 using Common.src.Clave;
 using Common.src.Enum;
 using Common.src.Utilerias;

@@ -3,14 +3,12 @@ using Common.src.Model;
 using Common.src.Model.Catalogos;
 using System.Data.SQLite;
 using System.Net.Http;
-using Common.src.Model.Conexion;
 using Negocio.src.Builder;
 using Negocio.src.Impl.CFDI;
 using Negocio.src.Impl.WS_SAT;
 using WSDescargaMasivaSAT.src;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
-using Common.Utilidades.Conexion.Base.ConexionFactory;
 
 namespace Negocio.src.Impl.Manager.Procesor
 {

@@ -1,7 +1,5 @@
 using AccesoDatos.Contratos;
-using AccesoDatos.Contratos.Pagos.CFDI;
 using AccesoDatos.Repositorios.Pagos;
-using AccesoDatos.Repositorios.Pagos.CFDI;
 using Common.Contratos;
 using Common.src.Contractos.CRUD;
 using Common.src.Entidades;

@@ -1,6 +1,5 @@
 using AccesoDatos.Contratos;
 using AccesoDatos.Repositorios.Pagos;
-using AccesoDatos.Repositorios.Pagos.CFDI;
 using Common.Contratos;
 using Common.Loggin;
 using Common.src.Contractos.CRUD;
@@ -11,7 +10,6 @@ using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Pago;
 using Common.src.Model.Retencion;
-using Common.src.Model.Traslado;
 using Common.src.Polly;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;
@@ -22,9 +20,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static Common.src.Constantes.Retenciones.Retenciones;
-using static Common.src.Constantes.Traslados.Traslados;
-using Impuestos = Common.src.Entidades.Retencion.Impuestos;
 
 namespace Negocio.Servicio.PagoService
 {

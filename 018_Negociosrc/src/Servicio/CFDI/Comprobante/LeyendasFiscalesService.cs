@@ -5,7 +5,6 @@ using Common.src.Entidades;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
-using Common.src.Utilerias.Constantes;
 using Negocio.src.Contratos;
 using Negocio.src.Mapping.CFDIApi;
 using System;

@@ -1,5 +1,4 @@
 using Common.src.Constants;
-using Common.src.Contractos.Builder;
 using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;

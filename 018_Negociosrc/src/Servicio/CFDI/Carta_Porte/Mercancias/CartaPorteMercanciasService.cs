@@ -1,7 +1,6 @@
 using AccesoDatos.src.Contratos.Carta_Porte.Mercancias;
 using AccesoDatos.src.Repositorios.Carta_Porte.Mercancias;
 using Common.src.Contractos.CRUD.Add;
-using Common.src.Contractos.CRUD.Find;
 using Common.src.Entidades.Carta_Porte.Mercancias;
 using Common.src.Model.Carta_Porte;
 using Common.src.Model.Configuraciones;
