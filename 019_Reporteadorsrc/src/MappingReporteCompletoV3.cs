@@ -172,7 +172,7 @@ namespace Reporteador.src
           // Interlocked, so the progress numbers are approximate; they feed logging only.
           if (_countConsecutivo > 100)
           {
-            LoggerService.LogInfo ($"Reordenando la información del reporte completo v33 | {count} - {total}", TipoLog.Archivo);
+            LoggerService.LogInfo ($"Reordenando la información del reporte completo v33 | {count} - {total}", TipoLog.LOG_INFO);
             _countConsecutivo = 0;
           }
 
@@ -252,14 +252,14 @@ namespace Reporteador.src
           // created non-null by ParametrosReporteBuilder.
           parametrosReporte.ParametrosReporteCompleto.Add (parametrosReporteCompleto);
 
-          LoggerService.LogInfo ($"Recuperando la información de la BD para el reporte completo v33 {Environment.NewLine} {count} - {total}", TipoLog.Archivo);
+          LoggerService.LogInfo ($"Recuperando la información de la BD para el reporte completo v33 {Environment.NewLine} {count} - {total}", TipoLog.LOG_INFO);
 
 
           // Logs a progress line after about every 101 invoices; the per-invoice line above it is
           // written for every invoice.
           if (_countConsecutivo > 100)
           {
-            LoggerService.LogInfo ($"reporte completo v33 | {count} - {total}", TipoLog.Archivo);
+            LoggerService.LogInfo ($"reporte completo v33 | {count} - {total}", TipoLog.LOG_INFO);
             _countConsecutivo = 0;
           }
           count++;

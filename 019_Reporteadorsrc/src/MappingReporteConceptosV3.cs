@@ -207,7 +207,7 @@ namespace Reporteador.src
             // approximate.
             if (_countConsecutivo > 100)
             {
-              LoggerService.LogInfo ($"Recuperando la información de la BD conceptos v33 | {count} - {total}", TipoLog.Archivo);
+              LoggerService.LogInfo ($"Recuperando la información de la BD conceptos v33 | {count} - {total}", TipoLog.LOG_INFO);
               _countConsecutivo = 0;
             }
             count++;

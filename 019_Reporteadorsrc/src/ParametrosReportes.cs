@@ -44,7 +44,7 @@ namespace Reporteador.src
         /// Fila is always overwritten by the constructor. When the builder was never given a value,
         /// the result is default(TipoReporteColumnaFila), not Fila.
         /// </summary>
-        public TipoReporteColumnaFila TipoReporteColumnaFila { get; set; } = TipoReporteColumnaFila.Fila;
+        public TipoReporteColumnaFila TipoReporteColumnaFila { get; set; } = TipoReporteColumnaFila.FILA;
 
         public Configuracion configuracion { get; set; }
 

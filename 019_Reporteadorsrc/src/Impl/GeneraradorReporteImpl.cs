@@ -62,7 +62,7 @@ namespace Reporteador.src.Impl
             try
             {
                 string nombreCompleto = crearNombreReporte(_parametros.TipoReportes, _parametros.TipoFormato);
-                if (_parametros.TipoCatalogo == TipoCatalogo.Consulta_CIEC)
+                if (_parametros.TipoCatalogo == TipoCatalogo.Consultas)
                 {
                     // This name has no timestamp, so each run writes to the same path in the
                     // target folder.
@@ -116,7 +116,7 @@ namespace Reporteador.src.Impl
             try
             {
                 var x = "xlsx";
-                if (_parametros.TipoFormato == TipoFormatoReporte.Excel)
+                if (_parametros.TipoFormato == TipoFormatoReporte.XLSX)
                 {
                     x = "xlsx";
                 }
@@ -176,7 +176,7 @@ namespace Reporteador.src.Impl
                 nombre = tipoReportes.ToString();
             }
             var x = "xlsx";
-            if (tipoFormatoReporte == TipoFormatoReporte.Excel)
+            if (tipoFormatoReporte == TipoFormatoReporte.XLSX)
             {
                 x = "xlsx";
             }

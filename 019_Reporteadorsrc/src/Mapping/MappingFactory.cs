@@ -10,6 +10,7 @@ using Reporteador.src.Parametros;
 using System;
 using System.Data.Common;
 using Reporteador.src.Impl.Mapping.MappingCatalogos;
+using Reporteador.src.Impl.Mapping.MappingComprobantePagos;
 
 namespace Reporteador.src.Mapping
 {
@@ -108,7 +109,7 @@ namespace Reporteador.src.Mapping
                 case TipoProcedencia.CFDIRelacionado:
                     // This overwrites TipoVersion on the shared parameter object, so every later
                     // reader of these parameters sees Cfdi33 after a related-CFDI report.
-                    _parametros.TipoVersion = TipoVersion.Cfdi33;
+                    _parametros.TipoVersion = TipoVersion.TRES_TRES;
                     mapping = new Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos.FacacdeReporteCFDIRelacionadosTodos(_parametros.connection,  
                                _parametros.Comprobantes,  _parametros .TipoProcedencia, _parametros.TotalCFDIS , _parametros.configuracion, _parametros.parametrosBusquedaSQL); 
                     break;

@@ -18,10 +18,10 @@ namespace Reporteador.src.Nomina
             // Exception before a reporter is built.
             switch (parametros.TipoVersionNomina)
             {
-                case TipoVersionNomina.V1_2:
+                case TipoVersionNomina.Version12:
                     reporte = new Reporteador.src.Nomina.V12.ReporteFactoryFormatV12Factory().build(parametros);
                     break;
-                case TipoVersionNomina.V1_1:
+                case TipoVersionNomina.Version11:
                     reporte = new Reporteador.src.Nomina.V11.ReporteFactoryFormatV11Factory().build(parametros);
                     break;
                 

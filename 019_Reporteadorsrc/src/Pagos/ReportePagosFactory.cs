@@ -16,10 +16,10 @@ namespace Reporteador.src.Pagos
             IReporter reporte = null;
             switch (parametros.TipoFormato)
             {
-                case TipoFormatoReporte.csv:
+                case TipoFormatoReporte.CSV:
                     reporte = new ReportePagosCSVFactory(parametros.TipoVersion).build();
                     break;
-                case TipoFormatoReporte.xlsx:
+                case TipoFormatoReporte.XLSX:
                     reporte = new ReporterPagosXLSXFactory(parametros.TipoVersion, parametros.TipoReporteColumnaFila).build();
                     break;
                 // Reached only for formats other than csv or xlsx, even though the message

@@ -37,7 +37,7 @@ namespace Reporteador.src.Utils
 
             if (percepciones != null)
             {
-                if (tipoclaveNomina == TipoclaveNomina.SATCLAVE)
+                if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     // GroupBy keeps the order in which each key first appears, and the header
                     // takes its Concepto from that first line. For example, if code "001" appears
@@ -167,7 +167,7 @@ namespace Reporteador.src.Utils
             var deducciones = lista == null ? null : lista.SelectMany(x => x.Nomina11.Deducciones.Deducciones);
             if (deducciones != null)
             {
-                if (tipoclaveNomina == TipoclaveNomina.SATCLAVE)
+                if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     var listEncabezadoPercepcionGroup = deducciones.GroupBy(x => x.Clave).Select(y => new { Concepto = y.First(), detalles = y.First() });
                     foreach (var grupo in listEncabezadoPercepcionGroup)

@@ -37,7 +37,7 @@ namespace Reporteador.src.Utils
             {
                 if (lista!=null)
                 {
-                    if (tipoclaveNomina == TipoclaveNomina.c_ClavePercepcion)
+                    if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                     {
                         // The header is keyed by Clave only. The first distinct entry seen for
                         // each Clave supplies the Concepto text, and later entries with the same
@@ -199,7 +199,7 @@ namespace Reporteador.src.Utils
             {
                 if (lista!=null)
                 {
-                    if (tipoclaveNomina == TipoclaveNomina.c_ClaveDeduccion)
+                    if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                     {
                         // Groups by Clave when deduction codes are requested. Any other
                         // TipoclaveNomina value falls to the TipoDeduccion branch below. A receipt

@@ -18,14 +18,14 @@ namespace Reporteador.src.CDIRelacinados.CSV
             IReporteCFDIRelacionados reporter = null;
             switch (version)
             {
-                case TipoVersion.V33:
+                case TipoVersion.TRES_TRES:
                     reporter = new CFDIRelacionado.V33.CSV.ReporteCFDIRelacionadosV33();
                     break;
                 // V40 is served by the same V33 CSV reporter as the previous case.
-                case TipoVersion.V40:
+                case TipoVersion.CUATRO_CERO:
                     reporter = new CFDIRelacionado.V33.CSV.ReporteCFDIRelacionadosV33();
                     break;
-                case TipoVersion.V32:
+                case TipoVersion.TRES_DOS:
                     throw new ReporteVersiónException("Versión 3.2 no permitada para el reporte de CFDIRelacionados");
                 default:
                     throw new Exception("Tipo de versión no encontrada");

@@ -21,19 +21,19 @@ namespace Reporteador.src.CDIRelacinados.XLSX
             IReporteCFDIRelacionados reporter = null;
             switch (version)
             {
-                case TipoVersion.V33:
+                case TipoVersion.TRES_TRES:
                     reporter = new CFDIRelacionado.V33.XSLX.ReporteCFDIRelacionadosV33();
                     break;
-                case TipoVersion.V40:
+                case TipoVersion.CUATRO_CERO:
                     reporter = new ReporteCFDIRelacionadosV40();
                     break;
                 // Ambos selects a reporter covering both schema versions in one report.
-                case TipoVersion.Ambos:
+                case TipoVersion.AMBOS:
                     reporter = new ReporteCFDIRelacionadosTodas();
                     break;
                 // Version 3.2 is rejected with a dedicated exception type so callers can tell it
                 // apart from an unknown version.
-                case TipoVersion.V32:
+                case TipoVersion.TRES_DOS:
                     throw new ReporteVersiónException("Versión 3.2 no permitada para el reporte de CFDIRelacionados");
                 default:
                     throw new Exception("Tipo de versión no encontrada");

@@ -20,10 +20,10 @@ namespace Reporteador.src.CaratulaResumen.CSV
             IReporter reporter = null;
             switch (version)
             {
-                case TipoVersion.V33:
+                case TipoVersion.TRES_TRES:
                     reporter = new ReporteCaratulaResumenV33();
                     break;
-                case TipoVersion.V32:
+                case TipoVersion.TRES_DOS:
                     reporter = new ReporteCaratulaResumenV32();
                     break;
                 default:

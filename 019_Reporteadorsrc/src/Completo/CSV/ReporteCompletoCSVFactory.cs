@@ -21,13 +21,13 @@ namespace Reporteador.src.Completo.CSV
             IReporter report = null;
             switch (version)
             {
-                case TipoVersion.V33:
+                case TipoVersion.TRES_TRES:
                     report = new ReporterCompletoV33();
                     break;
-                case TipoVersion.V40:
+                case TipoVersion.CUATRO_CERO:
                     report = new ReporterCompletoV40();
                     break;
-                case TipoVersion.V32:
+                case TipoVersion.TRES_DOS:
                     report = new ReporterCompletoV32();
                     break;
                 default:

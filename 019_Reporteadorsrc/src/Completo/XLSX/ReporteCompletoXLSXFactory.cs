@@ -26,16 +26,16 @@ namespace Reporteador.src.Completo.XLSX
             // Every TipoVersion not listed here throws, so a new version needs its own case.
             switch (version)
             {
-                case TipoVersion.CFDI33:
+                case TipoVersion.TRES_TRES:
                     reporteador = new ReporterCompletoV33();
                     break;
-                case TipoVersion.CFDI40:
+                case TipoVersion.CUATRO_CERO:
                     reporteador = new ReporterCompletoV40();
                     break;
-                case TipoVersion.CFDI32:
+                case TipoVersion.TRES_DOS:
                     reporteador = new ReporterCompletoV32();
                     break;
-                case TipoVersion.CFDIAMBOS:
+                case TipoVersion.AMBOS:
                     reporteador = new ReporteCompletoAmbos();
                     break;
                 default:

@@ -24,10 +24,10 @@ namespace Reporteador.src.Conceptos.CSV
             // Any other version, CFDI 4.0 included, falls to default and throws.
             switch (version)
             {
-                case TipoVersion.CFDI33:
+                case TipoVersion.TRES_TRES:
                     reporteador = new ReporteConceptosV33();
                     break;
-                case TipoVersion.CFDI32:
+                case TipoVersion.TRES_DOS:
                     reporteador = new ReporteConceptosV32();
                     break;
                 default:

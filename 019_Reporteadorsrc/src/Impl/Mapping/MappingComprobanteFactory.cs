@@ -11,6 +11,8 @@ using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Conceptos_e
 using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40;
 
 using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos;
+using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos.Especializados;
+using Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reporte_Personalizado;
 using Reporteador.src.Impl.Mapping.MappingComprobante;
 using Reporteador.src.Impl.Mapping.Reportes_Ambos;
 using Reporteador.src.Impl.Mapping.Reportes_V33;
@@ -121,23 +123,23 @@ namespace Reporteador.src.Impl.Mapping
 
             switch (TipoVersion)
             {
-                case TipoVersion.V33:
+                case TipoVersion.TRES_TRES:
                     mapping = reporteV3();
                     break;
 
-                case TipoVersion.V40:
+                case TipoVersion.CUATRO_CERO:
                     mapping = reporteV40();
                     break;
 
                 // Unlike the other versions, reporteV2 has no default branch: an unsupported
                 // report kind returns null instead of throwing, and callers must check for it.
-                case TipoVersion.V32:
+                case TipoVersion.TRES_DOS:
                     mapping = reporteV2();
                     break;
 
                 // Ambos covers invoices of mixed versions, so it uses the version-independent
                 // mappers where they exist.
-                case TipoVersion.Ambos:
+                case TipoVersion.AMBOS:
                     mapping = reporteAmbos();
                     break;
 

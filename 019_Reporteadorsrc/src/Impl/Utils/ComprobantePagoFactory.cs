@@ -35,7 +35,7 @@ namespace Reporteador.src.Impl.Utils
         private IEnumerable<ComprobantePagosModel> _listaCFDI = null;
         private IDocumentoRelacionadoService _documentoRelacionadoService;
         private ICFDISATService _SATCFDIService;
-        private Common.src.Enum.TipoVersion TipoVersion = TipoVersion.Version3_3;
+        private Common.src.Enum.TipoVersion TipoVersion = TipoVersion.TRES_TRES;
 
         public ComprobantePagoFactory(ParametrosBusquedaSQL parametrosBusquedaSQL, Configuracion configuracion, IDbConnection connection, IComprobantePagosService comprobantePagosService = null, IDocumentoRelacionadoService documentoRelacionadoService = null, ICFDISATService satService = null)
         {

@@ -32,7 +32,7 @@ namespace Reporteador.src.Impl.Utils
       _retencionService = retencionService ?? new RetencionService(connection , configuracion);
       // This reads the enum member through the parameter name, so the value passed as TipoVersion
       // is ignored.
-      this.TipoVersion = TipoVersion.Version3_3;
+      this.TipoVersion = TipoVersion.TRES_TRES;
       _configuracion = configuracion;
     }
 

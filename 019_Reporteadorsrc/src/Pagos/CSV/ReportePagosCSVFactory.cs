@@ -26,17 +26,17 @@ namespace Reporteador.src.Pagos.CSV
             IReporter reporte = null;
             switch (version)
             {
-                    case TipoVersion.V3_3:
+                    case TipoVersion.TRES_TRES:
                     // Fully qualified so it resolves to the 3.3 placeholder whose create and save
                     // throw NotSupportedException.
                     reporte = new Reporteador.src.Pagos.V33.CSV.ReportePagos();
                     break;
 
-                     case TipoVersion.V4_0:
+                     case TipoVersion.CUATRO_CERO:
                     reporte = new ReportePagosV40(null);
                     break;
 
-                case TipoVersion.V3_2:
+                case TipoVersion.TRES_DOS:
                     throw new ReporteVersiónException("Versión 3.2 no permitada para el reporte de Pagos");
 
                 default:

@@ -20,31 +20,31 @@ namespace Reporteador.src.Pagos.XLSX
         public IReporter build()
         {
             IReporter reporte = null;
-            if (TipoReporteColumnaFila == TipoReporteColumnaFila.columna && _version == TipoVersion._3_3_cfdi)
+            if (TipoReporteColumnaFila == TipoReporteColumnaFila.COLUMNA && _version == TipoVersion.TRES_TRES)
             {
                 reporte = new V33.XLSX.ReportePagos(null);
             }
-            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.columna && _version == TipoVersion.ambas)
+            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.COLUMNA && _version == TipoVersion.CUATRO_CERO)
             {
                 reporte = new IO.Pagos.XLSX.Columna.ReportePagosV40(null);
             }
-            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.fila && _version == TipoVersion.ambas)
+            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.FILA && _version == TipoVersion.CUATRO_CERO)
             {
                 reporte = new IO.Pagos.XLSX.Fila.ReportePagosFilaV40(null);
             }
-            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.fila && _version == TipoVersion._3_3_cfdi)
+            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.FILA && _version == TipoVersion.TRES_TRES)
             {
                 reporte = new IO.Pagos.XLSX.Fila.ReportePagosFilaV33(null);
             }
-            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.fila && _version == TipoVersion.todas)
+            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.FILA && _version == TipoVersion.AMBOS)
             {
                 reporte = new IO.Pagos.XLSX.Fila.ReportePagosFilaTodas(null);
             }
-            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.columna && _version == TipoVersion.todas)
+            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.COLUMNA && _version == TipoVersion.AMBOS)
             {
                 reporte = new IO.Pagos.XLSX.Columna.ReportePagosTodos(null);
             }
-            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.columna && _version == TipoVersion._3_2_cfdi_)
+            else if (TipoReporteColumnaFila == TipoReporteColumnaFila.COLUMNA && _version == TipoVersion.TRES_DOS)
             {
                 throw new ReporteVersiónException("Versión 3.2 no permitada para el reporte de Pagos");
             }

@@ -40,8 +40,8 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             {
                 _body = body.ParametrosReporteCFDIRelacionados;
                 _workbookManager.init(name: "CFDIRelacionado V3.3");
-                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V3.3", TipoLog.Contabilidad);
-                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V3.3", TipoLog.General);
+                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V3.3", TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V3.3", TipoLog.LOG_INFO);
 
                 // Creamos el encabezado de la tabla en el reporte
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -57,7 +57,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en el reporte CFDiRelacionados Versión 3.3 | {e.Message}", TipoLog.Contabilidad);
+                LoggerService.LogError($"Error en el reporte CFDiRelacionados Versión 3.3 | {e.Message}", TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -242,8 +242,8 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             // and the header count rely on it.
             countMaxCFDIRelacionado = ReporteCFDIRelacionadosUtil.selectMaxCountCFDIRelacionadosCFDIRelacionado(_body);
             totalSave = _body.Count();
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados v33 total: {totalSave}", TipoLog.Contabilidad);
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados v33 total: {totalSave}", TipoLog.General);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados v33 total: {totalSave}", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados v33 total: {totalSave}", TipoLog.LOG_INFO);
             // Sorting descending by Fecha puts the newest invoice in row 2. The counter in column
             // 1 follows the sorted order, not the input order.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -388,15 +388,15 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
                 // this one, compared with the total in totalSave.
                 if (debugComplentoNomina > 50)
                 {
-                    LoggerService.LogInfo($"total: {debugtotal} - {totalSave}", TipoLog.Contabilidad);
-                    LoggerService.LogInfo($"total: {debugtotal} - {totalSave}", TipoLog.General);
+                    LoggerService.LogInfo($"total: {debugtotal} - {totalSave}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"total: {debugtotal} - {totalSave}", TipoLog.LOG_INFO);
                     debugComplentoNomina = 0;
                 }
                 debugComplentoNomina++;
                 debugtotal++;
             }
-            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión 3.3", TipoLog.Contabilidad);
-            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión 3.3", TipoLog.General);
+            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión 3.3", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión 3.3", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Fills the whole row with the colour for the invoice status; the tipo argument is not
@@ -417,11 +417,11 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.Contabilidad);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en guardar el reporte CFDiRelacionados Versión 3.3 | {e.Message}", TipoLog.Contabilidad);
+                LoggerService.LogError($"Error en guardar el reporte CFDiRelacionados Versión 3.3 | {e.Message}", TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -65,7 +65,7 @@ namespace Reporteador.src.Completo.V32.XLSX
                 _workbookManager.init("Reporte completo Versión 3.2");
 
                 LoggerService.LogInfo("Iniciando el reporte completo Versión 3.2");
-                LoggerService.LogInfo("Iniciando el reporte completo Versión 3.2", TipoLog.Consola);
+                LoggerService.LogInfo("Iniciando el reporte completo Versión 3.2", TipoLog.LOG_CONSOLE);
                 // The row 1 fill and font are set before the header cells are written, so the
                 // per-column formats applied in creteHeaders come on top of this row style.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -201,7 +201,7 @@ namespace Reporteador.src.Completo.V32.XLSX
 
             TotalCuenta = _body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v32 total: " + TotalCuenta.ToString());
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v32 total: " + TotalCuenta.ToString(), TipoLog.Consola);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v32 total: " + TotalCuenta.ToString(), TipoLog.LOG_CONSOLE);
 
             foreach (var item in _body)
             {
@@ -326,14 +326,14 @@ namespace Reporteador.src.Completo.V32.XLSX
                 if (contadorCuenta > 50)
                 {
                     LoggerService.LogInfo("total: " + contadorGuardado.ToString() + " - " + TotalCuenta.ToString());
-                    LoggerService.LogInfo("total: " + contadorGuardado.ToString() + " - " + TotalCuenta.ToString(), TipoLog.Consola);
+                    LoggerService.LogInfo("total: " + contadorGuardado.ToString() + " - " + TotalCuenta.ToString(), TipoLog.LOG_CONSOLE);
                     contadorCuenta = 0;
                 }
                 contadorCuenta++;
                 contadorGuardado++;
             }
             LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.2");
-            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.2", TipoLog.Consola);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.2", TipoLog.LOG_CONSOLE);
         }
 
         /// <summary>

@@ -202,7 +202,7 @@ namespace Reporteador.src.Completo.V33.XLSX
             var tam = 0;
             tam = _body.Count();
             LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo v33 total: {tam.ToString()}");
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo v33 total: {tam.ToString()}", TipoLog.Emitidospdfxmlv33pue);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo v33 total: {tam.ToString()}", TipoLog.LOG_INFO);
 
             // Rows are sorted by invoice date, newest first, before the numbering starts, so N° 1
             // is always the most recent invoice.
@@ -350,14 +350,14 @@ namespace Reporteador.src.Completo.V33.XLSX
                 if (totalReport > 50)
                 {
                     LoggerService.LogInfo($"total: {totalProcesados.ToString()} - {tam.ToString()}");
-                    LoggerService.LogInfo($"total: {totalProcesados.ToString()} - {tam.ToString()}", TipoLog.Emitidospdfxmlv33pue);
+                    LoggerService.LogInfo($"total: {totalProcesados.ToString()} - {tam.ToString()}", TipoLog.LOG_INFO);
                     totalReport = 0;
                 }
                 totalReport++;
                 totalProcesados++;
             }
             LoggerService.LogInfo($"Se termino de generar el reporte completo de la versión 3.3");
-            LoggerService.LogInfo($"Se termino de generar el reporte completo de la versión 3.3", TipoLog.Emitidospdfxmlv33pue);
+            LoggerService.LogInfo($"Se termino de generar el reporte completo de la versión 3.3", TipoLog.LOG_INFO);
         }
         private void totales(string status, string tipoComprobante, double importe)
         {

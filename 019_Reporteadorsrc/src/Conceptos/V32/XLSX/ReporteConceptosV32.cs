@@ -53,8 +53,8 @@ namespace Reporteador.src.Conceptos.V32.XLSX
                 // that worksheet.
                 _workbookManager.init("Reporte conceptos Versión 3.2");
 
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.2", TipoLog.reporteXLSX);
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.2", TipoLog.reporte);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.2", TipoLog.LOG_REPORTE);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.2", TipoLog.LOG_REPORTE);
 
                 // Row 1 is styled as a whole before the headers go in, giving every header cell
                 // the dark fill and white 12-point font.
@@ -70,7 +70,7 @@ namespace Reporteador.src.Conceptos.V32.XLSX
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte conceptos Versión 3.2 | " + ex.Message, TipoLog.reporteXLSX);
+                LoggerService.LogError("Error en el reporte conceptos Versión 3.2 | " + ex.Message, TipoLog.LOG_REPORTE);
             }
 
             return this;
@@ -180,8 +180,8 @@ namespace Reporteador.src.Conceptos.V32.XLSX
             int total = 0;
             total = _body.Count();
 
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos v32 total: " + total, TipoLog.reporteXLSX);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos v32 total: " + total, TipoLog.reporte);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos v32 total: " + total, TipoLog.LOG_REPORTE);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos v32 total: " + total, TipoLog.LOG_REPORTE);
 
             // ToList materializes the sorted rows, so the sequence is enumerated once in the loop
             // and Dispose works on a list.
@@ -292,8 +292,8 @@ namespace Reporteador.src.Conceptos.V32.XLSX
 
                 // Logs progress about every 51 rows: cont2 resets to 0 and is then bumped to 1.
                 if(cont2 > 50 ){
-                    LoggerService.LogInfo("total: " + cont3 + " - " + total, TipoLog.reporteXLSX);
-                    LoggerService.LogInfo("total: " + cont3 + " - " + total, TipoLog.reporte);
+                    LoggerService.LogInfo("total: " + cont3 + " - " + total, TipoLog.LOG_REPORTE);
+                    LoggerService.LogInfo("total: " + cont3 + " - " + total, TipoLog.LOG_REPORTE);
                     cont2 = 0;
                 }
 
@@ -301,8 +301,8 @@ namespace Reporteador.src.Conceptos.V32.XLSX
                 cont3++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos de la versión 3.2", TipoLog.reporteXLSX);
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos de la versión 3.2", TipoLog.reporte);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos de la versión 3.2", TipoLog.LOG_REPORTE);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos de la versión 3.2", TipoLog.LOG_REPORTE);
         }
 
         /// <summary>
@@ -338,11 +338,11 @@ namespace Reporteador.src.Conceptos.V32.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.reporteXLSX);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_REPORTE);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en generar el reporte de conceptos 3.2| " + ex.Message, TipoLog.reporteXLSX);
+                LoggerService.LogError("Error en generar el reporte de conceptos 3.2| " + ex.Message, TipoLog.LOG_REPORTE);
             }
 
             return this;

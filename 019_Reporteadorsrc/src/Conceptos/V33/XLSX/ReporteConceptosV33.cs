@@ -92,7 +92,7 @@ namespace Reporteador.src.Conceptos.V33.XLSX
                 // init has to run before getWorksheet is used for the header styling below.
                 _workbookManager.init("Reporte conceptos Versión 3.3");
                 LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3");
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.Interfaz);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.LOG_INFO);
 
                 //Establecer el aspecto del encabezado
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -336,7 +336,7 @@ namespace Reporteador.src.Conceptos.V33.XLSX
             int processed = 0;
             int total = _body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos v33 total: " + total.ToString());
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos v33 total: " + total.ToString(), TipoLog.Interfaz);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos v33 total: " + total.ToString(), TipoLog.LOG_INFO);
 
             // Ordenado
             _body = _body.OrderByDescending(c => c.Comprobante.Fecha).ToList();
@@ -666,7 +666,7 @@ namespace Reporteador.src.Conceptos.V33.XLSX
                 if (x > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte - total: " + processed.ToString() + " - " + total.ToString());
-                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + processed.ToString() + " - " + total.ToString(), TipoLog.Interfaz);
+                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + processed.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
                     x = 0;
                 }
                 x++;

@@ -48,8 +48,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
                 // init must run before any getWorksheet() call, because the row styles and cell
                 // writes below all go to the worksheet it sets up.
                 _workbookManager.init("CFDIRelacionado Todas");
-                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado Todas", TipoLog.APP_REPORTE_DETALLE);
-                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado Todas", TipoLog.APP_REPORTE_BUILER_REPORTE);
+                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado Todas", TipoLog.LOG_REPORTE);
+                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado Todas", TipoLog.LOG_REPORTE);
 
                 // Styles the entire first row so the header cells written later pick up the dark
                 // fill, white font and size 12.
@@ -67,7 +67,7 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en el reporte CFDiRelacionados Todas | {e.Message}", TipoLog.APP_REPORTE_DETALLE);
+                LoggerService.LogError($"Error en el reporte CFDiRelacionados Todas | {e.Message}", TipoLog.LOG_REPORTE);
             }
             return this;
         }
@@ -234,8 +234,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
 
             cantidadTotalDeRegistros = _body.Count();
 
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados todas total: {cantidadTotalDeRegistros}", TipoLog.APP_REPORTE_DETALLE);
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados todas total: {cantidadTotalDeRegistros}", TipoLog.APP_REPORTE_BUILER_REPORTE);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados todas total: {cantidadTotalDeRegistros}", TipoLog.LOG_REPORTE);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de cfdiRelacionados todas total: {cantidadTotalDeRegistros}", TipoLog.LOG_REPORTE);
 
             // Rows are written newest first. The sort happens after the count and the log line, so
             // it does not change the total that was logged. It replaces _body with a new sorted
@@ -342,8 +342,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
                 // it resets, so progress is logged once every 51 rows after the first.
                 if (conteoMaximo > 50)
                 {
-                    LoggerService.LogInfo($"total: {conteoProceso} - {cantidadTotalDeRegistros}", TipoLog.APP_REPORTE_DETALLE);
-                    LoggerService.LogInfo($"total: {conteoProceso} - {cantidadTotalDeRegistros}", TipoLog.APP_REPORTE_BUILER_REPORTE);
+                    LoggerService.LogInfo($"total: {conteoProceso} - {cantidadTotalDeRegistros}", TipoLog.LOG_REPORTE);
+                    LoggerService.LogInfo($"total: {conteoProceso} - {cantidadTotalDeRegistros}", TipoLog.LOG_REPORTE);
                     conteoMaximo = 0;
                 }
 
@@ -351,8 +351,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
                 conteoProceso++;
             }
 
-            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión todas", TipoLog.APP_REPORTE_DETALLE);
-            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión todas", TipoLog.APP_REPORTE_BUILER_REPORTE);
+            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión todas", TipoLog.LOG_REPORTE);
+            LoggerService.LogInfo($"Se termino de generar el reporte de cfdiRelacionados de la versión todas", TipoLog.LOG_REPORTE);
         }
 
         /// <summary>
@@ -375,11 +375,11 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.APP_REPORTE_DETALLE);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_REPORTE);
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en guardar el reporte CFDiRelacionados Todas | {e.Message}", TipoLog.APP_REPORTE_DETALLE);
+                LoggerService.LogError($"Error en guardar el reporte CFDiRelacionados Todas | {e.Message}", TipoLog.LOG_REPORTE);
             }
 
             return this;

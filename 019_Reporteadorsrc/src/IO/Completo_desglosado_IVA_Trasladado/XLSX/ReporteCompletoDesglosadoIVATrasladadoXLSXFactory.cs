@@ -26,13 +26,13 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             // other value throws.
             switch(version)
             {
-                case TipoVersion.V33:                   
+                case TipoVersion.TRES_TRES:                   
                     example = new ReporterCompletoDesglosadoIVATrasladadoV33(null);
                     break;
-                case TipoVersion.V40:
+                case TipoVersion.CUATRO_CERO:
                     example = new ReporterCompletoDesglosadoIVATrasladadoV40(null);
                     break;
-                case TipoVersion.TODAS:
+                case TipoVersion.AMBOS:
                     example = new ReporterCompletoDesglosadoIVATrasladadoTodas(null);
                     break;
                 default:

@@ -84,7 +84,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             {
                 this._body = body.ParametrosReporteCompletoDesglosadoIVATrasladado;
                 _workbookManager.init("Reporte completo todas las versiones");
-                LoggerService.LogInfo("Iniciando el reporte completo todas las versiones", TipoLog.CFDI);
+                LoggerService.LogInfo("Iniciando el reporte completo todas las versiones", TipoLog.LOG_INFO);
                 // Row 1 gets a dark fill with white 12-point text, matching RGB_COLOR_HEADER,
                 // before any header text exists.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -102,7 +102,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte completo Versión 3.3 | " + ex.Message, TipoLog.CFDI);
+                LoggerService.LogError("Error en el reporte completo Versión 3.3 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -243,8 +243,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             int totalGlobal = 0;
             int total = 0;
             total = _body.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones total: " + total, TipoLog.CFDI);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones total: " + total, TipoLog.Error);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones total: " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones total: " + total, TipoLog.LOG_INFO);
             // Sorting happens before numbering, so index 1 is always the newest Fecha.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
             foreach (var comprobante in _body)
@@ -394,15 +394,15 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
                 // so the first log comes after row 52 and the next after row 103.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("total: " + totalGlobal.ToString() + " - " + total.ToString(), TipoLog.CFDI);
-                    LoggerService.LogInfo("total: " + totalGlobal.ToString() + " - " + total.ToString(), TipoLog.Error);
+                    LoggerService.LogInfo("total: " + totalGlobal.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + totalGlobal.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++;
                 totalGlobal++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.CFDI);
-            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.Error);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO);
         }
         private void totales(string status, string tipoComprobante, double importe)
         {
@@ -524,11 +524,11 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.CFDI);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + ex.Message, TipoLog.CFDI);
+                LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -536,7 +536,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
 
 
         LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total);
-        LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total, TipoLog.DEBUG);
+        LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total, TipoLog.LOG_INFO);
         // ordena por fecha de comprobante, de la más reciente a la más antigua
         _body = _body
             .OrderByDescending(x => x.Comprobante.Fecha)
@@ -730,7 +730,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
             if (limit > 50)
             {
                 LoggerService.LogInfo("total: " + procesados + " - " + total);
-                LoggerService.LogInfo("total: " + procesados + " - " + total, TipoLog.DEBUG);
+                LoggerService.LogInfo("total: " + procesados + " - " + total, TipoLog.LOG_INFO);
                 limit = 0;
             }
 
@@ -739,7 +739,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
         }
 
         LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3");
-        LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", TipoLog.DEBUG);
+        LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", TipoLog.LOG_INFO);
     }
 
     /// <summary>

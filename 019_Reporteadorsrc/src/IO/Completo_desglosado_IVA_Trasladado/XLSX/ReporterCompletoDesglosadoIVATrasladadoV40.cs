@@ -298,7 +298,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
 
             length = _body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo V40 total: " + length);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo V40 total: " + length, TipoLog.LOGS_ERROR_LOGS);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo V40 total: " + length, TipoLog.LOG_INFO);
             // Rows are written newest first by Comprobante.Fecha. The N° column numbers rows in
             // this sorted order, not in input order.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -478,7 +478,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
                 if (itemsCount > 50)
                 {
                     LoggerService.LogInfo("total: " + numeroFilasTotales + " - " + length);
-                    LoggerService.LogInfo("total: " + numeroFilasTotales + " - " + length, Common.src.Enum.TipoLog.LOGS_ERROR_LOGS);
+                    LoggerService.LogInfo("total: " + numeroFilasTotales + " - " + length, Common.src.Enum.TipoLog.LOG_INFO);
                     //reinicio el contador para volver a logear
                     itemsCount = 0;
                 }
@@ -486,7 +486,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
                 numeroFilasTotales++;
             }
             LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0");
-            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.LOGS_ERROR_LOGS);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 _workbookManager.init("Reporte Conceptos Todas");
 
                 LoggerService.LogInfo("Iniciando el reporte conceptos todas");
-                LoggerService.LogInfo("Iniciando el reporte conceptos todas", TipoLog.Pantalla, null);
+                LoggerService.LogInfo("Iniciando el reporte conceptos todas", TipoLog.LOG_INFO, null);
 
                 // Row 1 is styled here as the header row, and the data starts at row 2 in
                 // createBody.
@@ -265,7 +265,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
             // Count enumerates _body once, before it is sorted, only to report the total.
             countAll = this._body.Count();
             LoggerService.LogInfo($"Se iniciará  la escritura en el reporte conceptos todas total: {countAll}");
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte conceptos todas total: {countAll}", TipoLog.Pantalla, null);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte conceptos todas total: {countAll}", TipoLog.LOG_INFO, null);
 
             // Rows are sorted newest first by the invoice date so the report reads from the latest
             // invoice back. LINQ's OrderByDescending is a stable sort, so items that share the
@@ -614,7 +614,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 if (thread > 50)
                 {
                     LoggerService.LogInfo($"Generando el reporte - total: {process} - {countAll}");
-                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + $"total: {process} - {countAll}", TipoLog.Pantalla, null);
+                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + $"total: {process} - {countAll}", TipoLog.LOG_INFO, null);
                     thread = 0;
                 }
 

@@ -75,7 +75,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 _workbookManager.init("Reporte conceptos Versión 4.0");
 
                 LoggerService.LogInfo("Iniciando el reporte conceptos Versión 4.0");
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 4.0", TipoLog.VERINFO);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 4.0", TipoLog.LOG_INFO);
 
                 // Row 1 is the header row. Data rows start at row 2 in createBody.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -312,7 +312,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
             countTotalProgressBar = _body.Count();
 
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos V40 total: " + countTotalProgressBar.ToString());
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos V40 total: " + countTotalProgressBar.ToString(), TipoLog.VERINFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos V40 total: " + countTotalProgressBar.ToString(), TipoLog.LOG_INFO);
 
 
             // Rows are written newest invoice first. Materialising with ToList keeps the foreach
@@ -601,7 +601,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 if (countAux > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte - total: " + contProgressBar.ToString() + " - " + countTotalProgressBar.ToString());
-                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + contProgressBar.ToString() + " - " + countTotalProgressBar.ToString(), TipoLog.VERINFO);
+                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + contProgressBar.ToString() + " - " + countTotalProgressBar.ToString(), TipoLog.LOG_INFO);
                     countAux = 0;
                 }
 

@@ -53,8 +53,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             {
                 _body = body.ParametrosReporteConceptos;
                 _workbookManager.init("Reporte conceptos de todas las versiones");
-                LoggerService.LogInfo($"Iniciando el reporte conceptos terceros de todas las versiones", TipoLog.File);
-                LoggerService.LogInfo($"Iniciando el reporte conceptos terceros de todas las versiones", TipoLog.Consola);
+                LoggerService.LogInfo($"Iniciando el reporte conceptos terceros de todas las versiones", TipoLog.LOG_INFO);
+                LoggerService.LogInfo($"Iniciando el reporte conceptos terceros de todas las versiones", TipoLog.LOG_CONSOLE);
                 // Row 1 is styled here for the header, and the body starts at row 2. That way the
                 // fill set per row in BGColor never touches the header.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -68,7 +68,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte conceptos de todas las versiones | " + ex.Message, TipoLog.File);
+                LoggerService.LogError("Error en el reporte conceptos de todas las versiones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return this;
@@ -228,8 +228,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             // Count enumerates _body once here, and OrderByDescending enumerates it again in the
             // loop. The source must be able to be enumerated more than once.
             var total_tot = _body.Count();
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte conceptos terceros de todas las versiones total: {total_tot}", TipoLog.File);
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte conceptos terceros de todas las versiones total: {total_tot}", TipoLog.Consola);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte conceptos terceros de todas las versiones total: {total_tot}", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte conceptos terceros de todas las versiones total: {total_tot}", TipoLog.LOG_CONSOLE);
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (ParametrosReporteConceptos data in _body)
             {   
@@ -516,8 +516,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 // with a total of 51, because total_base_datos is increased after the check.
                 if (tmp > 50)
                 {
-                    LoggerService.LogInfo($"Generando el reporte - total: {total_base_datos} - {total_tot}", TipoLog.File);
-                    LoggerService.LogInfo($"Generando el reporte{Environment.NewLine}" + $"total: {total_base_datos} - {total_tot}", TipoLog.Consola);
+                    LoggerService.LogInfo($"Generando el reporte - total: {total_base_datos} - {total_tot}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Generando el reporte{Environment.NewLine}" + $"total: {total_base_datos} - {total_tot}", TipoLog.LOG_CONSOLE);
                     tmp = 0;
                 }
                 tmp += 1;
@@ -525,7 +525,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
 
 
             }
-            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de todas las versiones", TipoLog.File);
+            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de todas las versiones", TipoLog.LOG_INFO);
 
 
         }
@@ -552,11 +552,11 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.File);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en generar el reporte de conceptos terceros de todas las versiones | " + ex.Message, TipoLog.File);
+                LoggerService.LogError("Error en generar el reporte de conceptos terceros de todas las versiones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
 

@@ -49,7 +49,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 this._body = body.ParametrosReporteConceptos;
                 _workbookManager.init("Reporte conceptos Versión 3.3");
                 LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3");
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.Vista);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.LOG_INFO);
                 // Row 1 gets the dark fill and white 12-point font that match RGB_COLOR_HEADER.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
                 _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
@@ -221,7 +221,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             // Count() enumerates the source once here, and the sort below enumerates it again.
             totalLoggin = this._body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + totalLoggin);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + totalLoggin, TipoLog.Vista);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + totalLoggin, TipoLog.LOG_INFO);
 
 
             // Rows are written newest first. Row shading and the second column only change when
@@ -476,7 +476,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 if (countMapBodyLoggin > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte - total: " + countLogginTotal + " - "+ totalLoggin);
-                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + countLogginTotal + " - " + totalLoggin, TipoLog.Vista);
+                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + countLogginTotal + " - " + totalLoggin, TipoLog.LOG_INFO);
                     countMapBodyLoggin = 0;
                 }
                 countMapBodyLoggin++;

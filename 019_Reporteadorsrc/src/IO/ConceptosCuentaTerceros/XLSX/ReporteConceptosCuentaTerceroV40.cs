@@ -36,8 +36,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             {
                 _body = body.ParametrosReporteConceptos;
                 _workbookManager.init("Reporte conceptos Versión 4.0");
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 4.0", TipoLog.BITACORA);
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 4.0", TipoLog.ENTERPRISE);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 4.0", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 4.0", TipoLog.LOG_INFO);
                 // Row 1 is the header row. Its dark fill, white font and size 12 are set here,
                 // before any header text exists. Data rows start at row 2.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
@@ -52,7 +52,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte conceptos Versión 4.0 | " + ex.Message, TipoLog.BITACORA);
+                LoggerService.LogError("Error en el reporte conceptos Versión 4.0 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return this;
@@ -212,8 +212,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             int c12 = 0;
             int total = 0;
             total = _body.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + total.ToString(), TipoLog.BITACORA);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + total.ToString(), TipoLog.ENTERPRISE);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + total.ToString(), TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + total.ToString(), TipoLog.LOG_INFO);
             
             // Rows are written newest invoice first. _body is replaced by the sorted sequence, so
             // Dispose later works on the sorted form.
@@ -470,8 +470,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 {
                     
 
-                    LoggerService.LogInfo("Generando el reporte - total: " + count.ToString() + " - " + total.ToString(), TipoLog.BITACORA);
-                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + count.ToString() + " - " + total.ToString(), TipoLog.ENTERPRISE);
+                    LoggerService.LogInfo("Generando el reporte - total: " + count.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + count.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
                     c12 = 0;
                 }
                 
@@ -479,7 +479,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 count++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.BITACORA);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
 
         }
         /// <summary>
@@ -499,11 +499,11 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.BITACORA);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en generar el reporte de conceptos terceros 4.0 | " + ex.Message, TipoLog.BITACORA);
+                LoggerService.LogError("Error en generar el reporte de conceptos terceros 4.0 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

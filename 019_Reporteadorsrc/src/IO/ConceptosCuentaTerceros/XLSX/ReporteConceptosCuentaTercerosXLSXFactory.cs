@@ -36,15 +36,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
       // type but give a new instance each time.
       switch (version)
       {
-        case TipoVersion.V33:
+        case TipoVersion.TRES_TRES:
           reporteFactory = new ReporteConceptosCuentaTerceroV33(null);
           break;
 
-        case TipoVersion.V40:
+        case TipoVersion.CUATRO_CERO:
           reporteFactory = new ReporteConceptosCuentaTerceroV40(null);
           break;
 
-        case TipoVersion.TODOS:
+        case TipoVersion.AMBOS:
           reporteFactory = new ReporteConceptosCuentaTerceroTodos(null);
           break;
         default:

@@ -36,7 +36,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // enumerates it again. A deferred query is therefore evaluated twice.
             conteo = _body90111501.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + conteo.ToString());
-            LoggerService.LogInfo(message: "Reporte de conceptos | clave 90111501 | " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+            LoggerService.LogInfo(message: "Reporte de conceptos | clave 90111501 | " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
             // Rows are written newest invoice first. Lines of the same invoice share a date, so
             // they usually stay adjacent, and the UUID-change check below treats each such run as
             // one invoice.
@@ -172,7 +172,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     if (num3 > 50)
                     {
                         LoggerService.LogInfo("Generando el reporte | clave 90111501 | - total: " + num4.ToString() + " - " + conteo.ToString());
-                        LoggerService.LogInfo(message: "Generando el reporte | clave 90111501 |" + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+                        LoggerService.LogInfo(message: "Generando el reporte | clave 90111501 |" + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
                         num3 = 0;
                     }
                     num3++;
@@ -202,7 +202,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int conteo = 0;
             conteo = _body80141628.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + conteo.ToString());
-            LoggerService.LogInfo(message: "Reporte de conceptos | clave 80141628 | " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+            LoggerService.LogInfo(message: "Reporte de conceptos | clave 80141628 | " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
             _body80141628 = _body80141628.OrderByDescending((x) => x.Comprobante.Fecha);
             foreach (var item in _body80141628)
             {
@@ -291,7 +291,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (num3 > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 80141628 | - total: " + num4.ToString() + " - " + conteo.ToString());
-                    LoggerService.LogInfo(message: "Generando el reporte | clave 80141628 |" + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+                    LoggerService.LogInfo(message: "Generando el reporte | clave 80141628 |" + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
                     num3 = 0;
                 }
                 num3++;
@@ -314,7 +314,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int conteo = 0;
             conteo = _body90121502.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + conteo.ToString());
-            LoggerService.LogInfo(message: "Reporte de conceptos | clave 90121502 | " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+            LoggerService.LogInfo(message: "Reporte de conceptos | clave 90121502 | " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
             _body90121502 = _body90121502.OrderByDescending((x) => x.Comprobante.Fecha);
             foreach (var item in _body90121502)
             {
@@ -403,7 +403,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (num3 > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 90121502 | - total: " + num4.ToString() + " - " + conteo.ToString());
-                    LoggerService.LogInfo(message: "Generando el reporte | clave 90121502 |" + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+                    LoggerService.LogInfo(message: "Generando el reporte | clave 90121502 |" + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
                     num3 = 0;
                 }
                 num3++;
@@ -426,7 +426,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int conteo = 0;
             conteo = _body78111502.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + conteo.ToString());
-            LoggerService.LogInfo(message: "Reporte de conceptos | clave 78111502 | " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+            LoggerService.LogInfo(message: "Reporte de conceptos | clave 78111502 | " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
             _body78111502 = _body78111502.OrderByDescending((x) => x.Comprobante.Fecha);
             foreach (var item in _body78111502)
             {
@@ -530,7 +530,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + num4.ToString() + " - " + conteo.ToString());
                     
-                    LoggerService.LogInfo(message: "Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.ExportadorReportes);
+                    LoggerService.LogInfo(message: "Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + num4.ToString() + " - " + conteo.ToString(), tipoLog: TipoLog.LOG_REPORTE);
                     num3 = 0;
                 }
                 num3++;

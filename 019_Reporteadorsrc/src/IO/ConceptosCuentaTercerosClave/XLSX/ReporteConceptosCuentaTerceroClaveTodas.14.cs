@@ -43,7 +43,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // again, so a lazy source is evaluated twice.
             totaltotal = _body80131500.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.Text);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.LOG_INFO);
             // The field is replaced by a deferred ordered query that only runs in the foreach. The
             // sort is stable, so lines with equal Fecha keep their incoming order and lines of one
             // invoice stay together only if the source already had them together.
@@ -201,7 +201,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (avance_loggin > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + total.ToString() + " - " + totaltotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.Text);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.LOG_INFO);
                     avance_loggin = 0;
                 }
                 avance_loggin++;
@@ -227,7 +227,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             var totaltotal = 0;
             totaltotal = _body78111808.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.Text);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.LOG_INFO);
             // Sorting is deferred until the foreach, and equal dates keep their source order.
             _body78111808 = _body78111808.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (var item in _body78111808)
@@ -367,7 +367,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (avance_loggin > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + total.ToString() + " - " + totaltotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.Text);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.LOG_INFO);
                     avance_loggin = 0;
                 }
                 avance_loggin++;
@@ -393,7 +393,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             var totaltotal = 0;
             totaltotal = _body80141627.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.Text);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.LOG_INFO);
             // The stable descending date sort keeps lines with the same date in input order.
             _body80141627 = _body80141627.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (var item in _body80141627)
@@ -531,7 +531,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (avance_loggin > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + total.ToString() + " - " + totaltotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.Text);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.LOG_INFO);
                     avance_loggin = 0;
                 }
                 avance_loggin++;
@@ -557,7 +557,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             var totaltotal = 0;
             totaltotal = _body82101603.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.Text);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totaltotal.ToString(), TipoLog.LOG_INFO);
             // Ordering is lazy and stable, and the source is enumerated again here after Count().
             _body82101603 = _body82101603.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (var item in _body82101603)
@@ -696,7 +696,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (avance_loggin > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + total.ToString() + " - " + totaltotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.Text);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totaltotal.ToString(), TipoLog.LOG_INFO);
                     avance_loggin = 0;
                 }
                 avance_loggin++;

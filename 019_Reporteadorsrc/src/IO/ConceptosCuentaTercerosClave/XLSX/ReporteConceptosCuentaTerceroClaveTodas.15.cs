@@ -31,7 +31,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counted before sorting and used only in the progress log lines.
             totalInicial = _body90151701.Count();
             Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString());
-            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
 
             // OrderByDescending is stable, so concepts with the same Fecha keep their input order.
             // Concepts of one invoice share one band of shading only while they stay next to each
@@ -200,7 +200,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (count > 50)
                 {
                     Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalInicial.ToString());
-                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
                     count = 0;
                 }
                 count++;
@@ -228,7 +228,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalInicial = _body82101801.Count();
             Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString());
-            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
 
             // Stable descending sort by Fecha. Ties keep input order, which keeps an invoice's
             // concepts together only if they were next to each other to begin with.
@@ -383,7 +383,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (count > 50)
                 {
                     Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalInicial.ToString());
-                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
                     count = 0;
                 }
                 count++;
@@ -409,7 +409,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalInicial = _body90151602.Count();
             Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString());
-            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
 
             // Stable sort, newest Fecha first, with ties left in input order.
             _body90151602 = _body90151602.OrderByDescending(x => x.Comprobante.Fecha);
@@ -562,7 +562,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (count > 50)
                 {
                     Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalInicial.ToString());
-                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
                     count = 0;
                 }
                 count++;
@@ -587,7 +587,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalInicial = _body78111500.Count();
             Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString());
-            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
 
             // Stable sort, newest Fecha first.
             _body78111500 = _body78111500.OrderByDescending(x => x.Comprobante.Fecha);
@@ -739,7 +739,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (count > 50)
                 {
                     Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalInicial.ToString());
-                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + total.ToString() + " - " + totalInicial.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
                     count = 0;
                 }
                 count++;

@@ -38,7 +38,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             _totalDocuments = _body84131517.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.LOG_INFO);
             // Count above enumerates the unsorted source once. The sorted query is stored back in
             // the field, and the loop below enumerates it again. OrderByDescending is stable, so
             // lines with equal Fecha keep their source order.
@@ -178,7 +178,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (_totalCache > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + _total.ToString() + " - " + _totalDocuments.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.LOG_INFO);
                     _totalCache = 0;
                 }
                 _totalCache++;
@@ -213,7 +213,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             _totalDocuments = _body90121500.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.LOG_INFO);
             this._body90121500 = this._body90121500.OrderByDescending(x => x.Comprobante.Fecha);
 
             foreach (ParametrosConceptosClave90121500 item in _body90121500)
@@ -331,7 +331,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (_totalCache > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + _total.ToString() + " - " + _totalDocuments.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.LOG_INFO);
                     _totalCache = 0;
                 }
                 _totalCache++;
@@ -366,7 +366,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             _totalDocuments = _body78101604.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.LOG_INFO);
             this._body78101604 = this._body78101604.OrderByDescending(x => x.Comprobante.Fecha);
 
             foreach (ParametrosConceptosClave78101604 item in _body78101604)
@@ -482,7 +482,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (_totalCache > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + _total.ToString() + " - " + _totalDocuments.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.LOG_INFO);
                     _totalCache = 0;
                 }
                 _totalCache++;
@@ -517,7 +517,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             _totalDocuments = _body93151507.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {_totalDocuments.ToString()}", TipoLog.LOG_INFO);
             this._body93151507 = this._body93151507.OrderByDescending(x => x.Comprobante.Fecha);
 
             foreach (ParametrosConceptosClave93151507 item in _body93151507)
@@ -633,7 +633,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (_totalCache > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + _total.ToString() + " - " + _totalDocuments.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + $"total: " + _total.ToString() + " - " + _totalDocuments.ToString(), TipoLog.LOG_INFO);
                     _totalCache = 0;
                 }
                 _totalCache++;

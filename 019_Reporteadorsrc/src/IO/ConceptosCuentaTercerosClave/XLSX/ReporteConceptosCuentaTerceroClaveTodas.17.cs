@@ -33,8 +33,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counts before the sort is applied; the count is only used in the log lines, and
             // sorting does not change it.
             totalFilas = _body83111501.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.PROCESO);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.ERROR);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
             // Newest invoice first. OrderByDescending is a stable sort, so lines with equal Fecha
             // keep their incoming order. The shading below only groups an invoice's lines if they
             // sit next to each other after this sort.
@@ -187,15 +187,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // rows (j = 51), then again every 51 rows (102, 153, and so on).
                 if (progreso > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.PROCESO);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.ERROR);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
                     progreso = 0;
                 }
                 progreso++;
                 j++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.PROCESO);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same layout, shading, VAT arithmetic and progress logging as createBody83111501, applied
@@ -213,8 +213,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int j = 0;
             int totalFilas = 0;
             totalFilas = _body83111507.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.PROCESO);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.ERROR);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
             // Stable descending sort by Fecha; lines of one invoice only shade as a group if they
             // are adjacent afterwards.
             _body83111507 = _body83111507.OrderByDescending(x => x.Comprobante.Fecha);
@@ -347,15 +347,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Logs every 51 rows, because progreso is tested before the increment.
                 if (progreso > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.PROCESO);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.ERROR);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
                     progreso = 0;
                 }
                 progreso++;
                 j++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.PROCESO);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same layout and arithmetic as createBody83111501, applied to _body84101700, continuing
@@ -372,8 +372,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int j = 0;
             int totalFilas = 0;
             totalFilas = _body84101700.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.PROCESO);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.ERROR);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
             // Newest first, with ties kept in incoming order because the sort is stable.
             _body84101700 = _body84101700.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (var item in _body84101700)
@@ -503,15 +503,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // The progress line is written every 51 rows.
                 if (progreso > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.PROCESO);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.ERROR);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
                     progreso = 0;
                 }
                 progreso++;
                 j++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.PROCESO);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same layout and arithmetic as createBody83111501, applied to _body81112501, continuing
@@ -528,8 +528,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int j = 0;
             int totalFilas = 0;
             totalFilas = _body81112501.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.PROCESO);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.ERROR);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalFilas, ReporteadorEnum.TipoLog.LOG_INFO);
             // Stable descending sort by Fecha, so ties keep their incoming order.
             _body81112501 = _body81112501.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (var item in _body81112501)
@@ -660,15 +660,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Logs at j = 51, 102, and so on.
                 if (progreso > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.PROCESO);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.ERROR);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + j.ToString() + " - " + totalFilas.ToString(), ReporteadorEnum.TipoLog.LOG_INFO);
                     progreso = 0;
                 }
                 progreso++;
                 j++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.PROCESO);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", ReporteadorEnum.TipoLog.LOG_INFO);
         }
     }
 }

@@ -29,8 +29,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             // The row count is taken before the sort is applied. It only feeds the log lines.
             total = _body25101503.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Error);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
             // Newest invoices come first. OrderByDescending is stable, so lines with equal Fecha
             // keep their input order, which keeps one invoice's lines together when they arrive
             // together.
@@ -156,14 +156,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // procesados it prints is one behind the rows already written.
                 if (bloque > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.Error);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.LOG_INFO);
                     bloque = 0;
                 }
                 bloque++;
                 procesados++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -180,8 +180,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             // The count is taken before the sort and is only used in the log lines.
             total = _body80141601.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Error);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
             // Newest first. The stable sort keeps lines with equal dates in their input order.
             _body80141601 = _body80141601.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (ParametrosConceptosClave80141601 item in _body80141601)
@@ -284,14 +284,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // one.
                 if (bloque > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.Error);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.LOG_INFO);
                     bloque = 0;
                 }
                 bloque++;
                 procesados++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -307,8 +307,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             // The count is only used for logging.
             total = _body43211507.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Error);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
             // Newest first, and stable for equal dates.
             _body43211507 = _body43211507.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (ParametrosConceptosClave43211507 item in _body43211507)
@@ -409,14 +409,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // This logs roughly every 51 rows.
                 if (bloque > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.Error);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.LOG_INFO);
                     bloque = 0;
                 }
                 bloque++;
                 procesados++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -432,8 +432,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             // The count is only used for logging.
             total = _body78111802.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.Error);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
             // Newest first. The stable sort keeps each invoice's lines adjacent when they share a
             // date.
             _body78111802 = _body78111802.OrderByDescending(x => x.Comprobante.Fecha);
@@ -537,14 +537,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Progress is logged about every 51 rows, and the count shown lags by one.
                 if (bloque > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.Error);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + procesados + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + procesados + " - " + total, TipoLog.LOG_INFO);
                     bloque = 0;
                 }
                 bloque++;
                 procesados++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // sequence, so a lazy source is evaluated twice.
             total_2 = _body90121800.Count();
             Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}");
-            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.LOG_CONSOLE);
             // Reassigning the field keeps the sorted order for any later reader of _body90121800.
             // OrderByDescending is stable: items with an equal Fecha, such as the lines of one
             // invoice, keep their input order and so stay adjacent.
@@ -138,7 +138,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                         $"{total.ToString()} - {total_2}");
                     Common.Loggin.LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}" +
                                                         $"total: {total} - {total_2}",
-                                                        TipoLog.Consola);
+                                                        TipoLog.LOG_CONSOLE);
                     in50 = 0;
                 }
                 in50 += 1;
@@ -164,7 +164,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counted before sorting. The source is enumerated again by the foreach.
             total_2 = _body1010101.Count();
             Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}");
-            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.LOG_CONSOLE);
             // Stable descending sort by Fecha keeps lines of one invoice together, which the
             // colour toggle below relies on.
             _body1010101 = _body1010101.OrderByDescending(x => x.Comprobante.Fecha);
@@ -249,7 +249,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                         $"{total.ToString()} - {total_2}");
                     Common.Loggin.LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}" +
                                                         $"total: {total} - {total_2}",
-                                                        TipoLog.Consola);
+                                                        TipoLog.LOG_CONSOLE);
                     in50 = 0;
                 }
                 in50 += 1;
@@ -275,7 +275,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counted before sorting. The source is enumerated again by the foreach.
             total_2 = _body80101508.Count();
             Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}");
-            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.LOG_CONSOLE);
             // Stable descending sort by Fecha keeps equal-date rows in input order.
             _body80101508 = _body80101508.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (var item in _body80101508)
@@ -359,7 +359,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                         $"{total.ToString()} - {total_2}");
                     Common.Loggin.LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}" +
                                                         $"total: {total} - {total_2}",
-                                                        TipoLog.Consola);
+                                                        TipoLog.LOG_CONSOLE);
                     in50 = 0;
                 }
                 in50 += 1;
@@ -385,7 +385,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counted before sorting. The source is enumerated again by the foreach.
             total_2 = _body56101700.Count();
             Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}");
-            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.Consola);
+            Common.Loggin.LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total_2}", TipoLog.LOG_CONSOLE);
             // Stable descending sort by Fecha keeps equal-date rows in input order.
             _body56101700 = _body56101700.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (var item in _body56101700)
@@ -469,7 +469,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                         $"{total.ToString()} - {total_2}");
                     Common.Loggin.LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}" +
                                                         $"total: {total} - {total_2}",
-                                                        TipoLog.Consola);
+                                                        TipoLog.LOG_CONSOLE);
                     in50 = 0;
                 }
                 in50 += 1;

@@ -33,7 +33,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // enumerated again by the sort below.
             numeroArchivosProcesar = _body43211500.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.ConsolaInfoPrincipal);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.LOG_CONSOLE);
 
             // OrderByDescending is a stable sort, so items with equal Fecha keep their incoming
             // order. Rows of one comprobante stay adjacent only if they already were, and the UUID
@@ -211,7 +211,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (process > 50)
                 {
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}");
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}",TipoLog.ConsolaInfoPrincipal);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}",TipoLog.LOG_CONSOLE);
                     process = 0;
                 }
                 process += 1;
@@ -244,7 +244,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             numeroArchivosProcesar = _body43231500.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.ConsolaInfoPrincipal);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.LOG_CONSOLE);
 
             // Stable descending sort by Fecha. Equal dates keep the incoming order, which the UUID
             // grouping below depends on.
@@ -390,7 +390,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (process > 50)
                 {
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}");
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}", TipoLog.ConsolaInfoPrincipal);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}", TipoLog.LOG_CONSOLE);
                     process = 0;
                 }
                 process += 1;
@@ -420,7 +420,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             numeroArchivosProcesar = _body40101701.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.ConsolaInfoPrincipal);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.LOG_CONSOLE);
 
             // Stable sort by date descending. Rows of one UUID stay together only if they were
             // adjacent on input.
@@ -564,7 +564,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (process > 50)
                 {
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}");
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}", TipoLog.ConsolaInfoPrincipal);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}", TipoLog.LOG_CONSOLE);
                     process = 0;
                 }
                 process += 1;
@@ -594,7 +594,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             numeroArchivosProcesar = _body44121600.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}");
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.ConsolaInfoPrincipal);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {numeroArchivosProcesar.ToString()}", TipoLog.LOG_CONSOLE);
 
             // Stable descending date sort. The grouping by UUID below assumes rows of one
             // comprobante are contiguous.
@@ -738,7 +738,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (process > 50)
                 {
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}");
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}", TipoLog.ConsolaInfoPrincipal);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: {numeroArchivosProcesados.ToString()} - {numeroArchivosProcesar.ToString()}", TipoLog.LOG_CONSOLE);
                     process = 0;
                 }
                 process += 1;

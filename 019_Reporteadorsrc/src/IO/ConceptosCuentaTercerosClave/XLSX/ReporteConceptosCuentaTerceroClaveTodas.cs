@@ -128,7 +128,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Logged twice on purpose: the first call uses the default log target, the second
                 // sends the same text to the console.
                 LoggerService.LogInfo("Iniciando el reporte conceptos terceros de todas las versiones");
-                LoggerService.LogInfo("Iniciando el reporte conceptos  terceros de todas las versiones", TipoLog.Consola);
+                LoggerService.LogInfo("Iniciando el reporte conceptos  terceros de todas las versiones", TipoLog.LOG_CONSOLE);
                 // Enumerable.Count walks each sequence once. If any collection is null it throws
                 // ArgumentNullException, which the catch below logs, and no section gets written.
                 int totalRows90111501 = _body90111501.Count();

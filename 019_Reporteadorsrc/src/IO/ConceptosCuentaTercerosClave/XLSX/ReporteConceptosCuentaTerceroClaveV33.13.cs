@@ -31,7 +31,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // again after sorting.
             loggerTotal = _body90111501.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + loggerTotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + loggerTotal.ToString(), TipoLog.Debug, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
             // Sorting runs after the count is taken and is stored back into the field, so later
             // enumerations of this sequence also see rows newest first.
             _body90111501 = _body90111501.OrderByDescending(x => x.Comprobante.Fecha);
@@ -210,7 +210,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (logger > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 90111501 | - total: " + loggerActual.ToString() + " - " + loggerTotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 90111501 |" + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.Debug, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 90111501 |" + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
                     logger = 0;
                 }
                 logger++;
@@ -237,7 +237,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // The total is taken before sorting and is used only in the progress messages.
             loggerTotal = _body80141628.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + loggerTotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + loggerTotal.ToString(), TipoLog.Debug, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
             _body80141628 = _body80141628.OrderByDescending(x => x.Comprobante.Fecha);
 
             foreach (ParametrosConceptosClave80141628 parametro in _body80141628)
@@ -355,7 +355,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (logger > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 80141628 | - total: " + loggerActual.ToString() + " - " + loggerTotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 80141628 |" + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.Debug, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 80141628 |" + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
                     logger = 0;
                 }
                 logger++;
@@ -381,7 +381,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // The total is taken before sorting and is used only in the progress messages.
             loggerTotal = _body90121502.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + loggerTotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + loggerTotal.ToString(), TipoLog.Debug, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
             _body90121502 = _body90121502.OrderByDescending(x => x.Comprobante.Fecha);
 
             foreach (ParametrosConceptosClave90121502 parametro in _body90121502)
@@ -496,7 +496,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (logger > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 90121502 | - total: " + loggerActual.ToString() + " - " + loggerTotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 90121502 |" + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.Debug, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 90121502 |" + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
                     logger = 0;
                 }
                 logger++;
@@ -522,7 +522,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // The total is taken before sorting and is used only in the progress messages.
             loggerTotal = _body78111502.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + loggerTotal.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + loggerTotal.ToString(), TipoLog.Debug, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
             _body78111502 = _body78111502.OrderByDescending(x => x.Comprobante.Fecha);
 
             foreach (ParametrosConceptosClave78111502 parametro in _body78111502)
@@ -659,7 +659,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (logger > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + loggerActual.ToString() + " - " + loggerTotal.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.Debug, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + loggerActual.ToString() + " - " + loggerTotal.ToString(), TipoLog.LOG_INFO, null);
                     logger = 0;
                 }
                 logger++;

@@ -35,7 +35,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalDatos = _body80131500.Count();
             LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString());
-            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.APPLICATION);
+            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.LOG_INFO);
             // OrderByDescending is a stable sort, so concepts with the same Fecha keep their input
             // order. Rows of one comprobante stay next to each other only if the input already
             // groups them.
@@ -155,7 +155,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cantidadPorLote > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + " - total: " + totalItems.ToString() + " - " + totalDatos.ToString());
-                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.APPLICATION);
+                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.LOG_INFO);
                     cantidadPorLote = 0;
                 }
                 cantidadPorLote++;
@@ -186,7 +186,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalDatos = _body78111808.Count();
             LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString());
-            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.APPLICATION);
+            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.LOG_INFO);
             // Stable descending sort by Fecha. Concepts with equal dates keep their input order.
             _body78111808 = _body78111808.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (ParametrosConceptosClave78111808 cfdi in _body78111808)
@@ -289,7 +289,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cantidadPorLote > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + " - total: " + totalItems.ToString() + " - " + totalDatos.ToString());
-                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.APPLICATION);
+                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.LOG_INFO);
                     cantidadPorLote = 0;
                 }
                 cantidadPorLote++;
@@ -318,7 +318,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalDatos = _body80141627.Count();
             LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString());
-            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.APPLICATION);
+            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.LOG_INFO);
             // Stable sort, newest Fecha first. Equal dates keep their input order.
             _body80141627 = _body80141627.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (ParametrosConceptosClave80141627 cfdi in _body80141627)
@@ -417,7 +417,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cantidadPorLote > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + " - total: " + totalItems.ToString() + " - " + totalDatos.ToString());
-                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.APPLICATION);
+                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.LOG_INFO);
                     cantidadPorLote = 0;
                 }
                 cantidadPorLote++;
@@ -446,7 +446,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalDatos = _body82101603.Count();
             LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString());
-            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.APPLICATION);
+            LoggerService.LogInfo("Reporte de conceptos" + " | clave " + "78111502" + " | " + totalDatos.ToString(), TipoLog.LOG_INFO);
             // Descending stable sort by Fecha. Equal dates keep their input order.
             _body82101603 = _body82101603.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (ParametrosConceptosClave82101603 cfdi in _body82101603)
@@ -545,7 +545,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cantidadPorLote > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + " - total: " + totalItems.ToString() + " - " + totalDatos.ToString());
-                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.APPLICATION);
+                    LoggerService.LogInfo("Generando el reporte" + " | clave " + "78111502" + " | " + Environment.NewLine + "total: " + totalItems.ToString() + " - " + totalDatos.ToString(), TipoLog.LOG_INFO);
                     cantidadPorLote = 0;
                 }
                 cantidadPorLote++;

@@ -33,8 +33,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int contadorArchivos = 0;
 
             contadorArchivos = _body90151701.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.TAUditor);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.UI);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
 
             // LINQ ordering is stable, so line items of one invoice share a Fecha and stay in the
             // order they arrived. That keeps them next to each other, which the UUID colour switch
@@ -169,8 +169,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // every 51 rows after that.
                 if (contadorLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.TAUditor);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.UI);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
                     contadorLog = 0;
                 }
 
@@ -179,7 +179,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.TAUditor);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same layout and rules as the 90151701 body, applied to _body82101801. Any column change
@@ -198,8 +198,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int contadorArchivos = 0;
 
             contadorArchivos = _body82101801.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.TAUditor);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.UI);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
 
             // Reassigning the field with the sorted sequence means later readers of _body82101801
             // see it newest first as well.
@@ -308,8 +308,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // line before the total.
                 if (contadorLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.TAUditor);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.UI);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
                     contadorLog = 0;
                 }
 
@@ -318,7 +318,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.TAUditor);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same layout and rules as the other bodies, applied to _body90151602 rows.
@@ -336,8 +336,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int contadorArchivos = 0;
 
             contadorArchivos = _body90151602.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.TAUditor);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.UI);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
 
             _body90151602 = _body90151602.OrderByDescending(x => x.Comprobante.Fecha);
 
@@ -441,8 +441,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (contadorLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.TAUditor);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.UI);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
                     contadorLog = 0;
                 }
 
@@ -451,7 +451,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.TAUditor);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same layout and rules as the other bodies, applied to _body78111500 rows.
@@ -469,8 +469,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int contadorArchivos = 0;
 
             contadorArchivos = _body78111500.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.TAUditor);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.UI);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + contadorArchivos.ToString(), TipoLog.LOG_INFO);
 
             // The sort key is Comprobante.Fecha, so a row with a null Comprobante throws while the
             // sequence is being enumerated, before any cell is written.
@@ -574,8 +574,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (contadorLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.TAUditor);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.UI);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + contador.ToString() + " - " + contadorArchivos, TipoLog.LOG_INFO);
                     contadorLog = 0;
                 }
 
@@ -586,7 +586,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Only the auditor log gets the completion line. The UI receives no final message from
             // this body.
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.TAUditor);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
     }
 }

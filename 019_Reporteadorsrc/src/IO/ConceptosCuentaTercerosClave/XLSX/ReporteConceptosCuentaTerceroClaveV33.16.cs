@@ -37,7 +37,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counts the sequence once for the progress log, before it is sorted.
             totalCount = _body84131517.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.LOG_CONSOLE);
             #endregion
 
             // Sorts lines newest invoice first. OrderByDescending is stable, so lines with the
@@ -212,7 +212,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (parcial > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + count_ + " - " + totalCount);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.LOG_CONSOLE);
                     parcial = 0;
                 }
                 parcial++;
@@ -239,7 +239,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalCount = _body90121500.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.LOG_CONSOLE);
             #endregion
 
             // Newest first. The stable sort keeps same-date lines in input order.
@@ -401,7 +401,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (parcial > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + count_ + " - " + totalCount);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.LOG_CONSOLE);
                     parcial = 0;
                 }
                 parcial++;
@@ -428,7 +428,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalCount = _body78101604.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.LOG_CONSOLE);
             #endregion
 
             // Newest first. Lines with the same date keep their input order.
@@ -589,7 +589,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (parcial > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + count_ + " - " + totalCount);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.LOG_CONSOLE);
                     parcial = 0;
                 }
                 parcial++;
@@ -617,7 +617,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             totalCount = _body93151507.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount, TipoLog.LOG_CONSOLE);
             #endregion
 
             // Newest first, with a stable order for equal dates.
@@ -776,7 +776,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (parcial > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + count_ + " - " + totalCount);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + count_ + " - " + totalCount, TipoLog.LOG_CONSOLE);
                     parcial = 0;
                 }
                 parcial++;

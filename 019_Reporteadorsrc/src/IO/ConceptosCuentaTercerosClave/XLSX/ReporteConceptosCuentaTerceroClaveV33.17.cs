@@ -37,8 +37,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counted before sorting, so the progress logs can show rows written against the full
             // total.
             totalF = _body83111501.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
 
             // Reassigns the field to a lazy descending sort by invoice date. Concepts of one
             // invoice share its Fecha, and the sort is stable, so they stay next to each other in
@@ -210,8 +210,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // total 102, 153, and so on.
                 if (seekLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.Pantalla);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.LOG_INFO);
                     seekLog = 0;
                 }
                 seekLog++;
@@ -219,7 +219,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             }
 
             // Logged once per section after the loop, to the Info log only.
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
 
@@ -243,8 +243,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Counted before the lazy sort replaces the field, for the progress messages.
             totalF = _body83111507.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
 
             // The stable descending date sort keeps each invoice's concepts adjacent, which the
             // UUID change check depends on.
@@ -386,15 +386,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // The same progress cadence, one message about every 51 rows.
                 if (seekLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.Pantalla);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.LOG_INFO);
                     seekLog = 0;
                 }
                 seekLog++;
                 total++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
 
@@ -417,8 +417,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Counted before the lazy sort replaces the field.
             totalF = _body84101700.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
 
             // Keeps each invoice's concepts adjacent, which the UUID check below needs.
             _body84101700 = _body84101700.OrderByDescending(x => x.Comprobante.Fecha);
@@ -556,15 +556,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (seekLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.Pantalla);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.LOG_INFO);
                     seekLog = 0;
                 }
                 seekLog++;
                 total++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -585,8 +585,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Counted before the lazy sort replaces the field.
             totalF = _body81112501.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalF, TipoLog.LOG_INFO);
 
             // The stable descending date sort groups each invoice's concepts for the UUID change
             // check.
@@ -725,15 +725,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (seekLog > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.Pantalla);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + totalF, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + totalF, TipoLog.LOG_INFO);
                     seekLog = 0;
                 }
                 seekLog++;
                 total++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // again through the sorted query.
             totalRegistros = _body25101503.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString());
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.Db);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.LOG_INFO);
             // OrderByDescending is stable, so lines with the same Fecha keep their source order.
             // The field is replaced by this lazy ordered query, so every later enumeration
             // re-sorts the source.
@@ -197,7 +197,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " +
                         " - total: " + total.ToString() + " - " + totalRegistros.ToString());
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " + Environment.NewLine +
-                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.Db);
+                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.LOG_INFO);
                     forceFlush = 0;
                 }
                 forceFlush = ++forceFlush;
@@ -220,7 +220,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int totalRegistros = 0;
             totalRegistros = _body80141601.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString());
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.Db);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.LOG_INFO);
             // A stable descending sort by Fecha is applied, and the field is reassigned to the
             // lazy query.
             _body80141601 = _body80141601.OrderByDescending(x => x.Comprobante.Fecha);
@@ -352,7 +352,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " +
                         " - total: " + total.ToString() + " - " + totalRegistros.ToString());
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " + Environment.NewLine +
-                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.Db);
+                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.LOG_INFO);
                     forceFlush = 0;
                 }
                 forceFlush = ++forceFlush;
@@ -372,7 +372,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int totalRegistros = 0;
             totalRegistros = _body43211507.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString());
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.Db);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.LOG_INFO);
             // This is the same stable descending sort. Rows of the same invoice must stay adjacent
             // for the colour grouping to hold.
             _body43211507 = _body43211507.OrderByDescending(x => x.Comprobante.Fecha);
@@ -503,7 +503,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " +
                         " - total: " + total.ToString() + " - " + totalRegistros.ToString());
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " + Environment.NewLine +
-                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.Db);
+                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.LOG_INFO);
                     forceFlush = 0;
                 }
                 forceFlush = ++forceFlush;
@@ -523,7 +523,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int totalRegistros = 0;
             totalRegistros = _body78111802.Count();
             LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString());
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.Db);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | " + totalRegistros.ToString(), TipoLog.LOG_INFO);
             // This is a stable descending sort by Fecha, and the field now holds the ordered
             // query.
             _body78111802 = _body78111802.OrderByDescending(x => x.Comprobante.Fecha);
@@ -654,7 +654,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " +
                         " - total: " + total.ToString() + " - " + totalRegistros.ToString());
                     LoggerService.LogInfo($"Generando el reporte | clave 78111502 | " + Environment.NewLine +
-                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.Db);
+                        "total: " + total.ToString() + " - " + totalRegistros.ToString(), TipoLog.LOG_INFO);
                     forceFlush = 0;
                 }
                 forceFlush = ++forceFlush;

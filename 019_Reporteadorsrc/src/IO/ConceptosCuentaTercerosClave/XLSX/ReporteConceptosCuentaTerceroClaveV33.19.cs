@@ -28,8 +28,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
 
             total = _body90121800.Count();
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.RichTextBox);
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.DataGridView);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
 
             // Reassigning the field stores a lazy ordered query, so any later read of
             // _body90121800 sees the rows newest first. The count above was taken from the
@@ -159,8 +159,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // current one.
                 if (finecho > 50)
                 {
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.RichTextBox);
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.DataGridView);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.LOG_INFO);
 
                     finecho = 0;
                 }
@@ -168,7 +168,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 finecho++;
                 auxcount++;
             }
-            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.RichTextBox);
+            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -185,8 +185,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
 
             total = _body1010101.Count();
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.RichTextBox);
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.DataGridView);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
 
             // As in the other bodies, the field now holds the ordered query. The count above came
             // from the unordered data.
@@ -297,8 +297,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Progress is logged once every 51 rows, not per row.
                 if (finecho > 50)
                 {
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.RichTextBox);
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.DataGridView);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.LOG_INFO);
 
                     finecho = 0;
                 }
@@ -306,7 +306,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 finecho++;
                 auxcount++;
             }
-            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.RichTextBox);
+            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -322,8 +322,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
 
             total = _body80101508.Count();
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.RichTextBox);
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.DataGridView);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
 
             // The field now refers to the ordered query.
             _body80101508 = _body80101508.OrderByDescending(x => x.Comprobante.Fecha);
@@ -429,8 +429,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (finecho > 50)
                 {
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.RichTextBox);
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.DataGridView);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.LOG_INFO);
 
                     finecho = 0;
                 }
@@ -438,7 +438,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 finecho++;
                 auxcount++;
             }
-            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.RichTextBox);
+            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Writes one row per item in _body56101700, using the same 25-column layout.
@@ -453,8 +453,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
 
             total = _body56101700.Count();
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.RichTextBox);
-            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.DataGridView);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Reporte de conceptos | clave 78111502 | {total}", TipoLog.LOG_INFO);
 
             // The field now refers to the ordered query.
             _body56101700 = _body56101700.OrderByDescending(x => x.Comprobante.Fecha);
@@ -560,8 +560,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (finecho > 50)
                 {
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.RichTextBox);
-                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.DataGridView);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 |  - total: {auxcount} - {total}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Generando el reporte | clave 78111502 | {Environment.NewLine}total: " + auxcount + " - " + total, TipoLog.LOG_INFO);
 
                     finecho = 0;
                 }
@@ -569,7 +569,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 finecho++;
                 auxcount++;
             }
-            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.RichTextBox);
+            LoggerService.LogInfo($"Se termino de generar el reporte de conceptos terceros de la versión 3.3", TipoLog.LOG_INFO);
         }
     }
 }

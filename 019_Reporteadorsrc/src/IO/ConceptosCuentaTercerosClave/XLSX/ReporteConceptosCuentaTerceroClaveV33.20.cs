@@ -33,8 +33,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Count() enumerates the sequence once here just for the log, before it is replaced by
             // the sorted sequence below.
             cant = _body43211500.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
             // Sorting by Fecha descending puts the newest invoices first. Rows from the same
             // invoice share its Fecha, so they normally end up next to each other, which is what
             // the UUID check in the loop relies on.
@@ -178,15 +178,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // when total is 51, and after each reset it fires again every 51 rows.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++;
                 total++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same layout, sorting, colouring and amounts as createBody43211500, applied to
@@ -205,8 +205,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Enumerates the sequence once only to log its size.
             cant = _body43231500.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
             // Newest invoices first. The rows of one invoice share its Fecha, so they stay
             // together for the UUID band check.
             _body43231500 = _body43231500.OrderByDescending(x => x.Comprobante.Fecha); ;
@@ -323,15 +323,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Logs progress on row 52 and then every 51 rows.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++;
                 total++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same row layout and calculations as the other body writers, applied to _body40101701.
@@ -349,8 +349,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Enumerates the sequence once only for the count in the log.
             cant = _body40101701.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
             // Descending by Fecha, so that an invoice's rows stay adjacent for the alternating
             // bands.
             _body40101701 = _body40101701.OrderByDescending(x => x.Comprobante.Fecha); ;
@@ -466,15 +466,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Progress logging every 51 rows after the first 51.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++;
                 total++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Same row layout and calculations as the other body writers, applied to _body44121600.
@@ -492,8 +492,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Enumerates the sequence once only for the logged count.
             cant = _body44121600.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
             // The descending date sort keeps an invoice's rows together for the band colour.
             _body44121600 = _body44121600.OrderByDescending(x => x.Comprobante.Fecha); ;
             foreach (ParametrosConceptosClave44121600 resultado in _body44121600)
@@ -608,15 +608,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Progress is logged every 51 rows.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + cant.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++;
                 total++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 3.3", Common.src.Enum.TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Gives the whole worksheet row a solid white fill. status and tipo are not read here. The
@@ -637,11 +637,11 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             {
                 _workbookManager.save(path);
                 // The save message is logged only after a successful save.
-                LoggerService.LogInfo("Guardando el reporte: " + path, Common.src.Enum.TipoLog.Info);
+                LoggerService.LogInfo("Guardando el reporte: " + path, Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en generar el reporte de conceptos terceros 3.3 | " + ex.Message, Common.src.Enum.TipoLog.Info);
+                LoggerService.LogError("Error en generar el reporte de conceptos terceros 3.3 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return this;

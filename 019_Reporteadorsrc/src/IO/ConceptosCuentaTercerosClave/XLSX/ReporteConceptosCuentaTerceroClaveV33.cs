@@ -199,8 +199,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // createBody call below goes through this manager.
                 _workbookManager.init("Reporte conceptos Versión 3.3");
 
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.Archivo);
-                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.Base);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.LOG_INFO);
 
 
                 // Each Count() walks the whole sequence once. All collections are read before any
@@ -437,7 +437,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 // Only the message is logged, not the stack trace, and only to the file log,
                 // although the start of the run was also logged to the database log.
-                LoggerService.LogError("Error en el reporte conceptos Versión 3.3" + " | " + e.Message, TipoLog.Archivo);
+                LoggerService.LogError("Error en el reporte conceptos Versión 3.3" + " | " + e.Message, TipoLog.LOG_INFO);
             }
 
             // This is reached on success and on failure alike, so a caller cannot tell from the

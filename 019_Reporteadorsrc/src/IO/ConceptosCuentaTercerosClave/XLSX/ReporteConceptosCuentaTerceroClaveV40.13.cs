@@ -33,8 +33,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Count() enumerates the source once before the sort and once more in the loop below,
             // so countAll is the total the progress messages report against.
             countAll = _body90111501.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + countAll.ToString(), TipoLog.Console);
-            LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + countAll.ToString(), TipoLog.Archivo);
+            LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+            LoggerService.LogInfo("Reporte de conceptos | clave 90111501 | " + countAll.ToString(), TipoLog.LOG_INFO);
             #endregion
 
             // Replaces the field with a query ordered newest first; a later enumeration of
@@ -195,8 +195,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // trails the rows written by one.
                     if (rengloncont > 50)
                     {
-                        LoggerService.LogInfo("Generando el reporte | clave 90111501 | - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Console);
-                        LoggerService.LogInfo("Generando el reporte | clave 90111501 |" + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Archivo);
+                        LoggerService.LogInfo("Generando el reporte | clave 90111501 | - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+                        LoggerService.LogInfo("Generando el reporte | clave 90111501 |" + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_INFO);
                         rengloncont = 0;
                     }
                     rengloncont++;
@@ -213,7 +213,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             }
             // Written to the console only, unlike the start and progress messages, which also go
             // to the file log.
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Console);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_CONSOLE);
         }
 
         private void createBody80141628()
@@ -232,8 +232,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int countAll = 0;
             #region Logs
             countAll = _body80141628.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + countAll.ToString(), TipoLog.Console);
-            LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + countAll.ToString(), TipoLog.Archivo);
+            LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+            LoggerService.LogInfo("Reporte de conceptos | clave 80141628 | " + countAll.ToString(), TipoLog.LOG_INFO);
             #endregion
 
             // Same stable newest-first ordering as the other product codes. The count above is
@@ -358,15 +358,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Logs every 51 rows, with cont one behind the rows already written.
                 if (rengloncont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 80141628 | - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Console);
-                    LoggerService.LogInfo("Generando el reporte | clave 80141628 |" + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Archivo);
+                    LoggerService.LogInfo("Generando el reporte | clave 80141628 | - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+                    LoggerService.LogInfo("Generando el reporte | clave 80141628 |" + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_INFO);
                     rengloncont = 0;
                 }
                 rengloncont++;
                 cont++;
 
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Console);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_CONSOLE);
         }
 
         private void createBody90121502()
@@ -384,8 +384,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             #region Logs
             countAll = _body90121502.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + countAll.ToString(), TipoLog.Console);
-            LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + countAll.ToString(), TipoLog.Archivo);
+            LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+            LoggerService.LogInfo("Reporte de conceptos | clave 90121502 | " + countAll.ToString(), TipoLog.LOG_INFO);
             #endregion
 
             // Stable newest-first ordering, so lines of one invoice keep their relative order when
@@ -506,15 +506,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // counted.
                 if (rengloncont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 90121502 | - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Console);
-                    LoggerService.LogInfo("Generando el reporte | clave 90121502 |" + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Archivo);
+                    LoggerService.LogInfo("Generando el reporte | clave 90121502 | - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+                    LoggerService.LogInfo("Generando el reporte | clave 90121502 |" + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_INFO);
                     rengloncont = 0;
                 }
                 rengloncont++;
                 cont++;
 
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Console);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_CONSOLE);
         }
 
         private void createBody78111502()
@@ -532,8 +532,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             #region Logs
             countAll = _body78111502.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + countAll.ToString(), TipoLog.Console);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + countAll.ToString(), TipoLog.Archivo);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + countAll.ToString(), TipoLog.LOG_INFO);
             #endregion
 
             // Stable newest-first ordering, as in the other sections.
@@ -678,14 +678,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Same progress cadence of every 51 rows, with cont one behind the rows written.
                 if (rengloncont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Console);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.Archivo);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_CONSOLE);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont.ToString() + " - " + countAll.ToString(), TipoLog.LOG_INFO);
                     rengloncont = 0;
                 }
                 rengloncont++;
                 cont++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Console);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_CONSOLE);
         }
     
     }

@@ -33,7 +33,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             count = _body80131500.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | "+count);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_CONSOLE);
 
             // OrderByDescending is stable, so items with the same Fecha keep their input order.
             // The field now holds the ordered query, not the original sequence.
@@ -139,7 +139,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cc > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + nR + " - " + count);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.LOG_CONSOLE);
                     cc = 0;
                 }
                 cc++;
@@ -166,7 +166,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             count = _body78111808.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_CONSOLE);
 
             // Stable sort, newest Fecha first. Items with equal dates keep their input order.
             _body78111808 = _body78111808.OrderByDescending(x => x.Comprobante.Fecha);
@@ -246,7 +246,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cc > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + nR + " - " + count);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.LOG_CONSOLE);
                     cc = 0;
                 }
                 cc++;
@@ -271,7 +271,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             count = _body80141627.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_CONSOLE);
 
             // Stable descending sort by Fecha. The count above was taken from the unsorted source.
             _body80141627 = _body80141627.OrderByDescending(x => x.Comprobante.Fecha);
@@ -350,7 +350,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cc > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + nR + " - " + count);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.LOG_CONSOLE);
                     cc = 0;
                 }
                 cc++;
@@ -375,7 +375,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             count = _body82101603.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_CONSOLE);
 
             // Stable descending sort by Fecha. Equal dates keep their input order.
             _body82101603 = _body82101603.OrderByDescending(x => x.Comprobante.Fecha);
@@ -455,7 +455,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (cc > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + nR + " - " + count);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + nR + " - " + count, TipoLog.LOG_CONSOLE);
                     cc = 0;
                 }
                 cc++;

@@ -39,7 +39,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             rows_available = _body90151701.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.LOG_INFO);
 
             // Sorts newest first by invoice date. The result is assigned back to the field, so
             // anything that reads _body90151701 afterwards sees the sorted order.
@@ -210,7 +210,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                         // The file log gets the total on one line. The screen log below gets it on
                         // a separate line.
                         LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + all.ToString() + " - " + rows_available.ToString());
-                        LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.Pantalla);
+                        LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.LOG_INFO);
 
                     current = 0;
                 }
@@ -242,7 +242,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             rows_available = _body82101801.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.LOG_INFO);
 
             _body82101801 = _body82101801.OrderByDescending(x => x.Comprobante.Fecha);
 
@@ -377,7 +377,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (current > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + all.ToString() + " - " + rows_available.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.Pantalla);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.LOG_INFO);
 
                     current = 0;
                 }
@@ -405,7 +405,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             rows_available = _body90151602.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.LOG_INFO);
 
             // Sorts newest first, stable within equal dates, and assigns the result back to the
             // field.
@@ -541,7 +541,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (current > 50)
                 {
                         LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + all.ToString() + " - " + rows_available.ToString());
-                        LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.Pantalla);
+                        LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.LOG_INFO);
 
                     current = 0;
                 }
@@ -571,7 +571,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             rows_available = _body78111500.Count();
 
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.Pantalla);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + rows_available.ToString(), TipoLog.LOG_INFO);
 
             // The sorted sequence replaces _body78111500. Rows with equal dates keep their source
             // order.
@@ -706,7 +706,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (current > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + all.ToString() + " - " + rows_available.ToString());
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.Pantalla);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + all.ToString() + " - " + rows_available.ToString(), TipoLog.LOG_INFO);
 
                     current = 0;
                 }

@@ -34,7 +34,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // denominator, e.g. "total: 102 - 300".
             tamanio = _body84131517.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
             // The field is replaced by the sorted query, so later reads of it see newest-first
             // order. OrderByDescending is stable, so rows with equal Fecha keep their incoming
             // order.
@@ -220,7 +220,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (contadorr > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + tamanio);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.LOG_CONSOLE);
 
                     contadorr = 0;
                 }
@@ -248,7 +248,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int tamanio = 0;
             tamanio = _body90121500.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
             // The stable newest-first sort keeps rows of one invoice together only while no other
             // invoice shares its Fecha between them.
             _body90121500 = _body90121500.OrderByDescending(x => x.Comprobante.Fecha);
@@ -413,7 +413,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (contadorr > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + tamanio);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.LOG_CONSOLE);
 
                     contadorr = 0;
                 }
@@ -440,7 +440,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int tamanio = 0;
             tamanio = _body78101604.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
             // The sorted query replaces the field, newest Fecha first, and the sort is stable
             // among ties.
             _body78101604 = _body78101604.OrderByDescending(x => x.Comprobante.Fecha);
@@ -605,7 +605,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (contadorr > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + tamanio);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.LOG_CONSOLE);
 
                     contadorr = 0;
                 }
@@ -632,7 +632,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int tamanio = 0;
             tamanio = _body93151507.Count();
             LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString());
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.Consola);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + tamanio.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE);
             // Newest first, with a stable order among rows of equal Fecha.
             _body93151507 = _body93151507.OrderByDescending(x => x.Comprobante.Fecha);
             foreach (ParametrosConceptosClave93151507 input in _body93151507)
@@ -795,7 +795,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 if (contadorr > 50)
                 {
                     LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total + " - " + tamanio);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.Consola);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total + " - " + tamanio, Common.src.Enum.TipoLog.LOG_CONSOLE);
 
                     contadorr = 0;
                 }

@@ -36,8 +36,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int count = 0;
 
             count = _body83111501.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
 
             // The field itself is replaced by the sorted sequence, so anything that enumerates it
             // later sees the items newest first. The count logged above was taken from the
@@ -178,15 +178,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // written before the current one, and count is the size of the collection.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++; cont2 ++;
             }
 
             // This message is logged even when the collection is empty and no rows were written.
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -207,8 +207,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int count = 0;
 
             count = _body83111507.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
 
             // The field is replaced by the newest-first sequence, so later enumerations see the
             // sorted order.
@@ -323,14 +323,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // The first log comes after 51 items and then every 50 items.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++; cont2++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -351,8 +351,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int count = 0;
 
             count = _body84101700.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
 
             // Replacing the field with the date-sorted sequence fixes the row order, newest
             // invoice first.
@@ -470,14 +470,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // from 1.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++; cont2++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -498,8 +498,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int count = 0;
 
             count = _body81112501.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + count, TipoLog.LOG_INFO);
 
             // The sort result is stored back into the field, so the rows come out newest invoice
             // first.
@@ -615,14 +615,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // further 50.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + " - total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + cont2.ToString() + " - " + count.ToString(), TipoLog.LOG_INFO);
                     cont = 0;
                 }
                 cont++; cont2++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
     }
 }

@@ -31,8 +31,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Count() enumerates the source once here, before the sort, and the foreach enumerates
             // it again. Both passes must see the same items for the progress figures to match.
             totalCount = _body25101503.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Archivo, null);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Consola, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
 
             // OrderByDescending is a stable sort, so lines with the same Fecha keep their incoming
             // order. Assigning the result back to the field replaces the unsorted sequence, so any
@@ -179,14 +179,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // and so on.
                 if (total_value > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Archivo, null);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Consola, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
                     total_value = 0;
                 }
                 total_value++;
                 total++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Archivo, null);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO, null);
         }
 
         private void createBody80141601()
@@ -201,8 +201,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             int totalCount = 0;
             totalCount = _body80141601.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Archivo, null);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Consola, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
 
             // This sorts the line items newest invoice first, the same as the other sections. The
             // stable sort keeps lines with an equal Fecha in their incoming order, and the sorted
@@ -331,14 +331,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // total 51, then every 50 rows.
                 if (total_value > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Archivo, null);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Consola, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
                     total_value = 0;
                 }
                 total_value++;
                 total++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Archivo, null);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO, null);
         }
 
         private void createBody43211507()
@@ -354,8 +354,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             int totalCount = 0;
             totalCount = _body43211507.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Archivo, null);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Consola, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
 
             // Newest invoices come first. Equal dates keep input order because the sort is stable,
             // and the sorted sequence replaces the field.
@@ -485,14 +485,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // or fewer log only the start and end messages.
                 if (total_value > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Archivo, null);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Consola, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
                     total_value = 0;
                 }
                 total_value++;
                 total++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Archivo, null);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO, null);
         }
 
         private void createBody78111802()
@@ -507,8 +507,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             int totalCount = 0;
             totalCount = _body78111802.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Archivo, null);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.Consola, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
 
             // Sorted newest first with a stable sort. The field is reassigned to the sorted
             // sequence.
@@ -635,14 +635,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // before it is incremented.
                 if (total_value > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Archivo, null);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.Consola, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_INFO, null);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + total.ToString() + " - " + totalCount.ToString(), TipoLog.LOG_CONSOLE, null);
                     total_value = 0;
                 }
                 total_value++;
                 total++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.Archivo, null);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO, null);
         }
     }
 }

@@ -37,8 +37,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // Counted before sorting. Ordering does not change the number of items, so this total
             // stays valid for the progress messages.
             t = _body90121800.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Informacion);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
 
             // The field is replaced by the ordered query itself. LINQ OrderBy is stable, so lines
             // with equal dates keep their incoming order.
@@ -167,15 +167,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // row, with z = 51, and every 51 rows after that.
                 if (p > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.Informacion);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
                     p = 0;
                 }
                 p++;
                 z++;
             }
             // Logged once the loop ends, including when there were no rows.
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.Informacion);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
         }
 
         #endregion
@@ -198,8 +198,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int t = 0;
             // Total taken before sorting, used only in the progress messages.
             t = _body1010101.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Informacion);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
 
             // Newest first. The sort is stable, so lines with equal dates keep their incoming
             // order.
@@ -308,14 +308,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // Progress is logged every 51 rows, starting on the 52nd.
                 if (p > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.Informacion);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
                     p = 0;
                 }
                 p++;
                 z++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.Informacion);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
         }
 
         #endregion
@@ -337,8 +337,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int z = 0;
             int t = 0;
             t = _body80101508.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Informacion);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
 
             // Sorted by invoice date, newest first. Ties keep their incoming order.
             _body80101508 = (from s in _body80101508 orderby s.Comprobante.Fecha descending select s);
@@ -447,14 +447,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // rows.
                 if (p > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.Informacion);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
                     p = 0;
                 }
                 p++;
                 z++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.Informacion);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
         }
 
         #endregion
@@ -475,8 +475,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int z = 0;
             int t = 0;
             t = _body56101700.Count();
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Informacion);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.Debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + t, Common.src.Enum.TipoLog.LOG_INFO);
 
             // Newest first, with a stable order for equal dates.
             _body56101700 = (from s in _body56101700 orderby s.Comprobante.Fecha descending select s);
@@ -581,15 +581,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // The first progress message comes on the 52nd row, then every 51 rows.
                 if (p > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.Informacion);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.Debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + System.Environment.NewLine + "total: " + z + " - " + t, Common.src.Enum.TipoLog.LOG_INFO);
                     p = 0;
                 }
                 p++;
                 z++;
             }
             // Logged once the section finishes, even when it had no rows.
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.Informacion);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", Common.src.Enum.TipoLog.LOG_INFO);
         }
 
         #endregion

@@ -36,8 +36,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // both runs yield the same items.
             total = _body43211500.Count();
 
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
 
             // Rows are sorted newest first by invoice date. OrderByDescending is a stable sort, so
             // items from one invoice with the same date stay next to each other. The UUID check
@@ -169,13 +169,13 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // counts all rows written so far.
                 if (cont2 > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.LOG_INFO);
                     cont2 = 0;
                 }
                 cont2++; completo++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -195,8 +195,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             total = _body43231500.Count();
 
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
 
             _body43231500 = _body43231500.OrderByDescending(x => x.Comprobante.Fecha);
 
@@ -293,13 +293,13 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (cont2 > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.LOG_INFO);
                     cont2 = 0;
                 }
                 cont2++; completo++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -318,8 +318,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             total = _body40101701.Count();
 
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
 
             _body40101701 = _body40101701.OrderByDescending(x => x.Comprobante.Fecha);
 
@@ -416,13 +416,13 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (cont2 > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.LOG_INFO);
                     cont2 = 0;
                 }
                 cont2++; completo++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -441,8 +441,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             int total = 0;
             total = _body44121600.Count();
 
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.info);
-            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.debug);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Reporte de conceptos | clave 78111502 | " + total, TipoLog.LOG_INFO);
 
             _body44121600 = _body44121600.OrderByDescending(x => x.Comprobante.Fecha);
 
@@ -539,13 +539,13 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 if (cont2 > 50)
                 {
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.info);
-                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.debug);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 |  - total: " + completo + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Generando el reporte | clave 78111502 | " + Environment.NewLine + "total: " + completo + " - " + total, TipoLog.LOG_INFO);
                     cont2 = 0;
                 }
                 cont2++; completo++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.info);
+            LoggerService.LogInfo("Se termino de generar el reporte de conceptos terceros de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -569,7 +569,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             try
             {
                 this._workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.info);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {

@@ -129,8 +129,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 _workbookManager.init("Reporte conceptos Versión 4.0");
 
                 // The same start message is written at two log levels.
-                LoggerService.LogInfo($"Iniciando el reporte conceptos Versión 4.0", TipoLog.ALERT);
-                LoggerService.LogInfo($"Iniciando el reporte conceptos Versión 4.0", TipoLog.INFO);
+                LoggerService.LogInfo($"Iniciando el reporte conceptos Versión 4.0", TipoLog.LOG_INFO);
+                LoggerService.LogInfo($"Iniciando el reporte conceptos Versión 4.0", TipoLog.LOG_INFO);
 
                 // Count() walks each sequence in full. If a sequence is lazily evaluated, it is
                 // walked again when its body is written, so the two passes must yield the same
@@ -343,7 +343,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             {
                 // Only the message is logged, not the stack trace. Sections written before the
                 // failure stay in the workbook, and the remaining keys are skipped.
-                LoggerService.LogError($"Error en el reporte conceptos Versión 4.0 | {e.Message}", TipoLog.ALERT);
+                LoggerService.LogError($"Error en el reporte conceptos Versión 4.0 | {e.Message}", TipoLog.LOG_INFO);
             }
 
             // Returning this lets callers chain on the IReporter. Calling create again on the same

@@ -22,13 +22,13 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             IReporter reporter = null;
             switch (version)
             {
-                case TipoVersion.v33:
+                case TipoVersion.TRES_TRES:
                     reporter = new ReporteConceptosCuentaTerceroClaveV33(null);
                     break;
-                case TipoVersion.v40:
+                case TipoVersion.CUATRO_CERO:
                     reporter = new ReporteConceptosCuentaTerceroClaveV40(null);
                     break;
-                case TipoVersion.conAmbas:
+                case TipoVersion.AMBOS:
                     reporter = new ReporteConceptosCuentaTerceroClaveTodas(null);
                     break;
                 // Any version without a case here throws instead of returning null.

@@ -47,7 +47,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
         {
             _workbookManager.init("Reporte conceptos Versión 3.3");
             LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3");
-            LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3",TipoLog.REPORTE);
+            LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3",TipoLog.LOG_REPORTE);
             // Only ParametrosReporteConceptosTerceroFilaClaveEspecializados is read as the invoice
             // list; _parametrosBody is kept because createBody and creteHeaders both check
             // IsOtroConcepto, and they must agree on it.
@@ -87,7 +87,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
             // logging.
             total = _body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: "+ total);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: "+ total,TipoLog.REPORTE);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: "+ total,TipoLog.LOG_REPORTE);
 
             foreach (var row in _body)
             {
@@ -211,7 +211,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                 if (tick > 50)
                 {
                     LoggerService.LogInfo("total: "+TotalFila+" - "+total);
-                    LoggerService.LogInfo("total: "+TotalFila+" - "+total, TipoLog.REPORTE);
+                    LoggerService.LogInfo("total: "+TotalFila+" - "+total, TipoLog.LOG_REPORTE);
                     tick = 0;
                 }
 
@@ -220,7 +220,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
             }
             
             LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3");
-            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", TipoLog.REPORTE);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", TipoLog.LOG_REPORTE);
         }
         /// <summary>
         /// Writes every concept in the list on the current row, 15 cells each: 8 concept fields

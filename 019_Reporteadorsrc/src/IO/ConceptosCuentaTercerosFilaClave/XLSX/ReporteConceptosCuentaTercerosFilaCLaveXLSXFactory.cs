@@ -21,7 +21,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
 
             switch (version)
             {
-                case TipoVersion.V33:
+                case TipoVersion.TRES_TRES:
                     reporte = new ReporteConceptosCuentaTerceroFilaClaveV33(null);
                     break;
                 // Each new version needs its own case here, or callers get this generic exception.

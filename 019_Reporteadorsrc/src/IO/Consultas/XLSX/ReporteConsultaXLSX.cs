@@ -41,7 +41,7 @@ namespace Reporteador.src.IO.Consultas.XLSX
                 _workbookManager.init("Historial Consulta CIEC");
 
                 LoggerService.LogInfo("Iniciando el reporte Clientes");
-                LoggerService.LogInfo("Iniciando el reporte Clientes", TipoLog.ERROR);
+                LoggerService.LogInfo("Iniciando el reporte Clientes", TipoLog.LOG_INFO);
 
                 // Row 1 styling is set before any header cell is written; the per-column formats
                 // in creteHeaders are applied afterwards on top of it.

@@ -22,7 +22,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
 
             switch (version)
             {
-                case TipoVersion.CFDI33:
+                case TipoVersion.TRES_TRES:
                     reportePersonalizado = new ReportePersonalizadoCSV();
                     break;
                 default:
@@ -42,7 +42,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
 
             switch (version)
             {
-                case TipoVersion.CFDI33:
+                case TipoVersion.TRES_TRES:
                     reportePersonalizado = new ReportePersonalizadoCSV();
                     break;
                 default:

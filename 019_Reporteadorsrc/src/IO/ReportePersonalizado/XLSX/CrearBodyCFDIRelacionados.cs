@@ -56,6 +56,22 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             DictListaColulumnas = dictListaColulumnas;
         }
 
+        /// <summary>
+        /// IReporter entry: writes the related-CFDI body built from the constructor's data.
+        /// </summary>
+        public IReporter create(ParametrosReporteBuilder body)
+        {
+            createBodyCFDIRelacionados();
+            return this;
+        }
+
+        /// <summary>
+        /// Releases nothing; the workbook manager belongs to the custom report that passed it in.
+        /// </summary>
+        public void Dispose()
+        {
+        }
+
         // Metodo para crear el body del reporte y llenar el archivo excel
         public void createBodyCFDIRelacionados()
         {
@@ -99,8 +115,8 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         for (int cfdiIndex = 0; cfdiIndex < newcfdiRelacionadosimpTraslados.CFDIRelacionados.CFDIRelacionado.Count; cfdiIndex++)
                         {
                             CFDIRelacionadoModel cfdiRelacionado = newcfdiRelacionadosimpTraslados.CFDIRelacionados.CFDIRelacionado.ToList()[cfdiIndex];
-                            LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + Total.ToString(), TipoLog.INFO);
-                            LoggerService.LogInfo(string.Format("Generando el reporte personalizado | Total: {0}- {1}", Conteos, Total.ToString()), TipoLog.INFO);
+                            LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + Total.ToString(), TipoLog.LOG_INFO);
+                            LoggerService.LogInfo(string.Format("Generando el reporte personalizado | Total: {0}- {1}", Conteos, Total.ToString()), TipoLog.LOG_INFO);
                            
                             // This value is computed for every row but never written. It also
                             // reads TimbreFiscal without a null check.
@@ -482,7 +498,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // invoices, not in written rows.
                     if (percent > 5000)
                     {
-                        LoggerService.LogInfo("Total: " + Conteo_ + " - " + Total, TipoLog.INFO);
+                        LoggerService.LogInfo("Total: " + Conteo_ + " - " + Total, TipoLog.LOG_INFO);
                         percent = 0;
                     }
                     percent++;
@@ -515,12 +531,12 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 }
                 // This message is logged at the info level but tagged ERROR. It is also skipped
                 // when the save throws.
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.ERROR);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
                 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -59,6 +59,15 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
         /// tax plus one row per withheld tax, or a single row if it has neither. In that mode
         /// column 1 shows an invoice number that repeats across rows of the same UUID.
         /// </summary>
+        /// <summary>
+        /// IReporter entry: writes the line-item body built from the constructor's data.
+        /// </summary>
+        public IReporter create(ParametrosReporteBuilder body)
+        {
+            createConceptoImpuestoBody();
+            return this;
+        }
+
         public void createConceptoImpuestoBody()
         {
             // Next column for the current row. It is reset to 1 at the start of each row and then
@@ -91,9 +100,9 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 {
                     ParametrosReporteConceptos comprobanteView = _body.ToList()[f];
                     count = _body.Count();
-                    LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + count.ToString(), Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + count.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     i++;
-                    LoggerService.LogInfo(string.Format("Generando el reporte personalizado | Total: {0}- {1}", i, count.ToString()), Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo(string.Format("Generando el reporte personalizado | Total: {0}- {1}", i, count.ToString()), Common.src.Enum.TipoLog.LOG_INFO);
                     // Reads TimbreFiscal without a null check, so every Comprobante must have a
                     // TimbreFiscal.
                     string fechaTimbrado = Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionToString(comprobanteView.Comprobante.TimbreFiscal.FechaTimbrado);
@@ -438,7 +447,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // Logs progress about once every 5000 items instead of on every item.
                     if (columna > 5000)
                     {
-                        LoggerService.LogInfo("Total: " + totalBytesOperationProgress.ToString() + " - " + count.ToString(), Common.src.Enum.TipoLog.INFO);
+                        LoggerService.LogInfo("Total: " + totalBytesOperationProgress.ToString() + " - " + count.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                         columna = 0;
                     }
                     columna++;
@@ -466,7 +475,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     j++;
                     count = _body.Count();
                     columna++;
-                    LoggerService.LogInfo("Generando el reporte personalizado | Total: " + j.ToString() + "- " + count.ToString(), Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo("Generando el reporte personalizado | Total: " + j.ToString() + "- " + count.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     string fechaTimbrado = Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionToString(comprobanteView.Comprobante.TimbreFiscal.FechaTimbrado);
                     
                     // This condition is always true whenever the loop runs, so every item is
@@ -1807,7 +1816,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 // so at most one progress message is logged here.
                 if (columna > 5000)
                 {
-                    LoggerService.LogInfo("Total: " + totalBytesOperationProgress.ToString() + " - " + count.ToString(), Common.src.Enum.TipoLog.INFO);
+                    LoggerService.LogInfo("Total: " + totalBytesOperationProgress.ToString() + " - " + count.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     columna = 0;
                 }
                 columna++;
@@ -1834,7 +1843,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
         {
             try
             {
-                if (Common.src.Enum.TipoFormatoReporte.Csv == _TipoFormatoReporte)
+                if (Common.src.Enum.TipoFormatoReporte.CSV == _TipoFormatoReporte)
                 {
                     ConvertXlsxToCsvUtil.convertToCSV(path, _workbookManager);
                 }
@@ -1843,12 +1852,12 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     _workbookManager.save(path);
                 }
                 // This success message is logged with the ERROR type.
-                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, Common.src.Enum.TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Exception ex)
             {
                 // Only the exception message is logged; the stack trace is not kept.
-                LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, Common.src.Enum.TipoLog.ERROR);
+                LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             // Returns this instance so calls can be chained.
             return this;

@@ -93,6 +93,15 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
         /// Every item must have a non-null Comprobante, because the sort reads x.Comprobante.Fecha
         /// and throws on null.
         /// </summary>
+        /// <summary>
+        /// IReporter entry: writes the payments body built from the constructor's data.
+        /// </summary>
+        public IReporter create(ParametrosReporteBuilder body)
+        {
+            createPagoBody();
+            return this;
+        }
+
         public void createPagoBody()
         {
             int column = 1;
@@ -118,9 +127,9 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     countMaxDocumentoRelacionadoTraslados =
                         ReportePagoUtil.selectMaxCountPagoPagosDocumentosRelacionadosTrasladadsDRPerso(_bodyReporte.ParametrosReportePagos);
                     totalRegistros = _body.Count();
-                    LoggerService.LogInfo($"Se iniciará  la escritura en el reporte personalizado: {totalRegistros.ToString()}", TipoLog.ERROR);
+                    LoggerService.LogInfo($"Se iniciará  la escritura en el reporte personalizado: {totalRegistros.ToString()}", TipoLog.LOG_INFO);
                     contadorRegistros++;
-                    LoggerService.LogInfo($"Generando el reporte personalizado | Total: {contadorRegistros}- {totalRegistros.ToString()}", TipoLog.ERROR);
+                    LoggerService.LogInfo($"Generando el reporte personalizado | Total: {contadorRegistros}- {totalRegistros.ToString()}", TipoLog.LOG_INFO);
                     string fechaCancelacion = FechaCancelacionUtil.verifcarFechaCancelacionToString(item.Comprobante.TimbreFiscal.FechaTimbrado);
 
                     if (ListaColumnasPagosSeleccionadas == null || ListaColumnasPagosSeleccionadas.Count == 0)
@@ -500,7 +509,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // and 10002).
                     if (total > 5000)
                     {
-                        LoggerService.LogInfo($"Total: {totalR.ToString()} - {totalRegistros.ToString()}", TipoLog.ERROR);
+                        LoggerService.LogInfo($"Total: {totalR.ToString()} - {totalRegistros.ToString()}", TipoLog.LOG_INFO);
 
                         total = 0;
                     }
@@ -515,7 +524,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 string lastUuidPago = "";
                 int countIndex = 0;
                 countIndex = _body.Count();
-                LoggerService.LogInfo($"Se iniciará  la escritura en el reporte personalizado: {countIndex.ToString()}", TipoLog.INFO);
+                LoggerService.LogInfo($"Se iniciará  la escritura en el reporte personalizado: {countIndex.ToString()}", TipoLog.LOG_INFO);
                 // Sorting before the loop keeps rows with the same Fecha in input order. For rows
                 // of one receipt to share an index, they must be adjacent after this sort.
                 _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -1546,12 +1555,12 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 // This check runs once after the loop, not per row.
                 if (total > 50)
                 {
-                    LoggerService.LogInfo($"total: {totalR.ToString()} - {countIndex.ToString()}", TipoLog.INFO);
+                    LoggerService.LogInfo($"total: {totalR.ToString()} - {countIndex.ToString()}", TipoLog.LOG_INFO);
                     total = 0;
                 }
                 total++;
                 totalR++;
-                LoggerService.LogInfo($"Se termino de generar el reporte personalizado", TipoLog.INFO);
+                LoggerService.LogInfo($"Se termino de generar el reporte personalizado", TipoLog.LOG_INFO);
             }
         }
 
@@ -1605,11 +1614,11 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 }
 
                 // This log line is reached only when the save call did not throw.
-                LoggerService.LogInfo($"Guardando el reporte: " + path, TipoLog.INFO);
+                LoggerService.LogInfo($"Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, TipoLog.INFO);
+                LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -48,14 +48,14 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     registroTotal = _body.Count();
                     // This message and the next one are logged once per invoice. A report of N
                     // invoices writes 2N log entries from this loop alone.
-                    LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + registroTotal.ToString(), TipoLog.INFORMACION, null);
+                    LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + registroTotal.ToString(), TipoLog.LOG_INFO, null);
 
                     // This is a 1-based count of invoices already started, so the progress line
                     // reads as "current - total". For example, the third invoice of 10 logs "3-
                     // 10".
                     booksGenerateTotal++;
                     LoggerService.LogInfo(string.Format("Generando el reporte personalizado | Total: {0}- {1}", booksGenerateTotal, registroTotal.ToString()),
-                           TipoLog.INFORMACION, null);
+                           TipoLog.LOG_INFO, null);
                     // Comprobante and its TimbreFiscal must both be non-null here. A missing one
                     // throws before any cell of the row is written.
                     string fechaTimbrado = Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionToString(item.Comprobante.TimbreFiscal.FechaTimbrado);
@@ -462,7 +462,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // then counts up again, so the gap between summary lines is steady.
                     if (contador > 5000)
                     {
-                        LoggerService.LogInfo("Total: " + cantidadTotal + " - " + registroTotal, TipoLog.INFORMACION, null);
+                        LoggerService.LogInfo("Total: " + cantidadTotal + " - " + registroTotal, TipoLog.LOG_INFO, null);
                         contador = 0;
                     }
                     // contador counts invoices since the last summary line. cantidadTotal counts
@@ -503,7 +503,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // This is logged once per line item, so a large report writes one entry per
                     // item.
                     LoggerService.LogInfo("Generando el reporte personalizado | Total: " + registroTotalBody.ToString() + "- " + registroTotal.ToString(),
-                              TipoLog.INFORMACION, null);
+                              TipoLog.LOG_INFO, null);
                     // Each item must carry a Comprobante with a TimbreFiscal, or this line throws.
                     string fechaTimbrado = Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionToString(item.Comprobante.TimbreFiscal.FechaTimbrado);
 
@@ -1093,7 +1093,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 // line items, so the summary line is written only when that number is over 5000.
                 if (contador > 5000)
                 {
-                    LoggerService.LogInfo("Total: " + cantidadTotal + " - " + registroTotal, TipoLog.INFORMACION, null);
+                    LoggerService.LogInfo("Total: " + cantidadTotal + " - " + registroTotal, TipoLog.LOG_INFO, null);
                     contador = 0;
                 }
                 // These counters are updated after the loop, and nothing later in this method

@@ -41,13 +41,13 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
 
                     // These log lines run on every invoice, so a report of n invoices writes at
                     // least 2n info entries.
-                    LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + calculoCount3.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + calculoCount3.ToString(), TipoLog.LOG_INFO);
 
                     contadorFolio2++;
 
                     // The log shows the current position against the total, for example "Total: 3-
                     // 120".
-                    LoggerService.LogInfo($"Generando el reporte personalizado | Total: {contadorFolio2}- {calculoCount3.ToString()}", TipoLog.INFO);
+                    LoggerService.LogInfo($"Generando el reporte personalizado | Total: {contadorFolio2}- {calculoCount3.ToString()}", TipoLog.LOG_INFO);
 
                     fechaTimbre = FechaCancelacionUtil.verifcarFechaCancelacionToString(modelRC.Comprobante.TimbreFiscal.FechaTimbrado);
 
@@ -436,7 +436,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // calculoCount2 is 5001, and after that once every 5001 invoices.
                     if (calculoCount > 5000)
                     {
-                        LoggerService.LogInfo("Total: " + calculoCount2.ToString() + " - " + calculoCount3.ToString(), TipoLog.INFO);
+                        LoggerService.LogInfo("Total: " + calculoCount2.ToString() + " - " + calculoCount3.ToString(), TipoLog.LOG_INFO);
                         calculoCount = 0;
                     }
 
@@ -480,7 +480,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
 
                     calculoCount++;
 
-                    LoggerService.LogInfo("Generando el reporte personalizado | Total: " + contadorFolio2.ToString() + "- " + calculoCount3.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("Generando el reporte personalizado | Total: " + contadorFolio2.ToString() + "- " + calculoCount3.ToString(), TipoLog.LOG_INFO);
 
                     fechaTimbre = FechaCancelacionUtil.verifcarFechaCancelacionToString(modelRCC.Comprobante.TimbreFiscal.FechaTimbrado);
                     if (ListaColumnasConceptoSeleccionadas.Count > 0 || ListaColumnasConceptoSeleccionadas != null)
@@ -2002,7 +2002,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 // when more than 5000 line items were counted.
                 if (calculoCount > 5000)
                 {
-                    LoggerService.LogInfo("Total: " + calculoCount2.ToString() + " - " + calculoCount3.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("Total: " + calculoCount2.ToString() + " - " + calculoCount3.ToString(), TipoLog.LOG_INFO);
                     calculoCount = 0;
                 }
 

@@ -235,7 +235,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 #endregion
 
                 _workbookManager.init("Reporte Personalizado");
-                LoggerService.LogInfo("Iniciando el reporte personalizado", TipoLog.Info);
+                LoggerService.LogInfo("Iniciando el reporte personalizado", TipoLog.LOG_INFO);
 
                 // Row 1 is the header row; body rows start at row 2, as set by fila.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -253,7 +253,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en el reporte personalizado | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en el reporte personalizado | {e.Message}", TipoLog.LOG_INFO);
             }
 
             return this;
@@ -570,18 +570,18 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
         {
             switch (_TipoReportePersonalizado)
             {
-                case TipoReportePersonalizado.Comprobante:
+                case TipoReportePersonalizado.NivelComprobante:
                     createBody();
                     break;
-                case TipoReportePersonalizado.Conceptos:
+                case TipoReportePersonalizado.NivelComprobanteConcepto:
                     CrearBodyConceptos createBodyConceptos = new CrearBodyConceptos(_workbookManager, _bodyReporte, _bodyConceptos, DictListaColulumnas, ListaColumnasConceptoSeleccionadas);
                     createBodyConceptos.createConceptoImpuestoBody();
                     break;
-                case TipoReportePersonalizado.CfdiRelacionado:
+                case TipoReportePersonalizado.NivelComprobanteCFDIRelacionados:
                     CrearBodyCFDIRelacionados createBodyCFDIRelacionados = new CrearBodyCFDIRelacionados(_workbookManager, _bodyReporte, _bodyCFDIRelacionados, DictListaColulumnas);
                     createBodyCFDIRelacionados.createBodyCFDIRelacionados();
                     break;
-                case TipoReportePersonalizado.Nomina:
+                case TipoReportePersonalizado.NivelComprobanteNomina:
                     // The flags and the overtime list are passed in positional order, so the
                     // argument order must match the CrearBodyNomina constructor.
                     CrearBodyNomina createBodyNomina = new CrearBodyNomina(_workbookManager, _bodyReporte, _bodyNominas, DictListaColulumnas,
@@ -590,7 +590,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         _IsPecepcion, _IsDeduccion, _IsOtrosPago, _IsIncapacidad, _IsCompensacionSaldosAFavor, _horasExtra);
                     createBodyNomina.createNominaBody();
                     break;
-                case TipoReportePersonalizado.Pagos:
+                case TipoReportePersonalizado.NivelComprobantePagos:
                     CrearBodyPagos createBodyPagos = new CrearBodyPagos(_workbookManager, _bodyReporte, _bodyPagos, DictListaColulumnas, ListaColumnasTodasSeleccionadas, ListaColumnasPagosSeleccionadas);
                     createBodyPagos.createPagoBody();
                     break;
@@ -607,7 +607,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             // "Comprobante | Folio", 1: "Nómina | Tipo"}. Keys are positions, so repeated column
             // names cannot collide.
             DictListaColulumnas = ListaColumnasTodasSeleccionadas.Select((index, value) => new { index, value }).ToDictionary(x => x.value, x => x.index);
-            if (_TipoReportePersonalizado == TipoReportePersonalizado.Pagos)
+            if (_TipoReportePersonalizado == TipoReportePersonalizado.NivelComprobantePagos)
             {
                 // For payment reports this replaces the dictionary built just above, so payment
                 // bodies read their positions from the additional list rather than the main one.

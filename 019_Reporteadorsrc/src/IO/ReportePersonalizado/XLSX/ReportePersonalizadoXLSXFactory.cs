@@ -22,7 +22,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             IReportePersonalizado reportePersonalizado = null;
             switch (version)
             {
-                case TipoVersion.CFDI33:
+                case TipoVersion.TRES_TRES:
                     // The writer is created with a null argument here and in the overload below,
                     // so nothing from the factory reaches the constructor.
                     reportePersonalizado = new ReportePersonalizadoExcel(null);
@@ -43,7 +43,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
 
             switch (version)
             {
-                case TipoVersion.CFDI33:
+                case TipoVersion.TRES_TRES:
                     reportePersonalizado = new ReportePersonalizadoExcel(null);
                     break;
                 default:

@@ -265,7 +265,7 @@ namespace Reporteador.src.IO.Retenciones.CSV
             TOTALITEM = _body.Count();
 
             LoggerService.LogInfo($"Se iniciará  la escritura en el reporte retención: {TOTALITEM.ToString()}");
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte retención: {TOTALITEM.ToString()}", Common.src.Enum.TipoLog.RAM);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte retención: {TOTALITEM.ToString()}", Common.src.Enum.TipoLog.LOG_INFO);
 
             // Rows come out in ascending receipt date. The ordered list replaces _body, so Dispose
             // clears this sorted copy.
@@ -424,7 +424,7 @@ namespace Reporteador.src.IO.Retenciones.CSV
                 if (totalItems > 50)
                 {
                     LoggerService.LogInfo("total: " + i +" - "+ TOTALITEM);
-                    LoggerService.LogInfo("total: " + i + " - " + TOTALITEM, Common.src.Enum.TipoLog.RAM);
+                    LoggerService.LogInfo("total: " + i + " - " + TOTALITEM, Common.src.Enum.TipoLog.LOG_INFO);
                     totalItems = 0;
                 }
 

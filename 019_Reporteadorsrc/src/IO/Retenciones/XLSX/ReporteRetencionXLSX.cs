@@ -116,9 +116,9 @@ namespace Reporteador.src.IO.Retenciones.XLSX
                 // The sheet must exist before any getWorksheet call below.
                 _workbookManager.init("Retenciones");
 
-                LoggerService.LogInfo("Iniciando el reporte retencion", TipoLog.CONSOLA);
+                LoggerService.LogInfo("Iniciando el reporte retencion", TipoLog.LOG_CONSOLE);
                 // The same start message is logged to both the console and the terminal targets.
-                LoggerService.LogInfo("Iniciando el reporte retencion", TipoLog.TERMINAL);
+                LoggerService.LogInfo("Iniciando el reporte retencion", TipoLog.LOG_CONSOLE);
 
                 //Styles row header
 
@@ -137,7 +137,7 @@ namespace Reporteador.src.IO.Retenciones.XLSX
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte retencion | " + ex.Message, TipoLog.CONSOLA);
+                LoggerService.LogError("Error en el reporte retencion | " + ex.Message, TipoLog.LOG_CONSOLE);
             }
             return this;
         }
@@ -805,11 +805,11 @@ namespace Reporteador.src.IO.Retenciones.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.CONSOLA);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_CONSOLE);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte retencion | " + ex.Message, TipoLog.CONSOLA);
+                LoggerService.LogError("Error en guardar el reporte retencion | " + ex.Message, TipoLog.LOG_CONSOLE);
             }
             return this;
         }

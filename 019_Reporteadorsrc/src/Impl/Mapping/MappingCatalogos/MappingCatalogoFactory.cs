@@ -50,22 +50,22 @@ namespace Reporteador.src.Impl.Mapping.MappingCatalogos
             // callers must check for it.
             switch (_parametros.TipoCatalogo)
             {
-                case Common.src.Enum.TipoCatalogo.CLIENTE:
+                case Common.src.Enum.TipoCatalogo.Cliente:
                     reporte = new MappingReporteCliente(_parametros.Clientes);
                     break;
-                case Common.src.Enum.TipoCatalogo.EMPLEADO:
+                case Common.src.Enum.TipoCatalogo.Empleado:
                     reporte = new MappingReporteEmpleado(_parametros.Empleados);
                     break;
-                case Common.src.Enum.TipoCatalogo.PROVEEDOR:
+                case Common.src.Enum.TipoCatalogo.Proveedor:
                     reporte = new MappingReporteProveedor(_parametros.Proveedores);
                     break;
-                case Common.src.Enum.TipoCatalogo.CONSULTA:
+                case Common.src.Enum.TipoCatalogo.Consultas:
                     reporte = new MappingReporteConsulta(_parametros.Consultas);
                     break;
-                case Common.src.Enum.TipoCatalogo.EMPRESA:
+                case Common.src.Enum.TipoCatalogo.Empresa:
                     reporte = new FacadeReporteEmpresa(_parametros.Empresa);
                     break;
-                case Common.src.Enum.TipoCatalogo.RETENCION:
+                case Common.src.Enum.TipoCatalogo.Retenciones:
                     // Only the withholding report gets the connection, source type, configuration
                     // and search parameters, because it queries the database for each record.
                     reporte = new MappingReporteRetencion(_parametros.Retenciones, _parametros.connection, _parametros.TipoProcedencia, _parametros.configuracion, _parametros.parametrosBusquedaSQL, _parametros.ListaComplementosRetencion);

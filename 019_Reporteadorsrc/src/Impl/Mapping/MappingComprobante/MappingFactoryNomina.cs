@@ -21,12 +21,12 @@ namespace Reporteador.src.Impl.Mapping.MappingComprobante
             // for null before using it.
             switch (tipoVersionNomina)
             {
-                case TipoVersionNomina.V11N:
+                case TipoVersionNomina.Version11:
                     mappingReporte = new MappingReporteNomina11V2(connection, comprobantes, tipoProcedencia, tipoclaveNomina, totalCFDIS, configuracion, parametrosBusquedaSQL);
                     break;
                 // Only the 1.2 mapping receives pathFull. comprobanteFactory is accepted but
                 // passed to neither mapping.
-                case TipoVersionNomina.V12N:
+                case TipoVersionNomina.Version12:
                     mappingReporte = new MappingReporteNomina12V2(connection, comprobantes, tipoProcedencia, tipoclaveNomina, totalCFDIS, configuracion, parametrosBusquedaSQL, pathFull);
                     break;
             }

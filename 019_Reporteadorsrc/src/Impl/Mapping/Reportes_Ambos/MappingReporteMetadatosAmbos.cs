@@ -48,7 +48,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_Ambos
                     {
                         throw new Exception("No se encontró información para generar el reporte de metadatos");
                     }
-                    LoggerService.LogInfo("Recuperando información del reporte de metadatos | Total " + itomCount.ToString(), TipoLog.Aplicacion);
+                    LoggerService.LogInfo("Recuperando información del reporte de metadatos | Total " + itomCount.ToString(), TipoLog.LOG_INFO);
                     foreach (var comprobante in this._comprobantes)
                     {
                         ParametrosReporteMetadatos parametrosDTO = new ParametrosReporteMetadatos();
@@ -85,7 +85,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_Ambos
                         // Rows are added in the same order as the invoices are enumerated.
                         parametrosReporteBuilder.ParametrosReporteMetadatos.Add(parametrosDTO);
                     }
-                    LoggerService.LogInfo("Término la recuperación de la información del reporte de metadatos", TipoLog.Aplicacion);
+                    LoggerService.LogInfo("Término la recuperación de la información del reporte de metadatos", TipoLog.LOG_INFO);
                 }
             } catch (Exception)
             {

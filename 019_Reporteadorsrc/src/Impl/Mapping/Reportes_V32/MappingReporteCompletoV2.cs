@@ -101,8 +101,8 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                 {
                     int total = _comprobantes.Count();
                     if (total <= 0) throw new Exception("No se encontró información para generar el reporte de nómina 1.2");
-                    LoggerService.LogInfo($"Recuperando información del reporte completo rápido v32, total {total}", TipoLog.Archivo);
-                    LoggerService.LogInfo($"Recuperando información del reporte completo rápido v32, total {total}", TipoLog.Consola);
+                    LoggerService.LogInfo($"Recuperando información del reporte completo rápido v32, total {total}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Recuperando información del reporte completo rápido v32, total {total}", TipoLog.LOG_CONSOLE);
 
                     // Loaded before Parallel.ForEach starts, so the workers only read through
                     // extraerQuick and never trigger this load themselves.
@@ -165,7 +165,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                         // then restarts.
                         if (_countConsecutivo > 100)
                         {
-                            LoggerService.LogInfo($"Obteniendo los datos de la base de datos para el reporte completo v32 {Environment.NewLine} {count} - {total}", TipoLog.Archivo);
+                            LoggerService.LogInfo($"Obteniendo los datos de la base de datos para el reporte completo v32 {Environment.NewLine} {count} - {total}", TipoLog.LOG_INFO);
                             _countConsecutivo = 0;
                         }
                         count++;
@@ -174,8 +174,8 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     // The bag is copied into a list only after every parallel iteration has
                     // finished.
                     builder.ParametrosReporteCompleto = parametrosBag.ToList();
-                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.Archivo);
-                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.Consola);
+                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)
@@ -198,8 +198,8 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                 {
                     int total = _comprobantes.Count();
                     if (total <= 0) throw new Exception("No se encontró información para generar el reporte de nómina 1.2");
-                    LoggerService.LogInfo($"Recuperando información del reporte completo lento v32, total {total}", TipoLog.Archivo);
-                    LoggerService.LogInfo($"Recuperando información del reporte completo lento v32, total {total}", TipoLog.Consola);
+                    LoggerService.LogInfo($"Recuperando información del reporte completo lento v32, total {total}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Recuperando información del reporte completo lento v32, total {total}", TipoLog.LOG_CONSOLE);
 
                     int count = 1;
                     foreach (var comprobanteListado in _comprobantes)
@@ -239,14 +239,14 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                         builder.ParametrosReporteCompleto.Add(model);
                         if (_countConsecutivo > 100)
                         {
-                            LoggerService.LogInfo($"reporte completo v32 | {count} - {total}", TipoLog.Archivo);
+                            LoggerService.LogInfo($"reporte completo v32 | {count} - {total}", TipoLog.LOG_INFO);
                             _countConsecutivo = 0;
                         }
                         count++;
                         _countConsecutivo++;
                     }
-                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.Archivo);
-                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.Consola);
+                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"Término la recuperación de la información del reporte completo v32", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)

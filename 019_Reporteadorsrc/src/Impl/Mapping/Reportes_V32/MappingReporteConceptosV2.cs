@@ -112,7 +112,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     }
 
                     Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte de conceptos v32, total {totalRegistros}");
-                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte de conceptos v32, total {totalRegistros}", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte de conceptos v32, total {totalRegistros}", TipoLog.LOG_CONSOLE);
 
                     // Cargar datos en modo batch (queries bulk)
                     _comprobanteAdapter.loadAll();
@@ -172,7 +172,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     //Añade lista de objetos a builder
                     parametrosReporteBuilder.ParametrosReporteConceptos = listaparametrosReporteConceptos;
                     Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de conceptos v32");
-                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de conceptos v32", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de conceptos v32", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)
@@ -201,7 +201,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     }
 
                     Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte de conceptos v32, total {totalRegistros}");
-                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte de conceptos v32, total {totalRegistros}", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte de conceptos v32, total {totalRegistros}", TipoLog.LOG_CONSOLE);
 
                     //Recorre cada concepto
                     List<ParametrosReporteConceptos> listaparametrosReporteConceptos = new List<ParametrosReporteConceptos>();
@@ -245,7 +245,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     //Añade lista de objetos a builder
                     parametrosReporteBuilder.ParametrosReporteConceptos = listaparametrosReporteConceptos;
                     Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de conceptos v32");
-                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de conceptos v32", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de conceptos v32", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)

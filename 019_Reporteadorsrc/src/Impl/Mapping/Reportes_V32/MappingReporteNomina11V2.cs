@@ -127,7 +127,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     }
 
                     Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte nómina 11 v32, total {totalRegistros}");
-                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte nómina 11 v32, total {totalRegistros}", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte nómina 11 v32, total {totalRegistros}", TipoLog.LOG_CONSOLE);
 
                     // Cargar datos en modo batch (queries bulk) - Antes del loop
                     _comprobanteAdapter.loadAll();
@@ -218,7 +218,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     //Establece clave de nomina a parametros builder
                     parametrosReporteBuilder.TipoclaveNomina = this._tipoclaveNomina;
                     Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de nomina11 v32");
-                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de nomina11 v32", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de nomina11 v32", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)
@@ -247,7 +247,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     }
 
                     Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte nómina 11 v32, total {totalRegistros}");
-                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte nómina 11 v32, total {totalRegistros}", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Recuperando información del reporte nómina 11 v32, total {totalRegistros}", TipoLog.LOG_CONSOLE);
 
                     //Recorre cada nomina
                     List<ParametrosReporteNomina> listaparametrosReporteNomina = new List<ParametrosReporteNomina>();
@@ -317,7 +317,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
                     //Establece clave de nomina a parametros builder
                     parametrosReporteBuilder.TipoclaveNomina = this._tipoclaveNomina;
                     Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de nomina11 v32");
-                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de nomina11 v32", TipoLog.Consola);
+                    Common.Loggin.LoggerService.LogInfo($"Término la recuperación de la información del reporte de nomina11 v32", TipoLog.LOG_CONSOLE);
                 }
 
 

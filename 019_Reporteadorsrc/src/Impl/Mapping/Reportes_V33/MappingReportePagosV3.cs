@@ -118,10 +118,10 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
             ParametrosReporteBuilder builder = new ParametrosReporteBuilder();
             switch (_tipoReporteColumnaFila)
             {
-                case TipoReporteColumnaFila.Fila:
+                case TipoReporteColumnaFila.FILA:
                     builder = getQuickFila();
                     break;
-                case TipoReporteColumnaFila.Columna:
+                case TipoReporteColumnaFila.COLUMNA:
                     builder = getQuickColumna();
                     break;
                 default:
@@ -163,7 +163,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
                         // IdGuidPago.
                         IEnumerable<PagoModel> pagoModels = adaptarPago(idPagos, uuid);
 
-                        LoggerService.LogInfo($"Recuperando información del reporte de pagos v33 | Total {totalComprobantes}", TipoLog.Consola);
+                        LoggerService.LogInfo($"Recuperando información del reporte de pagos v33 | Total {totalComprobantes}", TipoLog.LOG_CONSOLE);
                         foreach (var pago in pagoModels)
                         {
                             var comprobanteModel = new Common.src.Model.ComprobanteModel();
@@ -254,7 +254,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
                             }
                         }
                     }
-                    LoggerService.LogInfo($"Término la recuperación de la información del reporte de pagos v33", TipoLog.Consola);
+                    LoggerService.LogInfo($"Término la recuperación de la información del reporte de pagos v33", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)
@@ -292,7 +292,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
 
                         IEnumerable<PagoModel> pagoModels = adaptarPago(idPagos, uuid);
 
-                        LoggerService.LogInfo($"Recuperando información del reporte de pagos v33 | Total {totalComprobantes}", TipoLog.Consola);
+                        LoggerService.LogInfo($"Recuperando información del reporte de pagos v33 | Total {totalComprobantes}", TipoLog.LOG_CONSOLE);
                         foreach (var pago in pagoModels)
                         {
                             ParametrosReportePagos parametrosReportePagos = new ParametrosReportePagos();
@@ -337,7 +337,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
                             builder.ParametrosReportePagos.Add(parametrosReportePagos);
                         }
                     }
-                    LoggerService.LogInfo($"Término la recuperación de la información del reporte de pagos v33", TipoLog.Consola);
+                    LoggerService.LogInfo($"Término la recuperación de la información del reporte de pagos v33", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)
@@ -367,7 +367,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
 
                         IEnumerable<PagoModel> pagoModels = adaptarPago(idPagos, uuid);
 
-                        LoggerService.LogInfo($"Recuperando información del reporte de pagos v33 | Total {totalComprobantes}", TipoLog.Consola);
+                        LoggerService.LogInfo($"Recuperando información del reporte de pagos v33 | Total {totalComprobantes}", TipoLog.LOG_CONSOLE);
                         foreach (var pago in pagoModels)
                         {
                             ParametrosReportePagos parametrosReportePagos = new ParametrosReportePagos();
@@ -405,7 +405,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
                             builder.ParametrosReportePagos.Add(parametrosReportePagos);
                         }
                     }
-                    LoggerService.LogInfo($"Término la recuperación de la información del reporte de pagos v33", TipoLog.Consola);
+                    LoggerService.LogInfo($"Término la recuperación de la información del reporte de pagos v33", TipoLog.LOG_CONSOLE);
                 }
             }
             catch (Exception ex)

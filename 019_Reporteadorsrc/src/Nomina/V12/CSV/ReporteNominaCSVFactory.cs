@@ -24,21 +24,21 @@ namespace Reporteador.src.Nomina.V12.CSV
             // throws instead of returning null.
             switch (version)
             {
-                case TipoVersion.VERSION_1_2_CFDI_DE_4_0:
+                case TipoVersion.TRES_TRES:
                     reportbuilder = new Reporteador.src.Nomina.V12.V33.CSV.ReporteNominaV12_V33();
                     break;
 
-                case TipoVersion.VERSION_1_2_CFDI_DE_3_2:
+                case TipoVersion.TRES_DOS:
                     reportbuilder = new Reporteador.src.Nomina.V12.V32.CSV.ReporteNominaV12_V32();
                     break;
 
                 // The two ALL_VERSIONS cases export every 1.2 payroll found from the named CFDI
                 // version on, not one fixed version.
-                case TipoVersion.ALL_VERSIONS_1_2_FROM_CFDI_4_0:
+                case TipoVersion.CUATRO_CERO:
                     reportbuilder = new ReporteNominaCSV_V12_V40();
                     break;
 
-                case TipoVersion.ALL_VERSIONS_1_2_FROM_CFDI_3_2:
+                case TipoVersion.AMBOS:
                     reportbuilder = new ReporteNominaCSV_V12_Todas();
                     break;
 

@@ -25,19 +25,19 @@ namespace Reporteador.src.Nomina.V12.XLSX
             // reporter; only unlisted values throw.
             switch (version)
             {
-                case TipoVersion.V3_3:
+                case TipoVersion.TRES_TRES:
                     reporte = new ReporteNominaV12_V33(null);
                     break;
 
-                case TipoVersion.V4_0:
+                case TipoVersion.CUATRO_CERO:
                     reporte = new ReporteNominaV12_V40(null);
                     break;
 
-                case TipoVersion.Todas:
+                case TipoVersion.AMBOS:
                     reporte = new ReporteNominaV12_Todas(null);
                     break;
 
-                case TipoVersion.V3_2:
+                case TipoVersion.TRES_DOS:
                     reporte = new ReporteNominaV12_V32(null);
 
                     break;

@@ -65,7 +65,7 @@ namespace Reporteador.src.Pagos.V33.XLSX
             {
                 _body = body;
                 _workbookManager.init("Pagos Versión 3.3");
-                LoggerService.LogInfo("Iniciando el reporte pagos Versión 3.3", TipoLog.SQLServer);
+                LoggerService.LogInfo("Iniciando el reporte pagos Versión 3.3", TipoLog.LOG_INFO);
                 // Row 1 holds the headers. Its dark fill, white font and size are applied to the
                 // whole row before the header cells are written.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -81,7 +81,7 @@ namespace Reporteador.src.Pagos.V33.XLSX
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.SQLServer);
+                LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return this;
@@ -228,7 +228,7 @@ namespace Reporteador.src.Pagos.V33.XLSX
             int row = 2, col = 1, n = 1, countDR = 0, count = 0, count2 = 0, count4 = 0, count3=0;
             string UUIDComprabente = "";
             count3= _body.ParametrosReportePagos.Count(); // Count de todals las operaciones
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de pagos v33 total: " + count3, TipoLog.SQLServer);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de pagos v33 total: " + count3, TipoLog.LOG_INFO);
             // Rows are written newest first by receipt date. This also keeps rows with the same
             // UUID next to each other only when they share a date, because shading and the receipt
             // counter change whenever the UUID differs from the previous row.
@@ -476,14 +476,14 @@ namespace Reporteador.src.Pagos.V33.XLSX
                 // 50 again.
                 if (count2 > 50)
                 {
-                    LoggerService.LogInfo("total: " + count4 + " - " + count3, TipoLog.SQLServer);
+                    LoggerService.LogInfo("total: " + count4 + " - " + count3, TipoLog.LOG_INFO);
                     count2 = 0;
                 }
                 count2 += 1;
                 count4 += 1;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte de pagos de la versión 3.3", TipoLog.SQLServer);
+            LoggerService.LogInfo("Se termino de generar el reporte de pagos de la versión 3.3", TipoLog.LOG_INFO);
         }
         public void BGColor(int row, string status, string tipo)
         {
@@ -504,11 +504,11 @@ namespace Reporteador.src.Pagos.V33.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.SQLServer);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte Pagos Versión 3.3 | " + ex.Message, TipoLog.SQLServer);
+                LoggerService.LogError("Error en guardar el reporte Pagos Versión 3.3 | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return this;

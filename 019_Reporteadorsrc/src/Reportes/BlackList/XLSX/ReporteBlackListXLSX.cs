@@ -53,8 +53,8 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                 this._workbookManager.init("Contribuyentes en la lista negra");
 
                 //LOG INFO
-                LoggerService.LogInfo($"Iniciando el reporte de la blacklist en xlsx", TipoLog.REPORTES);
-                LoggerService.LogInfo($"Iniciando el reporte de la blacklist en xlsx", TipoLog.INTERNOS);
+                LoggerService.LogInfo($"Iniciando el reporte de la blacklist en xlsx", TipoLog.LOG_REPORTE);
+                LoggerService.LogInfo($"Iniciando el reporte de la blacklist en xlsx", TipoLog.LOG_INFO);
 
                 //HEADER GENERAL
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -77,7 +77,7 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
             {
                 // Any exception is logged and swallowed, and the method still returns this. A
                 // later save can therefore write a workbook that is only partly built.
-                LoggerService.LogError("Error en el reporte de la BlackList" + " | " + ex.Message, TipoLog.REPORTES);
+                LoggerService.LogError("Error en el reporte de la BlackList" + " | " + ex.Message, TipoLog.LOG_REPORTE);
             }
 
             return this;
@@ -579,12 +579,12 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                 this._workbookManager.save(path);
 
                 //LOG DE NOTIFICACIÓN
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.REPORTES);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_REPORTE);
 
             }
             catch (Exception esx)
             {
-                LoggerService.LogError("Error en generar el reporte de la BlackList" + " | " + esx.Message, TipoLog.REPORTES);
+                LoggerService.LogError("Error en generar el reporte de la BlackList" + " | " + esx.Message, TipoLog.LOG_REPORTE);
             }
             return this;
 

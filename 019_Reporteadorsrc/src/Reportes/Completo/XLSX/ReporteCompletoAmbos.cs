@@ -61,7 +61,7 @@ namespace Reporteador.src.Reportes.Completo.XLSX
                 _body = body.ParametrosReporteCompleto;
                 _workbookManager.init("Reporte Completo Todos");
                 LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0");
-                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.Consola);
+                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.LOG_CONSOLE);
 
                 // Row 1 gets the dark header fill here. Data rows get their own fill in BGColor.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
@@ -271,7 +271,7 @@ namespace Reporteador.src.Reportes.Completo.XLSX
             var totalC = 0;
             totalC = _body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + totalC.ToString());
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + totalC.ToString(), TipoLog.Consola);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + totalC.ToString(), TipoLog.LOG_CONSOLE);
             // Rows are sorted by issue date, newest first. The row numbers in column 1 follow this
             // order, not the order of the input.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -440,7 +440,7 @@ namespace Reporteador.src.Reportes.Completo.XLSX
                 if (cont > 50)
                 {
                     LoggerService.LogInfo("Total: " + total.ToString() + " - " + totalC.ToString());
-                    LoggerService.LogInfo("Total: " + total.ToString() + " - " + totalC.ToString(), TipoLog.Consola);
+                    LoggerService.LogInfo("Total: " + total.ToString() + " - " + totalC.ToString(), TipoLog.LOG_CONSOLE);
                     cont = 0;
                 }
                 cont++;

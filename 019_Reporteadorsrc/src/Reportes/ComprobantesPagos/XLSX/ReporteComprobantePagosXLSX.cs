@@ -50,8 +50,8 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
                 this._body = body.ParametrosReporteComprobantePagos;
                 _workbookManager.init("Recepción de Pagos");
 
-                LoggerService.LogInfo("Iniciando el reporte de ComprobantePagos en xlsx", TipoLog.MFD);
-                LoggerService.LogInfo("Iniciando el reporte de ComprobantePagos en xlsx", TipoLog.CERT);
+                LoggerService.LogInfo("Iniciando el reporte de ComprobantePagos en xlsx", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Iniciando el reporte de ComprobantePagos en xlsx", TipoLog.LOG_INFO);
 
                 // Row 1 gets a solid dark fill, white font and size 12 so the header cells written
                 // later by creteHeaders inherit that style.
@@ -69,7 +69,7 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
             }
             catch(Exception e)
             {
-                LoggerService.LogError("Error en el reporte ComprobantePagos | " + e.Message, TipoLog.MFD);
+                LoggerService.LogError("Error en el reporte ComprobantePagos | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return this;
@@ -136,8 +136,8 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
             this._countComprobante = 1;
             int count = 0, total = 0, total_count = 0;
             total_count = _body.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte comprobante-pagos v33 total: " + total_count, TipoLog.MFD);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte comprobante-pagos v33 total: " + total_count, TipoLog.CERT);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte comprobante-pagos v33 total: " + total_count, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte comprobante-pagos v33 total: " + total_count, TipoLog.LOG_INFO);
 
             /** Order By Desc **/
             this._body = _body.OrderByDescending(x => x.ComprobantePagosModel.Fecha).ToList();
@@ -172,7 +172,7 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
                 // keeps the running figure for the log line.
                 if (count > 50)
                 {
-                    LoggerService.LogInfo("total: " + total + " - " + total_count, TipoLog.MFD);
+                    LoggerService.LogInfo("total: " + total + " - " + total_count, TipoLog.LOG_INFO);
                     count = 0;
                 }
 
@@ -182,8 +182,8 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
             }
 
             detalleColores();
-            LoggerService.LogInfo("Se termino de generar el reporte de comprobante-pagos", TipoLog.MFD);
-            LoggerService.LogInfo("Se termino de generar el reporte de comprobante-pagos", TipoLog.CERT);
+            LoggerService.LogInfo("Se termino de generar el reporte de comprobante-pagos", TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte de comprobante-pagos", TipoLog.LOG_INFO);
         }
         void detalleColores() {
             // The legend starts two rows below the last data row, leaving one blank row between
@@ -412,12 +412,12 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
             try
             {
                 this._workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.MFD);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
 
-                LoggerService.LogError("Error en generar el reporte de comprobantePago | " + e.Message, TipoLog.MFD);
+                LoggerService.LogError("Error en generar el reporte de comprobantePago | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

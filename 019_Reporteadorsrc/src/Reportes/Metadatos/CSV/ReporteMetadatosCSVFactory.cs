@@ -17,7 +17,7 @@ namespace Reporteador.src.Reportes.Metadatos.CSV
             IReporter reporter = null;
             switch (version)
             {
-                case TipoVersion.Ambos:
+                case TipoVersion.AMBOS:
                     reporter = new ReporteMetadatosAmbos();
                     break;
                 default:

@@ -20,7 +20,7 @@ namespace Reporteador.src.Reportes.Metadatos.XLSX
             _Reporter.IReporterMetadatos reporter = null;
             switch (version)
             {
-                case TipoVersion.Ambos:
+                case TipoVersion.AMBOS:
                     reporter = new ReporteMetadatosAmbos();
                     break;
                 default:

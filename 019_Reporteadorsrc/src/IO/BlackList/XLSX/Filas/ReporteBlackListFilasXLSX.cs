@@ -70,7 +70,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
 
                 _workbookManager.init("Contribuyentes en la lista negra");
                 LoggerService.LogInfo("Iniciando el reporte de la blacklist en xlsx");
-                LoggerService.LogInfo("Iniciando el reporte de la blacklist en xlsx", TipoLog.PERFORMANCE);
+                LoggerService.LogInfo("Iniciando el reporte de la blacklist en xlsx", TipoLog.LOG_INFO);
                 // The whole row 1 gets a solid fill before the header cells are written. Without
                 // the solid pattern type, the background color set on the next line is not shown
                 // by Excel.

@@ -43,7 +43,7 @@ namespace Reporteador.src.IO.Catalogos.Empresas.XLSX
                 _body = body.ParametrosEmpresas;
                 _workbookManager.init("Empresas");
                 LoggerService.LogInfo("Iniciando el reporte Empresas");
-                LoggerService.LogInfo("Iniciando el reporte Empresas", TipoLog.Consola);
+                LoggerService.LogInfo("Iniciando el reporte Empresas", TipoLog.LOG_CONSOLE);
                 // Row 1 is styled as a whole before any text goes in, so every header cell picks
                 // up the dark fill, white font and size 12.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;

@@ -82,7 +82,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             {
                 this._body = body.ParametrosReporteCompleto;
                 this._workbookManager.init("Reporte completo servicio parcial construcción");
-                LoggerService.LogInfo("Iniciando el reporte servicio parcial construcción", TipoLog.ERROR);
+                LoggerService.LogInfo("Iniciando el reporte servicio parcial construcción", TipoLog.LOG_INFO);
 
                 // Row 1 is styled before any cell is written, so header cells inherit the dark
                 // fill and white 12pt font.
@@ -103,7 +103,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(("Error en el reporte completo del complemento servicio parcial de construcción | " + ex.Message), TipoLog.ERROR);
+                LoggerService.LogError(("Error en el reporte completo del complemento servicio parcial de construcción | " + ex.Message), TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -230,8 +230,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
 
             tamanio = this._body.Count();
 
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " + tamanio.ToString(), TipoLog.ERROR);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " + tamanio.ToString(), TipoLog.INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " + tamanio.ToString(), TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " + tamanio.ToString(), TipoLog.LOG_INFO);
 
             // This replaces _body with a copy sorted by date. OrderBy is stable, so invoices with
             // equal dates keep their input order.
@@ -425,16 +425,16 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
                 index++; // # de registro
                 if (auxIndexPDF > 50)
                 {
-                    LoggerService.LogInfo("total: " + indexP.ToString() + " - " + tamanio.ToString(), TipoLog.ERROR);
-                    LoggerService.LogInfo("total: " + indexP.ToString() + " - " + tamanio.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("total: " + indexP.ToString() + " - " + tamanio.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + indexP.ToString() + " - " + tamanio.ToString(), TipoLog.LOG_INFO);
                     auxIndexPDF = 0;
                 }
                 auxIndexPDF++;
                 indexP++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.ERROR);
-            LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Adds one invoice amount to the bucket for its status and type. Status is lowercased
@@ -573,11 +573,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             try
             {
                 this._workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.ERROR);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(("Error en guardar el reporte Completo Versión 3.3 | " + ex.Message), TipoLog.ERROR);
+                LoggerService.LogError(("Error en guardar el reporte Completo Versión 3.3 | " + ex.Message), TipoLog.LOG_INFO);
             }
             return this;
         }

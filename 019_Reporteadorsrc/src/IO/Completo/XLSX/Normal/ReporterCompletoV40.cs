@@ -80,7 +80,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             {
                 _body = body.ParametrosReporteCompleto;
                 _workbookManager.init("Reporte completo Versión 4.0");
-                LoggerService.LogInfo($"Iniciando el reporte completo Versión 4.0", TipoLog.DEVELOPER);
+                LoggerService.LogInfo($"Iniciando el reporte completo Versión 4.0", TipoLog.LOG_INFO);
 
                 // Row 1 is the header row. Its styling is applied before body rows start at row 2,
                 // which is fila's initial value.
@@ -101,7 +101,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte completo Versión  4.0 | " + ex.Message, TipoLog.DEVELOPER);
+                LoggerService.LogError("Error en el reporte completo Versión  4.0 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -360,9 +360,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             total = _body.Count();
 
             LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo V40 total: {total}",
-                TipoLog.DEVELOPER);
+                TipoLog.LOG_INFO);
             LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo V40 total: {total}",
-                TipoLog.USUARIO);
+                TipoLog.LOG_INFO);
 
             //  ordenar por fechas 
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -617,17 +617,17 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 // once it passes 50 and then incremented, so the first log comes at index 51.
                 if (acumulador > 50)
                 {
-                    LoggerService.LogInfo($"total: {indice} - {total}", TipoLog.DEVELOPER);
-                    LoggerService.LogInfo($"total: {indice} - {total}", TipoLog.USUARIO);
+                    LoggerService.LogInfo($"total: {indice} - {total}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"total: {indice} - {total}", TipoLog.LOG_INFO);
                     acumulador = 0;
                 }
                 acumulador++;
                 indice++;
             }
             LoggerService.LogInfo($"Se termino de generar el reporte completo de la versión  4.0",
-                TipoLog.DEVELOPER);
+                TipoLog.LOG_INFO);
             LoggerService.LogInfo($"Se termino de generar el reporte completo de la versión  4.0",
-                TipoLog.USUARIO);
+                TipoLog.LOG_INFO);
         }
 
 
@@ -786,12 +786,12 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.DEVELOPER);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte Completo Versión  4.0 | " + ex.Message, TipoLog.DEVELOPER);
+                LoggerService.LogError("Error en guardar el reporte Completo Versión  4.0 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

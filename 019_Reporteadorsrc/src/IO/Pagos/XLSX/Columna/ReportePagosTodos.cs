@@ -87,7 +87,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.IO);
+                LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -933,7 +933,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte Pagos de todas las versiones | " + ex.Message, TipoLog.IO);
+                LoggerService.LogError("Error en guardar el reporte Pagos de todas las versiones | " + ex.Message, TipoLog.LOG_INFO);
             }
 
 

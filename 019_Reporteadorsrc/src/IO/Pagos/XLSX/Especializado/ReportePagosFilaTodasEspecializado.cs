@@ -16,7 +16,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
 {
     public class ReportePagosFilaTodasEspecializado : IReporter, IDisposable
     {
-        private readonly Reporteador.src.Utils.IReporteadorEPPlus _workbookManager;
+        private readonly Reporteador.src.IReporteadorEPPlus _workbookManager;
 
         private ParametrosReporteBuilder _body;
         int countMaxDocumentoRelacionado, countMaxDocumentoRelacionadoRetencion, countMaxDocumentoRelacionadoTraslado;
@@ -67,7 +67,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
             {
                 _body = body;
                 _workbookManager.init("Pagos Especializado");
-                LoggerService.LogInfo($"Iniciando el reporte pagos especializados", TipoLog.LOCAL);
+                LoggerService.LogInfo($"Iniciando el reporte pagos especializados", TipoLog.LOG_INFO);
 
                 // Row 1 is styled as the header row before the headers are written into it.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid; //Set Pattern for the background to Solid
@@ -80,7 +80,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
             }
             catch (Exception ex)
             {
-                LoggerService.LogError($"Error en el reporte pagos | {ex.Message}", TipoLog.LOCAL);
+                LoggerService.LogError($"Error en el reporte pagos | {ex.Message}", TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -290,7 +290,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
             int countTotal = 0, countLog = 0, countEscritos = 0;
             string uuid = "";
             countTotal = _body.ParametrosReportePagos.Count();
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de pagos especializado", TipoLog.LOCAL);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte de pagos especializado", TipoLog.LOG_INFO);
 
             //ordenar por fecha del comprobante
             _body.ParametrosReportePagos = _body.ParametrosReportePagos.OrderByDescending(x => x?.Comprobante?.Fecha).ToList();
@@ -711,11 +711,11 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
                 // countLog resets only after exceeding 50, so progress is logged every 51 rows.
                 if (countLog > 50)
                 {
-                    LoggerService.LogInfo($"total: {countEscritos}" + " - " + $"{countTotal}", TipoLog.LOCAL);
+                    LoggerService.LogInfo($"total: {countEscritos}" + " - " + $"{countTotal}", TipoLog.LOG_INFO);
                     countLog = 0;
                 }
                 }
-                LoggerService.LogInfo($"Se termino de generar el reporte de pagos de la versión 3.3 y 4.0", TipoLog.LOCAL);
+                LoggerService.LogInfo($"Se termino de generar el reporte de pagos de la versión 3.3 y 4.0", TipoLog.LOG_INFO);
         }
 
 
@@ -931,12 +931,12 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOCAL);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError($"Error en guardar el reporte Pagos Versión 3.3 y4.0 | {ex.Message}", TipoLog.LOCAL);
+                LoggerService.LogError($"Error en guardar el reporte Pagos Versión 3.3 y4.0 | {ex.Message}", TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -53,14 +53,14 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
         {
             // Any exception in header or body writing is only logged, and create still returns
             // this. A failed build therefore leaves a partly written sheet that can still be
-            // saved. The error is logged with TipoLog.Info as its level.
+            // saved. The error is logged with TipoLog.LOG_INFO as its level.
             try
             {
                 //propiedades
                 _body = body;
                 //Inicializamos el archivo de excel
                 _workbookManager.init("Pagos Versión 3.3");
-                LoggerService.LogInfo("Iniciando el reporte pagos Versión 3.3", TipoLog.Info);
+                LoggerService.LogInfo("Iniciando el reporte pagos Versión 3.3", TipoLog.LOG_INFO);
                 // Row 1 holds the headers and is given a solid dark fill with white 12-point text.
                 // Body rows start at row 2 so they never overwrite this styling.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -76,7 +76,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.Info);
+                LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -215,7 +215,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             int row = 2, col = 1, filaNumero = 1, agrupador = 0;
             string uuidActual = "";
             int total = _body.ParametrosReportePagos.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de pagos v33 total: " + total.ToString(), TipoLog.Info);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de pagos v33 total: " + total.ToString(), TipoLog.LOG_INFO);
             // Rows are sorted by the receipt's Fecha, newest first, before any row is written, so
             // the row number and group number follow that order. The sorted list is stored back
             // into the body, so callers holding the body see the new order. The sort does not
@@ -374,7 +374,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 row++;
                 filaNumero++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de pagos de la versión 3.3", TipoLog.Info);
+            LoggerService.LogInfo("Se termino de generar el reporte de pagos de la versión 3.3", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -397,11 +397,11 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             {
                 _workbookManager.save(path);
                 // The success message is logged only after save returns without an exception.
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.Info);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte Pagos Versión 3.3 | " + ex.Message, TipoLog.Info);
+                LoggerService.LogError("Error en guardar el reporte Pagos Versión 3.3 | " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -60,7 +60,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.ERROR);
+				LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
 			}
 			return this;
 		}
@@ -446,7 +446,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError("Error en guardar el reporte Pagos Versión 4.0 | " + ex.Message, TipoLog.ERROR);
+				LoggerService.LogError("Error en guardar el reporte Pagos Versión 4.0 | " + ex.Message, TipoLog.LOG_INFO);
 			}
 			return this;
 		}

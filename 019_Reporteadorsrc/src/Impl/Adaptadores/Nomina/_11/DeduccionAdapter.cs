@@ -56,7 +56,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._11
                 response = _deduccionService.getListWhereUUIDAndIdGuidAndTipoProcedencia(_deducciones, _deduccion, idNomina, uuid, _tipoProcedencia).ToList();
                 if (response != null)
                 {
-                    if (tipoclaveNomina == TipoclaveNomina.idPercepcionClave)
+                    if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                     {
                         response = response.GroupBy(l => l.Clave)
                            .Select(s => new DeduccionModel

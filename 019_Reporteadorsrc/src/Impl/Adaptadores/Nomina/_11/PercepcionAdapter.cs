@@ -49,7 +49,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._11
                 {
                     // With ConceptoNomina, lines sharing a Clave collapse into one, keeping the
                     // first line's type and concept and summing both amounts.
-                    if (tipoclaveNomina == TipoclaveNomina.ConceptoNomina)
+                    if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                     {
                         r = r.GroupBy(l => l.Clave)
                      .Select(s => new Common.src.Model.Nomina._1_1.PercepcionModel

@@ -88,7 +88,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
             // Item key mode asks the service for headers with operacion false. Every other mode
             // asks with true.
             bool operacion = true;
-            if (tipoclaveNomina == TipoclaveNomina.idPercepcionClave) {
+            if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA) {
                 operacion = false;
             } else
             {
@@ -114,7 +114,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
                 percepcions = _percepcionService.getListWhereUUIDAndIdGuidAndTipoProcedencia(_percepciones, _percepcion, idNomina, uuid, _tipoProcedencia);
                 if (percepcions != null)
                 {
-                    if (tipoclaveNomina == TipoclaveNomina.idPercepcionClave)
+                    if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                     {
                         // Rows sharing a key are merged. Taxed and exempt amounts are summed, and
                         // the other fields come from the first row. For example, two rows with key

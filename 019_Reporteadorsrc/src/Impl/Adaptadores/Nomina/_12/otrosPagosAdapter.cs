@@ -55,10 +55,10 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
             bool cleanClave = true;
             switch (tipoclaveNomina)
             {
-                case TipoclaveNomina.TODOS:
+                case TipoclaveNomina.CLAVE_INTERNA:
                     cleanClave = false;
                     break;
-                case TipoclaveNomina.LIMPIA:
+                case TipoclaveNomina.CLAVE_EXTERNA:
                     cleanClave = true;
                     break;
                 default:

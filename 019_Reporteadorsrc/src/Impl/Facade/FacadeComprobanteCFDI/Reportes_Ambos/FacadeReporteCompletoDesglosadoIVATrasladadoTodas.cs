@@ -126,7 +126,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                 if (!(total > 0))
                     throw new Exception("No se encontró información para generar el reporte IVA Traslados Todas");
 
-                LoggerService.LogInfo("Recuperando información del reporte completo rápido  IVA Traslados Todas | Total " + total, TipoLog.Informacion);
+                LoggerService.LogInfo("Recuperando información del reporte completo rápido  IVA Traslados Todas | Total " + total, TipoLog.LOG_INFO);
 
 
                 // The four loadAll calls run once and in order before the parallel loop starts, so
@@ -229,7 +229,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                 // This snapshot is taken after Parallel.ForEach returns, which happens only when
                 // all iterations have finished.
                 builder.ParametrosReporteCompletoDesglosadoIVATrasladado = parametrosCol.ToList();
-                LoggerService.LogInfo("Término la recuperación de la información del reportelento  completo IVA Traslados Todas", TipoLog.Informacion);
+                LoggerService.LogInfo("Término la recuperación de la información del reportelento  completo IVA Traslados Todas", TipoLog.LOG_INFO);
 
 
             }
@@ -251,7 +251,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                 if (!(total > 0))
                     throw new Exception("No se encontró información para generar el reporte IVA Traslados Todas");
 
-                LoggerService.LogInfo("Recuperando información del reporte completo IVA Traslados Todas | Total " + total, TipoLog.Informacion);
+                LoggerService.LogInfo("Recuperando información del reporte completo IVA Traslados Todas | Total " + total, TipoLog.LOG_INFO);
 
                 var count = 1;
 
@@ -322,7 +322,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                     _countConsecutivo++;
                 }
 
-                LoggerService.LogInfo("Término la recuperación de la información del reporte completo IVA Traslados Todas", TipoLog.Informacion);
+                LoggerService.LogInfo("Término la recuperación de la información del reporte completo IVA Traslados Todas", TipoLog.LOG_INFO);
 
             }
             return builder;

@@ -132,7 +132,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                     if (!(total > 0))
                         throw new Exception("No se encontró información para generar el reporte de conceptos");
 
-                    LoggerService.LogInfo("Recuperando información del reporte conceptos de todas las versiones | Total " + total, TipoLog.Informacion);
+                    LoggerService.LogInfo("Recuperando información del reporte conceptos de todas las versiones | Total " + total, TipoLog.LOG_INFO);
 
                     var nucleosLogicos = Environment.ProcessorCount;
                     // The loadAll calls finish before the parallel loop starts. Transferred and
@@ -231,8 +231,8 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
 
                     // The same completion message is written twice, once at Debug level and once
                     // at Information level.
-                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos de todas las versiones", TipoLog.Debug);
-                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos de todas las versiones", TipoLog.Informacion);
+                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos de todas las versiones", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos de todas las versiones", TipoLog.LOG_INFO);
 
 
                 }
@@ -260,7 +260,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                     if (!(total > 0))
                         throw new Exception("No se encontró información para generar el reporte de conceptos");
 
-                    LoggerService.LogInfo("Recuperando información del reporte conceptos de todas las versiones | Total " + total, TipoLog.Informacion);
+                    LoggerService.LogInfo("Recuperando información del reporte conceptos de todas las versiones | Total " + total, TipoLog.LOG_INFO);
 
 
                     var valuesCol = new List<ParametrosReporteConceptos>();
@@ -326,7 +326,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                         parameter = null;
                     }
                     builder.ParametrosReporteConceptos = valuesCol;
-                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos de todas las versiones", TipoLog.Informacion);
+                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos de todas las versiones", TipoLog.LOG_INFO);
 
 
                 }

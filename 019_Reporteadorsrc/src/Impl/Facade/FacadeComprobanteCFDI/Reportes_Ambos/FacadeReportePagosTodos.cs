@@ -123,11 +123,11 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
 
             switch (_tipoReporteColumnaFila)
             {
-                case TipoReporteColumnaFila.Fila:
+                case TipoReporteColumnaFila.FILA:
                     model = getQuickFila();
                     break;
 
-                case TipoReporteColumnaFila.Columna:
+                case TipoReporteColumnaFila.COLUMNA:
                     model = getQuickColumna();
                     break;
 
@@ -178,7 +178,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                         TotalesModel totalesModel = adaptarPagoTotales(IdGuidPagos, uuid);
 
                         // This log line is written once per payments node, not once per report.
-                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones  | Total " + totalPagos, TipoLog.BD);
+                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones  | Total " + totalPagos, TipoLog.LOG_INFO);
 
                         foreach (var iPagoModel in iPagoModels)
                         {
@@ -284,12 +284,12 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                             // counts payments nodes. With 2 nodes of 3 payments each, it runs 2
                             // through 7 against a total of 2.
                             cont++;
-                            LoggerService.LogInfo(string.Format("Recuperando la información de la BD para el reporte: {0} - {1}", cont, totalPagos), TipoLog.Visual);
+                            LoggerService.LogInfo(string.Format("Recuperando la información de la BD para el reporte: {0} - {1}", cont, totalPagos), TipoLog.LOG_INFO);
                         }
                     }
 
-                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.Visual);
-                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.BD);
+                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception e)
@@ -338,7 +338,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
 
                         TotalesModel totalesModel = adaptarPagoTotales(idGuidPagos, uuid);
 
-                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones | Total " + totalPagos, TipoLog.BD);
+                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones | Total " + totalPagos, TipoLog.LOG_INFO);
 
                         foreach (var pagoModel in pagoModels)
                         {
@@ -393,11 +393,11 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                         // of 2.
                         cont++;
 
-                        LoggerService.LogInfo(string.Format("Recuperando la información de la BD para el reporte: {0} - {1}", cont, totalPagos), TipoLog.Visual);
+                        LoggerService.LogInfo(string.Format("Recuperando la información de la BD para el reporte: {0} - {1}", cont, totalPagos), TipoLog.LOG_INFO);
                     }
 
-                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.Visual);
-                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.BD);
+                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception e)
@@ -438,9 +438,9 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
 
                         TotalesModel totalesModel = adaptarPagoTotales(idGuidPagos, uuid);
 
-                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones, total " + totalPagos, TipoLog.Visual);
+                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones, total " + totalPagos, TipoLog.LOG_INFO);
 
-                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones, total " + totalPagos, TipoLog.BD);
+                        LoggerService.LogInfo("Recuperando información del reporte de pagos de todas las versiones, total " + totalPagos, TipoLog.LOG_INFO);
 
                         foreach (var pagoModel in pagoModels)
                         {
@@ -489,8 +489,8 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                         }
                     }
 
-                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.Visual);
-                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.BD);
+                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Término la recuperación de la información del reporte de pagos de todas las versiones", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception e)

@@ -193,7 +193,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33
                         // kept, messages come at about the 102nd and 203rd.
                         if (_countConsecutivo > 100)
                         {
-                            LoggerService.LogInfo(string.Format("reporte completo completo  del complemento servicio parcial de construcción | {0} - {1}", count, total), TipoLog.Info);
+                            LoggerService.LogInfo(string.Format("reporte completo completo  del complemento servicio parcial de construcción | {0} - {1}", count, total), TipoLog.LOG_INFO);
                             this._countConsecutivo = 0;
                         }
                         count++;
@@ -222,7 +222,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33
                     throw new Exception("No se encontró información para generar el reporte completo del complemento servicio parcial de construcción");
                 }
 
-                LoggerService.LogInfo("Recuperando información del reporte completo del complemento servicio parcial de construcción | Total " + total.ToString(), TipoLog.Debug);
+                LoggerService.LogInfo("Recuperando información del reporte completo del complemento servicio parcial de construcción | Total " + total.ToString(), TipoLog.LOG_INFO);
 
                 int count = 1;
                 foreach (ComprobanteModel comprobanteListado in _comprobantes)
@@ -273,17 +273,17 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33
                         // Unlike the parallel path, rows are added straight to the builder, so
                         // their order matches the input list.
                         builder.ParametrosReporteCompleto.Add(parametro);
-                        LoggerService.LogInfo(string.Format("Recuperando la información de la BD para el reporte completo del complemento servicio parcial de construcción {0} {1} - {2}", Environment.NewLine, count, total), TipoLog.Info);
+                        LoggerService.LogInfo(string.Format("Recuperando la información de la BD para el reporte completo del complemento servicio parcial de construcción {0} {1} - {2}", Environment.NewLine, count, total), TipoLog.LOG_INFO);
                         if (this._countConsecutivo > 100)
                         {
-                            LoggerService.LogInfo(string.Format("reporte completo del complemento servicio parcial de construcción | {0} - {1}", count, total), TipoLog.Info);
+                            LoggerService.LogInfo(string.Format("reporte completo del complemento servicio parcial de construcción | {0} - {1}", count, total), TipoLog.LOG_INFO);
                             this._countConsecutivo = 0;
                         }
                         count++;
                         _countConsecutivo++;
                     }
                 }
-                LoggerService.LogInfo("Término la recuperación de la información del reporte completo del complemento servicio parcial de construcción ", TipoLog.Debug);
+                LoggerService.LogInfo("Término la recuperación de la información del reporte completo del complemento servicio parcial de construcción ", TipoLog.LOG_INFO);
             }
             return builder;
         }

@@ -1,5 +1,6 @@
 using Common.src.Enum;
 using Common.src.Model;
+using ConceptoPorCuentaParte = Common.src.Model.ConceptoPorCuentaParte;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Negocio.Servicio;

@@ -115,7 +115,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40
                     {
                         throw new Exception($"No se encontró información para generar el reporte de conceptos");
                     }
-                    LoggerService.LogInfo($"Recuperando información del reporte conceptos V40 | Total {total.ToString()}", TipoLog.NORMAL);
+                    LoggerService.LogInfo($"Recuperando información del reporte conceptos V40 | Total {total.ToString()}", TipoLog.LOG_INFO);
                     numberOfProcessors = Environment.ProcessorCount;
 
                     // These four loads run once, before the parallel loop. Every extraerQuick call
@@ -208,7 +208,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40
                         // log small on large reports.
                         if (_countConsecutivo > 100)
                         {
-                            LoggerService.LogInfo($"Recuperando la información de la BD conceptos V40 | {count} - {total}", TipoLog.INFO);
+                            LoggerService.LogInfo($"Recuperando la información de la BD conceptos V40 | {count} - {total}", TipoLog.LOG_INFO);
                             _countConsecutivo = 0;
                         }
                         count++;
@@ -216,7 +216,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40
                         concep = null;
                     });
                     datos.ParametrosReporteConceptos = resultado;
-                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos V40", TipoLog.NORMAL);
+                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos V40", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception)
@@ -242,7 +242,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40
                     {
                         throw new Exception($"No se encontró información para generar el reporte de conceptos");
                     }
-                    LoggerService.LogInfo($"Recuperando información del reporte conceptos V40 | Total {total.ToString()}", TipoLog.NORMAL);
+                    LoggerService.LogInfo($"Recuperando información del reporte conceptos V40 | Total {total.ToString()}", TipoLog.LOG_INFO);
                     // A plain List is enough here because only one thread adds to it.
                     List<ParametrosReporteConceptos> resultado = new List<ParametrosReporteConceptos>();
                     foreach (ConceptoModel conceptoModel in this._conceptos)
@@ -309,7 +309,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40
                     }
                     datos.ParametrosReporteConceptos = resultado;
 
-                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos V40", TipoLog.NORMAL);
+                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos V40", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception)

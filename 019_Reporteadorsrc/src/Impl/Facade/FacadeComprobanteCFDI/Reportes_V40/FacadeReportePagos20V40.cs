@@ -118,11 +118,11 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40
         private ParametrosReporteBuilder getQuick()
         {
             ParametrosReporteBuilder builder = new ParametrosReporteBuilder();
-            // TRANSPONER selects the row-per-related-document layout and COLUMNA the
+            // FILA selects the row-per-related-document layout and COLUMNA the
             // one-entry-per-payment layout. Any other value throws, even if payments were found.
             switch (this._tipoReporteColumnaFila)
             {
-                case TipoReporteColumnaFila.TRANSPONER:
+                case TipoReporteColumnaFila.FILA:
                     builder = getQuickFila();
                     break;
 

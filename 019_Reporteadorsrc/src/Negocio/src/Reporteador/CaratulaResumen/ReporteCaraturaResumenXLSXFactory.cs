@@ -18,7 +18,7 @@ namespace Negocio.src.Reporteador.CaratulaResumen
         }
 
         /// <summary>
-        /// Only TipoVersion.V2 is mapped, to ReporteCaratulaResumenV33. Any other version throws,
+        /// Only TipoVersion.TRES_TRES is mapped, to ReporteCaratulaResumenV33. Any other version throws,
         /// so a caller never gets null back.
         /// </summary>
         public IReporteCaratulaResumen build()
@@ -27,7 +27,7 @@ namespace Negocio.src.Reporteador.CaratulaResumen
 
             switch (version)
             {
-                case TipoVersion.V2:
+                case TipoVersion.TRES_TRES:
                     VersionReporteCaratulaResuen = new ReporteCaratulaResumenV33();
                     break;
 

@@ -195,7 +195,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             // the two branches must stay in step.
             foreach (var percepcion in PercepcionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.clave)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(ramaindColumns, 45, ExcelHorizontalAlignment.Right);
                     // The header order here must match the order the body methods write cells,
@@ -240,7 +240,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
 
             foreach (var deduccion in DeduccionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.clave)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(ramaindColumns, 45, ExcelHorizontalAlignment.Right);
                     ramaindColumns = _workbookManager.setCellValueHeader(ramaindColumns, deduccion.Clave + " - " + deduccion.Concepto + " |  Gravado");
@@ -511,7 +511,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
                         totalColumnas = comprobante.Percepciones.Percepciones.Count;
                         foreach (PercepcionModel percepcion in PercepcionesEncabezados)
                         {
-                            if (_tipoclaveNomina == TipoclaveNomina.clave)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 percepciones = comprobante.Percepciones.Percepciones.Where(cost => cost.Clave == percepcion.Clave);
                             else
                                 percepciones = comprobante.Percepciones.Percepciones.Where(cost => cost.TipoPercepcion == percepcion.TipoPercepcion);
@@ -679,7 +679,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
                         foreach (DeduccionModel deducion in DeduccionesEncabezados)
                         {
 
-                            if (_tipoclaveNomina == TipoclaveNomina.clave)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 deducciones = comprobante.Deducciones.Deducciones.Where(cost => cost.Clave == deducion.Clave);
                             else
                                 deducciones = comprobante.Deducciones.Deducciones.Where(cost => cost.TipoDeduccion == deducion.TipoDeduccion);

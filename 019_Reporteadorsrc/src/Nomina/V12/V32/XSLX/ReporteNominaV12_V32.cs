@@ -270,7 +270,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             // _tipoclaveNomina, which matches the key used to group the amounts.
             foreach (var perecepcion in this.PercepcionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.satClave)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(j, 45, ExcelHorizontalAlignment.Right, null);
                     j = _workbookManager.setCellValueHeader(j, perecepcion.Clave + " - " + perecepcion.Concepto + " |  Gravado");
@@ -306,7 +306,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             // bodyDeducciones selects amounts.
             foreach (var deducion in this.DeduccionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.satClave)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
 
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(j, 45, ExcelHorizontalAlignment.Right, null);
@@ -619,7 +619,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
                             foreach (var perecepcion in PercepcionesEncabezados)
                             {
 
-                                if (_tipoclaveNomina == TipoclaveNomina.satClave)
+                                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 {
                                     // Matching uses StartsWith, not equality, so a header key also
                                     // collects entries whose key begins with it. For example,
@@ -787,7 +787,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
                         foreach (var deducion in DeduccionesEncabezados)
                         {
 
-                            if (_tipoclaveNomina == TipoclaveNomina.satClave)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 percepcionModels = temp.Where(cost => cost.Clave.StartsWith(deducion.Clave)).Select(cost => new Common.src.Model.Nomina._1_2.DeduccionModel
                                 {

@@ -136,7 +136,7 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
             // line up.
             foreach (PercepcionReporteModel per in PercepcionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.clave)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     csvWriter.WriteField(per.Clave + " - " + per.Concepto + " |  Gravado");
                     csvWriter.WriteField(per.Clave + " - " + per.Concepto + " | Exento");
@@ -165,7 +165,7 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
             foreach (DeduccionModel deduccion in DeduccionesEncabezados)
             {
 
-                if (_tipoclaveNomina == TipoclaveNomina.clave)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                     csvWriter.WriteField(deduccion.Clave + " - " + deduccion.Concepto);
                 else
                     csvWriter.WriteField(deduccion.TipoDeduccion + " - " + deduccion.Concepto);
@@ -387,7 +387,7 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
                         foreach (PercepcionReporteModel perecepcion in PercepcionesEncabezados)
                         {
                             
-                            if (_tipoclaveNomina == TipoclaveNomina.clave)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
 
                                 // Grouping by the constant 1 folds all matching items into one
@@ -571,7 +571,7 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
                         // mirroring the header.
                         foreach (DeduccionModel deducion in DeduccionesEncabezados)
                         {                            
-                            if (_tipoclaveNomina == TipoclaveNomina.clave)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 var deduccionEnumerable = (from cost in deducciones
                                                            where cost.Clave.StartsWith(deducion.Clave)

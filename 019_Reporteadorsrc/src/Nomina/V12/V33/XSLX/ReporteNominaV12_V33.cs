@@ -45,7 +45,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
         /// Chooses the key used for both the concept header text and the body matching. Clave uses
         /// the Clave field; any other value uses TipoPercepcion or TipoDeduccion.
         /// </summary>
-        private TipoclaveNomina _tipoclaveNomina = TipoclaveNomina.Clave;
+        private TipoclaveNomina _tipoclaveNomina = TipoclaveNomina.CLAVE_INTERNA;
         private Color RGB_COLOR_HEADER = Color.FromArgb(65, 71, 72);
         /// <summary>
         /// Set to the number of receipts at the start of create. Nothing shown here reads it.
@@ -406,7 +406,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             {
                 // The branch must match the one in bodyPercepciones. The label and the matching
                 // key both come from the same field.
-                if(_tipoclaveNomina == TipoclaveNomina.Clave)
+                if(_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(
                         numberColumn,
@@ -481,7 +481,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             // mirror bodyDeducciones.
             foreach (var deducionHeader in DeduccionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.Clave)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(
                         numberColumn,
@@ -1010,7 +1010,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
                         // aligned across rows.
                         foreach (var _item in PercepcionesEncabezados)
                         {
-                            if(_tipoclaveNomina == TipoclaveNomina.Clave)
+                            if(_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 // Matching is by prefix. Every entry whose Clave starts with the
                                 // header's Clave is included. GroupBy on a constant key folds all
@@ -1218,7 +1218,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
                         count =  count;
                         foreach (var _item in DeduccionesEncabezados)
                         {
-                            if (_tipoclaveNomina == TipoclaveNomina.Clave)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 // Prefix match on Clave or TipoDeduccion, following the same rule
                                 // as creteHeaders. Matching amounts are summed.

@@ -39,7 +39,7 @@ namespace Reporteador.src.Reportes.Catalogos.Clientes.XLSX
                 _body = body.ParametrosClientes;
                 _workbookManager.init("Clientes");
                 LogInfo("Iniciando el reporte Clientes");
-                LogInfo("Iniciando el reporte Clientes", TipoLog.CONSOLE);
+                LogInfo("Iniciando el reporte Clientes", TipoLog.LOG_CONSOLE);
                 // Row 1 is styled before any data is written so the header band keeps its dark
                 // fill and white 12-point font.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;

@@ -39,7 +39,7 @@ namespace Reporteador.src.Reportes.Catalogos.Empleados.XLSX
                 _body = body.ParametrosEmpleados;
                 _workbookManager.init("Empleados");
                 LogInfo("Iniciando el reporte Empleados");
-                LogInfo("Iniciando el reporte Empleados", TipoLog.CONSOLE);
+                LogInfo("Iniciando el reporte Empleados", TipoLog.LOG_CONSOLE);
                 // Row 1 is styled before any data is written so the header band keeps its dark
                 // fill and white 12-point font.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;

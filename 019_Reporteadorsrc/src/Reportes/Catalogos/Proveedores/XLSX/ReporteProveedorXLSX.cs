@@ -39,7 +39,7 @@ namespace Reporteador.src.Reportes.Catalogos.Proveedores.XLSX
                 _body = body.ParametrosProveedores;
                 _workbookManager.init("Proveedores");
                 LogInfo("Iniciando el reporte Proveedores");
-                LogInfo("Iniciando el reporte Proveedores", TipoLog.CONSOLE);
+                LogInfo("Iniciando el reporte Proveedores", TipoLog.LOG_CONSOLE);
                 // Row 1 is styled before any data is written so the header band keeps its dark
                 // fill and white 12-point font.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;

@@ -39,8 +39,8 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
             {
                 this._body = body.ParametrosReporteCFDIRelacionados;
                 _workbookManager.init("CFDIRelacionado V3.3");
-                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V4.0", TipoLog.info);
-                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V4.0", TipoLog.debug);
+                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V4.0", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V4.0", TipoLog.LOG_INFO);
 
                 // Row 1 is styled as the header band with a dark fill, white 12-point text, before
                 // the header cells are written.
@@ -56,7 +56,7 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en el reporte CFDiRelacionados Versión 4.0 | " + e.Message, TipoLog.info);
+                Common.Loggin.LoggerService.LogError("Error en el reporte CFDiRelacionados Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -169,8 +169,8 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
             // so header and body columns stay aligned.
             countMaxCFDIRelacionado = ReporteCFDIRelacionadosUtil.selectMaxCountCFDIRelacionadosCFDIRelacionado(_body);
             cfdiRelacionadoSize = _body.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de cfdiRelacionados V40 total: " + cfdiRelacionadoSize, TipoLog.info);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de cfdiRelacionados V40 total: " + cfdiRelacionadoSize, TipoLog.debug);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de cfdiRelacionados V40 total: " + cfdiRelacionadoSize, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de cfdiRelacionados V40 total: " + cfdiRelacionadoSize, TipoLog.LOG_INFO);
             // Rows are written newest first by Comprobante.Fecha, so the running number in column
             // 1 follows that order rather than the input order.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -292,16 +292,16 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
                 // incremented, so it has to pass 50 again before the next log.
                 if (countSave > 50)
                 {
-                    LoggerService.LogInfo("total: " + recordCount + " - " + cfdiRelacionadoSize, TipoLog.info);
-                    LoggerService.LogInfo("total: " + recordCount + " - " + cfdiRelacionadoSize, TipoLog.debug);
+                    LoggerService.LogInfo("total: " + recordCount + " - " + cfdiRelacionadoSize, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + recordCount + " - " + cfdiRelacionadoSize, TipoLog.LOG_INFO);
                     countSave = 0;
                 }
                 countSave++;
                 recordCount++;
 
             }
-            LoggerService.LogInfo("Se termino de generar el reporte de cfdiRelacionados de la versión 4.0", TipoLog.info);
-            LoggerService.LogInfo("Se termino de generar el reporte de cfdiRelacionados de la versión 4.0", TipoLog.debug);
+            LoggerService.LogInfo("Se termino de generar el reporte de cfdiRelacionados de la versión 4.0", TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte de cfdiRelacionados de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -324,11 +324,11 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
             try
             {
                 _workbookManager.save(path);
-                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.info);
+                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en guardar el reporte CFDiRelacionados Versión 4.0 | " + e.Message, TipoLog.info);
+                Common.Loggin.LoggerService.LogError("Error en guardar el reporte CFDiRelacionados Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

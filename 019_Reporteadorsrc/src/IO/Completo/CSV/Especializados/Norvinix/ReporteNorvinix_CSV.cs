@@ -54,7 +54,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.Norvinix
             {
                 _body = body.ParametrosReporteCompleto;
                 _pathFull = body.PathFull;
-                LogInfo("Iniciando el reporte completo de todas las versiones especializado 3", TipoLog.Ejecucion);
+                LogInfo("Iniciando el reporte completo de todas las versiones especializado 3", TipoLog.LOG_INFO);
                 createBody();
             }
             catch (Exception error)
@@ -146,8 +146,8 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.Norvinix
             // Throws if create was called with a null ParametrosReporteCompleto; that exception is
             // caught and logged by create.
             int count = _body.Count();
-            LogInfo("Se iniciará  la escritura en el reporte completo especializado 3: " + count, TipoLog.Ejecucion);
-            LogInfo("Se iniciará  la escritura en el reporte completo especializado 3: " + count, TipoLog.Error);
+            LogInfo("Se iniciará  la escritura en el reporte completo especializado 3: " + count, TipoLog.LOG_INFO);
+            LogInfo("Se iniciará  la escritura en el reporte completo especializado 3: " + count, TipoLog.LOG_INFO);
             // Sorting is by Comprobante.Fecha, so an item with a null Comprobante throws here
             // before any file is opened.
             var lista = _body.ToList().OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -277,8 +277,8 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.Norvinix
                     // types; the counter then restarts.
                     if (existe > 50)
                     {
-                        LogInfo("total: " + total + " - " + count, TipoLog.Ejecucion);
-                        LogInfo("total: " + total + " - " + count, TipoLog.Error);
+                        LogInfo("total: " + total + " - " + count, TipoLog.LOG_INFO);
+                        LogInfo("total: " + total + " - " + count, TipoLog.LOG_INFO);
                         existe = 0;
                     }
                     // NextRecord must come after the last field of the row, or the next invoice
@@ -301,7 +301,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.Norvinix
         {
             try
             {
-                LogInfo("Guardando el reporte: " + path, TipoLog.Ejecucion);
+                LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception error)
             {

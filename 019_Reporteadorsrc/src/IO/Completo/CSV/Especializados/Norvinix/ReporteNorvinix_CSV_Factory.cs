@@ -21,14 +21,14 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.Norvinix
             IReporteCompleto option = null;
             switch (this.version)
             {
-                case TipoVersion.v40:
+                case TipoVersion.CUATRO_CERO:
                     option = new ReporteNorvinix_CSV();
                     break;
-                case TipoVersion.v33:
+                case TipoVersion.TRES_TRES:
                     option = new ReporteNorvinix_CSV();
                     break;
 
-                case TipoVersion.v32:
+                case TipoVersion.TRES_DOS:
                     option = new ReporteNorvinix_CSV();
                     break;
 

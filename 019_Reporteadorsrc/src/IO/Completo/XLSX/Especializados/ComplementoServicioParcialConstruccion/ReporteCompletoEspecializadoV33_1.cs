@@ -157,7 +157,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
 
             total = _body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total.ToString());
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total.ToString(), TipoLog.INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total.ToString(), TipoLog.LOG_INFO);
             // The list is replaced by a copy sorted by Fecha, so rows are written in date order no
             // matter how they arrive, and Dispose later clears this sorted copy.
             _body = _body.OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -238,14 +238,14 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
                 if (logs > 50)
                 {
                     LoggerService.LogInfo("total: " + logsFile.ToString() + " - " + total.ToString());
-                    LoggerService.LogInfo("total: " + logsFile.ToString() + " - " + total.ToString(), TipoLog.INFO);
+                    LoggerService.LogInfo("total: " + logsFile.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
                     logs = 0;
                 }
                 logs++;
                 logsFile++;
             }
             LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3");
-            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", TipoLog.INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", TipoLog.LOG_INFO);
 
 
         }

@@ -25,7 +25,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
                     break;
 
                 // XLS requests get the same generators as XLSX; only the format check differs.
-                case TipoFormatoReporte.XLS:
+                case TipoFormatoReporte.XLSX:
                     reporter = new ReporterCompletoServicioParcialConstruccionXLSXFactory(parametros.TipoVersion).build();
                     break;
 
@@ -53,16 +53,16 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
 
             switch (version)
             {
-                case TipoVersion.V1:
+                case TipoVersion.TRES_TRES:
                     // Every generator is created with a null argument.
                     reporte = new ReporterCompletoComplementoServicioParcialConstruccion(null);
                     break;
 
-                case TipoVersion.V40:
+                case TipoVersion.CUATRO_CERO:
                     reporte = new ReporterCompletoComplementoServicioParcialConstruccionV40(null);
                     break;
 
-                case TipoVersion.Todas:
+                case TipoVersion.AMBOS:
                     reporte = new ReporterCompletoComplementoServicioParcialConstruccionTodas(null);
                     break;
 

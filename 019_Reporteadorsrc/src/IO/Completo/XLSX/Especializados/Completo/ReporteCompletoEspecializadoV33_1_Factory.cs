@@ -51,13 +51,13 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo
             // throws rather than returning null.
             switch (version)
             {
-                case Common.src.Enum.TipoVersion.version_3_3:
+                case Common.src.Enum.TipoVersion.TRES_TRES:
                     reporter = new ReporteCompletoEspecializadoV33_1(null);
                     break;
-                case Common.src.Enum.TipoVersion.version_4_0:
+                case Common.src.Enum.TipoVersion.CUATRO_CERO:
                     reporter = new ReporteCompletoEspecializadoV40_1(null);
                     break;
-                case Common.src.Enum.TipoVersion.Todas:
+                case Common.src.Enum.TipoVersion.AMBOS:
                     reporter = new ReporteCompletoEspecializadoTodas_1(null);
                     break;
                 default:

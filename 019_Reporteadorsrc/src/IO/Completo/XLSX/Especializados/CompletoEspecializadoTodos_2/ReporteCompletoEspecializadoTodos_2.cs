@@ -58,8 +58,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
                 _workbookManager.init("Reporte Completo Todos");
 
                 //escribimos en bitacora
-                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.FILE);
-                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.CONSOLE);
+                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.LOG_CONSOLE);
 
                 // Row 1 is styled as a whole here so the header cells written later by
                 // creteHeaders pick up the dark fill and white text.
@@ -80,7 +80,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en el reporte completo Versión 3.2, 3.3 y 4.0 | " + e.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en el reporte completo Versión 3.2, 3.3 y 4.0 | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -271,8 +271,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
 
             ss = _body.Count();
 
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + ss, TipoLog.FILE);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + ss, TipoLog.CONSOLE);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + ss, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + ss, TipoLog.LOG_CONSOLE);
             // Sorting happens after the count is logged and replaces _body, so later passes see
             // the sorted list.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -436,8 +436,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
                 // that.
                 if (vuelta > 50)
                 {
-                    LoggerService.LogInfo("Total: " + fin + " - " + ss, TipoLog.FILE);
-                    LoggerService.LogInfo("Total: " + fin + " - " + ss, TipoLog.CONSOLE);
+                    LoggerService.LogInfo("Total: " + fin + " - " + ss, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Total: " + fin + " - " + ss, TipoLog.LOG_CONSOLE);
                     vuelta = 0;
                 }
                 vuelta++;
@@ -534,11 +534,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
             try 
             {
                 this._workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.FILE);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + e.Message, TipoLog.FILE);
+                LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -342,7 +342,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
             totalCountBody = this._body.Count();
             Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + totalCountBody.ToString());
-            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + totalCountBody.ToString(), Common.src.Enum.TipoLog.Consola, null);
+            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + totalCountBody.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE, null);
 
             // Sorting by date means the N° column counts invoices in issue-date order, not input
             // order.
@@ -549,7 +549,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 if (counteTemporal > 50)
                 {
                     Common.Loggin.LoggerService.LogInfo("total: " + totalExel.ToString() + " - " + totalCountBody.ToString());
-                    Common.Loggin.LoggerService.LogInfo("total: " + totalExel.ToString() + " - " + totalCountBody.ToString(), Common.src.Enum.TipoLog.Consola, null);
+                    Common.Loggin.LoggerService.LogInfo("total: " + totalExel.ToString() + " - " + totalCountBody.ToString(), Common.src.Enum.TipoLog.LOG_CONSOLE, null);
                     counteTemporal = 0;
                 }
                 counteTemporal++;
@@ -557,7 +557,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             }
 
             Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3");
-            Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", Common.src.Enum.TipoLog.Consola, null);
+            Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 3.3", Common.src.Enum.TipoLog.LOG_CONSOLE, null);
         }
 
         /// <summary>

@@ -48,13 +48,13 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
             {
                 // The three allowed editions build the same report with a null argument. Adding an
                 // edition means adding a case here, or it is rejected.
-                case TipoVersion.AGUASCALIENTES:
+                case TipoVersion.TRES_TRES:
                     reporteEducEspecial = new ReporteInstitucionesEducativasPrivadas(null);
                     break;
-                case TipoVersion.GUANAJUATO:
+                case TipoVersion.CUATRO_CERO:
                     reporteEducEspecial = new ReporteInstitucionesEducativasPrivadas(null);
                     break;
-                case TipoVersion.QUINTANARROO:
+                case TipoVersion.AMBOS:
                     reporteEducEspecial = new ReporteInstitucionesEducativasPrivadas(null);
                     break;
                 default:

@@ -58,8 +58,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
 
                 _workbookManager.init("Reporte Completo Todos");
 
-                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.OPERACION);
-                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.ERROR);
+                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Iniciando el reporte completo versión 3.2, 3.3 y 4.0", TipoLog.LOG_INFO);
 
                 //Estilo para fila 1
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
@@ -79,7 +79,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en el reporte completo Versión 3.2, 3.3 y 4.0 | "  + ex.Message, TipoLog.OPERACION);
+                LoggerService.LogError("Error en el reporte completo Versión 3.2, 3.3 y 4.0 | "  + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -277,8 +277,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
             // of the same length.
             total = _body.Count();
 
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Instituciones Educativas Privadas total: " + total, TipoLog.OPERACION);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Instituciones Educativas Privadas todas total: " + total, TipoLog.ERROR);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Instituciones Educativas Privadas total: " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Instituciones Educativas Privadas todas total: " + total, TipoLog.LOG_INFO);
 
             // Newest invoices come first. The running number in column 1 follows this sorted
             // order, not the input order.
@@ -506,8 +506,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
                 // every 51 rows.
                 if (exits > 50)
                 {
-                    LoggerService.LogInfo("Total: " + procesados + " - " + total, TipoLog.OPERACION);
-                    LoggerService.LogInfo("Total: " + procesados + " - " + total, TipoLog.ERROR);
+                    LoggerService.LogInfo("Total: " + procesados + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Total: " + procesados + " - " + total, TipoLog.LOG_INFO);
                     exits = 0;
                 }
 
@@ -620,11 +620,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
                 _workbookManager.save(path);
                 // This line runs only after save returns without an exception, so it is not logged
                 // when the save fails.
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.OPERACION);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + ex.Message, TipoLog.OPERACION);
+                LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + ex.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

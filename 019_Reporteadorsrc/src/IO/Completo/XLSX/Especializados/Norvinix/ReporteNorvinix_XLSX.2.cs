@@ -47,13 +47,13 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Norvinix
             // same generator with a null argument, so the version only gates acceptance here.
             switch ( version )
             {
-                case TipoVersion.V1016:
+                case TipoVersion.TRES_TRES:
                     reporte = new ReporteNorvinix_XLSX( null );
                     break;
-                case TipoVersion.V1112:
+                case TipoVersion.CUATRO_CERO:
                     reporte = new ReporteNorvinix_XLSX( null );
                     break;
-                case TipoVersion.V1015:
+                case TipoVersion.AMBOS:
                     reporte = new ReporteNorvinix_XLSX( null );
                     break;
                 default:

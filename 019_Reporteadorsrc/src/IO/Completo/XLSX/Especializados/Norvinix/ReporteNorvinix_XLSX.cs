@@ -64,8 +64,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Norvinix
                 _body = body.ParametrosReporteCompleto;
                 /*Crear Archivo excel*/
                 _workbookManager.init("Reporte Completo especializado 3");
-                LoggerService.LogInfo("Iniciando el reporte completo especializado 3", TipoLog.BDD);
-                LoggerService.LogInfo("Iniciando el reporte completo especializado 3", TipoLog.CONSOLE);
+                LoggerService.LogInfo("Iniciando el reporte completo especializado 3", TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Iniciando el reporte completo especializado 3", TipoLog.LOG_CONSOLE);
 
 
                 // Row 1 gets its fill and font at row level, before any cell is written. Every
@@ -84,7 +84,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Norvinix
 
                 /*llenar los headers y el body*/
             }
-            catch (Exception e) { LoggerService.LogError("Error en el reporte completo especializado 3 | " + e.Message, TipoLog.BDD); }
+            catch (Exception e) { LoggerService.LogError("Error en el reporte completo especializado 3 | " + e.Message, TipoLog.LOG_INFO); }
             return this;
         }
         /// <summary>
@@ -257,8 +257,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Norvinix
 
             totalList = _body.Count();
 
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 3 total: " + totalList.ToString(), TipoLog.BDD);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 3 total: " + totalList.ToString(), TipoLog.CONSOLE);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 3 total: " + totalList.ToString(), TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 3 total: " + totalList.ToString(), TipoLog.LOG_CONSOLE);
             // Rows are ordered by Comprobante.Fecha, newest first. This ordering decides both the
             // row order and which row receives which background colour.
             _body = _body.OrderByDescending(r => r.Comprobante.Fecha).ToList();
@@ -409,8 +409,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Norvinix
                 // rows.
                 if (cont > 50)
                 {
-                    LoggerService.LogInfo("Total: " + x.ToString() + " - " + totalList.ToString(), TipoLog.BDD);
-                    LoggerService.LogInfo("Total: " + x.ToString() + " - " + totalList.ToString(), TipoLog.CONSOLE);
+                    LoggerService.LogInfo("Total: " + x.ToString() + " - " + totalList.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Total: " + x.ToString() + " - " + totalList.ToString(), TipoLog.LOG_CONSOLE);
                     cont = 0;
                 }
                 cont++;
@@ -519,9 +519,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Norvinix
             try
             {
                 _workbookManager.save(path);
-                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, Common.src.Enum.TipoLog.BDD);
+                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, Common.src.Enum.TipoLog.LOG_INFO);
             }
-            catch (Exception e) { Common.Loggin.LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + e.Message, Common.src.Enum.TipoLog.BDD); }
+            catch (Exception e) { Common.Loggin.LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + e.Message, Common.src.Enum.TipoLog.LOG_INFO); }
             return this;
         }
     }

@@ -138,7 +138,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
             {
                 // The key shown in the header must be the same key bodyPercepciones matches on:
                 // Clave for SAT, TipoPercepcion otherwise.
-                if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     //ENCABEZADO TIPOPERCEPCIÓN - CONCEPTO
                     csvWriter.WriteField(itemPrecep.Clave + " - " + itemPrecep.Concepto + " |  Gravado");
@@ -168,7 +168,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
             {
                 // Same key choice as bodyDeducciones, so the column label and the summed value
                 // refer to the same concept.
-                if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     //ENCABEZADO TIPODEDUCCION - CONCEPTO
                    csvWriter.WriteField(itemDeduccion.Clave + " - " + itemDeduccion.Concepto);
@@ -378,7 +378,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
                         foreach (var percepcion in PercepcionesEncabezados)
                         {
-                            if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 // GroupBy on a constant puts all matches into one group, so the
                                 // Select yields a single summed model. When nothing matches,
@@ -563,7 +563,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                         foreach (var deducion in DeduccionesEncabezados)
                         {
                             //Comparar la lista con el encabezado
-                            if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 // All deductions whose key starts with the header key are summed
                                 // into one value. For example, 30 and 20 give 50.

@@ -140,7 +140,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
                 // Each perception takes two columns, taxed then exempt. bodyPercepciones writes
                 // two values per header entry in the same order.
-                if (_tipoclaveNomina == TipoclaveNomina.CveSat)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     csvWriter.WriteField(percepcion.Clave + " - " + percepcion.Concepto + " |  Gravado");
                     csvWriter.WriteField(percepcion.Clave + " - " + percepcion.Concepto + " | Exento");
@@ -166,7 +166,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
             //Deducciones
             foreach (DeduccionModel deduccion in DeduccionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.CveSat)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     csvWriter.WriteField(deduccion.Clave + " - " + deduccion.Concepto);
                 }
@@ -371,7 +371,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                             foreach (var perecepcion in PercepcionesEncabezados)
                             {
 
-                                if (_tipoclaveNomina == TipoclaveNomina.CveSat)
+                                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 {
                                     // Matching uses StartsWith, so a receipt key that begins with
                                     // the header key is included. For example, a header key "01"
@@ -543,7 +543,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                     {
                         foreach (var deducion in DeduccionesEncabezados)
                         {
-                            if (_tipoclaveNomina == TipoclaveNomina.CveSat)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 // The sum of Importe for every deduction whose Clave starts with
                                 // the header Clave.

@@ -69,7 +69,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
 
                 _workbookManager.init("Nómina 1.2 Todas");
 
-                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte nomina 1.2 de todas las versiones", TipoLog.Error, null);
+                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte nomina 1.2 de todas las versiones", TipoLog.LOG_INFO, null);
 
                 // Row 1 is the header row. It gets a solid dark fill with white 12-point text
                 // across the whole row, not only across the columns that end up filled.
@@ -96,7 +96,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en el reporte Nómina 1.2 Versión 3.3 | " + e.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en el reporte Nómina 1.2 Versión 3.3 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return this;
@@ -277,7 +277,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             // amounts.
             foreach (var percepcion in PercepcionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.Si)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(column, 45, OfficeOpenXml.Style.ExcelHorizontalAlignment.Right);
                     column = _workbookManager.setCellValueHeader(column, $"{percepcion.Clave} - {percepcion.Concepto} |  Gravado");
@@ -332,7 +332,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             // bodyDeducciones.
             foreach (var deducion in DeduccionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.Si)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(column, 45, OfficeOpenXml.Style.ExcelHorizontalAlignment.Right);
                     column = _workbookManager.setCellValueHeader(column, $"{deducion.Clave} - {deducion.Concepto}");
@@ -381,7 +381,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
 
             var total = 0;
             total = _body.Count();
-            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte nómina 12 de todas las versiones total: " + total.ToString(), TipoLog.Error);
+            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte nómina 12 de todas las versiones total: " + total.ToString(), TipoLog.LOG_INFO);
 
             // Rows are written newest first by Comprobante.Fecha. ToList materialises the sort
             // once, so later enumerations of _body do not re-sort it.
@@ -612,7 +612,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 // incremented, so the first log comes after 52 rows and later ones every 51.
                 if (counter > 50)
                 {
-                    Common.Loggin.LoggerService.LogInfo("Generando el reporte nómina 12 de todas las versiones: " + globalCounter.ToString() + " - " + total.ToString(), TipoLog.Error);
+                    Common.Loggin.LoggerService.LogInfo("Generando el reporte nómina 12 de todas las versiones: " + globalCounter.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
                     counter = 0;
                 }
 
@@ -626,7 +626,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 globalCounter++;
             }
 
-            Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte de nómina 12 de todas las versiones", TipoLog.Error);
+            Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte de nómina 12 de todas las versiones", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Applies a solid light-blue fill to the entire worksheet row.
@@ -666,7 +666,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                             // no header is not shown in any concept column.
                             foreach (PercepcionReporteModel perecepcion in PercepcionesEncabezados)
                             {
-                                if (_tipoclaveNomina == TipoclaveNomina.Si)
+                                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 {
                                     // Matching is by prefix. Every item whose Clave starts with
                                     // the header's Clave is summed together. GroupBy on a constant
@@ -915,7 +915,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                         count = (int)DeduccionesReporte;
                         foreach (DeduccionModel deducion in DeduccionesEncabezados)
                         {
-                            if (_tipoclaveNomina == TipoclaveNomina.Si)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 // Prefix match on Clave or TipoDeduccion, depending on
                                 // _tipoclaveNomina, with matching amounts summed.
@@ -1082,11 +1082,11 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             try
             {
                 _workbookManager.save(path);
-                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.Error);
+                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en generar el reporte de Nómina 1.2 de todas las versiones | " + e.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en generar el reporte de Nómina 1.2 de todas las versiones | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return this;

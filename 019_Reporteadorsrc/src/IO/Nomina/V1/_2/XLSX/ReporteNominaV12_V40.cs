@@ -50,7 +50,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 IncapacidadesEncabezados = body.IncapacidadesEncabezados12;
                 _tipoclaveNomina = body.TipoclaveNomina;
                 _workbookManager.init("Nómina 1.2 V4.0");
-                LoggerService.LogInfo("Iniciando el reporte nomina 1.2 Versión 4.0", TipoLog.INFO);
+                LoggerService.LogInfo("Iniciando el reporte nomina 1.2 Versión 4.0", TipoLog.LOG_INFO);
                 // Row 1 is styled as a whole here, and per-cell header styles are applied later by
                 // creteHeaders.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -185,7 +185,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             // field.
             foreach (var perecepcion in PercepcionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(index, 45, ExcelHorizontalAlignment.Right);
                     index = _workbookManager.setCellValueHeader(index, $"{perecepcion.Clave} - {perecepcion.Concepto} |  Gravado");
@@ -213,7 +213,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             index = _workbookManager.setCellValueHeaderBorderColor(index, "OTROS PAGOS", Color.FromArgb(33, 95, 19));
             foreach (var deducion in DeduccionesEncabezados)
             {
-                if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                 {
                     _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(index, 45, ExcelHorizontalAlignment.Right);
                     index = _workbookManager.setCellValueHeader(index, $"{deducion.Clave} - {deducion.Concepto}");
@@ -254,7 +254,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
 
             total = _body.Count();
 
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte nómina V4.0 total: {total.ToString()}", TipoLog.INFO);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte nómina V4.0 total: {total.ToString()}", TipoLog.LOG_INFO);
             // Rows are written newest first by Comprobante.Fecha, and the list is materialised so
             // the sort runs once and the loop that follows sees the same order.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -419,7 +419,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 // restarts at 0 and is incremented after this check.
                 if (countProceso2 > 50)
                 {
-                    LoggerService.LogInfo($"Generando el reporte nómina 12 V4.0: {countTotalProceso.ToString()} - {total.ToString()}", TipoLog.INFO);
+                    LoggerService.LogInfo($"Generando el reporte nómina 12 V4.0: {countTotalProceso.ToString()} - {total.ToString()}", TipoLog.LOG_INFO);
                     countProceso2 = 0;
                 }
 
@@ -432,7 +432,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 countTotalProceso++;
             }
 
-            LoggerService.LogInfo($"Se termino de generar el reporte de nómina12 de la versión 4.0", TipoLog.INFO);
+            LoggerService.LogInfo($"Se termino de generar el reporte de nómina12 de la versión 4.0", TipoLog.LOG_INFO);
         }
        
         private void BGColor(int row)
@@ -465,7 +465,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                         countMax = countElement;
                         foreach (var perecepcion in PercepcionesEncabezados)
                         {
-                            if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 // All entries whose Clave starts with the header Clave are summed
                                 // together. A header key that is a prefix of another therefore
@@ -631,7 +631,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                         countMax = countElement;
                         foreach (var deducion in DeduccionesEncabezados)
                         {
-                            if (_tipoclaveNomina == TipoclaveNomina.SAT)
+                            if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 var findValue = lisDeduciones.Where(cost => cost.Clave.StartsWith(deducion.Clave)).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.DeduccionReporteModel
                                 {
@@ -766,7 +766,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.INFO);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
             }
             catch (Exception ex) { LoggerService.LogError($"Error en generar el reporte de Nómina 1.2 4.0 | " + ex.Message); }
             return this;

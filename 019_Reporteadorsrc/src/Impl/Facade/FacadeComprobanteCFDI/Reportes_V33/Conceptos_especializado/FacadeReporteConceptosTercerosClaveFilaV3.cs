@@ -169,7 +169,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
                     // reached through get() after that check has passed.
                     if (totalcom <= 0)
                         throw new Exception("No se encontró información para generar el reporte de conceptos terceros");
-                    LoggerService.LogInfo("Recuperando información del reporte conceptos terceros v33 | Total " + totalcom, TipoLog.StartMethod);
+                    LoggerService.LogInfo("Recuperando información del reporte conceptos terceros v33 | Total " + totalcom, TipoLog.LOG_INFO);
                     int num_threads = (Environment.ProcessorCount);
                     // Each adapter loads its data once here, before the loop, and the per-invoice
                     // extraerQuick calls run only after that. Keep these loads ahead of the
@@ -324,7 +324,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
                         // count is 102. After the reset the next one fires on invoice 203.
                         if (this._countConsecutivo > 100)
                         {
-                            LoggerService.LogInfo(string.Format("Recuperando la información de la BD conceptos terceros v33 | {0} - {1}", count, totalcom), TipoLog.Success);
+                            LoggerService.LogInfo(string.Format("Recuperando la información de la BD conceptos terceros v33 | {0} - {1}", count, totalcom), TipoLog.LOG_INFO);
                             this._countConsecutivo = 0;
                         }
                         count++;
@@ -336,7 +336,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
                     }
                     builder.IsOtroConcepto = isOtro;
                     builder.ParametrosReporteConceptosTerceroFilaClaveEspecializados = parametrosReporteConceptosTerceroV33.ToList();
-                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos terceros v33", TipoLog.StartMethod);
+                    LoggerService.LogInfo("Término  la recuperación de la información del reporte de conceptos terceros v33", TipoLog.LOG_INFO);
                 }
 
 

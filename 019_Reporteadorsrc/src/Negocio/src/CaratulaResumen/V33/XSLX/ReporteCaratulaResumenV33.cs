@@ -6,7 +6,7 @@ using System;
 namespace Negocio.src.CaratulaResumen.V33.XSLX
 {
     /// <summary>
-    /// Summary generator that ReporteCaraturaResumenXLSXFactory returns for TipoVersion.V2, exposed
+    /// Summary generator that ReporteCaraturaResumenXLSXFactory returns for TipoVersion.TRES_TRES, exposed
     /// through IReporteCaratulaResumen.
     /// </summary>
     public class ReporteCaratulaResumenV33 : IReporteCaratulaResumen

@@ -178,7 +178,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             // This count is taken before sorting and is the denominator in the progress log lines.
             total = this._body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo de todas las versiones total: " + total);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo de todas las versiones total: " + total, TipoLog.Consola);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo de todas las versiones total: " + total, TipoLog.LOG_CONSOLE);
 
             //Ordenamiento por fecha
             this._body = this._body.OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -259,7 +259,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
                     if (random > 50)
                     {
                         LoggerService.LogInfo("total: " + total_count + " - " + total);
-                        LoggerService.LogInfo("total: " + total_count + " - " + total, TipoLog.Consola);
+                        LoggerService.LogInfo("total: " + total_count + " - " + total, TipoLog.LOG_CONSOLE);
                         random = 0;
                     }
                     random++;

@@ -218,7 +218,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             total = _body.Count();
 
             Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " + total.ToString());
-            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " + total.ToString(), Common.src.Enum.TipoLog.TODOS);
+            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " + total.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
             // Rows are written in ascending Fecha order, so the N° column numbers invoices
             // chronologically rather than in input order.
             _body = _body.OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -326,14 +326,14 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
                 if (counter > 50)
                 {
                     Common.Loggin.LoggerService.LogInfo("total: " + procesados.ToString() + " - " + total.ToString());
-                    Common.Loggin.LoggerService.LogInfo("total: " + procesados.ToString() + " - " + total.ToString(), Common.src.Enum.TipoLog.TODOS);
+                    Common.Loggin.LoggerService.LogInfo("total: " + procesados.ToString() + " - " + total.ToString(), Common.src.Enum.TipoLog.LOG_INFO);
                     counter = 0;
                 }
                 counter++;
                 procesados++;
             }
             Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción");
-            Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", Common.src.Enum.TipoLog.TODOS);
+            Common.Loggin.LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", Common.src.Enum.TipoLog.LOG_INFO);
         }
 
         /// <summary>

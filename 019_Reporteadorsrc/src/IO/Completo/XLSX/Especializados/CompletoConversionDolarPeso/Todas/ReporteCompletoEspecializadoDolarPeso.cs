@@ -45,8 +45,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             {
                 this._body = body.ParametrosReporteCompleto;
                 _workbookManager.init("Reporte Completo Especializado Conversion Dolar Peso");
-                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte completo Especializado Conversion Dolar Peso", TipoLog.Info);
-                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte completo Especializado Conversion Dolar Peso", TipoLog.Debug);
+                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte completo Especializado Conversion Dolar Peso", TipoLog.LOG_INFO);
+                Common.Loggin.LoggerService.LogInfo("Iniciando el reporte completo Especializado Conversion Dolar Peso", TipoLog.LOG_INFO);
                 // Obtén la fila de encabezado y establece el estilo
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
                 _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
@@ -66,7 +66,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en el reporte completo Especializado Conversion Dolar Peso | " + e.Message, TipoLog.Info);
+                Common.Loggin.LoggerService.LogError("Error en el reporte completo Especializado Conversion Dolar Peso | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -200,8 +200,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             int totalLoggin = 0;
 
             totalLoggin = _body.Count();
-            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Especializado Conversion Dolar Peso | total: " + totalLoggin, TipoLog.Info);
-            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Especializado Conversion Dolar Peso | total: " + totalLoggin, TipoLog.Debug);
+            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Especializado Conversion Dolar Peso | total: " + totalLoggin, TipoLog.LOG_INFO);
+            Common.Loggin.LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo Especializado Conversion Dolar Peso | total: " + totalLoggin, TipoLog.LOG_INFO);
 
             // Newest invoices come first; the running number in the first column follows this
             // order, not the input order.
@@ -383,8 +383,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
                 // then incremented before the next check.
                 if (countForLoggin > 50)
                 {
-                    Common.Loggin.LoggerService.LogInfo("Total: " + procesadosLoggin + " - " + totalLoggin, TipoLog.Info);
-                    Common.Loggin.LoggerService.LogInfo("Total: " + procesadosLoggin + " - " + totalLoggin, TipoLog.Debug);
+                    Common.Loggin.LoggerService.LogInfo("Total: " + procesadosLoggin + " - " + totalLoggin, TipoLog.LOG_INFO);
+                    Common.Loggin.LoggerService.LogInfo("Total: " + procesadosLoggin + " - " + totalLoggin, TipoLog.LOG_INFO);
                     countForLoggin = 0;
                 }
                 countForLoggin++;
@@ -482,11 +482,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             try
             {
                 this._workbookManager.save(path);
-                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.Info);
+                Common.Loggin.LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en guardar el reporte Completo Especializado Conversion Dolar Peso | " + e.Message, TipoLog.Info);
+                Common.Loggin.LoggerService.LogError("Error en guardar el reporte Completo Especializado Conversion Dolar Peso | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

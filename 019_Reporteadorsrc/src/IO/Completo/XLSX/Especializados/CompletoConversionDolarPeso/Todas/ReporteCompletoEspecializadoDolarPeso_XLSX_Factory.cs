@@ -18,13 +18,13 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             IReporteCompleto reporte = null;
             switch (version)
             {
-                case TipoVersion.Obneria_424591_por_Cia:
+                case TipoVersion.TRES_TRES:
                     reporte = new ReporteCompletoEspecializadoDolarPeso(null);
                     break;
-                case TipoVersion.Mimelin_102028:
+                case TipoVersion.CUATRO_CERO:
                     reporte = new ReporteCompletoEspecializadoDolarPeso(null);
                     break;
-                case TipoVersion.Garronix_y_Briveria_71_159:
+                case TipoVersion.AMBOS:
                     reporte = new ReporteCompletoEspecializadoDolarPeso(null);
                     break;
                 default:

@@ -53,13 +53,13 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
             // version throws, so no null comes back from here.
             switch (version)
             {
-                case TipoVersion.version_3_3:
+                case TipoVersion.TRES_TRES:
                     reporter = new ReporteCompletoEspecializado_2_V33(null);
                     break;
-                case TipoVersion.version_4_0:
+                case TipoVersion.CUATRO_CERO:
                     reporter = new ReporteCompletoEspecializado_2_V40(null);
                     break;
-                case TipoVersion.Todas:
+                case TipoVersion.AMBOS:
                     reporter = new ReporteCompletoEspecializadoTodos_2(null);
                     break;
                 default:

@@ -66,7 +66,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             try {
                 _body = body.ParametrosReporteCompleto;
                 _workbookManager.init("Reporte completo de todas las versiones");
-                LoggerService.LogInfo($"Iniciando el reporte completo de todas las versiones", TipoLog.SISTEMA);
+                LoggerService.LogInfo($"Iniciando el reporte completo de todas las versiones", TipoLog.LOG_INFO);
                 // Row 1 is the header row. It is styled before the body is written because the
                 // body starts at row 2 through fila, and each body row gets its own fill in
                 // BGColor.
@@ -181,8 +181,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             var cuentaTotal = 0;
             var numeroTotal = 0;
             numeroTotal = _body.Count();
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo de todas las versiones total: {numeroTotal.ToString()}", TipoLog.SISTEMA);
-            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo de todas las versiones total: {numeroTotal.ToString()}", TipoLog.CLIENTEID);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo de todas las versiones total: {numeroTotal.ToString()}", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Se iniciará  la escritura en el reporte completo de todas las versiones total: {numeroTotal.ToString()}", TipoLog.LOG_INFO);
             // Sorting dereferences Comprobante on every item. A null item or a null Comprobante
             // throws here, and no rows are written.
             _body = _body.OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -282,15 +282,15 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 // resetting to 0 and then incrementing means a progress line is logged every 51
                 // items.
                 if (i > 50) {
-                    LoggerService.LogInfo($"total: {cuentaTotal.ToString()} - {numeroTotal.ToString()}", TipoLog.SISTEMA);
-                    LoggerService.LogInfo($"total: {cuentaTotal.ToString()} - {numeroTotal.ToString()}", TipoLog.CLIENTEID);
+                    LoggerService.LogInfo($"total: {cuentaTotal.ToString()} - {numeroTotal.ToString()}", TipoLog.LOG_INFO);
+                    LoggerService.LogInfo($"total: {cuentaTotal.ToString()} - {numeroTotal.ToString()}", TipoLog.LOG_INFO);
                     i = 0;
                 }
                 i++;
                 cuentaTotal++;
             }
-            LoggerService.LogInfo($"Se termino de generar el reporte completo  de todas las versiones", TipoLog.SISTEMA);
-            LoggerService.LogInfo($"Se termino de generar el reporte completo de todas las versiones", TipoLog.CLIENTEID);
+            LoggerService.LogInfo($"Se termino de generar el reporte completo  de todas las versiones", TipoLog.LOG_INFO);
+            LoggerService.LogInfo($"Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         {
             try {
                 _workbookManager.save(path);
-                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.SISTEMA);
+                LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
             } catch (Exception e) {
                 LoggerService.LogError($"Error en guardar el reporte Completo de todas las versiones | " + e.Message);
             }

@@ -107,7 +107,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 _body = body.ParametrosReporteCompleto;
                 _workbookManager.init("Reporte completo especializado 2  Versión 3.3");
 
-                LoggerService.LogInfo("Iniciando el reporte completo especializado 2  Versión 3.3", TipoLog.Servicio);
+                LoggerService.LogInfo("Iniciando el reporte completo especializado 2  Versión 3.3", TipoLog.LOG_INFO);
                 // Styles the whole header row before any cell is written, so header cells take on
                 // the dark fill, white font and size 12.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -128,7 +128,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en el reporte completo especializado 2  Versión 3.3 | " + e.Message, TipoLog.Servicio);
+                LoggerService.LogError("Error en el reporte completo especializado 2  Versión 3.3 | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -317,8 +317,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
 
             total = _body.Count();
 
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 2  V33 total: " + total, TipoLog.Servicio);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 2  V33 total: " + total, TipoLog.Consola);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 2  V33 total: " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 2  V33 total: " + total, TipoLog.LOG_CONSOLE);
 
             // Sorts by issue date, latest first. Numbering and row colours follow this order.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -523,8 +523,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 // increment, the first message comes on the 52nd invoice, reporting 51 rows done.
                 if (body_limit > 50)
                 {
-                    LoggerService.LogInfo("total: " + correlativoBody + " - " + total, TipoLog.Servicio);
-                    LoggerService.LogInfo("total: " + correlativoBody + " - " + total, TipoLog.Consola);
+                    LoggerService.LogInfo("total: " + correlativoBody + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + correlativoBody + " - " + total, TipoLog.LOG_CONSOLE);
 
                     body_limit = 0;
                 }
@@ -532,8 +532,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 body_limit++;
                 correlativoBody++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte completo especializado 2  de la versión 3.3", TipoLog.Servicio);
-            LoggerService.LogInfo("Se termino de generar el reporte completo especializado 2  de la versión 3.3", TipoLog.Consola);
+            LoggerService.LogInfo("Se termino de generar el reporte completo especializado 2  de la versión 3.3", TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte completo especializado 2  de la versión 3.3", TipoLog.LOG_CONSOLE);
         }
 
         /// <summary>
@@ -689,11 +689,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.Servicio);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en guardar el reporte Completo especializado 2  Versión 3.3 | " + e.Message, TipoLog.Servicio);
+                LoggerService.LogError("Error en guardar el reporte Completo especializado 2  Versión 3.3 | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

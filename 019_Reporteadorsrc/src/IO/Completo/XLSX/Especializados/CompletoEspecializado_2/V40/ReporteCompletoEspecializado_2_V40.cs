@@ -317,7 +317,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             total = _body.Count();
 
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 2  V40 total: " + total.ToString());
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 2  V40 total: " + total.ToString(), TipoLog.BASE_DATOS);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo especializado 2  V40 total: " + total.ToString(), TipoLog.LOG_INFO);
 
             //Ordenamiento global de acuerdo con Fecha Emisión DESC
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -529,7 +529,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 if (skip > 50)
                 {
                     LoggerService.LogInfo("total: " + nreg.ToString() + " - " + total.ToString());
-                    LoggerService.LogInfo("total: " + nreg.ToString() + " - " + total.ToString(), TipoLog.BASE_DATOS);
+                    LoggerService.LogInfo("total: " + nreg.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
                     skip = 0;
                 }
                 skip++;
@@ -537,7 +537,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             }
 
             LoggerService.LogInfo("Se termino de generar el reporte completo especializado 2  de la versión  4.0");
-            LoggerService.LogInfo("Se termino de generar el reporte completo especializado 2  de la versión  4.0", TipoLog.BASE_DATOS);
+            LoggerService.LogInfo("Se termino de generar el reporte completo especializado 2  de la versión  4.0", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Accumulates the original-currency totals by status and type. status must not be null,

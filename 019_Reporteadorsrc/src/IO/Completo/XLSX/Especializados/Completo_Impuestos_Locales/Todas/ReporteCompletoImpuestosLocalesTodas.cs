@@ -105,7 +105,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 _body = body.ParametrosReporteCompleto;
 
                 _workbookManager.init("Reporte completo de todas las versiones");
-                LoggerService.LogInfo("Iniciando el reporte completo todas las versiones", TipoLog.COMUN);
+                LoggerService.LogInfo("Iniciando el reporte completo todas las versiones", TipoLog.LOG_INFO);
 
                 // Styles the whole header row 1: dark grey fill with white 12 pt text.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
@@ -127,7 +127,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             }
             catch (Exception f)
             {
-                LoggerService.LogError("Error en el reporte completo todas las versiones | " + f.Message, TipoLog.COMUN);
+                LoggerService.LogError("Error en el reporte completo todas las versiones | " + f.Message, TipoLog.LOG_INFO);
             }
 
             return this;
@@ -323,8 +323,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             int totalLog = 0;
 
             totalLog = _body.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + totalLog, TipoLog.COMUN);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + totalLog, TipoLog.ERROR);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + totalLog, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + totalLog, TipoLog.LOG_INFO);
 
             // Rows are sorted by emission date, so the N° column numbers invoices in date order
             // rather than in input order.
@@ -524,16 +524,16 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 // it is incremented, so the first message comes on the 52nd row.
                 if (countLog > 50)
                 {
-                    LoggerService.LogInfo("total: " + pendejo.ToString() + " - " + totalLog.ToString(), TipoLog.COMUN);
-                    LoggerService.LogInfo("total: " + pendejo.ToString() + " - " + totalLog.ToString(), TipoLog.ERROR);
+                    LoggerService.LogInfo("total: " + pendejo.ToString() + " - " + totalLog.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + pendejo.ToString() + " - " + totalLog.ToString(), TipoLog.LOG_INFO);
                     countLog = 0;
                 }
                 countLog++;
                 pendejo++;
             }
 
-            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.COMUN);
-            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.ERROR);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO);
         }
         /// <summary>
         /// Writes one cell per local transferred tax header and returns the next free column. Each
@@ -787,11 +787,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.COMUN);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception f)
             {
-                LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + f.Message, TipoLog.COMUN);
+                LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + f.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -75,7 +75,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 _body = body.ParametrosReporteCompleto;
 
                 _workbookManager.init("Reporte completo de todas las versiones");
-                LoggerService.LogInfo("Iniciando el reporte completo todas las versiones", TipoLog.Movimientos, null);
+                LoggerService.LogInfo("Iniciando el reporte completo todas las versiones", TipoLog.LOG_INFO, null);
 
                 // Row 1 is styled as a whole before any header text is written, so every header
                 // cell, including the dynamic ones, gets the dark fill and white font.
@@ -99,7 +99,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en el reporte completo todas las versiones | " + e.Message, TipoLog.Movimientos);
+                LoggerService.LogError("Error en el reporte completo todas las versiones | " + e.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -242,8 +242,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             int total = 0;
             int totalFilas = 0;
             total = _body.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + total.ToString(), TipoLog.Movimientos, null);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + total.ToString(), TipoLog.Class, null);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + total.ToString(), TipoLog.LOG_INFO, null);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas las versiones, total: " + total.ToString(), TipoLog.LOG_INFO, null);
 
             // Rows are sorted by emission date ascending, so the running number in the first
             // column follows emission order and not input order.
@@ -413,15 +413,15 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 // A progress line is logged roughly every 51 rows, and the counter is then reset.
                 if (contador > 50)
                 {
-                    LoggerService.LogInfo("total: " + totalFilas.ToString() + " - " + total.ToString(), TipoLog.Movimientos, null);
-                    LoggerService.LogInfo("total: " + totalFilas.ToString() + " - " + total.ToString(), TipoLog.Class, null);
+                    LoggerService.LogInfo("total: " + totalFilas.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO, null);
+                    LoggerService.LogInfo("total: " + totalFilas.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO, null);
                     contador = 0;
                 }
                 contador++;
                 totalFilas++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.Movimientos, null);
-            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.Class, null);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO, null);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO, null);
         }
 
         /// <summary>
@@ -710,12 +710,12 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             try
             {
                 _workbookManager.save(path);
-                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.Movimientos, null);
+                LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO, null);
             }
             catch (Exception e)
             {
 
-                LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + e.Message, TipoLog.Movimientos);
+                LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return this;

@@ -181,7 +181,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             // This count is taken before sorting and is the denominator in the progress log lines.
             total = this._body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total, TipoLog.Consola);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total, TipoLog.LOG_CONSOLE);
 
             //Ordenamiento por fecha
             this._body = this._body.OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -265,7 +265,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
                     if (random > 50)
                     {
                         LoggerService.LogInfo("total: " + total_count + " - " + total);
-                        LoggerService.LogInfo("total: " + total_count + " - " + total, TipoLog.Consola);
+                        LoggerService.LogInfo("total: " + total_count + " - " + total, TipoLog.LOG_CONSOLE);
                         random = 0;
                     }
                     random++;

@@ -27,13 +27,13 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             // version needs a case here.
             switch (version)
             {
-                case TipoVersion.V33:
+                case TipoVersion.TRES_TRES:
                     example = new ReporteCompletoEspecializadoV33_1_CSV();
                     break;
-                case TipoVersion.V40:
+                case TipoVersion.CUATRO_CERO:
                     example = new ReporteCompletoEspecializadoV40_1_CSV();
                     break;
-                case TipoVersion.TODAS:
+                case TipoVersion.AMBOS:
                     example = new ReporteCompletoEspecializadoTodas_1_CSV();
                     break;
                 default:

@@ -51,7 +51,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             {
                 _body = body.ParametrosReporteCompleto;
                 _pathFull = body.PathFull;
-                LogInfo("Iniciando el reporte completo 3.3 especializado 1", TipoLog.Ejecucion);
+                LogInfo("Iniciando el reporte completo 3.3 especializado 1", TipoLog.LOG_INFO);
                 createBody();
             }
             catch (Exception error)
@@ -106,8 +106,8 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             var total = 0;
 
             int count = _body.Count();
-            LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + count, TipoLog.Ejecucion);
-            LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + count, TipoLog.Error);
+            LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + count, TipoLog.LOG_INFO);
+            LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + count, TipoLog.LOG_INFO);
             var lista = _body.ToList().OrderBy(x => x.Comprobante.Fecha).ToList();
             var _pathFull = this._pathFull;
             // false truncates an existing file; the writer uses UTF-8 with a byte-order mark.
@@ -175,8 +175,8 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
                     // Logs progress every 52 rows, like the other reporter.
                     if (existe > 50)
                     {
-                        LogInfo("total: " + total + " - " + count, TipoLog.Ejecucion);
-                        LogInfo("total: " + total + " - " + count, TipoLog.Error);
+                        LogInfo("total: " + total + " - " + count, TipoLog.LOG_INFO);
+                        LogInfo("total: " + total + " - " + count, TipoLog.LOG_INFO);
                         existe = 0;
                     }
                     existe++; total++; csvWriter.NextRecord(); cont++; ;
@@ -191,7 +191,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
         {
             try
             {
-                LogInfo("Guardando el reporte: " + path, TipoLog.Ejecucion);
+                LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
             }
             catch (Exception error)
             {

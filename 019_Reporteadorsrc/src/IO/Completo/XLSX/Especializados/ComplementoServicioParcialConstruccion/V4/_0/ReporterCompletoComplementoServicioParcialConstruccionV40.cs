@@ -67,7 +67,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
     /// <summary>
     /// Any exception is logged and swallowed, and this is still returned. A failure part-way leaves
     /// a half-built sheet that save will still write. Only the message reaches the log, at
-    /// TipoLog.INFO, not the stack trace.
+    /// TipoLog.LOG_INFO, not the stack trace.
     /// </summary>
     public IReporter create(ParametrosReporteBuilder body)
     {
@@ -75,7 +75,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
         {
             _body = body.ParametrosReporteCompleto;
             _workbookManager.init("Reporte completo servicio parcial construcción");
-            LoggerService.LogInfo("Iniciando el reporte servicio parcial construcción", TipoLog.INFO);
+            LoggerService.LogInfo("Iniciando el reporte servicio parcial construcción", TipoLog.LOG_INFO);
             // Styling row 1 as a whole row gives every header cell the dark fill and white 12pt
             // font, including columns past the last header.
             _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
@@ -98,7 +98,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
         {
             LoggerService.LogError(
                 "Error en el reporte completo del complemento servicio parcial de construcción | " + e.Message,
-                TipoLog.INFO);
+                TipoLog.LOG_INFO);
         }
 
         return this;
@@ -284,10 +284,10 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
         total = _body.Count();
         LoggerService.LogInfo(
             "Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " +
-            total, TipoLog.INFO);
+            total, TipoLog.LOG_INFO);
         LoggerService.LogInfo(
             "Se iniciará  la escritura en el reporte completo del complemento servicio parcial de construcción total: " +
-            total, TipoLog.PROCESS);
+            total, TipoLog.LOG_INFO);
         // Sorted by issue date before writing, so the N° column follows date order and not the
         // input order. This also replaces _body with the sorted copy.
         _body = _body.OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -493,8 +493,8 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
             // writes nothing to the file.
             if (cantCommit > 50)
             {
-                LoggerService.LogInfo("total: " + totalCommit + " - " + total, TipoLog.INFO);
-                LoggerService.LogInfo("total: " + totalCommit + " - " + total, TipoLog.PROCESS);
+                LoggerService.LogInfo("total: " + totalCommit + " - " + total, TipoLog.LOG_INFO);
+                LoggerService.LogInfo("total: " + totalCommit + " - " + total, TipoLog.LOG_INFO);
                 cantCommit = 0;
             }
 
@@ -502,8 +502,8 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
             totalCommit++;
         }
         
-        LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.INFO);
-        LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.PROCESS);
+        LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.LOG_INFO);
+        LoggerService.LogInfo("Se termino de generar el reporte completo del complemento servicio parcial de construcción", TipoLog.LOG_INFO);
     }
 
     /// <summary>
@@ -658,12 +658,12 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
         try
         {
             _workbookManager.save(path);
-            LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.INFO);
+            LoggerService.LogInfo("Guardando el reporte: " + path, TipoLog.LOG_INFO);
         }
         catch (Exception e)
         {
             LoggerService.LogError("Error en guardar el reporte Completo Versión 4.0 | " + e.Message,
-                TipoLog.INFO);
+                TipoLog.LOG_INFO);
         }
 
         return this;

@@ -68,7 +68,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en el reporte completo Versión 4.0 | " + e.Message, TipoLog.INFO);
+                LoggerService.LogError("Error en el reporte completo Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }
@@ -211,8 +211,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             int totalOriginal = 0;
             int total = 0;
             total = _body.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo V40 total: " + total, TipoLog.INFO);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo V40 total: " + total, TipoLog.DEBUG);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo V40 total: " + total, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo V40 total: " + total, TipoLog.LOG_INFO);
 
 
             // Rows are written in ascending Comprobante.Fecha order, and the row number comes only
@@ -365,15 +365,15 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 cellIndex++;
                 if (optimizar > 50)
                 {
-                    LoggerService.LogInfo("total: " + totalOriginal + " - " + total, TipoLog.INFO);
-                    LoggerService.LogInfo("total: " + totalOriginal + " - " + total, TipoLog.DEBUG);
+                    LoggerService.LogInfo("total: " + totalOriginal + " - " + total, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + totalOriginal + " - " + total, TipoLog.LOG_INFO);
                     optimizar = 0;
                 }
                 optimizar++;
                 totalOriginal++;
             }
-            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.INFO);
-            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.DEBUG);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.LOG_INFO);
         }
 
         /// <summary>
@@ -505,7 +505,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en guardar el reporte Completo Versión 4.0 | " + e.Message, TipoLog.INFO);
+                LoggerService.LogError("Error en guardar el reporte Completo Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
             }
             return this;
         }

@@ -21,10 +21,10 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             {
                 // Both xlsx and Excel formats yield the same XLSX report, so they must stay in
                 // step.
-                case TipoFormatoReporte.xlsx:
+                case TipoFormatoReporte.XLSX:
                     reporteador = new ReporteCompletoImpuestosLocalesV33_XLSX_Factory(parametros.TipoVersion, parametros.TipoReportes).build();
                     break;
-                case TipoFormatoReporte.Excel:
+                case TipoFormatoReporte.XLSX:
                     reporteador = new ReporteCompletoImpuestosLocalesV33_XLSX_Factory(parametros.TipoVersion, parametros.TipoReportes).build();
                     break;
 

@@ -28,16 +28,16 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
             switch (version)
             {
-                case TipoVersion.Version_3_3:
+                case TipoVersion.TRES_TRES:
                     xlsxIReporte = new ReporteCompletoImpuestosLocales(null);
                     break;
 
-                case TipoVersion.Version_4_0:
+                case TipoVersion.CUATRO_CERO:
                     xlsxIReporte = new ReporteCompletoImpuestosLocalesV40(null);
                     break;
                 // Only the all-versions case looks at the report type; 3.3 and 4.0 always give
                 // their single report.
-                case TipoVersion.Todas:
+                case TipoVersion.AMBOS:
                     // ReporteSinOCon_ImpuestosLocales also covers invoices without local taxes;
                     // any other report type gets the local-taxes-only report.
                     if (_tipoReporte == TipoReportes.ReporteSinOCon_ImpuestosLocales)

@@ -226,7 +226,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             int total = 0;
             total = this._body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total, TipoLog.BaseDatos);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo v33 total: " + total, TipoLog.LOG_INFO);
             // Rows are sorted by emission date before writing, so the running number in column 1
             // follows date order, not input order.
             this._body = _body.OrderBy(x => x.Comprobante.Fecha).ToList();
@@ -369,14 +369,14 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 if (contarCantidadRegistros > 50)
                 {
                     LoggerService.LogInfo("total: " + registrosProcesados + " - " + total);
-                    LoggerService.LogInfo("total: " + registrosProcesados + " - " + total, TipoLog.BaseDatos);
+                    LoggerService.LogInfo("total: " + registrosProcesados + " - " + total, TipoLog.LOG_INFO);
                     contarCantidadRegistros = 0;
                 }
                 contarCantidadRegistros++;
                 registrosProcesados++;
             }
             LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0");
-            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.BaseDatos);
+            LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.LOG_INFO);
             
         }
 

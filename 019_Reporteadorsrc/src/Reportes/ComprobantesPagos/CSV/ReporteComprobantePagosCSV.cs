@@ -1,0 +1,30 @@
+using Reporteador.src.Parametros;
+
+namespace Reporteador.src.Reportes.ComprobantesPagos
+{
+    /// <summary>
+    /// CSV form of the payment receipts report: the workbook that the XLSX reporter writes, converted row by row.
+    /// </summary>
+    public class ReporteComprobantePagosCSV : IReporter
+    {
+        private readonly IReporteadorEPPlus _workbookManager = new ExcelPackageManager();
+        private IReporter _reporteXlsx;
+
+        public IReporter create(ParametrosReporteBuilder body)
+        {
+            _reporteXlsx = new XLSX.ReporteComprobantePagosXLSX(_workbookManager).create(body);
+            return this;
+        }
+
+        public IReporter save(string path)
+        {
+            Utils.ConvertXlsxToCsvUtil.convertToCSV(path, _workbookManager);
+            return this;
+        }
+
+        public void Dispose()
+        {
+            _reporteXlsx?.Dispose();
+        }
+    }
+}
