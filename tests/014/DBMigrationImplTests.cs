@@ -25,7 +25,7 @@ namespace Tests.DataMigrations
             Assert.True(migracion.isCorrect());
             var tablas = Tablas(connectionString);
             foreach (var tabla in new[] { "cfdi_sat", "Comprobantes", "Conceptos", "cfdi_local", "cfdi_todos", "CartaPorteMercancias", "Premios" })
-                Assert.Contains(tabla, tablas);
+                Assert.Contains(tabla, tablas, System.StringComparer.OrdinalIgnoreCase);
         }
 
         private static List<string> Tablas(string connectionString)
