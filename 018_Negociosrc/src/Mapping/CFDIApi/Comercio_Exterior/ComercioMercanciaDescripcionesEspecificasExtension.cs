@@ -54,7 +54,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapea ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapea ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -80,7 +80,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -106,7 +106,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entities;
@@ -128,7 +128,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear ComercioDesripcionesEspecificas | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;

@@ -63,7 +63,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapea Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapea Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -89,7 +89,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
@@ -117,7 +117,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return entities;
@@ -140,7 +140,7 @@ namespace Negocio.src.Mapping.CFDIApi.Comercio_Exterior
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear Comercioreceptor | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return model;
