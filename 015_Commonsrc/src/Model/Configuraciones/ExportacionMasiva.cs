@@ -28,5 +28,9 @@ namespace Common.src.Model.Configuraciones
         public string IsRFCEmisor { get; set; } = "false";
         public string IsRFCReceptor { get; set; } = "false";
         public string IsPDF { get; set; } = "false";
+        public bool IsRenombrarArchivo { get; set; }
+        public bool IsRenombrarXML_PDF { get; set; }
+        public bool IsRenombrarXML { get; set; }
+        public bool IsRenombrarPDF { get; set; }
     }
 }
