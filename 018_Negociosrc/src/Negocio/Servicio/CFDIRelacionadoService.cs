@@ -32,7 +32,7 @@ namespace Negocio.Servicio
 
             // An injected repository replaces the default one, so the connection is validated only
             // when the default repository is built.
-            this._cfdiRelacionadoRepository = cfdiRelacionadoRepository ?? new CFDIRelacionadoRepository(connection.validarConexion(), configuracion);
+            this._cfdiRelacionadoRepository = cfdiRelacionadoRepository ?? new CFDIRelacionadoRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
         }
 
         #endregion

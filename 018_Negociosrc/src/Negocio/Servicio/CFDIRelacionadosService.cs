@@ -34,10 +34,10 @@ namespace Negocio.Servicio
             ICFDIRelacionadoService cfdiRelacionadoService = null)
         {
             this._cfdiRelacionadosRepository = cfdiRelacionadosRepository ??
-                new CFDIRelacionadosRepository(connection.validarConexion(), configuracion);
+                new CFDIRelacionadosRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
             // Both dependencies share the same connection unless they are injected.
             this._cfdiRelacionadoService = cfdiRelacionadoService ??
-                new CFDIRelacionadoService(connection.validarConexion(), configuracion);
+                new CFDIRelacionadoService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
 
         }
 

@@ -29,7 +29,7 @@ namespace Negocio.Servicio
         {
           // An injected repository wins; only when none is passed is a new one built over the
           // given connection, so the connection and configuration go unused in that case.
-          _conceptosTrasladadosRepository = conceptosImpuestosTrasladados ?? new AccesoDatos.Repositorios.ConceptoImpuestoTrasladadoRepository(connection.validarConexion(), configuracion);
+          _conceptosTrasladadosRepository = conceptosImpuestosTrasladados ?? new AccesoDatos.Repositorios.ConceptoImpuestoTrasladadoRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
         }
 
         /// <summary>

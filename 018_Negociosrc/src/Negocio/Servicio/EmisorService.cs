@@ -35,7 +35,7 @@ namespace Negocio.Servicio
         /// </summary>
         public EmisorService(IDbConnection connection, Configuracion configuracion, IEmisoresRepository? emisorRespository = null)
         {
-           _emisorRepository =  emisorRespository ?? new AccesoDatos.Repositorios.EmisorRepository(connection.validarConexion(), configuracion);
+           _emisorRepository =  emisorRespository ?? new AccesoDatos.Repositorios.EmisorRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
             _timeoutExceptionPolly = new TimeoutExceptionPolicy();
             _configuracionPolly = new ConfiguracionPolly();
         }

@@ -25,7 +25,7 @@ namespace Negocio.Servicio
         /// </summary>
         public ImpuestoRetenidoService(IDbConnection connection, Configuracion configuracion, IImpuestoRetenidoRepository? impuestoRetenidoRepository = null)
         {
-            _impuestoRetenidoRepository = impuestoRetenidoRepository ?? new AccesoDatos.Repositorios.ImpuestoRetenidoRepository(connection.validarConexion(), configuracion);
+            _impuestoRetenidoRepository = impuestoRetenidoRepository ?? new AccesoDatos.Repositorios.ImpuestoRetenidoRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
         }
         #endregion
 

@@ -48,12 +48,12 @@ namespace Negocio.src.Servicio.CFDI.Comercio_Exterior
             _configuracion = configuracion;
             // Each default passes the connection through validarConexion before building the
             // repository or child service.
-            _comercioExteriorRepository = comercioExteriorRepository ?? new ComercioExteriorRepository(connection.validarConexion(), configuracion);
-            _comercioEmisorService = comercioEmisorService ?? new ComercioEmisorService(connection.validarConexion(), configuracion);
-            _comercioReceptorService = comercioReceptorService ?? new ComercioReceptorService(connection.validarConexion(), configuracion);
-            _destinatarioService = destinatarioService ?? new ComercioDestinatarioService(connection.validarConexion(), configuracion);
-            _propietarioService = propietarioService?? new ComercioPropietarioService(connection.validarConexion(), configuracion);
-            _mercanciaService = mercanciaService?? new ComercioMercanciaService(connection.validarConexion(), configuracion);
+            _comercioExteriorRepository = comercioExteriorRepository ?? new ComercioExteriorRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
+            _comercioEmisorService = comercioEmisorService ?? new ComercioEmisorService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
+            _comercioReceptorService = comercioReceptorService ?? new ComercioReceptorService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
+            _destinatarioService = destinatarioService ?? new ComercioDestinatarioService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
+            _propietarioService = propietarioService?? new ComercioPropietarioService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
+            _mercanciaService = mercanciaService?? new ComercioMercanciaService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
         }
 
         public int add(ComercioExterior value)

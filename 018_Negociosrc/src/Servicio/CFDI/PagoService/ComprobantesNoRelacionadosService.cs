@@ -30,7 +30,7 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         {
             // An injected repository wins; the connection is validated only when a default
             // repository must be built.
-            _comprobantesNoRelacionadosRepository = comprobantesNoRelacionadosRepository ?? new ComprobantesNoRelacionadosRepository(connection.validarConexion(), configuracion);
+            _comprobantesNoRelacionadosRepository = comprobantesNoRelacionadosRepository ?? new ComprobantesNoRelacionadosRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
         }     
 
         public int add(ComprobantesNoRelacionado value)

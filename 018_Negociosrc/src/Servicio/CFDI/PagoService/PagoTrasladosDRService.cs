@@ -30,7 +30,7 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         {
             // An injected repository takes precedence; only when none is given is the connection
             // validated and a default repository built from it.
-            _pagoImpuestoRetenidoRepository = pagoImpuestoRetenidoRepository ?? new PagoTrasladosDRRepository(connection.validarConexion(), configuracion);
+            _pagoImpuestoRetenidoRepository = pagoImpuestoRetenidoRepository ?? new PagoTrasladosDRRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
 		}
 		public bool update(PagoTrasladosDRModel value)
 		{

@@ -31,7 +31,7 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         /// </summary>
         public TotalesService(IDbConnection connection, Configuracion configuracion, ITotalesRepository totalesRepository = null)
         {
-            _totalesRepository = totalesRepository ?? new TotalesRepository(connection.validarConexion(), configuracion);
+            _totalesRepository = totalesRepository ?? new TotalesRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
 		}
 
 		public int add(Totales value)

@@ -39,7 +39,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
             _deduccionRepository =
                deduccionRepository
                ?? new DeduccionRepository(
-                       conexion: connection.validarConexion(),
+                       conexion: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                        configuracion: configuracion
                    );
         }

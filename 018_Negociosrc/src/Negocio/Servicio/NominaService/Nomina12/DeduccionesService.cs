@@ -44,14 +44,14 @@ namespace Negocio.Servicio.NominaService.Nomina12
             _deduccionesRepository =
                deduccionesRepository
                ?? new DeduccionesRepository(
-                       conexion: connection.validarConexion(),
+                       conexion: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                        configuracion: configuracion
                    );
 
             _deduccionService =
                deduccionService
                ?? new DeduccionService(
-                   connection.validarConexion(),
+                   Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                    configuracion
                    );
         }
