@@ -99,12 +99,13 @@ namespace Negocio.src.Agregados.Manager.LoadManager
                 , _parametrosCSReporter.getCancelable()
                 , _parametrosCSReporter.getEstatusCancelacion());
         }
+
         /// <summary>
-        /// Withholding certificates have no local load.
+        /// This loader has no local-source mode.
         /// </summary>
         public Task loadLocalAsync()
         {
-            throw new NotSupportedException();
+            throw new System.NotSupportedException();
         }
     }
 }
