@@ -41,7 +41,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // back here.
             try
             {
-                OperacionesConDerivado operacion = premios.MapingCFDIToModel(uuid, TipoProcedencia);
+                OperacionesConDerivado operacion = OperacionesConDerivadosExtension.MapingCFDIToModel(premios, uuid, TipoProcedencia);
                 _operacionesConDerivadosService.add(operacion);
             }
             catch (System.Exception ex)
@@ -59,7 +59,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // read.
             try
             {
-                OperacionesConDerivado operacion = operaciones.MapingCFDIToModel(UUID, TipoProcedencia);
+                OperacionesConDerivado operacion = OperacionesConDerivadosExtension.MapingCFDIToModel(operaciones, UUID, TipoProcedencia);
                 await _operacionesConDerivadosService.addAsync(operacion);
             }
             catch (System.Exception ex)

@@ -43,7 +43,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // logged.
             try
             {
-                Common.src.Entidades.Retenciones.Periodo no_Entidad_Identificadas = periodoRet.MapingCFDIToModel(uuid, TipoProcedencia);
+                Common.src.Entidades.Retenciones.Periodo no_Entidad_Identificadas = PeriodoExtension.MapingCFDIToModel(periodoRet, uuid, TipoProcedencia);
                 _periodoService.add(no_Entidad_Identificadas);
             }
             catch (System.Exception ex)
@@ -61,7 +61,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // The record is keyed by UUID; the second uuid parameter is ignored.
             try
             {
-                Common.src.Entidades.Retenciones.Periodo periodo = periodoRet.MapingCFDIToModel(UUID, TipoProcedencia);
+                Common.src.Entidades.Retenciones.Periodo periodo = PeriodoExtension.MapingCFDIToModel(periodoRet, UUID, TipoProcedencia);
                 await _periodoService.addAsync(periodo);
             }
             catch (System.Exception ex)

@@ -37,7 +37,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
         {
             try
             {
-                Premio dividendo = premios.MapingCFDIToModel(uuid, TipoProcedencia);
+                Premio dividendo = PremiosExtension.MapingCFDIToModel(premios, uuid, TipoProcedencia);
                 _premioService.add(dividendo);
             }
             catch (System.Exception ex)
@@ -54,7 +54,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // Only UUID is passed to the mapper; uuid is not read in this method.
             try
             {
-                Premio dividendo = premios.MapingCFDIToModel(UUID, TipoProcedencia);
+                Premio dividendo = PremiosExtension.MapingCFDIToModel(premios, UUID, TipoProcedencia);
                 await _premioService.addAsync(dividendo);
             }
             catch (System.Exception ex)

@@ -43,7 +43,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // detail is loaded. A failure midway leaves earlier details stored.
             try
             {
-                ServiciosPlataformasTecnologica servicioModel = serviciosPlataformasTecnologicas.MapingCFDIToModel(uuid, TipoProcedencia);
+                ServiciosPlataformasTecnologica servicioModel = ServiciosPlataformasTecnologicasExtension.MapingCFDIToModel(serviciosPlataformasTecnologicas, uuid, TipoProcedencia);
                 _serviciosPlataformasTecnologicasService.add(servicioModel);
                 // An empty detail list adds only the parent row.
                 foreach (var item in serviciosPlataformasTecnologicas.getServicios().getDetallesDelServicio())
@@ -68,7 +68,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // read UUID.
             try
             {
-                var serviciosPlataforma = serviciosPlataformasTecnologicas.MapingCFDIToModel(uuid, TipoProcedencia);
+                var serviciosPlataforma = ServiciosPlataformasTecnologicasExtension.MapingCFDIToModel(serviciosPlataformasTecnologicas, uuid, TipoProcedencia);
                 await _serviciosPlataformasTecnologicasService.addAsync(serviciosPlataforma);
                 // Details are awaited one by one, so they are inserted in document order on the
                 // shared connection.

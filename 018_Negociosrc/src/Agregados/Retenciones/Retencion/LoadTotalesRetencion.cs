@@ -44,7 +44,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             try
             {
                 var idGuidTotales = System.Guid.NewGuid();
-                Common.src.Entidades.Retenciones.TotalesRetencion totales = totalesRetencion.MapingCFDIToModel(uuid, idGuidTotales.ToString(), tipoProcedencia);
+                Common.src.Entidades.Retenciones.TotalesRetencion totales = TotalesRetencionExtension.MapingCFDIToModel(totalesRetencion, uuid, idGuidTotales.ToString(), tipoProcedencia);
                 _totalesRetencionService.add(totales);
                 // The child loader is called only when there are withheld lines, so an empty list
                 // adds just the totals row.
@@ -69,7 +69,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // the caller supplies the identifier.
             try
             {
-                Common.src.Entidades.Retenciones.TotalesRetencion totales = periodoRet.MapingCFDIToModel(UUID, idGuidTotales, TipoProcedencia);
+                Common.src.Entidades.Retenciones.TotalesRetencion totales = TotalesRetencionExtension.MapingCFDIToModel(periodoRet, UUID, idGuidTotales, TipoProcedencia);
                 await _totalesRetencionService.addAsync(totales);
             }
             catch (System.Exception ex)

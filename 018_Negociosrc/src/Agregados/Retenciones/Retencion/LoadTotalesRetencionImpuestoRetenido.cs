@@ -41,7 +41,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
                 // An empty list inserts nothing.
                 foreach (var impuesto in totalesImpuesto)
                 {
-                    var retenido = impuesto.MapingCFDIToModel(uuid, idGuidTotales, TipoProcedencia);
+                    var retenido = TotalesRetencionImpuestoRetenidoExtension.MapingCFDIToModel(impuesto, uuid, idGuidTotales, TipoProcedencia);
                     _totalesRetencionService.add(retenido);
                 }
 
@@ -62,7 +62,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             // provides.
             try
             {
-                TotalesRetencionImpuestoRetenido totales = periodoRet.MapingCFDIToModel(UUID, idGuidTotales, TipoProcedencia);
+                TotalesRetencionImpuestoRetenido totales = TotalesRetencionImpuestoRetenidoExtension.MapingCFDIToModel(periodoRet, UUID, idGuidTotales, TipoProcedencia);
                 await _totalesRetencionService.addAsync(totales);
 
             }
