@@ -99,13 +99,12 @@ namespace Negocio.src.Agregados.Manager.LoadManager
                 , _parametrosCSReporter.getCancelable()
                 , _parametrosCSReporter.getEstatusCancelacion());
         }
-
         /// <summary>
-        /// This loader has no local-source mode.
+        /// Withholding certificates have no local load.
         /// </summary>
         public Task loadLocalAsync()
         {
-            throw new System.NotSupportedException();
+            throw new NotSupportedException();
         }
     }
 }
