@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Helpers;
 using Common.src.Model.Configuraciones;
 using Microsoft.Win32;
 using System;

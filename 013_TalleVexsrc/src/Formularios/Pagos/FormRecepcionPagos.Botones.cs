@@ -3,7 +3,6 @@ using Common.src.Enum;
 using Common.Loggin;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
-using Common.src.Responses;
 using TalleVex.src.Formularios.Pagos.Reportes;
 using System;
 using System.Collections.Generic;

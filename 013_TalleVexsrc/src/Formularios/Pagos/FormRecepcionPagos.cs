@@ -18,7 +18,6 @@ using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using static Common.src.Model.Catalogos.Catalogo;
 
 namespace TalleVex.src.Formularios.Pagos
 {

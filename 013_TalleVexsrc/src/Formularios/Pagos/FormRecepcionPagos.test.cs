@@ -85,7 +85,6 @@ namespace TalleVex.src.Formularios.Pagos
         private EmpresasService _empresasService;
         private bool isBusquedaAvanzadaListadoEmpresa;
 
-        private System.ComponentModel.IContainer components = null;
 
 
         public FormRecepcionPagos(IDbConnection connection, String uuid = null, Negocio.src.Contratos.Pagos.IComprobantePagosService comprobantePagosService = null, TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.ComprobantesDocumentosRelacionados.IListViewComprobanteDocumentosRelacionados listViewComprobanteDocumentosRelacionados = null, TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.ComprobanteEgresos.IListViewComprobanteCFDIRelacionado listViewComprobanteCFDIRelacionado = null, Negocio.src.Contratos.IComprobanteService comprobanteService = null)

@@ -17,7 +17,6 @@ using System.IO;
 using System.Linq;
 using SATCDescargaMasivaService = SolsaRen;
 using Negocio.src.Builder;
-using CanalMasterTablasService = Negocio.src.Servicio.CFDI.CanalMasterTablasService;
 using CFDI.src.Complementos.IO;
 using Negocio;
 
