@@ -1,0 +1,93 @@
+// Staged until the desktop screens, Form1 and the login join the 013 build: drop this #if then.
+#if PANTALLAS_EN_EL_BUILD
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Common.src.Enum;
+using Common.src.Utilerias.Security;
+using global::TalleVex;
+using global::TalleVex.src.Formularios.Catalogos;
+using global::TalleVex.src.Formularios.CFDI_Relacionado;
+using global::TalleVex.src.Formularios.Configuraciones;
+using global::TalleVex.src.Formularios.Documento_SAT;
+using global::TalleVex.src.Formularios.Generardor_Consultas;
+using global::TalleVex.src.Formularios.Pagos;
+using global::TalleVex.src.Formularios.Reporteador;
+using global::TalleVex.src.Formularios.WS_SAT;
+using Negocio;
+using Tests.Support;
+using Xunit;
+
+namespace Tests.TalleVex
+{
+    /// <summary>The screens of the desktop app on a freshly started program (settings, schema).</summary>
+    [Collection("Pantalla")]
+    public class PantallasTests
+    {
+        private static IDbConnection Arrancar()
+        {
+            TestDatabase.Fresh("desktop_pantallas");
+            string raiz = Path.Combine(Path.GetTempPath(), "desktop_pantallas");
+            Directory.CreateDirectory(raiz);
+            File.WriteAllText(Path.Combine(raiz, Startup.ARCHIVO_CONFIGURACION),
+                "Server:\n  GestorBd: Mysql\n" +
+                $"  Host: {TestDatabase.Host}\n  Port: \"3306\"\n  Database: desktop_pantallas\n" +
+                $"  User: {TestDatabase.User}\n  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n");
+            var startup = new Startup(raiz);
+            startup.init();
+            return startup.getConnection();
+        }
+
+        [Fact]
+        public void EachTopLevelScreenIsBuilt()
+        {
+            IDbConnection conexion = Arrancar();
+            Func<Control>[] pantallas =
+            {
+                () => new FormListadoWSSAT(conexion),
+                () => new HistorialConsultasForm(conexion),
+                () => new DocumentoSATForm(conexion),
+                () => new FormRecepcionPagos(conexion),
+                () => new CFDIRelacionadoForm(conexion),
+                () => new FormReporteadorNuevo(TipoProcedencia.Ambos, conexion),
+                () => new ReporteadorPersonalizadoForm(TipoProcedencia.Ambos, conexion),
+                () => new FormsReporteadorCatalogo(TipoCatalogo.CATALOGO_CLIENTES),
+                () => new FormEmpleadosCatalogos(conexion, Startup.Configuracion),
+                () => new FormLogosCatalogos(conexion, Startup.Configuracion),
+                () => new CUMonitor(),
+                () => new CUBloqueo(),
+                () => new global::TalleVex.src.Formularios.Loggin.FormLogginCSNuevo(conexion, new Form1(conexion, Startup.Configuracion)),
+            };
+            foreach (Func<Control> pantalla in pantallas)
+            {
+                using (Control control = pantalla())
+                {
+                    Assert.NotNull(control);
+                }
+            }
+        }
+
+        [Fact]
+        public void MainWindowMenuOpensEachScreen()
+        {
+            IDbConnection conexion = Arrancar();
+            using (var form1 = new Form1(conexion, Startup.Configuracion))
+            {
+                form1.Show();
+                var opciones = form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
+                    .SelectMany(grupo => grupo.DropDownItems.OfType<ToolStripMenuItem>()).ToList();
+                Assert.Equal(12, opciones.Count);
+                foreach (ToolStripMenuItem opcion in opciones)
+                {
+                    opcion.PerformClick();
+                    Form abierta = Assert.Single(form1.OwnedForms);
+                    abierta.Close();
+                    abierta.Dispose();
+                }
+            }
+        }
+    }
+}
+#endif
