@@ -192,14 +192,4 @@ namespace Reporteador.src.Impl
             return nombreReporte;
         }
     }
-
-    public class ParametrosReporteCompleto
-    {
-        public ComprobanteModel Comprobante { get; set; }
-        public String PathFull { get; set; }
-
-        public ParametrosReporteCompleto()
-        {
-        }
-    }
 }

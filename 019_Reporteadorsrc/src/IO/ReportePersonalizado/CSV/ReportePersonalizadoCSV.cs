@@ -133,7 +133,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
                     var compra = comprobante;
                     csvWriter.WriteField(contador.ToString());
                     csvWriter.WriteField(compra.Version);
-                    csvWriter.WriteField(compra.Tipo.convertTipoComprobante());
+                    csvWriter.WriteField(CFDIUtil.convertTipoComprobante(compra.Tipo));
                     csvWriter.WriteField(compra.UUID);
                     csvWriter.WriteField(compra.Serie);
                     csvWriter.WriteField(compra.Folio);
@@ -142,15 +142,15 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
                     csvWriter.WriteField(compra.Nombre_Emisor);
                     // The ?. on compra guards only the member access; compra comes from a mapping
                     // call just above.
-                    csvWriter.WriteField(compra?.Regimen_Emisor.convertRegimenFiscalUtil());
+                    csvWriter.WriteField(CFDIUtil.convertRegimenFiscalUtil(compra?.Regimen_Emisor));
                     csvWriter.WriteField(compra.RFC_Receptor);
                     csvWriter.WriteField(compra.Nombre_Receptor);
-                    csvWriter.WriteField(compra?.Regimen_Receptor.convertRegimenFiscalUtil());
+                    csvWriter.WriteField(CFDIUtil.convertRegimenFiscalUtil(compra?.Regimen_Receptor));
                     csvWriter.WriteField(compra.CP);
-                    csvWriter.WriteField(compra?.Metodo_Pago.convertMetodoPago());
-                    csvWriter.WriteField(compra?.Forma_Pago.convertFormaPagoUtil());
-                    csvWriter.WriteField(itemComprobate?.Comprobante?.Receptor?.UsoCFDI.convertUsoCFDIUtil());
-                    csvWriter.WriteField(compra?.Moneda.convertMoneda());
+                    csvWriter.WriteField(CFDIUtil.convertMetodoPago(compra?.Metodo_Pago));
+                    csvWriter.WriteField(CFDIUtil.convertFormaPagoUtil(compra?.Forma_Pago));
+                    csvWriter.WriteField(CFDIUtil.convertUsoCFDIUtil(itemComprobate?.Comprobante?.Receptor?.UsoCFDI));
+                    csvWriter.WriteField(CFDIUtil.convertMoneda(compra?.Moneda));
                     csvWriter.WriteField(compra.Tipo_de_Cambio);
                     // Matches the UUID_Sustitucion header column, which sits before
                     // CFDIS_Relacionados.
@@ -163,7 +163,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
                         cfdis = string.IsNullOrEmpty(cfdis) ? cfdi.UUID : string.Join(" ,", cfdis, cfdi.UUID);
                     }
                     csvWriter.WriteField(cfdis);
-                    csvWriter.WriteField(compra?.Exportacion.convertExportacionUtil());
+                    csvWriter.WriteField(CFDIUtil.convertExportacionUtil(compra?.Exportacion));
                     var conceptosUUID = "";
                     foreach (var concepto in conceptos)
                     {
@@ -183,7 +183,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
                     csvWriter.WriteField(itemComprobate.Comprobante.Fecha.dateFormatMX());
                     // TimbreFiscal must be present; there is no null guard on this chain.
                     csvWriter.WriteField(itemComprobate.Comprobante.TimbreFiscal.FechaTimbrado.dateFormatMX());
-                    csvWriter.WriteField(itemComprobate.Comprobante.FechaCancelacion.verifcarFechaCancelacionToString());
+                    csvWriter.WriteField(FechaCancelacionUtil.verifcarFechaCancelacionToString(itemComprobate.Comprobante.FechaCancelacion));
                     csvWriter.WriteField(compra.Operaciones_Existentes);
                     csvWriter.WriteField(compra.No_Localizado);
 

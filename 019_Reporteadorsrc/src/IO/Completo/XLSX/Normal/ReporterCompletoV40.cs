@@ -400,16 +400,16 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 col++;
 
                 //fecha de emision
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante?.Fecha).dateFormatMXNullToDateTime());
+                _workbookManager.setCellValueBorder(fila, col, DatetimeUtils.dateFormatMXNullToDateTime(item.Comprobante?.Fecha));
                 col++;
 
                 //fecha de emision
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante?.Fecha).dateFormatMXNullToDateTimeShort());
+                _workbookManager.setCellValueBorder(fila, col, DatetimeUtils.dateFormatMXNullToDateTimeShort(item.Comprobante?.Fecha));
                 col++;
 
 
                 //fecha Timbre Fiscal
-                _workbookManager.setCellValueBorder(fila, col, item.Comprobante.TimbreFiscal.FechaTimbrado.verifcarFechaCancelacionToString());
+                _workbookManager.setCellValueBorder(fila, col, FechaCancelacionUtil.verifcarFechaCancelacionToString(item.Comprobante.TimbreFiscal.FechaTimbrado));
                 col++;
 
                 //Movimiento
@@ -428,7 +428,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 col++;
 
                 _workbookManager
-                    .setCellValueBorder(fila, col, (item.Comprobante?.Receptor?.RegimenFiscalReceptor).convertRegimenFiscalUtil());
+                    .setCellValueBorder(fila, col, CFDIUtil.convertRegimenFiscalUtil(item.Comprobante?.Receptor?.RegimenFiscalReceptor));
                 col++;
 
                 _workbookManager
@@ -442,10 +442,10 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Emisor?.Nombre);
                 col++;
 
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante?.Emisor?.RegimenFiscal).convertRegimenFiscalUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertRegimenFiscalUtil(item.Comprobante?.Emisor?.RegimenFiscal));
                 col++;
 
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante?.ComprobanteModell?.Exportacion).convertExportacionUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertExportacionUtil(item.Comprobante?.ComprobanteModell?.Exportacion));
                 col++;
 
 
@@ -457,7 +457,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Status);
                 col++;
 
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.TipoComprobante).convertTipoComprobante());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertTipoComprobante(item?.Comprobante?.TipoComprobante));
                 col++;
 
                 //serie
@@ -472,11 +472,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 col++;
 
                 //Motodo de Pago
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.MetodoPago).convertMetodoPago());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertMetodoPago(item?.Comprobante?.MetodoPago));
                 col++;
 
                 //forma de pago
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.FormaPago).convertFormaPagoUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertFormaPagoUtil(item?.Comprobante?.FormaPago));
                 col++;
 
                 //Condiciones de pago
@@ -488,11 +488,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 col++;
 
                 //moneda
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.Moneda).convertMoneda());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertMoneda(item?.Comprobante?.Moneda));
                 col++;
 
                 _workbookManager
-                   .setCellValueBorder(fila, col, (item.Comprobante?.Receptor?.UsoCFDI).convertUsoCFDIUtil());
+                   .setCellValueBorder(fila, col, CFDIUtil.convertUsoCFDIUtil(item.Comprobante?.Receptor?.UsoCFDI));
                 col++;
 
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Descripcion);
@@ -537,7 +537,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 _operacionesFinal.addImporteTotal(item.Comprobante.Total);
                 // Currency and exchange rate appear a second time here, next to the peso columns,
                 // to match the duplicated "Moneda" and "Tipo de Cambio" headers.
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.Moneda).convertMoneda());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertMoneda(item?.Comprobante?.Moneda));
                 col++;
 
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante.TipoCambio);
@@ -559,7 +559,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 _operacionesFinal.addImporteTotalPesos(convertImportePesos);
 
 
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.FechaCancelacion).verifcarFechaCancelacionDateTime());
+                _workbookManager.setCellValueBorder(fila, col, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item?.Comprobante?.FechaCancelacion));
                 col++;
 
                 _workbookManager.setCellValueBorder(fila, col, item?.Comprobante?.ComprobanteModell?.Motivo);
@@ -580,9 +580,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                     col++;
                 }
                 //Informacion Global
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante.InformacionGlobal?.Periodicidad).convertPeriodicidalInformacionGlobalUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertPeriodicidalInformacionGlobalUtil(item.Comprobante.InformacionGlobal?.Periodicidad));
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante.InformacionGlobal?.Meses).convertMesesUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertMesesUtil(item.Comprobante.InformacionGlobal?.Meses));
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante.InformacionGlobal?.Ano);
                 col++;

@@ -24,11 +24,6 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
                     reporter = new ReporterCompletoServicioParcialConstruccionXLSXFactory(parametros.TipoVersion).build();
                     break;
 
-                // XLS requests get the same generators as XLSX; only the format check differs.
-                case TipoFormatoReporte.XLSX:
-                    reporter = new ReporterCompletoServicioParcialConstruccionXLSXFactory(parametros.TipoVersion).build();
-                    break;
-
                 // Any other format is rejected here, before the version is examined.
                 default:
                     throw new Exception("Tipo de versión no encontrada");

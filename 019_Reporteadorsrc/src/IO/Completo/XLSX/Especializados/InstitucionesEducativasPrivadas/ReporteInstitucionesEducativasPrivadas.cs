@@ -598,7 +598,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
         /// </summary>
         public void BGColor(int row, string status, string tipo)
         {
-            Color rgb = status.BGColorStatusOrTipoReport(tipo);
+            Color rgb = XColorExcelPackageUtils.BGColorStatusOrTipoReport(status, tipo);
             _workbookManager.getWorksheet().Row(row).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
             _workbookManager.getWorksheet().Row(row).Style.Fill.BackgroundColor.SetColor(rgb);
         }

@@ -245,7 +245,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
                 _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, col, n.ToString(), Color.White, RGB_COLOR_HEADER); col++;
                 _workbookManager.setCellValueBorder(fila, col, body.Comprobante?.UUID); col++;
                 _workbookManager.setCellValueBorder(fila, col, DatetimeUtils.dateFormatMXNullToDateTime(body.Comprobante?.Fecha)); col++;
-                _workbookManager.setCellValueBorder(fila, col, body.Comprobante.TimbreFiscal.FechaTimbrado.verifcarFechaCancelacionToString()); col++;
+                _workbookManager.setCellValueBorder(fila, col, FechaCancelacionUtil.verifcarFechaCancelacionToString(body.Comprobante.TimbreFiscal.FechaTimbrado)); col++;
                 _workbookManager.setCellValueBorder(fila, col, body.Comprobante?.Movimiento); col++;
                 _workbookManager.setCellValueBorder(fila, col, body.Comprobante?.Version); col++;
                 _workbookManager.setCellValueBorder(fila, col, body.Comprobante?.Receptor?.RFC); col++;

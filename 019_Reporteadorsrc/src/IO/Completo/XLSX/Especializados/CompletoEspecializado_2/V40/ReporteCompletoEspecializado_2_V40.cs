@@ -355,7 +355,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 numCol++;
                 // TimbreFiscal is dereferenced without a null check, so every comprobante must
                 // carry a timbre here.
-                _workbookManager.setCellValueBorder(fila, numCol, item.Comprobante.TimbreFiscal.FechaTimbrado.verifcarFechaCancelacionToString());                
+                _workbookManager.setCellValueBorder(fila, numCol, FechaCancelacionUtil.verifcarFechaCancelacionToString(item.Comprobante.TimbreFiscal.FechaTimbrado));                
                 numCol++;
                 _workbookManager.setCellValueBorder(fila, numCol, item.Comprobante?.Movimiento);
                 numCol++;

@@ -19,11 +19,6 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             IReporter reporteador = null;
             switch (parametros.TipoFormato)
             {
-                // Both xlsx and Excel formats yield the same XLSX report, so they must stay in
-                // step.
-                case TipoFormatoReporte.XLSX:
-                    reporteador = new ReporteCompletoImpuestosLocalesV33_XLSX_Factory(parametros.TipoVersion, parametros.TipoReportes).build();
-                    break;
                 case TipoFormatoReporte.XLSX:
                     reporteador = new ReporteCompletoImpuestosLocalesV33_XLSX_Factory(parametros.TipoVersion, parametros.TipoReportes).build();
                     break;

@@ -252,10 +252,10 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.UUID);
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante?.Fecha).dateFormatMXNullToDateTime());
+                _workbookManager.setCellValueBorder(fila, col, DatetimeUtils.dateFormatMXNullToDateTime(item.Comprobante?.Fecha));
 
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, item.Comprobante.TimbreFiscal.FechaTimbrado.verifcarFechaCancelacionToString());
+                _workbookManager.setCellValueBorder(fila, col, FechaCancelacionUtil.verifcarFechaCancelacionToString(item.Comprobante.TimbreFiscal.FechaTimbrado));
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Movimiento);
                 col++;
@@ -269,14 +269,14 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Emisor?.Nombre);
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante?.Emisor?.RegimenFiscal).convertRegimenFiscalUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertRegimenFiscalUtil(item.Comprobante?.Emisor?.RegimenFiscal));
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.PacCertificador);
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Status);
                 col++;
                 _workbookManager.setCellValueBorder(fila, col,
-                    (item?.Comprobante?.TipoComprobante).convertTipoComprobante());
+                    CFDIUtil.convertTipoComprobante(item?.Comprobante?.TipoComprobante));
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Serie);
                 col++;
@@ -284,17 +284,17 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.LugarExpedicion);
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.MetodoPago).convertMetodoPago());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertMetodoPago(item?.Comprobante?.MetodoPago));
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.FormaPago).convertFormaPagoUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertFormaPagoUtil(item?.Comprobante?.FormaPago));
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item?.Comprobante?.CondicionesPago);
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item?.Comprobante.TipoCambio);
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.Moneda).convertMoneda());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertMoneda(item?.Comprobante?.Moneda));
                 col++;
-                _workbookManager.setCellValueBorder(fila, col, (item.Comprobante?.Receptor?.UsoCFDI).convertUsoCFDIUtil());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertUsoCFDIUtil(item.Comprobante?.Receptor?.UsoCFDI));
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.Descripcion);
                 col++;
@@ -328,7 +328,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 _workbookManager.setCellValueBorderNumber(fila, col, item.Comprobante.Total);
                 col++;
                 _operacionesFinal.addImporteTotal(item.Comprobante.Total);
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.Moneda).convertMoneda());
+                _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertMoneda(item?.Comprobante?.Moneda));
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item?.Comprobante.TipoCambio);
                 col++;
@@ -341,7 +341,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 _workbookManager.setCellValueBorderNumber(fila, col, totalPesos);
                 col++;
                 _operacionesFinal.addImporteTotalPesos(totalPesos);
-                _workbookManager.setCellValueBorder(fila, col, (item?.Comprobante?.FechaCancelacion).verifcarFechaCancelacionDateTime());
+                _workbookManager.setCellValueBorder(fila, col, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item?.Comprobante?.FechaCancelacion));
                 col++;
 
                 // Only rows that have legends fill columns 43 to 45. Other rows leave those cells
