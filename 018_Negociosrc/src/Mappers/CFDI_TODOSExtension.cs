@@ -1,7 +1,6 @@
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Enum.SAT;
 using Common.src.Model;
 using Negocio.src.Models;
 using System.Collections.Generic;
@@ -81,7 +80,7 @@ namespace Negocio.src.Mappers
 			}
 			catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.LOG_INFO);
             }
 			return cFDI_Local;
 		}
@@ -107,7 +106,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.LOG_INFO);
             }
             return cFDITodosModel;
         }
@@ -133,7 +132,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear CFDI_TODOSExtension | " + e.Message, TipoLog.LOG_INFO);
             }
             return cFDI_TODOS;
         }
@@ -168,7 +167,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception e)
             {
-                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.LOG_INFO);
             }
             return comprobanteModels;
         }

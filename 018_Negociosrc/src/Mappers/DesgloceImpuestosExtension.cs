@@ -1,9 +1,9 @@
-using CFDI.Extension;
 using CFDI.src;
 using Common.src.Entidades;
 using Common.src.Enum;
 using System;
 using Common.Loggin;
+using Comprobante = CFDI.src.Comprobante;
 
 namespace Negocio.src.Mappers
 {
@@ -36,7 +36,7 @@ namespace Negocio.src.Mappers
             
             }catch(Exception e)
             {
-                LoggerService.LogError("Error en mapear DesgloceImpuestoComprobante | " + e.Message, TipoLog.OTHER);
+                LoggerService.LogError("Error en mapear DesgloceImpuestoComprobante | " + e.Message, TipoLog.LOG_INFO);
             }
             return desgloceImpuesto;
         }

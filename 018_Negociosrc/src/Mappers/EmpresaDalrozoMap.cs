@@ -2,10 +2,10 @@ using AutoMapper;
 using Common.src.Entidades;
 using Common.src.Model;
 using System.Collections.Generic;
-using Models = Common.src.Model;
 
 namespace Negocio.src.Mappers
 {
+    using Models = Common.src.Model;
     /// <summary>
     /// Maps company records between entity and model purely by AutoMapper name matching, with no
     /// custom member rules.
@@ -29,7 +29,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear FirmaExtension | " + ex.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Error en mapear FirmaExtension | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return firma;
         }
@@ -50,7 +50,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear MapingEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Error en mapear MapingEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return firma;
         }
@@ -72,7 +72,7 @@ namespace Negocio.src.Mappers
             }
             catch (System.Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.OTHER);
+                Common.Loggin.LoggerService.LogError("Error en mapear MapingIEnumerableEntitiesToModel | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return firmaModels;
         }

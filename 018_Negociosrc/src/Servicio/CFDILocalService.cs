@@ -1,8 +1,6 @@
 using AccesoDatos.src.Contratos;
 using AccesoDatos.src.Repositorios;
 using Common.Loggin;
-using Common.Loggin.src.Model;
-using Common.Resources;
 using Common.src.Contractos.CRUD;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades;
@@ -11,7 +9,6 @@ using Common.src.Polly;
 using Common.src.Utilerias;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Utilerias.ConversionesTipoDatos;
 using Negocio.src.Contratos;
 using Negocio.src.Helpers;
 using Negocio.src.Mappers;

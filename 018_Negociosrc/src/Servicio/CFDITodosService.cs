@@ -1,6 +1,3 @@
-using Common.src.Contratos.Configuraciones;
-using Common.src.Contratos.LocalStorage;
-using Common.src.LocalStorage;
 using Common.src.Model.Configuraciones;
 using Common.src.Polly;
 using System;
@@ -9,10 +6,7 @@ using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
 using AccesoDatos.src.Contratos.OrigenProdencia;
-using AccesoDatos.src.Data;
 using AccesoDatos.src.Repositorios;
-using Common.src.Contratos.Listado;
-using Common.src.Contratos.Repositorios;
 using Common.src.Entidades;
 using Negocio.src.Mappers;
 using Negocio.src.Mappers.Listados.dtos;
@@ -249,6 +243,25 @@ namespace Negocio.src.Servicio
         public bool deleteAll()
         {
             return this._CFDITodosRepository.deleteAll();
+        }
+
+        /// <summary>
+        /// The combined listing has no child rows of its own: the cascade forms remove the
+        /// listing rows, all of them or those of one uuid.
+        /// </summary>
+        public bool deleteCascade()
+        {
+            return this._CFDITodosRepository.deleteAll();
+        }
+
+        public bool deleteCascade(string uuid)
+        {
+            return this._CFDITodosRepository.delete(uuid);
+        }
+
+        public bool deleteCascadeCFDI(string uuid)
+        {
+            return this._CFDITodosRepository.delete(uuid);
         }
         //get
         public CFDI_TODOS get(string Id)

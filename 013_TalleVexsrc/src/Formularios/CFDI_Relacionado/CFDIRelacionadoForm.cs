@@ -1,8 +1,6 @@
 using AccesoDatos.Contratos;
 using AccesoDatos.src.Contratos;
-using AccesoDatos.src.Repository;
 using Common;
-using Common.src.Envs;
 using Common.src.Model;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
@@ -17,7 +15,6 @@ using Negocio;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.Empresas;
 using Negocio.src.Contratos.Listados;
-using Negocio.src.Impl.Forms.Functions;
 using Negocio.src.Servicio.Empresas_;
 using Negocio.Servicio;
 using Reporteador.src.Impl.Utils;
@@ -156,7 +153,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             }
             catch (Exception error)
             {
-                Common.Loggin.LoggerService.LogError("Error al seleccionar el comprobante del listado CFDI Relacionado | " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error al seleccionar el comprobante del listado CFDI Relacionado | " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -170,7 +167,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             }
             catch (System.Exception error)
             {
-                Common.Loggin.LoggerService.LogError("Error en copiar el UUID | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en copiar el UUID | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         #endregion
@@ -247,7 +244,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error en recargar el listado CFDI Relacionado | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error en recargar el listado CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en recargar el listado CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -353,7 +350,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             }
             catch (Exception error)
             {
-                Common.Loggin.LoggerService.LogError("Error en el enpaginado " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en el enpaginado " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void addIEnumerableEMpresas()
@@ -559,7 +556,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error en limpiar la busqueda avanzada del listado CFDI Relacionado | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de CFDI Relacionado  | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -577,7 +574,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error en recargar el listado de CFDI Relacionado | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error en recargar de los CFDI Relacionado   | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error en recargar de los CFDI Relacionado   | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -637,7 +634,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void ButtonAtras_SAT_Click(object sender, EventArgs e)
@@ -655,7 +652,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom atrás | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom atrás | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void ButtonAdelante_SAT_Click(object sender, EventArgs e)
@@ -675,7 +672,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom adelante | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom adelante | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom adelante | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
         private void ButtonAdelanteTope_SAT_Click(object sender, EventArgs e)
@@ -691,7 +688,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             catch (Exception error)
             {
                 MessageBox.Show("Error buttom adelante todos | Mensaje: " + error.Message);
-                Common.Loggin.LoggerService.LogError("Error buttom adelante todos | Mensaje: " + error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError("Error buttom adelante todos | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -845,7 +842,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
 
         private void button18_Click(object sender, EventArgs e)
         {
-            DoWorkerFormInfoCarga doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.Normal);
+            DoWorkerFormInfoCarga doWorkerFormInfoCarga = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             try
             {
                 // The form is hidden while the report dialog is open and shown again on both the
@@ -868,7 +865,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                 doWorkerFormInfoCarga.stopThread();
                 this.Visible = true;
                 Notificacion.FormNotificacionConsultaError.confirmacionForm(error.Message);
-                Common.Loggin.LoggerService.LogError(error.Message, Common.src.Enum.TipoLog.Normal);
+                Common.Loggin.LoggerService.LogError(error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

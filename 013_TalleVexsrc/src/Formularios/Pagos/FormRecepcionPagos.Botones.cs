@@ -1,24 +1,8 @@
 using Bunifu.Framework.UI;
-using Common.src.CamposLibros;
-using Common.src.Common;
-using Common.src.Configuraciones;
-using Common.src.Entity.Comprobantes;
-using Common.src.Entity.Empresas;
-using Common.src.Entity.Pagos;
 using Common.src.Enum;
-using Common.src.Extensions.Parametros;
-using Common.src.Funciones;
-using Common.src.Funciones.JWT;
-using Common.src.Impl.Library;
-using Common.src.Interfaces.Comprobantes;
 using Common.Loggin;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Empresas;
-using Common.src.Model.Errores;
-using Common.src.Model.Exceptions;
-using Common.src.Parse;
-using Common.src.Parse.DataBase;
 using Common.src.Responses;
 using TalleVex.src.Formularios.Pagos.Reportes;
 using System;
@@ -27,7 +11,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using static Common.src.Common.Deleage;
 
 namespace TalleVex.src.Formularios.Pagos
 {
@@ -55,7 +38,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en recargar el listado de comprobante pagos | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en recargar de los comprobantes de pagos   | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en recargar de los comprobantes de pagos   | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -120,7 +103,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en limpiar la busqueda avanzada del listado comprobantes pagos| Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -168,7 +151,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en limpiar la busqueda avanzada del listado comprobantes pagos| Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en limpiar la busqueda avanzada del listado de los comprobantes de pagos  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         private void contextMenuStrip1_Opening(object sender, System.ComponentModel.CancelEventArgs e)
@@ -341,7 +324,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -353,7 +336,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -365,7 +348,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -377,7 +360,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el UUID | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -389,7 +372,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -401,7 +384,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -423,7 +406,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -435,7 +418,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -447,7 +430,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -459,7 +442,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -471,7 +454,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -483,7 +466,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar la serie | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -495,7 +478,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -507,7 +490,7 @@ namespace TalleVex.src.Formularios.Pagos
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en copiar el Folio | Metadata " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -570,7 +553,7 @@ namespace TalleVex.src.Formularios.Pagos
             catch (Exception ex)
             {
                 MessageBox.Show("Error en recargar el listado Todos | Mensaje: " + ex.Message);
-                LoggerService.LogError("Error en recargar el listado Todos  | Mensaje: " + ex.Message, TipoLog.LogNeget);
+                LoggerService.LogError("Error en recargar el listado Todos  | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.ComponentModel.DataAnnotations;
 using Common.src.Entidades.Comercio_Exterior;
-using Common.src.FluentValidacion;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Comercio_Exterior;
 using Common.src.Utilerias;

@@ -1,6 +1,5 @@
 using Common.Loggin;
 using Common.src.Model.Configuraciones;
-using Common.Utilidades.Conexion.MSSQL.ConexionMSSql;
 using Negocio.src.Builder;
 using Negocio.src.Factories;
 using Polly;

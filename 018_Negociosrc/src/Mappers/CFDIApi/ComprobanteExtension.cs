@@ -1,5 +1,4 @@
 using AutoMapper;
-using Common.CustomException;
 using Common.Loggin;
 using Common.src.Entidades;
 using Common.src.Enum;
@@ -11,14 +10,13 @@ using Common.src.Utilerias;
 using System;
 using System.Collections.Generic;
 using ComprobanteCFDI = CFDI.src.Comprobante;
-using Common.src.Responses;
 
 namespace Negocio.src.Mappers.CFDIApi
 {
     /// <summary>
     /// Static helpers that turn a parsed invoice into the stored entity or the model, and turn
     /// models into report rows. Every method catches its own exceptions, logs them under
-    /// TipoLog.NODOS and returns whatever it had built so far, so callers get no exception when
+    /// TipoLog.LOG_INFO and returns whatever it had built so far, so callers get no exception when
     /// mapping fails.
     /// </summary>
     public class ComprobanteExtension
@@ -112,7 +110,7 @@ namespace Negocio.src.Mappers.CFDIApi
                 // The log line starts with the UUID and the file path, when they are known, so the
                 // failing invoice can be found. If the stamp is missing, the line starts with the
                 // path only.
-                LoggerService.LogError(comprobanteCFDI.getTimbreFiscal()?.getUUID()?.getUUIDMayusculas() + " " + comprobante?.PathFull + "Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError(comprobanteCFDI.getTimbreFiscal()?.getUUID()?.getUUIDMayusculas() + " " + comprobante?.PathFull + "Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
             return comprobante;
         }
@@ -185,7 +183,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModel;
@@ -213,7 +211,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobante;
@@ -239,7 +237,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModel;
@@ -266,7 +264,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear los datos de Comprobante: " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModels;
@@ -295,7 +293,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear IEnumerable<ComprobanteModel> del Reporteador | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return comprobanteModels;
@@ -351,7 +349,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -409,7 +407,7 @@ namespace Negocio.src.Mappers.CFDIApi
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.NODOS);
+                LoggerService.LogError("Error en mapear Comprobante Norvinix | " + e.Message, TipoLog.LOG_INFO);
             }
             return comprobanteNorvinixModel;
         }

@@ -4,6 +4,7 @@ using Common.src.Enum;
 using Common.src.Entidades;
 using Negocio.src.Models;
 using System;
+using Comprobante = CFDI.src.Comprobante;
 
 namespace Negocio.src.Mappers.Listados
 {
@@ -78,7 +79,7 @@ namespace Negocio.src.Mappers.Listados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.SQL);
+                LoggerService.LogError("Error en mapear CFDI_SATExtension | " + ex.Message, TipoLog.LOG_INFO);
             }
             return cfdi_sat;
         }

@@ -2,7 +2,6 @@ using AutoMapper;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model;
-using Common.src.Queries.Inicializar.ResultadosBusquedas;
 using ConsultaEstatusCFDI;
 using System;
 
@@ -32,7 +31,7 @@ namespace Negocio.src.Mappers.StatusSAT
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear el status | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en mapear el status | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return retorno;

@@ -1,19 +1,6 @@
 using CFDI.src;
-using CFDI.src.Complementos.CartaPorte.V31;
-using CFDI.src.Complementos.CartaPorte.V31.Mercancia;
-using CFDI.src.Complementos.CartaPorte.V31.TiposTransporte.Autotransporte;
-using CFDI.src.Complementos.CartaPorte.V31.TiposTransporte.Ferroviario;
-using CFDI.src.Complementos.CartaPorte.V31.TiposTransporte.MaritimoTransporte;
-using CFDI.src.Complementos.CartaPorte.V31.Ubicaciones;
-using CFDI.src.Complementos.Impuestos;
 using CFDI.src.Complementos.Nomina;
-using CFDI.src.Complementos.Nomina.Autocorrecciones;
-using CFDI.src.Complementos.Nomina.Percepciones;
 using CFDI.src.Complementos.Pagos;
-using CFDI.src.Complementos.RetencionesP;
-using CFDI.src.Complementos.Timbre_Fiscal;
-using CFDI.src.Conceptos;
-using CFDI.src.Impuestos;
 using Common.Loggin;
 using Common.src.Utilerias;
 using Negocio.src.Builder;
@@ -41,7 +28,7 @@ namespace Negocio.src.Mappers.Utils
             {
                 // The log text names ComprobanteComplementoExtension, so local and SAT errors
                 // share one message prefix in the log.
-                LoggerService.LogError("Error en mapear ComprobanteComplementoExtension | " + ex.Message, Common.src.Enum.TipoLog.SQL);
+                LoggerService.LogError("Error en mapear ComprobanteComplementoExtension | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return comprobante;
         }

@@ -1,10 +1,8 @@
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Entidades.Auth;
-using Common.src.Entidades.Trabajador;
 using Common.src.Model.BlackList;
 using Common.src.Model.DrariVex;
-using Common.src.Model.Trabajador;
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,3 @@
-using AccesoDatos.src.DaoNotHeredited;
-using AccesoDatos.src.Entidades;
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Entidades.Retenciones;
@@ -88,7 +86,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return retenciones;
         }
@@ -148,7 +146,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear los retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return retenciones;
         }
@@ -171,7 +169,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosEntidad;
         }
@@ -195,7 +193,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosEntidad;
         }
@@ -217,7 +215,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear Metadatos | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return retencionEntidad;
         }
@@ -239,7 +237,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return MetadatosModel;
         }
@@ -261,7 +259,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosModel;
         }
@@ -283,7 +281,7 @@ namespace Negocio.src.Mapping.Retencion
             }
             catch (Exception Ex)
             {
-                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en mapear retenciones | " + Ex.Message, TipoLog.LOG_INFO);
             }
             return metadatosModel;
         }

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Common.Contratos;
 using Common.src.Contractos.CRUD.Add;
-using Common.src.Contratos.CRUD.Edit;
 using Common.src.Contratos.CRUD.Find;
 using Common.src.Entidades;
 using Common.src.Model;

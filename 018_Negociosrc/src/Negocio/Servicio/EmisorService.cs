@@ -3,7 +3,6 @@ using Common.Loggin;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Entidades;
 using Common.src.Enum;
-using Common.src.Enum.Enumerables;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;

@@ -9,10 +9,8 @@ using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Common.src.Model.Retencion;
-using Common.src.Model.Traslado;
 using Common.src.Polly;
 using Common.src.Utilerias;
-using Common.src.Utilerias.Extension;
 using Negocio.src.Contratos;
 using Negocio.src.Contratos.CRUD.Find;
 using Negocio.src.Mappers.CFDIApi;
@@ -22,8 +20,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using static Common.src.Constantes.Retenciones.Retenciones;
-using static Common.src.Constantes.Traslados.Traslados;
 
 namespace Negocio.Servicio
 {

@@ -1,17 +1,11 @@
 using AccesoDatos.Contratos;
 using AccesoDatos.src.Contratos.Logos;
-using AccesoDatos.src.Repositorios.Catalogos;
 using Common.src.Contractos.CRUD.Add;
 using Common.src.Contratos.CRUD.Update;
-using Common.src.Contratos.Response;
 using Common.src.Entidades.Catalogos;
-using Common.src.Entidades.Logs;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Model.Response;
-using Common.Utils;
-using Common.Utils.Catalogos;
 using Negocio.Contractos;
 using Negocio.src.Contratos.Catalogos;
 using Negocio.src.Contratos.CRUD;
@@ -26,8 +20,6 @@ using System.Data;
 using System.Data.SQLite;
 using System.Linq;
 using System.Threading.Tasks;
-using Common.src.Contratos.CRUD.Delete;
-using Common.src.Model.Filtros;
 
 namespace Negocio.src.Servicio.CatalogoService
 {

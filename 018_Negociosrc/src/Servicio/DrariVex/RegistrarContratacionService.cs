@@ -1,4 +1,3 @@
-using Common.src.Extension;
 using Common.src.Model.DrariVex;
 using Common.src.Utilerias.Security;
 using DrariVex.Impl;

@@ -7,7 +7,6 @@ using Common.src.Model.BlackList;
 using Common.src.Model.Catalogos;
 using Negocio.src.Contratos.Catalogos;
 using Negocio.src.Servicio.CatalogoService;
-using Common.src.Entidades.Pagos;
 using Negocio.src.Contratos.Pagos;
 using Negocio.src.Servicio.CFDI.PagoService;
 using Negocio.Servicio;

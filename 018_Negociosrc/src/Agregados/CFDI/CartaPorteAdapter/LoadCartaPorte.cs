@@ -3,7 +3,6 @@ using Common.src.Entidades.Carta_Porte;
 using Common.src.Enum;
 using Common.src.Model.Carta_Porte;
 using Common.src.Model.Configuraciones;
-using Common.src.Utils;
 using Negocio.src.Agregados.CFDI.CartaPorteAdapter.Mercancias;
 using Negocio.src.Contratos.Carta_Porte;
 using Negocio.src.Mapping.CFDIApi.Carta_Porte;
@@ -59,7 +58,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                 {
                     Guid guid = Guid.NewGuid();
                     idGuidComercioExterior = guid.ToString();
-                    CartaPorte cartaPorteModel = cartaPorte.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    CartaPorte cartaPorteModel = CartaPorteExtension.MapingCFDIToModel(cartaPorte, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
                     // Overrides the service from the constructor.
                     this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
                     _cartaPorteService.add(cartaPorteModel);
@@ -94,7 +93,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                 {
                     Guid guid = Guid.NewGuid();
                     idGuidComercioExterior = guid.ToString();
-                    CartaPorte cartaPorte = cartaPorteCFDI.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    CartaPorte cartaPorte = CartaPorteExtension.MapingCFDIToModel(cartaPorteCFDI, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
                     this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
                     await _cartaPorteService.addAsync(cartaPorte);
 

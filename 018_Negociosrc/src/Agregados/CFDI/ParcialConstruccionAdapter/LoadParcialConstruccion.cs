@@ -1,17 +1,11 @@
 using AccesoDatos.src.Contratos.Pagos;
 using AccesoDatos.src.Contratos.Parcial_Construccion;
-using AccesoDatos.src.Repositorios.Comprobantes;
 using AccesoDatos.src.Repositorios.Parcial_Construccion;
 using CFDI;
-using CFDI.src.Complementos.Pagos10.Doctos;
 using CFDI.src.Complementos.Servicio_Parciales_Construccion;
 using Common.Loggin;
-using Common.src.Entidades.Comprobantes.Por_Recibir;
-using Common.src.Entidades.Complementos.Pagos;
 using Common.src.Enum;
-using Common.src.Model.Comprobantes.Por_Recibir;
 using Common.src.Model.Configuraciones;
-using Common.src.Model.Pagos;
 using Negocio.src.Contratos.Pagos;
 using Negocio.src.Contratos.Parcial_Construccion;
 using Negocio.src.Mapping.CFDIApi.Parcial_Construccion;
@@ -77,7 +71,7 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -108,7 +102,7 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar el complemento servicio parciales de construccion | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -1,12 +1,10 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using CFDI.src.Complementos.Pagos10.Doctos;
 using System;
 using System.Data;
 using System.Threading.Tasks;
 using Negocio.src.Contratos.Pagos;
-using CFDI.src.Complementos.Donatarias;
 using Negocio.src.Mapping.Retencion;
 using Negocio.src.Contratos.Retencion;
 using Negocio.src.Servicio.Retencion;
@@ -50,7 +48,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -68,7 +66,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del periodo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using CFDI.src.Complementos.Pagos10.Doctos;
 using System;
 using System.Data;
 using System.Threading.Tasks;
@@ -43,7 +42,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos dde los Premios | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos dde los Premios | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -60,7 +59,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los Premios | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los Premios | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -6,7 +6,6 @@ using System;
 using System.Data;
 using System.Threading.Tasks;
 using Negocio.src.Contratos.Pagos;
-using CFDI.src.Complementos.Donatarias;
 using Negocio.src.Mapping.Retencion;
 using Negocio.src.Contratos.Retencion;
 using Negocio.src.Servicio.Retencion;
@@ -55,7 +54,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -81,7 +80,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos del Dividendo | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

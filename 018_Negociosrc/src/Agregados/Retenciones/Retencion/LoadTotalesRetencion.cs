@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using CFDI.src.Complementos.Donatarias.Pagos;
 using System;
 using System.Data;
 using System.Threading.Tasks;
@@ -56,7 +55,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -75,7 +74,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 

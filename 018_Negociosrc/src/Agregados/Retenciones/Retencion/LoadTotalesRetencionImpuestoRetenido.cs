@@ -1,7 +1,6 @@
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
-using CFDI.src.Complementos.Donatarias.Pagos;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -49,7 +48,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales Impuesto | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales Impuesto | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -69,7 +68,7 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de los totales impuesto | " + ex.Message, TipoLog.Error);
+                LoggerService.LogError("Error en cargar los datos de los totales impuesto | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

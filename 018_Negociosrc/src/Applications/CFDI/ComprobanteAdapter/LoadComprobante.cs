@@ -1,4 +1,3 @@
-using CFDI.src.Complemento;
 
 using Negocio.src.Mappers.CFDIApi;
 using Negocio.Servicio;

@@ -1,4 +1,3 @@
-using AccesoDatos.src.Conexion;
 using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;

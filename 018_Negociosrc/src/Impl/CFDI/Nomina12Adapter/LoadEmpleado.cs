@@ -2,7 +2,6 @@ using AccesoDatos.Entities.Nomina.Nomina12;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Nomina._1_2;
-using Common.src.Struct;
 using Negocio.src.Contratos.Nomina.Nomina12;
 using Negocio.src.Mappers.CFDIApi.Nomina12;
 using Negocio.Servicio.NominaService.Nomina12;

@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using CFDI.src.Complementos.Nomina;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Extension;
-using Common.src.Exception;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Nomina._1_2;
 using Negocio.Servicio.NominaService.Nomina12;

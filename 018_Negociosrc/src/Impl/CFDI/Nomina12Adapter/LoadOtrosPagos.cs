@@ -6,8 +6,6 @@ using AccesoDatos.Entities.Nomina.Nomina12;
 using CFDI.src.Complementos.Nomina;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Extension;
-using Common.src.Exception;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Nomina._1_2;
 using Negocio.Servicio.NominaService.Nomina12;

@@ -1,5 +1,3 @@
-using AccesoDatos.src.Conexion;
-using Common.src.Entidades.CFDI.Pago;
 using Common.src.Entidades.Pago_;
 using Common.src.Enum;
 using Common.src.Model.Pago;

@@ -6,7 +6,6 @@ using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Common.src.Utilerias.Bloqueo;
-using Common.src.Utilerias.Factory;
 using Common.Loggin;
 using Negocio.src.Builder;
 using Negocio.src.Contratos;

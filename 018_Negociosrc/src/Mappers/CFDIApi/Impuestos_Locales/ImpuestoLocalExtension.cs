@@ -1,9 +1,7 @@
 using AccesoDatos.Entities.Nomina.Nomina11;
 using AutoMapper;
-using CFDI.src.ImporteImpuestos;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Model.Deducciones;
 using Common.src.Model.Impuestos_locales;
 using Common.src.Model.Nomina._1_1;
 using System;
@@ -43,7 +41,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
             return impuestoLocal;
         }
@@ -64,7 +62,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return impuestoLocal;
@@ -83,7 +81,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;
@@ -105,7 +103,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.TXT);
+                LoggerService.LogError("Error en mapear ImpuestoLocal 1.1 | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return deduccionesModel;

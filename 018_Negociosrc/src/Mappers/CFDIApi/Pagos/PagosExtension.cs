@@ -5,7 +5,6 @@ using Common.Loggin;
 using Common.src.Enum;
 using Common.src.Model.Nomina._1_1;
 using Common.src.Model.Pago;
-using Common.src.Util;
 using System;
 using System.Collections.Generic;
 
@@ -42,7 +41,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.LOG_INFO);
             }
 
             return PagosModel;
@@ -61,7 +60,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear pagos | {e.Message}", TipoLog.LOG_INFO);
             }
 
             return PagosModel;
@@ -84,7 +83,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -104,7 +103,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.LOG_INFO);
 
             }
 
@@ -125,7 +124,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             }
             catch (Exception e)
             {
-                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en mapear Pagos | {e.Message}", TipoLog.LOG_INFO);
 
             }
 

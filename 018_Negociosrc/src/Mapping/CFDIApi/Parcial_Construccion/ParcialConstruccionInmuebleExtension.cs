@@ -1,7 +1,6 @@
 using AutoMapper;
 using Common.Loggin;
 using Common.src.Enum;
-using Common.src.Model.ISS;
 using Common.src.Model.Parcial_Construccion;
 using System;
 using System.Collections.Generic;
@@ -42,7 +41,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ModelR;
@@ -71,7 +70,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return ModelR;
@@ -89,7 +88,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
             return entidad;
         }
@@ -109,7 +108,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
             return listaComplemento;
         }
@@ -130,7 +129,7 @@ namespace Negocio.src.Mapping.CFDIApi.Parcial_Construccion
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LogFull);
+                LoggerService.LogError("Error en mapear el complemento servicios parciales construccion inmueble | " + e.Message, TipoLog.LOG_INFO);
             }
             return model;
         }

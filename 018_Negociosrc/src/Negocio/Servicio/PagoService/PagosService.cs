@@ -13,7 +13,6 @@ using AutoMapper;
 using Common.src.Model;
 using Negocio.src.Contratos.Pagos;
 using Negocio.src.Mappers.CFDIApi.Pagos;
-using Common.src.Utilerias.Constantes;
 
 namespace Negocio.Servicio.PagoService
 {

@@ -3,7 +3,6 @@ using AccesoDatos.src.Contratos.Pagos;
 using AccesoDatos.src.Repositorios.Pagos;
 using Common.src.Entidades;
 using Common.src.Model;
-using Common.src.Modelo.Validaciones;
 using Common.src.Utilerias;
 using Negocio.src.Exceptions;
 using Negocio.src.Mapping.CFDIApi.Pagos;

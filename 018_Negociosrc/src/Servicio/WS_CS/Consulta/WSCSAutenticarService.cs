@@ -3,8 +3,6 @@ using System.Threading.Tasks;
 using SolsaRen;
 using SolsaRen.src;
 using SolsaRen.src.Impl;
-using Common.src.Exceptions.XmlCancelacion;
-using Common.src.Exceptions;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
 

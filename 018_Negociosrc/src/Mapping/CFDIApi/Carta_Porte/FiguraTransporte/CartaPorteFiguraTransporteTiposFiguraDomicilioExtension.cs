@@ -33,16 +33,16 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             {
                 // The address parts are copied in order. If one getter throws, the fields after
                 // it, including Procedencia and the ids, stay unset.
-                cartaPorteMercanciasEntidad.Calle = domicilio.getCalle();
-                cartaPorteMercanciasEntidad.NumeroExterior = domicilio.getNumeroExterior();
-                cartaPorteMercanciasEntidad.NumeroInterior = domicilio.getNumeroInterior();
-                cartaPorteMercanciasEntidad.Colonia = domicilio.getColonia();
-                cartaPorteMercanciasEntidad.Localidad = domicilio.getLocalidad();
-                cartaPorteMercanciasEntidad.Referencia = domicilio.getReferencia();
-                cartaPorteMercanciasEntidad.Municipio = domicilio.getMunicipio();
-                cartaPorteMercanciasEntidad.Estado = domicilio.getEstado();
-                cartaPorteMercanciasEntidad.Pais = domicilio.getPais();
-                cartaPorteMercanciasEntidad.CodigoPostal = domicilio.getCodigoPostal();
+                cartaPorteMercanciasEntidad.calle = domicilio.getCalle();
+                cartaPorteMercanciasEntidad.numeroExterior = domicilio.getNumeroExterior();
+                cartaPorteMercanciasEntidad.numeroInterior = domicilio.getNumeroInterior();
+                cartaPorteMercanciasEntidad.colonia = domicilio.getColonia();
+                cartaPorteMercanciasEntidad.localidad = domicilio.getLocalidad();
+                cartaPorteMercanciasEntidad.referencia = domicilio.getReferencia();
+                cartaPorteMercanciasEntidad.municipio = domicilio.getMunicipio();
+                cartaPorteMercanciasEntidad.estado = domicilio.getEstado();
+                cartaPorteMercanciasEntidad.pais = domicilio.getPais();
+                cartaPorteMercanciasEntidad.codigoPostal = domicilio.getCodigoPostal();
                 // Procedencia is stored as the string produced by ParseTipoProcedencia for the
                 // given enum value.
                 cartaPorteMercanciasEntidad.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
@@ -55,7 +55,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             {
                 // Only the exception message is logged, and processing continues with whatever was
                 // assigned.
-                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasEntidad;
@@ -90,7 +90,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;
@@ -123,7 +123,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones| Ubicacion | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Ubicaciones| Ubicacion | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercancia;
@@ -158,7 +158,7 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.Error);
+                LoggerService.LogError("Error en mapear Carta Porte Figura Transporte | Domicilio | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
 
             return cartaPorteMercanciasModel;

@@ -8,7 +8,6 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Nomina._1_2;
-using Common.src.model.Nomina.v1_2;
 using Common.src.Model.Parametros;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;

@@ -11,7 +11,6 @@ namespace Negocio.Servicio.NominaService.Nomina12
     using AccesoDatos.Entities.Nomina.Nomina12;
     using Common.src.Model.Nomina._1_2;
     using Negocio.src.Mappers.CFDIApi.Nomina12;
-    using Common.src.Model.Errores;
     using System.Data;
     using System.Collections.Generic;
     using Common.src.Model.Parametros;

@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+
+namespace Negocio.src.Agregados.Manager.LoadManager.LoadCatalogos
+{
+    /// <summary>
+    /// Loads the catalogue entry of one document, from the SAT or the local side.
+    /// </summary>
+    public interface ILoadEmpleado
+    {
+        void load();
+        Task loadAsync();
+    }
+}
