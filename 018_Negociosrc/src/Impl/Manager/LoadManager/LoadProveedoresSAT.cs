@@ -64,8 +64,8 @@ namespace Negocio.src.Impl.Manager.LoadManager
                         tipoComprobante = _parametrosCSReporter.getComprobanteCFDI().getTipoComprobante();
                     }
 
-                    CFDI.src.Complementos.Nomina.NominaComprobante isNomina11 = _parametrosCSReporter.getComprobanteCFDI()?.getNominaV11();
-                    List<CFDI.src.Complementos.Nomina.NominaComprobante> isNomina12 = _parametrosCSReporter.getComprobanteCFDI()?.getListaNominaV12();
+                    global::CFDI.src.Complementos.Nomina.NominaComprobante isNomina11 = _parametrosCSReporter.getComprobanteCFDI()?.getNominaV11();
+                    List<global::CFDI.src.Complementos.Nomina.NominaComprobante> isNomina12 = _parametrosCSReporter.getComprobanteCFDI()?.getListaNominaV12();
 
                     string tipoClave = Common.src.Enum.PaseTipoComprobante.parseCadenaToClave(tipoComprobante);
                     // Only received invoices have suppliers. Issued ones are skipped, and so is a
@@ -128,8 +128,8 @@ namespace Negocio.src.Impl.Manager.LoadManager
                         tipoComprobante = _parametrosCSReporter.getComprobanteCFDI().getTipoComprobante();
                     }
 
-                    CFDI.src.Complementos.Nomina.NominaComprobante isNomina11 = _parametrosCSReporter.getComprobanteCFDI()?.getNominaV11();
-                    List<CFDI.src.Complementos.Nomina.NominaComprobante> isNomina12 = _parametrosCSReporter.getComprobanteCFDI()?.getListaNominaV12();
+                    global::CFDI.src.Complementos.Nomina.NominaComprobante isNomina11 = _parametrosCSReporter.getComprobanteCFDI()?.getNominaV11();
+                    List<global::CFDI.src.Complementos.Nomina.NominaComprobante> isNomina12 = _parametrosCSReporter.getComprobanteCFDI()?.getListaNominaV12();
 
                     string tipoClave = Common.src.Enum.PaseTipoComprobante.parseCadenaToClave(tipoComprobante);
                     if (movimiento == "RECIBIDA")
