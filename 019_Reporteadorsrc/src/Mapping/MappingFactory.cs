@@ -53,10 +53,10 @@ namespace Reporteador.src.Mapping
         {
             switch (_parametros.TipoProcedencia)
             {
-                // Cancelados, Recibidos and Emitidos pass the same argument list to
+                // The three listings (SAT, local, both) pass the same argument list to
                 // MappingComprobanteFactory; only TipoProcedencia differs, so a new argument has
                 // to be added to all three calls.
-                case TipoProcedencia.Cancelados:
+                case TipoProcedencia.LISTADO_TODOS:
                     mapping = new MappingComprobanteFactory(_parametros.TipoReportes,
                        _parametros.TipoProcedencia, _parametros.Comprobantes, _parametros.connection, _parametros.TipoVersion, _parametros.TipoVersionNomina, _parametros.TipoclaveNomina, _parametros.TotalCFDIS, _parametros.configuracion, _parametros.parametrosBusquedaSQL,
                        _parametros.TipoReporteColumnaFila, _parametros.PathFull, _parametros.TipoReportePersonalizado,
@@ -68,7 +68,7 @@ namespace Reporteador.src.Mapping
                          _parametros.ListaColumnasPagosSeleccionadas,
                          _parametros.ListaColumnasCFDIRelacionadosSeleccionadas).select();
                     break;
-                case TipoProcedencia.Recibidos:
+                case TipoProcedencia.LISTADO_LOCAL:
                     mapping = new MappingComprobanteFactory(_parametros.TipoReportes,
                         _parametros.TipoProcedencia, _parametros.Comprobantes, _parametros.connection, _parametros.TipoVersion, _parametros.TipoVersionNomina, _parametros.TipoclaveNomina, _parametros.TotalCFDIS, _parametros.configuracion, _parametros.parametrosBusquedaSQL,
                         _parametros.TipoReporteColumnaFila, _parametros.PathFull, _parametros.TipoReportePersonalizado,
@@ -80,7 +80,7 @@ namespace Reporteador.src.Mapping
                        _parametros.ListaColumnasPagosSeleccionadas,
                        _parametros.ListaColumnasCFDIRelacionadosSeleccionadas).select();
                     break;
-                case TipoProcedencia.Emitidos:
+                case TipoProcedencia.LISTADO_SAT:
                     mapping = new MappingComprobanteFactory(_parametros.TipoReportes,
                         _parametros.TipoProcedencia, _parametros.Comprobantes, _parametros.connection, _parametros.TipoVersion, _parametros.TipoVersionNomina, _parametros.TipoclaveNomina, _parametros.TotalCFDIS, _parametros.configuracion, _parametros.parametrosBusquedaSQL,
                         _parametros.TipoReporteColumnaFila, _parametros.PathFull, _parametros.TipoReportePersonalizado,
@@ -92,7 +92,7 @@ namespace Reporteador.src.Mapping
                         _parametros.ListaColumnasPagosSeleccionadas,
                         _parametros.ListaColumnasCFDIRelacionadosSeleccionadas).select();
                     break;
-                // Catalogo, Empleado and Proveedor all hand the whole parameter object to the
+                // The catalogue, employee and supplier sources all hand the whole parameter object to the
                 // catalog factory, which decides the concrete mapping itself.
                 case TipoProcedencia.Catalogo:
                     mapping = new MappingCatalogoFactory(_parametros).select();
@@ -102,7 +102,7 @@ namespace Reporteador.src.Mapping
                            _parametros.ComprobantePagosModel, _parametros.TipoProcedencia, _parametros.TipoReportes, _parametros.parametrosBusquedaSQL, _parametros.Comprobantes);
 
                     break;
-                case TipoProcedencia.BlackList:
+                case TipoProcedencia.ListaNegra:
                     mapping = new MappingReporteBlackList(_parametros.connection, _parametros.configuracion, 
                            _parametros.ListaNegra);
                     break;
@@ -113,10 +113,10 @@ namespace Reporteador.src.Mapping
                     mapping = new Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos.FacacdeReporteCFDIRelacionadosTodos(_parametros.connection,  
                                _parametros.Comprobantes,  _parametros .TipoProcedencia, _parametros.TotalCFDIS , _parametros.configuracion, _parametros.parametrosBusquedaSQL); 
                     break;
-                case TipoProcedencia.Empleado:
+                case TipoProcedencia.CatalogoEmpleados:
                     mapping = new MappingCatalogoFactory(_parametros).select();
                     break;
-                case TipoProcedencia.Proveedor:
+                case TipoProcedencia.CatalogoProveedores:
                     mapping = new MappingCatalogoFactory(_parametros).select();
                     break;
                 default:
