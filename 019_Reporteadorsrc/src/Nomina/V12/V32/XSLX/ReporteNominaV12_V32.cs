@@ -110,25 +110,25 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 45, ExcelHorizontalAlignment.Left);
             j = _workbookManager.setCellValueHeader(j, "UUID");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Fecha Emisión");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Fecha Timbrado");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "Movimiento");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 20);
+            _workbookManager.setCellValueColFormatToWith(j, 20);
             j = _workbookManager.setCellValueHeader(j, "Versión");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "RFC Receptor");
 
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 45, ExcelHorizontalAlignment.Left);
             j = _workbookManager.setCellValueHeader(j, "Razón Social Receptor");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "RFC Emisor");
 
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 45, ExcelHorizontalAlignment.Left);
@@ -137,55 +137,55 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 45, ExcelHorizontalAlignment.Center);
             j = _workbookManager.setCellValueHeader(j, "Régimen Fiscal");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "PACCertificador");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 20);
+            _workbookManager.setCellValueColFormatToWith(j, 20);
             j = _workbookManager.setCellValueHeader(j, "Estatus");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 20);
+            _workbookManager.setCellValueColFormatToWith(j, 20);
             j = _workbookManager.setCellValueHeader(j, "Tipo de Comprobante");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 15);
+            _workbookManager.setCellValueColFormatToWith(j, 15);
             j = _workbookManager.setCellValueHeader(j, "Serie");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 20);
+            _workbookManager.setCellValueColFormatToWith(j, 20);
             j = _workbookManager.setCellValueHeader(j, "Folio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "Lugar Expedición");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 40);
+            _workbookManager.setCellValueColFormatToWith(j, 40);
             j = _workbookManager.setCellValueHeader(j, "Método de Pago");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Forma de Pago");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 30);
+            _workbookManager.setCellValueColFormatToWith(j, 30);
             j = _workbookManager.setCellValueHeader(j, "Condiciones de Pago");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "Tipo de Cambio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 20);
+            _workbookManager.setCellValueColFormatToWith(j, 20);
             j = _workbookManager.setCellValueHeader(j, "Moneda");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "Uso CFDI");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "Tipo Nómina");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 25);
+            _workbookManager.setCellValueColFormatToWith(j, 25);
             j = _workbookManager.setCellValueHeader(j, "Fecha de Pago");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Fecha Inicial de Pago");
 
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35, ExcelHorizontalAlignment.Center);
             j = _workbookManager.setCellValueHeader(j, "Fecha Final de Pago");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Número de Días Pagados");
 
             // A null number format is passed to the three section total columns and other money
@@ -199,61 +199,61 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(j, 35, ExcelHorizontalAlignment.Right, null);
             j = _workbookManager.setCellValueHeader(j, "Total de Otros Pagos");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 45);
+            _workbookManager.setCellValueColFormatToWith(j, 45);
             j = _workbookManager.setCellValueHeader(j, "Origen Recurso (Emisor EntidadSNCF)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Curp (Emisor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 45);
+            _workbookManager.setCellValueColFormatToWith(j, 45);
             j = _workbookManager.setCellValueHeader(j, "Registro Patronal (Emisor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 45);
+            _workbookManager.setCellValueColFormatToWith(j, 45);
             j = _workbookManager.setCellValueHeader(j, "RFC Patron Origen (Emisor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Curp (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "NumSeguridadSocial (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "FechaInicioRelLaboral (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Antigüedad (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "TipoContrato (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Sindicalizado (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "TipoJornada (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "TipoRegimen (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "NumEmpleado (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Departamento (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Puesto (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "RiesgoPuesto (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "PeriodicidadPago (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "Banco (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "CuentaBancaria (Receptor Nom)");
 
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(j, 35, ExcelHorizontalAlignment.Right, null);
@@ -262,7 +262,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(j, 35, ExcelHorizontalAlignment.Right, null);
             j = _workbookManager.setCellValueHeader(j, "SalarioDiarioIntegrado (Receptor Nom)");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(j, 35);
+            _workbookManager.setCellValueColFormatToWith(j, 35);
             j = _workbookManager.setCellValueHeader(j, "ClaveEntFed (Receptor Nom)");
 
             // Perceptions take two columns each, taxed then exempt, in the same order as

@@ -670,14 +670,14 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
                     numberColumn,
                     item.Comprobante?.Status,
                     Color.White,
-                    item.Comprobante.Status.BGColorStatus(true));
+                    XColorExcelPackageUtils.BGColorStatus(item.Comprobante.Status, true));
                 numberColumn++;
                 _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(
                     numberFila,
                     numberColumn,
                     CFDIUtil.convertTipoComprobante(item.Comprobante.TipoComprobante),
                     Color.White,
-                    item.Comprobante.Status.BGColorStatus(true));
+                    XColorExcelPackageUtils.BGColorStatus(item.Comprobante.Status, true));
                 numberColumn++;
                 _workbookManager.setCellValueBorder(
                     numberFila,
