@@ -30,7 +30,7 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         {
             // An injected repository wins; the connection is validated only when a default
             // repository must be built.
-            _comprobantesNoRelacionadosRepository = comprobantesNoRelacionadosRepository ?? new ComprobantesNoRelacionadosRepository(connection.validarConexion(), configuracion);
+            _comprobantesNoRelacionadosRepository = comprobantesNoRelacionadosRepository ?? new ComprobantesNoRelacionadosRepository(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion);
         }     
 
         public int add(ComprobantesNoRelacionado value)
@@ -104,6 +104,19 @@ namespace Negocio.src.Servicio.CFDI.PagoService
             // Mapping runs only after the async query completes.
             var comprobantes = await _comprobantesNoRelacionadosRepository.findAllAsync();
             return comprobantes.MapingIEnumerableEntitiesToModel();
+        }
+
+        public ComprobantesNoRelacionadoModel get(string uuid)
+        {
+            return _comprobantesNoRelacionadosRepository.findOne(uuid).MapingEntitiesToModel();
+        }
+
+        /// <summary>
+        /// The repository has no update; a voucher is stored again with add.
+        /// </summary>
+        public bool update(ComprobantesNoRelacionadoModel value)
+        {
+            throw new System.NotSupportedException();
         }
     }
 }
