@@ -20,11 +20,11 @@ namespace Negocio.src.Factories
             switch (parametrosManagerCSReporter.getTipoOrigen())
             {
                 /*TIPO ORIGEN WEBSERVICE SAT-CS*/
-                case TipoOrigen.WSSAT:
+                case TipoOrigen.WS_SAT:
                     manager = new TipoOrigenInformacionFactoryWSSAT().select(parametrosManagerCSReporter);
                     break;
-                /*TIPO ORIGEN NODOS*/
-                case TipoOrigen.Nodos:
+                /*TIPO ORIGEN NODOS (WS_CS)*/
+                case TipoOrigen.WS_CS:
                     manager = new TipoOrigenInformacionFactory().select(parametrosManagerCSReporter);
                     break;
             }

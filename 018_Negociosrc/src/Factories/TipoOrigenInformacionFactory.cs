@@ -16,10 +16,10 @@ namespace Negocio.src.Factories
             Negocio.src.Impl.IManager manager = null; 
             // An unlisted information kind returns null.
             switch (parametrosManagerCSReporter.getTipoOrigenInformacion()) { 
-                case TipoDatoInformacion.CFDI: 
+                case TipoDatoInformacion.XML: 
                     manager = new LoadWSCSManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break;
-                case TipoDatoInformacion.Metadata: 
+                case TipoDatoInformacion.METADATA: 
                     manager = new LoadMetadataManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break; 
             }        
@@ -33,10 +33,10 @@ namespace Negocio.src.Factories
             Negocio.src.Impl.IManager manager = null;
             switch (parametrosManagerCSReporter.getTipoOrigenInformacion())
             {
-                case TipoDatoInformacion.CFDI:
+                case TipoDatoInformacion.XML:
                     manager = new LoadLocalManager(parametrosManagerCSReporter.buildParametrosLocal(), parametrosManagerCSReporter.getConnection());
                     break;
-                case TipoDatoInformacion.Metadata:
+                case TipoDatoInformacion.METADATA:
                     manager = new LoadLocalMetadataManager(parametrosManagerCSReporter.buildParametrosLocal(), parametrosManagerCSReporter.getConnection());
                     break;
             }

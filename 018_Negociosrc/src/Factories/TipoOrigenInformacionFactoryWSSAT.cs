@@ -15,10 +15,10 @@ namespace Negocio.src.Factories
         public Negocio.src.Impl.IManager select(ParametrosManagerCSReporter parametrosManagerCSReporter) {
             Negocio.src.Impl.IManager manager = null;
             switch (parametrosManagerCSReporter.getTipoOrigenInformacion()) { 
-                case TipoDatoInformacion.CFDI:
+                case TipoDatoInformacion.XML:
                     manager = new LoadWSSATManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break;
-                case TipoDatoInformacion.Metadata:
+                case TipoDatoInformacion.METADATA:
                     manager = new LoadMetadataFIELManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break;
                 default:

@@ -7,21 +7,21 @@ namespace Negocio.src.Factories
     public class TipoProcedenciaFactory
     {
         /// <summary>
-        /// Consulta, CFDI_SAT (the folder import of the console) and Metada go through
-        /// TipoOrigenFactory; only Local uses the local loaders. Any other value returns null.
+        /// ConsultaDescargaXMLxRFCxCIEC, LISTADO_SAT (the folder import of the console) and Metadatos go through
+        /// TipoOrigenFactory; only LISTADO_LOCAL uses the local loaders. Any other value returns null.
         /// </summary>
         public Negocio.src.Impl.IManager select(ParametrosManagerCSReporter parametrosManagerCSReporter) {
             Negocio.src.Impl.IManager manager = null;
             switch (parametrosManagerCSReporter.getTipoProcedencia()) 
             {
-                case TipoProcedencia.Consulta: 
-                case TipoProcedencia.CFDI_SAT:
+                case TipoProcedencia.ConsultaDescargaXMLxRFCxCIEC: 
+                case TipoProcedencia.LISTADO_SAT:
                     manager = new TipoOrigenFactory().select(parametrosManagerCSReporter);
                     break;
-                case TipoProcedencia.Local: 
+                case TipoProcedencia.LISTADO_LOCAL: 
                     manager = new TipoOrigenInformacionFactory().selectLocal(parametrosManagerCSReporter);              
                     break;
-                case TipoProcedencia.Metada:                                  
+                case TipoProcedencia.Metadatos:                                  
                     manager = new TipoOrigenFactory().select(parametrosManagerCSReporter);                 
                     break;
 

@@ -31,40 +31,40 @@ namespace Negocio.src.Helpers
 
             switch (ParametrosBusquedaSQL.TipoProcedencia)
             {
-                case Common.src.Enum.TipoProcedencia.Todo:
+                case Common.src.Enum.TipoProcedencia.LISTADO_TODOS:
                     // Paging arguments are forced to 0 here, so this listing is never limited.
                     sqlWhere = convertParametrosBusquedaSQLListadoTodosToSqlWhere(new ParametrosSqlListadoTodosBuilder(ParametrosBusquedaSQL), orderBy, 0, 0);
                     break;
-                case Common.src.Enum.TipoProcedencia.SAT:
+                case Common.src.Enum.TipoProcedencia.LISTADO_SAT:
                     sqlWhere = convertParametrosBusquedaSQLListadoSATToSqlWhere(new ParametrosBusquedaSqlListadoSATBuilder(ParametrosBusquedaSQL), orderBy, 0, 0);
                     break;
-                case Common.src.Enum.TipoProcedencia.Local:
+                case Common.src.Enum.TipoProcedencia.LISTADO_LOCAL:
                     sqlWhere = convertParametrosBusquedaSQLListadoLocalToSqlWhere(new ParametrosBusquedaSqlListadoLocalBuilder(ParametrosBusquedaSQL), orderBy, 0, 0);
                     break;
-                case Common.src.Enum.TipoProcedencia.Retenciones_SAT:
+                case Common.src.Enum.TipoProcedencia.Retenciones:
                     sqlWhere = convertParametrosBusquedaSQLListadoRetencionToSqlWhere(new ParametrosSqlListadoRetencionBuilder(ParametrosBusquedaSQL), orderBy, 0, 0);
                     break;
-                case Common.src.Enum.TipoProcedencia.CATALOGOCLIENTE:
+                case Common.src.Enum.TipoProcedencia.CatalogoCliente:
                     // Catalog-style listings build only the ordering part; they add no WHERE
                     // filter.
                     sqlWhere = convertParametrosBusquedaSQLListadoCatalogosToSqlWhere(new ParametrosBusquedaSQLCatalogosCliente(ParametrosBusquedaSQL), orderBy);
                     break;
-                case Common.src.Enum.TipoProcedencia.CATALOGOEMPLEADOS:
+                case Common.src.Enum.TipoProcedencia.CatalogoEmpleados:
                     sqlWhere = convertParametrosBusquedaSQLListadoCatalogosEmpleadosToSqlWhere(new ParametrosBusquedaSQLCatalogosEmpleados(ParametrosBusquedaSQL), orderBy);
                     break;
-                case Common.src.Enum.TipoProcedencia.CATALOGOPROVEEDORES:
+                case Common.src.Enum.TipoProcedencia.CatalogoProveedores:
                     sqlWhere = convertParametrosBusquedaSQLListadoCatalogosProveedorToSqlWhere(new ParametrosBusquedaSQLCatalogosProveedor(ParametrosBusquedaSQL), orderBy);
                     break;
-                case Common.src.Enum.TipoProcedencia.COMPROBANTEPAGOS:
+                case Common.src.Enum.TipoProcedencia.ComprobantePagos:
                     sqlWhere = convertParametrosBusquedaSQLListadoComplentoPagosToSqlWhere(new ParametrosBusquedaSqlListadoComprobantePagosBuilder(ParametrosBusquedaSQL), orderBy);
                     break;
-                case Common.src.Enum.TipoProcedencia.METADATOS:
+                case Common.src.Enum.TipoProcedencia.Metadatos:
                     sqlWhere = convertParametrosBusquedaSQLListadoMetadataToSqlWhere(new ParametrosBusquedaSqlListadoMetadatosBuilder(ParametrosBusquedaSQL), orderBy, desde, hasta);
                     break;
-                case Common.src.Enum.TipoProcedencia.LISTANEGRA:
+                case Common.src.Enum.TipoProcedencia.ListaNegra:
                     sqlWhere = convertParametrosBusquedaSQLListadoListaNegraToSqlWhere(new ParametrosBusquedaSQLListaNegraBuilder(ParametrosBusquedaSQL), orderBy);
                     break;
-                case Common.src.Enum.TipoProcedencia.CATALOGOLOGOS:
+                case Common.src.Enum.TipoProcedencia.CatalogoLogos:
                     sqlWhere = convertParametrosBusquedaSQLListadoCatalogosLogosToSqlWhere(new ParametrosBusquedaSQLCatalogosLogo(ParametrosBusquedaSQL), orderBy);
                     break;
                 default:

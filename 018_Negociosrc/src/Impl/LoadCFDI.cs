@@ -171,7 +171,7 @@ namespace Negocio.src.Impl
             {
                 // Only the message is logged; the stack trace and the UUID of the failed invoice
                 // are lost.
-                LoggerService.LogError("Error en cargar el comprobante del método load Comprobante Fiscal | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar el comprobante del método load Comprobante Fiscal | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             // Always true, even after an exception.
@@ -255,7 +255,7 @@ namespace Negocio.src.Impl
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en cargar el comprobante del método loadComprobanteFiscal | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar el comprobante del método loadComprobanteFiscal | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             // Always true; failures show up only in the log.

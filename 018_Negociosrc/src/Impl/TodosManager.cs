@@ -95,7 +95,7 @@ namespace Negocio.src.Impl
                 // the UUID.
                 CFDI_TodosModel? cfdiTodos = new CFDI_TodosModel();
                 TipoListado tipoListado = TipoListado.SAT;
-                TipoDatoInformacion tipoDato = TipoDatoInformacion.CFDI_SAT;
+                TipoDatoInformacion tipoDato = TipoDatoInformacion.XML;
 
 
                 ///<!Sección para hacer el mapeo correspondiente a los escenarios del todos>
@@ -106,8 +106,8 @@ namespace Negocio.src.Impl
                     //@ El escenario de la existencia del SAT, pero que sea CFDI normal.
                     if (!isMetadata)
                     {
-                        tipoListado = TipoListado.LOCAL_SAT;
-                        tipoDato = TipoDatoInformacion.CFDI_SAT;
+                        tipoListado = TipoListado.SAT_LOCAL;
+                        tipoDato = TipoDatoInformacion.XML;
 
                         // Assumes the local path is set; a null path is only suppressed for the
                         // compiler.
@@ -115,10 +115,10 @@ namespace Negocio.src.Impl
                     }
                     else //@ El escenario de la existencia del SAT es CFDI Metadata.
                     {
-                        tipoListado = TipoListado.LOCAL_SAT;
+                        tipoListado = TipoListado.SAT_LOCAL;
                         // With metadata only from the authority, the local copy gives the data, so
                         // the data type is CFDI_LOCAL.
-                        tipoDato = TipoDatoInformacion.CFDI_LOCAL;
+                        tipoDato = TipoDatoInformacion.XML;
 
                         cfdiTodos = CFDI_TodosDtoExtension.MapingMetadata_Or_CFDILocal_To_CFDITODOSDto(cfdiLocal!, tipoListado, tipoDato);
                     }
@@ -130,14 +130,14 @@ namespace Negocio.src.Impl
                     if (!isMetadata)
                     {
                         tipoListado = TipoListado.SAT;
-                        tipoDato = TipoDatoInformacion.CFDI_SAT;
+                        tipoDato = TipoDatoInformacion.XML;
 
                         cfdiTodos = CFDI_TodosDtoExtension.MapingCFDISAT_To_CFDITODOSDto(cfdiSAt!, tipoListado, tipoDato);
                     }
                     else //@ Escenario, El SAT es Metadata
                     {
                         tipoListado = TipoListado.SAT;
-                        tipoDato = TipoDatoInformacion.METADATA_SAT;
+                        tipoDato = TipoDatoInformacion.METADATA;
 
                         cfdiTodos = CFDI_TodosDtoExtension.MapingMetadata_To_CFDITODOSDto(cfdiSAt!, tipoListado, tipoDato);
                     }
@@ -147,7 +147,7 @@ namespace Negocio.src.Impl
                     tipoListado = TipoListado.LOCAL;
                     // An entry found only locally is labelled CFDI_SAT, with no metadata check in
                     // this method.
-                    tipoDato = TipoDatoInformacion.CFDI_SAT;
+                    tipoDato = TipoDatoInformacion.XML;
 
                     cfdiTodos = CFDI_TodosDtoExtension.MapingMetadata_Or_CFDILocal_To_CFDITODOSDto(cfdiLocal!, tipoListado, tipoDato);
                 }
@@ -161,7 +161,7 @@ namespace Negocio.src.Impl
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en la orquestación del manager de Todos | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en la orquestación del manager de Todos | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -214,7 +214,7 @@ namespace Negocio.src.Impl
 
                 CFDI_TodosModel? cfdiTodos = new CFDI_TodosModel();
                 TipoListado tipoListado = TipoListado.SAT;
-                TipoDatoInformacion tipoDato = TipoDatoInformacion.CFDI_SAT;
+                TipoDatoInformacion tipoDato = TipoDatoInformacion.XML;
 
                 //@ Escenario, la consulta si está en el SAT y si está en local.
                 if (isExisteSAT & isExisteLocal)
@@ -222,8 +222,8 @@ namespace Negocio.src.Impl
                     //@ El escenario de la existencia del SAT, pero que sea CFDI normal.
                     if (!isMetadata)
                     {
-                        tipoListado = TipoListado.LOCAL_SAT;
-                        tipoDato = TipoDatoInformacion.CFDI_SAT;
+                        tipoListado = TipoListado.SAT_LOCAL;
+                        tipoDato = TipoDatoInformacion.XML;
 
                         // Reached only when both copies have full data, so the local path is set
                         // here.
@@ -231,8 +231,8 @@ namespace Negocio.src.Impl
                     }
                     else //@ El escenario de la existencia del SAT es CFDI Metadata.
                     {
-                        tipoListado = TipoListado.LOCAL_SAT;
-                        tipoDato = TipoDatoInformacion.CFDI_LOCAL;
+                        tipoListado = TipoListado.SAT_LOCAL;
+                        tipoDato = TipoDatoInformacion.XML;
 
                         cfdiTodos = CFDI_TodosDtoExtension.MapingMetadata_Or_CFDILocal_To_CFDITODOSDto(cfdiLocal!, tipoListado, tipoDato);
                     }
@@ -243,14 +243,14 @@ namespace Negocio.src.Impl
                     if (!isMetadata)
                     {
                         tipoListado = TipoListado.SAT;
-                        tipoDato = TipoDatoInformacion.CFDI_SAT;
+                        tipoDato = TipoDatoInformacion.XML;
 
                         cfdiTodos = CFDI_TodosDtoExtension.MapingCFDISAT_To_CFDITODOSDto(cfdiSAt!, tipoListado, tipoDato);
                     }
                     else //@ Escenario, El SAT es Metadata
                     {
                         tipoListado = TipoListado.SAT;
-                        tipoDato = TipoDatoInformacion.METADATA_SAT;
+                        tipoDato = TipoDatoInformacion.METADATA;
 
                         cfdiTodos = CFDI_TodosDtoExtension.MapingMetadata_To_CFDITODOSDto(cfdiSAt!, tipoListado, tipoDato);
                     }
@@ -261,14 +261,14 @@ namespace Negocio.src.Impl
                     if (!isMetadata)
                     {
                         tipoListado = TipoListado.LOCAL;
-                        tipoDato = TipoDatoInformacion.CFDI_SAT;
+                        tipoDato = TipoDatoInformacion.XML;
 
                         cfdiTodos = CFDI_TodosDtoExtension.MapingMetadata_Or_CFDILocal_To_CFDITODOSDto(cfdiLocal!, tipoListado, tipoDato);
                     }
                     else //@ Escenario, a NORBELIX DB solo le falta el metadata.
                     {
                         tipoListado = TipoListado.LOCAL;
-                        tipoDato = TipoDatoInformacion.METADATA_SAT;
+                        tipoDato = TipoDatoInformacion.METADATA;
 
                         // Reached when the local copy has no path, so the entry is labelled
                         // METADATA_SAT.
@@ -286,7 +286,7 @@ namespace Negocio.src.Impl
             catch (Exception ex)
             {
                 // Any error, a missing UUID included, is logged and never rethrown to the caller.
-                LoggerService.LogError("Error en la orquestación del manager de Todos | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en la orquestación del manager de Todos | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -145,7 +145,7 @@ namespace Negocio.src.Servicio
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(" UUID = " + uuid + " | Path = " + url + " | " + ex.Message + " ", TipoLog.TEXTO);
+                LoggerService.LogError(" UUID = " + uuid + " | Path = " + url + " | " + ex.Message + " ", TipoLog.LOG_INFO);
             }
 
             return id;
@@ -184,7 +184,7 @@ namespace Negocio.src.Servicio
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(" UUID = " + uuid + " | Path = " + url + " | " + ex.Message + " ", TipoLog.TEXTO);
+                LoggerService.LogError(" UUID = " + uuid + " | Path = " + url + " | " + ex.Message + " ", TipoLog.LOG_INFO);
             }
 
             return id;

@@ -43,7 +43,7 @@ namespace Negocio.src.Validaciones
             {
                 Telefono phoneNumber = new Telefono(telefono);
                 Parametro parametros = new Parametro();
-                parametros.tipoPais = TipoPais.MEXICO;
+                parametros.tipoPais = TipoPais.MX;
                 parametros.telefono = phoneNumber;
                 ConsultaTelefono consultar = new ConsultaTelefono();
                 IConsulta consulta = consultar.consulta(parametros);

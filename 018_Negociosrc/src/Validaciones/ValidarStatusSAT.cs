@@ -81,7 +81,7 @@ namespace Negocio.src.Validaciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -128,7 +128,7 @@ namespace Negocio.src.Validaciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -176,7 +176,7 @@ namespace Negocio.src.Validaciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.LOG_INFO);
             }
             return meta;
         }
@@ -216,7 +216,7 @@ namespace Negocio.src.Validaciones
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en validar el estatus SAT | " + ex.Message, TipoLog.LOG_INFO);
             }
             return meta;
         }

@@ -68,7 +68,7 @@ namespace Negocio.src.Impl.CFDI
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en la validación de los impuestos retenidos | " + e.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en la validación de los impuestos retenidos | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return validaronRetenidos;
@@ -102,7 +102,7 @@ namespace Negocio.src.Impl.CFDI
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en la validación de los impuestos trasladados | " + e.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en la validación de los impuestos trasladados | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return validaronTraslados;
@@ -132,7 +132,7 @@ namespace Negocio.src.Impl.CFDI
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en la validación de los subtotales  | " + e.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en la validación de los subtotales  | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return validaronSubTotal;
@@ -160,7 +160,7 @@ namespace Negocio.src.Impl.CFDI
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en la validación de los totales  | " + e.Message, TipoLog.ERROR);
+                Common.Loggin.LoggerService.LogError("Error en la validación de los totales  | " + e.Message, TipoLog.LOG_INFO);
             }
 
             return validaronTotal;

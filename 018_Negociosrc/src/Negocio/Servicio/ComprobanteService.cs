@@ -229,7 +229,7 @@ namespace Negocio.Servicio
         /// <summary>
         /// Inserts one comprobante under the timeout policy. It returns the id the repository
         /// produced, or 0 when anything throws. Every exception is caught and logged with
-        /// TipoLog.Insert, so callers must treat 0 as the failure signal.
+        /// TipoLog.LOG_INFO, so callers must treat 0 as the failure signal.
         /// </summary>
         public int add(Comprobante value)
         {
@@ -279,7 +279,7 @@ namespace Negocio.Servicio
                 // The uuid and path are captured before the call, so the log line still shows them
                 // when the insert fails. They stay empty strings if the failure happens before
                 // they are read.
-                LoggerService.LogError(" UUID = " + uuid + " | Path = " + path + " | " + ex.Message + " ", TipoLog.Insert);
+                LoggerService.LogError(" UUID = " + uuid + " | Path = " + path + " | " + ex.Message + " ", TipoLog.LOG_INFO);
             }
             return id;
         }
@@ -310,7 +310,7 @@ namespace Negocio.Servicio
             {
                 // The log format matches add, so entries from both insert paths can be searched
                 // the same way.
-                LoggerService.LogError(" UUID = " + uuid + " | Path = " + url + " | " + ex.Message + " ", TipoLog.Insert);
+                LoggerService.LogError(" UUID = " + uuid + " | Path = " + url + " | " + ex.Message + " ", TipoLog.LOG_INFO);
             }
             return id;
         }

@@ -119,7 +119,7 @@ namespace Negocio.Servicio
             }
             catch (Exception e)
             {
-                LoggerService.LogError(" UUID = " + uuid + " | " + e.Message + " ", TipoLog.ERROR);
+                LoggerService.LogError(" UUID = " + uuid + " | " + e.Message + " ", TipoLog.LOG_INFO);
             }
 
             return id;
@@ -145,7 +145,7 @@ namespace Negocio.Servicio
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(" UUID = " + uuid + " | " + ex.Message + " ", TipoLog.ERROR);
+                LoggerService.LogError(" UUID = " + uuid + " | " + ex.Message + " ", TipoLog.LOG_INFO);
             }
 
             return id;

@@ -81,7 +81,7 @@ namespace Negocio.Servicio
             catch (Exception e)
             {
                 LoggerService.LogError("Emisor UUID = " + uuid + "| " +
-                                         e.Message + " ", TipoLog.Create);
+                                         e.Message + " ", TipoLog.LOG_INFO);
             }
             
 
@@ -103,7 +103,7 @@ namespace Negocio.Servicio
             catch (Exception e)
             {
                 LoggerService.LogError("Emisor UUID = " + uuid + "| " +
-                                         e.Message + " ", TipoLog.Create);
+                                         e.Message + " ", TipoLog.LOG_INFO);
             }
 
             return id;

@@ -76,7 +76,7 @@ namespace Negocio.Servicio
             {
                 // uuid stays empty if value was null, because reading value.UUID throws before
                 // uuid is assigned.
-                LoggerService.LogError(" UUID = " + uuid + "| " + ex.Message + " ", TipoLog.EnviromentCelsius);
+                LoggerService.LogError(" UUID = " + uuid + "| " + ex.Message + " ", TipoLog.LOG_INFO);
             }
 
 
@@ -100,7 +100,7 @@ namespace Negocio.Servicio
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(" UUID = " + uuid + "| " + ex.Message + " ", TipoLog.EnviromentCelsius);
+                LoggerService.LogError(" UUID = " + uuid + "| " + ex.Message + " ", TipoLog.LOG_INFO);
             }
 
 

@@ -65,7 +65,7 @@ namespace Negocio.Servicio
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(" Receptor UUID = " + uuid + "| " + ex.Message + " ", TipoLog.EnviromentCelsius);
+                LoggerService.LogError(" Receptor UUID = " + uuid + "| " + ex.Message + " ", TipoLog.LOG_INFO);
             }
 
 
@@ -87,7 +87,7 @@ namespace Negocio.Servicio
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(" Receptor UUID = " + uuid + "| " + ex.Message + " ", TipoLog.EnviromentCelsius);
+                LoggerService.LogError(" Receptor UUID = " + uuid + "| " + ex.Message + " ", TipoLog.LOG_INFO);
             }
 
 

@@ -80,7 +80,7 @@ namespace Negocio.Servicio
                 // The UUID is read before the save so the log line identifies the record; a null
                 // value leaves it empty and the resulting exception is logged too.
                 LoggerService.LogError("TimbreFiscal UUID = " + uuid + "| " +
-                    ex.Message + " ", TipoLog.GLOBAL);
+                    ex.Message + " ", TipoLog.LOG_INFO);
             }
             return id;
         }
@@ -101,7 +101,7 @@ namespace Negocio.Servicio
             catch (Exception ex)
             {
                 LoggerService.LogError("TimbreFiscal UUID = " + uuid + "| " +
-                    ex.Message + " ", TipoLog.GLOBAL);
+                    ex.Message + " ", TipoLog.LOG_INFO);
             }
             return id;
         }

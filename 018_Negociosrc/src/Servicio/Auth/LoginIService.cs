@@ -41,7 +41,7 @@ namespace Negocio.src.Servicio.Auth
         /// </summary>
         public void login(CredencialesModel login)
         {
-            TipoLicenciamiento licenciamiento = TipoLicenciamiento.Cryptosys;
+            TipoLicenciamiento licenciamiento = TipoLicenciamiento.CSUATH;
 
             if (login == null)
             {
@@ -65,11 +65,11 @@ namespace Negocio.src.Servicio.Auth
 
             if (valid)
             {
-                licenciamiento = TipoLicenciamiento.AuthCS;
+                licenciamiento = TipoLicenciamiento.ISO;
             }
 
 
-            if (licenciamiento == TipoLicenciamiento.Cryptosys)
+            if (licenciamiento == TipoLicenciamiento.CSUATH)
             {
                 this._loginAuthService.login(login);
             }
@@ -87,7 +87,7 @@ namespace Negocio.src.Servicio.Auth
         {
             bool alta = false;
 
-            TipoLicenciamiento licenciamiento = TipoLicenciamiento.Cryptosys;
+            TipoLicenciamiento licenciamiento = TipoLicenciamiento.CSUATH;
 
             if (login == null)
             {
@@ -111,11 +111,11 @@ namespace Negocio.src.Servicio.Auth
 
             if (valid)
             {
-                licenciamiento = TipoLicenciamiento.AuthCS;
+                licenciamiento = TipoLicenciamiento.ISO;
             }
 
 
-            if (licenciamiento == TipoLicenciamiento.Cryptosys)
+            if (licenciamiento == TipoLicenciamiento.CSUATH)
             {
                 alta = this._loginAuthService.isLogin(login);
             }

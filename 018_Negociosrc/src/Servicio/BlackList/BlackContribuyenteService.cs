@@ -342,17 +342,17 @@ namespace Negocio.src.Servicio.BlackList
                     switch (ParametrosBusquedaSQL.TipoIncidencias)
                     {
 
-                        case TipoIncidencias.Creditos:
+                        case TipoIncidencias.INCUMPLIDOS:
                             _contribuyentes = _contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsCreditos.Contains("") : x.IsCreditos.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
                             break;
-                        case TipoIncidencias.Localizacion:
+                        case TipoIncidencias.NO_LOCALIZADOS:
                             _contribuyentes = _contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsLocalizaciones.Contains("") : x.IsLocalizaciones.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
                             break;
-                        case TipoIncidencias.OperacionesInexistentes:
+                        case TipoIncidencias.OPERACIONES_INEXISTENTES:
                             _contribuyentes = _contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsOperacionesInexistentes.Contains("") : x.IsOperacionesInexistentes.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
@@ -420,17 +420,17 @@ namespace Negocio.src.Servicio.BlackList
                     switch (ParametrosBusquedaSQL.TipoIncidencias)
                     {
 
-                        case TipoIncidencias.Creditos:
+                        case TipoIncidencias.INCUMPLIDOS:
                             _contribuyentes = _contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsCreditos.Contains("") : x.IsCreditos.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
                             break;
-                        case TipoIncidencias.Localizacion:
+                        case TipoIncidencias.NO_LOCALIZADOS:
                             _contribuyentes = _contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsLocalizaciones.Contains("") : x.IsLocalizaciones.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
                             break;
-                        case TipoIncidencias.OperacionesInexistentes:
+                        case TipoIncidencias.OPERACIONES_INEXISTENTES:
                             _contribuyentes = _contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsOperacionesInexistentes.Contains("") : x.IsOperacionesInexistentes.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
@@ -504,17 +504,17 @@ namespace Negocio.src.Servicio.BlackList
                     switch (ParametrosBusquedaSQL.TipoIncidencias)
                     {
 
-                        case TipoIncidencias.Creditos:
+                        case TipoIncidencias.INCUMPLIDOS:
                             contribuyentes = contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsCreditos.Contains("") : x.IsCreditos.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
                             break;
-                        case TipoIncidencias.Localizacion:
+                        case TipoIncidencias.NO_LOCALIZADOS:
                             contribuyentes = contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsLocalizaciones.Contains("") : x.IsLocalizaciones.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );
                             break;
-                        case TipoIncidencias.OperacionesInexistentes:
+                        case TipoIncidencias.OPERACIONES_INEXISTENTES:
                             contribuyentes = contribuyentes.Where(x =>
                                 (ParametrosBusquedaSQL.isTipoIncidencia == null ? x.IsOperacionesInexistentes.Contains("") : x.IsOperacionesInexistentes.Contains(ParametrosBusquedaSQL.isTipoIncidencia))
                             );

@@ -25,14 +25,14 @@ namespace Negocio.src.Servicio.ConfiguracionData
 				configuracionReader.serializar(configuracion);
 				IConfigurationBuilder configurationBuilderYaml = new ConfigurationBuilderYaml(configuracionReader);
 				configurationBuilderYaml.Add("appConfigurations", configuracion);
-				LoggerService.LogDebug("Cambios en el archivo de configuración, guardados correctamente.", TipoLog.GUI);
+				LoggerService.LogDebug("Cambios en el archivo de configuración, guardados correctamente.", TipoLog.LOG_INFO);
 			}
 			catch (Exception ex)
 			{
-				LoggerService.LogError("Guardando config file: " + ex.Message, TipoLog.GUI);
+				LoggerService.LogError("Guardando config file: " + ex.Message, TipoLog.LOG_INFO);
 				if (ex.InnerException != null)
 				{
-					LoggerService.LogError("Save config file | Inner Exception | " + ex.InnerException.ToString(), TipoLog.GUI);
+					LoggerService.LogError("Save config file | Inner Exception | " + ex.InnerException.ToString(), TipoLog.LOG_INFO);
 				}
 			}
 		}

@@ -72,7 +72,7 @@ namespace Negocio.src.Servicio.Documento_SAT
             if (_consultas != null)
             {
                 // CN rows only. The x? guard drops null entries instead of throwing.
-                List<ConsultaDocumentoSAT> misConsultas = _consultas.Where(x => x?.TipoDocumento == TipoDocumentoSAT.CN.ToString()).ToList();
+                List<ConsultaDocumentoSAT> misConsultas = _consultas.Where(x => x?.TipoDocumento == TipoDocumentoSAT.CSF.ToString()).ToList();
                 if (misConsultas != null)
                     consultas = (misConsultas.OrderByDescending(x => x.FechaSolicitud).Skip(desde).Take(hasta)).ToArray();
 
@@ -124,7 +124,7 @@ namespace Negocio.src.Servicio.Documento_SAT
             // Loads every request synchronously and keeps only CN. A null
             // parametrosBusquedaConsulta, the default, throws on the next check.
             List<ConsultaDocumentoSAT> misMiLista= _consultaDocumentoSATRepository.findAll().ToList();
-            lista = misMiLista.Where(x => x?.TipoDocumento == TipoDocumentoSAT.CN.ToString()).ToList();
+            lista = misMiLista.Where(x => x?.TipoDocumento == TipoDocumentoSAT.CSF.ToString()).ToList();
 
 
             if (parametrosBusquedaConsulta.BusquedaAvanzada != "")
@@ -138,7 +138,7 @@ namespace Negocio.src.Servicio.Documento_SAT
                  // With no advanced search, the repository is read a second time and the same CN
                  // count is recomputed, so the result matches the earlier list.
                  var miTotal = await _consultaDocumentoSATRepository.findAllAsync();
-                 var misConsultas = miTotal.Where(x => x?.TipoDocumento == TipoDocumentoSAT.CN.ToString()).ToList();
+                 var misConsultas = miTotal.Where(x => x?.TipoDocumento == TipoDocumentoSAT.CSF.ToString()).ToList();
                  lista = misConsultas.ToList();
 
                  total = lista.Count();
@@ -174,7 +174,7 @@ namespace Negocio.src.Servicio.Documento_SAT
         public bool deleteAllCSF()
         {
                // Removes only CN-type requests, unlike deleteAll.
-               return _consultaDocumentoSATRepository.deleteAllCSF(TipoDocumentoSAT.CN.ToString());
+               return _consultaDocumentoSATRepository.deleteAllCSF(TipoDocumentoSAT.CSF.ToString());
         }
                     public bool deleteAllOC()
         {

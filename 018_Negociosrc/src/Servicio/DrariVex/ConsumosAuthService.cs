@@ -26,17 +26,17 @@ namespace Negocio.src.Servicio.DrariVex
         public bool transacciones(string token, TipoAccionConsumo accionConsumo, int cantidad,TipoLicenciamiento tipoLicenciamiento)
         {
             bool ok = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null) throw new ArgumentNullException("Token no declarado");
-                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.CFDI, token, tipoLicenciamiento);
-                disponible = _contratacionLoginService.getDisponibles(TipoConsumible.CFDI, token, tipoLicenciamiento);
+                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.NDESC, token, tipoLicenciamiento);
+                disponible = _contratacionLoginService.getDisponibles(TipoConsumible.NDESC, token, tipoLicenciamiento);
                 // A return is refused once consumed equals available; a charge is refused when
                 // none remain.
-                if (accionConsumo == TipoAccionConsumo.Repuesto)
+                if (accionConsumo == TipoAccionConsumo.LIBERAR)
                 {
                     if (consumo == disponible)
                     {
@@ -51,22 +51,22 @@ namespace Negocio.src.Servicio.DrariVex
                     }
                 }
                 (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.CFDI);
+                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NDESC);
             }
             return ok;
         }
         public async Task<bool> transaccionesAsync(string token, TipoAccionConsumo accionConsumo, int cantidad, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isCorrect = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null) throw new ArgumentNullException("Token no declarado");
-                consumo = await _contratacionLoginService.getConsumiblesAsync(TipoConsumible.CFDI, token, tipoLicenciamiento);
-                disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.CFDI, token, tipoLicenciamiento);
-                if (accionConsumo == TipoAccionConsumo.Repuesto)
+                consumo = await _contratacionLoginService.getConsumiblesAsync(TipoConsumible.NDESC, token, tipoLicenciamiento);
+                disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.NDESC, token, tipoLicenciamiento);
+                if (accionConsumo == TipoAccionConsumo.LIBERAR)
                 {
                     if (consumo == disponible)
                     {
@@ -81,7 +81,7 @@ namespace Negocio.src.Servicio.DrariVex
                     }
                 }
                 (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.CFDI);
+                isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NDESC);
             }
             return isCorrect;
         }
@@ -92,17 +92,17 @@ namespace Negocio.src.Servicio.DrariVex
         public bool empresas(string token, TipoAccionConsumo accionConsumo, int cantidad, TipoLicenciamiento tipoLicenciamiento)
         {
             bool ok = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
             try
             {
-                if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+                if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
                 {
                     if (token == null) throw new ArgumentNullException("Token no declarado");
-                    consumo = _contratacionLoginService.getConsumibles(TipoConsumible.Emisores, token, tipoLicenciamiento);
-                    disponible = _contratacionLoginService.getDisponibles(TipoConsumible.Emisores, token, tipoLicenciamiento);
-                    if (accionConsumo == TipoAccionConsumo.Repuesto)
+                    consumo = _contratacionLoginService.getConsumibles(TipoConsumible.NEMPR, token, tipoLicenciamiento);
+                    disponible = _contratacionLoginService.getDisponibles(TipoConsumible.NEMPR, token, tipoLicenciamiento);
+                    if (accionConsumo == TipoAccionConsumo.LIBERAR)
                     {
                         if (consumo == disponible)
                         {
@@ -117,7 +117,7 @@ namespace Negocio.src.Servicio.DrariVex
                         }
                     }
                     (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                    ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.Emisores);
+                    ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NEMPR);
                 }
             }
             catch (Exception)
@@ -130,17 +130,17 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> empresasAsync(string token, TipoAccionConsumo accionConsumo, int cantidad,TipoLicenciamiento tipoLicenciamiento)
         {
             bool isCorrect = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
             try
             {
-                if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+                if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
                 {
                     if (token == null) throw new ArgumentNullException("Token no declarado");
-                    consumo = await _contratacionLoginService.getConsumiblesAsync(TipoConsumible.Emisores, token, tipoLicenciamiento);
-                    disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.Emisores, token, tipoLicenciamiento);
-                    if (accionConsumo == TipoAccionConsumo.Repuesto)
+                    consumo = await _contratacionLoginService.getConsumiblesAsync(TipoConsumible.NEMPR, token, tipoLicenciamiento);
+                    disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.NEMPR, token, tipoLicenciamiento);
+                    if (accionConsumo == TipoAccionConsumo.LIBERAR)
                     {
                         if (consumo == disponible)
                         {
@@ -155,7 +155,7 @@ namespace Negocio.src.Servicio.DrariVex
                         }
                     }
                     (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                    isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.Emisores);
+                    isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NEMPR);
                 }
             }
             catch (Exception)
@@ -174,15 +174,15 @@ namespace Negocio.src.Servicio.DrariVex
         public bool instalaciones(string token, TipoAccionConsumo accionConsumo, int cantidad, TipoLicenciamiento tipoLicenciamiento)
         {
             bool ok = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null) throw new ArgumentNullException("Token no declarado");
-                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.Instalacion, token, tipoLicenciamiento);
-                disponible = _contratacionLoginService.getDisponibles(TipoConsumible.Instalacion, token, tipoLicenciamiento);
-                if (accionConsumo == TipoAccionConsumo.Repuesto)
+                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.NINST, token, tipoLicenciamiento);
+                disponible = _contratacionLoginService.getDisponibles(TipoConsumible.NINST, token, tipoLicenciamiento);
+                if (accionConsumo == TipoAccionConsumo.LIBERAR)
                 {
                     // This branch does nothing, so a return is sent even when consumed equals
                     // available.
@@ -198,7 +198,7 @@ namespace Negocio.src.Servicio.DrariVex
                     }
                 }
                 (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.Instalacion);
+                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NINST);
             }
             else
             {
@@ -213,17 +213,17 @@ namespace Negocio.src.Servicio.DrariVex
         public bool liberarUnainstalacion(string token, TipoAccionConsumo accionConsumo, TipoLicenciamiento tipoLicenciamiento)
         {
             bool ok = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
             // disponible is never read from the server here, so it stays 0 and the Consumir path
             // always throws.
             int cantidad = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null) throw new ArgumentNullException("Token no declarado");
-                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.Instalacion, token, tipoLicenciamiento);
-                if (accionConsumo == TipoAccionConsumo.Repuesto)
+                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.NINST, token, tipoLicenciamiento);
+                if (accionConsumo == TipoAccionConsumo.LIBERAR)
                 {
                     if (consumo == disponible)
                     {
@@ -237,7 +237,7 @@ namespace Negocio.src.Servicio.DrariVex
                     }
                 }
                 (accion, cantidad) = parseAccionConsumo(accionConsumo, 1);
-                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.Instalacion);
+                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NINST);
             }
             else
             {
@@ -249,16 +249,16 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> instalacionesAsync(string token, TipoAccionConsumo accionConsumo, int cantidad,TipoLicenciamiento tipoLicenciamiento)
         {
             bool isCorrect = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null) throw new ArgumentNullException("Token no declarado");
                 // Both values here come from getDisponiblesAsync, so the two always match.
-                consumo = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.Instalacion,token,tipoLicenciamiento);
-                disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.Instalacion, token, tipoLicenciamiento);
-                if (accionConsumo == TipoAccionConsumo.Repuesto)
+                consumo = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.NINST,token,tipoLicenciamiento);
+                disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.NINST, token, tipoLicenciamiento);
+                if (accionConsumo == TipoAccionConsumo.LIBERAR)
                 {
                     if (consumo == disponible)
                     {
@@ -272,7 +272,7 @@ namespace Negocio.src.Servicio.DrariVex
                     }
                 }
                 (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.Instalacion);
+                isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NINST);
             }else
             {
                 isCorrect = true;
@@ -292,15 +292,15 @@ namespace Negocio.src.Servicio.DrariVex
         public bool DescargaFiel(string token, TipoAccionConsumo accionConsumo, int cantidad,TipoLicenciamiento tipoLicenciamiento)
         {
             bool ok = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null) throw new ArgumentNullException("Token no declarado");
-                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.DescargaFIEL, token,tipoLicenciamiento);
-                disponible = _contratacionLoginService.getDisponibles(TipoConsumible.DescargaFIEL, token, tipoLicenciamiento);
-                if (accionConsumo == TipoAccionConsumo.Repuesto)
+                consumo = _contratacionLoginService.getConsumibles(TipoConsumible.NDESF, token,tipoLicenciamiento);
+                disponible = _contratacionLoginService.getDisponibles(TipoConsumible.NDESF, token, tipoLicenciamiento);
+                if (accionConsumo == TipoAccionConsumo.LIBERAR)
                 {
                     if (consumo == disponible)
                     {
@@ -314,22 +314,22 @@ namespace Negocio.src.Servicio.DrariVex
                     }
                 }
                 (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.DescargaFIEL);
+                ok = _authenticationImp.consumo(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NDESF);
             }
             return ok;
         }
         public async Task<bool> DescargaFielAsync(string token, TipoAccionConsumo accionConsumo, int cantidad,TipoLicenciamiento tipoLicenciamiento)
         {
             bool isCorrect = false;
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             int consumo = 0;
             int disponible = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.Pro)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null) throw new ArgumentNullException("Token no declarado");
-                consumo = await _contratacionLoginService.getConsumiblesAsync(TipoConsumible.DescargaFIEL, token,tipoLicenciamiento);
-                disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.DescargaFIEL,token,tipoLicenciamiento);
-                if (accionConsumo == TipoAccionConsumo.Repuesto)
+                consumo = await _contratacionLoginService.getConsumiblesAsync(TipoConsumible.NDESF, token,tipoLicenciamiento);
+                disponible = await _contratacionLoginService.getDisponiblesAsync(TipoConsumible.NDESF,token,tipoLicenciamiento);
+                if (accionConsumo == TipoAccionConsumo.LIBERAR)
                 {
                     if (consumo == disponible)
                     {
@@ -343,7 +343,7 @@ namespace Negocio.src.Servicio.DrariVex
                     }
                 }
                 (accion, cantidad) = parseAccionConsumo(accionConsumo, cantidad);
-                isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.DescargaFIEL);
+                isCorrect = await _authenticationImp.consumoAsync(token, accion, cantidad, GarvoTra.Enum.ClaveConsumo.NDESF);
             }
             return isCorrect;
         }
@@ -361,15 +361,15 @@ namespace Negocio.src.Servicio.DrariVex
         /// </summary>
         private (GarvoTra.Enum.AccionConsumo, int) parseAccionConsumo(TipoAccionConsumo accionConsumo, int cantidad)
         {
-            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+            GarvoTra.Enum.AccionConsumo accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
             switch (accionConsumo)
             {
-                case TipoAccionConsumo.Repuesto:
-                    accion = GarvoTra.Enum.AccionConsumo.Repuesto;
+                case TipoAccionConsumo.LIBERAR:
+                    accion = GarvoTra.Enum.AccionConsumo.LIBERAR;
                     cantidad *= -1;
                     break;
-                case TipoAccionConsumo.Consumir:
-                    accion = GarvoTra.Enum.AccionConsumo.Consumir;
+                case TipoAccionConsumo.REGISTRAR:
+                    accion = GarvoTra.Enum.AccionConsumo.REGISTRAR;
                     break;
                 default:
                     break;

@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 namespace Negocio.src.Servicio.DrariVex
 {
     /// <summary>
-    /// Facade over the licensing client for plan, dates, quotas and feature flags. For CORPORATIVO
+    /// Facade over the licensing client for plan, dates, quotas and feature flags. For CSUATH
     /// every query calls the service again and replaces the stored contract. Any other licensing
     /// type never contacts the service and gets the fixed defaults coded in each method.
     /// </summary>
@@ -21,9 +21,9 @@ namespace Negocio.src.Servicio.DrariVex
 
         private readonly IAuthenticationImp _authenticationImp;
         /// <summary>
-        /// Holds the contract from the most recent CORPORATIVO query and is overwritten by every
+        /// Holds the contract from the most recent CSUATH query and is overwritten by every
         /// such query. With overlapping calls on one instance, a value read here may come from
-        /// another call. It stays null until the first CORPORATIVO query.
+        /// another call. It stays null until the first CSUATH query.
         /// </summary>
         private GarvoTra.Impl.IContratacionImpl? _contratacionImp;
 
@@ -38,12 +38,12 @@ namespace Negocio.src.Servicio.DrariVex
 
         /// <summary>
         /// Fetches the contract for the token and keeps it in _contratacionImp. For any type other
-        /// than CORPORATIVO nothing is fetched and the previous contract, if any, is kept. The
+        /// than CSUATH nothing is fetched and the previous contract, if any, is kept. The
         /// getters below rely on this having run first.
         /// </summary>
         public void contratacion(string token, TipoLicenciamiento tipoLicenciamiento)
         {
-            if(tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if(tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 // Only null is rejected here. An empty token is passed on to the licensing client
                 // unchanged.
@@ -64,13 +64,13 @@ namespace Negocio.src.Servicio.DrariVex
         }
 
         /// <summary>
-        /// Returns false for every licensing type other than CORPORATIVO, without calling the
-        /// service. For CORPORATIVO it returns the service's own automatic-contract check.
+        /// Returns false for every licensing type other than CSUATH, without calling the
+        /// service. For CSUATH it returns the service's own automatic-contract check.
         /// </summary>
         public bool contratacionAuto(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool validador = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if (token == null)
                 {
@@ -91,7 +91,7 @@ namespace Negocio.src.Servicio.DrariVex
         /// </summary>
         public async Task contratacionAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 if(token == null)
                 {
@@ -108,14 +108,14 @@ namespace Negocio.src.Servicio.DrariVex
 
 
         /// <summary>
-        /// Returns the plan name for CORPORATIVO, or the fixed product name for other types. The
+        /// Returns the plan name for CSUATH, or the fixed product name for other types. The
         /// result is empty when the contract has no detail, and may be null when the name itself is
         /// null.
         /// </summary>
         public string getDetalleProducto(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? detalle = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 // The detail is fetched twice, once for the check and once for the read. The
@@ -142,7 +142,7 @@ namespace Negocio.src.Servicio.DrariVex
         public string getClaveProducto(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? detalle = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -164,7 +164,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<string> getClaveProductoAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? detalle = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -184,7 +184,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<string?> getDetalleProductoAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? detalle = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if(_contratacionImp?.getDetalleContratacion() != null)
@@ -204,7 +204,7 @@ namespace Negocio.src.Servicio.DrariVex
         public string? getPlanEncabezado(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? detalle = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -231,7 +231,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<string?> getPlanEncabezadoAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? detalle = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -249,7 +249,7 @@ namespace Negocio.src.Servicio.DrariVex
         public string? getFechaContracionEncabezado(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? fecha = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -280,7 +280,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<string?> getFechaContracionEncabezadoAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? fecha = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -298,30 +298,30 @@ namespace Negocio.src.Servicio.DrariVex
         public int getConsumibles(TipoConsumible tipoConsumible, string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int cantidad = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 // No null-conditional is used here. This relies on contratacion having just
-                // assigned _contratacionImp for CORPORATIVO.
+                // assigned _contratacionImp for CSUATH.
                 if (_contratacionImp.getDetalleContratacion() != null)
                 {
                     // Each case maps one consumable type to one counter on the same object. A new
                     // TipoConsumible value needs its own case, or it silently returns 0.
                     switch (tipoConsumible)
                     {
-                        case TipoConsumible.DESCARGAS:
+                        case TipoConsumible.NDESC:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NDESC;
                             break;
-                        case TipoConsumible.EMPRESAS:
+                        case TipoConsumible.NEMPR:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NEMPR;
                             break;
-                        case TipoConsumible.INSTALACIONES:
+                        case TipoConsumible.NINST:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NINST;
                             break;
-                        case TipoConsumible.DESCARGAS_FIEL:
+                        case TipoConsumible.NDESF:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NDESF;
                             break;
-                        case TipoConsumible.CONSULTAS:
+                        case TipoConsumible.NCONS:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NCONS;
                             break;
                     }
@@ -338,26 +338,26 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<int> getConsumiblesAsync(TipoConsumible tipoConsumible, string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int cantidad = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp.getDetalleContratacion() != null)
                 {
                     switch (tipoConsumible)
                     {
-                        case TipoConsumible.DESCARGAS:
+                        case TipoConsumible.NDESC:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 :  _contratacionImp.getDetalleContratacion().consumibles.NDESC;
                             break;
-                        case TipoConsumible.EMPRESAS:
+                        case TipoConsumible.NEMPR:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NEMPR;
                             break;
-                        case TipoConsumible.INSTALACIONES:
+                        case TipoConsumible.NINST:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NINST;
                             break;
-                        case TipoConsumible.DESCARGAS_FIEL:
+                        case TipoConsumible.NDESF:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NDESF;
                             break;
-                        case TipoConsumible.CONSULTAS:
+                        case TipoConsumible.NCONS:
                             cantidad = _contratacionImp.getDetalleContratacion().consumibles == null ? 0 : _contratacionImp.getDetalleContratacion().consumibles.NCONS;
                             break;
                     }
@@ -376,26 +376,26 @@ namespace Negocio.src.Servicio.DrariVex
         public int getConsumiblesAdicionales(TipoConsumible tipoConsumible, string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int cantidad = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp.getDetalleContratacion() != null)
                 {
                     switch (tipoConsumible)
                     {
-                        case TipoConsumible.DESCARGAS:
+                        case TipoConsumible.NDESC:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NDESC;
                             break;
-                        case TipoConsumible.EMPRESAS:
+                        case TipoConsumible.NEMPR:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NEMPR;
                             break;
-                        case TipoConsumible.INSTALACIONES:
+                        case TipoConsumible.NINST:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NINST;
                             break;
-                        case TipoConsumible.DESCARGAS_FIEL:
+                        case TipoConsumible.NDESF:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NDESF;
                             break;
-                        case TipoConsumible.CONSULTAS:
+                        case TipoConsumible.NCONS:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NCONS;
                             break;
                     }
@@ -413,26 +413,26 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<int> getConsumiblesAdicionalesAsync(TipoConsumible tipoConsumible, string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int cantidad = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp.getDetalleContratacion() != null)
                 {
                     switch (tipoConsumible)
                     {
-                        case TipoConsumible.DESCARGAS:
+                        case TipoConsumible.NDESC:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NDESC;
                             break;
-                        case TipoConsumible.EMPRESAS:
+                        case TipoConsumible.NEMPR:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NEMPR;
                             break;
-                        case TipoConsumible.INSTALACIONES:
+                        case TipoConsumible.NINST:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NINST;
                             break;
-                        case TipoConsumible.DESCARGAS_FIEL:
+                        case TipoConsumible.NDESF:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NDESF;
                             break;
-                        case TipoConsumible.CONSULTAS:
+                        case TipoConsumible.NCONS:
                             cantidad = _contratacionImp.getConsumiblesAdicionales() == null ? 0 : _contratacionImp.getConsumiblesAdicionales().NCONS;
                             break;
                     }
@@ -450,26 +450,26 @@ namespace Negocio.src.Servicio.DrariVex
         public int getDisponibles(TipoConsumible tipoConsumible, string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int cantidad = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp.getConsumiblesDisponibles() != null)
                 {
                     switch (tipoConsumible)
                     {
-                        case TipoConsumible.DESCARGAS:
+                        case TipoConsumible.NDESC:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NDESC;
                             break;
-                        case TipoConsumible.EMPRESAS:
+                        case TipoConsumible.NEMPR:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NEMPR;
                             break;
-                        case TipoConsumible.INSTALACIONES:
+                        case TipoConsumible.NINST:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NINST;
                             break;
-                        case TipoConsumible.DESCARGAS_FIEL:
+                        case TipoConsumible.NDESF:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NDESF;
                             break;
-                        case TipoConsumible.CONSULTAS:
+                        case TipoConsumible.NCONS:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NCONS;
                             break;
                     }
@@ -491,26 +491,26 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<int> getDisponiblesAsync(TipoConsumible tipoConsumible, string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int cantidad = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp.getConsumiblesDisponibles() != null)
                 {
                     switch (tipoConsumible)
                     {
-                        case TipoConsumible.DESCARGAS:
+                        case TipoConsumible.NDESC:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NDESC;
                             break;
-                        case TipoConsumible.EMPRESAS:
+                        case TipoConsumible.NEMPR:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NEMPR;
                             break;
-                        case TipoConsumible.INSTALACIONES:
+                        case TipoConsumible.NINST:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NINST;
                             break;
-                        case TipoConsumible.DESCARGAS_FIEL:
+                        case TipoConsumible.NDESF:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NDESF;
                             break;
-                        case TipoConsumible.CONSULTAS:
+                        case TipoConsumible.NCONS:
                             cantidad = _contratacionImp.getConsumiblesDisponibles().NCONS;
                             break;
                     }
@@ -532,7 +532,7 @@ namespace Negocio.src.Servicio.DrariVex
         public string getFechaVigencia(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? fecha = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -551,7 +551,7 @@ namespace Negocio.src.Servicio.DrariVex
         public string getFechaInicial(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string fecha = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -571,7 +571,7 @@ namespace Negocio.src.Servicio.DrariVex
         public string getEstatusPago(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? detalle = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -590,7 +590,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<string?> getFechaVigenciaAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             string? fecha = "";
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -607,7 +607,7 @@ namespace Negocio.src.Servicio.DrariVex
         public int getTransaccionesDisponibles(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int transacciones = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -634,7 +634,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<int> getTransaccionesDisponiblesAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             int transacciones = 0;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp?.getDetalleContratacion() != null)
@@ -658,10 +658,10 @@ namespace Negocio.src.Servicio.DrariVex
         public bool isVariasBD(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false ;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
-                // Always non-null for CORPORATIVO after contratacion returns. The check only
+                // Always non-null for CSUATH after contratacion returns. The check only
                 // matters if the client returned null.
                 if (_contratacionImp != null)
                 {
@@ -683,7 +683,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> isVariasBDAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -707,7 +707,7 @@ namespace Negocio.src.Servicio.DrariVex
         public bool isDCIEC(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -727,7 +727,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> isDCIECAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -750,7 +750,7 @@ namespace Negocio.src.Servicio.DrariVex
         public bool isDFIEL(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -770,7 +770,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> isDFIELAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -793,7 +793,7 @@ namespace Negocio.src.Servicio.DrariVex
         public bool isWSSAT(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -813,7 +813,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> isWSSATAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isWS = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -836,7 +836,7 @@ namespace Negocio.src.Servicio.DrariVex
         public bool isLFIEL(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -856,7 +856,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> isLFIELAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isWS = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -878,7 +878,7 @@ namespace Negocio.src.Servicio.DrariVex
         public bool isRPERS(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -901,7 +901,7 @@ namespace Negocio.src.Servicio.DrariVex
         public bool isFNAME(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isBD = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 contratacion(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -921,7 +921,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> isRPERSAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isWS = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp != null)
@@ -940,7 +940,7 @@ namespace Negocio.src.Servicio.DrariVex
         public async Task<bool> isFNAMEAsync(string token, TipoLicenciamiento tipoLicenciamiento)
         {
             bool isWS = false;
-            if (tipoLicenciamiento == TipoLicenciamiento.CORPORATIVO)
+            if (tipoLicenciamiento == TipoLicenciamiento.CSUATH)
             {
                 await contratacionAsync(token, tipoLicenciamiento);
                 if (_contratacionImp != null)

@@ -173,9 +173,9 @@ namespace Negocio.src.Servicio.DrariVex
             GarvoTra.Impl.ILoginImpl auth = _authenticationImp.login(credenciales);
             string? token = auth.getToken();
 
-            // The token obtained from login is checked as CORPORATIVO whatever the configured
+            // The token obtained from login is checked as CSUATH whatever the configured
             // licensing type is.
-            _contratacionLoginService.contratacion(token, TipoLicenciamiento.CORPORATIVO);
+            _contratacionLoginService.contratacion(token, TipoLicenciamiento.CSUATH);
 
             // Both the password and the token are stored encrypted. The user name is stored as
             // given, in the RFC field.

@@ -106,7 +106,7 @@ namespace Negocio.src.Servicio.Helpers
 
           }
          catch(Exception ex){
-                        LoggerService.LogError("Error en actualizar los importes trasladados desglosados del comprobante " + uuid + " | " + ex.Message, TipoLog.Debug);
+                        LoggerService.LogError("Error en actualizar los importes trasladados desglosados del comprobante " + uuid + " | " + ex.Message, TipoLog.LOG_INFO);
          }
       }
 
@@ -157,7 +157,7 @@ namespace Negocio.src.Servicio.Helpers
 
         }
       catch(Exception ex){
-                    LoggerService.LogError("Error en actualizar los importes trasladados desglosados del comprobante " + uuid + " | " + ex.Message, TipoLog.Debug);
+                    LoggerService.LogError("Error en actualizar los importes trasladados desglosados del comprobante " + uuid + " | " + ex.Message, TipoLog.LOG_INFO);
         }
 
 

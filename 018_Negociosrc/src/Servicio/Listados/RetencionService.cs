@@ -119,7 +119,7 @@ namespace Negocio.src.Servicio.Listados
             }
             catch (Exception ex)
             {
-                LoggerService.LogError($" UUID = {uuid} | Path = {url} | {ex.Message} ", TipoLog.Sin_Clasificacion);
+                LoggerService.LogError($" UUID = {uuid} | Path = {url} | {ex.Message} ", TipoLog.LOG_INFO);
             }
             return id;
         }
@@ -294,6 +294,39 @@ namespace Negocio.src.Servicio.Listados
                 exist = true;
             }
             return exist;
+        }
+        public IEnumerable<RetencionModel> findAll()
+        {
+            return _retencionRepository.findAll().MapingIEnumerableEntitiesToModel();
+        }
+
+        public RetencionModel getRetencion(string uuid)
+        {
+            return _retencionRepository.findOne(uuid)?.MapingEntitiesToModel();
+        }
+
+        public IEnumerable<RetencionModel> findAllWhere(ParametrosBusquedaSQL ParametrosBusquedaSQL, string orderBy = null, int desde = 0, int hasta = 100)
+        {
+            return findAllWhereFull(ParametrosBusquedaSQL, orderBy).Skip(desde).Take(hasta).ToArray();
+        }
+
+        public Task<int> countAsync(ParametrosBusquedaSQL ParametrosBusquedaSQL, string orderBy = null)
+        {
+            return Task.Run(() => count(ParametrosBusquedaSQL, orderBy));
+        }
+
+        /// <summary>
+        /// The retention table keeps no flag of related CFDI and its repository has no update, so
+        /// these two are refused.
+        /// </summary>
+        public Task<IEnumerable<RetencionModel>> getAllWhereIsRelacionadoAsync()
+        {
+            throw new NotSupportedException("Las retenciones no guardan CFDI relacionados.");
+        }
+
+        public bool update(entiti_cfdi.Retencion value)
+        {
+            throw new NotSupportedException("El repositorio de retenciones no actualiza registros.");
         }
         #endregion metodos
     }

@@ -42,7 +42,7 @@ namespace Negocio.src.Servicio.PDF
         public List<MetadatosModel> getAllComprobanteLocal(ParametrosBusquedaSQL parametrosBusquedaSQLLocal)
         {
             //Forzar el tipo de Procedencia como CFDI Local
-            parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.CFDI_LOCAL;
+            parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
             IEnumerable<CFDILocalModel> cfdiLocalData = _CFDILocalService.findAllWhereFull(parametrosBusquedaSQLLocal);
             List<MetadatosModel> result = null;
             // Returns null, not an empty list, when the service returns null.
@@ -75,7 +75,7 @@ namespace Negocio.src.Servicio.PDF
         public List<MetadatosModel> getAllComprobanteSAT(ParametrosBusquedaSQL parametrosBusquedaSQLLocal)
         {
             //Forzar el tipo de Procedencia como CFDI SAT
-            parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.CFDI_SAT;
+            parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
             IEnumerable<CFDISatModel> cfdiLocalData = _CFDISATService.findAllWhereFull(parametrosBusquedaSQLLocal);
             List<MetadatosModel> result = null;
             if (cfdiLocalData != null)

@@ -35,7 +35,7 @@ namespace Negocio.src.Servicio.ProcesarAutomatico
         private bool isCorrecto;
         private ICFDISATService _CFDISATService;
         private LogoService _logoService;
-        private static string logConfig = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.LOG_PROCESAUTOMATICO);
+        private static string logConfig = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.log);
         private IEnumerable<EmpresaModel> _empresas;
         private readonly IConfiguracionService _configuracionService;
         private IEnumerable<Common.src.Model.Catalogos.LogoModel> _logos;
@@ -126,13 +126,13 @@ namespace Negocio.src.Servicio.ProcesarAutomatico
                             var uuid = xml.Name.Remove(xml.Name.LastIndexOf("."));
 
 
-                            LoggerService.LogInfo(String.Format("Procesando el XML:{0}", xml), TipoLog.INFO);
+                            LoggerService.LogInfo(String.Format("Procesando el XML:{0}", xml), TipoLog.LOG_INFO);
                             ParametrosManagerCSReporter parametrosCSReporter = new ParametrosManagerCSReporter();
                             parametrosCSReporter.addConnection(_connection);
                             parametrosCSReporter.addPathXML(xml.FullName);
                             parametrosCSReporter.addIsTipoListado("2");
-                            parametrosCSReporter.addTipoOrigen(TipoOrigen.FIEL);
-                            parametrosCSReporter.addTipoProcedencia(TipoProcedencia.CFDI_SAT);
+                            parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
+                            parametrosCSReporter.addTipoProcedencia(TipoProcedencia.LISTADO_SAT);
                             parametrosCSReporter.addConfiguracion(_configuracion);
                             parametrosCSReporter.addIsExportarXML(_parametrosAutomatico.isExportacion);
                             parametrosCSReporter.addEmpresas(_empresas);
@@ -157,21 +157,21 @@ namespace Negocio.src.Servicio.ProcesarAutomatico
                                 await exportarXMLAsync(parametrosCSReporter);
                             }
 
-                            LoggerService.LogInfo("Leídos hasta el momento: " + count.ToString() + " - " + totalXML.ToString() + Environment.NewLine + "uri: " + xml.FullName, TipoLog.INFO);
+                            LoggerService.LogInfo("Leídos hasta el momento: " + count.ToString() + " - " + totalXML.ToString() + Environment.NewLine + "uri: " + xml.FullName, TipoLog.LOG_INFO);
                             // Counts files read, not files that succeeded, and the closing message
                             // reports the total the same way.
                             count += 1;
                         }
-                        LoggerService.LogInfo("Se importaron " + totalXML.ToString() + " XMLs exitosamente", TipoLog.INFO);
+                        LoggerService.LogInfo("Se importaron " + totalXML.ToString() + " XMLs exitosamente", TipoLog.LOG_INFO);
                     } else
                     {
-                        LoggerService.LogInfo("No se encontraron XMLs para exportar", TipoLog.INFO);
+                        LoggerService.LogInfo("No se encontraron XMLs para exportar", TipoLog.LOG_INFO);
                     }
 
                 }
                 catch (Exception ex)
                 {
-                    LoggerService.LogError("Error al procesar los XMLs importados: " + ex.Message, TipoLog.INFO);
+                    LoggerService.LogError("Error al procesar los XMLs importados: " + ex.Message, TipoLog.LOG_INFO);
                     throw new Exception(ex.Message);
                 }
 
@@ -268,14 +268,14 @@ namespace Negocio.src.Servicio.ProcesarAutomatico
         /// </summary>
         private TipoOrigen getTipoOrigen(string path)
         {
-            TipoOrigen _tipoOrigen = TipoOrigen.FIEL;
+            TipoOrigen _tipoOrigen = TipoOrigen.WS_SAT;
             if (path.Contains("CIEC"))
             {
-                _tipoOrigen = TipoOrigen.CIEC;
+                _tipoOrigen = TipoOrigen.WS_CS;
             }
             if (path.Contains("e.firma"))
             {
-                _tipoOrigen = TipoOrigen.FIEL;
+                _tipoOrigen = TipoOrigen.WS_SAT;
             }
             return _tipoOrigen;
         }

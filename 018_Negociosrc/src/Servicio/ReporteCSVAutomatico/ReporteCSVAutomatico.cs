@@ -67,7 +67,7 @@ namespace Negocio.src.Servicio.ReporteCSVAutomatico
             ParametrosBusquedaSQL parametrosBusquedaSQL, IEmisorService emisorService = null, IReceptorService receptorService = null, ITimbreFiscalService timbreFiscal = null, ITotalesService totalesService = null, IPagoService pagoService = null)
         {
             _connection = connection;
-            _tipoProcedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia.EMITIDOS);
+            _tipoProcedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia.LISTADO_SAT);
             _parametrosBusquedaSQL = parametrosBusquedaSQL;
             _configuracion = configuracion;
             _CFDISATService = new CFDISATService(_connection, configuracion);
@@ -87,9 +87,9 @@ namespace Negocio.src.Servicio.ReporteCSVAutomatico
         {
             try
             {
-                // The search is forced to issued invoices regardless of what the caller set, and
+                // The search is forced to the SAT listing regardless of what the caller set, and
                 // the caller's parameter object is modified in place.
-                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.EMITIDOS;
+                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
                 var collectionCFDIS = await _CFDISATService.getAllWhereAsync(_parametrosBusquedaSQL);
                 int total = 0; int count = 1;
                 List<ComprobanteNorvinixModel> comprobanteNorvinixModel = new List<ComprobanteNorvinixModel>();
@@ -130,7 +130,7 @@ namespace Negocio.src.Servicio.ReporteCSVAutomatico
                         if (comprobante is null)
                         {
                             comprobante = cfdi.MapingSatModelToComprobanteModel();
-                            LoggerService.LogWarn(" Datos faltantes metadata con el UUID : " + cfdi.UUID, TipoLog.CSV);
+                            LoggerService.LogWarn(" Datos faltantes metadata con el UUID : " + cfdi.UUID, TipoLog.LOG_REPORTE);
                         }
 
                         var concepto = adaptarConceptos(cfdi.UUID);
@@ -278,7 +278,7 @@ namespace Negocio.src.Servicio.ReporteCSVAutomatico
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(ex?.Message?.ToString() + " | " + ex?.InnerException?.ToString(), TipoLog.CSV);
+                LoggerService.LogError(ex?.Message?.ToString() + " | " + ex?.InnerException?.ToString(), TipoLog.LOG_REPORTE);
                 return;
             }
         }
@@ -290,7 +290,7 @@ namespace Negocio.src.Servicio.ReporteCSVAutomatico
         private List<ConceptoModel> extraerConceptos()
         {
             IConceptoService conceptoService = new ConceptoService(_connection, _configuracion);
-            var listConceptos = conceptoService.getAllWhereListUUIDAndTipoProcedencia(_listaComprobantes, TipoProcedencia.EMITIDOS).ToList();
+            var listConceptos = conceptoService.getAllWhereListUUIDAndTipoProcedencia(_listaComprobantes, TipoProcedencia.LISTADO_SAT).ToList();
             return listConceptos;
             
         }
@@ -314,7 +314,7 @@ namespace Negocio.src.Servicio.ReporteCSVAutomatico
         {
             List<ConceptoModel> listcfdiRelacioando = new List<ConceptoModel>();
             IConceptoService conceptoService = new ConceptoService(_connection, _configuracion);
-            _conceptos = conceptoService.getAllWhereListUUIDAndTipoProcedencia(_listaComprobantes, TipoProcedencia.EMITIDOS).ToList();
+            _conceptos = conceptoService.getAllWhereListUUIDAndTipoProcedencia(_listaComprobantes, TipoProcedencia.LISTADO_SAT).ToList();
         }
 
         // Comprobante
@@ -481,7 +481,7 @@ namespace Negocio.src.Servicio.ReporteCSVAutomatico
             ICFDIRelacionadoService cFDIRelacionadoService = new CFDIRelacionadoService(_connection, _configuracion);
             // Related invoices are loaded for every issued record, not just those in the search
             // range. The lookup below matches on UUID alone.
-            _cfdiRelacionado = cFDIRelacionadoService.getAllProcedenciaCFDI(ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia.EMITIDOS)).ToList();
+            _cfdiRelacionado = cFDIRelacionadoService.getAllProcedenciaCFDI(ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia.LISTADO_SAT)).ToList();
         }
         public List<CFDIRelacionadoModel> adaptarCFDIRelacionados(string uuid, bool isQuick = true)
         {

@@ -32,11 +32,11 @@ namespace Negocio.src.Servicio.SQLiteRespaldos
                 // configuration throws first and ends up in the catch below instead of here.
                 if (Configuracion == null)
                 {
-                    LoggerService.LogError("Error al respaldar la base de datos | Configuracion nula", TipoLog.ERROR);
+                    LoggerService.LogError("Error al respaldar la base de datos | Configuracion nula", TipoLog.LOG_INFO);
                     return HuboRespado;
                 }
 
-                LoggerService.LogInfo("Iniciando el respaldo de la base de datos de SQlite", TipoLog.ERROR);
+                LoggerService.LogInfo("Iniciando el respaldo de la base de datos de SQlite", TipoLog.LOG_INFO);
 
                 #region Conexion base de datos al Db del sqlite
                 ParametrosSqlConnection parametroSql = new ParametrosSqlConnection()
@@ -103,12 +103,12 @@ namespace Negocio.src.Servicio.SQLiteRespaldos
                 // Set only when every step before it finished without an exception.
                 HuboRespado = true;
 
-                LoggerService.LogInfo("Terminando el respaldo de la base de datos de SQlite", TipoLog.ERROR);
+                LoggerService.LogInfo("Terminando el respaldo de la base de datos de SQlite", TipoLog.LOG_INFO);
 
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error al respaldar la base de datos Sqlite | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error al respaldar la base de datos Sqlite | " + ex.Message, TipoLog.LOG_INFO);
             }
 
             return HuboRespado;

@@ -126,14 +126,14 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
 
             MetaStatus meta = null;
 
-            _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.TODOS;
+            _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
             Task? tareas = null;
             try
             {
                
 
-                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.TODOS;
+                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
                 IEnumerable<CFDITodosModel>? collection = await _CFDITodoslService.getAllWhereAsync(_parametrosBusquedaSQL);
 
@@ -238,14 +238,14 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             _semaphore = new SemaphoreSlim(100);
 
             MetaStatus meta = null;
-            _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.TODOS;
+            _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
             Task? tareas = null;
             try
             {
                 
 
-                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.TODOS;
+                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
                 IEnumerable<CFDITodosModel>? collection = await _CFDITodoslService.getAllWhereAsync(_parametrosBusquedaSQL);
 
@@ -607,7 +607,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             {
                 // This run reads every stored invoice whatever its origin. The SAT and LOCAL
                 // methods each read only their own origin.
-                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.TODOS;
+                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
                 IEnumerable<CFDITodosModel>? collection = await _CFDITodoslService.getAllWhereAsync(_parametrosBusquedaSQL);
 
@@ -747,7 +747,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             try
             {
                 // Only invoices downloaded from SAT are read here, through the CFDI SAT service.
-                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.SAT;
+                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
 
                 IEnumerable<CFDISatModel>? collection = await _CFDISATService.getAllWhereAsync(_parametrosBusquedaSQL);
 
@@ -883,7 +883,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             try
             {
                 // Only locally stored invoices are read here.
-                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LOCAL;
+                _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
 
                 IEnumerable<CFDILocalModel>? collection = await _CFDILocalService.getAllWhereAsync(_parametrosBusquedaSQL);
 

@@ -14,7 +14,7 @@ namespace Negocio.src.Servicio.WS_CS
         /// <summary>
         ///  Autentica Usuarios para cuenta de repositorio
         /// </summary>
-        Task sendAsync(string rfcEmpresa, string passwordEmpresa, Configuracion Configuracion = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.Manual);
+        Task sendAsync(string rfcEmpresa, string passwordEmpresa, Configuracion Configuracion = null, TipoDescargaWS tipoDescargaWS = TipoDescargaWS.WS_Gateway_CS);
 
         /// <summary>
         /// Reflects only the outcome of the last sendAsync call.

@@ -50,7 +50,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             {
                 // Errors are logged with the message only and not rethrown; earlier items stay
                 // stored.
-                LoggerService.LogError($"Error en cargar los datos de deduccion V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de deduccion V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -68,7 +68,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError($"Error en cargar los datos de deduccion V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de deduccion V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
     }

@@ -60,7 +60,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             catch (Exception ex)
             {
                 // Logged and not rethrown, so LoadNomina continues with overtime and disabilities.
-                LoggerService.LogError($"Error en cargar los datos de deducciones V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de deducciones V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -86,7 +86,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError($"Error en cargar los datos de deducciones V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de deducciones V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
     }

@@ -45,7 +45,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             catch (Exception ex)
             {
                 // Logged and not rethrown; entries added before the error remain.
-                LoggerService.LogError($"Error en cargar los datos de horas extras V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de horas extras V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -62,7 +62,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError($"Error en cargar los datos de horas extras V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de horas extras V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 

@@ -48,7 +48,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             {
 
                 // Logged and not rethrown; entries added before the error remain.
-                LoggerService.LogError($"Error en cargar los datos de incapacidades V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de incapacidades V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -69,7 +69,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             catch (Exception ex)
             {
 
-                LoggerService.LogError($"Error en cargar los datos de incapacidades V11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en cargar los datos de incapacidades V11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
     }

@@ -92,7 +92,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
 
                 // Every failure is logged and swallowed, so the caller cannot detect a partial
                 // payroll load.
-                LoggerService.LogError($"Error en Cargar Nómina 11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en Cargar Nómina 11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
 
@@ -145,7 +145,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError($"Error en Cargar Nómina 11 | {ex.Message}", TipoLog.Error);
+                LoggerService.LogError($"Error en Cargar Nómina 11 | {ex.Message}", TipoLog.LOG_INFO);
             }
         }
     }

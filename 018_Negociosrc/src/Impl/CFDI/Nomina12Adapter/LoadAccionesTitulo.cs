@@ -44,7 +44,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             catch (Exception ex)
             {
                 // Errors are logged with a prefix naming this loader and are not rethrown.
-                LoggerService.LogError("Error en cargar los datos de AccionesOTitulos V12 | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar los datos de AccionesOTitulos V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -60,7 +60,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en cargar los datos de AccionesOTitulos V12 | " + ex.Message, TipoLog.ERROR);
+                LoggerService.LogError("Error en cargar los datos de AccionesOTitulos V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -48,7 +48,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos de deduccion V12 | " + e.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos de deduccion V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -67,7 +67,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos de deduccion V12 | " + ex.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos de deduccion V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos de entidadSNCF V12 | " + e.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos de entidadSNCF V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -55,7 +55,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos de entidadSNCF V12 | " + ex.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos de entidadSNCF V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

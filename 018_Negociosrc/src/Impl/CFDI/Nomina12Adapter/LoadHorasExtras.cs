@@ -42,7 +42,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos de horas extras V12 | " + e.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos de horas extras V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -59,7 +59,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception ex)
             {
-                Common.Loggin.LoggerService.LogError("Error en cargar los datos de horas extras V12 | " + ex.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError("Error en cargar los datos de horas extras V12 | " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

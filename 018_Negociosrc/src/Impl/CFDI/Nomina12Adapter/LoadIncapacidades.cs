@@ -54,7 +54,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de incapacidades V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de incapacidades V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -72,7 +72,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de incapacidades V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de incapacidades V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
     }

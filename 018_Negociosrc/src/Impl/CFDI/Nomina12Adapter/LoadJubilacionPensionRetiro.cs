@@ -39,7 +39,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de jubilacion pensión V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de jubilacion pensión V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -54,7 +54,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de jubilacion pensión V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de jubilacion pensión V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -97,7 +97,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             catch (Exception e)
             {
                 // Only the message is logged, so the stack trace and inner exception are lost.
-                LoggerService.LogError("Error en Cargar Nómina 12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en Cargar Nómina 12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -153,7 +153,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en Cargar Nómina 12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en Cargar Nómina 12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -64,7 +64,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de OtrosPagos V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de OtrosPagos V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -95,7 +95,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de OtrosPagos V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de OtrosPagos V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -65,7 +65,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             {
                 // The message reads other payments although this class loads earnings; keep that
                 // in mind when searching the log.
-                LoggerService.LogError("Error en cargar los datos de Otros pagos V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de Otros pagos V12 | " + e.Message, TipoLog.LOG_INFO);
             }
 
 
@@ -97,7 +97,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de Otros pagos V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de Otros pagos V12 | " + e.Message, TipoLog.LOG_INFO);
             }
 
 

@@ -67,7 +67,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de percepciones V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de percepciones V12 | " + e.Message, TipoLog.LOG_INFO);
             }
         }
         /// <summary>
@@ -104,7 +104,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                LoggerService.LogError("Error en cargar los datos de percepciones V12 | " + e.Message, TipoLog.sistema);
+                LoggerService.LogError("Error en cargar los datos de percepciones V12 | " + e.Message, TipoLog.LOG_INFO);
             }
 
         }

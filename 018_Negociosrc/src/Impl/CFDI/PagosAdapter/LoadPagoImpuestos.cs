@@ -69,7 +69,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
 
                 // Failures are logged and swallowed, so the caller cannot tell a partial load from
                 // a complete one; children added before the error stay stored.
-                Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -99,7 +99,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             catch (Exception ex)
             {
                 // As in load, the exception is logged and not rethrown.
-                Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.Error);
+                Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
 
         }

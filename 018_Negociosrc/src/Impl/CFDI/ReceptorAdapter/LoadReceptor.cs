@@ -51,7 +51,7 @@ namespace Negocio.src.Impl.CFDI.ReceptorAdapter
             catch (Exception ex)
             {
                 // Only ex.Message is logged, with no prefix naming the receptor step.
-                LoggerService.LogError(ex.Message, TipoLog.ERROR);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
 
             }
         }
@@ -73,7 +73,7 @@ namespace Negocio.src.Impl.CFDI.ReceptorAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.ERROR);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
 
             }
         }

@@ -54,7 +54,7 @@ namespace Negocio.src.Impl.CFDI.TimbreFiscalAdapter
             {
                 // Mapping or storage failures are logged with the exception message only and are
                 // not rethrown, so the caller cannot tell whether the stamp was saved.
-                LoggerService.LogError(ex.Message, TipoLog.ERROR);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
 
             }
         }
@@ -79,7 +79,7 @@ namespace Negocio.src.Impl.CFDI.TimbreFiscalAdapter
             }
             catch (Exception ex)
             {
-                LoggerService.LogError(ex.Message, TipoLog.ERROR);
+                LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
 
             }
         }

@@ -48,7 +48,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             }
             
             loadCFDI.loadComprobanteFiscal(_parametrosCSReporter.getComprobanteCFDI(),
-            TipoProcedencia.SAT,
+            TipoProcedencia.LISTADO_SAT,
                 fechaCancelacion,
                 _parametrosCSReporter.getCFDIMetaWSSat()?.status,
                 _parametrosCSReporter.getMovimiento(),
@@ -71,7 +71,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             DateTime fechaCancelacion = Convert.ToDateTime(_parametrosCSReporter?.getCFDIMetaWSSat()?.cancelacion?.fecha);
 
             await loadCFDI.loadComprobanteFiscalAsync(_parametrosCSReporter.getComprobanteCFDI(),
-                TipoProcedencia.SAT,
+                TipoProcedencia.LISTADO_SAT,
                 fechaCancelacion,
                 _parametrosCSReporter.getCFDIMetaWSSat()?.status,
                 _parametrosCSReporter.getMovimiento(),

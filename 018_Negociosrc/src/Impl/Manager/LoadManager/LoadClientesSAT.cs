@@ -17,7 +17,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
   /// Records the receptor of an issued, non-payroll invoice in the client catalog. Nothing happens
   /// unless the setting IsListadoCatalogos is exactly the string "true".
   /// </summary>
-  public class LoadClientesSAT : ILoadClientes
+  public class LoadClientesSAT : ILoadClientes, ILoadManager
   {
     private IClienteService _cliente;
     private ParametrosManagerCSReporterSATBuilder _parametrosCSReporter;
@@ -30,7 +30,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
     public LoadClientesSAT(IDbConnection connection, ParametrosManagerCSReporterSATBuilder parametrosCSReporter, IClienteService cliente = null)
     {
       _parametrosCSReporter = parametrosCSReporter;
-      _cliente = cliente ?? new ClienteService(connection, config: parametrosCSReporter.Configuracion);
+      _cliente = cliente ?? new ClienteService(connection, configuracion: parametrosCSReporter.Configuracion);
     }
 
     /// <summary>
@@ -99,7 +99,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los Clientes {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los Clientes {err.Message}", TipoLog.LOG_INFO);
       }
     }
 
@@ -154,7 +154,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los Clientes {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los Clientes {err.Message}", TipoLog.LOG_INFO);
       }
     }
 

@@ -56,7 +56,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los comprobantes pagos {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los comprobantes pagos {err.Message}", TipoLog.LOG_INFO);
       }
     }
 
@@ -77,7 +77,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los comprobantes pagos {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los comprobantes pagos {err.Message}", TipoLog.LOG_INFO);
       }
     }
 
@@ -125,7 +125,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       catch (Exception err)
       {
         // Only the exception message is logged, with no context text.
-        LoggerService.LogError(err.Message, TipoLog.GENERAL);
+        LoggerService.LogError(err.Message, TipoLog.LOG_INFO);
       }
     }
 
@@ -166,7 +166,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError(err.Message, TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError(err.Message, TipoLog.LOG_INFO);
       }
     }
 
@@ -191,7 +191,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception e)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los CFDIRelacionadosComprobantes pagos {e.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los CFDIRelacionadosComprobantes pagos {e.Message}", TipoLog.LOG_INFO);
       }
     }
 
@@ -211,7 +211,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los CFDIRelacionadosComprobantes pagos {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los CFDIRelacionadosComprobantes pagos {err.Message}", TipoLog.LOG_INFO);
       }
     }
 
@@ -235,7 +235,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception e)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los documentosComprobantes pagos {e.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los documentosComprobantes pagos {e.Message}", TipoLog.LOG_INFO);
       }
     }
 
@@ -258,7 +258,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los documentosComprobantes pagos {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los documentosComprobantes pagos {err.Message}", TipoLog.LOG_INFO);
       }
     }
 

@@ -16,7 +16,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
   /// Records the receptor of a payroll invoice, key "N", in the employee catalog. Issued and
   /// received invoices are treated alike, because the movement is not part of the test.
   /// </summary>
-  public class LoadEmpleadoSAT : ILoadEmpleado
+  public class LoadEmpleadoSAT : ILoadEmpleado, ILoadManager
   {
     private ParametrosManagerCSReporterSATBuilder _parametrosCSReporter;
     private readonly TipoCatalogoListado _tipoCatalogoListado;
@@ -30,7 +30,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
     public LoadEmpleadoSAT(IDbConnection connection, ParametrosManagerCSReporterSATBuilder parametrosCSReporter, IEmpleadoService empleado = null)
     {
       _parametrosCSReporter = parametrosCSReporter;
-      _empleado = empleado ?? new EmpleadoService(connection, config: parametrosCSReporter.Configuracion);
+      _empleado = empleado ?? new EmpleadoService(connection, configuracion: parametrosCSReporter.Configuracion);
     }
 
     /// <summary>
@@ -88,7 +88,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los Empleado {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los Empleado {err.Message}", TipoLog.LOG_INFO);
       }
     }
 
@@ -140,7 +140,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
       }
       catch (Exception err)
       {
-        Common.Loggin.LoggerService.LogError($"Error en guardar los Empleado {err.Message}", TipoLog.GENERAL);
+        Common.Loggin.LoggerService.LogError($"Error en guardar los Empleado {err.Message}", TipoLog.LOG_INFO);
       }
     }
 

@@ -75,7 +75,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
                     // A full check writes CFDI_SAT, the metadata tables and CFDI_TODOS before
                     // setting the status. Any other check type writes only CFDI_SAT and then the
                     // status.
-                    if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.COMPLETO)
+                    if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.VERIFICAR_ESTATUS)
                     {
                         // The movement is resolved and stored on the builder before mapping,
                         // because the mappers read it from the builder.
@@ -113,12 +113,12 @@ namespace Negocio.src.Impl.Manager.LoadManager
                 }
                 else
                 {
-                    LoggerService.LogInfo("Bloqueado por el administrador", TipoLog.EXEPCION);
+                    LoggerService.LogInfo("Bloqueado por el administrador", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en guardar la info desde LoadMetadataManager | " + error.Message, TipoLog.EXEPCION);
+                LoggerService.LogError("Error en guardar la info desde LoadMetadataManager | " + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
                 if (!_isBloqueado)
                 {
                     
-                    if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.COMPLETO)
+                    if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.VERIFICAR_ESTATUS)
                     {
                         movimiento = loadMovimiento();
 
@@ -176,12 +176,12 @@ namespace Negocio.src.Impl.Manager.LoadManager
                 }
                 else
                 {
-                    LoggerService.LogInfo("Bloqueado por el administrador", TipoLog.EXEPCION);
+                    LoggerService.LogInfo("Bloqueado por el administrador", TipoLog.LOG_INFO);
                 }
             }
             catch (Exception error)
             {
-                LoggerService.LogError("Error en guardar la info desde LoadMetadataManager | " + error.Message, TipoLog.EXEPCION);
+                LoggerService.LogError("Error en guardar la info desde LoadMetadataManager | " + error.Message, TipoLog.LOG_INFO);
             }
         }
 
@@ -203,7 +203,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             bool bandera = false;
 
             BloqueoUtil bloqueBD = new BloqueoUtil(configuracion, RFCEmisor, RFCReceptor,
-                tipoComprobante, version);
+                tipoComprobante, version, false);
 
             bandera = bloqueBD.bloquear();
 
@@ -337,7 +337,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             }
             catch (Exception e)
             {
-                LoggerService.LogError("error en el manager de metadatos | " + e.Message, TipoLog.EXEPCION);
+                LoggerService.LogError("error en el manager de metadatos | " + e.Message, TipoLog.LOG_INFO);
             }
 
         }
@@ -425,7 +425,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             }
             catch (Exception e)
             {
-                LoggerService.LogError("error en el manager de metadatos | " + e.Message, TipoLog.EXEPCION);
+                LoggerService.LogError("error en el manager de metadatos | " + e.Message, TipoLog.LOG_INFO);
             }
 
         }

@@ -94,7 +94,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en guardar los proveedores " + e.Message, Common.src.Enum.TipoLog.EXEPCION);
+                Common.Loggin.LoggerService.LogError("Error en guardar los proveedores " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 
@@ -152,7 +152,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             }
             catch (Exception e)
             {
-                Common.Loggin.LoggerService.LogError("Error en guardar los proveedores " + e.Message, Common.src.Enum.TipoLog.EXEPCION);
+                Common.Loggin.LoggerService.LogError("Error en guardar los proveedores " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
 

@@ -112,7 +112,7 @@ namespace Negocio.Impl.ExportacionMasiva
 
                 _fileService.CopyFile(pathFullOrigen, pathFullXMLDestino);
 
-                LoggerService.LogInfo("Copiando archivo: " + pathFullXMLDestino + " ", TipoLog.Consola);
+                LoggerService.LogInfo("Copiando archivo: " + pathFullXMLDestino + " ", TipoLog.LOG_CONSOLE);
 
                 // Sets the process-wide remoting lease poll interval to 5 seconds after each
                 // successful copy.
@@ -121,11 +121,11 @@ namespace Negocio.Impl.ExportacionMasiva
             }
             catch (UnauthorizedAccessException ex)
             {
-                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " no se tiene permisos | " + ex.Message, TipoLog.Consola);
+                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " no se tiene permisos | " + ex.Message, TipoLog.LOG_CONSOLE);
             }
             catch (Exception ex)
             {                
-                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " | " + ex.Message, TipoLog.Consola);
+                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " | " + ex.Message, TipoLog.LOG_CONSOLE);
             }
             return isOk;
         }
@@ -235,18 +235,18 @@ namespace Negocio.Impl.ExportacionMasiva
 
                 await _fileService.CopyFileAsync(pathFullOrigen, pathFullXMLDestino);
 
-                LoggerService.LogInfo("Copiando archivo: " + pathFullXMLDestino + " ", TipoLog.Consola);
+                LoggerService.LogInfo("Copiando archivo: " + pathFullXMLDestino + " ", TipoLog.LOG_CONSOLE);
 
                 System.Runtime.Remoting.Lifetime.LifetimeServices.LeaseManagerPollTime = TimeSpan.FromSeconds(5);
                 isOk = true;
             }
             catch (System.UnauthorizedAccessException ex)
             {
-                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " no se tiene permisos | " + ex.Message, TipoLog.Consola);
+                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " no se tiene permisos | " + ex.Message, TipoLog.LOG_CONSOLE);
             }
             catch (Exception ex)
             {
-                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " | " + ex.Message, TipoLog.Consola);
+                LoggerService.LogError("Error en copiar el archivo en " + pathFullOrigen + " | " + ex.Message, TipoLog.LOG_CONSOLE);
             }
             return isOk;
         }
@@ -267,7 +267,7 @@ namespace Negocio.Impl.ExportacionMasiva
                 rutaPath,
                 configuracion,
                 listLogos,
-                Status: Status,
+                status: Status,
                 isAutomatico: isAutomatico,
                 fechaCancelacion: fechaCancelacion,
                 motivo: motivo,
@@ -294,11 +294,11 @@ namespace Negocio.Impl.ExportacionMasiva
             string renombramiento = null)
         {
             IPDFService iPDFImp = new src.Servicio.PDF.PDFService(
-                rutaXML: rutaXML,
+                urlXML: rutaXML,
                 rutaPath: rutaPath,
                 configuracion: configuracion,
                 listLogos: listLogos,
-                Status: Status,
+                status: Status,
                 isAutomatico: isAutomatico,
                 fechaCancelacion: fechaCancelacion,
                 motivo: motivo,

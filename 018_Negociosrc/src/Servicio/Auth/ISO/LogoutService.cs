@@ -48,7 +48,7 @@ namespace Negocio.src.Servicio.Auth.ISO
                 // Local tokens are cleared even when the remote logout fails, so a failure from
                 // the service still ends the local session.
                 this._tokensService.deleteAll();
-                LoggerService.LogError("Logout " + ex.Message, TipoLog.warn);
+                LoggerService.LogError("Logout " + ex.Message, TipoLog.LOG_INFO);
             }
         }
     }

@@ -46,7 +46,7 @@ namespace Negocio.src.Servicio.Auth.ISO
             catch (Exception ex) {
                 // A failed lookup is only logged as a warning, and any e-mail fetched earlier is
                 // kept.
-                Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.warn);
+                Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
             }
         }
         public String getUsuario()

@@ -74,7 +74,7 @@ namespace Negocio.src.Servicio.CFDI.Comprobante
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError($@"Infromacion Global UUID = { uuid }| {ex.Message} ", TipoLog.Error);
+                LoggerService.LogError($@"Infromacion Global UUID = { uuid }| {ex.Message} ", TipoLog.LOG_INFO);
             }
 
             return id;
@@ -96,7 +96,7 @@ namespace Negocio.src.Servicio.CFDI.Comprobante
             }
             catch (System.Exception ex)
             {
-                LoggerService.LogError($@"Infromacion Global UUID = { uuid }| {ex.Message} ", TipoLog.Error);
+                LoggerService.LogError($@"Infromacion Global UUID = { uuid }| {ex.Message} ", TipoLog.LOG_INFO);
             }
 
             return id;

@@ -22,7 +22,7 @@ namespace Negocio.src.Servicio.WS_CS.Consulta
         /// Throws for a null RFC or password. Empty strings are passed on. A null Configuracion
         /// passes the proxy mapping through ?. but then throws when the licence is read.
         /// </summary>
-        public async Task sendAsync(string rfcEmpresa, string passwordEmpresa, Configuracion Configuracion = null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.METADATA)
+        public async Task sendAsync(string rfcEmpresa, string passwordEmpresa, Configuracion Configuracion = null, Common.Enum.TipoDescargaWS tipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Gateway_CS)
         {
 
             if (rfcEmpresa == null)

@@ -45,7 +45,7 @@ namespace Negocio.src.Servicio.WS_CS.Consulta
             #pragma warning restore CS0618 // Type or member is obsolete
 
             // The environment is always PRODUCCION here; this service has no TEST or DUMMY path.
-            this._consulta = await this._csreporterImpp.contablizarAsync(uuid, credenciales, idContrato, proxy, Common.Enum.TipoDescargaWS.PRODUCCION);
+            this._consulta = await this._csreporterImpp.contablizarAsync(uuid, credenciales, idContrato, proxy, Common.Enum.TipoDescargaWS.WS_Gateway_CS);
         }
 
         public void send(string rfcContratacion, string passwordContracion, string uuid, string idContrato, Common.src.Model.Configuraciones.Configuracion Configuracion = null)
@@ -72,7 +72,7 @@ namespace Negocio.src.Servicio.WS_CS.Consulta
             #pragma warning disable CS0618 // Type or member is obsolete
             _csreporterImpp = new SolsaRen.src.Impl.CSReporterImpl();
             #pragma warning restore CS0618 // Type or member is obsolete
-            this._consulta = this._csreporterImpp.contablizar(uuid, credenciales, idContrato, proxy, Common.Enum.TipoDescargaWS.PRODUCCION);
+            this._consulta = this._csreporterImpp.contablizar(uuid, credenciales, idContrato, proxy, Common.Enum.TipoDescargaWS.WS_Gateway_CS);
         }
 
         public int getTotalContabilizados()
