@@ -51,7 +51,7 @@ namespace Negocio.src.Agregados.CFDI.ConceptosAdapter
                     concepto.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                     concepto.UUID = UUID;
                     concepto.IdGuidConcepto = idGuidConcepto;
-                     _conceptoPorCuentaTerceroService.add(concepto);
+                     _conceptoPorCuentaTerceroService.agregar(concepto);
                 }
             }
             catch (Exception ex)

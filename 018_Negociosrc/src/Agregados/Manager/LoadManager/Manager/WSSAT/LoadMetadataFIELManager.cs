@@ -72,7 +72,7 @@ namespace Negocio.src.Agregados.Manager.LoadManager.Manager.WSSAT
                 }
                 if (_isBloqueado == false)
                 {
-                    if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.CFDI)
+                    if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.NORMAL)
                     {
                         movimiento = loadMovimiento();
                         _parametrosCSReporter.TipoOrigenInformacion = _parametrosCSReporter.getTipoInformacion();
@@ -139,7 +139,7 @@ namespace Negocio.src.Agregados.Manager.LoadManager.Manager.WSSAT
                     }
                     else
                     {
-                        if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.CFDI)
+                        if (_parametrosCSReporter.getTipoVerificarEstatus() == TipoVerificarEstatus.NORMAL)
                         {
                             movimiento = loadMovimiento();
                             _parametrosCSReporter.TipoOrigenInformacion = _parametrosCSReporter.getTipoInformacion();
