@@ -44,7 +44,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
             #pragma warning disable CS0618 // El tipo o el miembro están obsoletos
                                         new PeriodoService(connection: connection,
                                                configuracion: configuracion,
-                                               repository: null);
+                                               peridoRepository: null);
             #pragma warning restore CS0618 // El tipo o el miembro están obsoletos
         }
 

@@ -44,7 +44,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
             #pragma warning disable CS0618 // El tipo o el miembro están obsoletos
                                         new PremioService(connection: connection,
                                                configuracion: configuracion,
-                                               repository: null);
+                                               premioRepository: null);
             #pragma warning restore CS0618 // El tipo o el miembro están obsoletos
         }
 

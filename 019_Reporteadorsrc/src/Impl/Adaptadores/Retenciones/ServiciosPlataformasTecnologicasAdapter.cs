@@ -45,7 +45,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
             #pragma warning disable CS0618 // El tipo o el miembro están obsoletos
                                         new ServiciosPlataformasTecnologicasService(connection: connection,
                                                configuracion: configuracion,
-                                               repository: null);
+                                               serviciosPlataformasTecnologicasRepository: null);
             #pragma warning restore CS0618 // El tipo o el miembro están obsoletos
         }
 
