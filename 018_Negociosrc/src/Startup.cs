@@ -51,6 +51,7 @@ namespace Negocio
             // The file keeps the password encrypted; the repositories connect with Password2.
             configuracion.Server.Password2 = EncryptAESHelp.DecryptKey(configuracion.Server.Password);
             crearCarpetas(configuracion.Storage);
+            copiarFaltantes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xslt"), configuracion.Storage.PathXLST);
 
             ParametrosSqlConnection parametros = new ParametrosSqlConnection
             {
@@ -75,6 +76,19 @@ namespace Negocio
         public IDbConnection getConnection()
         {
             return _dbConnection.GetConnection();
+        }
+
+        /// <summary>Copies the stylesheets shipped beside the program into the XSLT folder where missing.</summary>
+        private static void copiarFaltantes(string origen, string destino)
+        {
+            if (!Directory.Exists(origen)) return;
+            foreach (string archivo in Directory.GetFiles(origen, "*", SearchOption.AllDirectories))
+            {
+                string copia = Path.Combine(destino, archivo.Substring(origen.Length + 1));
+                if (File.Exists(copia)) continue;
+                Directory.CreateDirectory(Path.GetDirectoryName(copia));
+                File.Copy(archivo, copia);
+            }
         }
 
         private static void crearCarpetas(Storage storage)
