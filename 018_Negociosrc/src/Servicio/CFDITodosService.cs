@@ -408,7 +408,7 @@ namespace Negocio.src.Servicio
 
             if ((ParametrosBusquedaSQL.BusquedaAvanzada != null && ParametrosBusquedaSQL.BusquedaAvanzada.Count() > 0) || ParametrosBusquedaSQL.IsOrderBy)
             {
-                sqlWhere = Helpers.SqlCondicionesUtils.convertParametrosBusquedaSQToSqlWhere(ParametrosBusquedaSQL, orderBy);
+                sqlWhere = global::Negocio.src.Helpers.SqlCondicionesUtils.convertParametrosBusquedaSQToSqlWhere(ParametrosBusquedaSQL, orderBy);
             }
 
             todos = this._CFDITodosRepository.findWHere(sqlWhere);
@@ -483,7 +483,7 @@ namespace Negocio.src.Servicio
         public async Task<int> countWhereAsync(Common.src.Model.Parametros.ParametrosBusquedaSQL ParametrosBusquedaSQL)
         {
             var sqlWhere = "";
-            sqlWhere = Helpers.SqlCondicionesUtils.convertParametrosBusquedaSQToSqlWhere(ParametrosBusquedaSQL, "");
+            sqlWhere = global::Negocio.src.Helpers.SqlCondicionesUtils.convertParametrosBusquedaSQToSqlWhere(ParametrosBusquedaSQL, "");
             IEnumerable<CFDI_TODOS> cfdiTodos = await this._CFDITodosRepository.findWHereAsync(sqlWhere);
 
             if (cfdiTodos != null)

@@ -105,7 +105,7 @@ namespace Negocio.Servicio
                     new CFDIRelacionadosService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                                                 configuracion,
                                                 null,
-                                                RepositorioesEF: null);
+                                                cfdiRelacionadoService: null);
 
             _emisorService = emisorService ??
                 new EmisorService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
@@ -136,7 +136,7 @@ namespace Negocio.Servicio
                                     null);
 
             _timbreFiscalService = timbreFiscalService
-                ?? new TimbreFiscalService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion, BD: null);
+                ?? new TimbreFiscalService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection), configuracion, timbreFiscalRepository: null);
 
             _pagoService = pagoService ??
                 new Negocio.Servicio.PagoService.PagosService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
@@ -148,7 +148,7 @@ namespace Negocio.Servicio
             _informacionGlobalervice = informacionGlobalService
                 ?? new src.Servicio.CFDI.Comprobante.InformacionGlobalService(Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                                                                               configuracion,
-                                                                              BD: null);
+                                                                              informacionGlobalRespository: null);
 
 
             _nomina12Service = nomina12Service ??

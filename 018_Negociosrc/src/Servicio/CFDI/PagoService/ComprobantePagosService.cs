@@ -868,14 +868,14 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         /// </summary>
         private IEnumerable<string> gruopByUUID(List<Pago> listaPagos)
         {
-            List<UUID> uuidNoRelacionados = new List<UUID>();
+            List<Common.src.Model.UUID> uuidNoRelacionados = new List<Common.src.Model.UUID>();
             if (listaPagos != null) {
                 foreach (Pago pago in listaPagos)
                 {
                     foreach (global::CFDI.src.Complementos.Pagos.DocumentoRelacionado documentoRelacionado in pago.getDocumentosRelacionados())
                     {
                         string uuidRelacionado = "";
-                        UUID uUID = new UUID();
+                        Common.src.Model.UUID uUID = new Common.src.Model.UUID();
                         uuidRelacionado = documentoRelacionado.getIDDocumento();
                         uUID.Value = uuidRelacionado;
                         uuidNoRelacionados.Add(uUID);
