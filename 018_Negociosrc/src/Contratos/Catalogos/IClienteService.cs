@@ -24,6 +24,7 @@ namespace Negocio.src.Contratos.Catalogos
                                      IOrigenProcedenciaService,
                                      IAddAsync<ClienteModel>
     {
+        Task<bool> updateBlackListUpdateAsync(ClienteModel instance);
         /// <summary>
         /// Sync overload with no desde/hasta window, unlike getAllWhereAsync.
         /// </summary>

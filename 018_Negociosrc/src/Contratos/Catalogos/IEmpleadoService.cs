@@ -24,6 +24,7 @@ namespace Negocio.src.Contratos.Catalogos
                                         IOrigenProcedenciaService,
                                         IAddAsync<EmpleadoModel>
     {
+        Task<bool> updateBlackListUpdateAsync(EmpleadoModel instance);
         /// <summary>
         /// The sync listing takes no paging window; the async form defaults to 0 to 100.
         /// </summary>

@@ -24,6 +24,7 @@ namespace Negocio.src.Contratos.Catalogos
                                         IOrigenProcedenciaService,
                                         IAddAsync<ProveedorModel>
     {
+        Task<bool> updateBlackListUpdateAsync(ProveedorModel instance);
         /// <summary>
         /// Sync filtered listing with no paging window.
         /// </summary>
