@@ -146,7 +146,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
             // Formats column 1 (the row number), which the body fills with white text on the
             // header colour.
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColor(columna, 5, OfficeOpenXml.Style.ExcelHorizontalAlignment.Center, color: System.Drawing.Color.White);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColor(columna, 5, OfficeOpenXml.Style.ExcelHorizontalAlignment.Center, System.Drawing.Color.White);
             columna = _workbookManager.setCellValueHeader(columna, "N°");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(columna, 45, OfficeOpenXml.Style.ExcelHorizontalAlignment.Center);
 
@@ -247,21 +247,21 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             foreach (var traslado in ImpuestoLocalTrasladadoModelEncabezados)
             {
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(columna, 45, OfficeOpenXml.Style.ExcelHorizontalAlignment.Right, null);
-                columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"{traslado.Impuesto} - Local Traslado", headerBorderColor: System.Drawing.Color.DarkOrange);
+                columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"{traslado.Impuesto} - Local Traslado", System.Drawing.Color.DarkOrange);
             }
 
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(columna, 34, OfficeOpenXml.Style.ExcelHorizontalAlignment.Right, null);
-            columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"Total Impuesto Local Trasladado", headerBorderColor: System.Drawing.Color.Black);
+            columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"Total Impuesto Local Trasladado", System.Drawing.Color.Black);
 
             // One column per distinct local withheld tax, with a violet header border.
             foreach (var retenido in ImpuestoLocalRetenidoModelEncabezados)
             {
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(columna, 45, OfficeOpenXml.Style.ExcelHorizontalAlignment.Right, null);
-                columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"{retenido.Impuesto} - Local Retenido", headerBorderColor: System.Drawing.Color.DarkViolet);
+                columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"{retenido.Impuesto} - Local Retenido", System.Drawing.Color.DarkViolet);
             }
 
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(columna, 30, OfficeOpenXml.Style.ExcelHorizontalAlignment.Right, null);
-            columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"Total Impuesto Local Retenido", headerBorderColor: System.Drawing.Color.Black);
+            columna = _workbookManager.setCellValueHeaderBorderColor(columna, $"Total Impuesto Local Retenido", System.Drawing.Color.Black);
             // Formats the column that the following "Subtotal" header will occupy. With no local
             // taxes, that column is 34.
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(columna, 25, OfficeOpenXml.Style.ExcelHorizontalAlignment.Right, null);
