@@ -373,9 +373,9 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 col++;
                 // Status and type cells get a background from XColorExcelPackageUtils based on
                 // their value, instead of the alternating row colour.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, item.Comprobante.Status, Color.Black, XColorExcelPackageUtils.BGColorStatus(item.Comprobante.Status, isEnabled: true));
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, item.Comprobante.Status, Color.Black, XColorExcelPackageUtils.BGColorStatus(item.Comprobante.Status, isColorVigente: true));
                 col++;
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, CFDIUtil.convertTipoComprobante(item.Comprobante.TipoComprobante), Color.Black, XColorExcelPackageUtils.BGColorStatus(item.Comprobante.Tipo, isEnabled: true));
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, CFDIUtil.convertTipoComprobante(item.Comprobante.TipoComprobante), Color.Black, XColorExcelPackageUtils.BGColorStatus(item.Comprobante.Tipo, isColorVigente: true));
                 col++;
                 _workbookManager.setCellValueBorder(row, col, item.Comprobante.Serie);
                 col++;

@@ -159,85 +159,85 @@ namespace Reporteador.src.IO.Retenciones.XLSX
             // column. For example, the width of 40 set after "N°" applies to column 2, UUID.
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColor(COl, 5, ExcelHorizontalAlignment.Left, Color.White);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "N°");
+            COl = _workbookManager.setCellValueHeader(COl, "N°");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 40, ExcelHorizontalAlignment.Left);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "UUID");
+            COl = _workbookManager.setCellValueHeader(COl, "UUID");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 15, ExcelHorizontalAlignment.Left);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Tipo");
+            COl = _workbookManager.setCellValueHeader(COl, "Tipo");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 20, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Movimiento");
+            COl = _workbookManager.setCellValueHeader(COl, "Movimiento");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 20, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Estatus");
+            COl = _workbookManager.setCellValueHeader(COl, "Estatus");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 55, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "CLave Pago");
+            COl = _workbookManager.setCellValueHeader(COl, "CLave Pago");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 40, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Descripción Pago");
+            COl = _workbookManager.setCellValueHeader(COl, "Descripción Pago");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 20, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Lugar Expedición");
+            COl = _workbookManager.setCellValueHeader(COl, "Lugar Expedición");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 30, ExcelHorizontalAlignment.Left);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Fecha Emisión");
+            COl = _workbookManager.setCellValueHeader(COl, "Fecha Emisión");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 20, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "RFC Receptor");
+            COl = _workbookManager.setCellValueHeader(COl, "RFC Receptor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 55, ExcelHorizontalAlignment.Left);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Razón Social Receptor");
+            COl = _workbookManager.setCellValueHeader(COl, "Razón Social Receptor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 35, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "CURP Receptor");
+            COl = _workbookManager.setCellValueHeader(COl, "CURP Receptor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 25, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Nacionalidad Receptor");
+            COl = _workbookManager.setCellValueHeader(COl, "Nacionalidad Receptor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 25, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Número Registro Receptor");
+            COl = _workbookManager.setCellValueHeader(COl, "Número Registro Receptor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 20, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "RFC Emisor");
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col: COl, 55, ExcelHorizontalAlignment.Left);
+            COl = _workbookManager.setCellValueHeader(COl, "RFC Emisor");
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 55, ExcelHorizontalAlignment.Left);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Razón Social Emisor");
+            COl = _workbookManager.setCellValueHeader(COl, "Razón Social Emisor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 30, ExcelHorizontalAlignment.Left);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Fecha Certificación");
+            COl = _workbookManager.setCellValueHeader(COl, "Fecha Certificación");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(COl, 20, ExcelHorizontalAlignment.Center);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "PACCertificador");
+            COl = _workbookManager.setCellValueHeader(COl, "PACCertificador");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Right, null);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Monto Total Operación");
+            COl = _workbookManager.setCellValueHeader(COl, "Monto Total Operación");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Right, null);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Monto Total Gravado");
+            COl = _workbookManager.setCellValueHeader(COl, "Monto Total Gravado");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Right, null);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Monto Total Exento");
+            COl = _workbookManager.setCellValueHeader(COl, "Monto Total Exento");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Right, null);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Monto Total Retenido");
+            COl = _workbookManager.setCellValueHeader(COl, "Monto Total Retenido");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Right, null);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Utilidad Bimestral");
+            COl = _workbookManager.setCellValueHeader(COl, "Utilidad Bimestral");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Right, null);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "ISR Correspondiente");
+            COl = _workbookManager.setCellValueHeader(COl, "ISR Correspondiente");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Center, null);
 
-            COl = _workbookManager.setCellValueHeader(col: COl, "Periodo (Mes Inicial | Mes Final | Ejercicio)");
+            COl = _workbookManager.setCellValueHeader(COl, "Periodo (Mes Inicial | Mes Final | Ejercicio)");
             // This formats the column that the "Fecha Cancelación" header below goes into.
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Right, null);
 
             // After this header COl points at the first complement column. From here on each
             // format call comes just before the header it formats.
-            COl = _workbookManager.setCellValueHeader(col: COl, "Fecha Cancelación");
+            COl = _workbookManager.setCellValueHeader(COl, "Fecha Cancelación");
 
             //Complementos
 
@@ -247,34 +247,34 @@ namespace Reporteador.src.IO.Retenciones.XLSX
                 // the same column. Mixing this with the fixed-section pattern would offset widths
                 // by one column.
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Left, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | CveTipDivOUtil");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | CveTipDivOUtil");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Left, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | TipoSocDistrDiv");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | TipoSocDistrDiv");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | MontDivAcumNal");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | MontDivAcumNal");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | MontISRAcredNal");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | MontISRAcredNal");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | MontDivAcumExt");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | MontDivAcumExt");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | MontISRAcredRetMexico");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | MontISRAcredRetMexico");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | MontISRAcredRetExtranjero");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | MontISRAcredRetExtranjero");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | MontRetExtDivExt");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | MontRetExtDivExt");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Dividendos | Remanente|ProporcionRem");
+                COl = _workbookManager.setCellValueHeader(COl, "Dividendos | Remanente|ProporcionRem");
             }
 
             // This block comes second in both the headers and the body, whatever order the
@@ -282,34 +282,34 @@ namespace Reporteador.src.IO.Retenciones.XLSX
             if (_serviciosPlataformasTecnologicas)
             {//2
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Left, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | Periodicidad");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | Periodicidad");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Left, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | NumServ");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | NumServ");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | MonTotServSIVA");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | MonTotServSIVA");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | TotalIVATrasladado");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | TotalIVATrasladado");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | TotalIVARetenido");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | TotalIVARetenido");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | TotalISRRetenido");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | TotalISRRetenido");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | DifIVAEntregadoPrestServ");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | DifIVAEntregadoPrestServ");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | MonTotalporUsoPlataforma");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | MonTotalporUsoPlataforma");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Right, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "ServiciosPlataformasTecnologicas | MonTotalContribucionGubernamental");
+                COl = _workbookManager.setCellValueHeader(COl, "ServiciosPlataformasTecnologicas | MonTotalContribucionGubernamental");
             }
 
             // Each Premios header starts with a space. This is part of the header text in the
@@ -317,19 +317,19 @@ namespace Reporteador.src.IO.Retenciones.XLSX
             if (_isPremios)
             {//3
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Premios | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, " Premios | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Premios | EntidadFederativa");
+                COl = _workbookManager.setCellValueHeader(COl, " Premios | EntidadFederativa");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 34, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Premios | MontTotPago");
+                COl = _workbookManager.setCellValueHeader(COl, " Premios | MontTotPago");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Premios | MontTotPagoGrav");
+                COl = _workbookManager.setCellValueHeader(COl, " Premios | MontTotPagoGrav");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Premios | MontTotPagoExent");
+                COl = _workbookManager.setCellValueHeader(COl, " Premios | MontTotPagoExent");
             }
 
             // The order of these four headers must match the four cells written in the Enajenacion
@@ -337,29 +337,29 @@ namespace Reporteador.src.IO.Retenciones.XLSX
             if (_isEnajenacion)
             {//4
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Enajenacion de Acciones | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, " Enajenacion de Acciones | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Enajenacion de Acciones | ContratoIntermediacion");
+                COl = _workbookManager.setCellValueHeader(COl, " Enajenacion de Acciones | ContratoIntermediacion");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Enajenacion de Acciones | Ganancia");
+                COl = _workbookManager.setCellValueHeader(COl, " Enajenacion de Acciones | Ganancia");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 40, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Enajenacion de Acciones | Perdida");
+                COl = _workbookManager.setCellValueHeader(COl, " Enajenacion de Acciones | Perdida");
             }
             // The order of these three headers must match the OperacionesConDerivados block of
             // createBody.
             if (_isOperacionesconderivados)
             {
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Operaciones con Derivados | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, " Operaciones con Derivados | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Operaciones con Derivados | MontGanAcum");
+                COl = _workbookManager.setCellValueHeader(COl, " Operaciones con Derivados | MontGanAcum");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, " Operaciones con Derivados | MontPerdDed");
+                COl = _workbookManager.setCellValueHeader(COl, " Operaciones con Derivados | MontPerdDed");
             }
 
             // Seven headers, matching the seven cells written in the Intereses block of
@@ -367,81 +367,81 @@ namespace Reporteador.src.IO.Retenciones.XLSX
             if (_isIntereses)
             {
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses | SistFinanciero");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses | SistFinanciero");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses | RetiroAORESRetInt");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses | RetiroAORESRetInt");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses | OperFinancDerivad");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses | OperFinancDerivad");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses | MontIntReal");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses | MontIntReal");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses | MontIntNominal");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses | MontIntNominal");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses | Perdida");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses | Perdida");
             }
             // Eight headers. NumContrato is last, with width 25, and must stay last to line up
             // with the body.
             if (_isInteresesHipotecarios)
             {
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | CreditoDeInstFinanc");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | CreditoDeInstFinanc");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | SaldoInsoluto");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | SaldoInsoluto");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | PropDeducDelCredit");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | PropDeducDelCredit");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | MontTotIntNominalesDev");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | MontTotIntNominalesDev");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | MontTotIntNominalesDevYPag");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | MontTotIntNominalesDevYPag");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 35, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | MontTotIntRealPagDeduc");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | MontTotIntRealPagDeduc");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 25, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Intereses Hipotecarios | NumContrato");
+                COl = _workbookManager.setCellValueHeader(COl, "Intereses Hipotecarios | NumContrato");
             }
 
             // Eight headers. The last is a description column, written as text in createBody.
             if (_isArrendamientoEnFideicomiso)
             {//6
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | Versión");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | Versión");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | PagProvEfecPorFiduc");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | PagProvEfecPorFiduc");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | RendimFideicom");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | RendimFideicom");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | DeduccCorresp");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | DeduccCorresp");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | MontTotRet");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | MontTotRet");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | MontResFiscDistFibras");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | MontResFiscDistFibras");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | MontOtrosConceptDistr");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | MontOtrosConceptDistr");
 
                 _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(COl, 50, ExcelHorizontalAlignment.Center, null);
-                COl = _workbookManager.setCellValueHeader(col: COl, "Arrendamiento en Fideicomiso | DescrMontOtrosConceptDistr");
+                COl = _workbookManager.setCellValueHeader(COl, "Arrendamiento en Fideicomiso | DescrMontOtrosConceptDistr");
             }
         }
 
