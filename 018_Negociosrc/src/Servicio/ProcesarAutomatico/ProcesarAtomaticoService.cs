@@ -264,7 +264,8 @@ namespace Negocio.src.Servicio.ProcesarAutomatico
         #region Metodos heredados del otro servicio
 
         /// <summary>
-        /// When the path contains both markers, the later check wins and the result is FIEL.
+        /// CIEC downloads come from the CS gateway (WS_CS), e.firma ones from the SAT service (WS_SAT).
+        /// When the path contains both markers, the later check wins and the result is WS_SAT.
         /// </summary>
         private TipoOrigen getTipoOrigen(string path)
         {
