@@ -1,7 +1,8 @@
 namespace Common.src.Enum
 {
     /// <summary>
-    /// Column a listing is ordered by (see OrdenarLocalUtil, OrdernarSATUtil, OrdernarPagoUtil).
+    /// Column a listing is ordered by (see OrdenarLocalUtil, OrdernarSATUtil, OrdernarPagoUtil and the
+    /// catalogue, black-list, metadata and combined listing builders of 018).
     /// </summary>
     public enum TipoOrderByListados
     {
@@ -31,6 +32,14 @@ namespace Common.src.Enum
         TT_IMP_TRASLADADOS,
         PACCERTIFICADOR,
         FECHA_CANCELACION,
-        FECHA_PROCESADO
+        FECHA_PROCESADO,
+        RFC,
+        RAZON_SOCIAL,
+        FECHA_PRIMERA,
+        FECHA_ULTIMA,
+        FECHA_ACTUALIZACION,
+        TIPO_PERSONA,
+        FECHA_CERTIFICACION,
+        PROCEDENCIA
     }
 }

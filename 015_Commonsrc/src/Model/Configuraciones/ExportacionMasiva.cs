@@ -32,5 +32,7 @@ namespace Common.src.Model.Configuraciones
         public bool IsRenombrarXML_PDF { get; set; }
         public bool IsRenombrarXML { get; set; }
         public bool IsRenombrarPDF { get; set; }
+        public string NombresUsados { get; set; }
+        public string Separador { get; set; }
     }
 }

@@ -136,7 +136,7 @@ namespace Negocio.src.Builder.ParametroSql
                     case TipoOrderByListados.FECHA_PRIMERA:
                         orderBy = String.Format(" Order by {0} ", "FechaPrimeraFactura");
                         break;
-                    case TipoOrderByListados.FECHA_Ultima:
+                    case TipoOrderByListados.FECHA_ULTIMA:
                         orderBy = String.Format(" Order by {0} ", "FechaUltimaFactura");
                         break;
                     default:

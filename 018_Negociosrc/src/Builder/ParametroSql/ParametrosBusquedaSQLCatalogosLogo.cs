@@ -22,7 +22,7 @@ namespace Negocio.src.Builder.ParametroSql
             this.fechaAcutalizacion = ParametrosBusquedaSQL.fechaUltima;
             // The sort key is fixed to FECHA_Actualizacion, so the search parameters never change
             // the order and the RFCCATALOGOLOGO case below is not reached.
-            this.tipoOrderByListados = TipoOrderByListados.FECHA_Actualizacion;
+            this.tipoOrderByListados = TipoOrderByListados.FECHA_ACTUALIZACION;
 
         }
 
@@ -91,10 +91,10 @@ namespace Negocio.src.Builder.ParametroSql
                 string orderBy = "";
                 switch (tipoOrderByListados)
                 {
-                    case TipoOrderByListados.RFCCATALOGOLOGO:
+                    case TipoOrderByListados.RFC:
                         orderBy = String.Format(" Order by {0} ", "RFCEmpresa");
                         break;
-                    case TipoOrderByListados.FECHA_Actualizacion:
+                    case TipoOrderByListados.FECHA_ACTUALIZACION:
                         orderBy = String.Format(" Order by {0} ", "FechaActualizacion");
                         break;
                     default:

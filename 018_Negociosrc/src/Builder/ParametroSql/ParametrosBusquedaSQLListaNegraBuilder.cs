@@ -70,13 +70,13 @@ namespace Negocio.src.Builder.ParametroSql
                 string order = "";
                 switch (tipoOrderByListados)
                 {
-                    case TipoOrderByListados.RFCCatalogo:
+                    case TipoOrderByListados.RFC:
                         order = string.Format(" Order by {0} ", "RFC");
                         break;
-                    case TipoOrderByListados.RazonSocialCatalogo:
+                    case TipoOrderByListados.RAZON_SOCIAL:
                         order = string.Format(" Order by {0} ", "RazonSocial");
                         break;
-                    case TipoOrderByListados.TipoPersona:
+                    case TipoOrderByListados.TIPO_PERSONA:
                         order = string.Format(" Order by {0} ", "TipoPersona");
                         break;
                     default:

@@ -73,7 +73,7 @@ namespace Negocio.src.Builder.ParametroSql
                     case TipoOrderByListados.FECHA_EMISION:
                         orderBy = string.Format(" Order by {0} ", "metadata.FechaEmision");
                         break;
-                    case TipoOrderByListados.fechaCertificacion:
+                    case TipoOrderByListados.FECHA_CERTIFICACION:
                         orderBy = string.Format(" Order by {0} ", "metadata.FechaCertificacion");
                         break;
                     case TipoOrderByListados.PACCERTIFICADOR:
