@@ -39,7 +39,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             try
             {
                 _body = body.ParametrosReporteCFDIRelacionados;
-                _workbookManager.init(name: "CFDIRelacionado V3.3");
+                _workbookManager.init(sheetName: "CFDIRelacionado V3.3");
                 Common.Loggin.LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V3.3", TipoLog.LOG_INFO);
                 Common.Loggin.LoggerService.LogInfo("Iniciando el reporte CFDIRelacionado V3.3", TipoLog.LOG_INFO);
 
@@ -286,7 +286,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
                 cell++;
                 // The invoice type cell takes its own background from Tipo, overriding the status
                 // colour of the row for this one cell.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, cell, (item.Comprobante.TipoComprobante), Color.Black, item.Comprobante.Tipo.BGColorTipoReport());
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, cell, (item.Comprobante.TipoComprobante), Color.Black, XColorExcelPackageUtils.BGColorTipoReport(item.Comprobante.Tipo));
                 cell++;
                 _workbookManager.setCellValueBorder(fila, cell, item.Comprobante.Serie);
                 cell++;

@@ -107,7 +107,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             col = _workbookManager.setCellValueHeader(col, "N°");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColor(col, 5, ExcelHorizontalAlignment.Left, System.Drawing.Color.Gray);
             col = _workbookManager.setCellValueHeader(col, "N° Comprobante");
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 45);
+            _workbookManager.setCellValueColFormatToWith(col, 45);
             col = _workbookManager.setCellValueHeader(col, "UUID");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 35, ExcelHorizontalAlignment.Center);
             col = _workbookManager.setCellValueHeader(col, "Fecha Emisión");
@@ -119,11 +119,11 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             col = _workbookManager.setCellValueHeader(col, "Versión");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 25, ExcelHorizontalAlignment.Center);
             col = _workbookManager.setCellValueHeader(col, "RFC Receptor");
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 45);
+            _workbookManager.setCellValueColFormatToWith(col, 45);
             col = _workbookManager.setCellValueHeader(col, "Razón Social Receptor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 25, ExcelHorizontalAlignment.Center);
             col = _workbookManager.setCellValueHeader(col, "RFC Emisor");
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 45);
+            _workbookManager.setCellValueColFormatToWith(col, 45);
             col = _workbookManager.setCellValueHeader(col, "Razón Social Emisor");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 45, ExcelHorizontalAlignment.Center);
             col = _workbookManager.setCellValueHeader(col, "Régimen Fiscal");
@@ -151,7 +151,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             col = _workbookManager.setCellValueHeader(col, "Moneda");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 25, ExcelHorizontalAlignment.Center);
             col = _workbookManager.setCellValueHeader(col, "Uso CFDI");
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(col, 45);
+            _workbookManager.setCellValueColFormatToWith(col, 45);
             col = _workbookManager.setCellValueHeader(col, "Descripción");
 
             // Each payment withholding adds 2 columns, for amount and tax. With a maximum of 3, 6

@@ -255,7 +255,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                     csvWriter.WriteField(index.ToString());
                     csvWriter.WriteField(item.Comprobante.UUID);
                     csvWriter.WriteField(DatetimeUtils.dateFormatMXNullToDateTime(item.Comprobante.Fecha));
-                    csvWriter.WriteField(item.Comprobante.TimbreFiscal.FechaTimbrado.dateFormatMX());
+                    csvWriter.WriteField(DatetimeUtils.dateFormatMX(item.Comprobante.TimbreFiscal.FechaTimbrado));
                     csvWriter.WriteField(item?.Comprobante.Movimiento);
                     csvWriter.WriteField(item?.Comprobante.Version);
                     csvWriter.WriteField(item?.Comprobante.Receptor?.RFC);
