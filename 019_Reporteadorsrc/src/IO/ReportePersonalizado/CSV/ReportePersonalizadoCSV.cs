@@ -180,9 +180,9 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
                     csvWriter.WriteField(compra.Impuestos_Retenidos.ToString("N"));
                     csvWriter.WriteField(compra.Total.ToString("N"));
                     csvWriter.WriteField(compra.Estatus);
-                    csvWriter.WriteField(itemComprobate.Comprobante.Fecha.dateFormatMX());
+                    csvWriter.WriteField(DatetimeUtils.dateFormatMX(itemComprobate.Comprobante.Fecha));
                     // TimbreFiscal must be present; there is no null guard on this chain.
-                    csvWriter.WriteField(itemComprobate.Comprobante.TimbreFiscal.FechaTimbrado.dateFormatMX());
+                    csvWriter.WriteField(DatetimeUtils.dateFormatMX(itemComprobate.Comprobante.TimbreFiscal.FechaTimbrado));
                     csvWriter.WriteField(FechaCancelacionUtil.verifcarFechaCancelacionToString(itemComprobate.Comprobante.FechaCancelacion));
                     csvWriter.WriteField(compra.Operaciones_Existentes);
                     csvWriter.WriteField(compra.No_Localizado);

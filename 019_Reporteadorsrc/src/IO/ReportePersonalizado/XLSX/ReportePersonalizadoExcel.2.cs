@@ -1,12 +1,9 @@
-using Negocio.ComprobanteTradicional.ComprobantePagos; // para ReportePersonalizadoExcel.cs
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using Negocio.ComprobanteTradicional.Generales; // para ReportePersonalizadoExcel.cs
-using Negocio.ComprobanteTradicional.Complementos;  // para ReportePersonalizadoExcel.cs
 
 
 
