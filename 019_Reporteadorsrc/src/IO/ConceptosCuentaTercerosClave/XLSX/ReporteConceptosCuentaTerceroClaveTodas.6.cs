@@ -31,14 +31,14 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             //----------------------------------------------------crear encabezados
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             // setCellValueHeaderFila returns the next column to use, so each heading advances
             // start by its return value rather than by a fixed step. The format call just above
             // always runs first with the same fila and start, so each column gets its width and
             // alignment before its heading text is written.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Salida del Archivo Clave 90121500");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             // The second title cell takes the column after the clave title. Both title cells are
             // 45 wide and left aligned; since they reuse columns 1 and 2 of the sheet, the width
             // set here is overwritten below when the heading row sets the widths of those same
@@ -53,94 +53,94 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // start goes back to column 1 so the headings begin under the title, not after it.
             start = 1;
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             // UUID is the first column; data rows depend on this position, so new columns should
             // be added at the end of the row rather than in front of it.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "UUID");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 60, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 60, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Fecha Emisión");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Fecha Timbrado");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Estatus");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tipo de Comprobante");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 15, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 15, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Serie");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Folio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Moneda");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tipo de Cambio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Clave Producto Servicio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 100, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 100, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Descripción");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "RFC Tercero");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Clave unidad");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Unidad");
 
             // The numeric-format variant is used for Cantidad, Valor Unitario, Importe, Total
             // Trasladado IVA, Base, Importe Total and Otro exentos, so that those columns get a
             // number format while the text columns keep the plain one. Switching a column between
             // the two variants changes how its data cells are shown, not just the heading.
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Cantidad");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // The heading text keeps its spelling as shown; if anything reads the sheet back by
             // heading name, changing the text here would have to be matched there.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Número Identiicación");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Valor Unitario");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Importe");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Total Trasladado IVA");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // This heading and the next one end with a trailing space, which keeps them distinct
             // as text from the later "Impuesto" heading; removing the space makes two columns with
             // the same title.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Impuesto ");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tasa ");
 
             // Base and Importe Total get the numeric format but centered alignment, unlike the
             // right-aligned amount columns before them.
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Base");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Importe Total");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // This "Impuesto" has no trailing space, unlike the earlier one, so the two columns
             // stay distinct as text.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Impuesto");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // Last column of the heading row. start is not used after this call, so nothing
             // depends on the column count it returns here; fila stays on the heading row for the
             // data rows that follow.
@@ -173,12 +173,12 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             //----------------------------------------------------crear encabezados
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             // The return value is kept in start so the next title cell lands in the following
             // column.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Salida del Archivo Clave 78101604");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Vehículos de servicios de transporte");
 
 
@@ -189,83 +189,83 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Reset to column 1 for the heading row.
             start = 1;
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "UUID");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 60, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 60, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Fecha Emisión");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Fecha Timbrado");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Estatus");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tipo de Comprobante");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 15, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 15, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Serie");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Folio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Moneda");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tipo de Cambio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Clave Producto Servicio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 100, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 100, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Descripción");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "RFC Tercero");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Clave unidad");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Unidad");
 
             // Cantidad uses the numeric format variant and right alignment, matching the same
             // column in the other sections.
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Cantidad");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Número Identiicación");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Valor Unitario");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Importe");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Total Trasladado IVA");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // Trailing space kept so that this heading differs from the later "Impuesto" heading
             // in this row.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Impuesto ");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tasa ");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Base");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Importe Total");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Impuesto");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // Final heading; fila is left on this row for the data that follows.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Otro exentos");
 
@@ -291,11 +291,11 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             //----------------------------------------------------crear encabezados
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             // Title cells use the same width and left alignment as the other sections.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Salida del Archivo Clave 93151507");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Procedimientos o servicios administrativos");
 
             // Leaves one blank row before the heading row.
@@ -304,83 +304,83 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
             // Headings always start at column 1, whatever column the title row ended on.
             start = 1;
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 45, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 45, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "UUID");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 60, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 60, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Fecha Emisión");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Fecha Timbrado");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Estatus");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tipo de Comprobante");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 15, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 15, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Serie");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Folio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 20, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 20, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Moneda");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tipo de Cambio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Clave Producto Servicio");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 100, ExcelHorizontalAlignment.Left);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 100, ExcelHorizontalAlignment.Left, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Descripción");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "RFC Tercero");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Clave unidad");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Unidad");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Cantidad");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Número Identiicación");
 
             // Valor Unitario and Importe are right aligned with the numeric format; the later tax
             // amount columns are centered instead.
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Valor Unitario");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 25, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 25, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Importe");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Right);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Right, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Total Trasladado IVA");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // Trailing space kept so that this heading differs from the later "Impuesto" heading
             // in this row.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Impuesto ");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Tasa ");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Base");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Importe Total");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Impuesto");
 
-            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, Cwidth: 35, ExcelHorizontalAlignment.Center);
+            _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorFormatNumerPredeterminado(fila, start, 35, ExcelHorizontalAlignment.Center, System.Drawing.Color.Black);
             // Last heading of the section; no further column is written, so the returned start is
             // discarded.
             start = _workbookManager.setCellValueHeaderFila(fila, start, "Otro exentos");
