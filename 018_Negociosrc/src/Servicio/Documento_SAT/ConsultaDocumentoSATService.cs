@@ -114,6 +114,61 @@ namespace Negocio.src.Servicio.Documento_SAT
         {
             return _consultaDocumentoSATRepository.deleteAll();
         }
+
+        public Task<int> addAsync(ConsultaDocumentoSATModel value)
+        {
+            return Task.FromResult(add(value));
+        }
+
+        public ConsultaDocumentoSATModel get(string id)
+        {
+            return ConsultaDocumentoSATMapping.MapingEntitiesToModel(_consultaDocumentoSATRepository.findOne(id));
+        }
+
+        public IEnumerable<ConsultaDocumentoSATModel> getAll()
+        {
+            return ConsultaDocumentoSATMapping.MapingIEnumerableEntitiesToModel(_consultaDocumentoSATRepository.findAll());
+        }
+
+        public async Task<IEnumerable<ConsultaDocumentoSATModel>> getAllAsync()
+        {
+            return ConsultaDocumentoSATMapping.MapingIEnumerableEntitiesToModel(await _consultaDocumentoSATRepository.findAllAsync());
+        }
+
+        public bool update(ConsultaDocumentoSATModel value)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IEnumerable<ConsultaDocumentoSATModel>> getAllWhereAsync(ParametrosBusquedaSQL parametrosBusquedaSQL, int desde = 0, int hasta = 100, string orderBy = null)
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<int> countWhereAsync(ParametrosBusquedaSQL parametrosBusquedaSQL)
+        {
+            throw new NotSupportedException();
+        }
+
+        public int count(ParametrosBusquedaSQL value)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool updateBlackListUpdate(ConsultaDocumentoSATModel instance)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool deleteByOrigenProcedencia(string origenProcedencia)
+        {
+            throw new NotSupportedException();
+        }
+
+        public bool updateByOrigenProcedencia(string origenProcedencia, string origenProcedenciaTodos)
+        {
+            throw new NotSupportedException();
+        }
         // CRUD END
 
         public async Task<int> countCsf(ParametrosBusquedaSQL parametrosBusquedaConsulta = null, int hasta = 0, int desde = 0, string orderBy = null)
