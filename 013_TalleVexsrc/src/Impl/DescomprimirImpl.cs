@@ -23,11 +23,11 @@ public class DescomprimirImpl : IDescomprimirImpl
     private IWSConsultarService  _wsCSService;
     private readonly ConsultaParametrosCS  _consultaParametrosCS;
     /// <summary>
-    /// Resolved once per process from TipoCarpeta.Zip and only written to the log; the ZIP service
+    /// Resolved once per process from TipoCarpeta.ZIP and only written to the log; the ZIP service
     /// works with the storage paths from the configuration instead.
     /// </summary>
-    private static string zipDir = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.Zip);
-    private static string tempDir = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.Temp);
+    private static string zipDir = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.ZIP);
+    private static string tempDir = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.temp);
     private IZipCSService _zipService;
     private List<string> _listPathXML;
     /// <summary>

@@ -137,7 +137,7 @@ namespace TalleVex.src.Formularios.Catalogos
 
         public async Task findAllLogo()
         {
-            _paremetros.TipoProcedencia = TipoProcedencia.LOGO;
+            _paremetros.TipoProcedencia = TipoProcedencia.CatalogoLogos;
             
             _logos = await _logoService.getAllWhereAsync(_paremetros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
 

@@ -17,7 +17,7 @@ namespace TalleVex.src.Impl.Factory
                 TipoConfiguracionConsulta.NORMAL => new WSCSNormal(),
                 TipoConfiguracionConsulta.FOLIO => new WSCSFolio(),
                 TipoConfiguracionConsulta.RFC => new WSCSRFC(),
-                TipoConfiguracionConsulta.UUID => new WSCSUUIConsulta(),
+                TipoConfiguracionConsulta.UUID_Consulta => new WSCSUUIConsulta(),
 
                 _ => throw new Exception("Tipo de consulta no permitada"),
             };
