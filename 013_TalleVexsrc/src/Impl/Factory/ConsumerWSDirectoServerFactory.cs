@@ -18,10 +18,10 @@ namespace TalleVex.src.Impl.Factory
         public ITipoConsultaWS selectTipoConsulta(TipoConfiguracionConsulta tipoConfiguracionConsulta) =>
          tipoConfiguracionConsulta switch
          {
-             TipoConfiguracionConsulta.Normal => new WSOtroNormal(),
-             TipoConfiguracionConsulta.Folio => new WSOtroFolio(),
+             TipoConfiguracionConsulta.NORMAL => new WSOtroNormal(),
+             TipoConfiguracionConsulta.FOLIO => new WSOtroFolio(),
              TipoConfiguracionConsulta.RFC => new WSOtroRFC(),
-             TipoConfiguracionConsulta.UUID => new WSOtroUUIDConsulta(),
+             TipoConfiguracionConsulta.UUID_Consulta => new WSOtroUUIDConsulta(),
              _ => throw new Exception("Tipo de consulta no permitada")
          };
     }
