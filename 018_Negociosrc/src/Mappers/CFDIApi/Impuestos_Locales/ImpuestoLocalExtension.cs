@@ -13,7 +13,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
     /// Static converters for local tax totals; failures are logged and a default or partly filled
     /// object is returned.
     /// </summary>
-    class ImpuestoLocalExtension
+    public static class ImpuestoLocalExtension
     {
         /// <summary>
         /// Builds the local tax entity from the invoice tax amounts, tagging it with procedence,
@@ -49,7 +49,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
         /// <summary>
         /// Name-based mapping only; model properties with no matching entity property are dropped.
         /// </summary>
-        public static Common.src.Entidades.ImpuestosLocales.ImpuestosLocales MapingModelToEntities(ImpuestoLocalModel deduccionesModel)
+        public static Common.src.Entidades.ImpuestosLocales.ImpuestosLocales MapingModelToEntities(this ImpuestoLocalModel deduccionesModel)
         {
             Common.src.Entidades.ImpuestosLocales.ImpuestosLocales impuestoLocal = new Common.src.Entidades.ImpuestosLocales.ImpuestosLocales();
             try
@@ -68,7 +68,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             return impuestoLocal;
         }
 
-        public static ImpuestoLocalModel MapingEntitiesToModel(Common.src.Entidades.ImpuestosLocales.ImpuestosLocales deducciones)
+        public static ImpuestoLocalModel MapingEntitiesToModel(this Common.src.Entidades.ImpuestosLocales.ImpuestosLocales deducciones)
         {
             ImpuestoLocalModel deduccionesModel = new ImpuestoLocalModel();
             try
@@ -90,7 +90,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
         /// <summary>
         /// Returns null, not an empty list, when mapping fails.
         /// </summary>
-        public static IEnumerable<ImpuestoLocalModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.ImpuestosLocales.ImpuestosLocales> deducciones)
+        public static IEnumerable<ImpuestoLocalModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.ImpuestosLocales.ImpuestosLocales> deducciones)
         {
             IEnumerable<ImpuestoLocalModel> deduccionesModel = null;
             try

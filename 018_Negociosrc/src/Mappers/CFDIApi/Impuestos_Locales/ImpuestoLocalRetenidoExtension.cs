@@ -11,7 +11,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
     /// <summary>
     /// Static converters for withheld local taxes between invoice data, model and entity.
     /// </summary>
-    class ImpuestoLocalRetenidoExtension
+    public static class ImpuestoLocalRetenidoExtension
     {
         /// <summary>
         /// Copies one withheld tax line; the related id is the key of the parent local tax totals
@@ -43,7 +43,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
         /// <summary>
         /// Name-based mapping; on failure the empty entity created above is returned.
         /// </summary>
-        public static Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales MapingModelToEntities(ImpuestoLocalRetenidoModel deduccionesModel)
+        public static Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales MapingModelToEntities(this ImpuestoLocalRetenidoModel deduccionesModel)
         {
             Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales impuesto = new Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales();
             try
@@ -65,7 +65,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
         /// <summary>
         /// On failure the empty model created above is returned rather than null.
         /// </summary>
-        public static ImpuestoLocalRetenidoModel MapingEntitiesToModel(Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales deducciones)
+        public static ImpuestoLocalRetenidoModel MapingEntitiesToModel(this Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales deducciones)
         {
             ImpuestoLocalRetenidoModel deduccionesModel = new ImpuestoLocalRetenidoModel();
             try
@@ -88,7 +88,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
         /// Returns null instead of an empty sequence if mapping fails; a null input yields an empty
         /// sequence under default AutoMapper settings.
         /// </summary>
-        public static IEnumerable<ImpuestoLocalRetenidoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales> deducciones)
+        public static IEnumerable<ImpuestoLocalRetenidoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.ImpuestosLocales.ImpuestosRetenidosLocales> deducciones)
         {
             IEnumerable<ImpuestoLocalRetenidoModel> deduccionesModel = null;
             try

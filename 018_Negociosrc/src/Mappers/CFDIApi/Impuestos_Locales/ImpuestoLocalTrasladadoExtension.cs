@@ -12,7 +12,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
     /// Static converters for transferred local taxes, mirroring the withheld-tax mapper field for
     /// field.
     /// </summary>
-    class ImpuestoLocalTrasladadoExtension
+    public static class ImpuestoLocalTrasladadoExtension
     {
         /// <summary>
         /// Copies one transferred tax line; the related id points to the parent local tax totals
@@ -45,7 +45,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
         /// Name-based mapping; only matching properties are copied, and on failure the empty entity
         /// is returned.
         /// </summary>
-        public static Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales MapingModelToEntities(ImpuestoLocalTrasladadoModel deduccionesModel)
+        public static Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales MapingModelToEntities(this ImpuestoLocalTrasladadoModel deduccionesModel)
         {
             Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales impuesto = new Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales();
             try
@@ -64,7 +64,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
             return impuesto;
         }
 
-        public static ImpuestoLocalTrasladadoModel MapingEntitiesToModel(Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales deducciones)
+        public static ImpuestoLocalTrasladadoModel MapingEntitiesToModel(this Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales deducciones)
         {
             ImpuestoLocalTrasladadoModel deduccionesModel = new ImpuestoLocalTrasladadoModel();
             try
@@ -86,7 +86,7 @@ namespace Negocio.src.Mappers.CFDIApi.Impuestos_Locales
         /// <summary>
         /// Returns null when mapping fails, so callers must handle null as well as an empty result.
         /// </summary>
-        public static IEnumerable<ImpuestoLocalTrasladadoModel> MapingIEnumerableEntitiesToModel(IEnumerable<Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales> deducciones)
+        public static IEnumerable<ImpuestoLocalTrasladadoModel> MapingIEnumerableEntitiesToModel(this IEnumerable<Common.src.Entidades.ImpuestosLocales.ImpuestosTrasladadosLocales> deducciones)
         {
             IEnumerable<ImpuestoLocalTrasladadoModel> deduccionesModel = null;
             try
