@@ -42,7 +42,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
             _compensacionSaldosAFavorRepository =
                compensacionSaldosAFavorRepositoy
                ?? new CompensacionSaldosAFavorRepositoy(
-                       conexion: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
+                       Connection: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                        configuracion: configuracion
                    );
         }

@@ -39,7 +39,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
             _deduccionRepository =
                deduccionRepository
                ?? new DeduccionRepository(
-                       conexion: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
+                       Connection: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                        configuracion: configuracion
                    );
         }

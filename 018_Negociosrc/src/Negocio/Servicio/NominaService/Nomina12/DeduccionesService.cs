@@ -44,7 +44,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
             _deduccionesRepository =
                deduccionesRepository
                ?? new DeduccionesRepository(
-                       conexion: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
+                       Connection: Common.src.Utilerias.ConexionDbUtils.validarConexion(connection),
                        configuracion: configuracion
                    );
 
