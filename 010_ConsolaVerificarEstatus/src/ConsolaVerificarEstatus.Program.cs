@@ -64,7 +64,7 @@ namespace ConsolaVerificarEstatus
             // Forced true regardless of what the JSON supplied.
             parametrosBusquedaSQL.isFechaCompleto = true;
 
-            VerificarEstatusAutomatico verificarEstatusAutomatico = new VerificarEstatusAutomatico(_conexion, configuracion, parametrosBusquedaSQL, null);
+            Negocio.src.Servicio.VerificarEstatusAutomatica.VerificarEstatusAutomatico verificarEstatusAutomatico = new Negocio.src.Servicio.VerificarEstatusAutomatica.VerificarEstatusAutomatico(_conexion, configuracion, parametrosBusquedaSQL, null);
 
             // A configured value of 1 is treated as "automatic" and replaced by processor count
             // minus one, e.g. 8 cores give 7. On a single-core machine this yields 0.
@@ -77,15 +77,15 @@ namespace ConsolaVerificarEstatus
 
             Logger.Info($" Máximo subprocesos: {maxValor}");
 
-            if (parametrosBusquedaSQL.TipoProcedenciaString == ParseTipoProcedencia.parceTipoProcedenciaToStringDescripcion(TipoProcedencia.SAT))
+            if (parametrosBusquedaSQL.TipoProcedenciaString == ParseTipoProcedencia.parceTipoProcedenciaToStringDescripcion(TipoProcedencia.LISTADO_SAT))
             {
                 await verificarEstatusAutomatico.verificarEstatusConcurrenteSAT(maxValor);
             }
-            else if (parametrosBusquedaSQL.TipoProcedenciaString == ParseTipoProcedencia.parceTipoProcedenciaToStringDescripcion(TipoProcedencia.LOCAL))
+            else if (parametrosBusquedaSQL.TipoProcedenciaString == ParseTipoProcedencia.parceTipoProcedenciaToStringDescripcion(TipoProcedencia.LISTADO_LOCAL))
             {
                 await verificarEstatusAutomatico.verificarEstatusConcurrenteLocal(maxValor);
             }
-            else if (parametrosBusquedaSQL.TipoProcedenciaString == ParseTipoProcedencia.parceTipoProcedenciaToStringDescripcion(TipoProcedencia.TODOS))
+            else if (parametrosBusquedaSQL.TipoProcedenciaString == ParseTipoProcedencia.parceTipoProcedenciaToStringDescripcion(TipoProcedencia.LISTADO_TODOS))
             {
                 await verificarEstatusAutomatico.verificarEstatusConcurrenteTodos(maxValor);
             }
@@ -99,7 +99,7 @@ namespace ConsolaVerificarEstatus
         {
             _parametros = new ParametrosBusquedaSQL();
 
-            _parametros.TipoProcedencia = TipoProcedencia.TODOS;
+            _parametros.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
             _parametros.UUID = "";
             _parametros.Folio = "";
             _parametros.RFCEmisorRazonSocial = "";
