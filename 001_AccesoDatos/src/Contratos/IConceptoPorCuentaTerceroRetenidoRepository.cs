@@ -15,8 +15,8 @@ namespace AccesoDatos.src.Contratos
         bool delete(string UUIDs);
         bool deleteAll();
         bool deleteWhereProcedencia(string procedencia);
-        IEnumerable<PorCuentaTerceroTrasladado> findAll();
-        PorCuentaTerceroTrasladado findOne(string UUIDs);
+        IEnumerable<PorCuentaTerceroRetenido> findAll();
+        PorCuentaTerceroRetenido findOne(string UUIDs);
         bool update(PorCuentaTerceroTrasladado instance);
         bool deleteWhereUUIDAndProcedencia(string instance, string procedencia);
         IEnumerable<PorCuentaTerceroRetenido> findWHere(string whereConditions);

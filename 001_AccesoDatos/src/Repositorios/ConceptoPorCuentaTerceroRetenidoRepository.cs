@@ -257,12 +257,12 @@ namespace AccesoDatos.src.Repositorios
         }
 
         /// <summary>
-        /// Reads the retained-entries table into PorCuentaTerceroTrasladado objects. Returns an
+        /// Reads the retained-entries table into PorCuentaTerceroRetenido objects. Returns an
         /// empty list when the table has no rows and null when an error was logged.
         /// </summary>
-        public IEnumerable<PorCuentaTerceroTrasladado> findAll()
+        public IEnumerable<PorCuentaTerceroRetenido> findAll()
         {
-            IEnumerable<PorCuentaTerceroTrasladado> resultado = null;
+            IEnumerable<PorCuentaTerceroRetenido> resultado = null;
             try
             {
                 using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -272,7 +272,7 @@ namespace AccesoDatos.src.Repositorios
                     {
                         // ToList materializes the rows before the connection is disposed at the
                         // end of the using block.
-                        resultado = connection.Query<PorCuentaTerceroTrasladado>(SQL_SELECT_All, null, transaction).ToList();
+                        resultado = connection.Query<PorCuentaTerceroRetenido>(SQL_SELECT_All, null, transaction).ToList();
                         transaction.Commit();
                     }
 
@@ -299,9 +299,9 @@ namespace AccesoDatos.src.Repositorios
             return resultado;
         }
 
-        public PorCuentaTerceroTrasladado findOne(string UUIDs)
+        public PorCuentaTerceroRetenido findOne(string UUIDs)
         {
-            PorCuentaTerceroTrasladado resultado = null;
+            PorCuentaTerceroRetenido resultado = null;
             try
             {
 
@@ -314,7 +314,7 @@ namespace AccesoDatos.src.Repositorios
                         // stored UUID matches the lowercased form. FirstOrDefault returns null
                         // when nothing matches, which looks the same to the caller as a logged
                         // error.
-                        resultado = connection.Query<PorCuentaTerceroTrasladado>(SQL_SELECT_WHERE_UUIDs, new { UUID = ConvertToLower.UUID(UUIDs) }, transaction).FirstOrDefault();
+                        resultado = connection.Query<PorCuentaTerceroRetenido>(SQL_SELECT_WHERE_UUIDs, new { UUID = ConvertToLower.UUID(UUIDs) }, transaction).FirstOrDefault();
                         transaction.Commit();
                     }
 
@@ -387,21 +387,6 @@ namespace AccesoDatos.src.Repositorios
         /// Deleting by UUID and origin together is not supported and always throws.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
-        {
-            throw new NotSupportedException();
-        }
-
-        /// <summary>
-        /// Explicit interface implementations: code that calls findAll or findOne through the
-        /// generic ICRUD interface gets NotSupportedException. The public findAll and findOne above
-        /// return PorCuentaTerceroTrasladado instead.
-        /// </summary>
-        IEnumerable<PorCuentaTerceroRetenido> Common.src.Contratos.CRUD.ICRUD<PorCuentaTerceroRetenido>.findAll()
-        {
-            throw new NotSupportedException();
-        }
-
-        PorCuentaTerceroRetenido Common.src.Contratos.CRUD.ICRUD<PorCuentaTerceroRetenido>.findOne(string UUIDs)
         {
             throw new NotSupportedException();
         }
