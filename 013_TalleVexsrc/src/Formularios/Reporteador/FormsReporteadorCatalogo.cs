@@ -68,7 +68,7 @@ namespace TalleVex.src.Formularios.Reporteador
             checkedListBox1.Items.Clear();
             // The complements list is enabled and filled only for withholdings; for every other
             // catalog it stays disabled and empty.
-            if (_tipoCatalogo == TipoCatalogo.CATALOGO_RETENCIONES)
+            if (_tipoCatalogo == TipoCatalogo.Retenciones)
             {
                 checkedListBox1.Enabled = true;
                 label3.Enabled = true;
@@ -118,29 +118,29 @@ namespace TalleVex.src.Formularios.Reporteador
             // DropDownList makes Text equal to the selected item, which
             // cbTipoReportes_SelectedIndexChanged compares against these constants.
             this.cbTipoReportes.DropDownStyle = ComboBoxStyle.DropDownList;
-            if (this._tipoCatalogo == TipoCatalogo.CATALOGO_CLIENTES)
+            if (this._tipoCatalogo == TipoCatalogo.Cliente)
             {
                 this.cbTipoReportes.Items.Add(REPORTE_CLIENTES);
                 // Setting SelectedItem raises SelectedIndexChanged, which fills the description
                 // and the report type on load.
                 this.cbTipoReportes.SelectedItem = REPORTE_CLIENTES;
             }
-            else if (this._tipoCatalogo == TipoCatalogo.CATALOGO_PROVEEDORES)
+            else if (this._tipoCatalogo == TipoCatalogo.Proveedor)
             {
                 this.cbTipoReportes.Items.Add(REPORTE_PROVEEDORES);
                 this.cbTipoReportes.SelectedItem = REPORTE_PROVEEDORES;
             }
-            if (this._tipoCatalogo == TipoCatalogo.CATALOGO_EMPLEADOS)
+            if (this._tipoCatalogo == TipoCatalogo.Empleado)
             {
                 this.cbTipoReportes.Items.Add(REPORTE_EMPLEADOS);
                 this.cbTipoReportes.SelectedItem = REPORTE_EMPLEADOS;
             }
-            if (this._tipoCatalogo == TipoCatalogo.CATALOGO_HISTORIAL)
+            if (this._tipoCatalogo == TipoCatalogo.Consultas)
             {
                 this.cbTipoReportes.Items.Add(REPORTE_HISTORIAL);
                 this.cbTipoReportes.SelectedItem = REPORTE_HISTORIAL;
             }
-            if (this._tipoCatalogo == TipoCatalogo.CATALOGO_RETENCIONES)
+            if (this._tipoCatalogo == TipoCatalogo.Retenciones)
             {
                 this.cbTipoReportes.Items.Add(REPORTE_RETENCION);
                 this.cbTipoReportes.SelectedItem = REPORTE_RETENCION;
