@@ -178,9 +178,9 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                             // A null Estatus or UUID throws here or above. The catch logs it, the
                             // remaining rows are skipped and editarDatagrid still runs.
                             if (estatus.Contains("COMPLETADO")){
-                                bunifuCustomDataGrid1.Rows[contadorAux].Cells["ValidacionConsulta"].Value = icon_true.resizeImagen(15, 15);
+                                bunifuCustomDataGrid1.Rows[contadorAux].Cells["ValidacionConsulta"].Value = ResizeImagenUtil.resizeImagen(icon_true, 15, 15);
                             }else{
-                                bunifuCustomDataGrid1.Rows[contadorAux].Cells["ValidacionConsulta"].Value = icon_false.resizeImagen(15, 15);
+                                bunifuCustomDataGrid1.Rows[contadorAux].Cells["ValidacionConsulta"].Value = ResizeImagenUtil.resizeImagen(icon_false, 15, 15);
                             }
 
                             bunifuCustomDataGrid1.Rows[contadorAux].Cells["EstatusConsulta"].Value = estatus;
@@ -621,7 +621,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             try
             {
                 Visible = false;
-                FormsReporteadorCatalogo formsReporteadorCatalogo = new FormsReporteadorCatalogo(TipoCatalogo.HistorialCIEC);
+                FormsReporteadorCatalogo formsReporteadorCatalogo = new FormsReporteadorCatalogo(TipoCatalogo.Consultas);
                 if (formsReporteadorCatalogo.ShowDialog() == DialogResult.OK)
                 {
                     doWorker.startThread();
@@ -647,7 +647,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
         /// </summary>
         public void selectReporteador(ParametrosBuilder parametrosBuilder)
         {
-            _paremetros.TipoProcedencia = TipoProcedencia.ConsultaCIEC;
+            _paremetros.TipoProcedencia = TipoProcedencia.ConsultaDescargaXMLxRFCxCIEC;
 
             ProcedenciaFactory procedenciaFactory = new ProcedenciaFactory(_paremetros, connection, parametrosBuilder.TipoCatalogo, configuracion);
             var procedencia = procedenciaFactory.getAll();
@@ -676,7 +676,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             try
             {
                 Visible = false;
-                FormsReporteadorCatalogo formsReporteadorCatalogo = new FormsReporteadorCatalogo(TipoCatalogo.HistorialCIEC);
+                FormsReporteadorCatalogo formsReporteadorCatalogo = new FormsReporteadorCatalogo(TipoCatalogo.Consultas);
                 if (formsReporteadorCatalogo.ShowDialog() == DialogResult.OK)
                 {
                     doWorker.startThread();

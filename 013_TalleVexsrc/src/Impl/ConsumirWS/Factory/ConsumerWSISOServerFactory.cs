@@ -19,22 +19,22 @@ namespace TalleVex.src.Impl.ConsumirWS.Factory
             ITipoConsultaWS temp;
             switch (tipoConfiguracionConsulta)
             {
-                case TipoConfiguracionConsulta.general:
+                case TipoConfiguracionConsulta.NORMAL:
                     {
                         temp = new WSISONormal();
                         break;
                     }
-                case TipoConfiguracionConsulta.folio:
+                case TipoConfiguracionConsulta.FOLIO:
                     {
                         temp = new WSISOFolio();
                         break;
                     }
-                case TipoConfiguracionConsulta.rfc:
+                case TipoConfiguracionConsulta.RFC:
                     {
                         temp = new WSISORFC();
                         break;
                     }
-                case TipoConfiguracionConsulta.uuidConsulta:
+                case TipoConfiguracionConsulta.UUID_Consulta:
                     {
                         temp = new WSISOUUIDConsulta();
                         break;
