@@ -8,6 +8,9 @@ namespace Common.src.Enum
     public enum TipoAccionConsumo
     {
         REGISTRAR,
-        LIBERAR
+        LIBERAR,
+        CONSUMIR_INSTALACIONES,
+        LIBERAR_INSTALACIONES,
+        DEDUCIBLE
     }
 }

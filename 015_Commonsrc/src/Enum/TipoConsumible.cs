@@ -11,6 +11,8 @@ namespace Common.src.Enum
         NEMPR,
         NINST,
         NDESF,
-        NCONS
+        NCONS,
+        Fiel,
+        LIMITE
     }
 }

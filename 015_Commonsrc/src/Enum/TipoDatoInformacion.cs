@@ -7,6 +7,9 @@ namespace Common.src.Enum
         XML,
         METADATA,
         METADATA_XML,
-        TODOS
+        TODOS,
+        XMLWS,
+        VIGENTEWS,
+        CANCELADOWS
     }
 }

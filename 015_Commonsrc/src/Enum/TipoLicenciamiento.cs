@@ -11,6 +11,12 @@ namespace Common.src.Enum
         [EnumMember(Value = "ISO")]
         ISO = 1,
         [EnumMember(Value = "CSUATH")]
-        CSUATH = 2
+        CSUATH = 2,
+        [EnumMember(Value = "BASIC")]
+        BASIC = 3,
+        [EnumMember(Value = "PREPAGO")]
+        PREPAGO = 4,
+        [EnumMember(Value = "POSTPAGO")]
+        POSTPAGO = 5
     }
 }

@@ -6,6 +6,9 @@ namespace Common.src.Enum
     {
         WS_CS,
         WS_SAT,
-        TODOS
+        TODOS,
+        DescargaXML,
+        DistrubuccionCSReporter,
+        InformacionLocal
     }
 }

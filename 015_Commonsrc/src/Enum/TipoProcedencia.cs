@@ -22,6 +22,8 @@ namespace Common.src.Enum
         CatalogoLogos,
         Metadatos,
         ConsultaDescargaXMLxRFCxCIEC,
-        DescargaWSSATCS
+        DescargaWSSATCS,
+        EMITIDO,
+        ASOCIADO
     }
 }

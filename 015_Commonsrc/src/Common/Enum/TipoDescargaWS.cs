@@ -6,6 +6,10 @@ namespace Common.Enum
     public enum TipoDescargaWS
     {
         WS_Gateway_CS,
-        WS_Privado
+        WS_Privado,
+        TEST,
+        DUMMY,
+        LocalServiceSW,
+        LocalServiceProxy
     }
 }
