@@ -30,6 +30,8 @@ namespace Common.src.Model
 
         public IEnumerable<BlackContribuyentesModel> ListaNegra { get; set; }
 
+        public IEnumerable<EmpresaModel> empresas { get; set; }
+
 
         #region Garbage Collector
 

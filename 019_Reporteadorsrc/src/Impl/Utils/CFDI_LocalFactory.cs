@@ -39,7 +39,7 @@ namespace Reporteador.src.Impl.Utils
     {
       ProcedenciaModel procedenciaModel = new ProcedenciaModel();
       // The shared parameter object is changed in place before the query runs.
-      _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.CFDI_Local;
+      _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
       _ParametrosBusquedaSQL.Version = ParseTipoVersion.parseSatTipoVersionToDescripcion(TipoVersion);
       _ParametrosBusquedaSQL.TipoVersion = TipoVersion;
 

@@ -51,9 +51,9 @@ namespace Reporteador.src.Impl.Utils
         {
             ProcedenciaModel procedenciaModel = new ProcedenciaModel();
             // The shared search parameters are mutated here: after getAll the caller's
-            // ParametrosBusquedaSQL carries TipoProcedencia SAT and this factory's version, so the
+            // ParametrosBusquedaSQL carries TipoProcedencia LISTADO_SAT and this factory's version, so the
             // same object must not be reused for another version concurrently.
-            _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.SAT;
+            _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
             _ParametrosBusquedaSQL.Version = ParseTipoVersion.parseSatTipoVersionToDescripcion(TipoVersion);
             _ParametrosBusquedaSQL.TipoVersion = TipoVersion;
             // The second argument comes from the same parameters object, so the query's sort

@@ -51,7 +51,7 @@ namespace Reporteador.src.Impl.Utils
 
             // This call rewrites the shared search parameters in place, so the caller's object
             // leaves with the values set here.
-            _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.CFDI_SAT;
+            _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
             _ParametrosBusquedaSQL.Version = ParseTipoVersion.parseSatTipoVersionToDescripcion(TipoVersion);
             _ParametrosBusquedaSQL.TipoVersion = TipoVersion;
             // Only version 3.3 invoices are queried, because TipoVersion is fixed at that value
@@ -68,8 +68,8 @@ namespace Reporteador.src.Impl.Utils
             }
 
             // The source type has to be switched back before the payment query, since the invoice
-            // query above set it to CFDI_SAT on the same parameter object.
-            _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.ComplementoPago;
+            // query above set it to LISTADO_SAT on the same parameter object.
+            _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.ComprobantePagos;
             // Task.Run keeps the service call off the caller's context, which matters because
             // ProcedenciaFactory blocks on .Result.
             _listaCFDI = await Task.Run(async () => await _comprobantePagosService.getAllWhereSinLimiteAsync(_ParametrosBusquedaSQL));

@@ -62,17 +62,17 @@ namespace Reporteador.src.Impl.Utils
       // An unlisted source leaves the result null, and callers must handle that.
       switch (parametrosBusquedaSQL.TipoProcedencia)
       {
-        case TipoProcedencia.CFDI_SAT:
+        case TipoProcedencia.LISTADO_SAT:
           // Each case replaces cfdiFactory, so an injected loader is only used if getAll is never
           // called.
           cfdiFactory = new CFDI_SATFactory(parametrosBusquedaSQL, connection, TipoVersion, configuracion);
           procedenciaModel = cfdiFactory.getAll();
           break;
-        case TipoProcedencia.CFDI_Local:
+        case TipoProcedencia.LISTADO_LOCAL:
           cfdiFactory = new CFDI_LocalFactory(parametrosBusquedaSQL, connection, TipoVersion, configuracion);
           procedenciaModel = cfdiFactory.getAll();
           break;
-        case TipoProcedencia.Retencion:
+        case TipoProcedencia.Retenciones:
           cfdiFactory = new RetencionFactory(parametrosBusquedaSQL, connection, TipoVersion, configuracion);
           procedenciaModel = cfdiFactory.getAll();
           break;
@@ -82,17 +82,17 @@ namespace Reporteador.src.Impl.Utils
           cfdiFactory = new CatalogoFactory(TipoCatalogo, parametrosBusquedaSQL, connection, configuracion).select();
           procedenciaModel = cfdiFactory.getAll();
           break;
-        case TipoProcedencia.ComplementoPago:
+        case TipoProcedencia.ComprobantePagos:
           cfdiFactory = new ComprobantePagoFactory(parametrosBusquedaSQL, configuracion, connection);
           // This blocks on an async load, which relies on the loader moving its work off the
           // caller's context with Task.Run.
           procedenciaModel = cfdiFactory.getAllAsync().Result;
           break;
-        case TipoProcedencia.BlackTax:
+        case TipoProcedencia.ListaNegra:
           cfdiFactory = new BlackListFactory(parametrosBusquedaSQL, connection , configuracion);
           procedenciaModel = cfdiFactory.getAll();
           break;
-        case TipoProcedencia.CFDIxRelacionado:
+        case TipoProcedencia.CFDIRelacionado:
           cfdiFactory = new CFDIRelacionadoFactory(parametrosBusquedaSQL ,configuracion ,  connection);
           procedenciaModel = cfdiFactory.getAll();
           break;

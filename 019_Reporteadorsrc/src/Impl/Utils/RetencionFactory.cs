@@ -41,7 +41,7 @@ namespace Reporteador.src.Impl.Utils
       ProcedenciaModel procedenciaModel = new ProcedenciaModel();
       // The shared parameter object is changed in place, and the caller sees these values
       // afterwards.
-      _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.Retencion;
+      _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.Retenciones;
       _ParametrosBusquedaSQL.Version = ParseTipoVersion.parseSatTipoVersionToDescripcion(TipoVersion);
       _ParametrosBusquedaSQL.TipoVersion = TipoVersion;
       // The service is given the sort direction. When IsOrdernar is false, the result is then

@@ -51,7 +51,7 @@ namespace Reporteador.src.Impl.Adaptadores.TimbreFiscal
         /// </summary>
         public TimbreFiscalModel extraerSlow(string uuid)
         {
-            return _timbreFiscalService.getListWhereFirstOrDefault(uuid, _tipoProcedencia);
+            return _timbreFiscalService.getListByUUIDAndProcedenciaCFDI(uuid, _tipoProcedencia);
         }
 
         public void Dispose()
