@@ -40,11 +40,61 @@ namespace Tests.Reporteador
         [Fact]
         public void ReporteCompleto40_DeComprobantesGuardados_EscribeSusUUIDEnElXlsx()
         {
-            const string baseDatos = "rep_completo40";
+            string carpetaReporte;
+            Startup startup = Preparar("rep_completo40", out carpetaReporte);
+            using (IDbConnection conexion = startup.getConnection())
+            {
+                var parametros = Parametros(conexion, Startup.Configuracion, carpetaReporte)
+                    .addTipoReportes(TipoReportes.ReporteCompleto)
+                    .Build();
+
+                Generar(() => new GeneraradorReporteImpl(parametros).generar());
+            }
+
+            var textos = Celdas(carpetaReporte);
+            Assert.Contains(UUID_1, textos);
+            Assert.Contains(UUID_2, textos);
+        }
+
+        /// <summary>
+        /// The custom report with the parameters its screen builds (version 4.0, invoice level,
+        /// the columns chosen): the stored receipts come out under the chosen columns.
+        /// </summary>
+        [Fact]
+        public void ReportePersonalizado40_DeComprobantesGuardados_EscribeLasColumnasElegidas()
+        {
+            string carpetaReporte;
+            Startup startup = Preparar("rep_personalizado40", out carpetaReporte);
+            using (IDbConnection conexion = startup.getConnection())
+            {
+                var columnas = new List<string> { "UUID", "RFC Emisor" };
+                var parametros = Parametros(conexion, Startup.Configuracion, carpetaReporte)
+                    .addTipoReportes(TipoReportes.ReportePersonalizado)
+                    .addTipoReportePersonalizado(TipoReportePersonalizado.NivelComprobante)
+                    .addColumnasTodasSeleccionadas(columnas)
+                    .addColumnasComprobantesSeleccionadas(columnas)
+                    .addIsReportePersonalizado(true)
+                    .Build();
+
+                Generar(() => new GeneraradorReporteImpl(parametros).generarPersonalizado());
+            }
+
+            var textos = Celdas(carpetaReporte);
+            Assert.Contains("RFC Emisor", textos);
+            Assert.Contains(UUID_1, textos);
+            Assert.Contains(UUID_2, textos);
+            Assert.Contains("EKU9003173C9", textos);
+        }
+
+        /// <summary>
+        /// A fresh database with the schema of the program's start and the two receipts stored.
+        /// </summary>
+        private static Startup Preparar(string baseDatos, out string carpetaReporte)
+        {
             TestDatabase.Fresh(baseDatos);
-            string raiz = Path.Combine(Path.GetTempPath(), "rep_completo40_" + Guid.NewGuid().ToString("N"));
+            string raiz = Path.Combine(Path.GetTempPath(), baseDatos + "_" + Guid.NewGuid().ToString("N"));
             string carpetaConfig = Path.Combine(raiz, "Config");
-            string carpetaReporte = Path.Combine(raiz, "Reportes");
+            carpetaReporte = Path.Combine(raiz, "Reportes");
             Directory.CreateDirectory(carpetaConfig);
             Directory.CreateDirectory(carpetaReporte);
             File.WriteAllText(Path.Combine(carpetaConfig, Startup.ARCHIVO_CONFIGURACION),
@@ -59,37 +109,47 @@ namespace Tests.Reporteador
                 $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
             var startup = new Startup(carpetaConfig);
             startup.init();
-            Configuracion configuracion = Startup.Configuracion;
-
             using (IDbConnection conexion = startup.getConnection())
             {
-                Guardar(conexion, configuracion, Path.Combine(raiz, "a.xml"), UUID_1, "2024-03-01T10:00:00", "1160.00");
-                Guardar(conexion, configuracion, Path.Combine(raiz, "b.xml"), UUID_2, "2024-03-02T11:00:00", "580.00");
-
-                // As a listing hands its rows to the report: the SAT source loads the stored
-                // receipts, then the report parameters carry them.
-                var busqueda = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.LISTADO_SAT };
-                var procedencia = new ProcedenciaFactory(busqueda, conexion, TipoVersion.CUATRO_CERO, configuracion).getAll();
-                var parametros = new ParametrosBuilder()
-                    .addTipoVersion(TipoVersion.CUATRO_CERO)
-                    .addTipoFormato(TipoFormatoReporte.XLSX)
-                    .addTipoReportes(TipoReportes.ReporteCompleto)
-                    .addTipoProcedencia(TipoProcedencia.LISTADO_SAT)
-                    .addPath(carpetaReporte)
-                    .addIDBConnection(conexion)
-                    .addConfiguraciones(configuracion)
-                    .addParametrosSQL(busqueda)
-                    .addTotalCFDIs(procedencia.comprobantes.Count())
-                    .addComprobantes(procedencia.comprobantes)
-                    .Build();
-
-                // generar() ends by opening the written file with the desktop's viewer
-                // (Process.Start, unguarded); under Mono with no viewer that throws Win32Exception
-                // after the file is saved. Only that failure is let through.
-                var error = Record.Exception(() => new GeneraradorReporteImpl(parametros).generar());
-                Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
+                Guardar(conexion, Startup.Configuracion, Path.Combine(raiz, "a.xml"), UUID_1, "2024-03-01T10:00:00", "1160.00");
+                Guardar(conexion, Startup.Configuracion, Path.Combine(raiz, "b.xml"), UUID_2, "2024-03-02T11:00:00", "580.00");
             }
+            return startup;
+        }
 
+        /// <summary>
+        /// As a listing hands its rows to the report: the SAT source loads the stored receipts,
+        /// then the report parameters carry them.
+        /// </summary>
+        private static ParametrosBuilder Parametros(IDbConnection conexion, Configuracion configuracion, string carpetaReporte)
+        {
+            var busqueda = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.LISTADO_SAT };
+            var procedencia = new ProcedenciaFactory(busqueda, conexion, TipoVersion.CUATRO_CERO, configuracion).getAll();
+            return new ParametrosBuilder()
+                .addTipoVersion(TipoVersion.CUATRO_CERO)
+                .addTipoFormato(TipoFormatoReporte.XLSX)
+                .addTipoProcedencia(TipoProcedencia.LISTADO_SAT)
+                .addPath(carpetaReporte)
+                .addIDBConnection(conexion)
+                .addConfiguraciones(configuracion)
+                .addParametrosSQL(busqueda)
+                .addTotalCFDIs(procedencia.comprobantes.Count())
+                .addComprobantes(procedencia.comprobantes);
+        }
+
+        /// <summary>
+        /// generar() ends by opening the written file with the desktop's viewer (Process.Start,
+        /// unguarded); under Mono with no viewer that throws Win32Exception after the file is
+        /// saved. Only that failure is let through.
+        /// </summary>
+        private static void Generar(Func<bool> generar)
+        {
+            var error = Record.Exception(() => generar());
+            Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
+        }
+
+        private static List<string> Celdas(string carpetaReporte)
+        {
             string archivo = Assert.Single(Directory.GetFiles(carpetaReporte, "*.xlsx"));
             var textos = new List<string>();
             using (var paquete = new ExcelPackage(new FileInfo(archivo)))
@@ -98,8 +158,7 @@ namespace Tests.Reporteador
                 foreach (var celda in hoja.Cells[hoja.Dimension.Address])
                     textos.Add(celda.Text);
             }
-            Assert.Contains(UUID_1, textos);
-            Assert.Contains(UUID_2, textos);
+            return textos;
         }
 
         /// <summary>

@@ -27,8 +27,11 @@ namespace Reporteador.src.Utils
                 _workbookManager.save(pathXlsx);
 
                 var excelReader = ExcelDataReader.Create(pathXlsx);
-                var writer = CsvDataWriter.Create(path);
-                writer.Write(excelReader);
+                // The writer buffers the rows; disposing it writes them out and closes the file.
+                using (var writer = CsvDataWriter.Create(path))
+                {
+                    writer.Write(excelReader);
+                }
                 // Pauses half a second before closing the reader and deleting the temporary file.
                 Thread.Sleep(500);
                 excelReader.Close();

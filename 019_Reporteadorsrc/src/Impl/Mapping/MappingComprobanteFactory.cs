@@ -155,8 +155,7 @@ namespace Reporteador.src.Impl.Mapping
         /// <summary>
         /// Mapping for mixed versions. Several kinds (ReporteCompletoV3, ReporteOmegaNomina,
         /// ReporteMetadataServicioSat) share the full mixed mapper with ReporteCompleto;
-        /// ReporteMetadata, ReporteNorvinix and ReportePersonalizado are reachable only through
-        /// this version.
+        /// ReporteMetadata and ReporteNorvinix are reachable only through this version.
         /// </summary>
         public IMappingReporte reporteAmbos()
         {
@@ -388,6 +387,10 @@ namespace Reporteador.src.Impl.Mapping
                     break;
                 case TipoReportes.ReporteMetadataServicioSat:
                     imp = new MappingReporteCompletoAmbos(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL);
+                    break;
+                case TipoReportes.ReportePersonalizado:
+                    // The custom report screen builds its parameters with version 4.0.
+                    imp = new FacadeReportePersonalizado(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL, _TipoReportePersonalizado, null, _IsPago, _IsPagosTotales, _IsPagoDocRelacionado, ListaColumnasTodasSeleccionadas, ListaColumnasComprobanteSeleccionadas, ListaColumnasConceptoSeleccionadas, ListaColumnasNominaSeleccionadas, ListaColumnasPagosSeleccionadas, ListaColumnasCFDIRelacionadosSeleccionadas);
                     break;
                 default:
                     throw new Exception("Reporte no encontrado");

@@ -14,8 +14,8 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
         }
 
         /// <summary>
-        /// Only CFDI33 is supported; any other version throws, so callers must pick the version
-        /// before building.
+        /// Only CFDI 3.3 and 4.0 are supported; any other version throws, so callers must pick the
+        /// version before building.
         /// </summary>
         public IReportePersonalizado build()
         {
@@ -23,6 +23,8 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             switch (version)
             {
                 case TipoVersion.TRES_TRES:
+                // The custom report screen sends version 4.0.
+                case TipoVersion.CUATRO_CERO:
                     // The writer is created with a null argument here and in the overload below,
                     // so nothing from the factory reaches the constructor.
                     reportePersonalizado = new ReportePersonalizadoExcel(null);
@@ -44,6 +46,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             switch (version)
             {
                 case TipoVersion.TRES_TRES:
+                case TipoVersion.CUATRO_CERO:
                     reportePersonalizado = new ReportePersonalizadoExcel(null);
                     break;
                 default:
