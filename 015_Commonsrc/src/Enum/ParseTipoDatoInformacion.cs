@@ -10,10 +10,13 @@ namespace Common.src.Enum
             switch(tipoOrigenInformacion){
 
                 case TipoDatoInformacion.XML:
+                case TipoDatoInformacion.XMLWS:
                     response = "1";
                     break;
 
                 case TipoDatoInformacion.METADATA:
+                case TipoDatoInformacion.VIGENTEWS:
+                case TipoDatoInformacion.CANCELADOWS:
                     response = "2";
                     break;     
                 

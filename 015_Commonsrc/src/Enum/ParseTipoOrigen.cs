@@ -10,10 +10,13 @@ namespace Common.src.Enum
             switch (tipoListado)
             {
                 case TipoOrigen.WS_CS:
+                case TipoOrigen.DescargaXML:
+                case TipoOrigen.DistrubuccionCSReporter:
                     response = "1";
                     break;
 
                 case TipoOrigen.WS_SAT:
+                case TipoOrigen.InformacionLocal:
                     response = "2";
                     break;
 

@@ -21,10 +21,13 @@ namespace Negocio.src.Factories
             {
                 /*TIPO ORIGEN WEBSERVICE SAT-CS*/
                 case TipoOrigen.WS_SAT:
+                case TipoOrigen.InformacionLocal:
                     manager = new TipoOrigenInformacionFactoryWSSAT().select(parametrosManagerCSReporter);
                     break;
                 /*TIPO ORIGEN NODOS (WS_CS)*/
                 case TipoOrigen.WS_CS:
+                case TipoOrigen.DescargaXML:
+                case TipoOrigen.DistrubuccionCSReporter:
                     manager = new TipoOrigenInformacionFactory().select(parametrosManagerCSReporter);
                     break;
             }

@@ -3,6 +3,7 @@ using Negocio.src.Agregados.Manager.LoadManager.Manager;
 using Negocio.src.Builder;
 using Negocio.src.Impl;
 using Negocio.src.Impl.Manager.LoadManager;
+using Negocio.src.Impl.Manager.LoadManager.Manager;
 
 namespace Negocio.src.Factories
 {
@@ -17,9 +18,12 @@ namespace Negocio.src.Factories
             // An unlisted information kind returns null.
             switch (parametrosManagerCSReporter.getTipoOrigenInformacion()) { 
                 case TipoDatoInformacion.XML: 
+                case TipoDatoInformacion.XMLWS:
                     manager = new LoadWSCSManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break;
                 case TipoDatoInformacion.METADATA: 
+                case TipoDatoInformacion.VIGENTEWS:
+                case TipoDatoInformacion.CANCELADOWS:
                     manager = new LoadMetadataManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break; 
             }        
@@ -34,9 +38,12 @@ namespace Negocio.src.Factories
             switch (parametrosManagerCSReporter.getTipoOrigenInformacion())
             {
                 case TipoDatoInformacion.XML:
+                case TipoDatoInformacion.XMLWS:
                     manager = new LoadLocalManager(parametrosManagerCSReporter.buildParametrosLocal(), parametrosManagerCSReporter.getConnection());
                     break;
                 case TipoDatoInformacion.METADATA:
+                case TipoDatoInformacion.VIGENTEWS:
+                case TipoDatoInformacion.CANCELADOWS:
                     manager = new LoadLocalMetadataManager(parametrosManagerCSReporter.buildParametrosLocal(), parametrosManagerCSReporter.getConnection());
                     break;
             }

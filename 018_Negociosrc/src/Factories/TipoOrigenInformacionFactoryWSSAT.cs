@@ -16,9 +16,12 @@ namespace Negocio.src.Factories
             Negocio.src.Impl.IManager manager = null;
             switch (parametrosManagerCSReporter.getTipoOrigenInformacion()) { 
                 case TipoDatoInformacion.XML:
+                case TipoDatoInformacion.XMLWS:
                     manager = new LoadWSSATManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break;
                 case TipoDatoInformacion.METADATA:
+                case TipoDatoInformacion.VIGENTEWS:
+                case TipoDatoInformacion.CANCELADOWS:
                     manager = new LoadMetadataFIELManager(parametrosManagerCSReporter.buildParametrosSAT(), parametrosManagerCSReporter.getConnection());
                     break;
                 default:

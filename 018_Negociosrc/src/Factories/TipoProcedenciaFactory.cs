@@ -7,7 +7,8 @@ namespace Negocio.src.Factories
     public class TipoProcedenciaFactory
     {
         /// <summary>
-        /// ConsultaDescargaXMLxRFCxCIEC, LISTADO_SAT (the folder import of the console) and Metadatos go through
+        /// ConsultaDescargaXMLxRFCxCIEC, LISTADO_SAT, DescargaWSSATCS (downloaded XML, the folder import of the console)
+        /// and Metadatos go through
         /// TipoOrigenFactory; only LISTADO_LOCAL uses the local loaders. Any other value returns null.
         /// </summary>
         public Negocio.src.Impl.IManager select(ParametrosManagerCSReporter parametrosManagerCSReporter) {
@@ -16,6 +17,7 @@ namespace Negocio.src.Factories
             {
                 case TipoProcedencia.ConsultaDescargaXMLxRFCxCIEC: 
                 case TipoProcedencia.LISTADO_SAT:
+                case TipoProcedencia.DescargaWSSATCS:
                     manager = new TipoOrigenFactory().select(parametrosManagerCSReporter);
                     break;
                 case TipoProcedencia.LISTADO_LOCAL: 

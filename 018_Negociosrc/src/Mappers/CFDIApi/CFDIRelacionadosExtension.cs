@@ -70,5 +70,16 @@ namespace Negocio.src.Mappers.CFDIApi
 
             return cfdiRelacionadosModels;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (CFDIRelacionadosExtension).
+        /// </summary>
+        public static CFDIRelacionados MapingCFDIToModel(global::CFDI.src.CFDIRelacionados cfdiRelacionadosCFDI, string IdGuidRelacionados, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
+        {
+            CFDIRelacionados relacionados = VersionImpresaPDF.src.Mappers.CFDIApi.CFDIRelacionadosExtension.MapingCFDIToModel(cfdiRelacionadosCFDI, IdGuidRelacionados, TipoProcedencia, uuid);
+            relacionados.IdGuidComprobante = idGuidComprobante;
+            return relacionados;
+        }
     }
 }

@@ -131,8 +131,8 @@ namespace Negocio.src.Servicio.ProcesarAutomatico
                             parametrosCSReporter.addConnection(_connection);
                             parametrosCSReporter.addPathXML(xml.FullName);
                             parametrosCSReporter.addIsTipoListado("2");
-                            parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
-                            parametrosCSReporter.addTipoProcedencia(TipoProcedencia.LISTADO_SAT);
+                            parametrosCSReporter.addTipoOrigen(TipoOrigen.InformacionLocal);
+                            parametrosCSReporter.addTipoProcedencia(TipoProcedencia.DescargaWSSATCS);
                             parametrosCSReporter.addConfiguracion(_configuracion);
                             parametrosCSReporter.addIsExportarXML(_parametrosAutomatico.isExportacion);
                             parametrosCSReporter.addEmpresas(_empresas);

@@ -15,7 +15,7 @@ using System.Data;
 
 namespace Negocio.src.Contratos.Nomina.Nomina12
 {
-    public interface ISubContratacionService : IMasterService_CFDI<SubContratacion, SubContratacionModel>, IGetListUUIDRelacionUUIDProcedencia<SubContratacionModel> { }
+    public interface ISubContratacionService : IMasterService_CFDI<SubContratacion, SubContratacionModel>, IGetListUUIDRelacionUUIDProcedencia<SubContratacionModel>, IAddAsync<SubContratacion> { }
 }
 
 namespace Negocio.Servicio.NominaService.Nomina12

@@ -42,7 +42,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
                 // The same guid becomes the key of the perceptions row and the parent id of every
                 // child perception, so it must be generated once and shared.
                 Guid guid = Guid.NewGuid();
-                Percepciones percepciones = PercepcionesExtension.
+                AccesoDatos.Entities.Nomina.Nomina11.Percepciones percepciones = PercepcionesExtension.
                     MapingCFDIToModel(percepcionesCFDI, TipoProcedencia, UUID, IdGuidNomina, guid.ToString());
                 // The parent row is written before the children, so children never reference a row
                 // that was not yet added.
@@ -70,7 +70,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             {
 
                 Guid guid = Guid.NewGuid();
-                Percepciones percepciones = PercepcionesExtension.
+                AccesoDatos.Entities.Nomina.Nomina11.Percepciones percepciones = PercepcionesExtension.
                     MapingCFDIToModel(percepcionesCFDI, TipoProcedencia, UUID, IdGuidNomina, guid.ToString());
                 // Awaited before the children so the parent row exists when they are added.
                 await _percepcionesService.addAsync(percepciones);

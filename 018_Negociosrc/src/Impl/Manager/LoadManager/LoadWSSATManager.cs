@@ -10,6 +10,7 @@ using Common.Loggin;
 using Negocio.src.Builder;
 using Negocio.src.Contratos;
 using Negocio.src.Helpers.Validaciones;
+using Negocio.src.Impl.Manager.IO;
 using Negocio.src.Mappers.Listados;
 using Negocio.src.Mappers.Listados.dtos;
 using Negocio.src.Models;

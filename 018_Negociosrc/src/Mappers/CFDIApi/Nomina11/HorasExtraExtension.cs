@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (HorasExtraExtension).
+        /// </summary>
+        public static Entidades.HorasExtra MapingCFDIToModel(global::CFDI.src.Complementos.Nomina.HoraExtra horasExtraCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidRelacion)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11.HorasExtraExtension.MapingCFDIToModel(horasExtraCFDI, TipoProcedencia, uuid, IdGuidRelacion);
     }
 }

@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (IncapacidadExtension).
+        /// </summary>
+        public static Entidades.Incapacidad MapingCFDIToModel(global::CFDI.src.Complementos.Nomina.Incapacidad incapacidadCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidRelacion)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11.IncapacidadExtension.MapingCFDIToModel(incapacidadCFDI, TipoProcedencia, uuid, IdGuidRelacion);
     }
 }

@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina11
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (PercepcionesExtension).
+        /// </summary>
+        public static Entidades.Percepciones MapingCFDIToModel(global::CFDI.src.Complementos.Nomina.Percepciones percepcionesCFDI, TipoProcedencia TipoProcedencia, string uuid, string IdGuidNomina, string IdGuidPercepciones)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11.PercepcionesExtension.MapingCFDIToModel(percepcionesCFDI, TipoProcedencia, uuid, IdGuidNomina, IdGuidPercepciones);
     }
 }

@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (CompensacionSaldosFavorExtension).
+        /// </summary>
+        public static Entidades.CompensacionSaldosFavor MapingCFDIToModel(this global::CFDI.src.Complementos.Nomina.CompensacionSaldo compensacionSaldoCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidOtroPago)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.CompensacionSaldosFavorExtension.MapingCFDIToModel(compensacionSaldoCFDI, uuid, TipoProcedencia, IdGuidOtroPago);
     }
 }

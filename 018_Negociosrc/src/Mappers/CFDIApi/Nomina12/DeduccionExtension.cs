@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (DeduccionExtension).
+        /// </summary>
+        public static Entidades.Deduccion MapingCFDIToModel(this global::CFDI.src.Complementos.Nomina.DetalleNomina deduccionCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidDeducciones)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.DeduccionExtension.MapingCFDIToModel(deduccionCFDI, uuid, TipoProcedencia, IdGuidDeducciones);
     }
 }

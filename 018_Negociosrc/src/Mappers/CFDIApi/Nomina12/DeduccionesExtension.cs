@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (DeduccionesExtension).
+        /// </summary>
+        public static Entidades.Deducciones MapingCFDIToModel(this global::CFDI.src.Complementos.Nomina.Deducciones deduccionesCFDI, string uuid, string IdGuidNomina, TipoProcedencia TipoProcedencia, string IdGuidDeducciones)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.DeduccionesExtension.MapingCFDIToModel(deduccionesCFDI, uuid, IdGuidNomina, TipoProcedencia, IdGuidDeducciones);
     }
 }

@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (EmpleadoExtension).
+        /// </summary>
+        public static Entidades.Empleado MapingCFDIToModel(this global::CFDI.src.Complementos.Nomina.Empleado empleadoCFDI, string uuid, string IdGuidNomina, TipoProcedencia TipoProcedencia, string IdGuidEmpleado)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.EmpleadoExtension.MapingCFDIToModel(empleadoCFDI, uuid, IdGuidNomina, TipoProcedencia, IdGuidEmpleado);
     }
 }

@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (EntidadSNCFExtension).
+        /// </summary>
+        public static Entidades.EntidadSNCF MapingCFDIToModel(this global::CFDI.src.Complementos.Nomina.Entidad entidadCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPatron)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.EntidadSNCFExtension.MapingCFDIToModel(entidadCFDI, uuid, TipoProcedencia, IdGuidPatron);
     }
 }

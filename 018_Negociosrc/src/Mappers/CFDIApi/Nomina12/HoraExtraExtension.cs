@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (HoraExtraExtension).
+        /// </summary>
+        public static Entidades.HorasExtra MapingCFDIToModel(this global::CFDI.src.Complementos.Nomina.HoraExtra horaExtraCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPercepcion)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.HoraExtraExtension.MapingCFDIToModel(horaExtraCFDI, uuid, TipoProcedencia, IdGuidPercepcion);
     }
 }

@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (IncapacidadExtension).
+        /// </summary>
+        public static Entidades.Incapacidad MapingCFDIToModel(global::CFDI.src.Complementos.Nomina.Incapacidad incapacidadCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidNomina)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.IncapacidadExtension.MapingCFDIToModel(incapacidadCFDI, uuid, TipoProcedencia, IdGuidNomina);
     }
 }

@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (JubilacionPensionRetiroExtension).
+        /// </summary>
+        public static Entidades.JubilacionPensionRetiro MapingCFDIToModel(global::CFDI.src.Complementos.Nomina.JubilacionPensionRetiro jubilacionPensionCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidPercepciones)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.JubilacionPensionRetiroExtension.MapingCFDIToModel(jubilacionPensionCFDI, uuid, TipoProcedencia, IdGuidPercepciones);
     }
 }

@@ -71,5 +71,16 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (NominaExtension).
+        /// </summary>
+        public static Entidades.Nomina MapingCFDIToModel(global::CFDI.src.Complementos.Nomina.NominaComprobante nominaCFDI, string uuid, TipoProcedencia TipoProcedencia, string IdGuidNomina, string idGuidComprobante)
+        {
+            Entidades.Nomina nomina = VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.NominaExtension.MapingCFDIToModel(nominaCFDI, uuid, TipoProcedencia, IdGuidNomina);
+            nomina.IdGuidComprobante = idGuidComprobante;
+            return nomina;
+        }
     }
 }

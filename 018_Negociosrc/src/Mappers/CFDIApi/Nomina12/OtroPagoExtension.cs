@@ -71,5 +71,12 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
 
             return models;
         }
+
+        /// <summary>
+        /// Maps the parsed CFDI node to the record the import stores; the mapping is the one written in
+        /// VersionImpresaPDF (OtroPagoExtension).
+        /// </summary>
+        public static Entidades.OtroPago MapingCFDIToModel(global::CFDI.src.Complementos.Nomina.DetalleNomina otroPagoCFDI, string uuid, string IdGuidNomina, TipoProcedencia TipoProcedencia, string IdGuidOtroPago)
+            => VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12.OtroPagoExtension.MapingCFDIToModel(otroPagoCFDI, uuid, IdGuidNomina, TipoProcedencia, IdGuidOtroPago);
     }
 }

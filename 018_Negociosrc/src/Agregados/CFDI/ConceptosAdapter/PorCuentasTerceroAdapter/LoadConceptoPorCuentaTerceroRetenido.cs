@@ -46,7 +46,7 @@ namespace Negocio.src.Agregados.CFDI.ConceptosAdapter.PorCuentasTerceroAdapter
                 // A null list throws here and is only logged. An empty list stores nothing.
                 foreach (var impuestoRetenidox in impuestos)
                 {
-                    PorCuentaTerceroRetenido impuestoRetenido = impuestoRetenidox.MapingCFDIToModel(IdPorCuentaTercero,UUID,TipoProcedencia);
+                    PorCuentaTerceroRetenido impuestoRetenido = ConceptoPorCuentasTerceroRetenidoExtension.MapingCFDIToModel(impuestoRetenidox, IdPorCuentaTercero,UUID,TipoProcedencia);
                     // Saves run one by one; the first failure stops the loop, keeping the records
                     // already saved.
                     _conceptoPorCuentaTerceroRetenidoService.add(impuestoRetenido);
@@ -69,7 +69,7 @@ namespace Negocio.src.Agregados.CFDI.ConceptosAdapter.PorCuentasTerceroAdapter
             {
                 foreach (var impuestoRetenidox in impuestos)
                 {
-                    PorCuentaTerceroRetenido impuestoRetenido = impuestoRetenidox.MapingCFDIToModel(IdPorCuentaTercero,UUID,TipoProcedencia);
+                    PorCuentaTerceroRetenido impuestoRetenido = ConceptoPorCuentasTerceroRetenidoExtension.MapingCFDIToModel(impuestoRetenidox, IdPorCuentaTercero,UUID,TipoProcedencia);
                     await _conceptoPorCuentaTerceroRetenidoService.addAsync(impuestoRetenido);
                 }
             }

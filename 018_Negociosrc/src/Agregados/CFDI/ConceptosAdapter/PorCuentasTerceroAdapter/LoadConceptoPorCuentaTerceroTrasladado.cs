@@ -7,6 +7,7 @@ using System.Data;
 using System.Threading.Tasks;
 using Common.src.Model.Configuraciones;
 using Common.src.Model;
+using Common.src.Entidades;
 using Common.src.Enum;
 using Common.Loggin;
 
@@ -41,7 +42,7 @@ namespace Negocio.src.Agregados.CFDI.ConceptosAdapter.PorCuentasTerceroAdapter
                 // the earlier records.
                 foreach (var impuestoTrasladadox in impuestos)
                 {
-                    PorCuentaTerceroTrasladado impuestoTrasladado = impuestoTrasladadox.MapingCFDIToModel(IdPorCuentaTercero, UUID,TipoProcedencia);
+                    PorCuentaTerceroTrasladado impuestoTrasladado = ConceptoPorCuentasTerceroTrasladadoExtension.MapingCFDIToModel(impuestoTrasladadox, IdPorCuentaTercero, UUID,TipoProcedencia);
                     _conceptoPorCuentaTerceroTrasladadoService.add(impuestoTrasladado);
                 }
 
@@ -63,7 +64,7 @@ namespace Negocio.src.Agregados.CFDI.ConceptosAdapter.PorCuentasTerceroAdapter
 
                 foreach (var impuestoTrasladadox in impuestos)
                 {
-                    PorCuentaTerceroTrasladado impuestoTrasladado = impuestoTrasladadox.MapingCFDIToModel(IdPorCuentaTercero, UUID,TipoProcedencia);
+                    PorCuentaTerceroTrasladado impuestoTrasladado = ConceptoPorCuentasTerceroTrasladadoExtension.MapingCFDIToModel(impuestoTrasladadox, IdPorCuentaTercero, UUID,TipoProcedencia);
                     await _conceptoPorCuentaTerceroTrasladadoService.addAsync(impuestoTrasladado);
                 }
 
