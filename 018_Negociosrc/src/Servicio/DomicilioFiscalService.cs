@@ -1,9 +1,11 @@
 using Common.src.Contratos.CRUD;
+using AutoMapper;
 using Common.src.Entidades;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
 using Common.src.Utilerias;
 using Negocio.src.Contratos;
+using System.Collections.Generic;
 using System.Data;
 
 namespace Negocio.src.Servicio
@@ -14,6 +16,7 @@ namespace Negocio.src.Servicio
     public class DomicilioFiscalService : IMasterService_CFDI<DomicilioFiscal, DomicilioFiscalModel>
     {
         private AccesoDatos.Contratos.IDomicilioFiscalRepository _DomicilioFiscalRepository;
+        private static readonly IMapper _mapper = new MapperConfiguration(cfg => cfg.CreateMap<DomicilioFiscal, DomicilioFiscalModel>().ReverseMap()).CreateMapper();
         private readonly Configuracion _configuracion;
         private IDbConnection _connection = null;
 
@@ -28,7 +31,7 @@ namespace Negocio.src.Servicio
             this._DomicilioFiscalRepository = DomicilioFiscalRespository == null ? new AccesoDatos.Repositorios.DomicilioFiscalRepository(this._connection , this._configuracion) : DomicilioFiscalRespository;
         }
 
-        public int agregar(DomicilioFiscal value)
+        public int add(DomicilioFiscal value)
         {
             int id = 0;
 
@@ -38,7 +41,7 @@ namespace Negocio.src.Servicio
             return id;
         }
 
-        public bool eliminar(string Value)
+        public bool delete(string Value)
         {
             return this._DomicilioFiscalRepository.delete(Value);
         }
@@ -59,6 +62,21 @@ namespace Negocio.src.Servicio
         public bool deleteAll()
         {
             return this._DomicilioFiscalRepository.deleteAll();
+        }
+
+        public DomicilioFiscalModel get(string id)
+        {
+            return _mapper.Map<DomicilioFiscalModel>(this._DomicilioFiscalRepository.findOne(id));
+        }
+
+        public IEnumerable<DomicilioFiscalModel> getAll()
+        {
+            return _mapper.Map<IEnumerable<DomicilioFiscalModel>>(this._DomicilioFiscalRepository.findAll());
+        }
+
+        public bool update(DomicilioFiscalModel value)
+        {
+            return this._DomicilioFiscalRepository.update(_mapper.Map<DomicilioFiscal>(value));
         }
     }
 }
