@@ -32,5 +32,14 @@ namespace Tests.Clients
                 Assert.Contains("\"tipo\":\"EMITIDAS\"", server.Requests[0].Body);
             }
         }
+
+        [Fact]
+        public void BuscarWithoutFolioIsRefusedBeforeAnyCall()
+        {
+            var reporter = new CSReporterImpl(new Credenciales("CONTRATO", "secreto"));
+
+            Assert.Throws<ArgumentNullException>(() => reporter.buscar(null, null));
+            Assert.Throws<ArgumentNullException>(() => reporter.buscar("", null));
+        }
     }
 }

@@ -271,7 +271,7 @@ namespace SolsaRen.src.Impl
         /// <returns></returns>
         public IConsulta buscar(string folio, Parametros parametros)
         {
-            if (folio == null && !(folio.Length > 0))
+            if (folio == null || !(folio.Length > 0))
                 throw new ArgumentNullException("UUID no declarado.");
 
             return newConsultaWithChecker(parametros, folio);
@@ -308,7 +308,7 @@ namespace SolsaRen.src.Impl
         /// <returns></returns>
         public async Task<IConsulta> buscarAsync(string folio, Parametros parametros)
         {
-            if (folio == null && !(folio.Length > 0))
+            if (folio == null || !(folio.Length > 0))
                 throw new ArgumentNullException("UUID no declarado.");
 
             return newConsultaWithChecker(parametros, folio);
@@ -401,7 +401,7 @@ namespace SolsaRen.src.Impl
             if (tipoDescargaWS == TipoDescargaWS.WS_Gateway_CS)
             {
                 ConsultaUtils.validarCredencialesCS(csCredenciales);
-                if (folio == null && !(folio.Length > 0))
+                if (folio == null || !(folio.Length > 0))
                     throw new ArgumentNullException("UUID no declarado.");
 
                 PolicyResult<Response> response = null;
@@ -464,7 +464,7 @@ namespace SolsaRen.src.Impl
             {
                 ConsultaUtils.validarCredencialesCS(csCredenciales);
 
-                if (folio == null && !(folio.Length > 0))
+                if (folio == null || !(folio.Length > 0))
                     throw new ArgumentNullException("UUID no declarado.");
 
                 var request = requestFactory.newContabilizar(folio, csCredenciales.getUsuario(), idContratacion, proxy, csCredenciales);
