@@ -41,6 +41,33 @@ namespace Tests.Consola016
 
         private const string Vigente = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Vigente</a:Estado><a:EstatusCancelacion></a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
 
+        private const string UuidNomina = "11111111-2222-4333-8444-555555555555";
+
+        private const string Nomina12 = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/4"" xmlns:nomina12=""http://www.sat.gob.mx/nomina12"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital""
+  Version=""4.0"" Serie=""N"" Folio=""7"" Fecha=""2024-06-15T12:00:00"" NoCertificado=""30001000000500003416"" Sello=""c2VsbG8="" Certificado=""MIIB""
+  SubTotal=""10000.00"" Descuento=""1500.00"" Moneda=""MXN"" Total=""8500.00"" TipoDeComprobante=""N"" Exportacion=""01"" MetodoPago=""PUE"" LugarExpedicion=""06000"">
+  <cfdi:Emisor Rfc=""AAA010101AAA"" Nombre=""EMPRESA DE EJEMPLO"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XOJI740919U48"" Nombre=""INGRID XODAR JIMENEZ"" DomicilioFiscalReceptor=""76028"" RegimenFiscalReceptor=""605"" UsoCFDI=""CN01""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""84111505"" Cantidad=""1"" ClaveUnidad=""ACT"" Descripcion=""Pago de nómina"" ValorUnitario=""10000.00"" Importe=""10000.00"" Descuento=""1500.00"" ObjetoImp=""01""/>
+  </cfdi:Conceptos>
+  <cfdi:Complemento>
+    <nomina12:Nomina Version=""1.2"" TipoNomina=""O"" FechaPago=""2024-06-15"" FechaInicialPago=""2024-06-01"" FechaFinalPago=""2024-06-15"" NumDiasPagados=""15"" TotalPercepciones=""10000.00"" TotalDeducciones=""1500.00"">
+      <nomina12:Emisor RegistroPatronal=""B5510768108""/>
+      <nomina12:Receptor Curp=""XOJI740919MDFDMN04"" NumSeguridadSocial=""10107412345"" FechaInicioRelLaboral=""2020-01-01"" Antigüedad=""P231W"" TipoContrato=""01"" TipoRegimen=""02"" NumEmpleado=""120"" Departamento=""Sistemas"" Puesto=""Analista"" RiesgoPuesto=""1"" PeriodicidadPago=""04"" SalarioBaseCotApor=""600.00"" SalarioDiarioIntegrado=""650.00"" ClaveEntFed=""JAL""/>
+      <nomina12:Percepciones TotalSueldos=""10000.00"" TotalGravado=""10000.00"" TotalExento=""0.00"">
+        <nomina12:Percepcion TipoPercepcion=""001"" Clave=""001"" Concepto=""Sueldo"" ImporteGravado=""10000.00"" ImporteExento=""0.00""/>
+      </nomina12:Percepciones>
+      <nomina12:Deducciones TotalOtrasDeducciones=""500.00"" TotalImpuestosRetenidos=""1000.00"">
+        <nomina12:Deduccion TipoDeduccion=""002"" Clave=""002"" Concepto=""ISR"" Importe=""1000.00""/>
+        <nomina12:Deduccion TipoDeduccion=""001"" Clave=""001"" Concepto=""IMSS"" Importe=""500.00""/>
+      </nomina12:Deducciones>
+    </nomina12:Nomina>
+    <tfd:TimbreFiscalDigital Version=""1.1"" UUID=""11111111-2222-4333-8444-555555555555"" FechaTimbrado=""2024-06-15T12:01:00"" RfcProvCertif=""SAT970701NN3"" SelloCFD=""c2VsbG8="" NoCertificadoSAT=""30001000000500003456"" SelloSAT=""c2F0""/>
+  </cfdi:Complemento>
+</cfdi:Comprobante>";
+
         /// <summary>
         /// Console 016's job as Program joins it: Startup connects (settings file, schema), then
         /// ProcesarAtomaticoService imports the CFDI 4.0 XML of the folder named by the JSON
@@ -49,21 +76,51 @@ namespace Tests.Consola016
         [Fact]
         public void ImportsTheXmlsOfTheFolderIntoTheDatabase()
         {
-            TestDatabase.Fresh("nimport_016");
-            string raiz = Path.Combine(Path.GetTempPath(), "nimport_016");
+            using (var conexion = Importar("nimport_016", Uuid, Cfdi40))
+            {
+                Assert.Equal("EMITIDA|VIGENTE|2", Leer(conexion, "SELECT CONCAT(Movimiento, '|', Status, '|', Origen) FROM cfdi_sat WHERE UUID = @uuid", Uuid));
+                Assert.Equal("1160.00", Leer(conexion, "SELECT CAST(Total AS DECIMAL(12,2)) FROM Comprobantes WHERE UUID = @uuid", Uuid));
+                Assert.Equal("1", Leer(conexion, "SELECT COUNT(*) FROM Conceptos WHERE UUID = @uuid", Uuid));
+            }
+        }
+
+        /// <summary>
+        /// A payroll 1.2 receipt goes through the payroll loaders: the payroll row is tied to its
+        /// invoice and the perceptions and deductions are stored under it.
+        /// </summary>
+        [Fact]
+        public void ImportsThePayrollOfAPayrollReceipt()
+        {
+            using (var conexion = Importar("nimport_016_nomina", UuidNomina, Nomina12))
+            {
+                Assert.Equal("1", Leer(conexion, "SELECT COUNT(*) FROM v12nominas n JOIN Comprobantes c ON c.IdGuidComprobante = n.IdGuidComprobante WHERE n.UUID = @uuid AND n.TipoNomina = 'O'", UuidNomina));
+                Assert.Equal("1", Leer(conexion, "SELECT COUNT(*) FROM v12percepcion WHERE UUID = @uuid", UuidNomina));
+                Assert.Equal("2", Leer(conexion, "SELECT COUNT(*) FROM v12deduccion WHERE UUID = @uuid", UuidNomina));
+            }
+        }
+
+        /// <summary>
+        /// Writes the XML into a folder of its own, connects through Startup on a fresh database
+        /// and runs the service with the JSON argument Program deserialises; the SAT status
+        /// service answers from this machine.
+        /// </summary>
+        private static MySql.Data.MySqlClient.MySqlConnection Importar(string baseDatos, string uuid, string xml)
+        {
+            TestDatabase.Fresh(baseDatos);
+            string raiz = Path.Combine(Path.GetTempPath(), baseDatos);
             if (Directory.Exists(raiz))
                 Directory.Delete(raiz, true);
             string carpetaConfig = Path.Combine(raiz, "Config");
             string carpetaXML = Path.Combine(raiz, "XML");
             Directory.CreateDirectory(carpetaConfig);
             Directory.CreateDirectory(carpetaXML);
-            File.WriteAllText(Path.Combine(carpetaXML, Uuid + ".xml"), Cfdi40);
+            File.WriteAllText(Path.Combine(carpetaXML, uuid + ".xml"), xml);
             File.WriteAllText(Path.Combine(carpetaConfig, Startup.ARCHIVO_CONFIGURACION),
                 "Server:\n" +
                 "  GestorBd: Mysql\n" +
                 $"  Host: {TestDatabase.Host}\n" +
                 "  Port: \"3306\"\n" +
-                "  Database: nimport_016\n" +
+                $"  Database: {baseDatos}\n" +
                 $"  User: {TestDatabase.User}\n" +
                 $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n");
 
@@ -75,7 +132,7 @@ namespace Tests.Consola016
                     var startup = new Startup(carpetaConfig);
                     startup.init();
                     var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosAutomatico>(
-                        "{\"rutaCarpeta\":" + Newtonsoft.Json.JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\"],\"isNuevaVersion\":\"false\"}");
+                        "{\"rutaCarpeta\":" + Newtonsoft.Json.JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\",\"AAA010101AAA\"],\"isNuevaVersion\":\"false\"}");
 
                     new ProcesarAtomaticoService(startup.getConnection(), Startup.Configuracion, parametros).procesarAsync().Wait();
                 }
@@ -85,21 +142,17 @@ namespace Tests.Consola016
                 }
             }
 
-            using (var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database=nimport_016;Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
-            {
-                conexion.Open();
-                Assert.Equal("EMITIDA|VIGENTE|2", Leer(conexion, "SELECT CONCAT(Movimiento, '|', Status, '|', Origen) FROM cfdi_sat WHERE UUID = @uuid"));
-                Assert.Equal("1160.00", Leer(conexion, "SELECT CAST(Total AS DECIMAL(12,2)) FROM Comprobantes WHERE UUID = @uuid"));
-                Assert.Equal("1", Leer(conexion, "SELECT COUNT(*) FROM Conceptos WHERE UUID = @uuid"));
-            }
+            var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database={baseDatos};Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None");
+            conexion.Open();
+            return conexion;
         }
 
-        private static string Leer(MySql.Data.MySqlClient.MySqlConnection conexion, string sql)
+        private static string Leer(MySql.Data.MySqlClient.MySqlConnection conexion, string sql, string uuid)
         {
             using (var comando = conexion.CreateCommand())
             {
                 comando.CommandText = sql;
-                comando.Parameters.AddWithValue("@uuid", Uuid);
+                comando.Parameters.AddWithValue("@uuid", uuid);
                 return System.Convert.ToString(comando.ExecuteScalar());
             }
         }
