@@ -38,9 +38,9 @@ namespace TalleVex
                 opcion("Recepción de pagos", () => new FormRecepcionPagos(_connection)),
                 opcion("CFDIs relacionados", () => new CFDIRelacionadoForm(_connection))));
             menu.Items.Add(grupo("Reportes",
-                opcion("Reporteador", () => new FormReporteadorNuevo(TipoProcedencia.Ambos, _connection)),
-                opcion("Reporte personalizado", () => new ReporteadorPersonalizadoForm(TipoProcedencia.Ambos, _connection)),
-                opcion("Reportes de catálogos", () => new FormsReporteadorCatalogo(TipoCatalogo.CATALOGO_CLIENTES))));
+                opcion("Reporteador", () => new FormReporteadorNuevo(TipoProcedencia.LISTADO_TODOS, _connection)),
+                opcion("Reporte personalizado", () => new ReporteadorPersonalizadoForm(TipoProcedencia.LISTADO_TODOS, _connection)),
+                opcion("Reportes de catálogos", () => new FormsReporteadorCatalogo(TipoCatalogo.Cliente))));
             menu.Items.Add(grupo("Catálogos",
                 opcion("Empleados", () => new FormEmpleadosCatalogos(_connection, _configuracion)),
                 opcion("Logos", () => new FormLogosCatalogos(_connection, _configuracion))));

@@ -112,7 +112,7 @@ public class ProcesarImpl : IProcesarImpl
                         parametrosCSReporter.addIsMetadata(isMetadata);
                         parametrosCSReporter.addRFCEmpresa(_wsCSService?.getEmpresa());
                         parametrosCSReporter.addTotalCFDI(totalCFDI);
-                        parametrosCSReporter.addTipoOrigen(TipoOrigen.WS);
+                        parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_CS);
                         parametrosCSReporter.addTipoDescargaWS(_tipoDescargaWS);
                         // The bulk-import flag is what is passed as the export-XML option.
                         parametrosCSReporter.addIsExportarXML(isImportacionMasiva);
@@ -212,7 +212,7 @@ public class ProcesarImpl : IProcesarImpl
                             parametrosCSReporter.addIsMetadata(isMetadata);
                             parametrosCSReporter.addRFCEmpresa(_wsCSService?.getEmpresa());
                             parametrosCSReporter.addTotalCFDI(totalCFDI);
-                            parametrosCSReporter.addTipoOrigen(TipoOrigen.WS);
+                            parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_CS);
                             parametrosCSReporter.addTipoDescargaWS(_tipoDescargaWS);
                             parametrosCSReporter.addIsExportarXML(isImportacionMasiva);
                             parametrosCSReporter.addStatus(cfdi?.status);

@@ -21,18 +21,18 @@ namespace TalleVex.src.Impl
             ITipoConsultaWS consumerWS;
             switch (consultaParametrosCS.TipoDescargaWS)
             {
-                case Common.Enum.TipoDescargaWS.CSNormal:
-                    ConsumeWSCSFactory wsCSFactory = new ConsumerWSCSFactory();
+                case Common.Enum.TipoDescargaWS.WS_Gateway_CS:
+                    IConsumerWS wsCSFactory = new ConsumerWSCSFactory();
                     consumerWS = wsCSFactory.selectTipoConsulta(consultaParametrosCS.TipoConfiguracion);
                     consumerWS.init(consultaParametrosCS, connection);
                     break;
-                case Common.Enum.TipoDescargaWS.WSDownloadServer:
-                    ConsumeWSDownloadFactory wsDirectoFactory = new ConsumerWSDirectoServerFactory();
+                case Common.Enum.TipoDescargaWS.WS_Privado:
+                    IConsumerWS wsDirectoFactory = new ConsumerWSDirectoServerFactory();
                     consumerWS = wsDirectoFactory.selectTipoConsulta(consultaParametrosCS.TipoConfiguracion);
                     consumerWS.init(consultaParametrosCS, connection);
                     break;
-                case Common.Enum.TipoDescargaWS.WSISO:
-                    ConsumeWSISOFactory wsServerFactory = new ConsumerWSISOServerFactory();
+                case Common.Enum.TipoDescargaWS.WS_ISO:
+                    IConsumerWS wsServerFactory = new ConsumerWSISOServerFactory();
                     consumerWS = wsServerFactory.selectTipoConsulta(consultaParametrosCS.TipoConfiguracion);
                     consumerWS.init(consultaParametrosCS, connection);
                     break;
@@ -49,18 +49,18 @@ namespace TalleVex.src.Impl
             ITipoConsultaWS consumerWS;
             switch (consultaParametrosCS.TipoDescargaWS)
             {
-                case Common.Enum.TipoDescargaWS.CSNormal:
-                    ConsumeWSCSFactory wsCSFactory = new ConsumerWSCSFactory();
+                case Common.Enum.TipoDescargaWS.WS_Gateway_CS:
+                    IConsumerWS wsCSFactory = new ConsumerWSCSFactory();
                     consumerWS = wsCSFactory.selectTipoConsulta(consultaParametrosCS.TipoConfiguracion);
                     await consumerWS.initAsync(consultaParametrosCS, connection);
                     break;
-                case Common.Enum.TipoDescargaWS.WSDownloadServer:
-                    ConsumeWSDownloadFactory wsDirectoFactory = new ConsumerWSDirectoServerFactory();
+                case Common.Enum.TipoDescargaWS.WS_Privado:
+                    IConsumerWS wsDirectoFactory = new ConsumerWSDirectoServerFactory();
                     consumerWS = wsDirectoFactory.selectTipoConsulta(consultaParametrosCS.TipoConfiguracion);
                     await consumerWS.initAsync(consultaParametrosCS, connection);
                     break;
-                case Common.Enum.TipoDescargaWS.WSISO:
-                    ConsumeWSISOFactory wsServerFactory = new ConsumerWSISOServerFactory();
+                case Common.Enum.TipoDescargaWS.WS_ISO:
+                    IConsumerWS wsServerFactory = new ConsumerWSISOServerFactory();
                     consumerWS = wsServerFactory.selectTipoConsulta(consultaParametrosCS.TipoConfiguracion);
                     await consumerWS.initAsync(consultaParametrosCS, connection);
                     break;

@@ -103,7 +103,7 @@ namespace TalleVex.src.Utilerias
                         ComprobanteCFDI = comprobante,
                         URLPDF = rutaPath,
                         LogoModels = listLogos,
-                        IsRetencion = false,
+                        IsRetencion = isRetencion,
                         RetencionCFDI = retencion
                     };
 
@@ -111,7 +111,8 @@ namespace TalleVex.src.Utilerias
 
                     if (isRetencion)
                     {
-                        pdf.generarRetencionAsync();
+                        // Run off the UI thread's context and wait, so the file exists before it is opened.
+                        Task.Run(() => pdf.generarRetencionAsync()).GetAwaiter().GetResult();
                     } else
                     {
                         pdf.generar();

@@ -10,6 +10,7 @@ namespace Common.src.Enum
         NORMAL,
         FOLIO,
         RFC,
-        UUID_Consulta
+        UUID_Consulta,
+        Desatendido
     }
 }

@@ -9,6 +9,8 @@ namespace Common.src.Enum
     {
         CIEC,
         FIEL,
-        CIEC_FIEL
+        CIEC_FIEL,
+        CSD,
+        Desconocida
     }
 }

@@ -40,6 +40,13 @@ namespace Common.src.Enum
         FECHA_ACTUALIZACION,
         TIPO_PERSONA,
         FECHA_CERTIFICACION,
-        PROCEDENCIA
+        PROCEDENCIA,
+        FECHA_PAGO,
+        UUID_PAGO,
+        SERIE_DOCUMENTO,
+        FOLIO_DOCUMENTO,
+        IMPORTE_DOCUMENTO,
+        TOTAL_DR,
+        MONTO_PAGO
     }
 }

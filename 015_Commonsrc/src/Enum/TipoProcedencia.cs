@@ -24,6 +24,8 @@ namespace Common.src.Enum
         ConsultaDescargaXMLxRFCxCIEC,
         DescargaWSSATCS,
         EMITIDO,
-        ASOCIADO
+        ASOCIADO,
+        SEARCH,
+        SEVER
     }
 }

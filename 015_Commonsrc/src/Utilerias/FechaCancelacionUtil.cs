@@ -2,7 +2,7 @@ using System;
 
 namespace Common.src.Utilerias
 {
-    public  class FechaCancelacionUtil
+    public static class FechaCancelacionUtil
     {
 
         public static string verifcarFechaCancelacion(DateTime fechaCancelacion)
@@ -34,7 +34,7 @@ namespace Common.src.Utilerias
             return fechaCancelacionVerificada;
         }
 
-        public static DateTime? verifcarFechaCancelacionDateTime(DateTime? fechaCancelacion)
+        public static DateTime? verifcarFechaCancelacionDateTime(this DateTime? fechaCancelacion)
         {
             DateTime? fechaCancelacionVerificada = null;
             // A null or an early date both give null, so callers can't tell them apart.

@@ -177,7 +177,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         /// </summary>
         public async Task findAllComprobantes()
         {
-            _parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDITodos;
+            _parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDIRelacionado;
 
             IEnumerable<CFDITodosModel> todos = await _CFDITodosService.getAllWhereAsync(_parametros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
             // The filter runs after the page of NHastaSAT rows comes back, so a page can show
@@ -196,7 +196,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                     _parametros.Mes = "";
                     _parametros.RFCEmpresa = "";
                     _parametros.Movimiento = "";
-                    _parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDITodos;
+                    _parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDIRelacionado;
                     _parametros.IsCFDIRelacionado = 1;
 
                     string empresaSelected = "";
@@ -435,7 +435,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
 
             this._parametros = new ParametrosBusquedaSQL();
             this._parametros.IsCFDIRelacionado = 1;
-            this._parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDITodos;
+            this._parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDIRelacionado;
             
 
             // Resets the text filters so the first load is filtered only by _uuidBusqueda and the
@@ -488,7 +488,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             string busquedaAvanzada = this.txBusquedaSAT.Text.Replace("'", "");
             _parametros.BusquedaAvanzada = busquedaAvanzada;
             _parametros.IsCFDIRelacionado = 1;
-            _parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDITodos;
+            _parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDIRelacionado;
 
             NPag_SAT = 1;
             NDesdeSAT = 0;
@@ -875,10 +875,10 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         /// </summary>
         public void selectReporteador(global::Reporteador.src.ParametrosBuilder parametrosBuilder)
         {
-            this._parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDITodos;
-            this._parametros.TipoVersion = Common.src.Enum.TipoVersion.CFDIRelacionado;
+            this._parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDIRelacionado;
+            this._parametros.TipoVersion = Common.src.Enum.TipoVersion.AMBOS;
             this._parametros.IsCFDIRelacionado = 1;
-            this._parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDITodos;
+            this._parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDIRelacionado;
             
             ProcedenciaFactory procedenciaFactory = new ProcedenciaFactory(this._parametros, this._connection, parametrosBuilder.TipoCatalogo, this.configuracion);
             ProcedenciaModel procedencia = procedenciaFactory.getAll();

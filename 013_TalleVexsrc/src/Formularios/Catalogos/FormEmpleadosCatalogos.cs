@@ -129,7 +129,7 @@ namespace TalleVex.src.Formularios.Catalogos
         public async Task findAllProveedores()
         {
             //Creamos el parametrobusqueda sql
-            _paremetros.TipoProcedencia = TipoProcedencia.CATALOGO_EMPLEADOS;
+            _paremetros.TipoProcedencia = TipoProcedencia.CatalogoEmpleados;
             
             //Usamos la variable ya inicializada,
             _empleadosModel = await _empleadoService.getAllWhereAsync(_paremetros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
@@ -962,7 +962,7 @@ namespace TalleVex.src.Formularios.Catalogos
         public void selectReporteador(ParametrosBuilder parametrosBuilder)
         {
             //creamos el parametrobusqueda sql
-            _paremetros.TipoProcedencia = TipoProcedencia.CATALOGOS;
+            _paremetros.TipoProcedencia = TipoProcedencia.Catalogo;
 
             //Creamos una nueva procedencia
             ProcedenciaFactory procedenciaFactory = new ProcedenciaFactory(_paremetros, _connection, parametrosBuilder.TipoCatalogo, configuracion);
@@ -1151,7 +1151,7 @@ namespace TalleVex.src.Formularios.Catalogos
             try
             {
                 this.Visible = false;
-                var formCatalogoReportes = new FormsReporteadorCatalogo(TipoCatalogo.CATALOGO_EMPLEADOS);
+                var formCatalogoReportes = new FormsReporteadorCatalogo(TipoCatalogo.Empleado);
                 if (formCatalogoReportes.ShowDialog() == DialogResult.OK)
                 {
                     formInfoCarga.startThread();
@@ -1551,18 +1551,18 @@ namespace TalleVex.src.Formularios.Catalogos
                 switch (columSeleccionada)
                 {
                     case 2:
-                        _paremetros.TipoOrderByListados = TipoOrderByListados.COLUMNA_RFC_CATALOGO_EMPLEADOS;
+                        _paremetros.TipoOrderByListados = TipoOrderByListados.RFC;
                         break;
                     case 3:
-                        _paremetros.TipoOrderByListados = TipoOrderByListados.COLUMNA_RAZON_SOCIAL_CATALOGO_EMPLEADOS;
+                        _paremetros.TipoOrderByListados = TipoOrderByListados.RAZON_SOCIAL;
                         break;
 
                     case 4:
-                        _paremetros.TipoOrderByListados = TipoOrderByListados.COLUMNA_FECHA_PRIMERA_FACTURA_SISTEMA_CATALOGO_EMPLEADOS;
+                        _paremetros.TipoOrderByListados = TipoOrderByListados.FECHA_PRIMERA;
                         break;
 
                     case 5:
-                        _paremetros.TipoOrderByListados = TipoOrderByListados.COLUMNA_FECHA_ULTIMA_FACTURA_SISTEMA_CATALOGO_EMPLEADOS;
+                        _paremetros.TipoOrderByListados = TipoOrderByListados.FECHA_ULTIMA;
                         break;
 
                 }

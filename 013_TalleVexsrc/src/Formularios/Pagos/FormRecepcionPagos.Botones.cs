@@ -202,58 +202,58 @@ namespace TalleVex.src.Formularios.Pagos
                 switch (Col)
                 {
                     case 2:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.FechaPago;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.FECHA_PAGO;
                         break;
                     case 3:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.SerieP;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.SERIE;
                         break;
                     case 4:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.FolioP;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.FOLIO;
                         break;
                     case 5:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.RFCReceptor;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.RFC_RECEPTOR;
                         break;
                     case 6:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.Importe;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.TOTAL;
                         break;
                     case 7:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.UUIDPago;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.UUID_PAGO;
                         break;
                     case 8:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.RFCEmisor;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.RFC_EMISOR;
                         break;
                     case 9:
                         _parametros.TipoOrderByListados = TipoOrderByListados.UUID;
                         break;
                     case 10:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.SerieC;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.SERIE_DOCUMENTO;
                         break;
                     case 11:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.FolioC;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.FOLIO_DOCUMENTO;
                         break;
                     case 12:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.FechaCancelacion;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.FECHA_CANCELACION;
                         break;
                     case 13:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.ImporteC;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.IMPORTE_DOCUMENTO;
                         break;
                     case 14:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.FormaPago;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.FORMA_PAGO;
                         break;
                     case 15:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.MetodoPago;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.METODO_PAGO;
                         break;
                     case 16:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.TotalDR;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.TOTAL_DR;
                         break;
                     case 17:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.MontoPago;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.MONTO_PAGO;
                         break;
                     case 18:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.FechaEmision;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.FECHA_EMISION;
                         break;
                     case 19:
-                        _parametros.TipoOrderByListados = TipoOrderByListados.FechaEmisionSAT;
+                        _parametros.TipoOrderByListados = TipoOrderByListados.FECHA_CERTIFICACION;
                         break;
 
                 }

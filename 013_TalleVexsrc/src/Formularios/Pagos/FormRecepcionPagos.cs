@@ -30,7 +30,7 @@ namespace TalleVex.src.Formularios.Pagos
             // countAsync in SetearNumericUpDown_Todos reuses the same object, so the count and the
             // page agree. NDesdeSAT is the row offset and NHastaSAT is the 100 that the paging
             // handlers assign.
-            this._parametros.TipoProcedencia = TipoProcedencia.Todos;
+            this._parametros.TipoProcedencia = TipoProcedencia.ComprobantePagos;
             _comprobantesPagosModel = await this._comprobantePagosService.getAllWhereAsync(_parametros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
         }
 
@@ -919,7 +919,7 @@ namespace TalleVex.src.Formularios.Pagos
         {
 
             // PAGO 
-            this._parametros.TipoProcedencia = TipoProcedencia.Todos;
+            this._parametros.TipoProcedencia = TipoProcedencia.ComprobantePagos;
             ProcedenciaFactory factoryModel = new ProcedenciaFactory(this._parametros, _connection, parametrosBuilder.TipoCatalogo, this.configuracion, null);
             ProcedenciaModel procedenciaModel = factoryModel.getAll();
 
@@ -941,7 +941,7 @@ namespace TalleVex.src.Formularios.Pagos
                 .addisFechaPago(this._parametros.isFechaPago)
                 .addFechaPagoDesde(this._parametros.FechaPagoDesde)
                 .addFechaPagoHasta(this._parametros.FechaPagoHasta)
-                .addTipoVersion(TipoVersion.CSReporterWeb)
+                .addTipoVersion(TipoVersion.AMBOS)
                 .addParametrosSQL(this._parametros)
                 .addComprobantes(procedenciaModel.comprobantes)
                 .addComprobantePagos(procedenciaModel.comprobantesPagos)

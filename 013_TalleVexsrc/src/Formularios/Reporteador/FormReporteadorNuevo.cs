@@ -139,7 +139,7 @@ namespace TalleVex.src.Formularios.Reporteador
         /// reads the two buttons again before closing, so the checked button decides the final
         /// value.
         /// </summary>
-        private TipoclaveNomina _TipoclaveNomina = TipoclaveNomina.ClaveInterna;
+        private TipoclaveNomina _TipoclaveNomina = TipoclaveNomina.CLAVE_INTERNA;
 
         /// <summary>
         /// Comes from the constructor. When it is Ambos, gunaButton1_Click narrows it to the source
@@ -160,7 +160,7 @@ namespace TalleVex.src.Formularios.Reporteador
         private bool _isReportesEspecializados = false;
 
         /// <summary>
-        /// True only when the form was opened with TipoProcedencia.Ambos. Only then does
+        /// True only when the form was opened with TipoProcedencia.LISTADO_TODOS. Only then does
         /// addComboxAmbos look at the SAT and Local buttons.
         /// </summary>
         private bool _isTodos = false;
@@ -195,7 +195,7 @@ namespace TalleVex.src.Formularios.Reporteador
             // Sets Height to sixteen item heights; with an item height of 14 that is 224 pixels.
             cbTipoReportes.Height = cbTipoReportes.ItemHeight * 16;
             // groupBox3 (source) can be changed only when the caller allowed both sources.
-            if (_TipoProcedencia == TipoProcedencia.Ambos)
+            if (_TipoProcedencia == TipoProcedencia.LISTADO_TODOS)
             {
                 groupBox3.Enabled = true;
                 this._isTodos = true;
@@ -309,7 +309,7 @@ namespace TalleVex.src.Formularios.Reporteador
             {
                 // Single-source dialog: SAT offers metadata and the full report, and any other
                 // source offers only the full report. Either way the full report is selected.
-                if(_TipoProcedencia == TipoProcedencia.SAT)
+                if(_TipoProcedencia == TipoProcedencia.LISTADO_SAT)
                 {
                     cbTipoReportes.DropDownStyle = ComboBoxStyle.DropDownList;
                     cbTipoReportes.Items.Add(REPORTE_METADATA_AMBOS);
@@ -505,7 +505,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 linkLabel1.Text = "";
                 _TipoReportes = TipoReportes.ComplementoPago;
                 txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago.";
-                _TipoReporteColumnaFila = TipoReporteColumnaFila.Columna;
+                _TipoReporteColumnaFila = TipoReporteColumnaFila.COLUMNA;
                 desactivarGBClaveNomina();
                 rbCsv.Enabled = false;
                 rbXlsx.Checked = true;
@@ -809,7 +809,7 @@ namespace TalleVex.src.Formularios.Reporteador
             {
                 rbClaveExterna.Checked = false;
                 rbAmbasClave.Checked = false;
-                _TipoclaveNomina = TipoclaveNomina.ClaveInterna;
+                _TipoclaveNomina = TipoclaveNomina.CLAVE_INTERNA;
             }
         }
 
@@ -823,7 +823,7 @@ namespace TalleVex.src.Formularios.Reporteador
             {
                 rbClaveInterna.Checked = false;
                 rbAmbasClave.Checked = false;
-                _TipoclaveNomina = TipoclaveNomina.ClaveExterna;
+                _TipoclaveNomina = TipoclaveNomina.CLAVE_EXTERNA;
             }
         }
 
@@ -837,12 +837,12 @@ namespace TalleVex.src.Formularios.Reporteador
             if (rbXlsx.Checked)
             {
                 rbCsv.Checked = false;
-                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.Xlsx;
+                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.XLSX;
             }
             else
             {
                 rbCsv.Checked = true;
-                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.Csv;
+                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.CSV;
             }
         }
 
@@ -855,12 +855,12 @@ namespace TalleVex.src.Formularios.Reporteador
             if (rbCsv.Checked)
             {
                 rbXlsx.Checked = false;
-                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.Csv;
+                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.CSV;
             }
             else
             {
                 rbXlsx.Checked = true;
-                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.Xlsx;
+                _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.XLSX;
             }
         }
 
@@ -874,30 +874,30 @@ namespace TalleVex.src.Formularios.Reporteador
             {
                 if (rbXlsx.Checked)
                 {
-                    _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.Xlsx;
+                    _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.XLSX;
                 }
                 else if (rbXlsx.Checked)
                 {
-                    _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.Csv;
+                    _TipoFormatoReporte = Common.src.Enum.TipoFormatoReporte.CSV;
                 }
 
                 // With none of 3.3, 3.2 or 4.0 checked the choice is Todas, and that is sent as
-                // TipoVersion.Ambos.
+                // TipoVersion.AMBOS.
                 if (rbTresTres.Checked)
                 {
-                    _TipoVersion = TipoVersion.TresTres;
+                    _TipoVersion = TipoVersion.TRES_TRES;
                 }
                 else if (rbTresDos.Checked)
                 {
-                    _TipoVersion = TipoVersion.TresDos;
+                    _TipoVersion = TipoVersion.TRES_DOS;
                 }
                 else if (rbCuatroCero.Checked)
                 {
-                    _TipoVersion = TipoVersion.CuatroCero;
+                    _TipoVersion = TipoVersion.CUATRO_CERO;
                 }
                 else
                 {
-                    _TipoVersion = TipoVersion.Ambos;
+                    _TipoVersion = TipoVersion.AMBOS;
                 }
 
                 // Only a zero-length path is rejected; a path made of spaces passes this check.
@@ -915,25 +915,25 @@ namespace TalleVex.src.Formularios.Reporteador
                     if (cbReportEspecializados.Text == REPORTE_PAGOS_FILAS_V33)
                     {
                         _TipoReportes = TipoReportes.ComplementoPago;
-                        _TipoReporteColumnaFila = TipoReporteColumnaFila.Fila;
+                        _TipoReporteColumnaFila = TipoReporteColumnaFila.FILA;
                     }
                 }
 
                 // Only a dialog opened for both sources reads groupBox3. A single-source dialog
                 // keeps the source it was given.
-                if (_TipoProcedencia == TipoProcedencia.Ambos)
+                if (_TipoProcedencia == TipoProcedencia.LISTADO_TODOS)
                 {
                     if (rbSAT.Checked)
                     {
-                        _TipoProcedencia = TipoProcedencia.SAT;
+                        _TipoProcedencia = TipoProcedencia.LISTADO_SAT;
                     }
                     else if (rbLocal.Checked)
                     {
-                        _TipoProcedencia = TipoProcedencia.Local;
+                        _TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
                     }
                     else if (rbAmbos.Checked)
                     {
-                        _TipoProcedencia = TipoProcedencia.Ambos;
+                        _TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
                     }
                 }
 
@@ -941,11 +941,11 @@ namespace TalleVex.src.Formularios.Reporteador
                 // handlers stays.
                 if (rbClaveInterna.Checked)
                 {
-                    _TipoclaveNomina = TipoclaveNomina.ClaveInterna;
+                    _TipoclaveNomina = TipoclaveNomina.CLAVE_INTERNA;
                 }
                 else if (rbClaveExterna.Checked)
                 {
-                    _TipoclaveNomina = TipoclaveNomina.ClaveExterna;
+                    _TipoclaveNomina = TipoclaveNomina.CLAVE_EXTERNA;
                 }
 
                 DialogResult = DialogResult.OK;
@@ -1053,7 +1053,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 linkLabel1.Text = "";
                 _TipoReportes = TipoReportes.ComplementoPago;
                 txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago.";
-                _TipoReporteColumnaFila = TipoReporteColumnaFila.Columna;
+                _TipoReporteColumnaFila = TipoReporteColumnaFila.COLUMNA;
                 desactivarGBClaveNomina();
                 rbCsv.Enabled = false;
                 rbXlsx.Checked = true;
@@ -1095,7 +1095,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 {
                     cbTipoReportes.Enabled = false;
                     _TipoReportes = TipoReportes.ComplementoPago;
-                    _TipoReporteColumnaFila = TipoReporteColumnaFila.Fila;
+                    _TipoReporteColumnaFila = TipoReporteColumnaFila.FILA;
                     txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago desglosado por fila.";
                     linkLabel1.Text = "";
                     desactivarGBClaveNomina();
@@ -1197,7 +1197,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 {
                     cbTipoReportes.Enabled = false;
                     _TipoReportes = TipoReportes.ComplementoPago;
-                    _TipoReporteColumnaFila = TipoReporteColumnaFila.Fila;
+                    _TipoReporteColumnaFila = TipoReporteColumnaFila.FILA;
                     txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago desglosado por fila.";
                     linkLabel1.Text = "";
                     desactivarGBClaveNomina();
@@ -1294,7 +1294,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 {
                     cbTipoReportes.Enabled = false;
                     _TipoReportes = TipoReportes.ComplementoPago;
-                    _TipoReporteColumnaFila = TipoReporteColumnaFila.Fila;
+                    _TipoReporteColumnaFila = TipoReporteColumnaFila.FILA;
                     txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago desglosado por fila.";
                     linkLabel1.Text = "";
                     desactivarGBClaveNomina();
@@ -1479,7 +1479,7 @@ namespace TalleVex.src.Formularios.Reporteador
             linkLabel1.Text = "";
             _TipoReportes = TipoReportes.ComplementoPago;
             txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago.";
-            _TipoReporteColumnaFila = TipoReporteColumnaFila.Columna;
+            _TipoReporteColumnaFila = TipoReporteColumnaFila.COLUMNA;
             desactivarGBClaveNomina();
             rbCsv.Enabled = false;
             rbXlsx.Checked = true;
@@ -1717,7 +1717,7 @@ namespace TalleVex.src.Formularios.Reporteador
             linkLabel1.Text = "";
             this._TipoReportes = TipoReportes.ComplementoPago;
             this.txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago.";
-            this._TipoReporteColumnaFila = TipoReporteColumnaFila.Columna; 
+            this._TipoReporteColumnaFila = TipoReporteColumnaFila.COLUMNA; 
             this.desactivarGBClaveNomina();
             this.rbCsv.Enabled = false;
             this.rbXlsx.Checked = true;
@@ -1728,7 +1728,7 @@ namespace TalleVex.src.Formularios.Reporteador
             linkLabel1.Text = "";
             this._TipoReportes = TipoReportes.ComplementoPago;
             this.txtDescripcion.Text = "Enlista únicamente los CFDIs de tipo Pago.";
-            this._TipoReporteColumnaFila = TipoReporteColumnaFila.Columna;
+            this._TipoReporteColumnaFila = TipoReporteColumnaFila.COLUMNA;
             this.desactivarGBClaveNomina();
             this.rbCsv.Enabled = false;
             this.rbXlsx.Checked = true;

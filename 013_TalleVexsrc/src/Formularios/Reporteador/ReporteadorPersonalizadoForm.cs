@@ -127,7 +127,7 @@ namespace TalleVex.src.Formularios.Reporteador
         /// <summary>
         /// Stays SIN_NIVEL until a level is chosen in the combo or a level column is selected.
         /// </summary>
-        private TipoReportePersonalizado _TipoReportePersonalizado = TipoReportePersonalizado.SIN_NIVEL;
+        private TipoReportePersonalizado _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobante;
 
         private Configuracion _configuracion = Startup.Configuracion;
 
@@ -287,19 +287,19 @@ namespace TalleVex.src.Formularios.Reporteador
             String columnas = String.Join(",", listBoxSeleccionadas.Items.Cast<String>().ToList());
             if (columnas.Contains("Concepto |") || columnas.Contains("Concepto---> "))
             {
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_CONCEPTOS;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteConcepto;
             }
             else if (columnas.Contains("Pagos |") || columnas.Contains("Pagos---> "))
             {
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_PAGOS;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobantePagos;
             }
             else if (columnas.Contains("Nómina |") || columnas.Contains("Nómina---> "))
             {
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_NOMINA;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteNomina;
             }
             else if (columnas.Contains("CFDI Relacionados |") || columnas.Contains("CFDI Relacionados---> "))
             {
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_CFDI_RELACIONADOS;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteCFDIRelacionados;
             }
             return _TipoReportePersonalizado;
         }
@@ -370,7 +370,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     }
 
                     // Set even when the length check kept the item from moving.
-                    _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_CONCEPTOS;
+                    _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteConcepto;
 
                 }
 
@@ -381,7 +381,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     listBoxNomina.Items.Remove(listBoxNomina.SelectedItem);
                     _listaColumnasNominaSeleccionadas.Add("Nómina---> " + selecto);
                     _listaColumnasNominasSeleccionadasParcial.Add(selecto);
-                    _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_NOMINA;
+                    _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteNomina;
 
                 }
 
@@ -392,7 +392,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     listBoxCFDIRelacionados.Items.Remove(listBoxCFDIRelacionados.SelectedItem);
                     _listaColumnasCFDIRelacionadosSeleccionadas.Add("CFDI Relacionados---> " + selecto);
                     _listaColumnasCFDIRelacionadosSeleccionadasParcial.Add(selecto);
-                    _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_CFDI_RELACIONADOS;
+                    _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteCFDIRelacionados;
                 }
 
                 // Payments move as groups. "Totales", "Pago e Impuestos" and "Pago
@@ -459,7 +459,7 @@ namespace TalleVex.src.Formularios.Reporteador
                         listBoxPagos.Items.Remove(listBoxPagos.SelectedItem);
                         _listaColumnasPagosSeleccionadas.Add("Pagos---> " + selecto);
                         _listaColumnasPagosSeleccionadasParcial.Add(selecto);
-                        _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_PAGOS;
+                        _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobantePagos;
 
                     }
 
@@ -823,38 +823,38 @@ namespace TalleVex.src.Formularios.Reporteador
             {
                 _IsPersonalizado = false;
                 _TipoReportes = TipoReportes.COMPLETO;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
 
             }
             else if (comboBoxRFC.Text == "Metadata")
             {
                 _IsPersonalizado = false;
                 _TipoReportes = TipoReportes.METADATA;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
             }
             else if (comboBoxRFC.Text == "CFDIs Relacionados")
             {
                 _IsPersonalizado = false;
                 _TipoReportes = TipoReportes.RELACIONADOS;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
             }
             else if (comboBoxRFC.Text == "Desglosado por Conceptos")
             {
                 _IsPersonalizado = false;
                 _TipoReportes = TipoReportes.PARTIDAS;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
             }
             else if (comboBoxRFC.Text == "Nómina 1.2")
             {
                 _IsPersonalizado = false;
                 _TipoReportes = TipoReportes.NOMINA;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
             }
             else if (comboBoxRFC.Text == "Complemento de Pago")
             {
                 _IsPersonalizado = false;
                 _TipoReportes = TipoReportes.PAGOS;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
             }
 
             // A form opened from SEARCH reports SEVER from this call on.
@@ -915,14 +915,14 @@ namespace TalleVex.src.Formularios.Reporteador
         public ParametrosBuilder getParametrosReporte()
         {
             return new ParametrosBuilder()
-                .addTipoVersion(TipoVersion.CUATRO)
+                .addTipoVersion(TipoVersion.CUATRO_CERO)
                 .addTipoFormato(_TipoFormatoReporte)
                 .addTipoReportes(_TipoReportes)
                 .addTipoReportePersonalizado(ObtenerTipoReportePersonalizado())
-                .addTipoVersionNomina(TipoVersionNomina.DOCE)
+                .addTipoVersionNomina(TipoVersionNomina.Version12)
                 .addTipoProcedencia(_TipoProcedencia)
-                .addTipoClaveNomina(TipoclaveNomina.P)
-                .addTipoReporteColumnaFila(TipoReporteColumnaFila.COLUMNAS)
+                .addTipoClaveNomina(TipoclaveNomina.CLAVE_INTERNA)
+                .addTipoReporteColumnaFila(TipoReporteColumnaFila.COLUMNA)
                 .addPath(txtPath.Text)
                 .addColumnasTodasSeleccionadas(_listaColumnasSeleccionadasFinal)
 
@@ -3587,7 +3587,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 groupBox12.Visible = false;
                 groupBox12.Text = "";
                 groupBox12.Location = new System.Drawing.Point(12, 264);
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_CONCEPTOS;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteConcepto;
 
                 if (ListaStringColumnasSeleccionadas.Contains("Nómina") || ListaStringColumnasSeleccionadas.Contains("Pagos--->") || ListaStringColumnasSeleccionadas.Contains("CFDI Relacionados---> "))
                 {
@@ -3616,7 +3616,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 groupBox14.Visible = false;
                 groupBox12.Text = "";
                 groupBox12.Location = new System.Drawing.Point(12, 264);
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_NOMINA;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteNomina;
 
                 if (ListaStringColumnasSeleccionadas.Contains("Concepto") || ListaStringColumnasSeleccionadas.Contains("Pagos---> ") || ListaStringColumnasSeleccionadas.Contains("CFDI Relacionados---> "))
                 {
@@ -3645,7 +3645,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 groupBox14.Visible = false;
                 groupBox12.Text = "";
                 groupBox12.Location = new System.Drawing.Point(12, 264);
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_PAGOS;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobantePagos;
 
                 if (ListaStringColumnasSeleccionadas.Contains("Concepto") || ListaStringColumnasSeleccionadas.Contains("Nómina") || ListaStringColumnasSeleccionadas.Contains("CFDI Relacionados---> "))
                 {
@@ -3673,7 +3673,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 groupBox12.Visible = false;
                 groupBox12.Text = "";
                 groupBox12.Location = new System.Drawing.Point(12, 264);
-                _TipoReportePersonalizado = TipoReportePersonalizado.PREDEF_CFDI_RELACIONADOS;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobanteCFDIRelacionados;
 
                 // Only concept or payroll columns block this level; payment columns do not.
                 if (ListaStringColumnasSeleccionadas.Contains("Concepto") || ListaStringColumnasSeleccionadas.Contains("Nómina"))
@@ -3699,7 +3699,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 groupBox14.Visible = false;
                 groupBox12.Text = "";
                 groupBox12.Location = new System.Drawing.Point(12, 264);
-                _TipoReportePersonalizado = TipoReportePersonalizado.SIN_NIVEL;
+                _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobante;
             }
         }
 
@@ -3712,7 +3712,7 @@ namespace TalleVex.src.Formularios.Reporteador
             if (rbXlsx.Checked)
             {
                 rbCsv.Checked = false;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
             }
             else
             {
@@ -3733,7 +3733,7 @@ namespace TalleVex.src.Formularios.Reporteador
             else
             {
                 rbXlsx.Checked = true;
-                _TipoFormatoReporte = TipoFormatoReporte.EXCEL;
+                _TipoFormatoReporte = TipoFormatoReporte.XLSX;
             }
         }
     }

@@ -49,8 +49,8 @@ namespace TalleVex.src.Formularios.WS_SAT
         public string UUIDConsulta { get; set; }
         private readonly IDbConnection connection;
         private IDoWorker _doWorkerFormInfoCarga;
-        private static string logDir = PathBashLocalTalleVexUtils.AppPathTalleVex(TipoCarpeta.LogsExe);
-        private static string zipWsSAT = PathBashLocalTalleVexUtils.AppPathTalleVex(TipoCarpeta.ZipWSSAT);
+        private static string logDir = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.log);
+        private static string zipWsSAT = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.ZIPWSSAT);
         /// <summary>
         /// This is the paging state. NPag_SAT is the 1-based page, NDesdeSAT the row offset, and
         /// NHastaSAT the page size passed to getAllWhereAsync. The offset is (page * 100) - 100, so

@@ -34,9 +34,9 @@ namespace TalleVex.src.Impl.ImportarCSRV2
         private IWSProcesarService _procesarService;
         private Common.src.Model.Configuraciones.Configuracion _configuracion = Startup.Configuracion;
         /// <summary>
-        /// Archives are unpacked into the CSRV1 folder.
+        /// Archives are unpacked into the CSRV2 folder.
         /// </summary>
-        public string pathDescompresion = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.CSRV1);
+        public string pathDescompresion = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.CSRV2);
         public ImplCSRV2Importacion(IDbConnection connection, IWSProcesarService? procesarService =  null)
         {
             _connection = connection;
@@ -116,7 +116,7 @@ namespace TalleVex.src.Impl.ImportarCSRV2
                     }
                     // Only rows marked CIEC go to loadCIEC; any other TipoDescarga value is
                     // handled as FIEL.
-                    if (metadata.TipoDescarga == TipoTransaccionesDescargasModel.CIEC.ToString())
+                    if (metadata.TipoDescarga == TipoCredencial.CIEC.ToString())
                     {
                         loadCIEC(metadata, uriXML, totalCFDIRegistros, isMetadata);
                     }
@@ -159,21 +159,21 @@ namespace TalleVex.src.Impl.ImportarCSRV2
                 fechaCertificacion = metadataCSRV2.FechaCertificacion,
                 fechaCancelacion = metadataCSRV2.FechaCancelacion,
             };
-            var parametros = new ParametrosManagerCSReporter()
-            .addConnection(_connection)
-            .addCFDIMetaWSSAT(cFDIMeta)
-            .addPathXML(uriXML)
-            .addIsTipoListado("1")
-            .addConfiguracion(_configuracion)
-            .addUUIDConsulta("")
-            .addIsMetadata(isMetadata)
-            .addRFCEmpresa("")
-            .addTotalCFDI(totalCFDI)
-            .addTipoOrigen(TipoOrigen.SAT)
-            .addTipoDescargaWS(TipoDescargaWS.CSNormal)
-            .addIsExportarXML(false)
-            .addStatus(metadataCSRV2.Status)
-            .addMovimiendo(parseMovimiento(metadataCSRV2.Movimiento));
+            var parametros = new ParametrosManagerCSReporter();
+            parametros.addConnection(_connection);
+            parametros.addCFDIMetaWSSAT(cFDIMeta);
+            parametros.addPathXML(uriXML);
+            parametros.addIsTipoListado("1");
+            parametros.addConfiguracion(_configuracion);
+            parametros.addUUIDConsulta("");
+            parametros.addIsMetadata(isMetadata);
+            parametros.addRFCEmpresa("");
+            parametros.addTotalCFDI(totalCFDI);
+            parametros.addTipoOrigen(TipoOrigen.WS_CS);
+            parametros.addTipoDescargaWS(Common.Enum.TipoDescargaWS.WS_Gateway_CS);
+            parametros.addIsExportarXML(false);
+            parametros.addStatus(metadataCSRV2.Status);
+            parametros.addMovimiendo(parseMovimiento(metadataCSRV2.Movimiento));
             _procesarService.procesar(parametros);
         }
         /// <summary>
@@ -188,16 +188,16 @@ namespace TalleVex.src.Impl.ImportarCSRV2
             }
             else
             {
-                var parametros = new ParametrosManagerCSReporter()
-                .addConnection(_connection)
-                .addPathXML(urlXMl)
-                .addIsTipoListado("1")
-                .addConfiguracion(_configuracion)
-                .addUUIDConsulta("")
-                .addRFCEmpresa("")
-                .addTipoOrigen(TipoOrigen.Importacion)
-                .addIsExportarXML(false)
-                .addMovimiendo(parseMovimiento(metadataCSRV2.Movimiento));
+                var parametros = new ParametrosManagerCSReporter();
+                parametros.addConnection(_connection);
+                parametros.addPathXML(urlXMl);
+                parametros.addIsTipoListado("1");
+                parametros.addConfiguracion(_configuracion);
+                parametros.addUUIDConsulta("");
+                parametros.addRFCEmpresa("");
+                parametros.addTipoOrigen(TipoOrigen.WS_SAT);
+                parametros.addIsExportarXML(false);
+                parametros.addMovimiendo(parseMovimiento(metadataCSRV2.Movimiento));
                 _procesarService.procesar(parametros);
             }
         }
@@ -211,11 +211,11 @@ namespace TalleVex.src.Impl.ImportarCSRV2
             string newMovimiento = "";
             if (movimiento == "RECIBIDAS")
             {
-                newMovimiento = TipoMovimientoModel.RECIBIDA.ToString();
+                newMovimiento = Common.Enum.ParseMovimiento.parseSATMovimientoStringToString(Common.Enum.Movimiento.RECIBIDAS);
             }
             if (movimiento == "EMITIDAS")
             {
-                newMovimiento = TipoMovimientoModel.EMITIDA.ToString();
+                newMovimiento = Common.Enum.ParseMovimiento.parseSATMovimientoStringToString(Common.Enum.Movimiento.EMITIDAS);
             }
             return newMovimiento;
         }

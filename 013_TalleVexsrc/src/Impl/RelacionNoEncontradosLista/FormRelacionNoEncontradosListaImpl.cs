@@ -59,7 +59,7 @@ namespace TalleVex.src.Impl.RelacionNoEncontradosLista
                                     // Exportacion query of only the chosen folios, not a bulk
                                     // export.
                                     parametros.Folios = listaFolios;
-                                    parametros.TipoConfiguracion = Common.src.Enum.TipoConfiguracionConsulta.Exportacion;
+                                    parametros.TipoConfiguracion = Common.src.Enum.TipoConfiguracionConsulta.FOLIO;
                                     parametros.IsExportacionMasiva = false;
                                     var consumerWS = wsConsumerFactory.consumer(parametros, _connection);
                                     resumenDescargaTotal = consumerWS?.getResumenDesgarTotal();
@@ -104,7 +104,7 @@ namespace TalleVex.src.Impl.RelacionNoEncontradosLista
                                 {
 
                                     parametros.Folios = listaFolios;
-                                    parametros.TipoConfiguracion = Common.src.Enum.TipoConfiguracionConsulta.Exportacion;
+                                    parametros.TipoConfiguracion = Common.src.Enum.TipoConfiguracionConsulta.FOLIO;
                                     parametros.IsExportacionMasiva = false;
                                     var consumerWS = await wsConsumerFactory.consumerAsync(parametros, _connection);
                                     resumenDescargaTotal = consumerWS?.getResumenDesgarTotal();

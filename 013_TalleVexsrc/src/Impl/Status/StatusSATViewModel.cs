@@ -66,10 +66,10 @@ namespace TalleVex.src.Impl.Status
         {
             switch (tipoBusqueda)
             {
-                case TipoBusquedaStatusView.SELECT:
+                case TipoBusquedaStatusView.Normal:
                     verificarStatusUUIDSAT();
                     break;
-                case TipoBusquedaStatusView.ALL:
+                case TipoBusquedaStatusView.Todos:
                     verificarStatusListUUIDSAT();
                     break;
                 default:
@@ -121,7 +121,7 @@ namespace TalleVex.src.Impl.Status
             {
                 // This mutates the caller's search parameters object. A null object throws here
                 // and is reported through the catch.
-                _parametrosBusquedaSQLSAT!.TipoProcedencia = TipoProcedencia.SAT;
+                _parametrosBusquedaSQLSAT!.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
                 IEnumerable<CFDISatModel>? collection = await _CFDISATService.getAllWhereAsync(_parametrosBusquedaSQLSAT!);
                 // With a null result, no progress is shown and no summary is reported.
                 if (collection is not null)
@@ -224,7 +224,7 @@ namespace TalleVex.src.Impl.Status
             _dowoker = new DoWorkerFormInfoCarga(Common.src.Enum.TipoLog.LOG_INFO);
             try
             {
-                _parametrosBusquedaSQLSAT!.TipoProcedencia = TipoProcedencia.SAT;
+                _parametrosBusquedaSQLSAT!.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
                 IEnumerable<CFDISatModel>? collection = _CFDISATService.findAllWhereFull(_parametrosBusquedaSQLSAT!, _SqlDescAscSAT);
 
                 if (collection is not null)

@@ -126,7 +126,7 @@ namespace TalleVex.src.Impl.WS_CS
 
                     // A new processor is made per batch. addResumentTotal reads the latest one, so
                     // totals must be added before the next batch replaces it.
-                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS);
+                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
                     // The fifth argument is fixed to false here, where the other searches pass
                     // consultaParametrosCS.IsMetadata.
                     _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);
@@ -231,7 +231,7 @@ namespace TalleVex.src.Impl.WS_CS
                     IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS);
                     await descomprimirImpl.descomprimirAsync();
 
-                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS);
+                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
                     await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);
 
                     _contabilizar = new ContabilizarImpl();

@@ -165,7 +165,7 @@ namespace TalleVex.src.Impl.WS_CS
                 IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS);
                 descomprimirImpl.descomprimir();
 
-                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS);
+                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
                 // The metadata flag is taken from the parameters as given, not from the unzip step
                 // as in the query-ID search.
                 _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
@@ -221,7 +221,7 @@ namespace TalleVex.src.Impl.WS_CS
                 IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS);
                 await descomprimirImpl.descomprimirAsync();
 
-                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS);
+                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
                 await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, folio, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
 
                 _contabilizar = new ContabilizarImpl();

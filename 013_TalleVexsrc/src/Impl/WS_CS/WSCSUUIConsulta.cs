@@ -54,7 +54,7 @@ namespace TalleVex.src.Impl.WS_CS
             _uuid = consultaParametrosCS.UUIDConsulta;
 
             LoggerService.LogInfo("Consulta por UUID deconsulta WS-CS", TipoLog.LOG_INFO);
-            IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, uuidConsutla: _uuid);
+            IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, uuid: _uuid);
             consultaImpl.consultar();
             LoggerService.LogInfo($"UUID consulta: {_consultaService.getFolio()}", TipoLog.LOG_INFO);
 
@@ -90,7 +90,7 @@ namespace TalleVex.src.Impl.WS_CS
             // into the caller's parameters before processing uses it.
             consultaParametrosCS.IsMetadata = descomprimirImpl.isMetadata();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
             // Processing is tagged with the query ID given to init. Only this search also passes
             // the parameter object.
             _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
@@ -119,7 +119,7 @@ namespace TalleVex.src.Impl.WS_CS
             _uuid = consultaParametrosCS.UUIDConsulta;
 
             LoggerService.LogInfo("Consulta por UUID deconsulta WS-CS", TipoLog.LOG_INFO);
-            IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, uuidConsutla: _uuid);
+            IConsultarImpl consultaImpl = new ConsultarImpl(_consultaService, consultaParametrosCS, uuid: _uuid);
             await consultaImpl.consultarAsync();
             LoggerService.LogInfo($"UUID consulta: {_consultaService.getFolio()}", TipoLog.LOG_INFO);
 
@@ -152,7 +152,7 @@ namespace TalleVex.src.Impl.WS_CS
 
             consultaParametrosCS.IsMetadata = descomprimirImpl.isMetadata();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
             await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
         }
 

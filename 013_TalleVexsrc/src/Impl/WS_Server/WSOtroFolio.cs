@@ -98,7 +98,7 @@ namespace TalleVex.src.Impl.WS_Server
                     // A new ProcesarImpl per piece means its summary covers only this piece.
                     // addResumentTotal adds it to the running total.
                     _procesarImpl =
-                            new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+                            new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
                     // Passes false in the position where the normal query passes IsMetadata.
                     _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(),
@@ -176,7 +176,7 @@ namespace TalleVex.src.Impl.WS_Server
                     await descomprimirImpl.descomprimirAsync();
 
                     _procesarImpl =
-                            new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+                            new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
                     await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(),
                         consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);

@@ -57,7 +57,7 @@ namespace TalleVex.src.Impl.WS_Server
             IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametros);
             descomprimirImpl.descomprimir();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
             // Unlike the other query types, this one passes IsMetadata instead of false.
             _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(),
@@ -94,7 +94,7 @@ namespace TalleVex.src.Impl.WS_Server
             IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametros);
             await descomprimirImpl.descomprimirAsync();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
             await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(),
                           consultaParametros.IsExportacionMasiva, getUUIDConsulta(),

@@ -44,7 +44,7 @@ namespace TalleVex.src.Impl.WS_Server
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta por RFC WS-CS", tipo: TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Consulta por RFC WS-CS", tipoLog: TipoLog.LOG_INFO);
 
             // A null list runs one search with whatever BusquedaRFC already holds. An empty list
             // runs no search and leaves the totals unchanged.
@@ -52,15 +52,15 @@ namespace TalleVex.src.Impl.WS_Server
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
 
-                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipo: TipoLog.LOG_INFO);
-                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipo: TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipoLog: TipoLog.LOG_INFO);
+                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipoLog: TipoLog.LOG_INFO);
 
                 int count = 1;
 
                 foreach (string rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    LoggerService.LogInfo(mensaje, tipo: TipoLog.LOG_INFO);
+                    LoggerService.LogInfo(mensaje, tipoLog: TipoLog.LOG_INFO);
 
                     // Overwrites BusquedaRFC on the shared parameter object. After the loop it
                     // holds the last RFC.
@@ -93,21 +93,21 @@ namespace TalleVex.src.Impl.WS_Server
                 throw new ArgumentNullException("La conexión a la base de datos no esta establecida");
             }
 
-            LoggerService.LogInfo("Consulta por RFC WS-CS", tipo: TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Consulta por RFC WS-CS", tipoLog: TipoLog.LOG_INFO);
 
             if (consultaParametrosCS.BusquedaRFCs != null)
             {
                 int total = consultaParametrosCS.BusquedaRFCs.Count;
 
-                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipo: TipoLog.LOG_INFO);
-                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipo: TipoLog.LOG_INFO);
+                LoggerService.LogInfo("Se inicio la búsqueda por rfcs", tipoLog: TipoLog.LOG_INFO);
+                LoggerService.LogInfo(string.Format("Total rfcs a buscar: {0}", total), tipoLog: TipoLog.LOG_INFO);
 
                 int count = 1;
 
                 foreach (string rfc in consultaParametrosCS.BusquedaRFCs)
                 {
                     string mensaje = "RFC: " + rfc + " | N°: " + count.ToString() + " de " + total.ToString();
-                    LoggerService.LogInfo(mensaje, tipo: TipoLog.LOG_INFO);
+                    LoggerService.LogInfo(mensaje, tipoLog: TipoLog.LOG_INFO);
 
                     consultaParametrosCS.BusquedaRFC = rfc;
                     await busquedaAsync(consultaParametrosCS, connection, mensaje);
@@ -145,7 +145,7 @@ namespace TalleVex.src.Impl.WS_Server
                 descomprimirImpl.descomprimir();
 
 
-                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
                 // Passes false in the metadata position.
                 _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(),
@@ -176,7 +176,7 @@ namespace TalleVex.src.Impl.WS_Server
                 IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS);
                 await descomprimirImpl.descomprimirAsync();
 
-                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
                 await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(),
                               consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);

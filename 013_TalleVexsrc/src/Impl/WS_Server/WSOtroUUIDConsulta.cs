@@ -65,7 +65,7 @@ namespace TalleVex.src.Impl.WS_Server
             IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS);
             descomprimirImpl.descomprimir();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
             _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(),
                           consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);
@@ -106,7 +106,7 @@ namespace TalleVex.src.Impl.WS_Server
             IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS);
             await descomprimirImpl.descomprimirAsync();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS, banner: false);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Privado);
 
             await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(),
                           consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);

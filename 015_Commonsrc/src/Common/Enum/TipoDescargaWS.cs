@@ -10,6 +10,7 @@ namespace Common.Enum
         TEST,
         DUMMY,
         LocalServiceSW,
-        LocalServiceProxy
+        LocalServiceProxy,
+        WS_ISO
     }
 }

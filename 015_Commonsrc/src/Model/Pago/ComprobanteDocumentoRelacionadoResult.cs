@@ -28,5 +28,7 @@ namespace Common.src.Model.Pago
         public string Moneda { get; set; }
         public string TipoCambio { get; set; }
         public string TipoComprobante { get; set; }
+        public string ObjetoImpDR { get; set; }
+        public double? EquivalenciaDR { get; set; }
     }
 }

@@ -45,7 +45,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Contabilizar
         {
             try
             {
-                if (tipoDescargaWS == TipoDescargaWS.UUIDS)
+                if (tipoDescargaWS == TipoDescargaWS.WS_Gateway_CS)
                 {
                     // The worker starts before validation, so a failed check still reaches
                     // stopThread in the catch.
@@ -96,7 +96,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Contabilizar
         {
             try
             {
-                if (tipoDescargaWS == TipoDescargaWS.UUIDS)
+                if (tipoDescargaWS == TipoDescargaWS.WS_Gateway_CS)
                 {
                     _doWorker = new DoWorkerFormInfoCarga();
                     _doWorker.startThread();

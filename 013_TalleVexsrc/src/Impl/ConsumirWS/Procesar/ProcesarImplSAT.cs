@@ -83,7 +83,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
                     parametrosCSReporter.addConfiguracion(_configuracion);
                     parametrosCSReporter.addUUIDConsulta(UUIDConsulta);
                     parametrosCSReporter.addRFCEmpresa(_rfcEmpresa);
-                    parametrosCSReporter.addTipoOrigen(TipoOrigen.SAT);
+                    parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
                     parametrosCSReporter.addIsExportarXML(isExportacionMasiva);
                     if (logoModels != null)
                     {
@@ -134,9 +134,9 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
                         parametrosCSReporter.addConfiguracion(_configuracion);
                         parametrosCSReporter.addUUIDConsulta(UUIDConsulta);
                         parametrosCSReporter.addRFCEmpresa(_rfcEmpresa);
-                        parametrosCSReporter.addTipoOrigen(TipoOrigen.SAT);
+                        parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
                         parametrosCSReporter.addIsExportarXML(isExportacionMasiva);
-                        parametrosCSReporter.addTipoOrigenInformacion(TipoDatoInformacion.CFDI);
+                        parametrosCSReporter.addTipoOrigenInformacion(TipoDatoInformacion.XML);
 
                         if (logoModels != null)
                         {
@@ -208,7 +208,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
                             parametrosCSReporter.addConfiguracion(_configuracion);
                             parametrosCSReporter.addUUIDConsulta(UUIDConsulta);
                             parametrosCSReporter.addRFCEmpresa(_rfcEmpresa);
-                            parametrosCSReporter.addTipoOrigen(TipoOrigen.SAT);
+                            parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
                             parametrosCSReporter.addIsExportarXML(isImportacionMasiva);
                             parametrosCSReporter.addIsMetadata(true);
                             parametrosCSReporter.addTipoOrigenInformacion(TipoDatoInformacion.METADATA);
@@ -269,7 +269,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
                             parametrosCSReporter.addConfiguracion(_configuracion);
                             parametrosCSReporter.addUUIDConsulta(UUIDConsulta);
                             parametrosCSReporter.addRFCEmpresa(_rfcEmpresa);
-                            parametrosCSReporter.addTipoOrigen(TipoOrigen.SAT);
+                            parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
                             parametrosCSReporter.addIsExportarXML(isImportacionMasiva);
                             parametrosCSReporter.addIsMetadata(true);
                             parametrosCSReporter.addTipoOrigenInformacion(TipoDatoInformacion.METADATA);

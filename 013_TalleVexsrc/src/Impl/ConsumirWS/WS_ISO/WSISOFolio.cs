@@ -49,7 +49,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             Common.Loggin.LoggerService.LogInfo("Consulta Folio ISO WS", TipoLog.LOG_INFO);
 
             // Realizar la busqueda por Sublistas de folios si los folios son mayores a 100
-            List<List<string>> listaFoliosDivididas = Common.src.Utilerias.ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios);
+            List<List<string>> listaFoliosDivididas = Common.src.Utilerias.ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios, 100);
             // When there is only one batch, the sublist logging is skipped and the progress
             // message stays empty.
             int totalSubListas = listaFoliosDivididas.Count;
@@ -101,7 +101,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                     // A new ProcesarImpl is created per sublist, so its summary covers only this
                     // batch. It has to be added to the total before the next iteration replaces
                     // it.
-                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
                     // The metadata flag is always false for folio queries, whatever
                     // consultaParametrosCS.IsMetadata holds.
                     _procesarImpl.procesar(connection, descomprimir.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, UUID_Consulta, false, consultaParametrosCS.Logos);
@@ -133,7 +133,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             Common.Loggin.LoggerService.LogInfo("Consulta Folio ISO WS", TipoLog.LOG_INFO);
 
             // Realizar la busqueda por Sublistas de folios si los folios son mayores a 100
-            List<List<string>> listaFoliosDivididas = Common.src.Utilerias.ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios);
+            List<List<string>> listaFoliosDivididas = Common.src.Utilerias.ListFolioUtils.dividirListaFolio(consultaParametrosCS.Folios, 100);
             int totalSubListas = listaFoliosDivididas.Count;
             string mensaje = "";
 
@@ -170,7 +170,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                     IDescomprimirImpl descomprimir = new DescomprimirImpl(_consultaService, consultaParametrosCS, null);
                     await descomprimir.descomprimirAsync();
 
-                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+                    _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
                     await _procesarImpl.procesarAsync(connection, descomprimir.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);
 
                     addResumentTotal();

@@ -81,7 +81,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             IDescomprimirImpl descomprimir = new DescomprimirImpl(_consultaService, consultaParametrosCS, null);
             descomprimir.descomprimir();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
             // Unlike the folio query, this passes the caller's IsMetadata flag through.
             _procesarImpl.procesar(connection, descomprimir.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
         }
@@ -119,7 +119,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS, null);
             await descomprimirImpl.descomprimirAsync();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
             await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
         }
     }

@@ -134,7 +134,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                 IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS, null);
                 descomprimirImpl.descomprimir();
 
-                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
                 _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, folio, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
             }
             catch (Exception ex)
@@ -172,7 +172,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
                 IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS, null);
                 await descomprimirImpl.descomprimirAsync();
 
-                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+                _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
                 await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, folio, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
             }
             catch (Exception ex)

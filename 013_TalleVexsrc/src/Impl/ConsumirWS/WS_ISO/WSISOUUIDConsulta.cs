@@ -67,7 +67,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             // procesar receives this replaced value.
             consultaParametrosCS.IsMetadata = descomprimirImpl.isMetadata();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
             // Only this query type passes the whole parameter object to procesar. The UUID stored
             // is the caller's request ID.
             _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
@@ -103,7 +103,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             await descomprimirImpl.descomprimirAsync();
             consultaParametrosCS.IsMetadata = descomprimirImpl.isMetadata();
 
-            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.ISO);
+            _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_ISO);
             await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
         }
         /// <summary>

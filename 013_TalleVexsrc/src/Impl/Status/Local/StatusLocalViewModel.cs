@@ -91,10 +91,10 @@ namespace TalleVex.src.Impl.Status.Local
 
             switch (tipoBusqueda)
             {
-                case TipoBusquedaStatusView.UUID:
+                case TipoBusquedaStatusView.Normal:
                     verificarStatusUUIDLocal();
                     break;
-                case TipoBusquedaStatusView.ALL:
+                case TipoBusquedaStatusView.Todos:
                     verificarStatusListUUIDLocal();
                     break;
             }
@@ -158,7 +158,7 @@ namespace TalleVex.src.Impl.Status.Local
             try
             {
                 // This overwrites the caller's TipoProcedencia on the shared parameters object.
-                _parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.INGRESO;
+                _parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
 
                 var collection = _CFDILocalService.findAllWhereFull(_parametrosBusquedaSQLLocal, _SqlDescAscLocal);
 
@@ -242,7 +242,7 @@ namespace TalleVex.src.Impl.Status.Local
 
             try
             {    
-                _parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.INGRESO;
+                _parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
 
                 var collection = await _CFDILocalService.getAllWhereAsync(_parametrosBusquedaSQLLocal);
 

@@ -59,13 +59,13 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
             // Any other search type does nothing and returns a completed task.
             switch(_parametrosListaNegra.TipoBusquedaListaNegraView)
             {
-                case TipoBusquedaListaNegraView.UNO:
+                case TipoBusquedaListaNegraView.Normal:
                     // procesarUnRFC is synchronous, so in this case every query and dialog
                     // finishes before procesar's task completes.
                     this.procesarUnRFC();
                     break;
                 
-                case TipoBusquedaListaNegraView.MUCHOS:
+                case TipoBusquedaListaNegraView.Todos:
                     await procesarVariosRFCsAsync();
                     break;
             }
@@ -367,7 +367,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
         /// </summary>
         private async Task<IEnumerable<CFDILocalModel>> findAllCFDISATAsyncSinEnpaginado()
         {
-            _parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.CFDI;
+            _parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
             IEnumerable<CFDILocalModel> cfdiSAT = await _CFDILocalService.getAllWhereAsync(_parametrosBusquedaSQLLocal);
             return cfdiSAT;
         }

@@ -48,10 +48,10 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Retencion
     {
       switch (_parametrosListaNegra.TipoBusquedaListaNegraView)
       {
-        case TipoBusquedaListaNegraView.UnRFC:
+        case TipoBusquedaListaNegraView.Normal:
           procesarUnRFC();
           break;
-        case TipoBusquedaListaNegraView.VariosRFCs:
+        case TipoBusquedaListaNegraView.Todos:
           await procesarVariosRFCsAsync();
           break;
       }

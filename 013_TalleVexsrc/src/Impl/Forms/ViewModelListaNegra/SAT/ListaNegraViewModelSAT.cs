@@ -50,12 +50,12 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
             // message, and isOk() keeps its last value.
             switch (this._parametrosListaNegra.TipoBusquedaListaNegraView)
             {
-                case Common.src.Enum.TipoBusquedaListaNegraView.UN_RFC:
+                case Common.src.Enum.TipoBusquedaListaNegraView.Normal:
                     // This path is synchronous. It runs on the caller's thread, so the dialogs are
                     // shown from there.
                     procesarUnRFC();
                     break;
-                case Common.src.Enum.TipoBusquedaListaNegraView.VARIOS_RFC_SAT:
+                case Common.src.Enum.TipoBusquedaListaNegraView.Todos:
                     
                     await procesarVariosRFCsAsync();
                     break;
@@ -142,7 +142,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                     // The progress worker is stopped before any modal notification opens.
                     this._doWorker.stopThread();
                     if (blackList) {
-                        var blackListNotificacion = new FormNotificacionListaNegra(this._parametrosListaNegra.Connection, null, null, null);
+                        var blackListNotificacion = new FormNotificacionListaNegra(this._parametrosListaNegra.Connection);
                         blackListNotificacion.confirmacionRFCForm(mensajeFinal, rfc);
                     } else {
                         string mensaje2 = "El RFC " + rfc + " no se encuentra en la Lista Negra";
@@ -342,13 +342,13 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                             if (totalRFCBlackList > 1)
                             {
                                 string mensajeFinal = "Se encontrarón " + totalRFCBlackList.ToString() + " RFCs en la Lista Negra";
-                                FormNotificacionListaNegra notificacionListaNegra = new FormNotificacionListaNegra(this._parametrosListaNegra.Connection, null, null, null);
+                                FormNotificacionListaNegra notificacionListaNegra = new FormNotificacionListaNegra(this._parametrosListaNegra.Connection);
                                 notificacionListaNegra.confirmacionListForm(mensajeFinal, listaRFC);
                             }
                             else
                             {
                                 string mensajeFinal = "Se encontró " + totalRFCBlackList.ToString() + " RFC en la Lista Negra";
-                                FormNotificacionListaNegra notificacionListaNegra = new FormNotificacionListaNegra(this._parametrosListaNegra.Connection, null, null, null);
+                                FormNotificacionListaNegra notificacionListaNegra = new FormNotificacionListaNegra(this._parametrosListaNegra.Connection);
                                 notificacionListaNegra.confirmacionRFCForm(mensajeFinal, listaRFC[0]);
                             }
                         }
@@ -373,7 +373,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
         {
             // This overwrites the origin on the stored search parameters, so they keep CFDI_SAT
             // for later use.
-            this._parametrosBusquedaSQLSAT.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDI_SAT;
+            this._parametrosBusquedaSQLSAT.TipoProcedencia = Common.src.Enum.TipoProcedencia.LISTADO_SAT;
 
             IEnumerable<CFDISatModel> cfdiSAT = await this._CFDISATService.getAllWhereAsync(this._parametrosBusquedaSQLSAT);
 

@@ -43,10 +43,10 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
             // _isOk as it was.
             switch (_parametrosListaNegra.TipoBusquedaListaNegraView)
             {
-                case Common.src.Enum.TipoBusquedaListaNegraView.UnRFC:
+                case Common.src.Enum.TipoBusquedaListaNegraView.Normal:
                     procesarUnRFC();
                     break;
-                case Common.src.Enum.TipoBusquedaListaNegraView.VariosRFC:
+                case Common.src.Enum.TipoBusquedaListaNegraView.Todos:
                     await procesarVariosRFCsAsync();
                     break;
                 default:
@@ -363,7 +363,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
         {
             // This sets TipoProcedencia on the parameters object the caller passed in, so the
             // caller sees the SAT value afterwards.
-            _parametrosBusquedaSQLTodos.TipoProcedencia = TipoProcedencia.SAT;
+            _parametrosBusquedaSQLTodos.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
 
             IEnumerable<CFDITodosModel> cfdiSAT = await _CFDITodosService.getAllWhereAsync(_parametrosBusquedaSQLTodos);
 

@@ -97,13 +97,13 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
             switch (tipoBusqueda)
             {
-                case TipoBusquedaStatusView.UUID:
+                case TipoBusquedaStatusView.Normal:
 
                     this.verificarStatusUUID();
 
                     break;
 
-                case TipoBusquedaStatusView.LISTLUUID:
+                case TipoBusquedaStatusView.Todos:
 
                     this.verificarStatusListUUID();
 
@@ -184,7 +184,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
             try
             {
 
-                _parametrosBusquedaSQLTodos.TipoProcedencia = TipoProcedencia.TODOS;
+                _parametrosBusquedaSQLTodos.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
                 var collection = this._CFDITodoslService.findAllWhereFull(this._parametrosBusquedaSQLTodos, this._SqlDescAscTodos);
 
@@ -321,7 +321,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
             {
 
 
-                _parametrosBusquedaSQLTodos.TipoProcedencia = TipoProcedencia.TODOS;
+                _parametrosBusquedaSQLTodos.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
                 var collection = await this._CFDITodoslService.getAllWhereAsync(this._parametrosBusquedaSQLTodos);
 

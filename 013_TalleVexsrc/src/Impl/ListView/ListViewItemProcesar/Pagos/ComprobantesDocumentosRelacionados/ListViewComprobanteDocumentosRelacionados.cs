@@ -36,7 +36,7 @@ namespace TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.Comprobante
                     // lands in the second column.
                     ListViewItem Lane = new ListViewItem();
                     Lane.SubItems.Add(count.ToString());
-                    Lane.SubItems.Add(DatetimeUtils.dateFormatMX(item.Fecha));
+                    Lane.SubItems.Add(DatetimeUtils.dateFormatMXNull(item.Fecha));
 
                     // A default DateTime means no payment date, and the cell is left blank. The
                     // test compares current-culture text, so it only matches where that value
@@ -47,7 +47,7 @@ namespace TalleVex.src.Impl.ListViewForms.ListViewItemProcesar.Pagos.Comprobante
                     }
                     else
                     {
-                        Lane.SubItems.Add(DatetimeUtils.dateFormatMX(item.FechaPago));
+                        Lane.SubItems.Add(DatetimeUtils.dateFormatMXNull(item.FechaPago));
                     }
                     Lane.SubItems.Add(item.Serie);
                     Lane.SubItems.Add(item.Folio);
