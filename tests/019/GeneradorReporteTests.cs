@@ -3,26 +3,19 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using CFDI.src.Complementos.IO;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
+using Common.src.Model.ParametrosAutomatico;
 using Common.src.Utilerias.Security;
 using Negocio;
-using Negocio.src.Applications.CFDI.ComprobanteAdapter;
-using Negocio.src.Builder;
-using Negocio.src.Helpers.Validaciones;
-using Negocio.src.Mappers.Listados;
-using Negocio.src.Mappers.Listados.dtos;
-using Negocio.src.Servicio;
-using Negocio.src.Impl.CFDI.EmisorAdapter;
-using Negocio.src.Impl.CFDI.ImpuestosAdapter;
-using Negocio.src.Impl.CFDI.ReceptorAdapter;
-using Negocio.src.Impl.CFDI.TimbreFiscalAdapter;
+using Negocio.src.Servicio.ProcesarAutomatico;
+using Newtonsoft.Json;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
+using Tests.Negocio;
 using Tests.Support;
 using Xunit;
 
@@ -32,10 +25,11 @@ namespace Tests.Reporteador
     {
         private const string UUID_1 = "5D3A1C2B-0001-4A4B-8C8D-111111111111";
         private const string UUID_2 = "5D3A1C2B-0002-4A4B-8C8D-222222222222";
+        private const string VIGENTE = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Vigente</a:Estado><a:EstatusCancelacion></a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
 
         /// <summary>
-        /// Two CFDI 4.0 downloaded from the SAT, stored by the loaders the import runs, are read back
-        /// by the SAT source and written by the complete report to .xlsx: the file names both UUIDs.
+        /// Two CFDI 4.0 stored by the XML import are read back by the SAT source and written by the
+        /// complete report to .xlsx: the file names both UUIDs.
         /// </summary>
         [Fact]
         public void ReporteCompleto40_DeComprobantesGuardados_EscribeSusUUIDEnElXlsx()
@@ -87,16 +81,22 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
-        /// A fresh database with the schema of the program's start and the two receipts stored.
+        /// A fresh database set up by the program's start, with the two receipts imported by the
+        /// XML folder import (console 016's ProcesarAtomaticoService, issuer among the companies);
+        /// the SAT status service answers from this machine.
         /// </summary>
         private static Startup Preparar(string baseDatos, out string carpetaReporte)
         {
             TestDatabase.Fresh(baseDatos);
             string raiz = Path.Combine(Path.GetTempPath(), baseDatos + "_" + Guid.NewGuid().ToString("N"));
             string carpetaConfig = Path.Combine(raiz, "Config");
+            string carpetaXML = Path.Combine(raiz, "XML");
             carpetaReporte = Path.Combine(raiz, "Reportes");
             Directory.CreateDirectory(carpetaConfig);
+            Directory.CreateDirectory(carpetaXML);
             Directory.CreateDirectory(carpetaReporte);
+            File.WriteAllText(Path.Combine(carpetaXML, UUID_1 + ".xml"), Xml(UUID_1, "2024-03-01T10:00:00", "1160.00"));
+            File.WriteAllText(Path.Combine(carpetaXML, UUID_2 + ".xml"), Xml(UUID_2, "2024-03-02T11:00:00", "580.00"));
             File.WriteAllText(Path.Combine(carpetaConfig, Startup.ARCHIVO_CONFIGURACION),
                 "Server:\n" +
                 "  GestorBd: Mysql\n" +
@@ -107,12 +107,22 @@ namespace Tests.Reporteador
                 $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n" +
                 "Storage:\n" +
                 $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
+
             var startup = new Startup(carpetaConfig);
-            startup.init();
-            using (IDbConnection conexion = startup.getConnection())
+            using (SatListener sat = new SatListener((accion, cuerpo) => VIGENTE))
             {
-                Guardar(conexion, Startup.Configuracion, Path.Combine(raiz, "a.xml"), UUID_1, "2024-03-01T10:00:00", "1160.00");
-                Guardar(conexion, Startup.Configuracion, Path.Combine(raiz, "b.xml"), UUID_2, "2024-03-02T11:00:00", "580.00");
+                Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    startup.init();
+                    var parametros = JsonConvert.DeserializeObject<ParametrosAutomatico>(
+                        "{\"rutaCarpeta\":" + JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\"],\"isNuevaVersion\":\"false\"}");
+                    new ProcesarAtomaticoService(startup.getConnection(), Startup.Configuracion, parametros).procesarAsync().Wait();
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
+                }
             }
             return startup;
         }
@@ -159,43 +169,6 @@ namespace Tests.Reporteador
                     textos.Add(celda.Text);
             }
             return textos;
-        }
-
-        /// <summary>
-        /// As the SAT download stores a receipt (LoadWSSATManager.orquestar): the SAT listing row
-        /// mapped from the import parameters, then the section loaders of LoadCFDI for the nodes
-        /// these receipts carry, on a CFDI 4.0 read by the part 008 reader.
-        /// </summary>
-        private static void Guardar(IDbConnection conexion, Configuracion configuracion, string ruta, string uuid, string fecha, string total)
-        {
-            File.WriteAllText(ruta, Xml(uuid, fecha, total));
-            var cfdi = new DeserializaCFDIFactory().selectTypeOfCFDI(ruta);
-            var importacion = new ParametrosManagerCSReporter();
-            importacion.addConnection(conexion);
-            importacion.addConfiguracion(configuracion);
-            importacion.addComprobanteCFDI(cfdi);
-            importacion.addPathXML(ruta);
-            importacion.addMovimiendo("Recibido");
-            importacion.addStatus("Vigente");
-            importacion.addTipoProcedencia(TipoProcedencia.LISTADO_SAT);
-            importacion.addUUIDConsulta("7C1D2E3F-4A5B-4C6D-8E9F-0A1B2C3D4E5F");
-            var parametros = new ParametrosManagerCSReporterSATBuilder(importacion);
-            var validador = new ValidacionSAT(cfdi, "", configuracion);
-            validador.validar();
-            parametros.ValidacionesAPICFDI = validador.getValidacionComprobante();
-            new CFDISATService(conexion, configuracion).add(CFDI_SAT_SATExtension.Maping(CFDI_SATXML_DtoExtension.Maping(parametros)));
-
-            string guid = Guid.NewGuid().ToString();
-            string uuidMayusculas = cfdi.getTimbreFiscal().getUUID().getUUIDMayusculas();
-            cfdi.Status = "Vigente";
-            cfdi.Movimiento = "Recibido";
-            cfdi.FechaCancelacion = DateTime.MinValue;
-            cfdi.PathFull = ruta;
-            new LoadComprobante(conexion, configuracion).load(cfdi, TipoProcedencia.LISTADO_SAT, guid);
-            new LoadEmisor(conexion, configuracion).load(cfdi.getEmisor(), TipoProcedencia.LISTADO_SAT, uuidMayusculas, guid);
-            new LoadReceptor(conexion, configuracion).load(cfdi.getReceptor(), TipoProcedencia.LISTADO_SAT, uuidMayusculas, guid);
-            new LoadImpuesto(conexion, configuracion).LoadCFDIToService(cfdi.getImporteImpuesto(), TipoProcedencia.LISTADO_SAT, uuidMayusculas, guid);
-            new LoadTimbreFiscal(conexion, configuracion).load(cfdi.getTimbreFiscal(), TipoProcedencia.LISTADO_SAT, guid);
         }
 
         private static string Xml(string uuid, string fecha, string total)
