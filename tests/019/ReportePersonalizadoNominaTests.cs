@@ -24,10 +24,10 @@ namespace Tests.Reporteador
         {
             const string uuid = "9C3D0000-0001-4000-8000-000000000001";
             var nomina = new NominaModel { UUID = uuid, TipoNomina = "O" };
-            nomina.Percepciones.Percepciones = new List<PercepcionModel>
+            nomina.Percepciones.PercepcionesReporte = new List<PercepcionReporteModel>
             {
-                new PercepcionModel { UUID = uuid, TipoPercepcion = "001", Clave = "P001", Concepto = "Sueldo", ImporteGravado = 5000, ImporteExento = 0 },
-                new PercepcionModel { UUID = uuid, TipoPercepcion = "019", Clave = "P019", Concepto = "Horas extra", ImporteGravado = 300, ImporteExento = 200 },
+                new PercepcionReporteModel { UUID = uuid, TipoPercepcion = "001", Clave = "P001", Concepto = "Sueldo", ImporteGravado = 5000, ImporteExento = 0 },
+                new PercepcionReporteModel { UUID = uuid, TipoPercepcion = "019", Clave = "P019", Concepto = "Horas extra", ImporteGravado = 300, ImporteExento = 200 },
             };
             var cuerpo = new ParametrosReporteBuilder
             {

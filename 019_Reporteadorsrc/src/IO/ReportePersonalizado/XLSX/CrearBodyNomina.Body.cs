@@ -36,9 +36,11 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 NominaModel nomina = item.Nomina12;
                 int filaInicial = fila;
 
-                if (_IsPecepcion && nomina?.Percepciones?.Percepciones != null)
+                // The payroll mapping hands the perceptions of the receipt as report rows
+                // (PercepcionesReporte), grouped by the key the report asks for.
+                if (_IsPecepcion && nomina?.Percepciones?.PercepcionesReporte != null)
                 {
-                    foreach (var percepcion in nomina.Percepciones.Percepciones)
+                    foreach (var percepcion in nomina.Percepciones.PercepcionesReporte)
                     {
                         var horasExtra = (nomina.HorasExtras ?? _horasExtra ?? new List<HorasExtraModel>())
                             .Where(h => h.IdGuidPercepcion == percepcion.IdGuidPercepcion).ToList();
@@ -59,12 +61,6 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                                 setValor("Nómina | TipoHoras", horasExtra[h].TipoHora);
                                 setValor("Nómina | HorasExtra", horasExtra[h].HoraExtra);
                                 setNumero("Nómina | ImportePagado", horasExtra[h].ImportePagado);
-                            }
-                            if (_IsAccionesTitulos && percepcion.AccionTitulo != null)
-                            {
-                                setValor("Nómina | Tipo Percepción", percepcion.TipoPercepcion);
-                                setValor("Nómina | ValorMercado", percepcion.AccionTitulo.ValorMercado);
-                                setValor("Nómina | PrecioAlOtorgarse", percepcion.AccionTitulo.PrecioAlOtorgarse);
                             }
                             // Retirement and severance nodes belong to the perception types that
                             // carry them in the SAT catalogue (039/044 and 022/023/025).
