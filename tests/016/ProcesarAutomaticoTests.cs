@@ -11,9 +11,9 @@ namespace Tests.Consola016
 {
     public class ProcesarAutomaticoTests
     {
-        private const string Uuid = "5FB2822E-396D-4725-8521-CDC4BDD20CCF";
+        internal const string Uuid = "5FB2822E-396D-4725-8521-CDC4BDD20CCF";
 
-        private const string Cfdi40 = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+        internal const string Cfdi40 = @"<?xml version=""1.0"" encoding=""UTF-8""?>
 <cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/4"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital""
   Version=""4.0"" Serie=""A"" Folio=""123"" Fecha=""2024-01-05T10:15:00"" FormaPago=""03"" NoCertificado=""30001000000500003416""
   Sello=""c2VsbG8="" Certificado=""MIIB"" SubTotal=""1000.00"" Moneda=""MXN"" Total=""1160.00""
@@ -104,7 +104,7 @@ namespace Tests.Consola016
         /// and runs the service with the JSON argument Program deserialises; the SAT status
         /// service answers from this machine.
         /// </summary>
-        private static MySql.Data.MySqlClient.MySqlConnection Importar(string baseDatos, string uuid, string xml)
+        internal static MySql.Data.MySqlClient.MySqlConnection Importar(string baseDatos, string uuid, string xml)
         {
             TestDatabase.Fresh(baseDatos);
             string raiz = Path.Combine(Path.GetTempPath(), baseDatos);
