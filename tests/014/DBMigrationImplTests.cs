@@ -24,7 +24,7 @@ namespace Tests.DataMigrations
 
             Assert.True(migracion.isCorrect());
             var tablas = Tablas(connectionString);
-            foreach (var tabla in new[] { "cfdi_sat", "Comprobantes", "Conceptos", "cfdi_local", "cfdi_todos", "CartaPorteMercancias", "Premios", "comercioDestinatarios", "comercioDestinatarioDomicilio", "PagoTrasladosDR" })
+            foreach (var tabla in new[] { "cfdi_sat", "Comprobantes", "Conceptos", "cfdi_local", "cfdi_todos", "CartaPorteMercancias", "Premios", "comercioDestinatarios", "comercioDestinatarioDomicilio", "PagoTrasladosDR", "PagosTotales" })
                 Assert.Contains(tabla, tablas, System.StringComparer.OrdinalIgnoreCase);
         }
 
