@@ -1,11 +1,10 @@
-// Staged until the desktop screens, Form1 and the login join the 013 build: drop this #if then.
-#if PANTALLAS_EN_EL_BUILD
 using System;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Common.src.Enum;
+using Common.src.Model.DrariVex;
 using Common.src.Utilerias.Security;
 using global::TalleVex;
 using global::TalleVex.src.Formularios.Catalogos;
@@ -17,6 +16,7 @@ using global::TalleVex.src.Formularios.Pagos;
 using global::TalleVex.src.Formularios.Reporteador;
 using global::TalleVex.src.Formularios.WS_SAT;
 using Negocio;
+using Negocio.src.Servicio.DrariVex;
 using Tests.Support;
 using Xunit;
 
@@ -37,7 +37,15 @@ namespace Tests.TalleVex
                 $"  User: {TestDatabase.User}\n  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n");
             var startup = new Startup(raiz);
             startup.init();
-            return startup.getConnection();
+            IDbConnection conexion = startup.getConnection();
+            // What a successful sign-in stores; the windows behind the login read it.
+            new AutenticacionService(conexion, Startup.Configuracion).add(new AutenticacionModel
+            {
+                RFC = "AAA010101AAA",
+                Password = EncryptAESHelp.EncryptKey("contrasena"),
+                Token = EncryptAESHelp.EncryptKey("token")
+            });
+            return conexion;
         }
 
         [Fact]
@@ -51,9 +59,9 @@ namespace Tests.TalleVex
                 () => new DocumentoSATForm(conexion),
                 () => new FormRecepcionPagos(conexion),
                 () => new CFDIRelacionadoForm(conexion),
-                () => new FormReporteadorNuevo(TipoProcedencia.Ambos, conexion),
-                () => new ReporteadorPersonalizadoForm(TipoProcedencia.Ambos, conexion),
-                () => new FormsReporteadorCatalogo(TipoCatalogo.CATALOGO_CLIENTES),
+                () => new FormReporteadorNuevo(TipoProcedencia.LISTADO_TODOS, conexion),
+                () => new ReporteadorPersonalizadoForm(TipoProcedencia.LISTADO_TODOS, conexion),
+                () => new FormsReporteadorCatalogo(TipoCatalogo.Cliente),
                 () => new FormEmpleadosCatalogos(conexion, Startup.Configuracion),
                 () => new FormLogosCatalogos(conexion, Startup.Configuracion),
                 () => new CUMonitor(),
@@ -90,4 +98,3 @@ namespace Tests.TalleVex
         }
     }
 }
-#endif

@@ -138,6 +138,16 @@ namespace Guna.UI.WinForms
         private Color baseColor;
         private Color foreColorNormal;
 
+        /// <summary>
+        /// The forms give it a transparent background; the standard text box can't hold one, so
+        /// it takes its parent's colour instead.
+        /// </summary>
+        public override Color BackColor
+        {
+            get { return base.BackColor; }
+            set { base.BackColor = value.A < 255 ? Color.Empty : value; }
+        }
+
         public Color BaseColor
         {
             get { return baseColor; }
