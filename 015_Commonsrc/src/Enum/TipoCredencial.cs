@@ -9,8 +9,6 @@ namespace Common.src.Enum
     {
         CIEC,
         FIEL,
-        CIEC_FIEL,
-        CSD,
-        Desconocida
+        CIEC_FIEL
     }
 }
