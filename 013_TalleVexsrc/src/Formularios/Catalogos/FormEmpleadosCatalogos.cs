@@ -123,7 +123,7 @@ namespace TalleVex.src.Formularios.Catalogos
         /// <summary>
         /// Loads one page of employees into _empleadosModel using the current filters, offset
         /// NDesdeSAT and direction SqlDescAscTodos. The procedencia is set on every call because
-        /// selectReporteador switches the same object to CATALOGOS. It runs on the worker thread,
+        /// selectReporteador switches the same object to Catalogo. It runs on the worker thread,
         /// so it must not touch controls.
         /// </summary>
         public async Task findAllProveedores()
@@ -955,7 +955,7 @@ namespace TalleVex.src.Formularios.Catalogos
 
         /// <summary>
         /// Builds the employee catalogue report from the current filters. It throws when there are
-        /// no employees, and button18_Click shows that message. Setting CATALOGOS changes the
+        /// no employees, and button18_Click shows that message. Setting Catalogo changes the
         /// shared _paremetros, and findAllProveedores sets its own procedencia back on the next
         /// load.
         /// </summary>

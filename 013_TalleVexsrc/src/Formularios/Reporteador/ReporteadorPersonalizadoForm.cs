@@ -125,7 +125,7 @@ namespace TalleVex.src.Formularios.Reporteador
         private TipoVersion _TipoVersion;
         private TipoReportes _TipoReportes = TipoReportes.PERSONALIZADO;
         /// <summary>
-        /// Stays SIN_NIVEL until a level is chosen in the combo or a level column is selected.
+        /// Stays NivelComprobante until a level is chosen in the combo or a level column is selected.
         /// </summary>
         private TipoReportePersonalizado _TipoReportePersonalizado = TipoReportePersonalizado.NivelComprobante;
 
@@ -278,7 +278,7 @@ namespace TalleVex.src.Formularios.Reporteador
 
         /// <summary>
         /// Works out the level from the selected columns and accepts both prefix forms. The checks
-        /// run in a fixed order, so a mix of concept and payment columns reports PREDEF_CONCEPTOS.
+        /// run in a fixed order, so a mix of concept and payment columns reports NivelComprobanteConcepto.
         /// With no level prefix at all, the field keeps its previous value, which the level combo
         /// or the arrow buttons may have set.
         /// </summary>
@@ -907,7 +907,7 @@ namespace TalleVex.src.Formularios.Reporteador
         }
 
         /// <summary>
-        /// Version 4, payroll 1.2 (DOCE), key P and column layout are fixed here. The format comes
+        /// Version 4, payroll 1.2 (Version12), internal key and column layout are fixed here. The format comes
         /// from the radio buttons and the report type from obtnerOtrosParametros. The path is read
         /// from txtPath at call time. The column lists are the ones last built by
         /// getTodasColumnasFinales and the arrow buttons.

@@ -56,7 +56,7 @@ namespace TalleVex.src.Impl.RelacionNoEncontradosLista
                                 {
 
                                     // Changes the caller's parametros. Afterwards they describe an
-                                    // Exportacion query of only the chosen folios, not a bulk
+                                    // FOLIO query of only the chosen folios, not a bulk
                                     // export.
                                     parametros.Folios = listaFolios;
                                     parametros.TipoConfiguracion = Common.src.Enum.TipoConfiguracionConsulta.FOLIO;

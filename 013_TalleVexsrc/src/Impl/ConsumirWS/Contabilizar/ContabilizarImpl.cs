@@ -12,7 +12,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Contabilizar
 {
     /// <summary>
     /// Counts invoices through the web service and deducts the counted total from the plan. Only
-    /// the UUIDS download type does any work. Other types return without counting or deducting.
+    /// the WS_Gateway_CS download type does any work. Other types return without counting or deducting.
     /// </summary>
     public class ContabilizarImpl : IContabilizar
     {
@@ -29,7 +29,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Contabilizar
         }
 
         /// <summary>
-        /// Returns 0 until a UUIDS send has created the service. After that it re-reads the
+        /// Returns 0 until a WS_Gateway_CS send has created the service. After that it re-reads the
         /// service's count, so it reflects the most recent send.
         /// </summary>
         public int getTotalContabilizados()

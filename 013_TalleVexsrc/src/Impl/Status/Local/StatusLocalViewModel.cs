@@ -20,8 +20,7 @@ namespace TalleVex.src.Impl.Status.Local
 {
     /// <summary>
     /// Checks stored invoices against the status service, saves what it returns locally, and
-    /// reports how many became valid or cancelled. The bulk checks run only over income (INGRESO)
-    /// invoices.
+    /// reports how many became valid or cancelled. The bulk checks run over the local listing.
     /// </summary>
     public class StatusLocalViewModel
     {

@@ -46,7 +46,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
 
         public async Task procesar()
         {
-            // Only UN_RFC and VARIOS_RFC_SAT do any work. Any other value returns without a
+            // Only Normal and Todos do any work. Any other value returns without a
             // message, and isOk() keeps its last value.
             switch (this._parametrosListaNegra.TipoBusquedaListaNegraView)
             {

@@ -90,7 +90,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelStatus.Todos
 
 
         /// <summary>
-        /// Enum values other than UUID and LISTLUUID do nothing.
+        /// Enum values other than Normal and Todos do nothing.
         /// </summary>
         public void checkTipoBusquedaStatus(TipoBusquedaStatusView tipoBusqueda)
         {
