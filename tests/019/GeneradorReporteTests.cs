@@ -3,26 +3,19 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using CFDI.src.Complementos.IO;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
+using Common.src.Model.ParametrosAutomatico;
 using Common.src.Utilerias.Security;
 using Negocio;
-using Negocio.src.Applications.CFDI.ComprobanteAdapter;
-using Negocio.src.Builder;
-using Negocio.src.Helpers.Validaciones;
-using Negocio.src.Mappers.Listados;
-using Negocio.src.Mappers.Listados.dtos;
-using Negocio.src.Servicio;
-using Negocio.src.Impl.CFDI.EmisorAdapter;
-using Negocio.src.Impl.CFDI.ImpuestosAdapter;
-using Negocio.src.Impl.CFDI.ReceptorAdapter;
-using Negocio.src.Impl.CFDI.TimbreFiscalAdapter;
+using Negocio.src.Servicio.ProcesarAutomatico;
+using Newtonsoft.Json;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
+using Tests.Negocio;
 using Tests.Support;
 using Xunit;
 
@@ -32,21 +25,78 @@ namespace Tests.Reporteador
     {
         private const string UUID_1 = "5D3A1C2B-0001-4A4B-8C8D-111111111111";
         private const string UUID_2 = "5D3A1C2B-0002-4A4B-8C8D-222222222222";
+        private const string VIGENTE = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Vigente</a:Estado><a:EstatusCancelacion></a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
 
         /// <summary>
-        /// Two CFDI 4.0 downloaded from the SAT, stored by the loaders the import runs, are read back
-        /// by the SAT source and written by the complete report to .xlsx: the file names both UUIDs.
+        /// Two CFDI 4.0 stored by the XML import are read back by the SAT source and written by the
+        /// complete report to .xlsx: the file names both UUIDs.
         /// </summary>
         [Fact]
         public void ReporteCompleto40_DeComprobantesGuardados_EscribeSusUUIDEnElXlsx()
         {
-            const string baseDatos = "rep_completo40";
+            string carpetaReporte;
+            Startup startup = Preparar("rep_completo40", out carpetaReporte);
+            using (IDbConnection conexion = startup.getConnection())
+            {
+                var parametros = Parametros(conexion, Startup.Configuracion, carpetaReporte)
+                    .addTipoReportes(TipoReportes.ReporteCompleto)
+                    .Build();
+
+                Generar(() => new GeneraradorReporteImpl(parametros).generar());
+            }
+
+            var textos = Celdas(carpetaReporte);
+            Assert.Contains(UUID_1, textos);
+            Assert.Contains(UUID_2, textos);
+        }
+
+        /// <summary>
+        /// The custom report with the parameters its screen builds (version 4.0, invoice level,
+        /// the columns chosen): the stored receipts come out under the chosen columns.
+        /// </summary>
+        [Fact]
+        public void ReportePersonalizado40_DeComprobantesGuardados_EscribeLasColumnasElegidas()
+        {
+            string carpetaReporte;
+            Startup startup = Preparar("rep_personalizado40", out carpetaReporte);
+            using (IDbConnection conexion = startup.getConnection())
+            {
+                var columnas = new List<string> { "UUID", "RFC Emisor" };
+                var parametros = Parametros(conexion, Startup.Configuracion, carpetaReporte)
+                    .addTipoReportes(TipoReportes.ReportePersonalizado)
+                    .addTipoReportePersonalizado(TipoReportePersonalizado.NivelComprobante)
+                    .addColumnasTodasSeleccionadas(columnas)
+                    .addColumnasComprobantesSeleccionadas(columnas)
+                    .addIsReportePersonalizado(true)
+                    .Build();
+
+                Generar(() => new GeneraradorReporteImpl(parametros).generarPersonalizado());
+            }
+
+            var textos = Celdas(carpetaReporte);
+            Assert.Contains("RFC Emisor", textos);
+            Assert.Contains(UUID_1, textos);
+            Assert.Contains(UUID_2, textos);
+            Assert.Contains("EKU9003173C9", textos);
+        }
+
+        /// <summary>
+        /// A fresh database set up by the program's start, with the two receipts imported by the
+        /// XML folder import (console 016's ProcesarAtomaticoService, issuer among the companies);
+        /// the SAT status service answers from this machine.
+        /// </summary>
+        private static Startup Preparar(string baseDatos, out string carpetaReporte)
+        {
             TestDatabase.Fresh(baseDatos);
-            string raiz = Path.Combine(Path.GetTempPath(), "rep_completo40_" + Guid.NewGuid().ToString("N"));
+            string raiz = Path.Combine(Path.GetTempPath(), baseDatos + "_" + Guid.NewGuid().ToString("N"));
             string carpetaConfig = Path.Combine(raiz, "Config");
-            string carpetaReporte = Path.Combine(raiz, "Reportes");
+            string carpetaXML = Path.Combine(raiz, "XML");
+            carpetaReporte = Path.Combine(raiz, "Reportes");
             Directory.CreateDirectory(carpetaConfig);
+            Directory.CreateDirectory(carpetaXML);
             Directory.CreateDirectory(carpetaReporte);
+            File.WriteAllText(Path.Combine(carpetaXML, UUID_1 + ".xml"), Xml(UUID_1, "2024-03-01T10:00:00", "1160.00"));
+            File.WriteAllText(Path.Combine(carpetaXML, UUID_2 + ".xml"), Xml(UUID_2, "2024-03-02T11:00:00", "580.00"));
             File.WriteAllText(Path.Combine(carpetaConfig, Startup.ARCHIVO_CONFIGURACION),
                 "Server:\n" +
                 "  GestorBd: Mysql\n" +
@@ -57,39 +107,59 @@ namespace Tests.Reporteador
                 $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n" +
                 "Storage:\n" +
                 $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
+
             var startup = new Startup(carpetaConfig);
-            startup.init();
-            Configuracion configuracion = Startup.Configuracion;
-
-            using (IDbConnection conexion = startup.getConnection())
+            using (SatListener sat = new SatListener((accion, cuerpo) => VIGENTE))
             {
-                Guardar(conexion, configuracion, Path.Combine(raiz, "a.xml"), UUID_1, "2024-03-01T10:00:00", "1160.00");
-                Guardar(conexion, configuracion, Path.Combine(raiz, "b.xml"), UUID_2, "2024-03-02T11:00:00", "580.00");
-
-                // As a listing hands its rows to the report: the SAT source loads the stored
-                // receipts, then the report parameters carry them.
-                var busqueda = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.LISTADO_SAT };
-                var procedencia = new ProcedenciaFactory(busqueda, conexion, TipoVersion.CUATRO_CERO, configuracion).getAll();
-                var parametros = new ParametrosBuilder()
-                    .addTipoVersion(TipoVersion.CUATRO_CERO)
-                    .addTipoFormato(TipoFormatoReporte.XLSX)
-                    .addTipoReportes(TipoReportes.ReporteCompleto)
-                    .addTipoProcedencia(TipoProcedencia.LISTADO_SAT)
-                    .addPath(carpetaReporte)
-                    .addIDBConnection(conexion)
-                    .addConfiguraciones(configuracion)
-                    .addParametrosSQL(busqueda)
-                    .addTotalCFDIs(procedencia.comprobantes.Count())
-                    .addComprobantes(procedencia.comprobantes)
-                    .Build();
-
-                // generar() ends by opening the written file with the desktop's viewer
-                // (Process.Start, unguarded); under Mono with no viewer that throws Win32Exception
-                // after the file is saved. Only that failure is let through.
-                var error = Record.Exception(() => new GeneraradorReporteImpl(parametros).generar());
-                Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
+                Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    startup.init();
+                    var parametros = JsonConvert.DeserializeObject<ParametrosAutomatico>(
+                        "{\"rutaCarpeta\":" + JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\"],\"isNuevaVersion\":\"false\"}");
+                    new ProcesarAtomaticoService(startup.getConnection(), Startup.Configuracion, parametros).procesarAsync().Wait();
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
+                }
             }
+            return startup;
+        }
 
+        /// <summary>
+        /// As a listing hands its rows to the report: the SAT source loads the stored receipts,
+        /// then the report parameters carry them.
+        /// </summary>
+        private static ParametrosBuilder Parametros(IDbConnection conexion, Configuracion configuracion, string carpetaReporte)
+        {
+            var busqueda = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.LISTADO_SAT };
+            var procedencia = new ProcedenciaFactory(busqueda, conexion, TipoVersion.CUATRO_CERO, configuracion).getAll();
+            return new ParametrosBuilder()
+                .addTipoVersion(TipoVersion.CUATRO_CERO)
+                .addTipoFormato(TipoFormatoReporte.XLSX)
+                .addTipoProcedencia(TipoProcedencia.LISTADO_SAT)
+                .addPath(carpetaReporte)
+                .addIDBConnection(conexion)
+                .addConfiguraciones(configuracion)
+                .addParametrosSQL(busqueda)
+                .addTotalCFDIs(procedencia.comprobantes.Count())
+                .addComprobantes(procedencia.comprobantes);
+        }
+
+        /// <summary>
+        /// generar() ends by opening the written file with the desktop's viewer (Process.Start,
+        /// unguarded); under Mono with no viewer that throws Win32Exception after the file is
+        /// saved. Only that failure is let through.
+        /// </summary>
+        private static void Generar(Func<bool> generar)
+        {
+            var error = Record.Exception(() => generar());
+            Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
+        }
+
+        private static List<string> Celdas(string carpetaReporte)
+        {
             string archivo = Assert.Single(Directory.GetFiles(carpetaReporte, "*.xlsx"));
             var textos = new List<string>();
             using (var paquete = new ExcelPackage(new FileInfo(archivo)))
@@ -98,45 +168,7 @@ namespace Tests.Reporteador
                 foreach (var celda in hoja.Cells[hoja.Dimension.Address])
                     textos.Add(celda.Text);
             }
-            Assert.Contains(UUID_1, textos);
-            Assert.Contains(UUID_2, textos);
-        }
-
-        /// <summary>
-        /// As the SAT download stores a receipt (LoadWSSATManager.orquestar): the SAT listing row
-        /// mapped from the import parameters, then the section loaders of LoadCFDI for the nodes
-        /// these receipts carry, on a CFDI 4.0 read by the part 008 reader.
-        /// </summary>
-        private static void Guardar(IDbConnection conexion, Configuracion configuracion, string ruta, string uuid, string fecha, string total)
-        {
-            File.WriteAllText(ruta, Xml(uuid, fecha, total));
-            var cfdi = new DeserializaCFDIFactory().selectTypeOfCFDI(ruta);
-            var importacion = new ParametrosManagerCSReporter();
-            importacion.addConnection(conexion);
-            importacion.addConfiguracion(configuracion);
-            importacion.addComprobanteCFDI(cfdi);
-            importacion.addPathXML(ruta);
-            importacion.addMovimiendo("Recibido");
-            importacion.addStatus("Vigente");
-            importacion.addTipoProcedencia(TipoProcedencia.LISTADO_SAT);
-            importacion.addUUIDConsulta("7C1D2E3F-4A5B-4C6D-8E9F-0A1B2C3D4E5F");
-            var parametros = new ParametrosManagerCSReporterSATBuilder(importacion);
-            var validador = new ValidacionSAT(cfdi, "", configuracion);
-            validador.validar();
-            parametros.ValidacionesAPICFDI = validador.getValidacionComprobante();
-            new CFDISATService(conexion, configuracion).add(CFDI_SAT_SATExtension.Maping(CFDI_SATXML_DtoExtension.Maping(parametros)));
-
-            string guid = Guid.NewGuid().ToString();
-            string uuidMayusculas = cfdi.getTimbreFiscal().getUUID().getUUIDMayusculas();
-            cfdi.Status = "Vigente";
-            cfdi.Movimiento = "Recibido";
-            cfdi.FechaCancelacion = DateTime.MinValue;
-            cfdi.PathFull = ruta;
-            new LoadComprobante(conexion, configuracion).load(cfdi, TipoProcedencia.LISTADO_SAT, guid);
-            new LoadEmisor(conexion, configuracion).load(cfdi.getEmisor(), TipoProcedencia.LISTADO_SAT, uuidMayusculas, guid);
-            new LoadReceptor(conexion, configuracion).load(cfdi.getReceptor(), TipoProcedencia.LISTADO_SAT, uuidMayusculas, guid);
-            new LoadImpuesto(conexion, configuracion).LoadCFDIToService(cfdi.getImporteImpuesto(), TipoProcedencia.LISTADO_SAT, uuidMayusculas, guid);
-            new LoadTimbreFiscal(conexion, configuracion).load(cfdi.getTimbreFiscal(), TipoProcedencia.LISTADO_SAT, guid);
+            return textos;
         }
 
         private static string Xml(string uuid, string fecha, string total)
