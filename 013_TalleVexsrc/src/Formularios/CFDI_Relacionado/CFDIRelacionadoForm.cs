@@ -59,7 +59,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
 
         private string SqlDescAscTodos = "DESC ";
         private Common.src.Model.Configuraciones.Configuracion configuracion = Startup.Configuracion;
-        private Negocio.src.Servicio.CFDITodosService _CFDITodosService;
+        private ICFDITodosService _CFDITodosService;
         private IEnumerable<CFDITodosModel> _cfdiTodos;
         private ParametrosBusquedaSQL _parametros;
         private IListViewCFDIRelacionado _listViewCFDIRelacionado;

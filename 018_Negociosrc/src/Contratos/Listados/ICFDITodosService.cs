@@ -15,7 +15,7 @@ namespace Negocio.src.Contratos.Listados
     /// Interface para IMasterServiceCondicionListado que ayudara a gestionar metodos especificos
     /// para la entidad CFDI_TODOS
     /// </summary>
-    public interface ICFDITodosService : IMasterServiceCondicionListados<CFDI_TODOS, ParametrosBusquedaSQL, CFDITodosModel>
+    public interface ICFDITodosService : IMasterServiceCondicionListados<CFDI_TODOS, ParametrosBusquedaSQL, CFDITodosModel>, IGetAllWhereAsync<CFDITodosModel>
         , IOrigenProcedenciaService
     {
         //FUNCIONES CRUD
