@@ -439,9 +439,7 @@ namespace Negocio.src.Servicio
 
         public async Task<IEnumerable<Common.src.Model.CFDITodosModel>> getAllWhereAsync(Common.src.Model.Parametros.ParametrosBusquedaSQL ParametrosBusquedaSQL, int desde = 0, int hasta = 100, string orderBy = null)
         {
-            // hasta and desde are passed to the repository in the opposite order from this
-            // method's own parameters.
-            todos = await this._CFDITodosRepository.findWHereFullAsync(ParametrosBusquedaSQL, hasta, desde, orderBy);
+            todos = await this._CFDITodosRepository.findWHereFullAsync(ParametrosBusquedaSQL, desde, hasta, orderBy);
             var result = todos.MapingIEnumerableEntitiesToModel();
             return result;
         }

@@ -1,0 +1,148 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Common.src.Enum;
+using Common.src.Model.Parametros;
+using Common.src.Model.ParametrosAutomatico;
+using Common.src.Utilerias.Security;
+using Negocio.src.Servicio.CFDI.PagoService;
+using Negocio.src.Servicio.ProcesarAutomatico;
+using Tests.Support;
+using Xunit;
+
+namespace Tests.Negocio
+{
+    public class RecepcionPagosTests
+    {
+        internal const string UuidFactura = "6C1A0000-0001-4000-8000-00000000F001";
+        internal const string UuidPago = "6C1A0000-0002-4000-8000-00000000A002";
+
+        internal const string FacturaPPD = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/4"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital""
+  Version=""4.0"" Serie=""F"" Folio=""10"" Fecha=""2024-02-01T09:00:00"" FormaPago=""99"" NoCertificado=""30001000000500003416""
+  Sello=""c2VsbG8="" Certificado=""MIIB"" SubTotal=""1000.00"" Moneda=""MXN"" Total=""1160.00""
+  TipoDeComprobante=""I"" Exportacion=""01"" MetodoPago=""PPD"" LugarExpedicion=""06000"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" DomicilioFiscalReceptor=""76343"" RegimenFiscalReceptor=""601"" UsoCFDI=""G03""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""84111506"" Cantidad=""1"" ClaveUnidad=""E48"" Descripcion=""Servicio"" ValorUnitario=""1000.00"" Importe=""1000.00"" ObjetoImp=""02"">
+      <cfdi:Impuestos>
+        <cfdi:Traslados>
+          <cfdi:Traslado Base=""1000.00"" Impuesto=""002"" TipoFactor=""Tasa"" TasaOCuota=""0.160000"" Importe=""160.00""/>
+        </cfdi:Traslados>
+      </cfdi:Impuestos>
+    </cfdi:Concepto>
+  </cfdi:Conceptos>
+  <cfdi:Impuestos TotalImpuestosTrasladados=""160.00"">
+    <cfdi:Traslados>
+      <cfdi:Traslado Base=""1000.00"" Impuesto=""002"" TipoFactor=""Tasa"" TasaOCuota=""0.160000"" Importe=""160.00""/>
+    </cfdi:Traslados>
+  </cfdi:Impuestos>
+  <cfdi:Complemento>
+    <tfd:TimbreFiscalDigital Version=""1.1"" UUID=""" + UuidFactura + @""" FechaTimbrado=""2024-02-01T09:01:00"" RfcProvCertif=""SAT970701NN3"" SelloCFD=""c2VsbG8="" NoCertificadoSAT=""30001000000500003456"" SelloSAT=""c2F0""/>
+  </cfdi:Complemento>
+</cfdi:Comprobante>";
+
+        internal const string Pago20 = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/4"" xmlns:pago20=""http://www.sat.gob.mx/Pagos20"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital""
+  Version=""4.0"" Serie=""P"" Folio=""3"" Fecha=""2024-02-20T12:00:00"" NoCertificado=""30001000000500003416"" Sello=""c2VsbG8="" Certificado=""MIIB""
+  SubTotal=""0"" Moneda=""XXX"" Total=""0"" TipoDeComprobante=""P"" Exportacion=""01"" LugarExpedicion=""06000"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" DomicilioFiscalReceptor=""76343"" RegimenFiscalReceptor=""601"" UsoCFDI=""CP01""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""84111506"" Cantidad=""1"" ClaveUnidad=""ACT"" Descripcion=""Pago"" ValorUnitario=""0"" Importe=""0"" ObjetoImp=""01""/>
+  </cfdi:Conceptos>
+  <cfdi:Complemento>
+    <pago20:Pagos Version=""2.0"">
+      <pago20:Totales MontoTotalPagos=""500.00"" TotalTrasladosBaseIVA16=""431.03"" TotalTrasladosImpuestoIVA16=""68.97""/>
+      <pago20:Pago FechaPago=""2024-02-20T12:00:00"" FormaDePagoP=""03"" MonedaP=""MXN"" TipoCambioP=""1"" Monto=""500.00"">
+        <pago20:DoctoRelacionado IdDocumento=""" + UuidFactura + @""" Serie=""F"" Folio=""10"" MonedaDR=""MXN"" EquivalenciaDR=""1"" NumParcialidad=""1"" ImpSaldoAnt=""1160.00"" ImpPagado=""500.00"" ImpSaldoInsoluto=""660.00"" ObjetoImpDR=""02"">
+          <pago20:ImpuestosDR>
+            <pago20:TrasladosDR>
+              <pago20:TrasladoDR BaseDR=""431.03"" ImpuestoDR=""002"" TipoFactorDR=""Tasa"" TasaOCuotaDR=""0.160000"" ImporteDR=""68.97""/>
+            </pago20:TrasladosDR>
+          </pago20:ImpuestosDR>
+        </pago20:DoctoRelacionado>
+        <pago20:ImpuestosP>
+          <pago20:TrasladosP>
+            <pago20:TrasladoP BaseP=""431.03"" ImpuestoP=""002"" TipoFactorP=""Tasa"" TasaOCuotaP=""0.160000"" ImporteP=""68.97""/>
+          </pago20:TrasladosP>
+        </pago20:ImpuestosP>
+      </pago20:Pago>
+    </pago20:Pagos>
+    <tfd:TimbreFiscalDigital Version=""1.1"" UUID=""" + UuidPago + @""" FechaTimbrado=""2024-02-20T12:01:00"" RfcProvCertif=""SAT970701NN3"" SelloCFD=""c2VsbG8="" NoCertificadoSAT=""30001000000500003456"" SelloSAT=""c2F0""/>
+  </cfdi:Complemento>
+</cfdi:Comprobante>";
+
+        private const string Vigente = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Vigente</a:Estado><a:EstatusCancelacion></a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
+
+        /// <summary>
+        /// Payments reception: a PPD invoice and the Pagos 2.0 receipt that pays part of it are
+        /// imported; the list the screen reads (the payments service, paged, newest first) shows
+        /// the invoice as partly paid, and selecting it shows the payment among its related documents.
+        /// </summary>
+        [Fact]
+        public void FacturaPPDConSuPago20_SeListaParcialmentePagadaConSuDocumentoRelacionado()
+        {
+            global::Negocio.Startup startup = Importar("catal_pagos", (UuidFactura, FacturaPPD), (UuidPago, Pago20));
+            var servicio = new ComprobantePagosService(startup.getConnection(), global::Negocio.Startup.Configuracion);
+            var parametros = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.ComprobantePagos };
+
+            var lista = servicio.getAllWhereAsync(parametros, 0, 100, "DESC ").Result.ToList();
+
+            var factura = Assert.Single(lista);
+            Assert.Equal(UuidFactura, factura.UUID);
+            Assert.Equal("2", factura.TipoComprobantePago);
+            Assert.Equal(1, servicio.countAsync(parametros).Result);
+            var documento = Assert.Single(servicio.FindUUIDDocumentoRelacionadoComprobante(UuidFactura));
+            Assert.Equal(UuidPago, documento.UUIDComprobante);
+            Assert.Equal(500.0, documento.ImportePagado);
+        }
+
+        /// <summary>
+        /// Console 016's import (as tests/016 runs it) of several XMLs into a fresh database, the SAT
+        /// status service answering from this machine; returns the started program.
+        /// </summary>
+        internal static global::Negocio.Startup Importar(string baseDatos, params (string uuid, string xml)[] archivos)
+        {
+            TestDatabase.Fresh(baseDatos);
+            string raiz = Path.Combine(Path.GetTempPath(), baseDatos);
+            if (Directory.Exists(raiz))
+                Directory.Delete(raiz, true);
+            string carpetaConfig = Path.Combine(raiz, "Config");
+            string carpetaXML = Path.Combine(raiz, "XML");
+            Directory.CreateDirectory(carpetaConfig);
+            Directory.CreateDirectory(carpetaXML);
+            foreach (var archivo in archivos)
+                File.WriteAllText(Path.Combine(carpetaXML, archivo.uuid + ".xml"), archivo.xml);
+            File.WriteAllText(Path.Combine(carpetaConfig, global::Negocio.Startup.ARCHIVO_CONFIGURACION),
+                "Server:\n" +
+                "  GestorBd: Mysql\n" +
+                $"  Host: {TestDatabase.Host}\n" +
+                "  Port: \"3306\"\n" +
+                $"  Database: {baseDatos}\n" +
+                $"  User: {TestDatabase.User}\n" +
+                $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n" +
+                "Storage:\n" +
+                $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
+
+            var startup = new global::Negocio.Startup(carpetaConfig);
+            using (SatListener sat = new SatListener((accion, cuerpo) => Vigente))
+            {
+                System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    startup.init();
+                    var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosAutomatico>(
+                        "{\"rutaCarpeta\":" + Newtonsoft.Json.JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\"],\"isNuevaVersion\":\"false\"}");
+                    new ProcesarAtomaticoService(startup.getConnection(), global::Negocio.Startup.Configuracion, parametros).procesarAsync().Wait();
+                }
+                finally
+                {
+                    System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
+                }
+            }
+            return startup;
+        }
+    }
+}
