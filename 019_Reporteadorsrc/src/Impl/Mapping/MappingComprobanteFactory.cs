@@ -155,7 +155,7 @@ namespace Reporteador.src.Impl.Mapping
         /// <summary>
         /// Mapping for mixed versions. Several kinds (ReporteCompletoV3, ReporteOmegaNomina,
         /// ReporteMetadataServicioSat) share the full mixed mapper with ReporteCompleto;
-        /// ReporteMetadata and ReporteNorvinix are reachable only through this version.
+        /// ReporteMetadata is reachable only through this version.
         /// </summary>
         public IMappingReporte reporteAmbos()
         {
@@ -222,6 +222,8 @@ namespace Reporteador.src.Impl.Mapping
                     imp = new MappingReporteCompletoAmbos(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL);
                     break;
                 case TipoReportes.ReporteMetadataServicioSat:
+                case TipoReportes.Conceptos_CT_Dolar_Peso_v3_3:
+                case TipoReportes.Institucion_educativa_privada_v3_3:
                     imp = new MappingReporteCompletoAmbos(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL);
                     break;
                 case TipoReportes.ReporteNorvinix:
@@ -282,6 +284,8 @@ namespace Reporteador.src.Impl.Mapping
                     imp = new FacadeReporteCompletoV3Especializado_1(connection, comprobantes, TipoProcedencia, _totalCFDIS, _configuracion, _parametrosBusquedaSQL, _pathFuill);
                     break;
                 case TipoReportes.ReporteCompletoV3:
+                case TipoReportes.Conceptos_CT_Dolar_Peso_v3_3:
+                case TipoReportes.Institucion_educativa_privada_v3_3:
                     imp = new MappingReporteCompletoV3(connection, comprobantes, TipoProcedencia, _totalCFDIS, _configuracion, _parametrosBusquedaSQL);
                     break;
                 case TipoReportes.ReporteCompletoImpuestosLocalesV3:
@@ -320,6 +324,9 @@ namespace Reporteador.src.Impl.Mapping
                 case TipoReportes.ReporteMetadataServicioSat:
                     imp = new MappingReporteCompletoAmbos(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL);
                     break;
+                case TipoReportes.ReporteNorvinix:
+                    imp = new FacadeReporteNorvinix(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL);
+                    break;
                 default:
                     throw new Exception("Reporte no encontrado");
             }
@@ -346,6 +353,8 @@ namespace Reporteador.src.Impl.Mapping
                     imp = new FacadeReporteCompletoV3Especializado_1(connection, comprobantes, TipoProcedencia, _totalCFDIS, _configuracion, _parametrosBusquedaSQL, _pathFuill);
                     break;
                 case TipoReportes.ReporteCompletoV3:
+                case TipoReportes.Conceptos_CT_Dolar_Peso_v3_3:
+                case TipoReportes.Institucion_educativa_privada_v3_3:
                     // ReporteCompletoV3 requested with version 4.0 yields the 4.0 full report, not
                     // the 3.3 one.
                     imp = new FacadeReporteCompletoV40(connection, comprobantes, TipoProcedencia, _totalCFDIS, _configuracion, _parametrosBusquedaSQL);
@@ -387,6 +396,9 @@ namespace Reporteador.src.Impl.Mapping
                     break;
                 case TipoReportes.ReporteMetadataServicioSat:
                     imp = new MappingReporteCompletoAmbos(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL);
+                    break;
+                case TipoReportes.ReporteNorvinix:
+                    imp = new FacadeReporteNorvinix(connection, _configuracion, comprobantes, TipoProcedencia, _parametrosBusquedaSQL);
                     break;
                 case TipoReportes.ReportePersonalizado:
                     // The custom report screen builds its parameters with version 4.0.
