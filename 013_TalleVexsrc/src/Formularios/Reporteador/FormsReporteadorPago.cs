@@ -6,7 +6,7 @@ namespace TalleVex.src.Formularios.Reporteador
 {
     /// <summary>
     /// Report options of the payments reception screen: folder (the payments report folder of the
-    /// settings), format, and which payment sheets go into the workbook.
+    /// settings), format, and which payment sheets go into the payment-receipts workbook.
     /// </summary>
     public class FormsReporteadorPago : Form
     {
@@ -29,6 +29,7 @@ namespace TalleVex.src.Formularios.Reporteador
         public global::Reporteador.src.ParametrosBuilder getParametrosReporte()
         {
             return new global::Reporteador.src.ParametrosBuilder()
+                .addTipoReportes(Common.src.Enum.TipoReportes.RecepcionPagos)
                 .addTipoFormato(_opciones.TipoFormato)
                 .addPath(_opciones.Path)
                 .addIsPagosPago(cbPago.Checked)

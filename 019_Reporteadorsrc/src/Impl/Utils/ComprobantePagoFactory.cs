@@ -70,9 +70,10 @@ namespace Reporteador.src.Impl.Utils
             // The source type has to be switched back before the payment query, since the invoice
             // query above set it to LISTADO_SAT on the same parameter object.
             _ParametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.ComprobantePagos;
-            // Task.Run keeps the service call off the caller's context, which matters because
-            // ProcedenciaFactory blocks on .Result.
-            _listaCFDI = await Task.Run(async () => await _comprobantePagosService.getAllWhereSinLimiteAsync(_ParametrosBusquedaSQL));
+            // Task.Run and ConfigureAwait(false) keep the service call and the rest of this method
+            // off the caller's context, which matters because ProcedenciaFactory blocks on .Result
+            // (on the UI thread when a screen asks for the report).
+            _listaCFDI = await Task.Run(async () => await _comprobantePagosService.getAllWhereSinLimiteAsync(_ParametrosBusquedaSQL)).ConfigureAwait(false);
 
             if (_ParametrosBusquedaSQL.isFechaPago)
             {

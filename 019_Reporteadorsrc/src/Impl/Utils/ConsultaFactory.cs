@@ -63,9 +63,9 @@ namespace Reporteador.src.Impl.Utils
     {
       ProcedenciaModel procedencia = new ProcedenciaModel();
 
-      // Task.Run lets ProcedenciaFactory block on .Result without waiting on its own
-      // synchronization context.
-      _listaConsulta = await Task.Run(async () => await _consultaService.findAllCIECAsync(_ParametrosBusquedaSQL));
+      // Task.Run and ConfigureAwait(false) let ProcedenciaFactory block on .Result without
+      // waiting on its own synchronization context.
+      _listaConsulta = await Task.Run(async () => await _consultaService.findAllCIECAsync(_ParametrosBusquedaSQL)).ConfigureAwait(false);
       procedencia.consultasCIEC = _listaConsulta;
       return procedencia;
     }
