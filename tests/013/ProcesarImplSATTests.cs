@@ -15,7 +15,8 @@ namespace Tests.TalleVex
     {
         /// <summary>
         /// The e.firma bulk download's last step (FormListadoWSSAT): each downloaded XML is stored
-        /// in the SAT listing and the invoice tables, as a SAT web-service download of its query.
+        /// in the SAT listing and the invoice tables, as a SAT web-service download of its query,
+        /// issued or received as seen from the requesting company.
         /// </summary>
         [Fact]
         public void StoresTheDownloadedXmlsAsASatDownload()
@@ -51,9 +52,9 @@ namespace Tests.TalleVex
             using (var comando = conexion.CreateCommand())
             {
                 conexion.Open();
-                comando.CommandText = "SELECT CONCAT(s.Origen, '|', s.UUIDConsulta, '|', CAST(c.Total AS DECIMAL(12,2))) FROM cfdi_sat s JOIN Comprobantes c ON c.UUID = s.UUID WHERE s.UUID = @uuid";
+                comando.CommandText = "SELECT CONCAT(s.Origen, '|', s.UUIDConsulta, '|', CAST(c.Total AS DECIMAL(12,2)), '|', IFNULL(s.Movimiento, 'NULL')) FROM cfdi_sat s JOIN Comprobantes c ON c.UUID = s.UUID WHERE s.UUID = @uuid";
                 comando.Parameters.AddWithValue("@uuid", ProcesarAutomaticoTests.Uuid);
-                Assert.Equal("2|SOLICITUD-1|1160.00", System.Convert.ToString(comando.ExecuteScalar()));
+                Assert.Equal("2|SOLICITUD-1|1160.00|EMITIDA", System.Convert.ToString(comando.ExecuteScalar()));
             }
         }
     }

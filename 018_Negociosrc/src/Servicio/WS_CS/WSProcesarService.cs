@@ -174,11 +174,11 @@ namespace Negocio.src.Servicio.WS_CS
                               //Agregar parametros al manager
                               parametrosManagerCSReporter.addMovimiendo(movimiento);
                               // The origin type is recorded only in the DescargaXML branch. The
-                              // distribution branch below sets tipoInfo but never passes it on.
+                              // branch below (any other origin) sets tipoInfo but never passes it on.
                               parametrosManagerCSReporter.addTipoOrigenInformacion(tipoInfo);
 
                       }
-                      else if(parametrosManagerCSReporter.getTipoOrigen() == TipoOrigen.DistrubuccionCSReporter){
+                      else {
                                     
                               if (!parametrosManagerCSReporter.getIsMetadata())
                               {

@@ -84,6 +84,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
                     parametrosCSReporter.addUUIDConsulta(UUIDConsulta);
                     parametrosCSReporter.addRFCEmpresa(_rfcEmpresa);
                     parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
+                    parametrosCSReporter.addTipoProcedencia(TipoProcedencia.DescargaWSSATCS);
                     parametrosCSReporter.addIsExportarXML(isExportacionMasiva);
                     if (logoModels != null)
                     {
@@ -135,6 +136,7 @@ namespace TalleVex.src.Impl.ConsumirWS.Procesar
                         parametrosCSReporter.addUUIDConsulta(UUIDConsulta);
                         parametrosCSReporter.addRFCEmpresa(_rfcEmpresa);
                         parametrosCSReporter.addTipoOrigen(TipoOrigen.WS_SAT);
+                        parametrosCSReporter.addTipoProcedencia(TipoProcedencia.DescargaWSSATCS);
                         parametrosCSReporter.addIsExportarXML(isExportacionMasiva);
                         parametrosCSReporter.addTipoOrigenInformacion(TipoDatoInformacion.XML);
 
