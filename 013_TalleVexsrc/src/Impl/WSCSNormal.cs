@@ -126,7 +126,7 @@ namespace TalleVex.src.Impl
             // _procesarImpl is assigned only here, after unpacking, and getResumenDesgarTotal
             // depends on it.
             _procesarImpl = new ProcesarImpl(_consultaService, consultaParametrosCS.TipoDescargaWS);
-            _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
+            _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
             // Usage is reported last, with the contract id from the request step. Exceptions are
             // not caught, so this runs only if every earlier step succeeded.
             _contabilizar = new ContabilizarImpl();
@@ -179,7 +179,7 @@ namespace TalleVex.src.Impl
             IDescomprimirImpl descomprimirImpl = new DescomprimirImpl(_consultaService, consultaParametrosCS);
             await descomprimirImpl.descomprimirAsync();
             _procesarImpl = new ProcesarImpl(_consultaService, consultaParametrosCS.TipoDescargaWS);
-            await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
+            await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
             _contabilizar = new ContabilizarImpl();
             await _contabilizar.sendAsync(consultaParametrosCS.TipoDescargaWS,
                 _uuid, consultaParametrosCS.CSCredenciales.Usuario.RFC_,

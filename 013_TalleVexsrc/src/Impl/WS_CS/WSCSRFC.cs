@@ -168,7 +168,7 @@ namespace TalleVex.src.Impl.WS_CS
                 _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
                 // The metadata flag is taken from the parameters as given, not from the unzip step
                 // as in the query-ID search.
-                _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
+                _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
 
                 // A new billing object is made per RFC. addResumentTotal reads its count, so
                 // totals must be added before the next RFC replaces it.
@@ -222,7 +222,7 @@ namespace TalleVex.src.Impl.WS_CS
                 await descomprimirImpl.descomprimirAsync();
 
                 _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
-                await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, folio, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos);
+                await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, folio, consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
 
                 _contabilizar = new ContabilizarImpl();
                 await _contabilizar.sendAsync(consultaParametrosCS.TipoDescargaWS, folio, consultaParametrosCS.CSCredenciales.Usuario.RFC_, consultaParametrosCS.CSCredenciales.Password, consultaImpl.getIdContratacion(), consultaParametrosCS.TOKEN, consultaParametrosCS.Configuracion);

@@ -91,8 +91,7 @@ namespace TalleVex.src.Impl.WS_CS
             consultaParametrosCS.IsMetadata = descomprimirImpl.isMetadata();
 
             _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
-            // Processing is tagged with the query ID given to init. Only this search also passes
-            // the parameter object.
+            // Processing is tagged with the query ID given to init.
             _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, getUUIDConsulta(), consultaParametrosCS.IsMetadata, consultaParametrosCS.Logos, consultaParametrosCS);
         }
 
