@@ -305,9 +305,10 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService = new MetadataService(connection, configuracion);
 
 
-            // The second argument picks the invoice origin: "1" is used with the SAT-downloaded
-            // list and "2" with the local list in saveLocal.
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "1");
+            // The second argument picks the invoice origin, in the numbers the import stores
+            // (ParseTipoListado): "3" is used with the SAT-downloaded list and "4" with the local
+            // list in saveLocal.
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "3");
 
             var cfdiSAT = cfdiSATService.getWhereEstatus(_uuid);
 
@@ -771,7 +772,7 @@ namespace Negocio.src.Servicio.StatusSAT
 
         /// <summary>
         /// Brings the records into line with the reply, driven by the locally issued list
-        /// (cfdiLocal). The comprobante lookup uses origin "2". The payment, combined and metadata
+        /// (cfdiLocal). The comprobante lookup uses origin "4". The payment, combined and metadata
         /// lists are loaded as full objects and saved with update, rather than through status-only
         /// writes. The same preconditions as saveSAT apply.
         /// </summary>
@@ -800,7 +801,7 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService = new MetadataService(connection, configuracion);
 
 
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "2");
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "4");
 
             var cfdiLocal = cfdiLocalService.getWhereEstatus(_uuid);
 
@@ -1246,7 +1247,7 @@ namespace Negocio.src.Servicio.StatusSAT
 
         /// <summary>
         /// Brings every list into line with the reply, driven by the combined list (cfdiTodos). It
-        /// loads invoices of both origins, "1" and "2". The same preconditions as saveSAT apply.
+        /// loads invoices of both origins, "3" and "4". The same preconditions as saveSAT apply.
         /// </summary>
         public void saveTodos(System.Data.IDbConnection connection, Configuracion configuracion, ConsultaEstatusCFDI.MetaStatus metadataEstatus)
         {
@@ -1277,9 +1278,9 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService  = new MetadataService(connection, configuracion);
 
 
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "1");
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "3");
 
-            var comprobante2 = comprobanteService.getByFirstOrDefault(_uuid, "2");
+            var comprobante2 = comprobanteService.getByFirstOrDefault(_uuid, "4");
 
             var cfdiSAT = cfdiSATService.getWhereEstatus(_uuid);
 
@@ -1480,7 +1481,7 @@ namespace Negocio.src.Servicio.StatusSAT
                     }
                 }
 
-                // The invoice status update is keyed by uuid only. The origin "1" and origin "2"
+                // The invoice status update is keyed by uuid only. The origin "3" and origin "4"
                 // checks below issue the same call, so it can run twice with one value.
                 if (comprobante != null)
                 {

@@ -1,0 +1,54 @@
+using Common.src.Model.Parametros;
+using Negocio;
+using Negocio.src.Servicio.VerificarEstatusAutomatica;
+using Tests.Consola016;
+using Tests.Negocio;
+using Xunit;
+
+namespace Tests.Consola010
+{
+    public class VerificarEstatusAutomaticoTests
+    {
+        private const string Cancelado = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Cancelado</a:Estado><a:EstatusCancelacion>Cancelado sin aceptación</a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
+
+        /// <summary>
+        /// Console 010's job as Program joins it, on a CFDI console 016 imported as VIGENTE: Startup
+        /// connects again, the JSON search criteria, isFechaCompleto forced on, the run picked by TipoProcedenciaString with
+        /// the configured number of workers (1 meaning processors less one); the SAT status service
+        /// now answers Cancelado and the stored status follows.
+        /// </summary>
+        [Fact]
+        public void UpdatesTheStoredStatusFromTheSatAnswer()
+        {
+            using (var conexion = ProcesarAutomaticoTests.Importar("estatus_010", ProcesarAutomaticoTests.Uuid, ProcesarAutomaticoTests.Cfdi40))
+            using (SatListener sat = new SatListener((accion, cuerpo) => Cancelado))
+            {
+                System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    var startup = new Startup(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "estatus_010", "Config"));
+                    startup.init();
+                    var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosBusquedaSQL>("{\"RFCEmpresa\":\"EKU9003173C9\"}");
+                    parametros.isFechaCompleto = true;
+                    int maxValor = Startup.Configuracion.VerificarEstatusAutomatico.NumeroSubprocesos;
+                    if (maxValor == 1)
+                        maxValor = System.Environment.ProcessorCount - 1;
+
+                    new VerificarEstatusAutomatico(startup.getConnection(), Startup.Configuracion, parametros, null).verificarEstatusConcurrenteTodos(maxValor).Wait();
+                }
+                finally
+                {
+                    System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
+                }
+
+                using (var comando = conexion.CreateCommand())
+                {
+                    comando.CommandText = "SELECT CONCAT(s.Status, '|', c.Status) FROM cfdi_sat s JOIN Comprobantes c ON c.UUID = s.UUID WHERE s.UUID = @uuid";
+                    comando.Parameters.AddWithValue("@uuid", ProcesarAutomaticoTests.Uuid);
+                    Assert.Equal("CANCELADO|CANCELADO", System.Convert.ToString(comando.ExecuteScalar()));
+                }
+                Assert.Single(sat.Recibidos);
+            }
+        }
+    }
+}
