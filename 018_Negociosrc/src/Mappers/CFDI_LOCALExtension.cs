@@ -78,6 +78,7 @@ namespace Negocio.src.Mappers
                 // A null status is stored as "SIN_ESTATUS".
                 cfdiLocal1.Status = parametro.Status == null ? "SIN_ESTATUS" : parametro.Status;
                 cfdiLocal1.Movimiento = parametro.Movimiento;
+                cfdiLocal1.IsBlackList = "2";
                 cfdiLocal1.PacCertificador = parametro.getComprobanteCFDI().getTimbreFiscal().getRFCProovedorCertificador()?.getRFC();
                 // The stamping date is always set here, even though the property accepts null.
                 cfdiLocal1.FechaCertificacion = new DateTime?(parametro.getComprobanteCFDI().getTimbreFiscal().getFechaTimbrado());
@@ -140,8 +141,6 @@ namespace Negocio.src.Mappers
                 cfdiLocal.NumeroPagoRelacionado = cfdiDto.NumeroPagoRelacionado;
                 cfdiLocal.PathFull = cfdiDto.PathFull;
                 cfdiLocal.UUID = cfdiDto.UUID;
-                // IsBlackList is copied here but not set by
-                // MapingParametrosManagerCSReporterLocalBuilderToModel.
                 cfdiLocal.IsBlackList = cfdiDto.IsBlackList;
                 cfdiLocal.Movimiento = cfdiDto.Movimiento;
                 cfdiLocal.PacCertificador = cfdiDto.PacCertificador;
