@@ -211,6 +211,7 @@ namespace Negocio.src.Servicio.ProcesarAutomatico
                         RFCEmisor = cfdi?.RFC_Emisor,
                         RFCReceptor = cfdi?.RFC_Receptor,
                         Serie = cfdi?.Serie,
+                        FolioComprobante = cfdi?.Folio,
                         Tipo = cfdi?.TipoComprobante,
                         Verion = cfdi?.Version,
                         Fecha = cfdi.Fecha,

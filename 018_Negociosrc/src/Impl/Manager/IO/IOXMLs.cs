@@ -52,6 +52,7 @@ namespace Negocio.src.Impl.Manager.IO
                 RFCEmisor = comprobante.getEmisor().getRFC().getRFC(),
                 RFCReceptor = comprobante.getReceptor().getRFC().getRFC(),
                 Serie = comprobante.getFolioFiscal().getSerie(),
+                FolioComprobante = comprobante.getFolioFiscal().getFolio(),
                 Tipo = comprobante.getTipoComprobante(),
                 Verion = comprobante.getVersion(),
                 Fecha = comprobante.getFecha(),
