@@ -6,6 +6,7 @@ using Common.src.Model;
 using Common.src.Model.Parametros;
 using global::TalleVex.src.Formularios.Notificacion;
 using global::TalleVex.src.Impl.Status;
+using MySql.Data.MySqlClient;
 using Negocio;
 using Tests.Consola016;
 using Tests.Negocio;
@@ -26,17 +27,47 @@ namespace Tests.TalleVex
         [Fact]
         public void ChecksTheListingAndSavesTheNewStatus()
         {
-            string mensaje = null;
-            using (var conexion = ProcesarAutomaticoTests.Importar("estatus_listado_sat", ProcesarAutomaticoTests.Uuid, ProcesarAutomaticoTests.Cfdi40))
+            string mensaje;
+            using (var conexion = Verificar("estatus_listado_sat", ProcesarAutomaticoTests.Cfdi40, out mensaje))
+            {
+                Assert.Equal("CANCELADO|CANCELADO", Leer(conexion, "SELECT CONCAT(s.Status, '|', c.Status) FROM cfdi_sat s JOIN Comprobantes c ON c.UUID = s.UUID WHERE s.UUID = @uuid"));
+            }
+            Assert.Contains("Nuevos comprobantes cancelados: 1", mensaje);
+        }
+
+        /// <summary>
+        /// An invoice paid in instalments (PPD) is followed on the payments reception screen: when
+        /// the check cancels it, its payments row is cancelled too and is not set back to the
+        /// status read before the check.
+        /// </summary>
+        [Fact]
+        public void ACancelledPpdInvoiceIsCancelledInThePayments()
+        {
+            string ppd = ProcesarAutomaticoTests.Cfdi40.Replace("FormaPago=\"03\"", "FormaPago=\"99\"").Replace("MetodoPago=\"PUE\"", "MetodoPago=\"PPD\"");
+            string mensaje;
+            using (var conexion = Verificar("estatus_listado_ppd", ppd, out mensaje))
+            {
+                Assert.Equal("CANCELADO", Leer(conexion, "SELECT Status FROM ComprobantesPagos WHERE UUID = @uuid"));
+            }
+        }
+
+        /// <summary>
+        /// Imports the CFDI as VIGENTE, then runs the SAT listing's check of every listed CFDI
+        /// with the SAT status service answering Cancelado; the summary dialog is read and closed
+        /// as a user would.
+        /// </summary>
+        private static MySqlConnection Verificar(string baseDatos, string xml, out string mensaje)
+        {
+            string leido = null;
+            var conexion = ProcesarAutomaticoTests.Importar(baseDatos, ProcesarAutomaticoTests.Uuid, xml);
             using (SatListener sat = new SatListener((accion, cuerpo) => Cancelado))
             using (var cierre = new Timer { Interval = 200 })
             {
-                // The summary is a modal dialog: read it and close it as a user would.
                 cierre.Tick += (s, e) =>
                 {
                     foreach (FormNotificacionConsulta dialogo in Application.OpenForms.OfType<FormNotificacionConsulta>().ToList())
                     {
-                        mensaje = dialogo.Controls.Find("lbMensaje", true).Single().Text;
+                        leido = dialogo.Controls.Find("lbMensaje", true).Single().Text;
                         dialogo.Close();
                     }
                 };
@@ -44,7 +75,7 @@ namespace Tests.TalleVex
                 System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
                 try
                 {
-                    var startup = new Startup(Path.Combine(Path.GetTempPath(), "estatus_listado_sat", "Config"));
+                    var startup = new Startup(Path.Combine(Path.GetTempPath(), baseDatos, "Config"));
                     startup.init();
                     new StatusSATViewModel(new ParametrosEstatus(), startup.getConnection(), new ParametrosBusquedaSQL { RFCEmpresa = "EKU9003173C9" })
                         .checkTipoBusquedaStatus(TipoBusquedaStatusView.Todos);
@@ -53,15 +84,19 @@ namespace Tests.TalleVex
                 {
                     System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
                 }
-
-                using (var comando = conexion.CreateCommand())
-                {
-                    comando.CommandText = "SELECT CONCAT(s.Status, '|', c.Status) FROM cfdi_sat s JOIN Comprobantes c ON c.UUID = s.UUID WHERE s.UUID = @uuid";
-                    comando.Parameters.AddWithValue("@uuid", ProcesarAutomaticoTests.Uuid);
-                    Assert.Equal("CANCELADO|CANCELADO", System.Convert.ToString(comando.ExecuteScalar()));
-                }
             }
-            Assert.Contains("Nuevos comprobantes cancelados: 1", mensaje);
+            mensaje = leido;
+            return conexion;
+        }
+
+        private static string Leer(MySqlConnection conexion, string sql)
+        {
+            using (var comando = conexion.CreateCommand())
+            {
+                comando.CommandText = sql;
+                comando.Parameters.AddWithValue("@uuid", ProcesarAutomaticoTests.Uuid);
+                return System.Convert.ToString(comando.ExecuteScalar());
+            }
         }
     }
 }

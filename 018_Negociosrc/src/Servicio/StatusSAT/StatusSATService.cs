@@ -4,6 +4,7 @@ using ConsultaEstatusCFDI.src;
 using Proxy = ConsultaEstatusCFDI.src.Proxy;
 using Common.Contratos;
 using Common.src.Entidades;
+using Common.src.Enum;
 using Common.src.Entidades.Metadatos;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
@@ -305,10 +306,9 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService = new MetadataService(connection, configuracion);
 
 
-            // The second argument picks the invoice origin, in the numbers the import stores
-            // (ParseTipoListado): "3" is used with the SAT-downloaded list and "4" with the local
-            // list in saveLocal.
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "3");
+            // The second argument picks the invoice origin, in the number the import stores for
+            // the SAT-downloaded list (the local list in saveLocal).
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_SAT.parceTipoProcedenciaToStringnumero());
 
             var cfdiSAT = cfdiSATService.getWhereEstatus(_uuid);
 
@@ -485,14 +485,14 @@ namespace Negocio.src.Servicio.StatusSAT
                     }
 
                 }
-                // pago and cfdiSAT are strings compared by value. In this method cfdiSAT is never
-                // reassigned, so the payment is set to the status read at the start, not to the
-                // one just written.
+                // The payment follows the SAT list: the status a branch just wrote (satStatus),
+                // else the one read at the start.
+                string estatusSAT = satStatus != "" ? satStatus : cfdiSAT;
                 if (pago != null)
                 {
-                    if (cfdiSAT != pago)
+                    if (estatusSAT != pago)
                     {
-                        comprobantePagoService.updateEstatus(_uuid, cfdiSAT);
+                        comprobantePagoService.updateEstatus(_uuid, estatusSAT);
                     }
                 }
 
@@ -772,7 +772,7 @@ namespace Negocio.src.Servicio.StatusSAT
 
         /// <summary>
         /// Brings the records into line with the reply, driven by the locally issued list
-        /// (cfdiLocal). The comprobante lookup uses origin "4". The payment, combined and metadata
+        /// (cfdiLocal). The comprobante lookup uses the local origin. The payment, combined and metadata
         /// lists are loaded as full objects and saved with update, rather than through status-only
         /// writes. The same preconditions as saveSAT apply.
         /// </summary>
@@ -801,7 +801,7 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService = new MetadataService(connection, configuracion);
 
 
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "4");
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_LOCAL.parceTipoProcedenciaToStringnumero());
 
             var cfdiLocal = cfdiLocalService.getWhereEstatus(_uuid);
 
@@ -1247,7 +1247,7 @@ namespace Negocio.src.Servicio.StatusSAT
 
         /// <summary>
         /// Brings every list into line with the reply, driven by the combined list (cfdiTodos). It
-        /// loads invoices of both origins, "3" and "4". The same preconditions as saveSAT apply.
+        /// loads invoices of both origins, SAT and local. The same preconditions as saveSAT apply.
         /// </summary>
         public void saveTodos(System.Data.IDbConnection connection, Configuracion configuracion, ConsultaEstatusCFDI.MetaStatus metadataEstatus)
         {
@@ -1278,9 +1278,9 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService  = new MetadataService(connection, configuracion);
 
 
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "3");
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_SAT.parceTipoProcedenciaToStringnumero());
 
-            var comprobante2 = comprobanteService.getByFirstOrDefault(_uuid, "4");
+            var comprobante2 = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_LOCAL.parceTipoProcedenciaToStringnumero());
 
             var cfdiSAT = cfdiSATService.getWhereEstatus(_uuid);
 
@@ -1481,7 +1481,7 @@ namespace Negocio.src.Servicio.StatusSAT
                     }
                 }
 
-                // The invoice status update is keyed by uuid only. The origin "3" and origin "4"
+                // The invoice status update is keyed by uuid only. The SAT-origin and local-origin
                 // checks below issue the same call, so it can run twice with one value.
                 if (comprobante != null)
                 {
