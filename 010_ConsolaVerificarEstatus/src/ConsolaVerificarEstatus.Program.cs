@@ -67,12 +67,12 @@ namespace ConsolaVerificarEstatus
             Negocio.src.Servicio.VerificarEstatusAutomatica.VerificarEstatusAutomatico verificarEstatusAutomatico = new Negocio.src.Servicio.VerificarEstatusAutomatica.VerificarEstatusAutomatico(_conexion, configuracion, parametrosBusquedaSQL, null);
 
             // A configured value of 1 is treated as "automatic" and replaced by processor count
-            // minus one, e.g. 8 cores give 7. On a single-core machine this yields 0.
+            // minus one, e.g. 8 cores give 7; a single-core machine keeps one worker.
             int maxValor = configuracion.VerificarEstatusAutomatico.NumeroSubprocesos;
 
             if (maxValor == 1)
             {
-                maxValor = Environment.ProcessorCount - 1;
+                maxValor = Math.Max(1, Environment.ProcessorCount - 1);
             };
 
             Logger.Info($" Máximo subprocesos: {maxValor}");

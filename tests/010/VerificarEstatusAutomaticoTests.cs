@@ -1,6 +1,7 @@
 using Common.src.Model.Parametros;
 using Negocio;
-using Negocio.src.Servicio.VerificarEstatusAutomatica;
+using System.Reflection;
+using System.Threading.Tasks;
 using Tests.Consola016;
 using Tests.Negocio;
 using Xunit;
@@ -9,13 +10,17 @@ namespace Tests.Consola010
 {
     public class VerificarEstatusAutomaticoTests
     {
+        private const BindingFlags Privado = BindingFlags.NonPublic | BindingFlags.Static;
+
+        private static readonly System.Type Programa = System.Type.GetType("ConsolaVerificarEstatus.Program, ConsolaVerificarEstatus", true);
+
         private const string Cancelado = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Cancelado</a:Estado><a:EstatusCancelacion>Cancelado sin aceptación</a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
 
         /// <summary>
         /// Console 010's job as Program joins it, on a CFDI console 016 imported as VIGENTE: Startup
-        /// connects again, the JSON search criteria, isFechaCompleto forced on, the run picked by TipoProcedenciaString with
-        /// the configured number of workers (1 meaning processors less one); the SAT status service
-        /// now answers Cancelado and the stored status follows.
+        /// connects again and Program's run takes the JSON search criteria (the run picked by
+        /// TipoProcedenciaString, the configured number of workers); the SAT status service now
+        /// answers Cancelado and the stored status follows.
         /// </summary>
         [Fact]
         public void UpdatesTheStoredStatusFromTheSatAnswer()
@@ -29,12 +34,9 @@ namespace Tests.Consola010
                     var startup = new Startup(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "estatus_010", "Config"));
                     startup.init();
                     var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosBusquedaSQL>("{\"RFCEmpresa\":\"EKU9003173C9\"}");
-                    parametros.isFechaCompleto = true;
-                    int maxValor = Startup.Configuracion.VerificarEstatusAutomatico.NumeroSubprocesos;
-                    if (maxValor == 1)
-                        maxValor = System.Environment.ProcessorCount - 1;
-
-                    new VerificarEstatusAutomatico(startup.getConnection(), Startup.Configuracion, parametros, null).verificarEstatusConcurrenteTodos(maxValor).Wait();
+                    Programa.GetField("_conexion", Privado).SetValue(null, startup.getConnection());
+                    Programa.GetField("configuracion", Privado).SetValue(null, Startup.Configuracion);
+                    ((Task)Programa.GetMethod("MainVerificarEstatusParallelo", Privado).Invoke(null, new object[] { parametros })).Wait();
                 }
                 finally
                 {
