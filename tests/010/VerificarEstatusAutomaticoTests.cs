@@ -1,0 +1,56 @@
+using Common.src.Model.Parametros;
+using Negocio;
+using System.Reflection;
+using System.Threading.Tasks;
+using Tests.Consola016;
+using Tests.Negocio;
+using Xunit;
+
+namespace Tests.Consola010
+{
+    public class VerificarEstatusAutomaticoTests
+    {
+        private const BindingFlags Privado = BindingFlags.NonPublic | BindingFlags.Static;
+
+        private static readonly System.Type Programa = System.Type.GetType("ConsolaVerificarEstatus.Program, ConsolaVerificarEstatus", true);
+
+        private const string Cancelado = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Cancelado</a:Estado><a:EstatusCancelacion>Cancelado sin aceptación</a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
+
+        /// <summary>
+        /// Console 010's job as Program joins it, on a CFDI console 016 imported as VIGENTE: Startup
+        /// connects again and Program's run takes the JSON search criteria (the run picked by
+        /// TipoProcedenciaString, the configured number of workers); the SAT status service now
+        /// answers Cancelado and the stored status follows.
+        /// </summary>
+        [Fact]
+        public void UpdatesTheStoredStatusFromTheSatAnswer()
+        {
+            using (var conexion = ProcesarAutomaticoTests.Importar("estatus_010", ProcesarAutomaticoTests.Uuid, ProcesarAutomaticoTests.Cfdi40))
+            using (SatListener sat = new SatListener((accion, cuerpo) => Cancelado))
+            {
+                System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    var startup = new Startup(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "estatus_010", "Config"));
+                    startup.init();
+                    var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosBusquedaSQL>("{\"RFCEmpresa\":\"EKU9003173C9\"}");
+                    Programa.GetField("_conexion", Privado).SetValue(null, startup.getConnection());
+                    Programa.GetField("configuracion", Privado).SetValue(null, Startup.Configuracion);
+                    ((Task)Programa.GetMethod("MainVerificarEstatusParallelo", Privado).Invoke(null, new object[] { parametros })).Wait();
+                }
+                finally
+                {
+                    System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
+                }
+
+                using (var comando = conexion.CreateCommand())
+                {
+                    comando.CommandText = "SELECT CONCAT(s.Status, '|', c.Status) FROM cfdi_sat s JOIN Comprobantes c ON c.UUID = s.UUID WHERE s.UUID = @uuid";
+                    comando.Parameters.AddWithValue("@uuid", ProcesarAutomaticoTests.Uuid);
+                    Assert.Equal("CANCELADO|CANCELADO", System.Convert.ToString(comando.ExecuteScalar()));
+                }
+                Assert.Single(sat.Recibidos);
+            }
+        }
+    }
+}
