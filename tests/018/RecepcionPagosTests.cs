@@ -105,6 +105,10 @@ namespace Tests.Negocio
         /// </summary>
         internal static global::Negocio.Startup Importar(string baseDatos, params (string uuid, string xml)[] archivos)
         {
+            // The program's connection string keeps a pool of at least ten connections per
+            // database; the idle pools of the earlier tests are closed so a run stays within the
+            // server's connection limit.
+            MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
             TestDatabase.Fresh(baseDatos);
             string raiz = Path.Combine(Path.GetTempPath(), baseDatos);
             if (Directory.Exists(raiz))

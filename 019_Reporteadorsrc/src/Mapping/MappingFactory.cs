@@ -92,9 +92,11 @@ namespace Reporteador.src.Mapping
                         _parametros.ListaColumnasPagosSeleccionadas,
                         _parametros.ListaColumnasCFDIRelacionadosSeleccionadas).select();
                     break;
-                // The catalogue, employee and supplier sources all hand the whole parameter object to the
-                // catalog factory, which decides the concrete mapping itself.
+                // The catalogue, employee, supplier and CIEC query sources all hand the whole
+                // parameter object to the catalog factory, which decides the concrete mapping itself
+                // by TipoCatalogo.
                 case TipoProcedencia.Catalogo:
+                case TipoProcedencia.ConsultaDescargaXMLxRFCxCIEC:
                     mapping = new MappingCatalogoFactory(_parametros).select();
                     break;
                 case TipoProcedencia.ComprobantePagos:
