@@ -330,7 +330,8 @@ namespace TalleVex.src.Formularios.Configuraciones
 
         public void saveConfig()
         {
-
+            Negocio.src.Contratos.ConfiguracionData.IConfiguracionService configuracionService = new Negocio.src.Servicio.ConfiguracionData.ConfiguracionService();
+            configuracionService.save(configuracion);
         }
 
         private void cbIngreso_OnChange(object sender, EventArgs e)
