@@ -36,18 +36,18 @@ namespace Tests.AccesoDatos
                         "TotalImpuestosRetenidos DECIMAL(15,6), UUID VARCHAR(36) NOT NULL, Procedencia VARCHAR(2), IdGuidNomina VARCHAR(37) NOT NULL); " +
                         "INSERT INTO cfdi_local VALUES ('AAAAAAAA-0000-0000-0000-000000000001', '101', '2024-03-01'), ('AAAAAAAA-0000-0000-0000-000000000002', '202', '2024-03-02'); " +
                         "INSERT INTO V12Deducciones VALUES " +
-                        "('D1', 10, 1, 'AAAAAAAA-0000-0000-0000-000000000001', '4', 'N1'), " +
-                        "('D2', 20, 2, 'AAAAAAAA-0000-0000-0000-000000000002', '4', 'N2'), " +
-                        "('D3', 30, 3, 'AAAAAAAA-0000-0000-0000-000000000001', '3', 'N3'), " +
-                        "('D4', 40, 4, 'AAAAAAAA-0000-0000-0000-000000000009', '4', 'N4')";
+                        "('D1', 10, 1, 'AAAAAAAA-0000-0000-0000-000000000001', '2', 'N1'), " +
+                        "('D2', 20, 2, 'AAAAAAAA-0000-0000-0000-000000000002', '2', 'N2'), " +
+                        "('D3', 30, 3, 'AAAAAAAA-0000-0000-0000-000000000001', '1', 'N3'), " +
+                        "('D4', 40, 4, 'AAAAAAAA-0000-0000-0000-000000000009', '2', 'N4')";
                     cmd.ExecuteNonQuery();
                 }
 
                 var repository = new DeduccionesRepository(connection, configuracion);
 
-                // "4" is the local listing (TipoProcedencia.LISTADO_LOCAL): D3 is of the SAT listing,
+                // "2" is the local listing (TipoProcedencia.LISTADO_LOCAL): D3 is of the SAT listing,
                 // D4 has no CFDI in cfdi_local, and the folio filter leaves out D2.
-                var resultado = repository.findAllProcedenciaFull("4", new ParametrosBusquedaSQL { Folio = "101" });
+                var resultado = repository.findAllProcedenciaFull("2", new ParametrosBusquedaSQL { Folio = "101" });
 
                 Assert.NotNull(resultado);
                 Assert.Equal(new[] { 10.0 }, resultado.Select(d => d.TotalOtrasDeducciones).ToArray());

@@ -1,8 +1,9 @@
 namespace Common.src.Enum
 {
     /// <summary>
-    /// Converts a TipoProcedencia to the number kept in the Procedencia columns (the same numbers
-    /// as ParseTipoListado and OrigenProcedencia: 3 SAT, 4 local, 1 both) and to its description.
+    /// Converts a TipoProcedencia to the number kept in the Procedencia columns of the CFDI tables
+    /// (1 SAT, 2 local, as CFDISATService and CFDILocalService delete them; cfdi_todos and
+    /// OrigenProcedencia keep ParseTipoListado's 3 SAT, 4 local) and to its description.
     /// </summary>
     public static class ParseTipoProcedencia
     {
@@ -12,10 +13,10 @@ namespace Common.src.Enum
             switch (tipoProcedencia)
             {
                 case TipoProcedencia.LISTADO_SAT:
-                    parceo = "3";
+                    parceo = "1";
                     break;
                 case TipoProcedencia.LISTADO_LOCAL:
-                    parceo = "4";
+                    parceo = "2";
                     break;
             }
             return parceo;

@@ -17,7 +17,7 @@ namespace Common.src.Utilerias.Consultas
         /// <summary>
         /// Procedencia of the CFDIs downloaded from the SAT (TipoProcedencia.LISTADO_SAT).
         /// </summary>
-        private const string PROCEDENCIA_SAT = "3";
+        private const string PROCEDENCIA_SAT = "1";
 
         /// <summary>
         /// Joins cfdi_sat when procedencia is the SAT listing and cfdi_local otherwise, keeps only
