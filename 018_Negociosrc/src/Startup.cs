@@ -22,8 +22,9 @@ namespace Negocio
         /// <summary>
         /// Name of the settings file, in the folder given to the constructor or else in
         /// Storage.PathConfig; a copy ships beside the program and is placed there on the first start.
+        /// ConfiguracionService saves the settings under the same name (key "appConfigurations").
         /// </summary>
-        public const string ARCHIVO_CONFIGURACION = "config.yaml";
+        public const string ARCHIVO_CONFIGURACION = "appConfigurations.yaml";
 
         public static Configuracion Configuracion { get; set; }
 

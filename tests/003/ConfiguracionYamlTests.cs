@@ -18,10 +18,11 @@ namespace Tests.AccesoDatosYaml
             configuracion.Server.Host = "127.0.0.1";
             configuracion.Server.Password2 = "cfdi";
             configuracion.ReportePersonalizadoExcel.ListaReportesGuardados.Add("Mi reporte:UUID,Total");
+            configuracion.Storage.PathConfig = Path.GetTempPath();
 
             new ConfigurationBuilderYaml(reader).Add("t003_config", configuracion);
 
-            var leida = reader.deserializar(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "t003_config.yaml")));
+            var leida = reader.deserializar(File.ReadAllText(Path.Combine(Path.GetTempPath(), "t003_config.yaml")));
             Assert.Equal("Mysql", leida.Server.GestorBd);
             Assert.Equal("127.0.0.1", leida.Server.Host);
             // Password2 is marked YamlIgnore: it never reaches the file.

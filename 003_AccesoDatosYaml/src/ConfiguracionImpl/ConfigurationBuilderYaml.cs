@@ -7,7 +7,8 @@ using Common.src.Model.Configuraciones;
 namespace Common.src.ConfiguracionImpl
 {
     /// <summary>
-    /// Saves a configuration as the YAML file "clave.yaml" in the application folder, replacing
+    /// Saves a configuration as the YAML file "clave.yaml" in its own Storage.PathConfig folder (where
+    /// Startup reads the settings), replacing
     /// the file if it exists; the text comes from the reader given to the constructor.
     /// </summary>
     public class ConfigurationBuilderYaml : IConfigurationBuilder
@@ -22,7 +23,7 @@ namespace Common.src.ConfiguracionImpl
         public void Add(string clave, Configuracion configuracion)
         {
             string yaml = _configuracionReader.serializar(configuracion);
-            string ruta = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, clave + ".yaml");
+            string ruta = Path.Combine(configuracion.Storage.PathConfig, clave + ".yaml");
             File.WriteAllText(ruta, yaml, new UTF8Encoding(false));
         }
     }
