@@ -79,7 +79,7 @@ namespace Tests.Consola016
             using (var conexion = Importar("nimport_016", Uuid, Cfdi40))
             {
                 Assert.Equal("EMITIDA|VIGENTE|2", Leer(conexion, "SELECT CONCAT(Movimiento, '|', Status, '|', Origen) FROM cfdi_sat WHERE UUID = @uuid", Uuid));
-                Assert.Equal("1160.00", Leer(conexion, "SELECT CAST(Total AS DECIMAL(12,2)) FROM Comprobantes WHERE UUID = @uuid", Uuid));
+                Assert.Equal("1160.00|VIGENTE", Leer(conexion, "SELECT CONCAT(CAST(Total AS DECIMAL(12,2)), '|', Status) FROM Comprobantes WHERE UUID = @uuid", Uuid));
                 Assert.Equal("1", Leer(conexion, "SELECT COUNT(*) FROM Conceptos WHERE UUID = @uuid", Uuid));
             }
         }
