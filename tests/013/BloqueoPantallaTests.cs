@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
-using AccesoDatosYaml;
 using Common.src.Clave;
 using Tests.Negocio;
 using Xunit;
@@ -13,15 +11,13 @@ namespace Tests.TalleVex
     {
         /// <summary>
         /// Settings, lock screen (CUBloqueo): switching the income-invoice lock saves the settings
-        /// through the settings service and the YAML writer; the saved file reads back with the
-        /// new value.
+        /// through the settings service and the YAML writer; the next start reads the new value.
         /// </summary>
         [Fact]
         public void CambiarElBloqueoDeIngresos_GuardaLaConfiguracion()
         {
             RecepcionPagosTests.Importar("catal_bloqueo");
-            string archivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "appConfigurations.yaml");
-            File.Delete(archivo);
+            string carpetaConfig = global::Negocio.Startup.Configuracion.Storage.PathConfig;
             using (var ventana = new Form())
             {
                 var bloqueo = new global::TalleVex.src.Formularios.Configuraciones.CUBloqueo();
@@ -36,7 +32,8 @@ namespace Tests.TalleVex
                 ingreso.Checked = !ingreso.Checked;
 
                 string esperado = ingreso.Checked ? SeguridadComprobante.INGRESO_TRUE : SeguridadComprobante.INGRESO_FALSE;
-                Assert.Equal(esperado, new ConfiguracionReaderYaml().deserializar(File.ReadAllText(archivo)).Bloqueo.Ingreso);
+                new global::Negocio.Startup(carpetaConfig).init();
+                Assert.Equal(esperado, global::Negocio.Startup.Configuracion.Bloqueo.Ingreso);
             }
         }
     }

@@ -128,6 +128,7 @@ namespace Tests.Negocio
                 $"  User: {TestDatabase.User}\n" +
                 $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n" +
                 "Storage:\n" +
+                $"  PathConfig: {carpetaConfig}\n" +
                 $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
 
             var startup = new global::Negocio.Startup(carpetaConfig);
