@@ -105,6 +105,10 @@ namespace Tests.Negocio
         /// </summary>
         internal static global::Negocio.Startup Importar(string baseDatos, params (string uuid, string xml)[] archivos)
         {
+            // The program's connection string keeps a pool of at least ten connections per
+            // database; the idle pools of the earlier tests are closed so a run stays within the
+            // server's connection limit.
+            MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
             TestDatabase.Fresh(baseDatos);
             string raiz = Path.Combine(Path.GetTempPath(), baseDatos);
             if (Directory.Exists(raiz))
@@ -124,6 +128,7 @@ namespace Tests.Negocio
                 $"  User: {TestDatabase.User}\n" +
                 $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n" +
                 "Storage:\n" +
+                $"  PathConfig: {carpetaConfig}\n" +
                 $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
 
             var startup = new global::Negocio.Startup(carpetaConfig);
