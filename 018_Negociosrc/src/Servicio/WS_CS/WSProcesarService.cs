@@ -254,10 +254,18 @@ namespace Negocio.src.Servicio.WS_CS
 			              else
                       {
                     
-                                   // Other procedencias only parse the document. No movement or
-                                   // origin type is added.
-                                   _comprobante = this._deserializador.selectTypeOfCFDI(parametrosManagerCSReporter.getPathXML());
-                                   isComprobante = this._deserializador.isComprobante();
+                                   // Other procedencias only parse the document; metadata-only records
+                                   // have none and get the origin type instead, as in procesarAsync.
+                                   if (!parametrosManagerCSReporter.getIsMetadata())
+                                   {
+                                        _comprobante = this._deserializador.selectTypeOfCFDI(parametrosManagerCSReporter.getPathXML());
+                                        isComprobante = this._deserializador.isComprobante();
+                                   }
+                                   else
+                                   {
+                                        tipoInfo = TipoDatoInformacion.VIGENTEWS;
+                                        parametrosManagerCSReporter.addTipoOrigenInformacion(tipoInfo);
+                                   }
 
                        }
 
