@@ -45,7 +45,7 @@ namespace TalleVex
                 opcion("Empleados", () => new FormEmpleadosCatalogos(_connection, _configuracion)),
                 opcion("Logos", () => new FormLogosCatalogos(_connection, _configuracion))));
             menu.Items.Add(grupo("Configuración",
-                opcion("Monitor", () => ventana("Monitor", new CUMonitor())),
+                opcion("Monitor", monitor),
                 opcion("Bloqueo", () => ventana("Bloqueo", new CUBloqueo()))));
 
             MainMenuStrip = menu;
@@ -65,6 +65,21 @@ namespace TalleVex
         private ToolStripMenuItem opcion(string texto, Func<Form> pantalla)
         {
             return new ToolStripMenuItem(texto, null, (sender, e) => pantalla().Show(this));
+        }
+
+        /// <summary>
+        /// The monitor settings the control holds are saved when its window closes.
+        /// </summary>
+        private Form monitor()
+        {
+            CUMonitor control = new CUMonitor();
+            Form form = ventana("Monitor", control);
+            form.FormClosing += (sender, e) =>
+            {
+                _configuracion.Monitor = control.GetMonitor();
+                new Negocio.src.Servicio.ConfiguracionData.ConfiguracionService().save(_configuracion);
+            };
+            return form;
         }
 
         private static Form ventana(string titulo, UserControl control)
