@@ -296,7 +296,7 @@ namespace Common.src.IO
                 // Values run from 1000 to 9999, so each segment is always four digits.
                 string partString = Convert.ToString(generateRandomInteger(1000, 9999));
                 sb.Append(partString);
-                sb.Append("\\");
+                sb.Append(System.IO.Path.DirectorySeparatorChar);
             }
 
             return sb.ToString();

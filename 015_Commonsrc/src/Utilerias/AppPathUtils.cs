@@ -5,8 +5,8 @@ namespace Common.src.Utilerias
     public class AppPathUtils
     {
         /// <summary>
-        /// Per-user local application data folder. It ends with a backslash unless backSlash is
-        /// false.
+        /// Per-user local application data folder. It ends with the directory separator (a
+        /// backslash on Windows) unless backSlash is false.
         /// </summary>
         public static string AppPathLocal(bool backSlash = true)
         {
@@ -15,7 +15,7 @@ namespace Common.src.Utilerias
 
             if (backSlash)
             {
-                pathLocal += "\\";
+                pathLocal += System.IO.Path.DirectorySeparatorChar;
             }
             return pathLocal;
         }

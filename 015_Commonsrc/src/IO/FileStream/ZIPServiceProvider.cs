@@ -139,9 +139,11 @@ namespace Common.src.IO.FileStream
             try
             {
 
-                // The directory that decompress just created is deleted here too, so entries from
-                // an earlier run never mix with this archive's.
+                // The directory that decompress just created is deleted here too and made again
+                // empty (the reader extracts only into an existing folder), so entries from an
+                // earlier run never mix with this archive's.
                 this.deleteAllFileDirectory(extractionDirectory);
+                _directoryService.CreateDirectory(extractionDirectory);
 
                 if (_fileService.Exists(zipFilename))
                 {
@@ -206,6 +208,7 @@ namespace Common.src.IO.FileStream
             {
 
                 await this.deleteAllFileDirectoryAsync(extractionDirectory);
+                _directoryService.CreateDirectory(extractionDirectory);
 
                 if (_fileService.Exists(zipFilename))
                 {
