@@ -129,7 +129,7 @@ namespace TalleVex.src.Impl.WS_CS
                     _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
                     // The fifth argument is fixed to false here, where the other searches pass
                     // consultaParametrosCS.IsMetadata.
-                    _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);
+                    _procesarImpl.procesar(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos, consultaParametrosCS);
 
                     _contabilizar = new ContabilizarImpl();
                     // Billing uses the CS credentials and the contract ID from this batch's query.
@@ -232,7 +232,7 @@ namespace TalleVex.src.Impl.WS_CS
                     await descomprimirImpl.descomprimirAsync();
 
                     _procesarImpl = new ProcesarImpl(_consultaService, TipoDescargaWS.WS_Gateway_CS);
-                    await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos);
+                    await _procesarImpl.procesarAsync(connection, descomprimirImpl.getListPathXML(), consultaParametrosCS.IsExportacionMasiva, uuid, false, consultaParametrosCS.Logos, consultaParametrosCS);
 
                     _contabilizar = new ContabilizarImpl();
                     await _contabilizar.sendAsync(consultaParametrosCS.TipoDescargaWS, uuid, consultaParametrosCS.CSCredenciales.Usuario.RFC_, consultaParametrosCS.CSCredenciales.Password, consultaImpl.getIdContratacion(), consultaParametrosCS.TOKEN, consultaParametrosCS.Configuracion);
