@@ -4,7 +4,6 @@ using ConsultaEstatusCFDI.src;
 using Proxy = ConsultaEstatusCFDI.src.Proxy;
 using Common.Contratos;
 using Common.src.Entidades;
-using Common.src.Enum;
 using Common.src.Entidades.Metadatos;
 using Common.src.Model;
 using Common.src.Model.Configuraciones;
@@ -306,9 +305,9 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService = new MetadataService(connection, configuracion);
 
 
-            // The second argument picks the invoice origin, in the number the import stores for
-            // the SAT-downloaded list (the local list in saveLocal).
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_SAT.parceTipoProcedenciaToStringnumero());
+            // The second argument picks the invoice origin: "1" is used with the SAT-downloaded
+            // list and "2" with the local list in saveLocal.
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "1");
 
             var cfdiSAT = cfdiSATService.getWhereEstatus(_uuid);
 
@@ -772,7 +771,7 @@ namespace Negocio.src.Servicio.StatusSAT
 
         /// <summary>
         /// Brings the records into line with the reply, driven by the locally issued list
-        /// (cfdiLocal). The comprobante lookup uses the local origin. The payment, combined and metadata
+        /// (cfdiLocal). The comprobante lookup uses origin "2". The payment, combined and metadata
         /// lists are loaded as full objects and saved with update, rather than through status-only
         /// writes. The same preconditions as saveSAT apply.
         /// </summary>
@@ -801,7 +800,7 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService = new MetadataService(connection, configuracion);
 
 
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_LOCAL.parceTipoProcedenciaToStringnumero());
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "2");
 
             var cfdiLocal = cfdiLocalService.getWhereEstatus(_uuid);
 
@@ -1247,7 +1246,7 @@ namespace Negocio.src.Servicio.StatusSAT
 
         /// <summary>
         /// Brings every list into line with the reply, driven by the combined list (cfdiTodos). It
-        /// loads invoices of both origins, SAT and local. The same preconditions as saveSAT apply.
+        /// loads invoices of both origins, "1" and "2". The same preconditions as saveSAT apply.
         /// </summary>
         public void saveTodos(System.Data.IDbConnection connection, Configuracion configuracion, ConsultaEstatusCFDI.MetaStatus metadataEstatus)
         {
@@ -1278,9 +1277,9 @@ namespace Negocio.src.Servicio.StatusSAT
             metadataService  = new MetadataService(connection, configuracion);
 
 
-            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_SAT.parceTipoProcedenciaToStringnumero());
+            var comprobante = comprobanteService.getByFirstOrDefault(_uuid, "1");
 
-            var comprobante2 = comprobanteService.getByFirstOrDefault(_uuid, TipoProcedencia.LISTADO_LOCAL.parceTipoProcedenciaToStringnumero());
+            var comprobante2 = comprobanteService.getByFirstOrDefault(_uuid, "2");
 
             var cfdiSAT = cfdiSATService.getWhereEstatus(_uuid);
 
@@ -1481,7 +1480,7 @@ namespace Negocio.src.Servicio.StatusSAT
                     }
                 }
 
-                // The invoice status update is keyed by uuid only. The SAT-origin and local-origin
+                // The invoice status update is keyed by uuid only. The origin "1" and origin "2"
                 // checks below issue the same call, so it can run twice with one value.
                 if (comprobante != null)
                 {
