@@ -25,7 +25,7 @@ namespace Negocio.src.Impl.Manager.LoadManager.Manager
         private CFDI_LOCAL _cfdi_local;
         private bool _isBloqueado = false;
 
-        public LoadLocalManager(ParametrosManagerCSReporterLocalBuilder parametrosCSReporter, IDbConnection connection, bool isExportarXML = false)
+        public LoadLocalManager(ParametrosManagerCSReporterLocalBuilder parametrosCSReporter, IDbConnection connection)
         {
             _parametrosCSReporter = parametrosCSReporter;
             _connection = connection;
