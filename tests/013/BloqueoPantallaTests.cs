@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Common.src.Clave;
 using Tests.Negocio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.TalleVex
@@ -16,7 +17,7 @@ namespace Tests.TalleVex
         [Fact]
         public void CambiarElBloqueoDeIngresos_GuardaLaConfiguracion()
         {
-            RecepcionPagosTests.Importar("catal_bloqueo");
+            Importacion.Importar("catal_bloqueo", new[] { "EKU9003173C9" });
             string carpetaConfig = global::Negocio.Startup.Configuracion.Storage.PathConfig;
             using (var ventana = new Form())
             {

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using Tests.Negocio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.TalleVex
@@ -15,7 +16,7 @@ namespace Tests.TalleVex
         [Fact]
         public void CerrarElMonitor_GuardaLaConfiguracion()
         {
-            var conexion = RecepcionPagosTests.Importar("catal_monitor").getConnection();
+            var conexion = Importacion.Importar("catal_monitor", new[] { "EKU9003173C9" }).getConnection();
             string carpetaConfig = global::Negocio.Startup.Configuracion.Storage.PathConfig;
             using (var form1 = new global::TalleVex.Form1(conexion, global::Negocio.Startup.Configuracion))
             {

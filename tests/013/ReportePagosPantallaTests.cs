@@ -7,6 +7,7 @@ using OfficeOpenXml;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
 using Tests.Negocio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.TalleVex
@@ -22,7 +23,7 @@ namespace Tests.TalleVex
         [Fact]
         public void ReporteDeRecepcionDePagos_EscribeLaFacturaPPD()
         {
-            var startup = RecepcionPagosTests.Importar("catal_reporte_pagos", (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD), (RecepcionPagosTests.UuidPago, RecepcionPagosTests.Pago20));
+            var startup = Importacion.Importar("catal_reporte_pagos", new[] { "EKU9003173C9" }, (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD), (RecepcionPagosTests.UuidPago, RecepcionPagosTests.Pago20));
             var conexion = startup.getConnection();
             var configuracion = global::Negocio.Startup.Configuracion;
             string carpeta = Path.Combine(Path.GetTempPath(), "catal_reporte_pagos", "Reportes");

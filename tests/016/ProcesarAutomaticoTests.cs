@@ -1,9 +1,3 @@
-using System.IO;
-using Common.src.Model.ParametrosAutomatico;
-using Common.src.Utilerias.Security;
-using Negocio;
-using Negocio.src.Servicio.ProcesarAutomatico;
-using Tests.Negocio;
 using Tests.Support;
 using Xunit;
 
@@ -39,7 +33,6 @@ namespace Tests.Consola016
   </cfdi:Complemento>
 </cfdi:Comprobante>";
 
-        private const string Vigente = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Vigente</a:Estado><a:EstatusCancelacion></a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
 
         private const string UuidNomina = "11111111-2222-4333-8444-555555555555";
 
@@ -100,48 +93,11 @@ namespace Tests.Consola016
         }
 
         /// <summary>
-        /// Writes the XML into a folder of its own, connects through Startup on a fresh database
-        /// and runs the service with the JSON argument Program deserialises; the SAT status
-        /// service answers from this machine.
+        /// Imports the XML for both companies and opens a connection to the database.
         /// </summary>
         internal static MySql.Data.MySqlClient.MySqlConnection Importar(string baseDatos, string uuid, string xml)
         {
-            TestDatabase.Fresh(baseDatos);
-            string raiz = Path.Combine(Path.GetTempPath(), baseDatos);
-            if (Directory.Exists(raiz))
-                Directory.Delete(raiz, true);
-            string carpetaConfig = Path.Combine(raiz, "Config");
-            string carpetaXML = Path.Combine(raiz, "XML");
-            Directory.CreateDirectory(carpetaConfig);
-            Directory.CreateDirectory(carpetaXML);
-            File.WriteAllText(Path.Combine(carpetaXML, uuid + ".xml"), xml);
-            File.WriteAllText(Path.Combine(carpetaConfig, Startup.ARCHIVO_CONFIGURACION),
-                "Server:\n" +
-                "  GestorBd: Mysql\n" +
-                $"  Host: {TestDatabase.Host}\n" +
-                "  Port: \"3306\"\n" +
-                $"  Database: {baseDatos}\n" +
-                $"  User: {TestDatabase.User}\n" +
-                $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n");
-
-            using (SatListener sat = new SatListener((accion, cuerpo) => Vigente))
-            {
-                System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
-                try
-                {
-                    var startup = new Startup(carpetaConfig);
-                    startup.init();
-                    var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosAutomatico>(
-                        "{\"rutaCarpeta\":" + Newtonsoft.Json.JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\",\"AAA010101AAA\"],\"isNuevaVersion\":\"false\"}");
-
-                    new ProcesarAtomaticoService(startup.getConnection(), Startup.Configuracion, parametros).procesarAsync().Wait();
-                }
-                finally
-                {
-                    System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
-                }
-            }
-
+            Importacion.Importar(baseDatos, new[] { "EKU9003173C9", "AAA010101AAA" }, (uuid, xml));
             var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database={baseDatos};Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None");
             conexion.Open();
             return conexion;

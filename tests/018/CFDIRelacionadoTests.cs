@@ -3,6 +3,7 @@ using Common.src.Enum;
 using Common.src.Model.Parametros;
 using Negocio.Servicio;
 using Negocio.src.Servicio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.Negocio
@@ -28,7 +29,7 @@ namespace Tests.Negocio
         [Fact]
         public void NotaConCfdiRelacionado_SeListaYLeeElComprobanteQueRelaciona()
         {
-            var startup = RecepcionPagosTests.Importar("catal_relacionados",
+            var startup = Importacion.Importar("catal_relacionados", new[] { "EKU9003173C9" },
                 (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD), (UuidNota, NotaCredito));
             var conexion = startup.getConnection();
             var todosService = new CFDITodosService(conexion, global::Negocio.Startup.Configuracion);

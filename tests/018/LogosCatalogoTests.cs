@@ -4,6 +4,7 @@ using Common.src.Enum;
 using Common.src.Model.Catalogos;
 using Common.src.Model.Parametros;
 using Negocio.src.Servicio.CatalogoService;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.Negocio
@@ -17,7 +18,7 @@ namespace Tests.Negocio
         [Fact]
         public void LogoGuardadoPorRFC_SeListaYSeReemplaza()
         {
-            var startup = RecepcionPagosTests.Importar("catal_logos");
+            var startup = Importacion.Importar("catal_logos", new[] { "EKU9003173C9" });
             var servicio = new LogoService(startup.getConnection(), global::Negocio.Startup.Configuracion);
             var logo = new LogoModel
             {

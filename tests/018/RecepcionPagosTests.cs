@@ -1,12 +1,7 @@
-using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using Common.src.Enum;
 using Common.src.Model.Parametros;
-using Common.src.Model.ParametrosAutomatico;
-using Common.src.Utilerias.Security;
 using Negocio.src.Servicio.CFDI.PagoService;
-using Negocio.src.Servicio.ProcesarAutomatico;
 using Tests.Support;
 using Xunit;
 
@@ -74,7 +69,6 @@ namespace Tests.Negocio
   </cfdi:Complemento>
 </cfdi:Comprobante>";
 
-        private const string Vigente = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Vigente</a:Estado><a:EstatusCancelacion></a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
 
         /// <summary>
         /// Payments reception: a PPD invoice and the Pagos 2.0 receipt that pays part of it are
@@ -84,7 +78,7 @@ namespace Tests.Negocio
         [Fact]
         public void FacturaPPDConSuPago20_SeListaParcialmentePagadaConSuDocumentoRelacionado()
         {
-            global::Negocio.Startup startup = Importar("catal_pagos", (UuidFactura, FacturaPPD), (UuidPago, Pago20));
+            global::Negocio.Startup startup = Importacion.Importar("catal_pagos", new[] { "EKU9003173C9" }, (UuidFactura, FacturaPPD), (UuidPago, Pago20));
             var servicio = new ComprobantePagosService(startup.getConnection(), global::Negocio.Startup.Configuracion);
             var parametros = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.ComprobantePagos };
 
@@ -97,57 +91,6 @@ namespace Tests.Negocio
             var documento = Assert.Single(servicio.FindUUIDDocumentoRelacionadoComprobante(UuidFactura));
             Assert.Equal(UuidPago, documento.UUIDComprobante);
             Assert.Equal(500.0, documento.ImportePagado);
-        }
-
-        /// <summary>
-        /// Console 016's import (as tests/016 runs it) of several XMLs into a fresh database, the SAT
-        /// status service answering from this machine; returns the started program.
-        /// </summary>
-        internal static global::Negocio.Startup Importar(string baseDatos, params (string uuid, string xml)[] archivos)
-        {
-            // The program's connection string keeps a pool of at least ten connections per
-            // database; the idle pools of the earlier tests are closed so a run stays within the
-            // server's connection limit.
-            MySql.Data.MySqlClient.MySqlConnection.ClearAllPools();
-            TestDatabase.Fresh(baseDatos);
-            string raiz = Path.Combine(Path.GetTempPath(), baseDatos);
-            if (Directory.Exists(raiz))
-                Directory.Delete(raiz, true);
-            string carpetaConfig = Path.Combine(raiz, "Config");
-            string carpetaXML = Path.Combine(raiz, "XML");
-            Directory.CreateDirectory(carpetaConfig);
-            Directory.CreateDirectory(carpetaXML);
-            foreach (var archivo in archivos)
-                File.WriteAllText(Path.Combine(carpetaXML, archivo.uuid + ".xml"), archivo.xml);
-            File.WriteAllText(Path.Combine(carpetaConfig, global::Negocio.Startup.ARCHIVO_CONFIGURACION),
-                "Server:\n" +
-                "  GestorBd: Mysql\n" +
-                $"  Host: {TestDatabase.Host}\n" +
-                "  Port: \"3306\"\n" +
-                $"  Database: {baseDatos}\n" +
-                $"  User: {TestDatabase.User}\n" +
-                $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n" +
-                "Storage:\n" +
-                $"  PathConfig: {carpetaConfig}\n" +
-                $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
-
-            var startup = new global::Negocio.Startup(carpetaConfig);
-            using (SatListener sat = new SatListener((accion, cuerpo) => Vigente))
-            {
-                System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
-                try
-                {
-                    startup.init();
-                    var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosAutomatico>(
-                        "{\"rutaCarpeta\":" + Newtonsoft.Json.JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\"],\"isNuevaVersion\":\"false\"}");
-                    new ProcesarAtomaticoService(startup.getConnection(), global::Negocio.Startup.Configuracion, parametros).procesarAsync().Wait();
-                }
-                finally
-                {
-                    System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
-                }
-            }
-            return startup;
         }
     }
 }

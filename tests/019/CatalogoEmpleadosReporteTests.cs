@@ -9,6 +9,7 @@ using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
 using Tests.Negocio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.Reporteador
@@ -48,7 +49,7 @@ namespace Tests.Reporteador
         [Fact]
         public void ReporteCatalogoEmpleados_Xlsx_EscribeElEmpleadoImportado()
         {
-            var startup = RecepcionPagosTests.Importar("catal_empleados", (UuidNomina, Nomina12));
+            var startup = Importacion.Importar("catal_empleados", new[] { "EKU9003173C9" }, (UuidNomina, Nomina12));
             var conexion = startup.getConnection();
             string carpeta = Path.Combine(Path.GetTempPath(), "catal_empleados_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(carpeta);

@@ -6,16 +6,11 @@ using System.Linq;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
-using Common.src.Model.ParametrosAutomatico;
-using Common.src.Utilerias.Security;
 using Negocio;
-using Negocio.src.Servicio.ProcesarAutomatico;
-using Newtonsoft.Json;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
-using Tests.Negocio;
 using Tests.Support;
 using Xunit;
 
@@ -25,7 +20,6 @@ namespace Tests.Reporteador
     {
         private const string UUID_1 = "5D3A1C2B-0001-4A4B-8C8D-111111111111";
         private const string UUID_2 = "5D3A1C2B-0002-4A4B-8C8D-222222222222";
-        private const string VIGENTE = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><ConsultaResponse xmlns=\"http://tempuri.org/\"><ConsultaResult xmlns:a=\"http://schemas.datacontract.org/2004/07/Sat.Cfdi.Negocio.ConsultaCfdi.Servicio\" xmlns:i=\"http://www.w3.org/2001/XMLSchema-instance\"><a:CodigoEstatus>S - Comprobante obtenido satisfactoriamente.</a:CodigoEstatus><a:EsCancelable>Cancelable sin aceptación</a:EsCancelable><a:Estado>Vigente</a:Estado><a:EstatusCancelacion></a:EstatusCancelacion></ConsultaResult></ConsultaResponse></s:Body></s:Envelope>";
 
         /// <summary>
         /// Two CFDI 4.0 stored by the XML import are read back by the SAT source and written by the
@@ -87,43 +81,10 @@ namespace Tests.Reporteador
         /// </summary>
         private static Startup Preparar(string baseDatos, out string carpetaReporte)
         {
-            TestDatabase.Fresh(baseDatos);
-            string raiz = Path.Combine(Path.GetTempPath(), baseDatos + "_" + Guid.NewGuid().ToString("N"));
-            string carpetaConfig = Path.Combine(raiz, "Config");
-            string carpetaXML = Path.Combine(raiz, "XML");
-            carpetaReporte = Path.Combine(raiz, "Reportes");
-            Directory.CreateDirectory(carpetaConfig);
-            Directory.CreateDirectory(carpetaXML);
+            Startup startup = Importacion.Importar(baseDatos, new[] { "EKU9003173C9" },
+                (UUID_1, Xml(UUID_1, "2024-03-01T10:00:00", "1160.00")), (UUID_2, Xml(UUID_2, "2024-03-02T11:00:00", "580.00")));
+            carpetaReporte = Path.Combine(Path.GetTempPath(), baseDatos, "Reportes");
             Directory.CreateDirectory(carpetaReporte);
-            File.WriteAllText(Path.Combine(carpetaXML, UUID_1 + ".xml"), Xml(UUID_1, "2024-03-01T10:00:00", "1160.00"));
-            File.WriteAllText(Path.Combine(carpetaXML, UUID_2 + ".xml"), Xml(UUID_2, "2024-03-02T11:00:00", "580.00"));
-            File.WriteAllText(Path.Combine(carpetaConfig, Startup.ARCHIVO_CONFIGURACION),
-                "Server:\n" +
-                "  GestorBd: Mysql\n" +
-                $"  Host: {TestDatabase.Host}\n" +
-                "  Port: \"3306\"\n" +
-                $"  Database: {baseDatos}\n" +
-                $"  User: {TestDatabase.User}\n" +
-                $"  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n" +
-                "Storage:\n" +
-                $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
-
-            var startup = new Startup(carpetaConfig);
-            using (SatListener sat = new SatListener((accion, cuerpo) => VIGENTE))
-            {
-                Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
-                try
-                {
-                    startup.init();
-                    var parametros = JsonConvert.DeserializeObject<ParametrosAutomatico>(
-                        "{\"rutaCarpeta\":" + JsonConvert.ToString(carpetaXML) + ",\"ListaEmpresa\":[\"EKU9003173C9\"],\"isNuevaVersion\":\"false\"}");
-                    new ProcesarAtomaticoService(startup.getConnection(), Startup.Configuracion, parametros).procesarAsync().Wait();
-                }
-                finally
-                {
-                    Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
-                }
-            }
             return startup;
         }
 

@@ -8,6 +8,7 @@ using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
 using Tests.Negocio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.Reporteador
@@ -23,7 +24,7 @@ namespace Tests.Reporteador
         [Fact]
         public void ReporteHistorialCIEC_EscribeLaConsultaGuardada()
         {
-            var startup = RecepcionPagosTests.Importar("catal_ciec");
+            var startup = Importacion.Importar("catal_ciec", new[] { "EKU9003173C9" });
             var conexion = startup.getConnection();
             var configuracion = global::Negocio.Startup.Configuracion;
             new global::Negocio.src.Servicio.Certificados.ConsultasWSSATService(conexion, configuracion).add(new ConsultaWSSATModel

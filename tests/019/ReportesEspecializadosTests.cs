@@ -7,6 +7,7 @@ using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
 using Tests.Negocio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.Reporteador
@@ -20,7 +21,7 @@ namespace Tests.Reporteador
         [Fact]
         public void ReporteNorvinix40_DeUnComprobanteGuardado_EscribeSuUUID()
         {
-            var startup = RecepcionPagosTests.Importar("catal_norvinix", (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD));
+            var startup = Importacion.Importar("catal_norvinix", new[] { "EKU9003173C9" }, (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD));
             var conexion = startup.getConnection();
             string carpeta = Path.Combine(Path.GetTempPath(), "catal_norvinix", "Reportes");
             Directory.CreateDirectory(carpeta);
