@@ -1,5 +1,6 @@
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
+using Common.src.Model.Parametros;
 using System;
 using System.Data;
 using System.Drawing;
@@ -19,10 +20,12 @@ namespace TalleVex
     /// Main window, opened after a successful sign-in: its menu opens each screen of the program
     /// with the connection and the configuration of the start.
     /// </summary>
-    public class Form1 : Form
+    public partial class Form1 : Form
     {
         private readonly IDbConnection _connection;
         private readonly Configuracion _configuracion;
+        /// <summary>The search of the listing shown (company RFC, dates, origin); the jobs started from the listing take it.</summary>
+        private ParametrosBusquedaSQL _busqueda = new ParametrosBusquedaSQL();
 
         public Form1(IDbConnection connection, Configuracion configuracion)
         {
