@@ -101,6 +101,15 @@ namespace Common.src.Utilerias.Consultas.SAT.Busqueda
                             );
             }
 
+            if (!string.IsNullOrWhiteSpace(parametrosBusquedaSQL.RFCEmpresa))
+            {
+                // The company's CFDIs, issued or received: exact RFC on either side, grouped as
+                // the main panel does with no direction chosen.
+                queryFactory.Where(x => x.Where(AliasTabla.convertAliasSAT("RFC_Emisor"), parametrosBusquedaSQL.RFCEmpresa)
+                                .OrWhere(AliasTabla.convertAliasSAT("RFC_Receptor"), parametrosBusquedaSQL.RFCEmpresa)
+                            );
+            }
+
             if (parametrosBusquedaSQL.isFecha)
             {
                 if (parametrosBusquedaSQL.isFechaCompleto)
