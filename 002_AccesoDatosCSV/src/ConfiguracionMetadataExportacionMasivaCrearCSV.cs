@@ -58,6 +58,9 @@ namespace AccesoDatosCSV
                     csv.Configuration.Quote = '"';
                     csv.Configuration.Escape = '\\';
                     csv.Configuration.AutoMap<Common.src.Model.Norvinix.ComprobanteNorvinixModel>();
+                    // CsvHelper writes a double with 17 digits (8526.58 as 8526.5799999999999); "R"
+                    // writes the shortest text that reads back as the same amount.
+                    csv.Configuration.TypeConverterOptionsCache.GetOptions<double>().Formats = new[] { "R" };
                     csv.WriteHeader<Common.src.Model.Norvinix.ComprobanteNorvinixModel>();
                     await csv.NextRecordAsync();
 
