@@ -92,5 +92,20 @@ namespace Tests.Negocio
             Assert.Equal(UuidPago, documento.UUIDComprobante);
             Assert.Equal(500.0, documento.ImportePagado);
         }
+
+        /// <summary>
+        /// Payments reception when the SAT status service gives no answer: the PPD invoice is
+        /// stored with the status SIN_ESTATUS and is listed all the same.
+        /// </summary>
+        [Fact]
+        public void FacturaPPDSinEstatusDelSAT_SeLista()
+        {
+            var startup = Importacion.Importar("fallas_pagos_sin_estatus", new[] { "EKU9003173C9" }, (accion, cuerpo) => "", (UuidFactura, FacturaPPD));
+            var servicio = new ComprobantePagosService(startup.getConnection(), global::Negocio.Startup.Configuracion);
+
+            var lista = servicio.getAllWhereAsync(new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.ComprobantePagos }, 0, 100, "DESC ").Result;
+
+            Assert.Equal("SIN_ESTATUS", Assert.Single(lista).Status);
+        }
     }
 }

@@ -22,6 +22,12 @@ namespace Tests.Support
         /// </summary>
         internal static Startup Importar(string baseDatos, string[] empresas, params (string uuid, string xml)[] archivos)
         {
+            return Importar(baseDatos, empresas, (accion, cuerpo) => Vigente, archivos);
+        }
+
+        /// <summary>The same, with the SAT status service answering through respuestaSAT.</summary>
+        internal static Startup Importar(string baseDatos, string[] empresas, System.Func<string, string, string> respuestaSAT, params (string uuid, string xml)[] archivos)
+        {
             // The program's connection string keeps a pool of at least ten connections per
             // database; the idle pools of the earlier tests are closed so a run stays within the
             // server's connection limit.
@@ -49,7 +55,7 @@ namespace Tests.Support
                 $"  PathLogos: {Path.Combine(raiz, "Logos")}\n");
 
             var startup = new Startup(carpetaConfig);
-            using (SatListener sat = new SatListener((accion, cuerpo) => Vigente))
+            using (SatListener sat = new SatListener(respuestaSAT))
             {
                 System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
                 try

@@ -28,7 +28,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Pago
                     .WithColumn("Total").AsDecimal(15, 6).Nullable()
                     .WithColumn("Fecha").AsDateTime().Nullable()
                     .WithColumn("TipoComprobante").AsString(50).Nullable()
-                    .WithColumn("Status").AsString(10).Nullable()
+                    .WithColumn("Status").AsString(30).Nullable()
                     .WithColumn("Moneda").AsString(50).Nullable()
                     .WithColumn("TipoCambio").AsString(100).NotNullable()
                     .WithColumn("TipoComprobantePago").AsString(2).NotNullable()
