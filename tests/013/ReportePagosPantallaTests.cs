@@ -18,12 +18,13 @@ namespace Tests.TalleVex
         /// <summary>
         /// Report of the payments reception screen: the options of its dialog (FormsReporteadorPago)
         /// go through FormRecepcionPagos.selectReporteador's steps (payment-receipts source,
-        /// report kind taken from the dialog) into an .xlsx that lists the imported PPD invoice.
+        /// report kind taken from the dialog) into an .xlsx that lists the imported PPD invoice, the
+        /// payment that pays it and the credit note that relates it.
         /// </summary>
         [Fact]
         public void ReporteDeRecepcionDePagos_EscribeLaFacturaPPD()
         {
-            var startup = Importacion.Importar("catal_reporte_pagos", new[] { "EKU9003173C9" }, (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD), (RecepcionPagosTests.UuidPago, RecepcionPagosTests.Pago20));
+            var startup = Importacion.Importar("catal_reporte_pagos", new[] { "EKU9003173C9" }, (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD), (RecepcionPagosTests.UuidPago, RecepcionPagosTests.Pago20), (CFDIRelacionadoTests.UuidNota, CFDIRelacionadoTests.NotaCredito));
             var conexion = startup.getConnection();
             var configuracion = global::Negocio.Startup.Configuracion;
             string carpeta = Path.Combine(Path.GetTempPath(), "catal_reporte_pagos", "Reportes");
@@ -59,6 +60,8 @@ namespace Tests.TalleVex
             {
                 var textos = paquete.Workbook.Worksheets.SelectMany(h => h.Dimension == null ? Enumerable.Empty<string>() : h.Cells[h.Dimension.Address].Select(c => c.Text)).ToList();
                 Assert.Contains(RecepcionPagosTests.UuidFactura, textos);
+                Assert.Contains(RecepcionPagosTests.UuidPago, textos);
+                Assert.Contains(CFDIRelacionadoTests.UuidNota, textos);
             }
         }
     }
