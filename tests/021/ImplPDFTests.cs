@@ -117,6 +117,30 @@ namespace Tests.VersionImpresaPDF
             Assert.Contains("EntidadFederativa: 09; MontTotPago: 5000", texto);
         }
 
+        /// <summary>
+        /// PDF of a Pagos 2.0 payment (as the payments screen asks for it): the tax bases of its
+        /// related document are the BaseDR of the XML, not the tax amounts.
+        /// </summary>
+        [Fact]
+        public void ElPDFDeUnPagoMuestraLasBasesDeSuDocumentoRelacionado()
+        {
+            string dir = Carpeta();
+            string xml = Path.Combine(dir, Tests.Negocio.RecepcionPagosTests.UuidPago + ".xml");
+            File.WriteAllText(xml, Tests.Negocio.RecepcionPagosTests.Pago20.Replace("<pago20:TrasladosDR>",
+                @"<pago20:RetencionesDR><pago20:RetencionDR BaseDR=""431.03"" ImpuestoDR=""001"" TipoFactorDR=""Tasa"" TasaOCuotaDR=""0.100000"" ImporteDR=""43.10""/></pago20:RetencionesDR>
+              <pago20:TrasladosDR>"));
+            var comprobante = new DeserializaCFDIFactory().selectTypeOfCFDI(xml);
+            comprobante.PathFull = xml;
+            var parametros = new Parametros { TipoStatus = Status.VIGENTE, ComprobanteCFDI = comprobante, URLPDF = Path.Combine(dir, "pdf") };
+
+            var pdf = new ImplPDF(parametros, Configuracion(dir));
+            pdf.generar();
+
+            string texto = Texto(pdf.getUrlpdf());
+            Assert.Contains("BaseTrasladosDR: 431.03", texto);
+            Assert.Contains("BaseRetencionDR: 431.03", texto);
+        }
+
         private static string Carpeta()
         {
             string dir = Path.Combine(Path.GetTempPath(), "pdf021_" + Guid.NewGuid().ToString("N"));

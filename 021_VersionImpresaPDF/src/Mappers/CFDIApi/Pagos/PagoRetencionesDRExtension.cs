@@ -29,9 +29,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             {
                 p.ImpuestoDR = pagoImpuestoRetenidoCFDI.getImpuestoDR();
                 p.ImporteDR = pagoImpuestoRetenidoCFDI.getImporteDR();
-                // BaseDR is filled from getImporteDR, the same getter as ImporteDR, so both fields
-                // hold the same value.
-                p.BaseDR = pagoImpuestoRetenidoCFDI.getImporteDR();
+                p.BaseDR = pagoImpuestoRetenidoCFDI.getBaseDR();
                 p.TipoFactorDR = pagoImpuestoRetenidoCFDI.getTipoFactorDR();
                 p.TasaOCuotaDR = pagoImpuestoRetenidoCFDI.getTasaOCuotaDR();
                 // Source kind stored as the string from ParseTipoProcedencia.
@@ -60,8 +58,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             {
                 p.ImpuestoDR = pagoImpuestoRetenidoCFDI.getImpuestoDR();
                 p.ImporteDR = pagoImpuestoRetenidoCFDI.getImporteDR();
-                // As in the record overload, the base is taken from the amount getter.
-                p.BaseDR = pagoImpuestoRetenidoCFDI.getImporteDR();
+                p.BaseDR = pagoImpuestoRetenidoCFDI.getBaseDR();
                 p.TipoFactorDR = pagoImpuestoRetenidoCFDI.getTipoFactorDR();
                 p.TasaOCuotaDR = pagoImpuestoRetenidoCFDI.getTasaOCuotaDR();
             }

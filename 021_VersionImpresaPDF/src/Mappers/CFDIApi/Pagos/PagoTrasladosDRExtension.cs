@@ -23,9 +23,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             {
                 clase.ImpuestoDR = pagoImpuestoRetenidoCFDI.getImpuestoDR();
                 clase.ImporteDR= pagoImpuestoRetenidoCFDI.getImporteDR();
-                // BaseDR is filled from getImporteDR, the same source as ImporteDR, so both fields
-                // always hold the same value here.
-                clase.BaseDR = pagoImpuestoRetenidoCFDI.getImporteDR();
+                clase.BaseDR = pagoImpuestoRetenidoCFDI.getBaseDR();
                 clase.TipoFactorDR = pagoImpuestoRetenidoCFDI.getTipoFactorDR();
                 clase.TasaOCuotaDR = pagoImpuestoRetenidoCFDI.getTasaOCuotaDR();
                 // Procedencia is stored as the numeric string produced from the enum, not as the
@@ -53,8 +51,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             {
                 clase.ImpuestoDR = pagoImpuestoRetenidoCFDI.getImpuestoDR();
                 clase.ImporteDR = pagoImpuestoRetenidoCFDI.getImporteDR();
-                // As above, BaseDR takes the amount value, not a separate base.
-                clase.BaseDR = pagoImpuestoRetenidoCFDI.getImporteDR();
+                clase.BaseDR = pagoImpuestoRetenidoCFDI.getBaseDR();
                 clase.TipoFactorDR = pagoImpuestoRetenidoCFDI.getTipoFactorDR();
                 clase.TasaOCuotaDR = pagoImpuestoRetenidoCFDI.getTasaOCuotaDR();
             }
