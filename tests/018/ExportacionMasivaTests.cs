@@ -14,7 +14,7 @@ namespace Tests.Negocio
         /// <summary>
         /// Console 016 with export and PDF on: after the import, ExportacionMasivaImpl copies the
         /// stored XML, and writes its PDF through 021, into the folder tree the JSON argument names
-        /// (base path, then the company RFC, year, month and serie-folio levels), under the UUID.
+        /// (base path, then the company RFC, year, month and serie-folio levels; not there yet), under the UUID.
         /// </summary>
         [Fact]
         public void ExportsTheImportedXmlIntoTheFolderTreeOfTheParameters()
@@ -31,7 +31,7 @@ namespace Tests.Negocio
             File.WriteAllText(Path.Combine(raiz, Startup.ARCHIVO_CONFIGURACION),
                 "Server:\n  GestorBd: Mysql\n" +
                 $"  Host: {TestDatabase.Host}\n  Port: \"3306\"\n  Database: {baseDatos}\n" +
-                $"  User: {TestDatabase.User}\n  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n");
+                $"  User: {TestDatabase.User}\n  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\nStorage:\n  PathConfig: {raiz}\n");
             var startup = new Startup(raiz);
             startup.init();
             var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosAutomatico>(
@@ -39,10 +39,7 @@ namespace Tests.Negocio
                 ",\"isExportacion\":true,\"isPDF\":true,\"pathBase\":" + Newtonsoft.Json.JsonConvert.ToString(carpetaExportacion) +
                 ",\"CarpetasUsadas\":\"RFCEmpresa,Año,Mes,Serie-Folio\",\"ListaEmpresa\":[\"EKU9003173C9\"],\"isNuevaVersion\":\"false\"}");
 
-            // The export grants folder permissions through Windows ACLs, which Mono lacks: the
-            // folder of the tree is made beforehand, so only its permission step is skipped.
             string destino = carpetaExportacion + @"\EKU9003173C9\2024\enero\A-123";
-            Directory.CreateDirectory(destino);
 
             new ProcesarAtomaticoService(startup.getConnection(), Startup.Configuracion, parametros).procesarAsync().Wait();
 

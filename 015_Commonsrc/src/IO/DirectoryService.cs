@@ -25,6 +25,8 @@ namespace Common.src.IO
                 // CreateDirectory does not fail if the folder already exists, so an existing
                 // folder also gets the rule added.
                 DirectoryInfo carpeta = Directory.CreateDirectory(directory);
+                // Access-control lists are Windows-only: elsewhere the folder is used without the rule.
+                if (Environment.OSVersion.Platform != PlatformID.Win32NT) return;
                 bool resultadoModificacion;
                 DirectorySecurity accesoControl = carpeta.GetAccessControl();
                 // PropagationFlags.InheritOnly means the Everyone rule is not applied to this
