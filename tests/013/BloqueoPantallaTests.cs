@@ -11,31 +11,43 @@ namespace Tests.TalleVex
     public class BloqueoPantallaTests
     {
         /// <summary>
-        /// Settings, lock screen (CUBloqueo): switching the income-invoice lock saves the settings
-        /// through the settings service and the YAML writer; the next start reads the new value.
+        /// Settings, lock screen (CUBloqueo): ticking Activar, Ingreso, Nómina and Emitido saves the
+        /// settings through the settings service and the YAML writer; on the next start the screen
+        /// shows the four ticked, and Nómina can be switched off again.
         /// </summary>
         [Fact]
         public void CambiarElBloqueoDeIngresos_GuardaLaConfiguracion()
         {
             Importacion.Importar("catal_bloqueo", new[] { "EKU9003173C9" });
             string carpetaConfig = global::Negocio.Startup.Configuracion.Storage.PathConfig;
-            using (var ventana = new Form())
-            {
-                var bloqueo = new global::TalleVex.src.Formularios.Configuraciones.CUBloqueo();
-                ventana.Controls.Add(bloqueo);
-                ventana.Show();
-                for (int i = 0; i < 20 && bloqueo.Bloqueo == null; i++)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
-                var ingreso = (CheckBox)bloqueo.Controls.Find("cbIngreso", true)[0];
-                ingreso.Checked = !ingreso.Checked;
+            string[] casillas = { "cbActivar", "cbIngreso", "cbNomina", "cbEmitido" };
+            using (var ventana = Abrir())
+                foreach (string casilla in casillas)
+                    ((CheckBox)ventana.Controls.Find(casilla, true)[0]).Checked = true;
 
-                string esperado = ingreso.Checked ? SeguridadComprobante.INGRESO_TRUE : SeguridadComprobante.INGRESO_FALSE;
-                new global::Negocio.Startup(carpetaConfig).init();
-                Assert.Equal(esperado, global::Negocio.Startup.Configuracion.Bloqueo.Ingreso);
+            new global::Negocio.Startup(carpetaConfig).init();
+            Assert.Equal(SeguridadComprobante.INGRESO_TRUE, global::Negocio.Startup.Configuracion.Bloqueo.Ingreso);
+            using (var ventana = Abrir())
+            {
+                Assert.All(casillas, casilla => Assert.True(((CheckBox)ventana.Controls.Find(casilla, true)[0]).Checked, casilla));
+                ((CheckBox)ventana.Controls.Find("cbNomina", true)[0]).Checked = false;
             }
+            new global::Negocio.Startup(carpetaConfig).init();
+            Assert.Equal(SeguridadComprobante.NOMINA_FALSE, global::Negocio.Startup.Configuracion.Bloqueo.Nomina);
+        }
+
+        private static Form Abrir()
+        {
+            var ventana = new Form();
+            var bloqueo = new global::TalleVex.src.Formularios.Configuraciones.CUBloqueo();
+            ventana.Controls.Add(bloqueo);
+            ventana.Show();
+            for (int i = 0; i < 20 && bloqueo.Bloqueo == null; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+            }
+            return ventana;
         }
     }
 }

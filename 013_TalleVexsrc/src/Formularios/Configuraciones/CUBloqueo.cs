@@ -52,17 +52,15 @@ namespace TalleVex.src.Formularios.Configuraciones
 
         private async void CUBloqueo_Load(object sender, EventArgs e)
         {
+            // The OnChange handlers (raised by loadCheck's ticks too) and both arrow buttons write
+            // through Bloqueo, the same object as configuracion.Bloqueo.
+            Bloqueo = configuracion.Bloqueo;
             // Order matters: comportamiento reads cbActivar.Checked and the _is flags that
             // loadCheck sets. Run it first and every box gets coloured from the default false
             // flags.
             loadCheck();
             comportamiento();            
             await loadEmpresasAsync();
-            // Bloqueo is assigned only after the company list has loaded, so it stays unassigned
-            // if loading throws. The OnChange handlers and both arrow buttons write through it and
-            // need it set by then. It is the same object as configuracion.Bloqueo, because Bloqueo
-            // must be a class for the member assignments in comportamiento to compile.
-            Bloqueo = configuracion.Bloqueo;
         }
 
         //Metodo para abrir conexion
