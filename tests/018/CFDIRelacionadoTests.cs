@@ -10,10 +10,10 @@ namespace Tests.Negocio
 {
     public class CFDIRelacionadoTests
     {
-        private const string UuidNota = "6C1A0000-0003-4000-8000-00000000E003";
+        internal const string UuidNota = "6C1A0000-0003-4000-8000-00000000E003";
 
         /// <summary>A credit note (E) that relates the PPD invoice with TipoRelacion 01.</summary>
-        private static readonly string NotaCredito = RecepcionPagosTests.FacturaPPD
+        internal static readonly string NotaCredito = RecepcionPagosTests.FacturaPPD
             .Replace(RecepcionPagosTests.UuidFactura, UuidNota)
             .Replace(@"TipoDeComprobante=""I""", @"TipoDeComprobante=""E""")
             .Replace(@"MetodoPago=""PPD""", @"MetodoPago=""PUE""")

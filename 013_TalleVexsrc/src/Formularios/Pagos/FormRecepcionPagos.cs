@@ -987,9 +987,7 @@ namespace TalleVex.src.Formularios.Pagos
                 {
 
                     IProcessPDF process = new ProcessPDF(null, null, null);
-                    // This is the only PDF call here that passes true as the fourth argument. The
-                    // other two pass false.
-                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, true, (List<LogoModel>)null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : (string)null,
+                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, (List<LogoModel>)null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : (string)null,
                         comprobanteModel?.Motivo, comprobanteModel?.UUIDSutitucion);
                 }
 
