@@ -34,7 +34,7 @@ namespace Tests.TalleVex
             File.WriteAllText(Path.Combine(raiz, Startup.ARCHIVO_CONFIGURACION),
                 "Server:\n  GestorBd: Mysql\n" +
                 $"  Host: {TestDatabase.Host}\n  Port: \"3306\"\n  Database: desktop_pantallas\n" +
-                $"  User: {TestDatabase.User}\n  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n");
+                $"  User: {TestDatabase.User}\n  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\nStorage:\n  PathConfig: {raiz}\n");
             var startup = new Startup(raiz);
             startup.init();
             IDbConnection conexion = startup.getConnection();
