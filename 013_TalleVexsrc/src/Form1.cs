@@ -34,7 +34,7 @@ namespace TalleVex
 
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(grupo("Descargas",
-                opcion("Descarga masiva con e.firma", () => new FormListadoWSSAT(_connection)),
+                opcion("Descarga masiva con e.firma", () => new FormListadoWSSAT(_connection, tokenSesion())),
                 opcion("Historial de consultas CIEC", () => new HistorialConsultasForm(_connection)),
                 opcion("Documentos del SAT", () => new DocumentoSATForm(_connection))));
             menu.Items.Add(grupo("Comprobantes",
@@ -50,6 +50,8 @@ namespace TalleVex
             menu.Items.Add(grupo("Configuración",
                 opcion("Monitor", monitor),
                 opcion("Bloqueo", () => ventana("Bloqueo", new CUBloqueo()))));
+            menu.Items.Add(grupo("Respaldo",
+                new ToolStripMenuItem("Importar respaldo V2…", null, importarRespaldoV2)));
 
             MainMenuStrip = menu;
             Controls.Add(menu);

@@ -16,9 +16,9 @@ namespace Tests.Reporteador
 {
     public class CatalogoEmpleadosReporteTests
     {
-        private const string UuidNomina = "6C1A0000-0004-4000-8000-00000000B004";
+        internal const string UuidNomina = "6C1A0000-0004-4000-8000-00000000B004";
 
-        private const string Nomina12 = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+        internal const string Nomina12 = @"<?xml version=""1.0"" encoding=""UTF-8""?>
 <cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/4"" xmlns:nomina12=""http://www.sat.gob.mx/nomina12"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital""
   Version=""4.0"" Serie=""N"" Folio=""8"" Fecha=""2024-05-15T12:00:00"" NoCertificado=""30001000000500003416"" Sello=""c2VsbG8="" Certificado=""MIIB""
   SubTotal=""5000.00"" Descuento=""500.00"" Moneda=""MXN"" Total=""4500.00"" TipoDeComprobante=""N"" Exportacion=""01"" MetodoPago=""PUE"" LugarExpedicion=""06000"">

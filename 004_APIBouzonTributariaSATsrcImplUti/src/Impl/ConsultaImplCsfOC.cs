@@ -10,8 +10,8 @@ using System.Threading;
 namespace APIBouzonTributariaSAT.src.Impl
 {
     /// <summary>
-    /// Requests the constancia de situación fiscal (CSF) of a company, waits until the service has
-    /// produced it and downloads the PDF.
+    /// Requests the constancia de situación fiscal (CSF) or the opinión de cumplimiento (OC) of a
+    /// company, waits until the service has produced it and downloads the PDF.
     /// </summary>
     public class ConsultaImplCsfOC
     {
@@ -44,6 +44,13 @@ namespace APIBouzonTributariaSAT.src.Impl
             if (_parametros?.CsCredenciales == null || _parametros.SatCredenciales == null)
                 throw new ArgumentNullException("Credenciales para la constancia no declaradas");
             return enviar<ResponseProgreso>(_requestFactory.solicitudCSFRequest(_parametros.CsCredenciales, _parametros.SatCredenciales, _parametros));
+        }
+
+        public ResponseProgreso solicitudOC()
+        {
+            if (_parametros?.CsCredenciales == null || _parametros.SatCredenciales == null)
+                throw new ArgumentNullException("Credenciales para la opinión de cumplimiento no declaradas");
+            return enviar<ResponseProgreso>(_requestFactory.solicitudOCRequest(_parametros.CsCredenciales, _parametros.SatCredenciales, _parametros));
         }
 
         /// <summary>
@@ -79,6 +86,14 @@ namespace APIBouzonTributariaSAT.src.Impl
         public document DescargarCSF(string id, Parametros parametros)
         {
             document documento = enviar<document>(_requestFactory.solicitudArchivoCsfRequest(id, parametros));
+            if (String.IsNullOrEmpty(documento?.pdf))
+                throw new Exception("El servicio no devolvió el documento " + id);
+            return documento;
+        }
+
+        public document DescargarOC(string id, Parametros parametros)
+        {
+            document documento = enviar<document>(_requestFactory.solicitudArchivoOcRequest(id, parametros));
             if (String.IsNullOrEmpty(documento?.pdf))
                 throw new Exception("El servicio no devolvió el documento " + id);
             return documento;

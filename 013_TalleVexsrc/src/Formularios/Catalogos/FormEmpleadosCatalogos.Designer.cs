@@ -35,6 +35,10 @@ namespace TalleVex.src.Formularios.Catalogos
             this.panelBotonesTodos2 = new System.Windows.Forms.Panel();
             this.panelBotonesProveedores = new System.Windows.Forms.Panel();
             this.tsListaNegra = new System.Windows.Forms.ToolStrip();
+            this.tsEliminar = new System.Windows.Forms.ToolStrip();
+            this.toolStripSplitButton1 = new System.Windows.Forms.ToolStripSplitButton();
+            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSplitButton6 = new System.Windows.Forms.ToolStripSplitButton();
             this.toolStripMenuItem9 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem10 = new System.Windows.Forms.ToolStripMenuItem();
@@ -104,6 +108,7 @@ namespace TalleVex.src.Formularios.Catalogos
             this.panelBotonesTodos2.SuspendLayout();
             this.panelBotonesProveedores.SuspendLayout();
             this.tsListaNegra.SuspendLayout();
+            this.tsEliminar.SuspendLayout();
             this.panel49.SuspendLayout();
             this.gbProveedores.SuspendLayout();
             this.panel3.SuspendLayout();
@@ -321,6 +326,7 @@ namespace TalleVex.src.Formularios.Catalogos
             // panelBotonesProveedores
             // 
             this.panelBotonesProveedores.Controls.Add(this.tsListaNegra);
+            this.panelBotonesProveedores.Controls.Add(this.tsEliminar);
             this.panelBotonesProveedores.Controls.Add(this.panel49);
             this.panelBotonesProveedores.Location = new System.Drawing.Point(1, -1);
             this.panelBotonesProveedores.Name = "panelBotonesProveedores";
@@ -371,6 +377,47 @@ namespace TalleVex.src.Formularios.Catalogos
             this.toolStripMenuItem10.Size = new System.Drawing.Size(241, 22);
             this.toolStripMenuItem10.Text = "Consulta por todos los RFCs";
             this.toolStripMenuItem10.Click += new System.EventHandler(this.toolStripMenuItem10_Click);
+            // 
+            // tsEliminar
+            // 
+            this.tsEliminar.BackColor = System.Drawing.SystemColors.Control;
+            this.tsEliminar.Dock = System.Windows.Forms.DockStyle.None;
+            this.tsEliminar.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripSplitButton1});
+            this.tsEliminar.Location = new System.Drawing.Point(220, 7);
+            this.tsEliminar.Name = "tsEliminar";
+            this.tsEliminar.Size = new System.Drawing.Size(96, 25);
+            this.tsEliminar.TabIndex = 34;
+            this.tsEliminar.Text = "toolStrip3";
+            // 
+            // toolStripSplitButton1
+            // 
+            this.toolStripSplitButton1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStripMenuItem1,
+            this.toolStripMenuItem2});
+            this.toolStripSplitButton1.Font = new System.Drawing.Font("Calibri", 8.4F);
+            this.toolStripSplitButton1.Image = global::TalleVex.Properties.Resources.icons8_delete_bin_48;
+            this.toolStripSplitButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.toolStripSplitButton1.Name = "toolStripSplitButton1";
+            this.toolStripSplitButton1.Size = new System.Drawing.Size(84, 22);
+            this.toolStripSplitButton1.Text = "Eliminar";
+            this.toolStripSplitButton1.ButtonClick += new System.EventHandler(this.toolStripSplitButton1_ButtonClick);
+            // 
+            // toolStripMenuItem1
+            // 
+            this.toolStripMenuItem1.Image = global::TalleVex.Properties.Resources.icons8_delete_bin_48;
+            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
+            this.toolStripMenuItem1.Size = new System.Drawing.Size(241, 22);
+            this.toolStripMenuItem1.Text = "Eliminar empleado seleccionado";
+            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            // 
+            // toolStripMenuItem2
+            // 
+            this.toolStripMenuItem2.Image = global::TalleVex.Properties.Resources.icons8_delete_bin_48;
+            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
+            this.toolStripMenuItem2.Size = new System.Drawing.Size(241, 22);
+            this.toolStripMenuItem2.Text = "Eliminar todos los empleados";
+            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
             // 
             // panel49
             // 
@@ -1041,6 +1088,8 @@ namespace TalleVex.src.Formularios.Catalogos
             this.panelBotonesProveedores.PerformLayout();
             this.tsListaNegra.ResumeLayout(false);
             this.tsListaNegra.PerformLayout();
+            this.tsEliminar.ResumeLayout(false);
+            this.tsEliminar.PerformLayout();
             this.panel49.ResumeLayout(false);
             this.gbProveedores.ResumeLayout(false);
             this.gbProveedores.PerformLayout();
@@ -1081,6 +1130,10 @@ namespace TalleVex.src.Formularios.Catalogos
         private System.Windows.Forms.Panel panelBotonesTodos2;
         private System.Windows.Forms.Panel panelBotonesProveedores;
         internal System.Windows.Forms.ToolStrip tsListaNegra;
+        internal System.Windows.Forms.ToolStrip tsEliminar;
+        internal System.Windows.Forms.ToolStripSplitButton toolStripSplitButton1;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
         internal System.Windows.Forms.ToolStripSplitButton toolStripSplitButton6;
         internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem9;
         internal System.Windows.Forms.ToolStripMenuItem toolStripMenuItem10;

@@ -57,6 +57,24 @@ namespace TalleVex.src.Formularios.Documento_SAT
             this.bunifuImageButton2 = new Bunifu.Framework.UI.BunifuImageButton();
             this.bunifuImageButton1 = new Bunifu.Framework.UI.BunifuImageButton();
             this.bwCSF = new System.ComponentModel.BackgroundWorker();
+            this.tab_OC = new System.Windows.Forms.TabPage();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.btEliminarTodosOC = new Guna.UI.WinForms.GunaButton();
+            this.gunaButton2 = new Guna.UI.WinForms.GunaButton();
+            this.bunifuCustomDataGrid2 = new Bunifu.Framework.UI.BunifuCustomDataGrid();
+            this.ValidacionEstatusOC = new System.Windows.Forms.DataGridViewImageColumn();
+            this.ArchivoPathFullOC = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.FechaSolicitudOC = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.RfcOC = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.EstatusOC = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.ArchivoOC = new System.Windows.Forms.DataGridViewImageColumn();
+            this.CarpetaOC = new System.Windows.Forms.DataGridViewImageColumn();
+            this.EliminarOC = new System.Windows.Forms.DataGridViewImageColumn();
+            this.PathOC = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.IdConsultaOC = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.tab_OC.SuspendLayout();
+            this.panel3.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.bunifuCustomDataGrid2)).BeginInit();
             this.panel1.SuspendLayout();
             this.tabControl1.SuspendLayout();
             this.tab_CSF.SuspendLayout();
@@ -96,6 +114,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             // tabControl1
             // 
             this.tabControl1.Controls.Add(this.tab_CSF);
+            this.tabControl1.Controls.Add(this.tab_OC);
             this.tabControl1.Font = new System.Drawing.Font("Calibri", 10F);
             this.tabControl1.Location = new System.Drawing.Point(2, 0);
             this.tabControl1.Name = "tabControl1";
@@ -560,6 +579,155 @@ namespace TalleVex.src.Formularios.Documento_SAT
             this.bwCSF.ProgressChanged += new System.ComponentModel.ProgressChangedEventHandler(this.bwCSF_ProgressChanged);
             this.bwCSF.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bwCSF_RunWorkerCompleted);
             // 
+            // tab_OC
+            // 
+            this.tab_OC.BackColor = System.Drawing.Color.White;
+            this.tab_OC.Controls.Add(this.panel3);
+            this.tab_OC.Font = new System.Drawing.Font("Calibri", 10F);
+            this.tab_OC.Location = new System.Drawing.Point(4, 24);
+            this.tab_OC.Name = "tab_OC";
+            this.tab_OC.Padding = new System.Windows.Forms.Padding(3);
+            this.tab_OC.Size = new System.Drawing.Size(951, 615);
+            this.tab_OC.TabIndex = 1;
+            this.tab_OC.Text = "Opinión de Cumplimiento";
+            // 
+            // panel3
+            // 
+            this.panel3.BackColor = System.Drawing.Color.White;
+            this.panel3.Controls.Add(this.btEliminarTodosOC);
+            this.panel3.Controls.Add(this.gunaButton2);
+            this.panel3.Controls.Add(this.bunifuCustomDataGrid2);
+            this.panel3.Location = new System.Drawing.Point(1, 0);
+            this.panel3.Name = "panel3";
+            this.panel3.Size = new System.Drawing.Size(945, 615);
+            this.panel3.TabIndex = 2;
+            // 
+            // btEliminarTodosOC
+            // 
+            this.btEliminarTodosOC.BackColor = System.Drawing.Color.Transparent;
+            this.btEliminarTodosOC.BaseColor = System.Drawing.Color.White;
+            this.btEliminarTodosOC.BorderColor = System.Drawing.Color.Tomato;
+            this.btEliminarTodosOC.BorderSize = 1;
+            this.btEliminarTodosOC.Font = new System.Drawing.Font("Corbel", 9.75F);
+            this.btEliminarTodosOC.ForeColor = System.Drawing.Color.FromArgb(244, 67, 54);
+            this.btEliminarTodosOC.Image = global::TalleVex.Properties.Resources.icons8_cancel_48;
+            this.btEliminarTodosOC.ImageSize = new System.Drawing.Size(20, 20);
+            this.btEliminarTodosOC.Location = new System.Drawing.Point(284, 21);
+            this.btEliminarTodosOC.Name = "btEliminarTodosOC";
+            this.btEliminarTodosOC.OnHoverBaseColor = System.Drawing.Color.FromArgb(244, 67, 54);
+            this.btEliminarTodosOC.OnHoverForeColor = System.Drawing.Color.White;
+            this.btEliminarTodosOC.Radius = 3;
+            this.btEliminarTodosOC.Size = new System.Drawing.Size(133, 35);
+            this.btEliminarTodosOC.TabIndex = 2;
+            this.btEliminarTodosOC.Text = "Eliminar todos";
+            this.btEliminarTodosOC.Click += new System.EventHandler(this.btEliminarTodosOC_Click);
+            // 
+            // gunaButton2
+            // 
+            this.gunaButton2.BackColor = System.Drawing.Color.Transparent;
+            this.gunaButton2.BaseColor = System.Drawing.Color.White;
+            this.gunaButton2.BorderColor = System.Drawing.Color.FromArgb(27, 114, 183);
+            this.gunaButton2.BorderSize = 1;
+            this.gunaButton2.Font = new System.Drawing.Font("Segoe UI", 9F);
+            this.gunaButton2.ForeColor = System.Drawing.Color.Black;
+            this.gunaButton2.Image = global::TalleVex.Properties.Resources.iconfinder_Plus_1891033__1_;
+            this.gunaButton2.ImageSize = new System.Drawing.Size(20, 20);
+            this.gunaButton2.Location = new System.Drawing.Point(15, 21);
+            this.gunaButton2.Name = "gunaButton2";
+            this.gunaButton2.OnHoverBaseColor = System.Drawing.Color.FromArgb(27, 114, 183);
+            this.gunaButton2.OnHoverForeColor = System.Drawing.Color.White;
+            this.gunaButton2.Radius = 7;
+            this.gunaButton2.Size = new System.Drawing.Size(263, 35);
+            this.gunaButton2.TabIndex = 1;
+            this.gunaButton2.Text = "Descargar Opinión de Cumplimiento";
+            this.gunaButton2.Click += new System.EventHandler(this.gunaButton2_Click);
+            // 
+            // bunifuCustomDataGrid2
+            // 
+            this.bunifuCustomDataGrid2.AllowUserToAddRows = false;
+            this.bunifuCustomDataGrid2.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle1;
+            this.bunifuCustomDataGrid2.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
+            this.bunifuCustomDataGrid2.BackgroundColor = System.Drawing.Color.White;
+            this.bunifuCustomDataGrid2.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.bunifuCustomDataGrid2.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
+            this.bunifuCustomDataGrid2.ColumnHeadersHeight = 40;
+            this.bunifuCustomDataGrid2.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.ValidacionEstatusOC,
+            this.ArchivoPathFullOC,
+            this.FechaSolicitudOC,
+            this.RfcOC,
+            this.EstatusOC,
+            this.ArchivoOC,
+            this.CarpetaOC,
+            this.EliminarOC,
+            this.PathOC,
+            this.IdConsultaOC});
+            this.bunifuCustomDataGrid2.DefaultCellStyle = dataGridViewCellStyle3;
+            this.bunifuCustomDataGrid2.EnableHeadersVisualStyles = false;
+            this.bunifuCustomDataGrid2.GridColor = System.Drawing.Color.White;
+            this.bunifuCustomDataGrid2.HeaderBgColor = System.Drawing.Color.FromArgb(27, 114, 183);
+            this.bunifuCustomDataGrid2.HeaderForeColor = System.Drawing.Color.White;
+            this.bunifuCustomDataGrid2.Location = new System.Drawing.Point(12, 65);
+            this.bunifuCustomDataGrid2.Name = "bunifuCustomDataGrid2";
+            this.bunifuCustomDataGrid2.RowHeadersDefaultCellStyle = dataGridViewCellStyle4;
+            this.bunifuCustomDataGrid2.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.bunifuCustomDataGrid2.Size = new System.Drawing.Size(922, 535);
+            this.bunifuCustomDataGrid2.TabIndex = 3;
+            // 
+            // ValidacionEstatusOC
+            // 
+            this.ValidacionEstatusOC.FillWeight = 25.64103F;
+            this.ValidacionEstatusOC.HeaderText = "";
+            this.ValidacionEstatusOC.Name = "ValidacionEstatusOC";
+            // 
+            // ArchivoPathFullOC
+            // 
+            this.ArchivoPathFullOC.HeaderText = "";
+            this.ArchivoPathFullOC.Name = "ArchivoPathFullOC";
+            this.ArchivoPathFullOC.Visible = false;
+            // 
+            // FechaSolicitudOC
+            // 
+            this.FechaSolicitudOC.HeaderText = "Fecha Solicitud";
+            this.FechaSolicitudOC.Name = "FechaSolicitudOC";
+            // 
+            // RfcOC
+            // 
+            this.RfcOC.HeaderText = "RFC";
+            this.RfcOC.Name = "RfcOC";
+            // 
+            // EstatusOC
+            // 
+            this.EstatusOC.HeaderText = "Estatus Solicitud";
+            this.EstatusOC.Name = "EstatusOC";
+            // 
+            // ArchivoOC
+            // 
+            this.ArchivoOC.HeaderText = "Archivo";
+            this.ArchivoOC.Name = "ArchivoOC";
+            // 
+            // CarpetaOC
+            // 
+            this.CarpetaOC.HeaderText = "Carpeta";
+            this.CarpetaOC.Name = "CarpetaOC";
+            // 
+            // EliminarOC
+            // 
+            this.EliminarOC.HeaderText = "Eliminar";
+            this.EliminarOC.Name = "EliminarOC";
+            // 
+            // PathOC
+            // 
+            this.PathOC.HeaderText = "Path";
+            this.PathOC.Name = "PathOC";
+            this.PathOC.Visible = false;
+            // 
+            // IdConsultaOC
+            // 
+            this.IdConsultaOC.HeaderText = "";
+            this.IdConsultaOC.Name = "IdConsultaOC";
+            this.IdConsultaOC.Visible = false;
+            // 
             // DocumentoSATForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -586,6 +754,9 @@ namespace TalleVex.src.Formularios.Documento_SAT
             this.panel7.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.bunifuImageButton2)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bunifuImageButton1)).EndInit();
+            this.tab_OC.ResumeLayout(false);
+            this.panel3.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.bunifuCustomDataGrid2)).EndInit();
             this.ResumeLayout(false);
 
         }
@@ -627,5 +798,20 @@ namespace TalleVex.src.Formularios.Documento_SAT
         private System.Windows.Forms.DataGridViewImageColumn EliminarCSF;
         private System.Windows.Forms.DataGridViewTextBoxColumn PathCSF;
         private System.Windows.Forms.DataGridViewTextBoxColumn IdConsultaCSF;
+        private System.Windows.Forms.TabPage tab_OC;
+        private System.Windows.Forms.Panel panel3;
+        private Guna.UI.WinForms.GunaButton btEliminarTodosOC;
+        private Guna.UI.WinForms.GunaButton gunaButton2;
+        private Bunifu.Framework.UI.BunifuCustomDataGrid bunifuCustomDataGrid2;
+        private System.Windows.Forms.DataGridViewImageColumn ValidacionEstatusOC;
+        private System.Windows.Forms.DataGridViewTextBoxColumn ArchivoPathFullOC;
+        private System.Windows.Forms.DataGridViewTextBoxColumn FechaSolicitudOC;
+        private System.Windows.Forms.DataGridViewTextBoxColumn RfcOC;
+        private System.Windows.Forms.DataGridViewTextBoxColumn EstatusOC;
+        private System.Windows.Forms.DataGridViewImageColumn ArchivoOC;
+        private System.Windows.Forms.DataGridViewImageColumn CarpetaOC;
+        private System.Windows.Forms.DataGridViewImageColumn EliminarOC;
+        private System.Windows.Forms.DataGridViewTextBoxColumn PathOC;
+        private System.Windows.Forms.DataGridViewTextBoxColumn IdConsultaOC;
     }
 }

@@ -69,8 +69,10 @@ namespace TalleVex.src.Formularios.Documento_SAT
 
         private const string EXTENSION_PDF = ".pdf";
         private static string NOMBRE_CSF = "CONSTANCIA_DE_SITUACION_FISCAL";
+        private static string NOMBRE_OC = "OPINION_DE_CUMPLIMIENTO";
 
         private ParametrosBusquedaSQL _parametrosCSF;
+        private ParametrosBusquedaSQL _parametrosOC = new ParametrosBusquedaSQL();
         private DirectoryInfoService _directoryInfoService;
 
         private IDirectoryService _directoryService;
@@ -210,6 +212,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             // de manera incongruente con el estilo.
             findAllEmpresasAsync().Wait();
             findAllCSF().Wait();
+            findAllOC().Wait();
 
             if (bwCSF.CancellationPending)
             {
@@ -226,6 +229,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
         {
 
             readCSFViewAsync();
+            readOCView();
             SetearNumericUpDownConsultasCSF();
             pbCSF.Visible = false;
 
@@ -363,6 +367,82 @@ namespace TalleVex.src.Formularios.Documento_SAT
             Visible = true;
         }
 
+        /// <summary>
+        /// Opinión de cumplimiento (32-D): requested, verified and downloaded like the CSF, stored
+        /// as an OC query and shown in the OC tab.
+        /// </summary>
+        private async void gunaButton2_Click(object sender, EventArgs e)
+        {
+            var rfc = "";
+            var doWorker = new DoWorkerFormInfoCargaSinAbortar(TipoLog.LOG_INFO);
+            try
+            {
+                var formDialogo = new ConusltaDocumentoSATForm(_conexion, "Descargar Opinión de Cumplimiento", "Descargar OC");
+                new transparentBg(this, formDialogo);
+
+                if (DialogResult.Cancel == formDialogo.DialogResult)
+                {
+                    return;
+                }
+
+                rfc = formDialogo.getRFC();
+                Visible = false;
+
+                doWorker.startThread();
+                doWorker.Mensaje = "Descargando la Opinión de Cumplimiento desde el portal del SAT " + Environment.NewLine +
+                    "RFC : " + rfc + " " + Environment.NewLine +
+                    "Esto puede tardar unos segundos...";
+
+                var consultaOC = new ConsultaImplCsfOC(this.setParametrosConstancia(rfc));
+                ResponseProgreso solicitud = consultaOC.solicitudOC();
+                consultaOC.VerificarSolicitudCsfOC(solicitud.id, _parametrosConstancias);
+
+                string estatus = consultaOC.verificarEstatusConsulta();
+                LoggerService.LogInfo("Solicitando la descarga de la Opinión de Cumplimiento | Estatus : " + estatus, TipoLog.LOG_INFO);
+
+                if (estatus == "EXITO" || estatus == "EXITO_WEBHOOK_ERROR")
+                {
+                    document docu = consultaOC.DescargarOC(consultaOC.getEstatusFinal().document.id, _parametrosConstancias);
+                    var downloadsPath = _directoryInfoService.Combine(pathDocumentoSAT, rfc.ToUpper(), this._PeriodoDescarga);
+                    if (!System.IO.Directory.Exists(downloadsPath))
+                    {
+                        this._directoryService.CreateDirectoryConPermisos(downloadsPath);
+                    }
+                    pathOutCsfOc = System.IO.Path.Combine(downloadsPath, NOMBRE_OC + "_" + DateTime.Now.ToString("ddMMyyyy_HHmmss") + EXTENSION_PDF);
+                    await this._directoryInfoService.guardarPdfAsync(docu.pdf, pathOutCsfOc);
+
+                    guardarConsulta(rfc, estatus, TipoDocumentoSAT.OC.ToString(), pathOutCsfOc, downloadsPath);
+                    doWorker.stopThread();
+
+                    FormNotificacionConsulta.confirmacionForm("Opinión de Cumplimiento descargada con éxito");
+                    System.Diagnostics.Process.Start(pathOutCsfOc);
+                }
+                else
+                {
+                    if (estatus == "EN_PROCESO" || estatus == "EXITO")
+                    {
+                        estatus = "ERROR";
+                    }
+                    doWorker.stopThread();
+                    FormNotificacionConsultaError.confirmacionForm(estatus.ToUpper() + Environment.NewLine +
+                        "Hubo un error al descargar la Opinión de Cumplimiento" + Environment.NewLine +
+                        Environment.NewLine +
+                        "¡Inténtalo de nuevo!");
+                    LoggerService.LogError(" Error al descargar la Opinión de Cumplimiento: " + estatus, TipoLog.LOG_INFO);
+                    guardarConsulta(rfc, estatus, TipoDocumentoSAT.OC.ToString(), "", pathDocumentoSAT);
+                }
+            }
+            catch (Exception ex)
+            {
+                doWorker.stopThread();
+                LoggerService.LogError(" Error al descargar la Opinión de Cumplimiento: " + ex.Message, TipoLog.LOG_INFO);
+                FormNotificacionConsultaError.confirmacionForm(ex.Message);
+            }
+
+            recargarListados();
+            Visible = true;
+        }
+
         private APIBouzonTributariaSAT.src.Models.CredencialesAuthModel ObtenerDatosContratacion()
         {
 
@@ -408,6 +488,11 @@ namespace TalleVex.src.Formularios.Documento_SAT
             implListView.read(this.bunifuCustomDataGrid1, this._listaConsultaCSF);
         }
 
+        public void readOCView()
+        {
+            new ListViewOC().read(this.bunifuCustomDataGrid2, this._listaConsultaOC);
+        }
+
         private void editarDatagridCSF()
         {
             bunifuCustomDataGrid1.DefaultCellStyle.Font = new System.Drawing.Font("Segoe UI", 8F);
@@ -434,6 +519,16 @@ namespace TalleVex.src.Formularios.Documento_SAT
         }
 
         /// <summary>
+        /// Every OC query, newest first in the grid.
+        /// </summary>
+        public async Task findAllOC()
+        {
+            int total = await this._consultaDocumentoSATService.countOc(this._parametrosOC);
+            this._listaConsultaOC = await this._consultaDocumentoSATService
+                            .getAllOcAsync(this._parametrosOC, 0, total, this.SqlDescAscTodos);
+        }
+
+        /// <summary>
         /// async void, so callers continue (for example with Visible = true) before the reload
         /// finishes. This work runs on the UI thread, not in bwCSF.
         /// </summary>
@@ -442,12 +537,14 @@ namespace TalleVex.src.Formularios.Documento_SAT
 
             //primero se respetan los filtros de busqueda guardados en this._parametrosCSF
             await findAllCSF();
+            await findAllOC();
             await findAllEmpresasAsync();
 
             //Cargar empresas
             loadEmpresas();
 
             readCSFViewAsync();
+            readOCView();
         }
 
 
@@ -824,7 +921,33 @@ namespace TalleVex.src.Formularios.Documento_SAT
 
         private async void btEliminarTodosOC_Click(object sender, EventArgs e)
         {
-
+            try
+            {
+                if (System.Windows.Forms.MessageBox.Show(
+                           "¿Estás seguro que desea eliminar todas las consultas de OC?",
+                           "Confirmación",
+                           System.Windows.Forms.MessageBoxButtons.YesNo,
+                           System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+                {
+                    var total = await this._consultaDocumentoSATService.countOc(this._parametrosOC);
+                    if (total != 0)
+                    {
+                        this._consultaDocumentoSATService.deleteAllOC();
+                        FormNotificacionConsulta.confirmacionForm("Un total de " + total + " consultas OC fueron eliminadas del sistema exitosamente");
+                        LoggerService.LogDebug("Un total de " + total + " consultas OC fueron eliminadas del sistema", TipoLog.LOG_INFO);
+                    }
+                    else
+                    {
+                        FormNotificacionConsultaError.confirmacionForm("No hay datos para eliminar");
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError("Error vaciar el listado de las OC | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
+                FormNotificacionConsultaError.confirmacionForm("Error vaciar el listado de las OC | Mensaje: " + ex.Message);
+            }
+            recargarListados();
         }
 
         private void bunifuCustomDataGrid1_CellContentClick(object sender, DataGridViewCellEventArgs e)

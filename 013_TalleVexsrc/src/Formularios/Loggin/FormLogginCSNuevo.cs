@@ -69,6 +69,8 @@ namespace TalleVex.src.Formularios.Loggin
 
 		internal Button button3;
 
+		private Button button4;
+
 		private BunifuDragControl bunifuDragControl1;
 
 		private BunifuDragControl bunifuDragControl2;
@@ -183,6 +185,10 @@ namespace TalleVex.src.Formularios.Loggin
 				}
 				LoggerService.LogInfo("Inicio de sesión exitoso - " + usuario);
 				doWorkerFormInfoCarga.stopThread();
+				if (TOKEN != null)
+				{
+					notificarVencimiento();
+				}
 				Visible = true;
             }
 			catch (Exception ex)
@@ -243,6 +249,28 @@ namespace TalleVex.src.Formularios.Loggin
 				// overrides it with Yes, so the caller can tell a failed attempt (validation
 				// included) from a successful one while the dialog still closes.
 				base.DialogResult = DialogResult.Yes;
+			}
+		}
+
+		/// <summary>
+		/// Notices of the licence behind the sign-in: payment pending (estatus_pago "no_pagada"),
+		/// or validity ending within the days checarVencimientoUtil warns about.
+		/// </summary>
+		private void notificarVencimiento()
+		{
+			IContratacionLoginService contratacionLoginService = new ContratacionLoginService();
+			TipoLicenciamiento tipoLicenciamiento = configuracion.Extras.TipoLicenciamiento;
+			string fechaVigencia = contratacionLoginService.getFechaVigencia(TOKEN, tipoLicenciamiento);
+			string plan = contratacionLoginService.getDetalleProducto(TOKEN, tipoLicenciamiento);
+			string estatusPago = contratacionLoginService.getEstatusPago(TOKEN, tipoLicenciamiento);
+			int dias = checarVencimientoUtil.obtenerNumeroDiasRestantes(fechaVigencia);
+			if (estatusPago == "no_pagada")
+			{
+				FormNotificacionVencimientoNoPagado.formNotificacionVencimientoNopagado(dias, fechaVigencia, plan, estatusPago);
+			}
+			else if (checarVencimientoUtil.checarNumeroDiasVencimiento(fechaVigencia))
+			{
+				FormNotificacionVencimiento.formNotificacionVencimiento(dias, fechaVigencia, plan);
 			}
 		}
 
@@ -421,6 +449,7 @@ namespace TalleVex.src.Formularios.Loggin
 			bunifuDragControl1 = new BunifuDragControl(components);
 			bunifuDragControl2 = new BunifuDragControl(components);
 			button3 = new Button();
+			button4 = new Button();
 			btnVerPass = new Button();
 			bunifuImageButton2 = new BunifuImageButton();
 			bunifuImageButton1 = new BunifuImageButton();
@@ -438,6 +467,7 @@ namespace TalleVex.src.Formularios.Loggin
 			Panel2.Controls.Add(label5);
 			Panel2.Controls.Add(txtPassword2);
 			Panel2.Controls.Add(button3);
+			Panel2.Controls.Add(button4);
 			Panel2.Controls.Add(LinkLabelOlvidemicontrasiena);
 			Panel2.Controls.Add(button2);
 			Panel2.Controls.Add(btnVerPass);
@@ -658,6 +688,21 @@ namespace TalleVex.src.Formularios.Loggin
 			button3.TabIndex = 62;
 			button3.UseVisualStyleBackColor = true;
 			button3.Click += new EventHandler(button3_Click);
+			// 
+			// button4
+			// 
+			button4.BackColor = Color.WhiteSmoke;
+			button4.FlatAppearance.BorderColor = Color.WhiteSmoke;
+			button4.FlatStyle = FlatStyle.Flat;
+			button4.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Regular, GraphicsUnit.Point, 0);
+			button4.ForeColor = Color.FromArgb(67, 157, 230);
+			button4.Location = new Point(0, 385);
+			button4.Name = "button4";
+			button4.Size = new Size(150, 25);
+			button4.TabIndex = 64;
+			button4.Text = "Configurar servidor";
+			button4.UseVisualStyleBackColor = false;
+			button4.Click += new EventHandler(button4_Click);
 			// 
 			// btnVerPass
 			// 

@@ -5,6 +5,7 @@ using TalleVex.src.Formularios.Notificacion;
 using TalleVex.src.Formularios.View;
 using TalleVex.src.Impl;
 using TalleVex.src.Impl.Forms.ListViewItemProcesar.WSSAT;
+using TalleVex.src.Impl.Bloqueos;
 using TalleVex.src.Impl.ConsumirWS.Descomprimir;
 using TalleVex.src.Impl.ConsumirWS.Interfaces;
 using TalleVex.src.Impl.ConsumirWS.Procesar;
@@ -351,10 +352,16 @@ namespace TalleVex.src.Formularios.WS_SAT
         private async Task solicituFielAsync()
         {
             FormDialogWSSATNuevo formDialogo = new FormDialogWSSATNuevo(connection, _TOKEN);
-            new transparentBg(this, formDialogo);
             string UUID = "";
             try
             {
+                // The download limit of the licence is checked before the dialog opens; a reached
+                // limit shows its notice and no request is made.
+                if (BloquearFIEL.bloquear(this, _TOKEN, _contratacionLoginService))
+                {
+                    return;
+                }
+                new transparentBg(this, formDialogo);
                 // Outside development mode, a licence limited for FIEL stops here when no requests
                 // remain. numeroConsumible is only used to quote the plan limit in the message.
                 if (configuracion.Extras.IsDesarrollo != ExtraUtileria.IS_CLAVE)
@@ -459,8 +466,12 @@ namespace TalleVex.src.Formularios.WS_SAT
             }
             catch (Exception ex)
             {
-                _doWorkerFormInfoCarga.stopThread();
-                _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
+                // A failure before the search started (licence checks) has no progress window.
+                if (_doWorkerFormInfoCarga != null)
+                {
+                    _doWorkerFormInfoCarga.stopThread();
+                    _doWorkerFormInfoCarga.Mensaje = "Fin de la búsqueda";
+                }
                 Common.Loggin.LoggerService.LogError("Error en solicitar la consulta del WS -SAT: " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
                 FormNotificacionConsultaError.confirmacionForm("Error: " + ex.Message);
             }

@@ -78,8 +78,9 @@ namespace TalleVex.src.Impl.ImportarCSRV2
                 zIPCSRV2Service.descomprimir(pathZIP, pathDescompresion);
 
                 Common.src.Contractos.AccesoDatos.IConfiguracionCSReporterV2ReaderCSV configuracionCSReporterReaderCSV = new AccesoDatosCSV.ConfiguracionCSReporterV2ReaderCSV();
-                // Relative to the unpacked archive; the CSV must sit at exactly this location.
-                var dirCSV = @"CSV\Metadatos.csv";
+                // Relative to the unpacked archive (CSV\Metadatos.csv), joined with the platform's
+                // separator; the CSV must sit at exactly this location.
+                var dirCSV = Path.Combine("CSV", "Metadatos.csv");
                 var pathCSV = Path.Combine(pathDescompresion, dirCSV);
                 IEnumerable<MetadataCSRV2> enumerableMetadata = configuracionCSReporterReaderCSV.readCSV(pathCSV);
                 // Total number of rows. It is the denominator in progress messages and is passed
@@ -157,7 +158,8 @@ namespace TalleVex.src.Impl.ImportarCSRV2
                 url = uriXML,
                 fechaEmision = metadataCSRV2.FechaEmision,
                 fechaCertificacion = metadataCSRV2.FechaCertificacion,
-                fechaCancelacion = metadataCSRV2.FechaCancelacion,
+                // An empty cell is a CFDI with no cancellation date (null, as the gateway sends it).
+                fechaCancelacion = String.IsNullOrEmpty(metadataCSRV2.FechaCancelacion) ? null : metadataCSRV2.FechaCancelacion,
             };
             var parametros = new ParametrosManagerCSReporter();
             parametros.addConnection(_connection);

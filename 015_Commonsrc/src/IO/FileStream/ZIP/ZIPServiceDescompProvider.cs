@@ -102,9 +102,11 @@ namespace Common.src.IO.FileStream.ZIP
             try
             {
 
-                // Deletes the directory decompress just ensured, so only this archive's entries
+                // Deletes the directory decompress just ensured and makes it again empty (the
+                // reader extracts only into an existing folder), so only this archive's entries
                 // end up in it.
                 this.deleteAllFileDirectory(extractionDirectory);
+                _directoryService.CreateDirectory(extractionDirectory);
 
                 if (_fileService.Exists(zipFilename))
                 {
