@@ -60,15 +60,7 @@ namespace Tests.TalleVex
                 Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
                 try
                 {
-                    form1.Show();
-                    avisos = Responder(() => Opcion(form1, "Importar respaldo V2…").PerformClick(), f =>
-                    {
-                        ComboBox nombre = Descendientes(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                        if (!(f.AcceptButton is Button abrir) || nombre == null) return false;
-                        nombre.Text = zip;
-                        abrir.PerformClick();
-                        return true;
-                    }, vistos => vistos.Count > 0);
+                    avisos = ImportarRespaldo(form1, zip);
                 }
                 finally
                 {
@@ -79,6 +71,26 @@ namespace Tests.TalleVex
             Assert.Equal(new[] { "Se importaron 1 XMLs y 1 metadatos exitosamente" }, avisos);
             Assert.Equal("2", Leer("tareas_respaldo", "SELECT COUNT(*) FROM cfdi_sat WHERE UUID IN (@uno, @dos)", ProcesarAutomaticoTests.Uuid, soloMetadata));
             Assert.Equal("1160.00", Leer("tareas_respaldo", "SELECT CAST(Total AS DECIMAL(12,2)) FROM Comprobantes WHERE UUID = @uno", ProcesarAutomaticoTests.Uuid));
+        }
+
+        /// <summary>
+        /// A backup without CSV\Metadatos.csv: the error is shown and the progress window of the
+        /// import does not stay open.
+        /// </summary>
+        [Fact]
+        public void ImportarRespaldoV2SinMetadatos_AvisaYCierraElProgreso()
+        {
+            IDbConnection conexion = Arrancar("tareas_respaldo_malo");
+            string zip = Path.Combine(Path.GetTempPath(), "tareas_respaldo_malo", "respaldo.zip");
+            using (ZipArchive archivo = ZipFile.Open(zip, ZipArchiveMode.Create))
+                Escribir(archivo, "XML/" + ProcesarAutomaticoTests.Uuid.ToLower() + ".xml", ProcesarAutomaticoTests.Cfdi40);
+
+            using (var form1 = new global::TalleVex.Form1(conexion, Startup.Configuracion))
+            {
+                Assert.Equal(new[] { "Error al importar el respaldo V2 | El archivo no existe" }, ImportarRespaldo(form1, zip));
+                Responder(() => { }, f => false, vistos => !Application.OpenForms.OfType<global::TalleVex.src.Formularios.InformaciónCarga.FormInfoCarga2>().Any());
+                Assert.Empty(Application.OpenForms.OfType<global::TalleVex.src.Formularios.InformaciónCarga.FormInfoCarga2>());
+            }
         }
 
         /// <summary>
@@ -209,6 +221,22 @@ namespace Tests.TalleVex
                 Assert.False(dialogo);
                 Assert.Equal("Bearer token", licencia.Requests[0].Headers["Authorization"]);
             }
+        }
+
+        /// <summary>
+        /// "Importar respaldo V2…" with the ZIP typed into its file dialog; returns the notices.
+        /// </summary>
+        private static List<string> ImportarRespaldo(global::TalleVex.Form1 form1, string zip)
+        {
+            form1.Show();
+            return Responder(() => Opcion(form1, "Importar respaldo V2…").PerformClick(), f =>
+            {
+                ComboBox nombre = Descendientes(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                if (!(f.AcceptButton is Button abrir) || nombre == null) return false;
+                nombre.Text = zip;
+                abrir.PerformClick();
+                return true;
+            }, vistos => vistos.Count > 0);
         }
 
         /// <summary>

@@ -134,6 +134,8 @@ namespace TalleVex.src.Impl.ImportarCSRV2
             }
             catch(Exception ex)
             {
+                // The progress window is closed before the error goes to the caller.
+                _doWorker.stopThread();
                 throw new Exception(ex.Message);
             }
         }
