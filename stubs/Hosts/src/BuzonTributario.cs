@@ -1,7 +1,8 @@
 // Replacements of the outside servers (stubs/Hosts): the SAT documents service (BUZON_TRIBUTARIO_URL), tax
-// status certificate (CSF). POST /buzon-tributario/csf opens a request for X_RFC/X_CIEC; GET /queries/<id>
-// answers EXITO with the document id when the RFC is in contribuyentes.txt with that CIEC (else
-// ERROR_CREDENCIALES); GET /csf/<document> returns a one-page PDF (PDFsharp) with the taxpayer's data.
+// status certificate (CSF) and compliance opinion (OC). POST /buzon-tributario/csf (or /c32d) opens a request for
+// X_RFC/X_CIEC; GET /queries/<id> answers EXITO with the document id when the RFC is in contribuyentes.txt with
+// that CIEC (else ERROR_CREDENCIALES); GET /csf/<document> (or /c32d/<document>) returns a one-page PDF (PDFsharp)
+// with the taxpayer's data.
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -29,7 +30,7 @@ namespace Hosts
         public Respuesta Atender(Peticion peticion)
         {
             string[] partes = peticion.Ruta.Trim('/').Split('/');
-            if (peticion.Metodo == "POST" && peticion.Ruta == "/buzon-tributario/csf")
+            if (peticion.Metodo == "POST" && (peticion.Ruta == "/buzon-tributario/csf" || peticion.Ruta == "/buzon-tributario/c32d"))
             {
                 JObject cuerpo = JObject.Parse(peticion.Cuerpo);
                 string rfc = (string)cuerpo["X_RFC"], ciec = (string)cuerpo["X_CIEC"];
@@ -49,13 +50,13 @@ namespace Hosts
                         ? Respuesta.Json(200, new { id = partes[1], status = "EXITO", mensaje = "", document = new { id = partes[1] } })
                         : Respuesta.Json(200, new { id = partes[1], status = "ERROR_CREDENCIALES", mensaje = "RFC o CIEC incorrectos", document = (object)null });
                 }
-                if (partes[0] == "csf" && valido)
-                    return Respuesta.Json(200, new { id = partes[1], pdf = Convert.ToBase64String(Pdf(contribuyente)) });
+                if ((partes[0] == "csf" || partes[0] == "c32d") && valido)
+                    return Respuesta.Json(200, new { id = partes[1], pdf = Convert.ToBase64String(Pdf(contribuyente, partes[0] == "csf")) });
             }
             return Respuesta.Json(404, new { mensaje = "No existe " + peticion.Metodo + " " + peticion.Ruta });
         }
 
-        private static byte[] Pdf(Contribuyente c)
+        private static byte[] Pdf(Contribuyente c, bool esCsf)
         {
             lock (CandadoFuentes)
             {
@@ -63,7 +64,8 @@ namespace Hosts
                     GlobalFontSettings.FontResolver = new SegoeWpFontResolver();
             }
             PdfDocument documento = new PdfDocument();
-            documento.Info.Title = "Constancia de Situación Fiscal " + c.Rfc;
+            string nombre = esCsf ? "CONSTANCIA DE SITUACIÓN FISCAL" : "OPINIÓN DEL CUMPLIMIENTO DE OBLIGACIONES FISCALES";
+            documento.Info.Title = nombre + " " + c.Rfc;
             PdfPage pagina = documento.AddPage();
             XPdfFontOptions opciones = new XPdfFontOptions(PdfFontEncoding.WinAnsi);
             XFont titulo = new XFont("Segoe WP", 14, XFontStyleEx.Bold, opciones);
@@ -71,7 +73,7 @@ namespace Hosts
             using (XGraphics g = XGraphics.FromPdfPage(pagina))
             {
                 double y = 60;
-                g.DrawString("CONSTANCIA DE SITUACIÓN FISCAL", titulo, XBrushes.Black, 50, y);
+                g.DrawString(nombre, titulo, XBrushes.Black, 50, y);
                 y += 30;
                 foreach (string linea in new[]
                 {
