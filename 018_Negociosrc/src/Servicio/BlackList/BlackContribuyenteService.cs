@@ -49,8 +49,9 @@ namespace Negocio.src.Servicio.BlackList
         }
 
         /// <summary>
-        /// Synchronous insert. The child rows are written first, each stamped with a fresh GUID,
-        /// and then the taxpayer row with its flags. It always returns 0, never a generated id.
+        /// Synchronous insert. The taxpayer row with its flags is written first, then the child
+        /// rows, each stamped with its fresh GUID (their foreign key). It always returns 0, never a
+        /// generated id.
         /// </summary>
         public int add(BlackContribuyentesModel value)
         {
@@ -65,6 +66,13 @@ namespace Negocio.src.Servicio.BlackList
             Guid guid = Guid.NewGuid();
             var contribuyente = BlackContribuyenteMapping.MapingModelToEntities(value);
             contribuyente.IdGuidContribuyente = guid.ToString();
+            if (value.Creditos != null && value.Creditos.Count > 0)
+                contribuyente.IsCreditos = "1";
+            if (value.Locaalizaciones != null && value.Locaalizaciones.Count > 0)
+                contribuyente.IsLocalizaciones = "1";
+            if (value.OperacionesInexistentes != null && value.OperacionesInexistentes.Count > 0)
+                contribuyente.IsOperacionesInexistentes = "1";
+            _blackContribuyenteRepository.add(contribuyente);
             if (value.Creditos != null)
             {
                 if (value.Creditos.Count > 0)
@@ -74,7 +82,6 @@ namespace Negocio.src.Servicio.BlackList
                         credito.IdGuidContribuyente = guid.ToString();
                         _blackCreditoService.add(credito);
                     }
-                    contribuyente.IsCreditos = "1";
                 }
             }
             if (value.Locaalizaciones != null)
@@ -86,7 +93,6 @@ namespace Negocio.src.Servicio.BlackList
                         localizacion.IdGuidContribuyente = guid.ToString();
                         _blackLocalizacionesService.add(localizacion);
                     }
-                    contribuyente.IsLocalizaciones = "1";
                 }
             }
             if (value.OperacionesInexistentes != null)
@@ -98,10 +104,8 @@ namespace Negocio.src.Servicio.BlackList
                         operacion.IdGuidContribuyente = guid.ToString();
                         _blackOperacionesInexistentes.add(operacion);
                     }
-                    contribuyente.IsOperacionesInexistentes = "1";
                 }
             }
-            _blackContribuyenteRepository.add(contribuyente);
             return id;
         }
 
