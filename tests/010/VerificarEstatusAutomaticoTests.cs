@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Tests.Consola016;
 using Tests.Negocio;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.Consola010
@@ -50,6 +51,35 @@ namespace Tests.Consola010
                     Assert.Equal("CANCELADO|CANCELADO", System.Convert.ToString(comando.ExecuteScalar()));
                 }
                 Assert.Single(sat.Recibidos);
+            }
+        }
+
+        /// <summary>
+        /// Console 010 with RFCEmpresa, on the CFDIs of two companies (the default run over every
+        /// origin): only the CFDIs that company issued or received are asked for.
+        /// </summary>
+        [Fact]
+        public void RFCEmpresaLimitaLaVerificacionALosCFDIDeEsaEmpresa()
+        {
+            const string uuidOtra = "6C1A0000-0005-4000-8000-00000000C005";
+            string otraEmpresa = ProcesarAutomaticoTests.Cfdi40.Replace(ProcesarAutomaticoTests.Uuid, uuidOtra).Replace(@"Rfc=""EKU9003173C9""", @"Rfc=""CCC030303CCC""");
+            var startup = Importacion.Importar("seguimiento_010_empresa", new[] { "EKU9003173C9", "CCC030303CCC" },
+                (ProcesarAutomaticoTests.Uuid, ProcesarAutomaticoTests.Cfdi40), (uuidOtra, otraEmpresa));
+            using (SatListener sat = new SatListener((accion, cuerpo) => Cancelado))
+            {
+                System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    Programa.GetField("_conexion", Privado).SetValue(null, startup.getConnection());
+                    Programa.GetField("configuracion", Privado).SetValue(null, Startup.Configuracion);
+                    var parametros = Newtonsoft.Json.JsonConvert.DeserializeObject<ParametrosBusquedaSQL>("{\"RFCEmpresa\":\"EKU9003173C9\"}");
+                    ((Task)Programa.GetMethod("MainVerificarEstatusParallelo", Privado).Invoke(null, new object[] { parametros })).Wait();
+                }
+                finally
+                {
+                    System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
+                }
+                Assert.Contains(ProcesarAutomaticoTests.Uuid, Assert.Single(sat.Recibidos).cuerpo);
             }
         }
     }

@@ -72,6 +72,14 @@ namespace Common.src.Utilerias.Consultas.Local.Busqueda
                 .OrWhereLike(AliasTabla.convertAliasTodos("RazonSocialReceptor")?? "", "%" + parametrosBusquedaSQL.RFCReceptorRazonSocial + "%")
                 );
             }
+            if (!string.IsNullOrWhiteSpace(parametrosBusquedaSQL.RFCEmpresa) && parametrosBusquedaSQL.RFCEmpresa != "TODOS")
+            {
+                // The company's CFDIs, issued or received, as in the SAT search ("TODOS", the
+                // company combo's every-company choice, adds no condition).
+                queryFactory.Where(x => x.Where(AliasTabla.convertAliasTodos("RFC_Emisor"), parametrosBusquedaSQL.RFCEmpresa)
+                                .OrWhere(AliasTabla.convertAliasTodos("RFC_Receptor"), parametrosBusquedaSQL.RFCEmpresa)
+                            );
+            }
             if (parametrosBusquedaSQL.isFecha)
             {
                 if (parametrosBusquedaSQL.isFechaCompleto)
