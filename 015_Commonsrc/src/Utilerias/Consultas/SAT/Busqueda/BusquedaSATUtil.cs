@@ -101,10 +101,11 @@ namespace Common.src.Utilerias.Consultas.SAT.Busqueda
                             );
             }
 
-            if (!string.IsNullOrWhiteSpace(parametrosBusquedaSQL.RFCEmpresa))
+            if (!string.IsNullOrWhiteSpace(parametrosBusquedaSQL.RFCEmpresa) && parametrosBusquedaSQL.RFCEmpresa != "TODOS")
             {
                 // The company's CFDIs, issued or received: exact RFC on either side, grouped as
-                // the main panel does with no direction chosen.
+                // the main panel does with no direction chosen ("TODOS", the company combo's
+                // every-company choice, adds no condition).
                 queryFactory.Where(x => x.Where(AliasTabla.convertAliasSAT("RFC_Emisor"), parametrosBusquedaSQL.RFCEmpresa)
                                 .OrWhere(AliasTabla.convertAliasSAT("RFC_Receptor"), parametrosBusquedaSQL.RFCEmpresa)
                             );
