@@ -39,11 +39,13 @@ namespace TalleVex
                 opcion("Documentos del SAT", () => new DocumentoSATForm(_connection))));
             menu.Items.Add(grupo("Comprobantes",
                 opcion("Recepción de pagos", () => new FormRecepcionPagos(_connection)),
-                opcion("CFDIs relacionados", () => new CFDIRelacionadoForm(_connection))));
+                opcion("CFDIs relacionados", () => new CFDIRelacionadoForm(_connection)),
+                opcionDialogo("Importar XML locales...", importarXMLLocales)));
             menu.Items.Add(grupo("Reportes",
-                opcion("Reporteador", () => new FormReporteadorNuevo(TipoProcedencia.LISTADO_TODOS, _connection)),
-                opcion("Reporte personalizado", () => new ReporteadorPersonalizadoForm(TipoProcedencia.LISTADO_TODOS, _connection)),
-                opcion("Reportes de catálogos", () => new FormsReporteadorCatalogo(TipoCatalogo.Cliente))));
+                opcionDialogo("Reporteador...", reporteador),
+                opcionDialogo("Reporte personalizado...", reportePersonalizado),
+                opcionDialogo("Reporte de clientes...", () => reporteCatalogo(TipoCatalogo.Cliente)),
+                opcionDialogo("Reporte de proveedores...", () => reporteCatalogo(TipoCatalogo.Proveedor))));
             menu.Items.Add(grupo("Catálogos",
                 opcion("Empleados", () => new FormEmpleadosCatalogos(_connection, _configuracion)),
                 opcion("Logos", () => new FormLogosCatalogos(_connection, _configuracion))));

@@ -86,8 +86,9 @@ namespace Tests.TalleVex
                 form1.Show();
                 var opciones = form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
                     .SelectMany(grupo => grupo.DropDownItems.OfType<ToolStripMenuItem>()).ToList();
-                Assert.Equal(12, opciones.Count);
-                foreach (ToolStripMenuItem opcion in opciones)
+                Assert.Equal(14, opciones.Count);
+                // An option ending in "..." opens a modal dialog (tests/013/ReportesMenuTests).
+                foreach (ToolStripMenuItem opcion in opciones.Where(o => !o.Text.EndsWith("...")))
                 {
                     opcion.PerformClick();
                     Form abierta = Assert.Single(form1.OwnedForms);

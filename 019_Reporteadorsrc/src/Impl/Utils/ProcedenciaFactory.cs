@@ -72,6 +72,10 @@ namespace Reporteador.src.Impl.Utils
           cfdiFactory = new CFDI_LocalFactory(parametrosBusquedaSQL, connection, TipoVersion, configuracion);
           procedenciaModel = cfdiFactory.getAll();
           break;
+        case TipoProcedencia.LISTADO_TODOS:
+          cfdiFactory = new CFDI_TodosFactory(parametrosBusquedaSQL, connection, TipoVersion, configuracion);
+          procedenciaModel = cfdiFactory.getAll();
+          break;
         case TipoProcedencia.Retenciones:
           cfdiFactory = new RetencionFactory(parametrosBusquedaSQL, connection, TipoVersion, configuracion);
           procedenciaModel = cfdiFactory.getAll();
