@@ -68,6 +68,12 @@ namespace Reporteador.src.Impl
                     // target folder.
                     nombreCompleto = "Historial_Consulta_CIEC.xlsx";
                 }
+                else if (_parametros.TipoReportes == TipoReportes.Catalogo)
+                {
+                    // The catalogues share one report kind, whose name reads EMPLEADOS: each file
+                    // takes the name of its own catalogue (Cliente_…, Proveedor_…, Empleado_…).
+                    nombreCompleto = nombreCompleto.Replace(_parametros.TipoReportes.ToString(), _parametros.TipoCatalogo.ToString());
+                }
                     
 
                 string FullPath = Path.Combine(_parametros.Path, nombreCompleto);
