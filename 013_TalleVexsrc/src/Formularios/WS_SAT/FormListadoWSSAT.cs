@@ -1090,7 +1090,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                     IDescomprimirImpl descomprimirImpl = new DescomprimirImplSAT(parametrosBusqueda, uuid);
                     descomprimirImpl.descomprimir();
                     IProcesarImpl procesarImplSAT = new ProcesarImplSAT(rfc);
-                    procesarImplSAT.procesar(connection, descomprimirImpl.getListPathXML(), false, uuid);
+                    procesarImplSAT.procesar(connection, descomprimirImpl.getListPathXML(), configuracion.Monitor.IsExportacion == "true", uuid);
                     total = descomprimirImpl.getListPathXML().Count();
                     UUIDConsulta = uuid;
                 }
@@ -1186,7 +1186,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                                 // twice is processed once.
                                 listaXMl = descomprimirImpl.getListPathXML()?.Distinct().ToList();
                                 IProcesarImpl procesarImplSAT = new ProcesarImplSAT(rfc);
-                                await procesarImplSAT.procesarAsync(connection, listaXMl, false, uuid);
+                                await procesarImplSAT.procesarAsync(connection, listaXMl, configuracion.Monitor.IsExportacion == "true", uuid);
                                 // total is a captured local. It is read only after WhenAll, when
                                 // this task has finished.
                                 total = descomprimirImpl.getListPathXML().Count();
@@ -1264,7 +1264,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                         await descomprimirImpl.descomprimirAsync(uuid);
                         listaXMl = descomprimirImpl.getListPathXML()?.Distinct().ToList();
                         IProcesarImpl procesarImplSAT = new ProcesarImplSAT(rfc);
-                        await procesarImplSAT.procesarAsync(connection, listaXMl, false, uuid);
+                        await procesarImplSAT.procesarAsync(connection, listaXMl, configuracion.Monitor.IsExportacion == "true", uuid);
                         total = descomprimirImpl.getListPathXML().Count();
                     }
 
