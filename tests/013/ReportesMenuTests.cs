@@ -25,8 +25,9 @@ namespace Tests.TalleVex
         private const string UuidFuera = "5FB2822E-396D-4725-8521-000000000002";
 
         /// <summary>
-        /// Reporteador and Reporte personalizado: the dialog's options with the listing's search
-        /// (January 2024) write a report of the invoice of that month, not of the other one.
+        /// Reporteador and Reporte personalizado (all invoice columns): the dialog's options with
+        /// the listing's search (January 2024) write a report of the invoice of that month, not
+        /// of the other one.
         /// </summary>
         [Fact]
         public void ReportesDelListado_EscribenLosComprobantesDeLaBusqueda()
@@ -49,14 +50,17 @@ namespace Tests.TalleVex
                 Assert.DoesNotContain(UuidFuera, Celdas(reporte));
                 File.Delete(reporte);
 
+                // "Pasar todas las columnas" leaves the dialog open; then "Generar Reporte".
+                DialogResult trasPasar = DialogResult.None;
                 Elegir(form1, "Reporte personalizado...", dialogo =>
                 {
-                    var columnas = (ListBox)dialogo.Controls.Find("listBoxComprobante", true)[0];
-                    columnas.SelectedItem = columnas.Items.Cast<string>().First(c => c == "UUID");
-                    Boton(dialogo, "ButtonDerecha");
+                    Boton(dialogo, "gunaButton4");
+                    trasPasar = dialogo.DialogResult;
                     Boton(dialogo, "gunaButton1");
                 });
+                Assert.Equal(DialogResult.None, trasPasar);
                 reporte = Assert.Single(Directory.GetFiles(carpeta, "*.xlsx"));
+                Assert.Contains("RFC Emisor", Celdas(reporte));
                 Assert.Contains(ProcesarAutomaticoTests.Uuid, Celdas(reporte));
                 Assert.DoesNotContain(UuidFuera, Celdas(reporte));
             }

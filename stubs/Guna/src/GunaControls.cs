@@ -60,6 +60,13 @@ namespace Guna.UI.WinForms
 
         public int Radius { get; set; }
 
+        /// <summary>
+        /// Kept, but a click does not close the form with it as a standard button's does: the
+        /// dialogs' own handlers close them (set their DialogResult), and their other buttons
+        /// (move columns, save a preset, …) carry OK too and act inside the open dialog.
+        /// </summary>
+        public new DialogResult DialogResult { get; set; }
+
         protected override void OnMouseEnter(EventArgs e)
         {
             base.OnMouseEnter(e);
