@@ -41,6 +41,7 @@ namespace Tests.TalleVex
             configuracion.ReportePersonalizadoExcel.PathFull = carpeta;
             using (var form1 = Principal(conexion))
             {
+                // The search of the listing of all CFDIs, as the listing keeps it in Form1.
                 typeof(global::TalleVex.Form1).GetField("_busqueda", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form1,
                     new ParametrosBusquedaSQL { isFecha = true, isFechaCompleto = true, FechaDesde = new DateTime(2024, 1, 1), FechaHasta = new DateTime(2024, 1, 31) });
 
