@@ -2,6 +2,7 @@ using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -26,6 +27,8 @@ namespace TalleVex
         private readonly Configuracion _configuracion;
         /// <summary>The search of the listing shown (company RFC, dates, origin); the jobs started from the listing take it.</summary>
         private ParametrosBusquedaSQL _busqueda = new ParametrosBusquedaSQL();
+        /// <summary>The e.firma requests being processed, shared by every opening of the e.firma screen.</summary>
+        private readonly List<string> _uuidProcesandos = new List<string>();
 
         public Form1(IDbConnection connection, Configuracion configuracion)
         {
@@ -34,16 +37,18 @@ namespace TalleVex
 
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(grupo("Descargas",
-                opcion("Descarga masiva con e.firma", () => new FormListadoWSSAT(_connection, tokenSesion())),
+                opcion("Descarga masiva con e.firma", () => new FormListadoWSSAT(_connection, tokenSesion(), _uuidProcesandos)),
                 opcion("Historial de consultas CIEC", () => new HistorialConsultasForm(_connection)),
                 opcion("Documentos del SAT", () => new DocumentoSATForm(_connection))));
             menu.Items.Add(grupo("Comprobantes",
                 opcion("Recepción de pagos", () => new FormRecepcionPagos(_connection)),
-                opcion("CFDIs relacionados", () => new CFDIRelacionadoForm(_connection))));
+                opcion("CFDIs relacionados", () => new CFDIRelacionadoForm(_connection)),
+                opcionDialogo("Importar XML locales...", importarXMLLocales)));
             menu.Items.Add(grupo("Reportes",
-                opcion("Reporteador", () => new FormReporteadorNuevo(TipoProcedencia.LISTADO_TODOS, _connection)),
-                opcion("Reporte personalizado", () => new ReporteadorPersonalizadoForm(TipoProcedencia.LISTADO_TODOS, _connection)),
-                opcion("Reportes de catálogos", () => new FormsReporteadorCatalogo(TipoCatalogo.Cliente))));
+                opcionDialogo("Reporteador...", reporteador),
+                opcionDialogo("Reporte personalizado...", reportePersonalizado),
+                opcionDialogo("Reporte de clientes...", () => reporteCatalogo(TipoCatalogo.Cliente)),
+                opcionDialogo("Reporte de proveedores...", () => reporteCatalogo(TipoCatalogo.Proveedor))));
             menu.Items.Add(grupo("Catálogos",
                 opcion("Empleados", () => new FormEmpleadosCatalogos(_connection, _configuracion)),
                 opcion("Logos", () => new FormLogosCatalogos(_connection, _configuracion))));
@@ -51,7 +56,7 @@ namespace TalleVex
                 opcion("Monitor", monitor),
                 opcion("Bloqueo", () => ventana("Bloqueo", new CUBloqueo()))));
             menu.Items.Add(grupo("Respaldo",
-                new ToolStripMenuItem("Importar respaldo V2…", null, importarRespaldoV2)));
+                new ToolStripMenuItem("Importar respaldo V2...", null, importarRespaldoV2)));
 
             MainMenuStrip = menu;
             Controls.Add(menu);
@@ -73,7 +78,8 @@ namespace TalleVex
         }
 
         /// <summary>
-        /// The monitor settings the control holds are saved when its window closes.
+        /// The monitor settings the control holds are saved when its window closes, its export choices
+        /// as the export's settings.
         /// </summary>
         private Form monitor()
         {
@@ -82,6 +88,11 @@ namespace TalleVex
             form.FormClosing += (sender, e) =>
             {
                 _configuracion.Monitor = control.GetMonitor();
+                // The export of the downloads reads its folder tree and PDF choice from ExportacionMasiva,
+                // whose base folder the control already sets.
+                _configuracion.ExportacionMasiva.CarpetasUsadas = _configuracion.Monitor.CarpetasUsadas;
+                _configuracion.ExportacionMasiva.CarpetasNoUsadas = _configuracion.Monitor.CarpetasNoUsadas;
+                _configuracion.ExportacionMasiva.IsPDF = _configuracion.Monitor.IsPDF;
                 new Negocio.src.Servicio.ConfiguracionData.ConfiguracionService().save(_configuracion);
             };
             return form;

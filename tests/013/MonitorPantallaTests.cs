@@ -28,10 +28,15 @@ namespace Tests.TalleVex
                 var monitor = (CheckBox)ventana.Controls.Find("cbMonitor", true)[0];
                 monitor.Checked = !monitor.Checked;
                 string esperado = monitor.Checked ? "true" : "false";
+                ((CheckBox)ventana.Controls.Find("rbPdf", true)[0]).Checked = true;
+                ((ListBox)ventana.Controls.Find("ListBoxCarpetasUsadas", true)[0]).Items.Add("Año");
                 ventana.Close();
 
                 new global::Negocio.Startup(carpetaConfig).init();
                 Assert.Equal(esperado, global::Negocio.Startup.Configuracion.Monitor.IsMonitorear);
+                // The export reads the folder tree and the PDF choice made here.
+                Assert.Equal("true", global::Negocio.Startup.Configuracion.ExportacionMasiva.IsPDF);
+                Assert.Contains("Año", global::Negocio.Startup.Configuracion.ExportacionMasiva.CarpetasUsadas);
             }
         }
     }

@@ -35,7 +35,7 @@ namespace Tests.TalleVex
     public class TareasPantallasTests
     {
         /// <summary>
-        /// A V2 backup chosen in the file dialog of "Importar respaldo V2…": its CSV\Metadatos.csv
+        /// A V2 backup chosen in the file dialog of "Importar respaldo V2...": its CSV\Metadatos.csv
         /// is read from the extracted backup; the CIEC row with its XML and the metadata-only row
         /// both land in the SAT listing.
         /// </summary>
@@ -224,12 +224,12 @@ namespace Tests.TalleVex
         }
 
         /// <summary>
-        /// "Importar respaldo V2…" with the ZIP typed into its file dialog; returns the notices.
+        /// "Importar respaldo V2..." with the ZIP typed into its file dialog; returns the notices.
         /// </summary>
         private static List<string> ImportarRespaldo(global::TalleVex.Form1 form1, string zip)
         {
             form1.Show();
-            return Responder(() => Opcion(form1, "Importar respaldo V2…").PerformClick(), f =>
+            return Responder(() => Opcion(form1, "Importar respaldo V2...").PerformClick(), f =>
             {
                 ComboBox nombre = Descendientes(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                 if (!(f.AcceptButton is Button abrir) || nombre == null) return false;

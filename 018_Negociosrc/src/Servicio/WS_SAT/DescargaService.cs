@@ -188,9 +188,10 @@ namespace Negocio.src.Servicio.WS_SAT
             return _service.getAllDirFiles().Count;
         }
 
+        /// <summary>Packages of the verified request; a service built from the settings alone (stored packages processed again) has none.</summary>
         public List<string> getFolios()
         {
-            return _verificar.getListaFolios();
+            return _verificar?.getListaFolios();
         }
 
         #endregion
