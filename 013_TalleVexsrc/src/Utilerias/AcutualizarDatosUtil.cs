@@ -8,7 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using System.Windows;
+using System.Windows.Forms;
 using TalleVex.src.Utilerias;
 
 namespace TalleVex.src.Utilerias

@@ -77,6 +77,8 @@ namespace Negocio.src.Mappers
 				// Only the fields listed here are carried over; any other property on the entity
 				// keeps its default.
 				cFDI_Local.EstatusCancelacion = todos.EstatusCancelacion;
+				// Not on the black list until its check says so, as the SAT and local rows are stored.
+				cFDI_Local.IsBlackList = "2";
 			}
 			catch (System.Exception e)
             {
