@@ -53,6 +53,22 @@ namespace Tests.TalleVex
             }
         }
 
+        /// <summary>The withholdings listing shows a stored withholding with its first and last month.</summary>
+        [Fact]
+        public void ElListadoDeRetencionesMuestraSusMeses()
+        {
+            using (var pantalla = new Pantalla("listados_retenciones"))
+            {
+                new global::Negocio.src.Servicio.Listados.RetencionService(pantalla.Conexion, Startup.Configuracion).add(new global::Common.src.Entidades.Retencion
+                {
+                    UUID = "AAAAAAAA-BBBB-4CCC-8DDD-EEEEEEEEEEEE", Version = "2.0", FechaEmision = new DateTime(2024, 3, 31), MesIni = "01", MesFin = "03", Ejercicio = "2024",
+                    Estatus = "VIGENTE", Movimiento = "RECIBIDA", RFC_Emisor = "AAA010101AAA", RFC_Receptor = "EKU9003173C9", CveRetenc = "16", Total = 100
+                });
+                pantalla.Pestana("Retenciones");
+                Assert.Equal("01-Enero|03-Marzo", pantalla.Celda("Retenciones", "Mes inicial") + "|" + pantalla.Celda("Retenciones", "Mes final"));
+            }
+        }
+
         /// <summary>
         /// The SAT status of every CFDI of the all-CFDI listing's search is asked of the status host and
         /// saved: both listings then show it cancelled. The SAT listing's check of its selected row
@@ -175,7 +191,7 @@ namespace Tests.TalleVex
             public readonly string Raiz;
             public readonly List<string> Mensajes = new List<string>();
             public string Carpeta;
-            private readonly IDbConnection _conexion;
+            public readonly IDbConnection Conexion;
             private readonly string _baseDatos;
             private readonly global::TalleVex.Form1 _form1;
             private readonly Timer _respuestas = new Timer { Interval = 200 };
@@ -183,11 +199,11 @@ namespace Tests.TalleVex
             public Pantalla(string baseDatos)
             {
                 _baseDatos = baseDatos;
-                _conexion = Importacion.Importar(baseDatos, new[] { "EKU9003173C9" }, (Uuid, ProcesarAutomaticoTests.Cfdi40)).getConnection();
+                Conexion = Importacion.Importar(baseDatos, new[] { "EKU9003173C9" }, (Uuid, ProcesarAutomaticoTests.Cfdi40)).getConnection();
                 Raiz = Path.Combine(Path.GetTempPath(), baseDatos);
                 Startup.Configuracion.Storage.PathPDFs = Path.Combine(Raiz, "PDFs");
                 Directory.CreateDirectory(Startup.Configuracion.Storage.PathPDFs);
-                new AutenticacionService(_conexion, Startup.Configuracion).add(new AutenticacionModel
+                new AutenticacionService(Conexion, Startup.Configuracion).add(new AutenticacionModel
                 {
                     RFC = "AAA010101AAA",
                     Password = EncryptAESHelp.EncryptKey("contrasena"),
@@ -195,7 +211,7 @@ namespace Tests.TalleVex
                 });
                 _respuestas.Tick += (sender, e) => responder();
                 _respuestas.Start();
-                _form1 = new global::TalleVex.Form1(_conexion, Startup.Configuracion);
+                _form1 = new global::TalleVex.Form1(Conexion, Startup.Configuracion);
                 _form1.Show();
                 Application.DoEvents();
             }

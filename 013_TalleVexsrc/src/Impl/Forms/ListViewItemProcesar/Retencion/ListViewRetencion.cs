@@ -51,7 +51,7 @@ namespace TalleVex.src.Impl.Forms.ListViewItemProcesar.Retencion {
                         itemlocal.SubItems.Add(_local?.UUID);
                         itemlocal.SubItems.Add(_local?.Estatus);
                         itemlocal.SubItems.Add(CFDIUtil.convertMesesUtil(_local?.MesIni));
-                        itemlocal.SubItems.Add(CFDIUtil.convertMesesUtil(_local?.MesIni));
+                        itemlocal.SubItems.Add(CFDIUtil.convertMesesUtil(_local?.MesFin));
                         itemlocal.SubItems.Add(_local?.Ejercicio);
                         // Amounts are currency-formatted with the Mexican number format; changing
                         // the format changes every money column at once.
