@@ -147,7 +147,8 @@ namespace TalleVex
 
         /// <summary>
         /// Each XML of the folder and its subfolders (as console 016 reads a folder) is stored in
-        /// the local listing by the processing service, with the movement of the listing's search.
+        /// the local listing by the processing service, with the movement of the listing's search; the
+        /// local listing is then shown.
         /// </summary>
         private void importarXMLLocales(string carpeta)
         {
@@ -167,6 +168,9 @@ namespace TalleVex
                     new WSProcesarService().procesar(parametros);
                 }
                 FormNotificacionConsulta.confirmacionForm(string.Format("Se importaron {0} comprobantes", archivos.Length));
+                // The local listing is shown with what was imported.
+                TabPage local = _pestanas.TabPages.Cast<TabPage>().First(p => (p.Tag as Listado)?.Tipo == TipoProcedencia.LISTADO_LOCAL);
+                if (_pestanas.SelectedTab == local) mostrar(); else _pestanas.SelectedTab = local;
             }
             catch (Exception ex)
             {

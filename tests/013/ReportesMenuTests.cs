@@ -99,7 +99,7 @@ namespace Tests.TalleVex
 
         /// <summary>
         /// Import of local XML files: the folder the user chose (here with a subfolder) goes
-        /// through Form1's handler into the local listing and the invoice tables.
+        /// through Form1's handler into the local listing, which is then shown, and the invoice tables.
         /// </summary>
         [Fact]
         public void ImportarXMLLocales_GuardaLosDeLaCarpetaEnElListadoLocal()
@@ -112,6 +112,10 @@ namespace Tests.TalleVex
             {
                 var importar = typeof(global::TalleVex.Form1).GetMethod("importarXMLLocales", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null);
                 Atender(() => importar.Invoke(form1, new object[] { carpeta }));
+                TabControl pestanas = form1.Controls.OfType<TabControl>().Single();
+                Assert.Equal("Local", pestanas.SelectedTab.Text);
+                Assert.Contains(ProcesarAutomaticoTests.Uuid, pestanas.SelectedTab.Controls.OfType<ListView>().Single().Items.Cast<ListViewItem>()
+                    .SelectMany(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>()).Select(c => c.Text));
             }
 
             using (var leer = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database=reportes_importar;Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
