@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Common.src.Model.Parametros;
 using Common.src.Utilerias.Security;
 using Negocio.src.Servicio.DrariVex;
 using OfficeOpenXml;
@@ -41,9 +40,14 @@ namespace Tests.TalleVex
             configuracion.ReportePersonalizadoExcel.PathFull = carpeta;
             using (var form1 = Principal(conexion))
             {
-                // The search of the listing of all CFDIs, as the listing keeps it in Form1.
-                typeof(global::TalleVex.Form1).GetField("_busqueda", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(form1,
-                    new ParametrosBusquedaSQL { isFecha = true, isFechaCompleto = true, FechaDesde = new DateTime(2024, 1, 1), FechaHasta = new DateTime(2024, 1, 31) });
+                // The all-CFDI tab shown (a button of a hidden tab takes no click), searched for
+                // January 2024: the reports take its search.
+                TabControl pestanas = form1.Controls.OfType<TabControl>().Single();
+                TabPage todos = pestanas.TabPages.Cast<TabPage>().Single(p => p.Text == "Todos");
+                pestanas.SelectedTab = todos;
+                ((ComboBox)todos.Controls.Find("cbMes", true)[0]).SelectedItem = "01";
+                ((ComboBox)todos.Controls.Find("cbAnio", true)[0]).SelectedItem = "2024";
+                ((Button)todos.Controls.Find("btBuscar", true)[0]).PerformClick();
 
                 Elegir(form1, "Reporteador...", dialogo => Boton(dialogo, "gunaButton1"));
                 var reporte = Assert.Single(Directory.GetFiles(carpeta, "*.xlsx"));
