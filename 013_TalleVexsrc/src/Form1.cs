@@ -35,6 +35,8 @@ namespace TalleVex
             MenuStrip menu = new MenuStrip();
             menu.Items.Add(grupo("Descargas",
                 opcion("Descarga masiva con e.firma", () => new FormListadoWSSAT(_connection)),
+                opcion("Empresas CIEC", empresasCIEC),
+                opcion("Descarga CIEC", consultaCIEC),
                 opcion("Historial de consultas CIEC", () => new HistorialConsultasForm(_connection)),
                 opcion("Documentos del SAT", () => new DocumentoSATForm(_connection))));
             menu.Items.Add(grupo("Comprobantes",

@@ -86,7 +86,7 @@ namespace Tests.TalleVex
                 form1.Show();
                 var opciones = form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
                     .SelectMany(grupo => grupo.DropDownItems.OfType<ToolStripMenuItem>()).ToList();
-                Assert.Equal(12, opciones.Count);
+                Assert.Equal(14, opciones.Count);
                 foreach (ToolStripMenuItem opcion in opciones)
                 {
                     opcion.PerformClick();

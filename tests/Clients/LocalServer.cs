@@ -24,13 +24,19 @@ namespace Tests.Clients
         }
 
         private readonly HttpListener _listener = new HttpListener();
-        private readonly Func<Seen, Tuple<int, string>> _handler;
+        private readonly Func<Seen, Tuple<int, byte[]>> _handler;
         private readonly string _setting;
         private readonly Thread _thread;
         public readonly List<Seen> Requests = new List<Seen>();
         public string Url { get; }
 
         public LocalServer(string setting, Func<Seen, Tuple<int, string>> handler)
+            : this(setting, seen => { Tuple<int, string> answer = handler(seen); return Tuple.Create(answer.Item1, Encoding.UTF8.GetBytes(answer.Item2 ?? "")); })
+        {
+        }
+
+        /// <summary>For handlers that answer bytes (a ZIP file, say).</summary>
+        public LocalServer(string setting, Func<Seen, Tuple<int, byte[]>> handler)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -66,8 +72,8 @@ namespace Tests.Clients
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                     seen.Body = reader.ReadToEnd();
                 lock (Requests) Requests.Add(seen);
-                Tuple<int, string> answer = _handler(seen);
-                byte[] data = Encoding.UTF8.GetBytes(answer.Item2 ?? "");
+                Tuple<int, byte[]> answer = _handler(seen);
+                byte[] data = answer.Item2;
                 context.Response.StatusCode = answer.Item1;
                 context.Response.ContentType = "application/json; charset=utf-8";
                 context.Response.ContentLength64 = data.Length;

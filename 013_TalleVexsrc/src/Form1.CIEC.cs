@@ -1,0 +1,22 @@
+using System.Windows.Forms;
+using TalleVex.src.Formularios.Generardor_Consultas;
+
+namespace TalleVex
+{
+    /// <summary>
+    /// The CIEC jobs of the main window: the companies registered with their CIEC, and the CIEC
+    /// download that reads them.
+    /// </summary>
+    public partial class Form1
+    {
+        private Form empresasCIEC()
+        {
+            return new FormEmpresasCIEC(_connection, _configuracion);
+        }
+
+        private Form consultaCIEC()
+        {
+            return new FormConsultaCIEC(_connection, _configuracion);
+        }
+    }
+}
