@@ -87,8 +87,8 @@ namespace Tests.TalleVex
                 Consultar(consulta, 3, DateTime.Today, DateTime.Today, 0, "CONSULTA-PREVIA");
 
                 Assert.Empty(dialogos.Mensajes);
-                Assert.Equal(2, consulta.OwnedForms.OfType<HistorialConsultasForm>().Count());
-                PantallaCIEC.Cerrar(consulta);
+                Assert.Equal(2, form1.OwnedForms.OfType<HistorialConsultasForm>().Count());
+                PantallaCIEC.Cerrar(form1);
             }
 
             var historial = new ConsultasWSSATService(conexion, Startup.Configuracion).findAllCIECAsync(new ParametrosBusquedaSQL(), 0, 12).Result;
@@ -127,7 +127,7 @@ namespace Tests.TalleVex
 
                 Assert.Equal("El servicio de cuentas no está disponible: acceso rechazado", Assert.Single(dialogos.Mensajes));
                 Assert.Empty(gateway.Requests);
-                PantallaCIEC.Cerrar(consulta);
+                PantallaCIEC.Cerrar(form1);
             }
             Assert.Empty(new ConsultasWSSATService(conexion, Startup.Configuracion).findAllCIECAsync(new ParametrosBusquedaSQL(), 0, 12).Result);
         }

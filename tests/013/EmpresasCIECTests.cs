@@ -21,9 +21,8 @@ namespace Tests.TalleVex
         [Fact]
         public void RegistraLaEmpresaConSuCIECYLaLista()
         {
-            // Registrar awaits the check; its continuation comes back through the window's messages.
             SynchronizationContext anterior = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var cola = new ColaDeMensajes();
             IDbConnection conexion = PantallaCIEC.Arrancar("ciec_empresas");
             try
             {
@@ -42,8 +41,10 @@ namespace Tests.TalleVex
                         string ciec = intentos[i];
                         PantallaCIEC.Escribir(empresas, "txtPassword", ciec);
                         PantallaCIEC.Escribir(empresas, "txtRepetirPassword", ciec);
+                        // Registrar awaits the check and continues on this thread, as on the window's.
+                        SynchronizationContext.SetSynchronizationContext(cola);
                         PantallaCIEC.Control<Button>(empresas, "btRegistrar").PerformClick();
-                        PantallaCIEC.Esperar(() => dialogos.Mensajes.Count + lista.Items.Count == i + 1);
+                        PantallaCIEC.Esperar(() => dialogos.Mensajes.Count + lista.Items.Count == i + 1, cola);
                     }
 
                     Assert.Equal("El RFC o la contraseña CIEC de la empresa no son correctos", Assert.Single(dialogos.Mensajes));
@@ -51,7 +52,7 @@ namespace Tests.TalleVex
                     Assert.Equal("EKU9003173C9|ESCUELA KEMPER URGATE|CIEC", $"{fila.SubItems[2].Text}|{fila.SubItems[3].Text}|{fila.SubItems[4].Text}");
                     Assert.Equal("ciec-eku", EncryptAESHelp.DecryptKey(new EmpresaDalrozoService(conexion, Startup.Configuracion).get("EKU9003173C9").Password));
                     Assert.Equal(2, gateway.Requests.Count(r => r.Url.AbsolutePath == "/v2/v2/auth"));
-                    PantallaCIEC.Cerrar(empresas);
+                    PantallaCIEC.Cerrar(form1);
                 }
             }
             finally

@@ -88,16 +88,42 @@ namespace Tests.TalleVex
             Control<Control>(form, nombre).Text = texto;
         }
 
-        /// <summary>Waits for the condition, handling the window's messages meanwhile.</summary>
-        internal static void Esperar(Func<bool> condicion, int segundos = 60)
+        /// <summary>
+        /// Waits for the condition, handling the window's messages and the continuations of its
+        /// awaited calls (ColaDeMensajes) meanwhile.
+        /// </summary>
+        internal static void Esperar(Func<bool> condicion, ColaDeMensajes cola = null, int segundos = 60)
         {
             DateTime limite = DateTime.Now.AddSeconds(segundos);
             while (!condicion())
             {
                 Assert.True(DateTime.Now < limite, "The screen did not finish in time");
                 Application.DoEvents();
+                cola?.Ejecutar();
                 Thread.Sleep(50);
             }
+        }
+    }
+
+    /// <summary>
+    /// The test thread's stand-in for the window's message loop as the place where an awaited call
+    /// of a handler continues, set just before the handler runs: Mono's
+    /// WindowsFormsSynchronizationContext (which the windows install) posts to the thread of the
+    /// first window it served, which need not be this test's.
+    /// </summary>
+    internal sealed class ColaDeMensajes : SynchronizationContext
+    {
+        private readonly System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>> _pendientes = new System.Collections.Concurrent.ConcurrentQueue<Tuple<SendOrPostCallback, object>>();
+
+        public override void Post(SendOrPostCallback d, object state)
+        {
+            _pendientes.Enqueue(Tuple.Create(d, state));
+        }
+
+        public void Ejecutar()
+        {
+            while (_pendientes.TryDequeue(out Tuple<SendOrPostCallback, object> pendiente))
+                pendiente.Item1(pendiente.Item2);
         }
     }
 

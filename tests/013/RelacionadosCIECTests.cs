@@ -37,7 +37,7 @@ namespace Tests.TalleVex
 
                 Assert.Empty(dialogos.Mensajes);
                 Assert.Equal(new[] { RecepcionPagosTests.UuidFactura }, dialogos.FoliosOfrecidos.Select(x => x.ToUpper()));
-                PantallaCIEC.Cerrar(consulta);
+                PantallaCIEC.Cerrar(form1);
             }
 
             var historial = new ConsultasWSSATService(conexion, Startup.Configuracion).findAllCIECAsync(new ParametrosBusquedaSQL(), 0, 12).Result;

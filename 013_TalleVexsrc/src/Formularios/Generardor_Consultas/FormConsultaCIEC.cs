@@ -26,7 +26,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
     /// by fiscal folios, by counterpart RFCs, or by the UUID of an earlier query) and its filters.
     /// Consultar runs it through WSConsumerFactory with the company's CIEC and the contract's
     /// credentials and token from the stored sign-in, offers to retry the related folios that were not
-    /// found (FormRelacionNoEncontradosListaImpl), then shows the query history.
+    /// found (FormRelacionNoEncontradosListaImpl), then shows the query history beside the main window.
     /// </summary>
     public class FormConsultaCIEC : Form
     {
@@ -63,8 +63,8 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 etiqueta("Empresa (RFC)", 15), cbEmpresa, etiqueta("Búsqueda", 47), cbBusqueda,
                 etiqueta("Fecha inicial", 79), dtFechaInicial, etiqueta("Fecha final", 111), dtFechaFinal,
                 etiqueta("Comprobantes", 143), cbMovimiento, etiqueta("Estatus", 175), cbEstatus,
-                etiqueta("Tipo de dato", 207), cbTipoDato, etiqueta("Folios, RFCs o UUID", 239),
-                etiqueta("de consulta (uno por línea)", 255), txtBusqueda, btConsultar });
+                etiqueta("Tipo de dato", 207), cbTipoDato, etiqueta("Folios, RFCs o", 239),
+                etiqueta("UUID de consulta", 255), etiqueta("(uno por línea)", 271), txtBusqueda, btConsultar });
             Text = "Descarga CIEC";
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(404, 362);
@@ -86,7 +86,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 ConsultaParametrosCS parametros = getParametros();
                 new WSConsumerFactory().consumer(parametros, _connection);
                 new FormRelacionNoEncontradosListaImpl(_connection, _configuracion).ImplementacionRelacionNoEncontrados(parametros, new WSConsumerFactory());
-                new HistorialConsultasForm(_connection).Show(this);
+                new HistorialConsultasForm(_connection).Show(Owner);
             }
             catch (Exception ex)
             {

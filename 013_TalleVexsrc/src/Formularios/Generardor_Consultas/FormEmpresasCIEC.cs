@@ -56,9 +56,9 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             lwEmpresas.Columns.Add("", 0);
             lwEmpresas.Columns.Add("N°", 40);
             lwEmpresas.Columns.Add("RFC", 120);
-            lwEmpresas.Columns.Add("Razón social", 200);
-            lwEmpresas.Columns.Add("Credencial", 90);
-            lwEmpresas.Columns.Add("Fecha de registro", 100);
+            lwEmpresas.Columns.Add("Razón social", 180);
+            lwEmpresas.Columns.Add("Credencial", 80);
+            lwEmpresas.Columns.Add("Fecha de registro", 130);
             Controls.AddRange(new Control[] {
                 etiqueta("RFC", 15), txtRFC, etiqueta("Razón social", 47), txtRazonSocial,
                 etiqueta("Contraseña CIEC", 79), txtPassword, etiqueta("Repetir contraseña", 111), txtRepetirPassword,
