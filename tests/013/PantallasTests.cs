@@ -86,7 +86,7 @@ namespace Tests.TalleVex
                 form1.Show();
                 var opciones = form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>()
                     .SelectMany(grupo => grupo.DropDownItems.OfType<ToolStripMenuItem>()).ToList();
-                Assert.Equal(15, opciones.Count);
+                Assert.Equal(17, opciones.Count);
                 // An option ending in "..." opens a modal dialog (tests/013/ReportesMenuTests).
                 foreach (ToolStripMenuItem opcion in opciones.Where(o => !o.Text.EndsWith("...")))
                 {
