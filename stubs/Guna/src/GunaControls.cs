@@ -138,6 +138,18 @@ namespace Guna.UI.WinForms
         public Color OnHoverItemForeColor { get; set; }
 
         public int Radius { get; set; }
+
+        /// <summary>
+        /// The forms set DrawMode to OwnerDrawFixed and draw nothing themselves: as the Guna combo box,
+        /// it draws each item's text (the standard one leaves owner-drawn items blank).
+        /// </summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor, TextFormatFlags.VerticalCenter);
+            base.OnDrawItem(e);
+        }
     }
 
     public class GunaTextBox : TextBox

@@ -43,6 +43,11 @@ namespace TalleVex.Formularios.BlackList
             BlackContribuyentesModel contribuyente = new BlackContribuyenteService(connection, Startup.Configuracion).get(rfc);
             if (contribuyente != null)
             {
+                // The stored taxpayer comes alone; its incidences are the rows its id names.
+                string id = contribuyente.IdGuidContribuyente;
+                contribuyente.Creditos = new List<BlackCreditosModel>(new BlackCreditoService(connection, Startup.Configuracion).getOneAlllAsync(id).Result ?? new BlackCreditosModel[0]);
+                contribuyente.Locaalizaciones = new List<BlackLocalizacionesModel>(new BlackLocalizacionesService(connection, Startup.Configuracion).getOneAlllAsync(id).Result ?? new BlackLocalizacionesModel[0]);
+                contribuyente.OperacionesInexistentes = new List<BlackOperacionesInexistentesModel>(new BlackOperacionesInexistentesService(connection, Startup.Configuracion).getOneAlllAsync(id).Result ?? new BlackOperacionesInexistentesModel[0]);
                 new ListViewContribuyente().read(lwContribuyente, new List<BlackContribuyentesModel> { contribuyente });
                 new ListViewCredito().read(lwCreditos, contribuyente.Creditos);
                 new ListViewLocalizacion().read(lwLocalizaciones, contribuyente.Locaalizaciones);

@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Common.src.Model;
+using Common.src.Model.BlackList;
+using global::TalleVex.Formularios.BlackList;
+using global::TalleVex.src.Formularios.Documento_SAT;
+using Negocio.src.Servicio.BlackList;
+using src.Negocio.Servicio;
+using Tests.Support;
+using Xunit;
+
+namespace Tests.TalleVex
+{
+    /// <summary>Faults seen running the desktop app against the replacements of the outside servers.</summary>
+    [Collection("Pantalla")]
+    public class RecorridoTests
+    {
+        /// <summary>
+        /// "Descargar Constancia de Situación Fiscal": the dialog's RFC combo (a Guna combo the form
+        /// sets to owner drawing) shows the company chosen on the screen.
+        /// </summary>
+        [Fact]
+        public void DocumentosSAT_ElDialogoMuestraElRFCElegido()
+        {
+            var conexion = Importacion.Importar("e2e_documentos", new[] { "AAA010101AAA" }).getConnection();
+            new EmpresaDalrozoService(conexion, global::Negocio.Startup.Configuracion).add(new EmpresaDALROZOModel { RFC = "AAA010101AAA", RazonSocial = "EMPRESA DE EJEMPLO", Password = "ciecA123" });
+            using (var dialogo = new ConusltaDocumentoSATForm(conexion, "Descargar Constancia de Situación Fiscal", "Descargar CSF"))
+            {
+                dialogo.Show();
+                var rfc = (ComboBox)dialogo.Controls.Find("comboBoxRFC", true)[0];
+                for (int i = 0; i < 100 && rfc.SelectedIndex < 0; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.Equal("AAA010101AAA", rfc.Text);
+                Application.DoEvents();
+                // What the screen shows of the combo.
+                using (var imagen = new Bitmap(rfc.Width, rfc.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(imagen))
+                        g.CopyFromScreen(rfc.PointToScreen(Point.Empty), Point.Empty, rfc.Size);
+                    // The text's pixels stand out from the box's own colour (the most common one).
+                    var colores = new Dictionary<int, int>();
+                    for (int x = 4; x < rfc.Width - 24; x++)
+                        for (int y = 3; y < rfc.Height - 3; y++)
+                        {
+                            int c = imagen.GetPixel(x, y).ToArgb();
+                            colores[c] = colores.TryGetValue(c, out int n) ? n + 1 : 1;
+                        }
+                    Color fondo = Color.FromArgb(colores.OrderByDescending(c => c.Value).First().Key);
+                    int texto = 0;
+                    for (int x = 4; x < rfc.Width - 24; x++)
+                        for (int y = 3; y < rfc.Height - 3; y++)
+                        {
+                            Color p = imagen.GetPixel(x, y);
+                            if (Math.Abs(p.R - fondo.R) + Math.Abs(p.G - fondo.G) + Math.Abs(p.B - fondo.B) > 200)
+                                texto++;
+                        }
+                    Assert.True(texto > 20, "el RFC elegido no se dibuja");
+                }
+            }
+        }
+
+        /// <summary>
+        /// "Ver detalle" of a black-listed RFC: the detail window lists the incidences stored with the
+        /// taxpayer (a credit and a not-located entry), not only the taxpayer.
+        /// </summary>
+        [Fact]
+        public void ListaNegra_ElDetalleMuestraLasIncidenciasGuardadas()
+        {
+            var conexion = Importacion.Importar("e2e_listanegra", new[] { "AAA010101AAA" }).getConnection();
+            new BlackContribuyenteService(conexion, global::Negocio.Startup.Configuracion).add(new BlackContribuyentesModel
+            {
+                RFC = "GOMJ800101AB1", RazonSocial = "JUAN GOMEZ MARTINEZ", TipoPersona = "FISICA",
+                Creditos = new List<BlackCreditosModel> { new BlackCreditosModel { Supuesto = "FIRMES", Monto = 15000, FechaPrimeraPublicacion = new DateTime(2025, 1, 15), FechaActualizacion = new DateTime(2025, 1, 15) } },
+                Locaalizaciones = new List<BlackLocalizacionesModel> { new BlackLocalizacionesModel { Supuesto = "NO_LOCALIZADOS", FechaNoLocalizacion = new DateTime(2025, 2, 1), FechaActualizacion = new DateTime(2025, 2, 1) } },
+            });
+            using (var detalle = new FormListoBlacList(conexion, "GOMJ800101AB1"))
+            {
+                var listas = detalle.Controls[0].Controls;
+                Assert.Single(((ListView)listas[0]).Items);
+                Assert.Equal("FIRMES", ((ListViewItem)Assert.Single(((ListView)listas[1]).Items)).SubItems[2].Text);
+                Assert.Equal("NO_LOCALIZADOS", ((ListViewItem)Assert.Single(((ListView)listas[2]).Items)).SubItems[2].Text);
+            }
+        }
+    }
+}
