@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Common.src.Model;
@@ -8,7 +9,9 @@ using Common.src.Model.BlackList;
 using global::TalleVex.Formularios.BlackList;
 using global::TalleVex.src.Formularios.Documento_SAT;
 using Negocio.src.Servicio.BlackList;
+using OfficeOpenXml;
 using src.Negocio.Servicio;
+using Tests.Consola016;
 using Tests.Support;
 using Xunit;
 
@@ -85,6 +88,36 @@ namespace Tests.TalleVex
                 Assert.Single(((ListView)listas[0]).Items);
                 Assert.Equal("FIRMES", ((ListViewItem)Assert.Single(((ListView)listas[1]).Items)).SubItems[2].Text);
                 Assert.Equal("NO_LOCALIZADOS", ((ListViewItem)Assert.Single(((ListView)listas[2]).Items)).SubItems[2].Text);
+            }
+        }
+    
+        /// <summary>
+        /// Reporte personalizado from the menu, every receipt column: the terms of payment, the
+        /// certificate number and the export key hold the receipt's own values (the terms column
+        /// held the series, and the others, which the listing's row lacks, were blank).
+        /// </summary>
+        [Fact]
+        public void ReportePersonalizado_LasColumnasDelComprobanteTienenSuValor()
+        {
+            string xml = ProcesarAutomaticoTests.Cfdi40.Replace("MetodoPago=\"PUE\"", "CondicionesDePago=\"Contado\" MetodoPago=\"PUE\"");
+            var conexion = Importacion.Importar("e2e_personalizado", new[] { "EKU9003173C9" }, (ProcesarAutomaticoTests.Uuid, xml)).getConnection();
+            string carpeta = ReportesMenuTests.Carpeta("e2e_personalizado");
+            global::Negocio.Startup.Configuracion.ReportePersonalizadoExcel.PathFull = carpeta;
+            using (var form1 = ReportesMenuTests.Principal(conexion))
+                ReportesMenuTests.Elegir(form1, "Reporte personalizado...", dialogo =>
+                {
+                    ReportesMenuTests.Boton(dialogo, "gunaButton4");
+                    ReportesMenuTests.Boton(dialogo, "gunaButton1");
+                });
+
+            using (var paquete = new ExcelPackage(new FileInfo(Assert.Single(Directory.GetFiles(carpeta, "*.xlsx")))))
+            {
+                var hoja = paquete.Workbook.Worksheets.First(h => h.Dimension != null);
+                Func<string, string> valor = titulo => Enumerable.Range(1, hoja.Dimension.End.Column)
+                    .Where(c => hoja.Cells[1, c].Text == titulo).Select(c => hoja.Cells[2, c].Text).Single();
+                Assert.Equal("Contado", valor("Condiciones de Pago"));
+                Assert.Equal("30001000000500003416", valor("NoCertificado"));
+                Assert.Equal("01-No aplica", valor("Exportación"));
             }
         }
     }

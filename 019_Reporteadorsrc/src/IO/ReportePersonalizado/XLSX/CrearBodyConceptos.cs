@@ -289,8 +289,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                         {
                             indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                            // The cell under "Condiciones de Pago" receives Comprobante.Serie.
-                            _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.Serie);
+                            _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.CondicionesPago);
                             _workbookManager.getWorksheet().Column(indice + num).AutoFit();
                         }
                         if (DictListaColulumnas.ContainsValue("Moneda"))
@@ -674,7 +673,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                                 if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                                 {
                                     indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                                    _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.Serie);
+                                    _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.CondicionesPago);
                                     _workbookManager.getWorksheet().Column(indice + num).AutoFit();
                                 }
                                 if (DictListaColulumnas.ContainsValue("Moneda"))
@@ -1117,7 +1116,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                                 if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                                 {
                                     indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                                    _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.Serie);
+                                    _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.CondicionesPago);
                                     _workbookManager.getWorksheet().Column(indice + num).AutoFit();
                                 }
                                 if (DictListaColulumnas.ContainsValue("Moneda"))
@@ -1554,7 +1553,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                             if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                             {
                                 indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                                _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.Serie);
+                                _workbookManager.setCellValueBorder(fila, num + indice, comprobanteView.Comprobante?.CondicionesPago);
                                 _workbookManager.getWorksheet().Column(indice + num).AutoFit();
                             }
                             if (DictListaColulumnas.ContainsValue("Moneda"))

@@ -292,7 +292,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                         {
                             indexColumn = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                            _workbookManager.setCellValueBorder(fila, numeroFila + indexColumn, item.Comprobante?.Serie);
+                            _workbookManager.setCellValueBorder(fila, numeroFila + indexColumn, item.Comprobante?.CondicionesPago);
                             _workbookManager.getWorksheet().Column(indexColumn + numeroFila).AutoFit();
                         }
 

@@ -235,7 +235,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                         {
                             index = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                            _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRC.Comprobante?.Serie);
+                            _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRC.Comprobante?.CondicionesPago);
                             _workbookManager.getWorksheet().Column(index + aumentarString).AutoFit();
                         }
 
@@ -674,7 +674,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                                 if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                                 {
                                     index = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                                    _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRCC.Comprobante?.Serie);
+                                    _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRCC.Comprobante?.CondicionesPago);
                                     _workbookManager.getWorksheet().Column(index + aumentarString).AutoFit();
                                 }
 
@@ -1179,7 +1179,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                                 if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                                 {
                                     index = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                                    _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRCC.Comprobante?.Serie);
+                                    _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRCC.Comprobante?.CondicionesPago);
                                     _workbookManager.getWorksheet().Column(index + aumentarString).AutoFit();
                                 }
 
@@ -1667,7 +1667,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                             if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                             {
                                 index = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                                _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRCC.Comprobante?.Serie);
+                                _workbookManager.setCellValueBorder(fila, aumentarString + index, modelRCC.Comprobante?.CondicionesPago);
                                 _workbookManager.getWorksheet().Column(index + aumentarString).AutoFit();
                             }
 

@@ -71,6 +71,17 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reporte_Personalizad
         public ParametrosReporteBuilder get()
         {
             var parametrosReporte = _mappings[0].get();
+            // The layout reads the receipt's own fields from the listing's row, which holds no seal,
+            // certificate or export key: those come from the stored receipt the mapping adds.
+            foreach (var comprobante in parametrosReporte?.ParametrosReporteCompleto?.Select(p => p.Comprobante).Where(c => c?.ComprobanteModell != null) ?? Enumerable.Empty<ComprobanteModel>())
+            {
+                comprobante.Sello = comprobante.ComprobanteModell.Sello;
+                comprobante.NumeroCertificado = comprobante.ComprobanteModell.NumeroCertificado;
+                comprobante.Certificado = comprobante.ComprobanteModell.Certificado;
+                comprobante.Exportacion = comprobante.ComprobanteModell.Exportacion;
+                comprobante.Confirmacion = comprobante.ComprobanteModell.Confirmacion;
+                comprobante.MotivoDescuento = comprobante.ComprobanteModell.MotivoDescuento;
+            }
             if (_mappings.Count > 1)
             {
                 var detalle = _mappings[1].get();
