@@ -3,17 +3,22 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Common.src.Model;
 using Common.src.Model.BlackList;
+using Common.src.Utilerias.Security;
 using global::TalleVex.Formularios.BlackList;
 using global::TalleVex.src.Formularios.Documento_SAT;
+using global::TalleVex.src.Formularios.Loggin;
 using Negocio.src.Servicio.BlackList;
 using OfficeOpenXml;
 using src.Negocio.Servicio;
+using Tests.Clients;
 using Tests.Consola016;
 using Tests.Support;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 namespace Tests.TalleVex
 {
@@ -119,6 +124,72 @@ namespace Tests.TalleVex
                 Assert.Equal("30001000000500003416", valor("NoCertificado"));
                 Assert.Equal("01-No aplica", valor("Exportación"));
             }
+        }
+    
+        /// <summary>
+        /// The program's start: a sign-in the account service refuses shows its notice and the
+        /// sign-in opens again for another try (the program ended after the first refusal); closed,
+        /// the program ends without the main window.
+        /// </summary>
+        [Fact]
+        public void InicioDeSesion_RechazadoSeVuelveAAbrir()
+        {
+            TestDatabase.Fresh("e2e_inicio");
+            string datos = Path.Combine(Path.GetTempPath(), "e2e_inicio", "datos"), config = Path.Combine(datos, "CSReporterV3", "Config");
+            Directory.CreateDirectory(config);
+            File.WriteAllText(Path.Combine(config, global::Negocio.Startup.ARCHIVO_CONFIGURACION),
+                "Server:\n  GestorBd: Mysql\n" +
+                $"  Host: {TestDatabase.Host}\n  Port: \"3306\"\n  Database: e2e_inicio\n" +
+                $"  User: {TestDatabase.User}\n  Password: {EncryptAESHelp.EncryptKey(TestDatabase.Password)}\n");
+            string anterior = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
+            var avisos = new List<string>();
+            int abierto = 0;
+            var timer = new Timer { Interval = 300 };
+            timer.Tick += (sender, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                {
+                    if (f.GetType().Name.StartsWith("FormNotificacion"))
+                    {
+                        avisos.Add(Textos(f));
+                        f.Close();
+                    }
+                    else if (f is FormLogginCSNuevo login && abierto == 0)
+                    {
+                        abierto = 1;
+                        login.Controls.Find("txtRFC", true)[0].Text = "AAA010101AAA";
+                        login.Controls.Find("txtPassword2", true)[0].Text = "contrasena1";
+                        // "Entrar" after this tick, so the notice it shows gets the next ticks.
+                        login.BeginInvoke(new Action(((Button)login.Controls.Find("button1", true)[0]).PerformClick));
+                    }
+                    else if (f is FormLogginCSNuevo && avisos.Count > 0)
+                    {
+                        abierto = 2;
+                        f.Close();
+                    }
+                }
+            };
+            using (new LocalServer("DRARIVEX_URL", r => LocalServer.Answer(400, "{\"error\":\"Usuario o password incorrecto\"}")))
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", datos);
+                try
+                {
+                    timer.Start();
+                    typeof(global::TalleVex.Form1).Assembly.GetType("TalleVex.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+                }
+                finally
+                {
+                    timer.Dispose();
+                    Environment.SetEnvironmentVariable("XDG_DATA_HOME", anterior);
+                }
+            }
+            Assert.Equal(2, abierto);
+            Assert.Contains("Usuario o password incorrecto", Assert.Single(avisos));
+        }
+
+        private static string Textos(Control c)
+        {
+            return c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Textos));
         }
     }
 }
