@@ -2,7 +2,7 @@
 // (by dates, movement, status, complement and counterpart RFC, or by folios) is answered from the CFDI store
 // for a taxpayer whose RFC and CIEC are in contribuyentes.txt, and kept in solicitudes/ciec; progress, summary,
 // pages of 100, each XML, the ZIP of the search and the accounting are computed from it. A wrong RFC/CIEC ends
-// the search in FALLO_AUTENTICACION. Every handled call answers 200.
+// the search in FALLO_AUTENTICACION and the CIEC check (v2/auth) in autenticado false. Every handled call answers 200.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,8 +44,9 @@ namespace Hosts
                         ConsultaCIEC contada = _datos.Leer<ConsultaCIEC>("ciec", (string)JObject.Parse(peticion.Cuerpo)["uuid"]);
                         return contada == null ? NoEncontrado(peticion) : Respuesta.Json(200, new { data = new { count = contada.Uuids.Count.ToString() } });
                     case "/v2/v2/auth":
+                        // El cliente manda la CIEC tal como se escribió (sin cifrar), como en las búsquedas.
                         JObject credenciales = JObject.Parse(peticion.Cuerpo);
-                        return Respuesta.Json(200, new { autenticado = _datos.Contribuyente((string)credenciales["rfc"]) != null && !string.IsNullOrEmpty((string)credenciales["password"]) });
+                        return Respuesta.Json(200, new { autenticado = _datos.Contribuyente((string)credenciales["rfc"]) is Contribuyente c && c.Ciec == (string)credenciales["password"] });
                 }
             }
             else if (peticion.Metodo == "GET" && partes.Length >= 3 && partes[0] == "v2")
