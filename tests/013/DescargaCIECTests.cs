@@ -52,7 +52,7 @@ namespace Tests.TalleVex
             using (var comando = conexion.CreateCommand())
             {
                 conexion.Open();
-                comando.CommandText = "SELECT UUID, UUIDConsulta FROM cfdi_sat";
+                comando.CommandText = "SELECT UUID, CONCAT(UUIDConsulta, '|', Movimiento) FROM cfdi_sat";
                 using (var lector = comando.ExecuteReader())
                     while (lector.Read())
                         resultado[lector.GetString(0).ToUpper()] = lector.GetString(1);
@@ -74,8 +74,10 @@ namespace Tests.TalleVex
             RegistrarEmpresa(conexion);
             string facturaMarzo = RecepcionPagosTests.FacturaPPD.Replace(RecepcionPagosTests.UuidFactura, UuidMarzo)
                 .Replace("Fecha=\"2024-02-01T09:00:00\"", "Fecha=\"2024-03-05T09:00:00\"").Replace("Rfc=\"XIA190128J61\"", "Rfc=\"XAXX010101000\"");
+            // Received: the earlier query is read with the screen's movement left at Emitidas.
             string facturaAbril = RecepcionPagosTests.FacturaPPD.Replace(RecepcionPagosTests.UuidFactura, UuidAbril)
-                .Replace("Fecha=\"2024-02-01T09:00:00\"", "Fecha=\"2024-04-02T09:00:00\"");
+                .Replace("Fecha=\"2024-02-01T09:00:00\"", "Fecha=\"2024-04-02T09:00:00\"")
+                .Replace("Emisor Rfc=\"EKU9003173C9\"", "Emisor Rfc=\"XIA190128J61\"").Replace("Receptor Rfc=\"XIA190128J61\"", "Receptor Rfc=\"EKU9003173C9\"");
             using (var gateway = new GatewayCIEC(Empresa, Ciec, RecepcionPagosTests.FacturaPPD, facturaMarzo, facturaAbril))
             using (var dialogos = new Dialogos())
             using (var form1 = new Form1(conexion, Startup.Configuracion))
@@ -96,7 +98,7 @@ namespace Tests.TalleVex
                 new[] { "Búsqueda por RFC|CIEC-1|1", "Búsqueda por UUUID de Consulta|CONSULTA-PREVIA|1" },
                 historial.Select(h => $"{h.Descripcion}|{h.UUID}|{h.TotalCFDIS}").OrderBy(x => x));
             Assert.Equal(
-                new Dictionary<string, string> { [UuidMarzo] = "CIEC-1", [UuidAbril] = "CONSULTA-PREVIA" },
+                new Dictionary<string, string> { [UuidMarzo] = "CIEC-1|EMITIDA", [UuidAbril] = "CONSULTA-PREVIA|RECIBIDA" },
                 ConsultaDeCadaCFDI("ciec_descarga"));
         }
 

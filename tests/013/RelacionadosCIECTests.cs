@@ -17,7 +17,7 @@ namespace Tests.TalleVex
     public class RelacionadosCIECTests
     {
         /// <summary>
-        /// Descargas › Descarga CIEC, normal search of the issued CFDIs (their XMLs): it finds a
+        /// Descargas › Descarga CIEC, normal search of the issued and received CFDIs (their XMLs): it finds a
         /// payment whose paid invoice is not stored, so the screen offers that folio
         /// (FormFoliosRelacionados); accepted, the search by folio downloads the invoice, which then
         /// no longer counts as not found. Each search leaves its history row.
@@ -33,6 +33,8 @@ namespace Tests.TalleVex
             {
                 form1.Show();
                 Form consulta = PantallaCIEC.Abrir(form1, "Descarga CIEC");
+                // Issued and received (Todas): each CFDI takes its movement from its RFCs.
+                PantallaCIEC.Control<ComboBox>(consulta, "cbMovimiento").SelectedIndex = 2;
                 DescargaCIECTests.Consultar(consulta, 0, new DateTime(2024, 2, 15), new DateTime(2024, 2, 29), 0);
 
                 Assert.Empty(dialogos.Mensajes);
@@ -45,7 +47,7 @@ namespace Tests.TalleVex
                 new[] { "Búsqueda Normal|CIEC-1|1", "Búsqueda por Folio Fiscal|CIEC-2|1" },
                 historial.Select(h => $"{h.Descripcion}|{h.UUID}|{h.TotalCFDIS}").OrderBy(x => x));
             Assert.Equal(
-                new Dictionary<string, string> { [RecepcionPagosTests.UuidPago] = "CIEC-1", [RecepcionPagosTests.UuidFactura] = "CIEC-2" },
+                new Dictionary<string, string> { [RecepcionPagosTests.UuidPago] = "CIEC-1|EMITIDA", [RecepcionPagosTests.UuidFactura] = "CIEC-2|EMITIDA" },
                 DescargaCIECTests.ConsultaDeCadaCFDI("ciec_relacionados"));
             Assert.Empty(new ComprobantesNoRelacionadosService(conexion, Startup.Configuracion).getAll());
         }

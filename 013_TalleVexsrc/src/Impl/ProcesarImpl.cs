@@ -117,7 +117,8 @@ public class ProcesarImpl : IProcesarImpl
                         // The bulk-import flag is what is passed as the export-XML option.
                         parametrosCSReporter.addIsExportarXML(isImportacionMasiva);
                         parametrosCSReporter.addStatus(cfdi?.status);
-                        parametrosCSReporter.addMovimiendo(movimiento);
+                        // A search of both movements (TODAS) gives each CFDI its own, from its RFCs and the company's.
+                        parametrosCSReporter.addMovimiendo(Common.src.Utilerias.MovimientoUtil.getMovimiento2(movimiento, cfdi?.emisor?.rfc, cfdi?.receptor?.rfc, _wsCSService?.getEmpresa()));
                         if (logoModels != null)
                         {
                             parametrosCSReporter.addLogos(logoModels);
@@ -216,7 +217,7 @@ public class ProcesarImpl : IProcesarImpl
                             parametrosCSReporter.addTipoDescargaWS(_tipoDescargaWS);
                             parametrosCSReporter.addIsExportarXML(isImportacionMasiva);
                             parametrosCSReporter.addStatus(cfdi?.status);
-                            parametrosCSReporter.addMovimiendo(movimiento);
+                            parametrosCSReporter.addMovimiendo(Common.src.Utilerias.MovimientoUtil.getMovimiento2(movimiento, cfdi?.emisor?.rfc, cfdi?.receptor?.rfc, _wsCSService?.getEmpresa()));
                             if (logoModels != null)
                             {
                                 parametrosCSReporter.addLogos(logoModels);

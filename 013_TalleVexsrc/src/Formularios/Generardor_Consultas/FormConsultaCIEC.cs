@@ -120,7 +120,8 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 CSCredenciales = new Credenciales { Usuario = new RFC(contratacion.RFC), Password = contratacion.Password },
                 FechaInicio = dtFechaInicial.Value.Date,
                 FechaFinal = dtFechaFinal.Value.Date.AddDays(1).AddSeconds(-1),
-                Movimiento = (Movimiento)cbMovimiento.SelectedIndex,
+                // Folios and an earlier query hold CFDIs of either movement: TODAS has each one's taken from its RFCs.
+                Movimiento = tipo == TipoConfiguracionConsulta.FOLIO || tipo == TipoConfiguracionConsulta.UUID_Consulta ? Movimiento.TODAS : (Movimiento)cbMovimiento.SelectedIndex,
                 Status = (Status)cbEstatus.SelectedIndex,
                 IsMetadata = cbTipoDato.SelectedIndex == 1,
                 TipoDatoConsulta = cbTipoDato.Text,

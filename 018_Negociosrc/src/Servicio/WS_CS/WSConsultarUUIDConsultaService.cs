@@ -154,9 +154,8 @@ namespace Negocio.src.Servicio.WS_CS
 
 		public string getEmpresa()
 		{
-			// The company is read from the CS credentials, not the SAT ones. For local service
-			// types those credentials may be absent.
-			return _consultaParametrosCS.CSCredenciales.Usuario.RFC_;
+			// The company is the taxpayer whose CFDIs were queried, as in the other searches.
+			return _consultaParametrosCS.SATCredenciales.Usuario.RFC_;
 		}
 
 		public string getIdContratacion()
