@@ -7,8 +7,8 @@ namespace Negocio.src.Factories
     public class TipoProcedenciaFactory
     {
         /// <summary>
-        /// ConsultaDescargaXMLxRFCxCIEC, LISTADO_SAT, DescargaWSSATCS (downloaded XML, the folder import of the console)
-        /// and Metadatos go through
+        /// ConsultaDescargaXMLxRFCxCIEC, LISTADO_SAT, DescargaWSSATCS (downloaded XML, the folder import of the console),
+        /// Retenciones (a withholding of a CIEC download, which WSProcesarService.procesar marks so) and Metadatos go through
         /// TipoOrigenFactory; only LISTADO_LOCAL uses the local loaders. Any other value returns null.
         /// </summary>
         public Negocio.src.Impl.IManager select(ParametrosManagerCSReporter parametrosManagerCSReporter) {
@@ -18,6 +18,7 @@ namespace Negocio.src.Factories
                 case TipoProcedencia.ConsultaDescargaXMLxRFCxCIEC: 
                 case TipoProcedencia.LISTADO_SAT:
                 case TipoProcedencia.DescargaWSSATCS:
+                case TipoProcedencia.Retenciones:
                     manager = new TipoOrigenFactory().select(parametrosManagerCSReporter);
                     break;
                 case TipoProcedencia.LISTADO_LOCAL: 
