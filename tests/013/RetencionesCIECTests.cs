@@ -43,7 +43,8 @@ namespace Tests.TalleVex
         /// A CIEC download (XMLs) whose gateway metadata names a withholding statement (tipo
         /// RETENCION) stores it in the withholdings listing that the main window's Retenciones tab
         /// reads (WSProcesarService marks it Retenciones, which TipoProcedenciaFactory routes to
-        /// LoadWSCSManager), with its withheld tax (table TotalesImpuestoRetenidoRetencion).
+        /// LoadWSCSManager), with its withheld tax (table TotalesImpuestoRetenidoRetencion). Downloaded
+        /// again once cancelled, it replaces the stored one, detail rows included.
         /// </summary>
         [Fact]
         public void LaRetencionDescargadaConCIECQuedaEnElListadoDeRetenciones()
@@ -61,6 +62,7 @@ namespace Tests.TalleVex
                 $"Storage:\n  PathConfig: {raiz}\n  PathXMLs: {Path.Combine(raiz, "XMLs")}\n  PathZIP: {Path.Combine(raiz, "ZIP")}\n  PathTemp: {Path.Combine(raiz, "temp")}\n");
             var startup = new Startup(raiz);
             startup.init();
+            var conexion = startup.getConnection();
 
             byte[] zip;
             using (var memoria = new MemoryStream())
@@ -70,47 +72,53 @@ namespace Tests.TalleVex
                     escritor.Write(Retencion);
                 zip = memoria.ToArray();
             }
+            string estatus = "Vigente";
             Func<LocalServer.Seen, Tuple<int, byte[]>> gateway = r =>
             {
                 string ruta = r.Url.AbsolutePath;
                 string respuesta = ruta.EndsWith("/consultar") ? "{\"data\":{\"uuid\":\"FOLIO-RET\",\"idContratacion\":\"C-1\",\"contratacion\":true,\"mensaje\":\"\"}}"
                     : ruta.EndsWith("/progreso") ? "{\"estado\":\"COMPLETADO\",\"encontrados\":1}"
                     : ruta.EndsWith("/resumen") ? "{\"total\":1,\"paginas\":1}"
-                    : ruta.EndsWith("/FOLIO-RET/1") ? "[{\"folio\":\"" + Uuid + "\",\"emisor\":{\"rfc\":\"EKU9003173C9\",\"razonSocial\":\"ESCUELA KEMPER URGATE\"},\"receptor\":{\"rfc\":\"XIA190128J61\",\"razonSocial\":\"XENON INDUSTRIAL ARTICLES\"},\"PACCertificador\":{\"rfc\":\"SAT970701NN3\"},\"fechaEmision\":\"2024-02-01T09:00:00\",\"fechaCertificacion\":\"2024-02-01T09:05:00\",\"tipo\":\"RETENCION\",\"status\":\"Vigente\",\"url\":\"x\",\"total\":1000}]"
+                    : ruta.EndsWith("/FOLIO-RET/1") ? "[{\"folio\":\"" + Uuid + "\",\"emisor\":{\"rfc\":\"EKU9003173C9\",\"razonSocial\":\"ESCUELA KEMPER URGATE\"},\"receptor\":{\"rfc\":\"XIA190128J61\",\"razonSocial\":\"XENON INDUSTRIAL ARTICLES\"},\"PACCertificador\":{\"rfc\":\"SAT970701NN3\"},\"fechaEmision\":\"2024-02-01T09:00:00\",\"fechaCertificacion\":\"2024-02-01T09:05:00\",\"tipo\":\"RETENCION\",\"status\":\"" + estatus + "\",\"url\":\"x\",\"total\":1000}]"
                     : null;
                 if (ruta.EndsWith("/FOLIO-RET")) return Tuple.Create(200, zip);
                 return respuesta == null ? Tuple.Create(404, new byte[0]) : Tuple.Create(200, Encoding.UTF8.GetBytes(respuesta));
             };
+            Func<ConsultaParametrosCS> parametros = () => new ConsultaParametrosCS(new ConsultaParametrosBuilder
+            {
+                SATCredenciales = new Credenciales { Usuario = new RFC("EKU9003173C9"), Password = EncryptAESHelp.EncryptKey("ciec") },
+                CSCredenciales = new Credenciales { Usuario = new RFC("CONTRATO"), Password = "secreto" },
+                FechaInicio = new DateTime(2024, 2, 1),
+                FechaFinal = new DateTime(2024, 2, 29),
+                Status = Status.VIGENTE,
+                Movimiento = Movimiento.EMITIDAS,
+                IsMetadata = false,
+                TipoDescargaWS = TipoDescargaWS.WS_Gateway_CS,
+                TipoConfiguracionConsulta = TipoConfiguracionConsulta.NORMAL,
+                Configuracion = Startup.Configuracion,
+                TipoDatoConsulta = "XML",
+                TOKEN = "token",
+            }) { DataID = "id", DataKey = "key" };
+            Func<string> guardada = () =>
+            {
+                var retencion = Assert.Single(new RetencionService(conexion, Startup.Configuracion).findAllWhereFull(new ParametrosBusquedaSQL()));
+                using (var lectura = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database={baseDatos};Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
+                using (var comando = lectura.CreateCommand())
+                {
+                    lectura.Open();
+                    comando.CommandText = "SELECT CONCAT(COUNT(*), '|', MAX(ImpuestoRet), '|', MAX(MontoRet)) FROM TotalesImpuestoRetenidoRetencion WHERE UUID = @uuid";
+                    comando.Parameters.AddWithValue("@uuid", Uuid);
+                    return $"{retencion.UUID.ToUpper()}|{retencion.RFC_Emisor}|{retencion.Movimiento}|{retencion.MesFin}|{retencion.MontoTotalRetenido}|{retencion.Estatus}|{comando.ExecuteScalar()}";
+                }
+            };
             using (new LocalServer("SOLSAREN_URL", gateway))
             {
-                var parametros = new ConsultaParametrosCS(new ConsultaParametrosBuilder
-                {
-                    SATCredenciales = new Credenciales { Usuario = new RFC("EKU9003173C9"), Password = EncryptAESHelp.EncryptKey("ciec") },
-                    CSCredenciales = new Credenciales { Usuario = new RFC("CONTRATO"), Password = "secreto" },
-                    FechaInicio = new DateTime(2024, 2, 1),
-                    FechaFinal = new DateTime(2024, 2, 29),
-                    Status = Status.VIGENTE,
-                    Movimiento = Movimiento.EMITIDAS,
-                    IsMetadata = false,
-                    TipoDescargaWS = TipoDescargaWS.WS_Gateway_CS,
-                    TipoConfiguracionConsulta = TipoConfiguracionConsulta.NORMAL,
-                    Configuracion = Startup.Configuracion,
-                    TipoDatoConsulta = "XML",
-                    TOKEN = "token",
-                }) { DataID = "id", DataKey = "key" };
+                new WSConsumerFactory().consumer(parametros(), conexion);
+                Assert.Equal($"{Uuid}|EKU9003173C9|EMITIDA|12|1000|Vigente|1|001|1000.000000", guardada());
 
-                new WSConsumerFactory().consumer(parametros, startup.getConnection());
-            }
-
-            var retencion = Assert.Single(new RetencionService(startup.getConnection(), Startup.Configuracion).findAllWhereFull(new ParametrosBusquedaSQL()));
-            Assert.Equal($"{Uuid}|EKU9003173C9|EMITIDA|12|1000", $"{retencion.UUID.ToUpper()}|{retencion.RFC_Emisor}|{retencion.Movimiento}|{retencion.MesFin}|{retencion.MontoTotalRetenido}");
-            using (var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database={baseDatos};Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
-            using (var comando = conexion.CreateCommand())
-            {
-                conexion.Open();
-                comando.CommandText = "SELECT CONCAT(ImpuestoRet, '|', MontoRet) FROM TotalesImpuestoRetenidoRetencion WHERE UUID = @uuid";
-                comando.Parameters.AddWithValue("@uuid", Uuid);
-                Assert.Equal("001|1000.000000", Convert.ToString(comando.ExecuteScalar()));
+                estatus = "Cancelado";
+                new WSConsumerFactory().consumer(parametros(), conexion);
+                Assert.Equal($"{Uuid}|EKU9003173C9|EMITIDA|12|1000|Cancelado|1|001|1000.000000", guardada());
             }
         }
     }

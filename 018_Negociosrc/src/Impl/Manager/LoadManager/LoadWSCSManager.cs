@@ -150,10 +150,11 @@ namespace Negocio.src.Impl.Manager.LoadManager
                     string folio = _parametrosCSReporter.getCFDIMetaWSSat()?.folio.ToUpper();
                     if (folio != null)
                     {
-                        // Removes any earlier record with this folio so the add below replaces it.
+                        // Removes any earlier record with this folio, with its detail rows (their
+                        // foreign keys name it), so the add below replaces it.
                         if (this._retencionService.isExist(folio))
                         {
-                            this._retencionService.delete(folio);
+                            this._retencionService.deleteCascade(folio);
                         }
 
                         var entidad = RetencionExtension.Maping(this._parametrosCSReporter);
@@ -270,7 +271,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
                     {
                         if (this._retencionService.isExist(UUID))
                         {
-                            this._retencionService.delete(UUID);
+                            this._retencionService.deleteCascade(UUID);
                         }
 
                         var entidad = RetencionExtension.Maping(this._parametrosCSReporter);
