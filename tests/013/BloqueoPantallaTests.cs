@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.TalleVex
 {
     [Collection("Pantalla")]
-    public class BloqueoPantallaTests
+    public partial class BloqueoPantallaTests
     {
         /// <summary>
         /// Settings, lock screen (CUBloqueo): ticking Activar, Ingreso, Nómina and Emitido saves the
@@ -23,14 +23,14 @@ namespace Tests.TalleVex
             string[] casillas = { "cbActivar", "cbIngreso", "cbNomina", "cbEmitido" };
             using (var ventana = Abrir())
                 foreach (string casilla in casillas)
-                    ((CheckBox)ventana.Controls.Find(casilla, true)[0]).Checked = true;
+                    Clic(ventana, casilla);
 
             new global::Negocio.Startup(carpetaConfig).init();
             Assert.Equal(SeguridadComprobante.INGRESO_TRUE, global::Negocio.Startup.Configuracion.Bloqueo.Ingreso);
             using (var ventana = Abrir())
             {
                 Assert.All(casillas, casilla => Assert.True(((CheckBox)ventana.Controls.Find(casilla, true)[0]).Checked, casilla));
-                ((CheckBox)ventana.Controls.Find("cbNomina", true)[0]).Checked = false;
+                Clic(ventana, "cbNomina");
             }
             new global::Negocio.Startup(carpetaConfig).init();
             Assert.Equal(SeguridadComprobante.NOMINA_FALSE, global::Negocio.Startup.Configuracion.Bloqueo.Nomina);

@@ -32,7 +32,7 @@ namespace Tests.TalleVex
     /// database-server settings and the e.firma new request's licence gate.
     /// </summary>
     [Collection("Pantalla")]
-    public class TareasPantallasTests
+    public partial class TareasPantallasTests
     {
         /// <summary>
         /// A V2 backup chosen in the file dialog of "Importar respaldo V2...": its CSV\Metadatos.csv

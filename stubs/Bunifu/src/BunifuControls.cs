@@ -41,6 +41,8 @@ namespace Bunifu.Framework.UI
         }
     }
 
+    /// <summary>OnChange follows the user's change only (the click that toggles the box), as the Bunifu control's
+    /// does; Checked set in code raises CheckedChanged alone.</summary>
     public class BunifuCheckbox : CheckBox
     {
         public event EventHandler OnChange;
@@ -49,9 +51,9 @@ namespace Bunifu.Framework.UI
 
         public Color ChechedOffColor { get; set; } = Color.FromArgb(132, 135, 140);
 
-        protected override void OnCheckedChanged(EventArgs e)
+        protected override void OnClick(EventArgs e)
         {
-            base.OnCheckedChanged(e);
+            base.OnClick(e);
             OnChange?.Invoke(this, e);
         }
     }

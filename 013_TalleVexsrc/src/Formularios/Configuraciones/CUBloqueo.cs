@@ -52,9 +52,10 @@ namespace TalleVex.src.Formularios.Configuraciones
 
         private async void CUBloqueo_Load(object sender, EventArgs e)
         {
-            // The OnChange handlers (raised by loadCheck's ticks too) and both arrow buttons write
-            // through Bloqueo, the same object as configuracion.Bloqueo.
+            // The OnChange handlers and both arrow buttons write through Bloqueo, the same object as
+            // configuracion.Bloqueo; what the window shows is saved when it closes.
             Bloqueo = configuracion.Bloqueo;
+            ParentForm.FormClosing += (s, a) => saveConfig();
             // Order matters: comportamiento reads cbActivar.Checked and the _is flags that
             // loadCheck sets. Run it first and every box gets coloured from the default false
             // flags.
