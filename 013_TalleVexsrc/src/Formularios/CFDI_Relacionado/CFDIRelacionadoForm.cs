@@ -170,6 +170,35 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                 Common.Loggin.LoggerService.LogError("Error en copiar el UUID | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
         }
+
+        private void descargarXMLToolStripMenuItem_Click(object sender, EventArgs e) => abrirComprobante(LwCFDIRelacionado, ColUUID2Pago, false);
+        private void pDFToolStripMenuItem_Click(object sender, EventArgs e) => abrirComprobante(LwCFDIRelacionado, ColUUID2Pago, true);
+        private void descargarXMLToolStripMenuItem1_Click(object sender, EventArgs e) => abrirComprobante(LwCFDIRelacionados, ColUUID3CFDIRelacionado, false);
+        private void pDFToolStripMenuItem2_Click(object sender, EventArgs e) => abrirComprobante(LwCFDIRelacionados, ColUUID3CFDIRelacionado, true);
+
+        /// <summary>
+        /// Opens the stored XML, or writes and opens the PDF, of the selected row's CFDI, as the
+        /// payments screen does. A UUID with no stored CFDI does nothing.
+        /// </summary>
+        private void abrirComprobante(ListView lista, ColumnHeader columnaUUID, bool isPDF)
+        {
+            try
+            {
+                if (lista.SelectedItems.Count > 0)
+                {
+                    ComprobanteModel comprobanteModel = this._comprobanteService.get(lista.SelectedItems[0].SubItems[lista.Columns.IndexOf(columnaUUID)].Text);
+                    if (comprobanteModel != null && isPDF)
+                        new ProcessPDF(null, null, null).open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, null, comprobanteModel.FechaCancelacion.ToString(), comprobanteModel.Motivo, comprobanteModel.UUIDSutitucion);
+                    else if (comprobanteModel != null)
+                        new ProcessXML(null).open(comprobanteModel.PathFull);
+                }
+            }
+            catch (Exception error)
+            {
+                MessageBox.Show("Error en encontrar el archivo | Mensaje: " + error.Message);
+                Common.Loggin.LoggerService.LogError("Error en encontrar el archivo | Mensaje: " + error.Message, Common.src.Enum.TipoLog.LOG_INFO);
+            }
+        }
         #endregion
         /// <summary>
         /// Loads one page of rows starting at NDesdeSAT and keeps only those marked
@@ -1380,6 +1409,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             this.descargarXMLToolStripMenuItem.Name = "descargarXMLToolStripMenuItem";
             this.descargarXMLToolStripMenuItem.Size = new System.Drawing.Size(153, 22);
             this.descargarXMLToolStripMenuItem.Text = "Descargar XML";
+            this.descargarXMLToolStripMenuItem.Click += new System.EventHandler(this.descargarXMLToolStripMenuItem_Click);
             // 
             // pDFToolStripMenuItem
             // 
@@ -1387,6 +1417,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             this.pDFToolStripMenuItem.Name = "pDFToolStripMenuItem";
             this.pDFToolStripMenuItem.Size = new System.Drawing.Size(153, 22);
             this.pDFToolStripMenuItem.Text = "PDF";
+            this.pDFToolStripMenuItem.Click += new System.EventHandler(this.pDFToolStripMenuItem_Click);
             // 
             // LinkLabel1
             // 
@@ -1660,6 +1691,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             this.descargarXMLToolStripMenuItem1.Name = "descargarXMLToolStripMenuItem1";
             this.descargarXMLToolStripMenuItem1.Size = new System.Drawing.Size(153, 22);
             this.descargarXMLToolStripMenuItem1.Text = "Descargar XML";
+            this.descargarXMLToolStripMenuItem1.Click += new System.EventHandler(this.descargarXMLToolStripMenuItem1_Click);
             // 
             // pDFToolStripMenuItem2
             // 
@@ -1667,6 +1699,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             this.pDFToolStripMenuItem2.Name = "pDFToolStripMenuItem2";
             this.pDFToolStripMenuItem2.Size = new System.Drawing.Size(153, 22);
             this.pDFToolStripMenuItem2.Text = "PDF";
+            this.pDFToolStripMenuItem2.Click += new System.EventHandler(this.pDFToolStripMenuItem2_Click);
             // 
             // panel14
             // 

@@ -157,6 +157,7 @@ namespace TalleVex.src.Impl.ImportarCSRV2
                 PACCertificador = RFCPACCertificado,
                 status = metadataCSRV2.Status,
                 tipo = metadataCSRV2.Tipo,
+                total = metadataCSRV2.Total,
                 url = uriXML,
                 fechaEmision = metadataCSRV2.FechaEmision,
                 fechaCertificacion = metadataCSRV2.FechaCertificacion,
