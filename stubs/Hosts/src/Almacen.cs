@@ -1,5 +1,6 @@
 // Replacements of the outside servers (stubs/Hosts): the SAT's CFDI store, read from the folder of CFDI
-// XMLs (versions 3.2, 3.3 and 4.0) and the cancelled-UUID list. It is read again when a file changes.
+// XMLs (versions 3.2, 3.3 and 4.0), withholdings (Retenciones 1.0 and 2.0, Tipo RETENCION; only the CIEC
+// gateway serves them) and the cancelled-UUID list. It is read again when a file changes.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +19,7 @@ namespace Hosts
         public List<string> Complementos = new List<string>();
         public List<string> ACuentaTerceros = new List<string>();
         public bool Cancelado;
+        public bool Retencion => Tipo == "RETENCION";
         public string EstatusCancelacion = "", EsCancelable = "Cancelable sin aceptación";
 
         /// <summary>
@@ -45,7 +47,10 @@ namespace Hosts
 
         public readonly Dictionary<string, Cfdi> PorUuid = new Dictionary<string, Cfdi>(StringComparer.OrdinalIgnoreCase);
 
-        public IEnumerable<Cfdi> Todos => PorUuid.Values.OrderBy(c => c.Fecha).ThenBy(c => c.Uuid);
+        /// <summary>Los comprobantes (sin retenciones), por fecha.</summary>
+        public IEnumerable<Cfdi> Todos => ConRetenciones.Where(c => !c.Retencion);
+
+        public IEnumerable<Cfdi> ConRetenciones => PorUuid.Values.OrderBy(c => c.Fecha).ThenBy(c => c.Uuid);
 
         public Cfdi Buscar(string uuid)
         {
@@ -97,7 +102,8 @@ namespace Hosts
                     cfdi.EsCancelable = campos.Length > 2 && campos[2] != "" ? campos[2] : "Cancelable sin aceptación";
                 }
             }
-            Console.WriteLine("# Almacén: " + almacen.PorUuid.Count + " CFDI, " + almacen.PorUuid.Values.Count(c => c.Cancelado) + " cancelados");
+            Console.WriteLine("# Almacén: " + almacen.PorUuid.Count + " CFDI, " + almacen.PorUuid.Values.Count(c => c.Retencion) + " retenciones, "
+                + almacen.PorUuid.Values.Count(c => c.Cancelado) + " cancelados");
             return almacen;
         }
 
@@ -107,6 +113,8 @@ namespace Hosts
             doc.Load(archivo);
             XmlElement comprobante = doc.DocumentElement;
             XmlElement timbre = doc.GetElementsByTagName("TimbreFiscalDigital", NS_TFD)[0] as XmlElement;
+            if (comprobante?.LocalName == "Retenciones" && timbre != null)
+                return LeerRetencion(archivo, comprobante, timbre);
             if (comprobante?.LocalName != "Comprobante" || timbre == null)
                 return null;
             XmlElement emisor = Hijo(comprobante, "Emisor");
@@ -138,9 +146,40 @@ namespace Hosts
             return cfdi;
         }
 
+        /// <summary>
+        /// Una retención: 2.0 (RfcE, Nacional/RfcR, NomDenRazSoc*) o 1.0 (RFCEmisor, Nacional/RFCRecep); el total
+        /// es el monto total de la operación, la fecha la de expedición.
+        /// </summary>
+        private static Cfdi LeerRetencion(string archivo, XmlElement retenciones, XmlElement timbre)
+        {
+            XmlElement emisor = Hijo(retenciones, "Emisor");
+            XmlElement receptor = Hijo(Hijo(retenciones, "Receptor"), "Nacional") ?? Hijo(Hijo(retenciones, "Receptor"), "Extranjero");
+            Cfdi retencion = new Cfdi
+            {
+                Ruta = archivo,
+                Tipo = "RETENCION",
+                Uuid = Atributo(timbre, "UUID").ToUpperInvariant(),
+                RfcEmisor = (Atributo(emisor, "RfcE") + Atributo(emisor, "RFCEmisor")).ToUpperInvariant(),
+                NombreEmisor = Atributo(emisor, "NomDenRazSocE"),
+                RfcReceptor = (Atributo(receptor, "RfcR") + Atributo(receptor, "RFCRecep")).ToUpperInvariant(),
+                NombreReceptor = Atributo(receptor, "NomDenRazSocR"),
+                TotalTexto = Atributo(Hijo(retenciones, "Totales"), "MontoTotOperacion"),
+                Sello = Atributo(retenciones, "Sello"),
+                RfcPac = Atributo(timbre, "RfcProvCertif"),
+                Fecha = Fecha(Atributo(retenciones, "FechaExp")),
+                FechaTimbrado = Fecha(Atributo(timbre, "FechaTimbrado")),
+            };
+            if (retencion.Uuid == "")
+                return null;
+            retencion.Total = decimal.Parse(retencion.TotalTexto, NumberStyles.Number, CultureInfo.InvariantCulture);
+            foreach (XmlElement complemento in retenciones.ChildNodes.OfType<XmlElement>().Where(e => e.LocalName == "Complemento"))
+                retencion.Complementos.AddRange(complemento.ChildNodes.OfType<XmlElement>().Select(e => e.LocalName).Where(n => n != "TimbreFiscalDigital"));
+            return retencion;
+        }
+
         private static XmlElement Hijo(XmlElement padre, string nombre)
         {
-            return padre.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.LocalName == nombre);
+            return padre?.ChildNodes.OfType<XmlElement>().FirstOrDefault(e => e.LocalName == nombre);
         }
 
         /// <summary>El atributo sin importar mayúsculas (3.2 escribe rfc, total, nombre); "" si falta.</summary>

@@ -40,7 +40,7 @@ namespace Hosts
             }
 
             Cfdi cfdi = _datos.Almacen.Buscar(campos["id"]);
-            bool coincide = cfdi != null
+            bool coincide = cfdi != null && !cfdi.Retencion
                 && string.Equals(cfdi.RfcEmisor, campos["re"], StringComparison.OrdinalIgnoreCase)
                 && string.Equals(cfdi.RfcReceptor, campos["rr"], StringComparison.OrdinalIgnoreCase)
                 && Math.Round(cfdi.Total, 2) == Math.Round(total, 2)

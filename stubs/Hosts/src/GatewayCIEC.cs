@@ -1,5 +1,6 @@
 // Replacements of the outside servers (stubs/Hosts): the CIEC download gateway (SOLSAREN_URL, /v2/...). A search
-// (by dates, movement, status, complement and counterpart RFC, or by folios) is answered from the CFDI store
+// (by dates, movement, status, complement and counterpart RFC, or by folios) is answered from the CFDI store,
+// withholdings included (their metadata tipo RETENCION, the way the program tells them from invoices),
 // for a taxpayer whose RFC and CIEC are in contribuyentes.txt, and kept in solicitudes/ciec; progress, summary,
 // pages of 100, each XML, the ZIP of the search and the accounting are computed from it. A wrong RFC/CIEC ends
 // the search in FALLO_AUTENTICACION and the CIEC check (v2/auth) in autenticado false. Every handled call answers 200.
@@ -107,7 +108,7 @@ namespace Hosts
         {
             JObject f = consulta.Filtros;
             string rfc = consulta.Rfc;
-            IEnumerable<Cfdi> cfdis = consulta.Autenticado ? _datos.Almacen.Todos : new Cfdi[0];
+            IEnumerable<Cfdi> cfdis = consulta.Autenticado ? _datos.Almacen.ConRetenciones : new Cfdi[0];
             if (f["folios"] is JArray folios)
             {
                 HashSet<string> buscados = new HashSet<string>(folios.Select(x => ((string)x).Trim().ToUpperInvariant()));
