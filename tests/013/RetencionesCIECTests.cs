@@ -22,9 +22,9 @@ namespace Tests.TalleVex
     [Collection("Pantalla")]
     public class RetencionesCIECTests
     {
-        private const string Uuid = "7B1E2A3C-4D5E-4F60-8A9B-0C1D2E3F4A5B";
+        internal const string Uuid = "7B1E2A3C-4D5E-4F60-8A9B-0C1D2E3F4A5B";
 
-        private const string Retencion = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+        internal const string Retencion = @"<?xml version=""1.0"" encoding=""UTF-8""?>
 <retenciones:Retenciones xmlns:retenciones=""http://www.sat.gob.mx/esquemas/retencionpago/2"" xmlns:intp=""http://www.sat.gob.mx/esquemas/retencionpago/1/intereses"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital""
   Version=""2.0"" FolioInt=""R7"" NoCertificado=""30001000000500003416"" Certificado=""MIIB"" Sello=""c2VsbG8="" FechaExp=""2024-02-01T09:00:00"" LugarExpRetenc=""06600"" CveRetenc=""16"">
   <retenciones:Emisor RfcE=""EKU9003173C9"" NomDenRazSocE=""ESCUELA KEMPER URGATE"" RegimenFiscalE=""601""/>

@@ -59,9 +59,10 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
                 newReceptor.UsoCFDI = receptorCFDI?.getUsoCFDI()!=null ? receptorCFDI?.getUsoCFDI() : "";
                 newReceptor.DomicilioFiscalReceptor = receptorCFDI?.getDomicilioFiscal() != null ? receptorCFDI?.getDomicilioFiscal()?.getCodigoPostal() : "";
                 newReceptor.RegimenFiscalReceptor = receptorCFDI?.getRegimenFiscal() != null ? receptorCFDI?.getRegimenFiscal() : "";
-                // Nationality and tax registration number are set only here, not on the stored
-                // entity.
+                // Nationality, CURP and tax registration number are set only here, not on the
+                // stored entity.
                 newReceptor.NacionalidadR = receptorCFDI?.getNacionalidad();
+                newReceptor.CurpR = receptorCFDI?.getCurp();
                 newReceptor.NumeroRegistroTributario = receptorCFDI?.getNumeroRegistroTributario();
             }
             catch (Exception ex)
