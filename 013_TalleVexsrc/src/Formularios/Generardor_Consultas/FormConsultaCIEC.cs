@@ -100,6 +100,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
         /// The final date takes its whole day. The company's CIEC goes as stored (encrypted; the
         /// gateway client decrypts it), the contract credentials and token as the sign-in stored
         /// them. An ISO licence downloads through the ISO family, with the account's API id and key.
+        /// The monitor's export setting (CUMonitor) goes on as the download's export flag, as in the e.firma download.
         /// </summary>
         private ConsultaParametrosCS getParametros()
         {
@@ -130,6 +131,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 BusquedaRFCs = tipo == TipoConfiguracionConsulta.RFC ? valores : null,
                 UUIDConsulta = tipo == TipoConfiguracionConsulta.UUID_Consulta ? valores[0] : null,
                 TipoDescargaWS = isISO ? TipoDescargaWS.WS_ISO : TipoDescargaWS.WS_Gateway_CS,
+                IsExportacionMasiva = _configuracion.Monitor.IsExportacion == "true",
                 Configuracion = _configuracion,
                 TOKEN = contratacion.Token,
             });

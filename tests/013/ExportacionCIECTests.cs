@@ -1,0 +1,48 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using global::TalleVex;
+using Negocio;
+using Tests.Negocio;
+using Xunit;
+
+namespace Tests.TalleVex
+{
+    [Collection("Pantalla")]
+    public class ExportacionCIECTests
+    {
+        /// <summary>
+        /// Descargas › Descarga CIEC (normal search, XMLs) with the monitor's export on, as CUMonitor
+        /// saves it (folder, folder tree issuer RFC / year / month, PDF): the downloaded CFDI's XML and
+        /// its PDF are written into the export tree.
+        /// </summary>
+        [Fact]
+        public void ConExportacion_EscribeElXMLYElPDFEnElArbol()
+        {
+            string exportacion = Path.Combine(Path.GetTempPath(), "ciec_exportar_arbol");
+            if (Directory.Exists(exportacion))
+                Directory.Delete(exportacion, true);
+            IDbConnection conexion = PantallaCIEC.Arrancar("ciec_exportar",
+                "Monitor:\n  IsExportacion: \"true\"\n" +
+                $"ExportacionMasiva:\n  PathBase: {exportacion}\n  CarpetasUsadas: RFCEmisor,Año,Mes\n  IsPDF: \"true\"\n");
+            DescargaCIECTests.RegistrarEmpresa(conexion);
+            using (var gateway = new GatewayCIEC(DescargaCIECTests.Empresa, DescargaCIECTests.Ciec, RecepcionPagosTests.FacturaPPD))
+            using (var dialogos = new Dialogos())
+            using (var form1 = new Form1(conexion, Startup.Configuracion))
+            {
+                form1.Show();
+                Form consulta = PantallaCIEC.Abrir(form1, "Descarga CIEC");
+                DescargaCIECTests.Consultar(consulta, 0, new DateTime(2024, 2, 1), new DateTime(2024, 2, 10), 0);
+
+                Assert.Empty(dialogos.Mensajes);
+                PantallaCIEC.Cerrar(form1);
+            }
+
+            // The tree's path carries Windows-style separators (MONO_IOMAP maps them here).
+            string destino = exportacion + @"\EKU9003173C9\2024\febrero\" + RecepcionPagosTests.UuidFactura;
+            Assert.True(File.Exists(destino + ".xml"));
+            Assert.True(File.Exists(destino + ".pdf"));
+        }
+    }
+}
