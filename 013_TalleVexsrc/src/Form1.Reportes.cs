@@ -155,6 +155,7 @@ namespace TalleVex
             try
             {
                 string[] archivos = Directory.GetFiles(carpeta, "*.xml", SearchOption.AllDirectories);
+                int importados = 0;
                 foreach (string xml in archivos)
                 {
                     ParametrosManagerCSReporter parametros = new ParametrosManagerCSReporter();
@@ -165,9 +166,13 @@ namespace TalleVex
                     parametros.addTipoOrigenInformacion(TipoDatoInformacion.XML);
                     parametros.addConfiguracion(_configuracion);
                     parametros.addMovimiendo(_busqueda.Movimiento);
-                    new WSProcesarService().procesar(parametros);
+                    // The summary counts the stored CFDI by its type: none for a file that is not a CFDI or a blocked one.
+                    WSProcesarService procesar = new WSProcesarService();
+                    procesar.procesar(parametros);
+                    ResumenDescargaTotal resumen = procesar.getResumen();
+                    importados += resumen.Ingresos + resumen.Egresos + resumen.Nominas + resumen.Pagos + resumen.Traslados;
                 }
-                FormNotificacionConsulta.confirmacionForm(string.Format("Se importaron {0} comprobantes", archivos.Length));
+                FormNotificacionConsulta.confirmacionForm(string.Format("Se importaron {0} comprobantes", importados));
                 // The local listing is shown with what was imported.
                 TabPage local = _pestanas.TabPages.Cast<TabPage>().First(p => (p.Tag as Listado)?.Tipo == TipoProcedencia.LISTADO_LOCAL);
                 if (_pestanas.SelectedTab == local) mostrar(); else _pestanas.SelectedTab = local;

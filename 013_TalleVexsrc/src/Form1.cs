@@ -330,9 +330,11 @@ namespace TalleVex
         /// </summary>
         private void buscar(Listado l)
         {
-            string empresa = l.Empresa.Text.Trim().ToUpper(), movimiento = l.Movimiento.Text.ToUpper(), mes = l.Mes.Text.ToUpper(), anio = l.Anio.Text.ToUpper();
-            // The converters leave month and year as they find them when only the other is chosen.
-            l.Busqueda = l.Convertir(new ParametrosBusquedaSQL { BusquedaMes = mes, BusquedaAnio = anio }, empresa, movimiento, mes, anio);
+            string empresa = l.Empresa.Text.Trim().ToUpper(), movimiento = l.Movimiento.Text.ToUpper(), mes = l.Mes.Text, anio = l.Anio.Text;
+            // The converters store month and year upper-cased; the searches read them as the combos give them ("Todos").
+            l.Busqueda = l.Convertir(new ParametrosBusquedaSQL(), empresa, movimiento, mes, anio);
+            l.Busqueda.BusquedaMes = mes;
+            l.Busqueda.BusquedaAnio = anio;
             l.Busqueda.RFCEmpresa = empresa;
             l.Busqueda.TipoProcedencia = l.Tipo;
             l.Busqueda.TipoProcedenciaString = l.Tipo.parceTipoProcedenciaToStringDescripcion();

@@ -65,9 +65,17 @@ namespace TalleVex.src.Formularios.Catalogos
         {
             if (!string.IsNullOrEmpty(path) && File.Exists(path))
             {
-                using (Image imagen = Image.FromFile(path))
+                try
                 {
-                    pbLogo.Image = new Bitmap(imagen);
+                    using (Image imagen = Image.FromFile(path))
+                    {
+                        pbLogo.Image = new Bitmap(imagen);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    txtImagen.Text = "";
+                    MessageBox.Show("El archivo no es una imagen | Mensaje: " + ex.Message);
                 }
             }
         }

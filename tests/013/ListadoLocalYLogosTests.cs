@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Tests.Consola016;
+using Tests.Support;
+using Xunit;
+
+namespace Tests.TalleVex
+{
+    /// <summary>
+    /// Behind the sign-in: the local listing's search by year with month "Todos", the count that
+    /// "Importar XML locales..." reports, and a logo file that isn't an image.
+    /// </summary>
+    [Collection("Pantalla")]
+    public class ListadoLocalYLogosTests
+    {
+        /// <summary>The local listing searched for 2024 with month "Todos" shows the imported CFDI of January 2024.</summary>
+        [Fact]
+        public void ElListadoLocalBuscaUnAnioConMesTodos()
+        {
+            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_mes", new[] { "EKU9003173C9" }).getConnection()))
+            {
+                Importar(form1, "local_logos_mes", ProcesarAutomaticoTests.Cfdi40);
+                TabPage local = form1.Controls.OfType<TabControl>().Single().SelectedTab;
+                ((ComboBox)local.Controls.Find("cbAnio", true)[0]).SelectedItem = "2024";
+                ((Button)local.Controls.Find("btBuscar", true)[0]).PerformClick();
+                Assert.Single(local.Controls.OfType<ListView>().Single().Items);
+            }
+        }
+
+        /// <summary>A folder holding one XML that isn't a CFDI: nothing is stored and the notice says so.</summary>
+        [Fact]
+        public void ImportarXMLLocalesCuentaLosComprobantesGuardados()
+        {
+            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_cuenta", new[] { "EKU9003173C9" }).getConnection()))
+                Assert.Contains("Se importaron 0 comprobantes", Importar(form1, "local_logos_cuenta", "<?xml version=\"1.0\"?><nota>sin CFDI</nota>"));
+        }
+
+        /// <summary>
+        /// Catálogos › Logos › "Agregar Logo", a text file chosen as the image: the error is shown in a
+        /// message and the logo window stays open.
+        /// </summary>
+        [Fact]
+        public void UnLogoQueNoEsImagenMuestraElErrorYLaVentanaSigue()
+        {
+            string texto = Path.Combine(Path.GetTempPath(), "local_logos_imagen.txt");
+            File.WriteAllText(texto, "no es una imagen");
+            var mensajes = new List<string>();
+            var atendidas = new HashSet<Form>();
+            DateTime limite = DateTime.Now.AddSeconds(30);
+            bool abierta = false, cerrada = false;
+            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_imagen", new[] { "EKU9003173C9" }).getConnection()))
+            using (var timer = new Timer { Interval = 200 })
+            using (var otro = new Timer { Interval = 200 })
+            {
+                form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(g => g.DropDownItems.OfType<ToolStripMenuItem>()).Single(o => o.Text == "Logos").PerformClick();
+                Form logos = form1.OwnedForms.Single();
+                EventHandler responder = (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    {
+                        if (f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo && (mensajes.Count > 0 || DateTime.Now > limite))
+                        {
+                            abierta = mensajes.Count > 0; // still open after the message
+                            cerrada = true;
+                            f.Close();
+                        }
+                        else if (!atendidas.Add(f))
+                            continue;
+                        else if (f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo)
+                            f.Controls.OfType<Button>().Single(b => b.Text == "...").PerformClick();
+                        else if (f.GetType().Name == "MessageBoxForm")
+                        {
+                            mensajes.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
+                            f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                        }
+                        else if (f.AcceptButton is Button abrir)
+                        {
+                            Descendientes(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = texto;
+                            abrir.PerformClick();
+                        }
+                    }
+                };
+                // The second timer answers the file dialog and the message opened within the first one's click.
+                foreach (Timer t in new[] { timer, otro })
+                {
+                    t.Tick += responder;
+                    t.Start();
+                }
+                logos.BeginInvoke(new Action(() => ((Button)logos.Controls.Find("gunaButton1", true)[0]).PerformClick()));
+                while (!cerrada && DateTime.Now < limite.AddSeconds(5))
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
+            Assert.StartsWith("El archivo no es una imagen", Assert.Single(mensajes));
+            Assert.True(abierta);
+        }
+
+        /// <summary>
+        /// "Importar XML locales..." with its folder dialog given a folder holding the XML; returns
+        /// what the notices said.
+        /// </summary>
+        private static string Importar(global::TalleVex.Form1 form1, string baseDatos, string xml)
+        {
+            string carpeta = Path.Combine(Path.GetTempPath(), baseDatos, "Locales");
+            Directory.CreateDirectory(carpeta);
+            File.WriteAllText(Path.Combine(carpeta, "uno.xml"), xml);
+            // Atender writes each notice it closes to the console ("AVISO …").
+            TextWriter consola = Console.Out;
+            var avisos = new StringWriter();
+            Console.SetOut(avisos);
+            try
+            {
+                ReportesMenuTests.Elegir(form1, "Importar XML locales...", dialogo =>
+                {
+                    ((FolderBrowserDialog)dialogo.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(dialogo)).SelectedPath = carpeta;
+                    dialogo.DialogResult = DialogResult.OK;
+                });
+            }
+            finally
+            {
+                Console.SetOut(consola);
+            }
+            return avisos.ToString();
+        }
+
+        private static IEnumerable<Control> Descendientes(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendientes(c)));
+        }
+    }
+}
