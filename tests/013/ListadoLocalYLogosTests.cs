@@ -78,7 +78,7 @@ namespace Tests.TalleVex
                         }
                         else if (f.AcceptButton is Button abrir)
                         {
-                            Descendientes(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = texto;
+                            TareasPantallasTests.Descendientes(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = texto;
                             abrir.PerformClick();
                         }
                     }
@@ -126,11 +126,6 @@ namespace Tests.TalleVex
                 Console.SetOut(consola);
             }
             return avisos.ToString();
-        }
-
-        private static IEnumerable<Control> Descendientes(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendientes(c)));
         }
     }
 }

@@ -130,6 +130,33 @@ namespace Tests.TalleVex
             }
         }
 
+        /// <summary>
+        /// The PDF of a withholding row (Retenciones tab, PDF › Del seleccionado, the folder chosen in
+        /// its dialog) prints the receiver's CURP from the XML with the withholding's amounts.
+        /// </summary>
+        [Fact]
+        public void ElPDFDeLaRetencionLlevaLaCURPDelReceptor()
+        {
+            using (var pantalla = new Pantalla("retencion_pdf_curp"))
+            {
+                pantalla.Carpeta = Directory.CreateDirectory(Path.Combine(pantalla.Raiz, "PDF")).FullName;
+                string xml = Path.Combine(pantalla.Carpeta, "retencion.xml");
+                File.WriteAllText(xml, RetencionesCIECTests.Retencion.Replace("RfcR=\"XIA190128J61\"", "RfcR=\"XIA190128J61\" CurpR=\"GOMJ800101HDFMRN09\""));
+                new global::Negocio.src.Servicio.Listados.RetencionService(pantalla.Conexion, Startup.Configuracion).add(new global::Common.src.Entidades.Retencion
+                {
+                    UUID = RetencionesCIECTests.Uuid, Path = xml, Version = "2.0", Estatus = "Vigente", Movimiento = "EMITIDA", FechaEmision = new DateTime(2024, 2, 1),
+                    RFC_Emisor = "EKU9003173C9", RFC_Receptor = "XIA190128J61", CveRetenc = "16", Total = 10000,
+                });
+                pantalla.Pestana("Retenciones");
+                Assert.Single(pantalla.Lista("Retenciones").Items.Cast<ListViewItem>()).Selected = true;
+                pantalla.Accion("PDF", "Del seleccionado");
+
+                string pdf = File.ReadAllText(Path.Combine(pantalla.Carpeta, RetencionesCIECTests.Uuid.Replace("-", "") + ".pdf"), System.Text.Encoding.GetEncoding("ISO-8859-1"));
+                Assert.Contains("montoTotRet: 1000", pdf);
+                Assert.Contains("curp: GOMJ800101HDFMRN09", pdf);
+            }
+        }
+
         /// <summary>The printable PDF of the selected row is written into the folder chosen in the folder dialog.</summary>
         [Fact]
         public void ElPDFDeUnaFilaSeEscribeEnLaCarpetaElegida()

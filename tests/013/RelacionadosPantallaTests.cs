@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Dapper;
 using Tests.Negocio;
 using Tests.Support;
 using Xunit;
@@ -58,35 +56,6 @@ namespace Tests.TalleVex
             Assert.Equal(new[] { CFDIRelacionadoTests.UuidNota, RecepcionPagosTests.UuidFactura }.OrderBy(u => u),
                 Directory.GetFiles(carpeta, "*.pdf").Select(Path.GetFileNameWithoutExtension).OrderBy(u => u));
             Assert.Equal(Enumerable.Repeat("Error en encontrar el archivo | Mensaje: Access denied", 4), avisos);
-        }
-
-        /// <summary>
-        /// Respaldo › Importar respaldo V2...: a CSV\Metadatos.csv row with no XML is stored in the
-        /// SAT listing with the CSV's Total.
-        /// </summary>
-        [Fact]
-        public void ImportarRespaldoV2_LaMetadataGuardaSuTotal()
-        {
-            const string uuid = "0B7E3F1A-5C2D-4E8F-9A61-3D2C1B0A9F88";
-            IDbConnection conexion = Importacion.Importar("relacionados_respaldo", new[] { "EKU9003173C9" }).getConnection();
-            string zip = Path.Combine(Path.GetTempPath(), "relacionados_respaldo", "respaldo.zip");
-            using (ZipArchive archivo = ZipFile.Open(zip, ZipArchiveMode.Create))
-            {
-                // The backup's XML folder is there, empty: the row's CFDI came as a PDF.
-                archivo.CreateEntry("XML/");
-                using (var escritor = new StreamWriter(archivo.CreateEntry("CSV/Metadatos.csv").Open()))
-                    escritor.Write(uuid + ",2024-01-06 11:00:00,2024-01-06 11:05:00,EKU9003173C9,ESCUELA KEMPER URGATE,XAXX010101000,PUBLICO EN GENERAL,SAT970701NN3,Vigente,99.5,I,otra.xml,EMITIDAS,,PDF,CIEC\n");
-            }
-
-            IEnumerable<Control> controles(Control c) => c.Controls.Cast<Control>().SelectMany(h => new[] { h }.Concat(controles(h)));
-            using (var form1 = ReportesMenuTests.Principal(conexion))
-                ReportesMenuTests.Elegir(form1, "Importar respaldo V2...", dialogo =>
-                {
-                    controles(dialogo).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = zip;
-                    ((Button)dialogo.AcceptButton).PerformClick();
-                });
-
-            Assert.Equal(99.5m, conexion.ExecuteScalar<decimal>("SELECT Total FROM cfdi_sat WHERE UUID = @uuid", new { uuid }));
         }
     }
 }

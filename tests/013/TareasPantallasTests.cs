@@ -37,7 +37,7 @@ namespace Tests.TalleVex
         /// <summary>
         /// A V2 backup chosen in the file dialog of "Importar respaldo V2...": its CSV\Metadatos.csv
         /// is read from the extracted backup; the CIEC row with its XML and the metadata-only row
-        /// both land in the SAT listing.
+        /// (with the CSV's Total) both land in the SAT listing.
         /// </summary>
         [Fact]
         public void ImportarRespaldoV2_GuardaElXmlYLaMetadata()
@@ -71,6 +71,7 @@ namespace Tests.TalleVex
             Assert.Equal(new[] { "Se importaron 1 XMLs y 1 metadatos exitosamente" }, avisos);
             Assert.Equal("2", Leer("tareas_respaldo", "SELECT COUNT(*) FROM cfdi_sat WHERE UUID IN (@uno, @dos)", ProcesarAutomaticoTests.Uuid, soloMetadata));
             Assert.Equal("1160.00", Leer("tareas_respaldo", "SELECT CAST(Total AS DECIMAL(12,2)) FROM Comprobantes WHERE UUID = @uno", ProcesarAutomaticoTests.Uuid));
+            Assert.Equal("99.00", Leer("tareas_respaldo", "SELECT CAST(Total AS DECIMAL(12,2)) FROM cfdi_sat WHERE UUID = @uno", soloMetadata));
         }
 
         /// <summary>
@@ -309,7 +310,7 @@ namespace Tests.TalleVex
             return form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(g => g.DropDownItems.OfType<ToolStripMenuItem>()).Single(o => o.Text == texto);
         }
 
-        private static IEnumerable<Control> Descendientes(Control control)
+        internal static IEnumerable<Control> Descendientes(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendientes(c)));
         }
