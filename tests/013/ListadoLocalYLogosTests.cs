@@ -53,24 +53,25 @@ namespace Tests.TalleVex
             bool abierta = false, cerrada = false;
             using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_imagen", new[] { "EKU9003173C9" }).getConnection()))
             using (var timer = new Timer { Interval = 200 })
-            using (var otro = new Timer { Interval = 200 })
             {
                 form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(g => g.DropDownItems.OfType<ToolStripMenuItem>()).Single(o => o.Text == "Logos").PerformClick();
                 Form logos = form1.OwnedForms.Single();
-                EventHandler responder = (s, e) =>
+                // Clicks that open a window are posted, so the timer goes on answering the windows they open.
+                timer.Tick += (s, e) =>
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
                     {
-                        if (f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo && (mensajes.Count > 0 || DateTime.Now > limite))
+                        if (DateTime.Now > limite || f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo && mensajes.Count > 0)
                         {
-                            abierta = mensajes.Count > 0; // still open after the message
+                            // still open after the message; past the limit every window is closed, so the test fails instead of waiting
+                            abierta = f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo && mensajes.Count > 0;
                             cerrada = true;
                             f.Close();
                         }
                         else if (!atendidas.Add(f))
                             continue;
                         else if (f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo)
-                            f.Controls.OfType<Button>().Single(b => b.Text == "...").PerformClick();
+                            f.BeginInvoke(new Action(f.Controls.OfType<Button>().Single(b => b.Text == "...").PerformClick));
                         else if (f.GetType().Name == "MessageBoxForm")
                         {
                             mensajes.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
@@ -79,16 +80,11 @@ namespace Tests.TalleVex
                         else if (f.AcceptButton is Button abrir)
                         {
                             TareasPantallasTests.Descendientes(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = texto;
-                            abrir.PerformClick();
+                            f.BeginInvoke(new Action(abrir.PerformClick));
                         }
                     }
                 };
-                // The second timer answers the file dialog and the message opened within the first one's click.
-                foreach (Timer t in new[] { timer, otro })
-                {
-                    t.Tick += responder;
-                    t.Start();
-                }
+                timer.Start();
                 logos.BeginInvoke(new Action(() => ((Button)logos.Controls.Find("gunaButton1", true)[0]).PerformClick()));
                 while (!cerrada && DateTime.Now < limite.AddSeconds(5))
                 {

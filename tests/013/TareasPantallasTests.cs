@@ -235,7 +235,7 @@ namespace Tests.TalleVex
                 ComboBox nombre = Descendientes(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                 if (!(f.AcceptButton is Button abrir) || nombre == null) return false;
                 nombre.Text = zip;
-                abrir.PerformClick();
+                f.BeginInvoke(new Action(abrir.PerformClick)); // posted: the timer goes on answering what it opens
                 return true;
             }, vistos => vistos.Count > 0);
         }
@@ -259,16 +259,24 @@ namespace Tests.TalleVex
         /// <summary>
         /// Runs the action while a timer answers the windows it opens: notices are read and
         /// closed, any other window goes to responder until it says it answered it; returns the
-        /// notices once hasta holds (at most a minute).
+        /// notices once hasta holds (at most a minute, after which every window still open is closed,
+        /// so the test fails instead of waiting).
         /// </summary>
         private static List<string> Responder(Action accion, Func<Form, bool> responder, Func<List<string>, bool> hasta)
         {
             var avisos = new List<string>();
             var atendidas = new HashSet<Form>();
+            DateTime limite = DateTime.Now.AddMinutes(1);
             using (var timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
+                    if (DateTime.Now > limite)
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                            f.Close();
+                        return;
+                    }
                     Form[] abiertas;
                     try { abiertas = Application.OpenForms.Cast<Form>().Where(f => !f.InvokeRequired && !atendidas.Contains(f)).ToArray(); }
                     catch (InvalidOperationException) { return; }
@@ -288,7 +296,7 @@ namespace Tests.TalleVex
                 };
                 timer.Start();
                 accion();
-                for (DateTime limite = DateTime.Now.AddMinutes(1); !hasta(avisos) && DateTime.Now < limite;)
+                while (!hasta(avisos) && DateTime.Now < limite)
                 {
                     Application.DoEvents();
                     Thread.Sleep(50);
