@@ -48,49 +48,28 @@ namespace Tests.TalleVex
             string texto = Path.Combine(Path.GetTempPath(), "local_logos_imagen.txt");
             File.WriteAllText(texto, "no es una imagen");
             var mensajes = new List<string>();
-            var atendidas = new HashSet<Form>();
-            DateTime limite = DateTime.Now.AddSeconds(30);
             bool abierta = false, cerrada = false;
             using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_imagen", new[] { "EKU9003173C9" }).getConnection()))
-            using (var timer = new Timer { Interval = 200 })
             {
                 form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(g => g.DropDownItems.OfType<ToolStripMenuItem>()).Single(o => o.Text == "Logos").PerformClick();
                 Form logos = form1.OwnedForms.Single();
+                Form agregar = null;
                 // Clicks that open a window are posted, so the timer goes on answering the windows they open.
-                timer.Tick += (s, e) =>
+                TareasPantallasTests.Responder(() => logos.BeginInvoke(new Action(((Button)logos.Controls.Find("gunaButton1", true)[0]).PerformClick)), f =>
                 {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                    if (f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo)
+                        (agregar = f).BeginInvoke(new Action(f.Controls.OfType<Button>().Single(b => b.Text == "...").PerformClick));
+                    else if (f.GetType().Name == "MessageBoxForm")
                     {
-                        if (DateTime.Now > limite || f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo && mensajes.Count > 0)
-                        {
-                            // still open after the message; past the limit every window is closed, so the test fails instead of waiting
-                            abierta = f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo && mensajes.Count > 0;
-                            cerrada = true;
-                            f.Close();
-                        }
-                        else if (!atendidas.Add(f))
-                            continue;
-                        else if (f is global::TalleVex.src.Formularios.Catalogos.FormAddLogo)
-                            f.BeginInvoke(new Action(f.Controls.OfType<Button>().Single(b => b.Text == "...").PerformClick));
-                        else if (f.GetType().Name == "MessageBoxForm")
-                        {
-                            mensajes.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
-                            f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
-                        }
-                        else if (f.AcceptButton is Button abrir)
-                        {
-                            TareasPantallasTests.Descendientes(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = texto;
-                            f.BeginInvoke(new Action(abrir.PerformClick));
-                        }
+                        mensajes.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
+                        f.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                        // the logo window, still open after the message, is closed
+                        agregar.BeginInvoke(new Action(() => { abierta = agregar.Visible; cerrada = true; agregar.Close(); }));
                     }
-                };
-                timer.Start();
-                logos.BeginInvoke(new Action(() => ((Button)logos.Controls.Find("gunaButton1", true)[0]).PerformClick()));
-                while (!cerrada && DateTime.Now < limite.AddSeconds(5))
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(50);
-                }
+                    else
+                        return TareasPantallasTests.Abrir(f, texto);
+                    return true;
+                }, vistos => cerrada);
             }
             Assert.StartsWith("El archivo no es una imagen", Assert.Single(mensajes));
             Assert.True(abierta);

@@ -230,14 +230,17 @@ namespace Tests.TalleVex
         private static List<string> ImportarRespaldo(global::TalleVex.Form1 form1, string zip)
         {
             form1.Show();
-            return Responder(() => Opcion(form1, "Importar respaldo V2...").PerformClick(), f =>
-            {
-                ComboBox nombre = Descendientes(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                if (!(f.AcceptButton is Button abrir) || nombre == null) return false;
-                nombre.Text = zip;
-                f.BeginInvoke(new Action(abrir.PerformClick)); // posted: the timer goes on answering what it opens
-                return true;
-            }, vistos => vistos.Count > 0);
+            return Responder(() => Opcion(form1, "Importar respaldo V2...").PerformClick(), f => Abrir(f, zip), vistos => vistos.Count > 0);
+        }
+
+        /// <summary>Types the file into a file dialog and presses its Open button; false for any other window.</summary>
+        internal static bool Abrir(Form f, string archivo)
+        {
+            ComboBox nombre = Descendientes(f).OfType<ComboBox>().FirstOrDefault(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+            if (!(f.AcceptButton is Button abrir) || nombre == null) return false;
+            nombre.Text = archivo;
+            f.BeginInvoke(new Action(abrir.PerformClick)); // posted: the timer goes on answering what it opens
+            return true;
         }
 
         /// <summary>
@@ -262,7 +265,7 @@ namespace Tests.TalleVex
         /// notices once hasta holds (at most a minute, after which every window still open is closed,
         /// so the test fails instead of waiting).
         /// </summary>
-        private static List<string> Responder(Action accion, Func<Form, bool> responder, Func<List<string>, bool> hasta)
+        internal static List<string> Responder(Action accion, Func<Form, bool> responder, Func<List<string>, bool> hasta)
         {
             var avisos = new List<string>();
             var atendidas = new HashSet<Form>();
