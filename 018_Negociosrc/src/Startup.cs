@@ -53,6 +53,7 @@ namespace Negocio
             configuracion.Server.Password2 = EncryptAESHelp.DecryptKey(configuracion.Server.Password);
             crearCarpetas(configuracion.Storage);
             copiarFaltantes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "xslt"), configuracion.Storage.PathXLST);
+            copiarFaltantes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "img"), configuracion.Storage.PathImg);
 
             ParametrosSqlConnection parametros = new ParametrosSqlConnection
             {
@@ -79,7 +80,7 @@ namespace Negocio
             return _dbConnection.GetConnection();
         }
 
-        /// <summary>Copies the stylesheets shipped beside the program into the XSLT folder where missing.</summary>
+        /// <summary>Copies the files shipped beside the program (stylesheets, images) into their Storage folder where missing.</summary>
         private static void copiarFaltantes(string origen, string destino)
         {
             if (!Directory.Exists(origen)) return;

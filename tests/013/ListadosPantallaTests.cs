@@ -157,7 +157,10 @@ namespace Tests.TalleVex
             }
         }
 
-        /// <summary>The printable PDF of the selected row is written into the folder chosen in the folder dialog.</summary>
+        /// <summary>
+        /// The printable PDF of the selected row is written into the folder chosen in the folder dialog;
+        /// with no company logo it draws the blank logo the start placed in Storage.PathImg, not its path.
+        /// </summary>
         [Fact]
         public void ElPDFDeUnaFilaSeEscribeEnLaCarpetaElegida()
         {
@@ -169,6 +172,7 @@ namespace Tests.TalleVex
                 pantalla.Lista("SAT").Items[0].Selected = true;
                 pantalla.Accion("PDF", "Del seleccionado");
                 Assert.True(File.Exists(Path.Combine(carpeta, Uuid + ".pdf")), string.Join("|", pantalla.Mensajes));
+                Assert.DoesNotContain("Image: ", File.ReadAllText(Path.Combine(carpeta, Uuid + ".pdf"), System.Text.Encoding.GetEncoding("ISO-8859-1")));
             }
         }
 
