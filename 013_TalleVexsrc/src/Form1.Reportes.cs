@@ -3,6 +3,7 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.Parametros;
 using Negocio.src.Builder;
+using Negocio.src.Servicio.Empresas_;
 using Negocio.src.Servicio.WS_CS;
 using Newtonsoft.Json;
 using Reporteador.src;
@@ -147,8 +148,9 @@ namespace TalleVex
 
         /// <summary>
         /// Each XML of the folder and its subfolders (as console 016 reads a folder) is stored in
-        /// the local listing by the processing service, with the movement of the listing's search; the
-        /// local listing is then shown.
+        /// the local listing by the processing service, which works each one's movement out from the
+        /// program's companies; a file that can't be read is logged and the rest go on. The local
+        /// listing is then shown.
         /// </summary>
         private void importarXMLLocales(string carpeta)
         {
@@ -156,6 +158,7 @@ namespace TalleVex
             {
                 string[] archivos = Directory.GetFiles(carpeta, "*.xml", SearchOption.AllDirectories);
                 int importados = 0;
+                var empresas = new EmpresasService(_connection, _configuracion).getAll();
                 foreach (string xml in archivos)
                 {
                     ParametrosManagerCSReporter parametros = new ParametrosManagerCSReporter();
@@ -165,10 +168,17 @@ namespace TalleVex
                     parametros.addTipoProcedencia(TipoProcedencia.LISTADO_LOCAL);
                     parametros.addTipoOrigenInformacion(TipoDatoInformacion.XML);
                     parametros.addConfiguracion(_configuracion);
-                    parametros.addMovimiendo(_busqueda.Movimiento);
+                    parametros.addEmpresas(empresas);
                     // The summary counts the stored CFDI by its type: none for a file that is not a CFDI or a blocked one.
                     WSProcesarService procesar = new WSProcesarService();
-                    procesar.procesar(parametros);
+                    try
+                    {
+                        procesar.procesar(parametros);
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggerService.LogError("Error en importar el XML " + xml + " | Mensaje: " + ex.Message, TipoLog.LOG_INFO);
+                    }
                     ResumenDescargaTotal resumen = procesar.getResumen();
                     importados += resumen.Ingresos + resumen.Egresos + resumen.Nominas + resumen.Pagos + resumen.Traslados;
                 }

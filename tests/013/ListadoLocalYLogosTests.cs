@@ -3,6 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Common.src.Clave;
+using Common.src.Enum;
+using Common.src.Model;
+using Negocio;
+using Negocio.src.Servicio.Empresas_;
 using Tests.Consola016;
 using Tests.Support;
 using Xunit;
@@ -10,8 +15,9 @@ using Xunit;
 namespace Tests.TalleVex
 {
     /// <summary>
-    /// Behind the sign-in: the local listing's search by year with month "Todos", the count that
-    /// "Importar XML locales..." reports, and a logo file that isn't an image.
+    /// Behind the sign-in: the local listing's search by year with month "Todos", the count, the
+    /// movement and the files that aren't XML of "Importar XML locales...", and a logo file that
+    /// isn't an image.
     /// </summary>
     [Collection("Pantalla")]
     public class ListadoLocalYLogosTests
@@ -36,6 +42,39 @@ namespace Tests.TalleVex
         {
             using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_cuenta", new[] { "EKU9003173C9" }).getConnection()))
                 Assert.Contains("Se importaron 0 comprobantes", Importar(form1, "local_logos_cuenta", "<?xml version=\"1.0\"?><nota>sin CFDI</nota>"));
+        }
+
+        /// <summary>
+        /// With the lock on for Recibido, each CFDI takes its movement from the program's company: the
+        /// issued one is stored as EMITIDA and the received one refused.
+        /// </summary>
+        [Fact]
+        public void ImportarXMLLocalesTomaElMovimientoDeLaEmpresa()
+        {
+            var conexion = Importacion.Importar("h28a_local_movimiento", new[] { "EKU9003173C9" }).getConnection();
+            // The company as Descargas › Empresas CIEC registers it.
+            new EmpresasService(conexion, Startup.Configuracion).add(new EmpresaModel { RFC = "EKU9003173C9", TipoCredencial = TipoCredencial.CIEC });
+            Startup.Configuracion.Bloqueo.IsActivar = SeguridadComprobante.ISTRUE;
+            Startup.Configuracion.Bloqueo.IsRecibido = SeguridadComprobante.RECIBIDO_TRUE;
+            string recibida = ProcesarAutomaticoTests.Cfdi40.Replace(ProcesarAutomaticoTests.Uuid, "28A00000-0000-4000-8000-000000000001")
+                .Replace("EKU9003173C9", "AAA010101AAA").Replace("XAXX010101000", "EKU9003173C9");
+            using (var form1 = ReportesMenuTests.Principal(conexion))
+                Assert.Contains("Se importaron 1 comprobantes", Importar(form1, "h28a_local_movimiento", ProcesarAutomaticoTests.Cfdi40, recibida));
+            using (var leer = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database=h28a_local_movimiento;Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
+            using (var comando = leer.CreateCommand())
+            {
+                leer.Open();
+                comando.CommandText = "SELECT CONCAT((SELECT GROUP_CONCAT(CONCAT(UUID, ' ', Movimiento)) FROM cfdi_local), '|', (SELECT GROUP_CONCAT(CONCAT(UUID, ' ', Movimiento)) FROM cfdi_todos))";
+                Assert.Equal(ProcesarAutomaticoTests.Uuid + " EMITIDA|" + ProcesarAutomaticoTests.Uuid + " EMITIDA", Convert.ToString(comando.ExecuteScalar()));
+            }
+        }
+
+        /// <summary>A text file named .xml is logged and the CFDI of the folder is still imported.</summary>
+        [Fact]
+        public void ImportarXMLLocalesSigueTrasUnArchivoQueNoEsXML()
+        {
+            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("h28a_local_no_xml", new[] { "EKU9003173C9" }).getConnection()))
+                Assert.Contains("Se importaron 1 comprobantes", Importar(form1, "h28a_local_no_xml", "no es XML", ProcesarAutomaticoTests.Cfdi40));
         }
 
         /// <summary>
@@ -76,14 +115,15 @@ namespace Tests.TalleVex
         }
 
         /// <summary>
-        /// "Importar XML locales..." with its folder dialog given a folder holding the XML; returns
+        /// "Importar XML locales..." with its folder dialog given a folder holding the XMLs; returns
         /// what the notices said.
         /// </summary>
-        private static string Importar(global::TalleVex.Form1 form1, string baseDatos, string xml)
+        private static string Importar(global::TalleVex.Form1 form1, string baseDatos, params string[] xmls)
         {
             string carpeta = Path.Combine(Path.GetTempPath(), baseDatos, "Locales");
             Directory.CreateDirectory(carpeta);
-            File.WriteAllText(Path.Combine(carpeta, "uno.xml"), xml);
+            for (int i = 0; i < xmls.Length; i++)
+                File.WriteAllText(Path.Combine(carpeta, i + ".xml"), xmls[i]);
             // Atender writes each notice it closes to the console ("AVISO …").
             TextWriter consola = Console.Out;
             var avisos = new StringWriter();

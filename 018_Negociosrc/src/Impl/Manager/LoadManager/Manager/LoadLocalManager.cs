@@ -77,6 +77,10 @@ namespace Negocio.src.Impl.Manager.LoadManager.Manager
         {
             _isBloqueado = false;
             var comprobante = _parametrosCSReporter.getComprobanteCFDI();
+            // With no movement given, it is worked out from the program's companies, as LoadLocalMetadataManager does.
+            if (string.IsNullOrWhiteSpace(_parametrosCSReporter.Movimiento))
+                _parametrosCSReporter.Movimiento = Common.src.Utilerias.MovimientoLocalUtils.ObtenerTipoMovimientoLocal(_parametrosCSReporter.Empresas,
+                    comprobante?.getEmisor()?.getRFC()?.getRFC(), comprobante?.getReceptor()?.getRFC()?.getRFC());
             if (_parametrosCSReporter.configuracion.Bloqueo.IsActivar == SeguridadComprobante.ISTRUE)
             {
                 _isBloqueado = new BloqueoUtil(_parametrosCSReporter.configuracion,
