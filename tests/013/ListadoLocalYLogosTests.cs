@@ -102,5 +102,20 @@ namespace Tests.TalleVex
             }
             return avisos.ToString();
         }
+
+        /// <summary>A payroll the company issued to RUVA880808CD4, imported locally, adds its receiver to the employees catalogue.</summary>
+        [Fact]
+        public void ImportarXMLLocalesAgregaElEmpleadoDeUnaNomina()
+        {
+            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("h28b_local_empleado", new[] { "EKU9003173C9" }).getConnection()))
+                Importar(form1, "h28b_local_empleado", Tests.Reporteador.CatalogoEmpleadosReporteTests.Nomina12.Replace("XOJI740919U48", "RUVA880808CD4"));
+            using (var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database=h28b_local_empleado;Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
+            using (var comando = conexion.CreateCommand())
+            {
+                conexion.Open();
+                comando.CommandText = "SELECT GROUP_CONCAT(RFC) FROM empleados";
+                Assert.Equal("RUVA880808CD4", Convert.ToString(comando.ExecuteScalar()));
+            }
+        }
     }
 }

@@ -3,6 +3,7 @@ using Common.src.Clave;
 using Common.src.Entidades;
 using Common.src.Enum;
 using Common.src.Utilerias.Bloqueo;
+using Negocio.src.Agregados.Manager.LoadManager.LoadCatalogos.Local;
 using Negocio.src.Builder;
 using Negocio.src.Impl.Manager.LoadManager;
 using Negocio.src.Mappers;
@@ -15,8 +16,9 @@ namespace Negocio.src.Impl.Manager.LoadManager.Manager
 {
     /// <summary>
     /// Stores one local XML invoice: applies the administrator's blocking rules, then saves the
-    /// CFDI_LOCAL row, the invoice tables under the local procedencia and the full listing. An
-    /// invoice already in the local table is not stored again (as in LoadLocalMetadataManager).
+    /// CFDI_LOCAL row, the invoice tables under the local procedencia, the full listing and the
+    /// employee, supplier and customer catalogs. An invoice already in the local table is not
+    /// stored again (as in LoadLocalMetadataManager).
     /// </summary>
     public class LoadLocalManager : IManager
     {
@@ -43,6 +45,9 @@ namespace Negocio.src.Impl.Manager.LoadManager.Manager
                     _cfdi_local.PacCertificador, _parametrosCSReporter.getPathXML());
                 ILoadManager load = new LoadTodos(_connection, uuid, _parametrosCSReporter.configuracion);
                 load.load();
+                new LoadEmpleadoLocal(_connection, _parametrosCSReporter).load();
+                new LoadProveedoresLocal(_connection, _parametrosCSReporter).load();
+                new LoadClientesLocal(_connection, _parametrosCSReporter).load();
             }
             catch (Exception e)
             {
@@ -62,6 +67,9 @@ namespace Negocio.src.Impl.Manager.LoadManager.Manager
                     _cfdi_local.PacCertificador, _parametrosCSReporter.getPathXML());
                 ILoadManager load = new LoadTodos(_connection, uuid, _parametrosCSReporter.configuracion);
                 await load.loadAsync();
+                await new LoadEmpleadoLocal(_connection, _parametrosCSReporter).loadAsync();
+                await new LoadProveedoresLocal(_connection, _parametrosCSReporter).loadAsync();
+                await new LoadClientesLocal(_connection, _parametrosCSReporter).loadAsync();
             }
             catch (Exception e)
             {
