@@ -6,6 +6,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using Common.src.Clave;
 using Common.src.Model;
 using Common.src.Model.DrariVex;
 using Common.src.Utilerias.Security;
@@ -72,6 +73,29 @@ namespace Tests.TalleVex
             Assert.Equal("2", Leer("tareas_respaldo", "SELECT COUNT(*) FROM cfdi_sat WHERE UUID IN (@uno, @dos)", ProcesarAutomaticoTests.Uuid, soloMetadata));
             Assert.Equal("1160.00", Leer("tareas_respaldo", "SELECT CAST(Total AS DECIMAL(12,2)) FROM Comprobantes WHERE UUID = @uno", ProcesarAutomaticoTests.Uuid));
             Assert.Equal("99.00", Leer("tareas_respaldo", "SELECT CAST(Total AS DECIMAL(12,2)) FROM cfdi_sat WHERE UUID = @uno", soloMetadata));
+        }
+
+        /// <summary>
+        /// With Recibido locked (Activar + Recibido), a received metadata-only row of a V2 backup
+        /// is refused.
+        /// </summary>
+        [Fact]
+        public void ImportarRespaldoV2ConRecibidoBloqueado_NoGuardaLaMetadataRecibida()
+        {
+            const string recibida = "5A1C2E3F-4B6D-4C8E-9F01-23456789ABCD";
+            IDbConnection conexion = Arrancar("h28c_respaldo_bloqueo");
+            Startup.Configuracion.Bloqueo.IsActivar = SeguridadComprobante.ISTRUE;
+            Startup.Configuracion.Bloqueo.IsRecibido = SeguridadComprobante.RECIBIDO_TRUE;
+            string zip = Path.Combine(Path.GetTempPath(), "h28c_respaldo_bloqueo", "respaldo.zip");
+            using (ZipArchive archivo = ZipFile.Open(zip, ZipArchiveMode.Create))
+            {
+                archivo.CreateEntry("XML/");
+                Escribir(archivo, "CSV/Metadatos.csv", recibida + ",2024-01-06 11:00:00,2024-01-06 11:05:00,AAA010101AAA,PROVEEDOR,EKU9003173C9,ESCUELA KEMPER URGATE,SAT970701NN3,Vigente,99,I,otra.xml,RECIBIDAS,,PDF,CIEC\n");
+            }
+
+            using (var form1 = new global::TalleVex.Form1(conexion, Startup.Configuracion))
+                Assert.Equal(new[] { "Se importaron 0 XMLs y 1 metadatos exitosamente" }, ImportarRespaldo(form1, zip));
+            Assert.Equal("0", Leer("h28c_respaldo_bloqueo", "SELECT COUNT(*) FROM cfdi_sat WHERE UUID = @uno", recibida));
         }
 
         /// <summary>

@@ -64,8 +64,8 @@ namespace Negocio.src.Impl.Manager.LoadManager
                 if (_parametrosCSReporter.Configuracion.Bloqueo.IsActivar == SeguridadComprobante.ISTRUE)
                 {
                     // The version is passed empty because metadata carries no invoice version. The
-                    // movement and company arguments go to bloqueo, which does not forward them to
-                    // BloqueoUtil.
+                    // movement and company go on to BloqueoUtil, which works out an empty movement
+                    // from the company.
                     _isBloqueado = bloqueo(_parametrosCSReporter?.Configuracion, _parametrosCSReporter.getCFDIMetaWSSat()?.emisor.rfc, _parametrosCSReporter.getCFDIMetaWSSat()?.receptor.rfc, _parametrosCSReporter.getCFDIMetaWSSat()?.tipo, "", _parametrosCSReporter.getMovimiento(), _parametrosCSReporter.Empresa);
                 }
 
@@ -203,7 +203,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
             bool bandera = false;
 
             BloqueoUtil bloqueBD = new BloqueoUtil(configuracion, RFCEmisor, RFCReceptor,
-                tipoComprobante, version, false);
+                tipoComprobante, version, false, movimiento, empresa);
 
             bandera = bloqueBD.bloquear();
 
