@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using TalleVex.src.Formularios.Generardor_Consultas;
 
@@ -11,7 +12,14 @@ namespace TalleVex
     {
         private Form empresasCIEC()
         {
-            return new FormEmpresasCIEC(_connection, _configuracion);
+            Form form = new FormEmpresasCIEC(_connection, _configuracion);
+            // The companies registered there are offered in the listings' company lists once it closes.
+            form.FormClosed += (sender, e) =>
+            {
+                foreach (Listado l in _pestanas.TabPages.Cast<TabPage>().Select(p => p.Tag).OfType<Listado>())
+                    empresas(l.Empresa);
+            };
+            return form;
         }
 
         private Form consultaCIEC()

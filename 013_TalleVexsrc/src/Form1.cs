@@ -94,8 +94,7 @@ namespace TalleVex
             menu.Items.Add(grupo("Respaldo",
                 new ToolStripMenuItem("Importar respaldo V2...", null, importarRespaldoV2)));
 
-            string[] empresas = new EmpresasService(_connection, _configuracion).getAll()?.Select(x => x.RFC).ToArray() ?? new string[0];
-            listado("SAT", TipoProcedencia.LISTADO_SAT, "1", empresas, PanelBusquedaAvanzadaSAT.handle, PanelBusquedaAvanzadaSAT.handleMas, PanelBusquedaAvanzadaSAT.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoSAT,
+            listado("SAT", TipoProcedencia.LISTADO_SAT, "1", PanelBusquedaAvanzadaSAT.handle, PanelBusquedaAvanzadaSAT.handleMas, PanelBusquedaAvanzadaSAT.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoSAT,
                 new Listado
                 {
                     Llenar = (lw, p) => new ListViewSAT().read(lw, new CFDISATService(_connection, _configuracion).findAllWhereFull(p)),
@@ -106,7 +105,7 @@ namespace TalleVex
                 "Validez", "N°", "Movimiento", "Fecha", "Serie", "Folio", "RFC receptor", "Razón social receptor", "Uso CFDI", "RFC emisor", "Razón social emisor", "Versión", "Tipo", "UUID", "Estatus",
                 "Método de pago", "Forma de pago", "Condiciones de pago", "Total", "Subtotal", "Retenidos", "Trasladados", "Descuento", "Moneda", "Tipo de cambio", "Fecha de cancelación",
                 "CFDI relacionado", "CFDIs relacionados", "Pagos", "Pagos relacionados", "Documentos relacionados", "Origen", "Tipo de dato", "Lista negra", "Tipo de descarga", "Fecha procesado");
-            listado("Local", TipoProcedencia.LISTADO_LOCAL, "2", empresas, PanelBusquedaAvanzadaLocal.handle, PanelBusquedaAvanzadaLocal.handleMas, PanelBusquedaAvanzadaLocal.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoLocal,
+            listado("Local", TipoProcedencia.LISTADO_LOCAL, "2", PanelBusquedaAvanzadaLocal.handle, PanelBusquedaAvanzadaLocal.handleMas, PanelBusquedaAvanzadaLocal.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoLocal,
                 new Listado
                 {
                     Llenar = (lw, p) => new ListViewLocal().read(lw, new CFDILocalService(_connection, _configuracion).findAllWhereFull(p)),
@@ -117,7 +116,7 @@ namespace TalleVex
                 "Validez", "N°", "Movimiento", "Fecha", "Serie", "Folio", "RFC receptor", "Razón social receptor", "Uso CFDI", "RFC emisor", "Razón social emisor", "Versión", "Tipo", "UUID",
                 "Método de pago", "Forma de pago", "Condiciones de pago", "Total", "Subtotal", "Retenidos", "Trasladados", "Descuento", "Moneda", "Tipo de cambio", "Estatus",
                 "CFDI relacionado", "CFDIs relacionados", "Pagos", "Pagos relacionados", "Documentos relacionados", "Lista negra", "Fecha procesado");
-            listado("Todos", TipoProcedencia.LISTADO_TODOS, "3", empresas, PanelBusquedaAvanzadaTodos.handle, PanelBusquedaAvanzadaTodos.handleMas, PanelBusquedaAvanzadaTodos.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoTodos,
+            listado("Todos", TipoProcedencia.LISTADO_TODOS, "3", PanelBusquedaAvanzadaTodos.handle, PanelBusquedaAvanzadaTodos.handleMas, PanelBusquedaAvanzadaTodos.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoTodos,
                 new Listado
                 {
                     Llenar = (lw, p) => new ListViewTodos().read(lw, new CFDITodosService(_connection, _configuracion).findAllWhereFull(p), 1),
@@ -127,7 +126,7 @@ namespace TalleVex
                 "Validez", "N°", "Movimiento", "Fecha", "Serie", "Folio", "RFC receptor", "Razón social receptor", "Uso CFDI", "RFC emisor", "Razón social emisor", "Versión", "Tipo", "UUID", "Estatus",
                 "Método de pago", "Forma de pago", "Condiciones de pago", "Total", "Subtotal", "Retenidos", "Trasladados", "Descuento",
                 "CFDI relacionado", "CFDIs relacionados", "Pagos", "Pagos relacionados", "Documentos relacionados", "Lista negra", "Origen", "Tipo de dato", "Fecha procesado");
-            listado("Retenciones", TipoProcedencia.Retenciones, "1", empresas, PanelBusquedaAvanzadaRetencion.handle, PanelBusquedaAvanzadaRetencion.handleMas, PanelBusquedaAvanzadaRetencion.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoRetencion,
+            listado("Retenciones", TipoProcedencia.Retenciones, "1", PanelBusquedaAvanzadaRetencion.handle, PanelBusquedaAvanzadaRetencion.handleMas, PanelBusquedaAvanzadaRetencion.handleMenos, BusquedaAvanzadaListadosUtil.convertListadoRetencion,
                 new Listado
                 {
                     Llenar = (lw, p) => new ListViewRetencion().read(lw, new RetencionService(_connection, _configuracion).findAllWhereFull(p)),
@@ -229,7 +228,7 @@ namespace TalleVex
             public Func<ParametrosBusquedaSQL, List<MetadatosModel>> Resumen;
         }
 
-        private void listado(string titulo, TipoProcedencia tipo, string procedenciaListaNegra, string[] empresas,
+        private void listado(string titulo, TipoProcedencia tipo, string procedenciaListaNegra,
             Action<Panel, Panel, Panel, Panel, Button, Button, bool, Configuracion> handle,
             Action<Panel, Panel, Panel, Panel, Button, Button, Configuracion> handleMas,
             Action<Panel, Panel, Panel, Panel, Button, Button, bool, Configuracion> handleMenos,
@@ -241,8 +240,7 @@ namespace TalleVex
             l.Convertir = convertir;
             l.Lista = lista(columnas);
             l.Empresa = new ComboBox { Name = "cbEmpresa", Width = 130 };
-            l.Empresa.Items.Add("Todos");
-            l.Empresa.Items.AddRange(empresas);
+            empresas(l.Empresa);
             l.Movimiento = new ComboBox { Name = "cbTipo", DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 };
             l.Movimiento.Items.AddRange(new object[] { "Todos", "Emitidas", "Recibidas" });
             l.Mes = new ComboBox { Name = "cbMes", DropDownStyle = ComboBoxStyle.DropDownList, Width = 65 };
@@ -270,6 +268,19 @@ namespace TalleVex
             pagina.Controls.Add(barra);
             _pestanas.TabPages.Add(pagina);
             handle(l.PanelEmpresa, l.PanelTipo, l.PanelMes, l.PanelAnio, l.Mas, l.Menos, false, _configuracion);
+        }
+
+        /// <summary>
+        /// Fills a listing's company list with "Todos" and the RFCs of the registered companies, keeping
+        /// what it shows.
+        /// </summary>
+        private void empresas(ComboBox empresa)
+        {
+            string texto = empresa.Text;
+            empresa.Items.Clear();
+            empresa.Items.Add("Todos");
+            empresa.Items.AddRange(new EmpresasService(_connection, _configuracion).getAll()?.Select(x => x.RFC).ToArray() ?? new string[0]);
+            empresa.Text = texto;
         }
 
         private static Panel panel(string etiqueta, ComboBox combo)

@@ -16,7 +16,8 @@ namespace Tests.TalleVex
         /// <summary>
         /// Descargas › Empresas CIEC: a company whose CIEC the download service refuses is not stored
         /// and the notice says so; with its right CIEC it is stored, with the encrypted CIEC the CIEC
-        /// download reads, and listed with the CIEC credential.
+        /// download reads, and listed with the CIEC credential; once the window closes, the listings'
+        /// company lists offer it.
         /// </summary>
         [Fact]
         public void RegistraLaEmpresaConSuCIECYLaLista()
@@ -52,6 +53,9 @@ namespace Tests.TalleVex
                     Assert.Equal("EKU9003173C9|ESCUELA KEMPER URGATE|CIEC", $"{fila.SubItems[2].Text}|{fila.SubItems[3].Text}|{fila.SubItems[4].Text}");
                     Assert.Equal("ciec-eku", EncryptAESHelp.DecryptKey(new EmpresaDalrozoService(conexion, Startup.Configuracion).get("EKU9003173C9").Password));
                     Assert.Equal(2, gateway.Requests.Count(r => r.Url.AbsolutePath == "/v2/v2/auth"));
+                    empresas.Close();
+                    Assert.All(form1.Controls.OfType<TabControl>().Single().TabPages.Cast<TabPage>().SelectMany(p => p.Controls.Find("cbEmpresa", true)),
+                        c => Assert.Contains("EKU9003173C9", ((ComboBox)c).Items.Cast<object>()));
                     PantallaCIEC.Cerrar(form1);
                 }
             }

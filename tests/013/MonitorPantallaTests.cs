@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Tests.Negocio;
 using Tests.Support;
@@ -11,29 +13,38 @@ namespace Tests.TalleVex
     {
         /// <summary>
         /// Settings, monitor screen (CUMonitor) opened from the main window's menu: what it holds
-        /// when its window closes is saved, and the next start reads it.
+        /// when its window closes is saved, and the next start reads it; the export folder, chosen
+        /// before the monitored folder, stays the downloads' export folder.
         /// </summary>
         [Fact]
         public void CerrarElMonitor_GuardaLaConfiguracion()
         {
             var conexion = Importacion.Importar("catal_monitor", new[] { "EKU9003173C9" }).getConnection();
             string carpetaConfig = global::Negocio.Startup.Configuracion.Storage.PathConfig;
-            using (var form1 = new global::TalleVex.Form1(conexion, global::Negocio.Startup.Configuracion))
+            string exportar = Directory.CreateDirectory(Path.Combine(carpetaConfig, "Exportar")).FullName;
+            string monitoreada = Directory.CreateDirectory(Path.Combine(carpetaConfig, "Monitoreada")).FullName;
+            using (var form1 = ReportesMenuTests.Principal(conexion))
             {
-                form1.Show();
-                form1.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(g => g.DropDownItems.OfType<ToolStripMenuItem>())
-                    .Single(o => o.Text == "Monitor").PerformClick();
-                Form ventana = Assert.Single(form1.OwnedForms);
+                Form ventana = PantallaCIEC.Abrir(form1, "Monitor");
                 Application.DoEvents();
-                var monitor = (CheckBox)ventana.Controls.Find("cbMonitor", true)[0];
-                monitor.Checked = !monitor.Checked;
-                string esperado = monitor.Checked ? "true" : "false";
+                ((CheckBox)ventana.Controls.Find("cbMonitor", true)[0]).Checked = true;
+                ((CheckBox)ventana.Controls.Find("cbActivarExportar", true)[0]).Checked = true;
                 ((CheckBox)ventana.Controls.Find("rbPdf", true)[0]).Checked = true;
                 ((ListBox)ventana.Controls.Find("ListBoxCarpetasUsadas", true)[0]).Items.Add("Año");
+                foreach (var (boton, carpeta) in new[] { ("button3", exportar), ("button2", monitoreada) })
+                    TareasPantallasTests.Responder(() => ((Button)ventana.Controls.Find(boton, true)[0]).PerformClick(), f =>
+                    {
+                        if (!(f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is FolderBrowserDialog dialogo)) return false;
+                        dialogo.SelectedPath = carpeta;
+                        f.DialogResult = DialogResult.OK;
+                        return true;
+                    }, vistos => true);
                 ventana.Close();
 
                 new global::Negocio.Startup(carpetaConfig).init();
-                Assert.Equal(esperado, global::Negocio.Startup.Configuracion.Monitor.IsMonitorear);
+                Assert.Equal("true", global::Negocio.Startup.Configuracion.Monitor.IsMonitorear);
+                Assert.Equal(monitoreada, global::Negocio.Startup.Configuracion.Monitor.rutaCarpeta);
+                Assert.Equal(exportar, global::Negocio.Startup.Configuracion.ExportacionMasiva.PathBase);
                 // The export reads the folder tree and the PDF choice made here.
                 Assert.Equal("true", global::Negocio.Startup.Configuracion.ExportacionMasiva.IsPDF);
                 Assert.Contains("Año", global::Negocio.Startup.Configuracion.ExportacionMasiva.CarpetasUsadas);

@@ -160,7 +160,6 @@ namespace TalleVex.src.Formularios.Configuraciones
                 rutaPathMonitor = dialog.SelectedPath.ToString();
                 txtPath.Text = rutaPathMonitor;
                 DirectoryHasPermission(rutaPathMonitor, System.Security.AccessControl.FileSystemRights.FullControl);
-                configuracion.ExportacionMasiva.PathBase = rutaPathMonitor;
             }
         }
 
