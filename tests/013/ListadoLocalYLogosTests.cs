@@ -51,7 +51,7 @@ namespace Tests.TalleVex
         [Fact]
         public void ImportarXMLLocalesTomaElMovimientoDeLaEmpresa()
         {
-            var conexion = Importacion.Importar("h28a_local_movimiento", new[] { "EKU9003173C9" }).getConnection();
+            var conexion = Importacion.Importar("local_logos_movimiento", new[] { "EKU9003173C9" }).getConnection();
             // The company as Descargas › Empresas CIEC registers it.
             new EmpresasService(conexion, Startup.Configuracion).add(new EmpresaModel { RFC = "EKU9003173C9", TipoCredencial = TipoCredencial.CIEC });
             Startup.Configuracion.Bloqueo.IsActivar = SeguridadComprobante.ISTRUE;
@@ -59,22 +59,26 @@ namespace Tests.TalleVex
             string recibida = ProcesarAutomaticoTests.Cfdi40.Replace(ProcesarAutomaticoTests.Uuid, "28A00000-0000-4000-8000-000000000001")
                 .Replace("EKU9003173C9", "AAA010101AAA").Replace("XAXX010101000", "EKU9003173C9");
             using (var form1 = ReportesMenuTests.Principal(conexion))
-                Assert.Contains("Se importaron 1 comprobantes", Importar(form1, "h28a_local_movimiento", ProcesarAutomaticoTests.Cfdi40, recibida));
-            using (var leer = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database=h28a_local_movimiento;Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
-            using (var comando = leer.CreateCommand())
-            {
-                leer.Open();
-                comando.CommandText = "SELECT CONCAT((SELECT GROUP_CONCAT(CONCAT(UUID, ' ', Movimiento)) FROM cfdi_local), '|', (SELECT GROUP_CONCAT(CONCAT(UUID, ' ', Movimiento)) FROM cfdi_todos))";
-                Assert.Equal(ProcesarAutomaticoTests.Uuid + " EMITIDA|" + ProcesarAutomaticoTests.Uuid + " EMITIDA", Convert.ToString(comando.ExecuteScalar()));
-            }
+                Assert.Contains("Se importaron 1 comprobantes", Importar(form1, "local_logos_movimiento", ProcesarAutomaticoTests.Cfdi40, recibida));
+            Assert.Equal(ProcesarAutomaticoTests.Uuid + " EMITIDA|" + ProcesarAutomaticoTests.Uuid + " EMITIDA", TareasPantallasTests.Leer("local_logos_movimiento",
+                "SELECT CONCAT((SELECT GROUP_CONCAT(CONCAT(UUID, ' ', Movimiento)) FROM cfdi_local), '|', (SELECT GROUP_CONCAT(CONCAT(UUID, ' ', Movimiento)) FROM cfdi_todos))"));
         }
 
         /// <summary>A text file named .xml is logged and the CFDI of the folder is still imported.</summary>
         [Fact]
         public void ImportarXMLLocalesSigueTrasUnArchivoQueNoEsXML()
         {
-            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("h28a_local_no_xml", new[] { "EKU9003173C9" }).getConnection()))
-                Assert.Contains("Se importaron 1 comprobantes", Importar(form1, "h28a_local_no_xml", "no es XML", ProcesarAutomaticoTests.Cfdi40));
+            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_no_xml", new[] { "EKU9003173C9" }).getConnection()))
+                Assert.Contains("Se importaron 1 comprobantes", Importar(form1, "local_logos_no_xml", "no es XML", ProcesarAutomaticoTests.Cfdi40));
+        }
+
+        /// <summary>A payroll the company issued to RUVA880808CD4, imported locally, adds its receiver to the employees catalogue.</summary>
+        [Fact]
+        public void ImportarXMLLocalesAgregaElEmpleadoDeUnaNomina()
+        {
+            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("local_logos_empleado", new[] { "EKU9003173C9" }).getConnection()))
+                Importar(form1, "local_logos_empleado", Tests.Reporteador.CatalogoEmpleadosReporteTests.Nomina12.Replace("XOJI740919U48", "RUVA880808CD4"));
+            Assert.Equal("RUVA880808CD4", TareasPantallasTests.Leer("local_logos_empleado", "SELECT GROUP_CONCAT(RFC) FROM empleados"));
         }
 
         /// <summary>
@@ -141,21 +145,6 @@ namespace Tests.TalleVex
                 Console.SetOut(consola);
             }
             return avisos.ToString();
-        }
-
-        /// <summary>A payroll the company issued to RUVA880808CD4, imported locally, adds its receiver to the employees catalogue.</summary>
-        [Fact]
-        public void ImportarXMLLocalesAgregaElEmpleadoDeUnaNomina()
-        {
-            using (var form1 = ReportesMenuTests.Principal(Importacion.Importar("h28b_local_empleado", new[] { "EKU9003173C9" }).getConnection()))
-                Importar(form1, "h28b_local_empleado", Tests.Reporteador.CatalogoEmpleadosReporteTests.Nomina12.Replace("XOJI740919U48", "RUVA880808CD4"));
-            using (var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database=h28b_local_empleado;Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
-            using (var comando = conexion.CreateCommand())
-            {
-                conexion.Open();
-                comando.CommandText = "SELECT GROUP_CONCAT(RFC) FROM empleados";
-                Assert.Equal("RUVA880808CD4", Convert.ToString(comando.ExecuteScalar()));
-            }
         }
     }
 }

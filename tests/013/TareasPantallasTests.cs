@@ -83,10 +83,10 @@ namespace Tests.TalleVex
         public void ImportarRespaldoV2ConRecibidoBloqueado_NoGuardaLaMetadataRecibida()
         {
             const string recibida = "5A1C2E3F-4B6D-4C8E-9F01-23456789ABCD";
-            IDbConnection conexion = Arrancar("h28c_respaldo_bloqueo");
+            IDbConnection conexion = Arrancar("tareas_respaldo_bloqueo");
             Startup.Configuracion.Bloqueo.IsActivar = SeguridadComprobante.ISTRUE;
             Startup.Configuracion.Bloqueo.IsRecibido = SeguridadComprobante.RECIBIDO_TRUE;
-            string zip = Path.Combine(Path.GetTempPath(), "h28c_respaldo_bloqueo", "respaldo.zip");
+            string zip = Path.Combine(Path.GetTempPath(), "tareas_respaldo_bloqueo", "respaldo.zip");
             using (ZipArchive archivo = ZipFile.Open(zip, ZipArchiveMode.Create))
             {
                 archivo.CreateEntry("XML/");
@@ -95,7 +95,7 @@ namespace Tests.TalleVex
 
             using (var form1 = new global::TalleVex.Form1(conexion, Startup.Configuracion))
                 Assert.Equal(new[] { "Se importaron 0 XMLs y 1 metadatos exitosamente" }, ImportarRespaldo(form1, zip));
-            Assert.Equal("0", Leer("h28c_respaldo_bloqueo", "SELECT COUNT(*) FROM cfdi_sat WHERE UUID = @uno", recibida));
+            Assert.Equal("0", Leer("tareas_respaldo_bloqueo", "SELECT COUNT(*) FROM cfdi_sat WHERE UUID = @uno", recibida));
         }
 
         /// <summary>
@@ -357,7 +357,7 @@ namespace Tests.TalleVex
         }
 
         /// <summary>First value of the query, with @uno and @dos taken from valores.</summary>
-        private static string Leer(string baseDatos, string sql, params string[] valores)
+        internal static string Leer(string baseDatos, string sql, params string[] valores)
         {
             using (var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database={baseDatos};Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
             using (var comando = conexion.CreateCommand())

@@ -2,6 +2,7 @@ using Common.Loggin;
 using Common.src.Clave;
 using Common.src.Entidades;
 using Common.src.Enum;
+using Common.src.Utilerias;
 using Common.src.Utilerias.Bloqueo;
 using Negocio.src.Agregados.Manager.LoadManager.LoadCatalogos.Local;
 using Negocio.src.Builder;
@@ -87,7 +88,7 @@ namespace Negocio.src.Impl.Manager.LoadManager.Manager
             var comprobante = _parametrosCSReporter.getComprobanteCFDI();
             // With no movement given, it is worked out from the program's companies, as LoadLocalMetadataManager does.
             if (string.IsNullOrWhiteSpace(_parametrosCSReporter.Movimiento))
-                _parametrosCSReporter.Movimiento = Common.src.Utilerias.MovimientoLocalUtils.ObtenerTipoMovimientoLocal(_parametrosCSReporter.Empresas,
+                _parametrosCSReporter.Movimiento = MovimientoLocalUtils.ObtenerTipoMovimientoLocal(_parametrosCSReporter.Empresas,
                     comprobante?.getEmisor()?.getRFC()?.getRFC(), comprobante?.getReceptor()?.getRFC()?.getRFC());
             if (_parametrosCSReporter.configuracion.Bloqueo.IsActivar == SeguridadComprobante.ISTRUE)
             {
