@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Windows.Forms;
 using TalleVex.src.Formularios.Generardor_Consultas;
 
@@ -14,11 +13,7 @@ namespace TalleVex
         {
             Form form = new FormEmpresasCIEC(_connection, _configuracion);
             // The companies registered there are offered in the listings' company lists once it closes.
-            form.FormClosed += (sender, e) =>
-            {
-                foreach (Listado l in _pestanas.TabPages.Cast<TabPage>().Select(p => p.Tag).OfType<Listado>())
-                    empresas(l.Empresa);
-            };
+            form.FormClosed += (sender, e) => empresas();
             return form;
         }
 

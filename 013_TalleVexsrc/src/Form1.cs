@@ -135,6 +135,7 @@ namespace TalleVex
                 "Tipo", "N°", "Movimiento", "Fecha", "Serie", "Folio", "RFC receptor", "Razón social receptor", "Nacionalidad", "CURP", "RFC emisor", "Razón social emisor", "Versión", "Clave de retención", "UUID", "Estatus",
                 "Mes inicial", "Mes final", "Ejercicio", "Total", "Monto gravado", "Monto exento", "Monto retenido", "Utilidad bimestral", "ISR correspondiente", "", "Fecha de cancelación",
                 "", "", "", "", "", "", "", "", "", "Fecha procesado");
+            empresas();
             TabPage paginaListaNegra = new TabPage("Lista negra");
             paginaListaNegra.Controls.Add(_listaNegra);
             _pestanas.TabPages.Add(paginaListaNegra);
@@ -240,7 +241,7 @@ namespace TalleVex
             l.Convertir = convertir;
             l.Lista = lista(columnas);
             l.Empresa = new ComboBox { Name = "cbEmpresa", Width = 130 };
-            empresas(l.Empresa);
+            l.Empresa.Items.Add("Todos");
             l.Movimiento = new ComboBox { Name = "cbTipo", DropDownStyle = ComboBoxStyle.DropDownList, Width = 90 };
             l.Movimiento.Items.AddRange(new object[] { "Todos", "Emitidas", "Recibidas" });
             l.Mes = new ComboBox { Name = "cbMes", DropDownStyle = ComboBoxStyle.DropDownList, Width = 65 };
@@ -271,16 +272,20 @@ namespace TalleVex
         }
 
         /// <summary>
-        /// Fills a listing's company list with "Todos" and the RFCs of the registered companies, keeping
-        /// what it shows.
+        /// Fills the listings' company lists with "Todos" and the RFCs of the registered companies, keeping
+        /// what each shows.
         /// </summary>
-        private void empresas(ComboBox empresa)
+        private void empresas()
         {
-            string texto = empresa.Text;
-            empresa.Items.Clear();
-            empresa.Items.Add("Todos");
-            empresa.Items.AddRange(new EmpresasService(_connection, _configuracion).getAll()?.Select(x => x.RFC).ToArray() ?? new string[0]);
-            empresa.Text = texto;
+            object[] rfcs = new EmpresasService(_connection, _configuracion).getAll()?.Select(x => (object)x.RFC).ToArray() ?? new object[0];
+            foreach (Listado l in _pestanas.TabPages.Cast<TabPage>().Select(p => p.Tag).OfType<Listado>())
+            {
+                string texto = l.Empresa.Text;
+                l.Empresa.Items.Clear();
+                l.Empresa.Items.Add("Todos");
+                l.Empresa.Items.AddRange(rfcs);
+                l.Empresa.Text = texto;
+            }
         }
 
         private static Panel panel(string etiqueta, ComboBox combo)

@@ -134,11 +134,7 @@ namespace Tests.TalleVex
             Console.SetOut(avisos);
             try
             {
-                ReportesMenuTests.Elegir(form1, "Importar XML locales...", dialogo =>
-                {
-                    ((FolderBrowserDialog)dialogo.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(dialogo)).SelectedPath = carpeta;
-                    dialogo.DialogResult = DialogResult.OK;
-                });
+                ReportesMenuTests.Elegir(form1, "Importar XML locales...", dialogo => Assert.True(TareasPantallasTests.Carpeta(dialogo, carpeta)));
             }
             finally
             {

@@ -253,13 +253,8 @@ namespace Tests.TalleVex
                 {
                     Label mensaje = dialogo.Controls.Find("lbMensaje", true).OfType<Label>().FirstOrDefault()
                         ?? dialogo.Controls.OfType<Label>().FirstOrDefault();
-                    var owner = dialogo.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(dialogo);
-                    if (owner is FolderBrowserDialog carpeta)
-                    {
-                        carpeta.SelectedPath = Carpeta;
-                        dialogo.DialogResult = DialogResult.OK;
+                    if (TareasPantallasTests.Carpeta(dialogo, Carpeta))
                         continue;
-                    }
                     // MessageBox: the confirmation is accepted, a message read and closed.
                     Button si = dialogo.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes" || b.Text == "OK");
                     if (si != null)

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Tests.Negocio;
 using Tests.Support;
@@ -32,13 +31,7 @@ namespace Tests.TalleVex
                 ((CheckBox)ventana.Controls.Find("rbPdf", true)[0]).Checked = true;
                 ((ListBox)ventana.Controls.Find("ListBoxCarpetasUsadas", true)[0]).Items.Add("Año");
                 foreach (var (boton, carpeta) in new[] { ("button3", exportar), ("button2", monitoreada) })
-                    TareasPantallasTests.Responder(() => ((Button)ventana.Controls.Find(boton, true)[0]).PerformClick(), f =>
-                    {
-                        if (!(f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) is FolderBrowserDialog dialogo)) return false;
-                        dialogo.SelectedPath = carpeta;
-                        f.DialogResult = DialogResult.OK;
-                        return true;
-                    }, vistos => true);
+                    TareasPantallasTests.Responder(() => ((Button)ventana.Controls.Find(boton, true)[0]).PerformClick(), f => TareasPantallasTests.Carpeta(f, carpeta), vistos => true);
                 ventana.Close();
 
                 new global::Negocio.Startup(carpetaConfig).init();

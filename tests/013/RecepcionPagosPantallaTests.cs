@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Tests.Negocio;
 using Tests.Support;
@@ -31,9 +30,8 @@ namespace Tests.TalleVex
                 {
                     foreach (Form dialogo in Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList())
                     {
-                        if (dialogo.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialogo) is FolderBrowserDialog carpetas)
-                            carpetas.SelectedPath = carpeta;
-                        dialogo.DialogResult = DialogResult.OK;
+                        if (!TareasPantallasTests.Carpeta(dialogo, carpeta))
+                            dialogo.DialogResult = DialogResult.OK;
                     }
                 };
                 pantalla.Show();

@@ -32,11 +32,11 @@ namespace Tests.TalleVex
                 {
                     foreach (Form dialogo in Application.OpenForms.OfType<Form>().Where(f => f.Modal).ToList())
                     {
-                        if (dialogo.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialogo) is FolderBrowserDialog carpetas)
-                            carpetas.SelectedPath = carpeta;
-                        else
+                        if (!TareasPantallasTests.Carpeta(dialogo, carpeta))
+                        {
                             avisos.Add((string)dialogo.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialogo));
-                        dialogo.DialogResult = DialogResult.OK;
+                            dialogo.DialogResult = DialogResult.OK;
+                        }
                     }
                 };
                 Form relacionados = PantallaCIEC.Abrir(form1, "CFDIs relacionados");

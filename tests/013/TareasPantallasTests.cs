@@ -257,6 +257,15 @@ namespace Tests.TalleVex
             return Responder(() => Opcion(form1, "Importar respaldo V2...").PerformClick(), f => Abrir(f, zip), vistos => vistos.Count > 0);
         }
 
+        /// <summary>Gives a folder dialog the folder and OK; false for any other window.</summary>
+        internal static bool Carpeta(Form f, string carpeta)
+        {
+            if (!(f.GetType().GetField("owner", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)?.GetValue(f) is FolderBrowserDialog dialogo)) return false;
+            dialogo.SelectedPath = carpeta;
+            f.DialogResult = DialogResult.OK;
+            return true;
+        }
+
         /// <summary>Types the file into a file dialog and presses its Open button; false for any other window.</summary>
         internal static bool Abrir(Form f, string archivo)
         {
