@@ -191,7 +191,9 @@ namespace TalleVex
             {
                 _configuracion.Monitor = control.GetMonitor();
                 // The export of the downloads reads its folder tree and PDF choice from ExportacionMasiva,
-                // whose base folder the control already sets.
+                // whose base folder the control sets; the control reloads that folder on reopening only
+                // when ExportacionMasiva.PathFull is saved.
+                _configuracion.ExportacionMasiva.PathFull = _configuracion.Monitor.PathFull;
                 _configuracion.ExportacionMasiva.CarpetasUsadas = _configuracion.Monitor.CarpetasUsadas;
                 _configuracion.ExportacionMasiva.CarpetasNoUsadas = _configuracion.Monitor.CarpetasNoUsadas;
                 _configuracion.ExportacionMasiva.IsPDF = _configuracion.Monitor.IsPDF;

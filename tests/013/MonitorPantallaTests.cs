@@ -13,7 +13,8 @@ namespace Tests.TalleVex
         /// <summary>
         /// Settings, monitor screen (CUMonitor) opened from the main window's menu: what it holds
         /// when its window closes is saved, and the next start reads it; the export folder, chosen
-        /// before the monitored folder, stays the downloads' export folder.
+        /// before the monitored folder, stays the downloads' export folder; reopened after a restart,
+        /// a level moved shows and saves the export folder followed by its levels.
         /// </summary>
         [Fact]
         public void CerrarElMonitor_GuardaLaConfiguracion()
@@ -42,6 +43,21 @@ namespace Tests.TalleVex
                 Assert.Equal("true", global::Negocio.Startup.Configuracion.ExportacionMasiva.IsPDF);
                 Assert.Contains("Año", global::Negocio.Startup.Configuracion.ExportacionMasiva.CarpetasUsadas);
             }
+
+            // Reopened after the restart, a level moved with the arrows: the export folder, then its levels.
+            string completa = exportar + @"\Año\Mes";
+            using (var form1 = ReportesMenuTests.Principal(conexion))
+            {
+                Form ventana = PantallaCIEC.Abrir(form1, "Monitor");
+                Application.DoEvents();
+                ((ListBox)ventana.Controls.Find("ListBoxCarpetasNoUsadas", true)[0]).SelectedItem = "Mes";
+                ((Button)ventana.Controls.Find("ButtonDerecha", true)[0]).PerformClick();
+                Assert.Equal(completa, ventana.Controls.Find("textPathExportar", true)[0].Text);
+                ventana.Close();
+            }
+            new global::Negocio.Startup(carpetaConfig).init();
+            Assert.Equal(completa, global::Negocio.Startup.Configuracion.Monitor.PathFull);
+            Assert.Equal(exportar, global::Negocio.Startup.Configuracion.Monitor.PathBase);
         }
     }
 }
