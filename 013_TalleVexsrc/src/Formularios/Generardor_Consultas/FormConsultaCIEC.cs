@@ -7,6 +7,7 @@ using Negocio.src.Models;
 using Negocio.src.Models.Auth;
 using Negocio.src.Models.Builders;
 using Negocio.src.Servicio.Auth.ISO;
+using Negocio.src.Servicio.CatalogoService;
 using Negocio.src.Servicio.DrariVex;
 using src.Negocio.Servicio;
 using System;
@@ -100,7 +101,8 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
         /// The final date takes its whole day. The company's CIEC goes as stored (encrypted; the
         /// gateway client decrypts it), the contract credentials and token as the sign-in stored
         /// them. An ISO licence downloads through the ISO family, with the account's API id and key.
-        /// The monitor's export setting (CUMonitor) goes on as the download's export flag, as in the e.firma download.
+        /// The monitor's export setting (CUMonitor) goes on as the download's export flag, as in the e.firma download,
+        /// with the logos catalogue (Catálogos › Logos) for the exported PDFs, each drawn with its issuer's logo.
         /// </summary>
         private ConsultaParametrosCS getParametros()
         {
@@ -135,6 +137,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 Configuracion = _configuracion,
                 TOKEN = contratacion.Token,
             });
+            parametros.Logos = new LogoService(_connection, _configuracion).getAll();
             if (isISO)
             {
                 KeyISOService keyISOService = new KeyISOService(_connection, _configuracion);
