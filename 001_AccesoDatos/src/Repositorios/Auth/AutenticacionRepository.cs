@@ -373,7 +373,7 @@ namespace AccesoDatos.src.Repositorios.Auth
             IEnumerable<Autenticacion> dbResults = null;
             try
             {
-                var sqlSelectWhere = SQL_SELECT_All;
+                var sqlSelectWhere = SQL_SELECT_All + whereConditions;
                 using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
                 {
                     connection.Open();
