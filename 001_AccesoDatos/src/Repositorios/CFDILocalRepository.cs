@@ -1309,7 +1309,15 @@ namespace AccesoDatos.src.Repositorios
                                 PathFull = instance.PathFull,
                                 FechaProcesado = instance.FechaProcesado,
                                 IsBlackList = instance.IsBlackList,
-                                Movimiento = instance.Movimiento
+                                Movimiento = instance.Movimiento,
+                                PacCertificador = instance.PacCertificador,
+                                FechaCertificacion = instance.FechaCertificacion,
+                                FechaCancelacion = instance.FechaCancelacion,
+                                Motivo = instance.Motivo,
+                                UUIDSustitucion = instance.UUIDSustitucion,
+                                Cancelable = instance.Cancelable,
+                                EstatusCancelacion = instance.EstatusCancelacion,
+                                UsoCFDI = instance.UsoCFDI
                             }, transaction);
                         transaction.Commit();
                     }
@@ -1402,7 +1410,7 @@ namespace AccesoDatos.src.Repositorios
                                 FechaProcesado = instance.FechaProcesado,
                                 RFC_Emisor = rfc
                             }, transaction);
-                        Resultado = connection.Execute(SQL_UPDATE_SET_RFCReceptor,
+                        Resultado += connection.Execute(SQL_UPDATE_SET_RFCReceptor,
                         new
                         {
                             TipoValidez = instance.TipoValidez,
@@ -1461,7 +1469,7 @@ namespace AccesoDatos.src.Repositorios
                             RFC_Emisor = rfc
                         }, transaction);
 
-                        resultado = await connection.ExecuteAsync(SQL_UPDATE_SET_RFCReceptor,
+                        resultado += await connection.ExecuteAsync(SQL_UPDATE_SET_RFCReceptor,
                         new
                         {
                             TipoValidez = instance.TipoValidez,
@@ -1654,7 +1662,13 @@ namespace AccesoDatos.src.Repositorios
             {
                 if (transaction != null)
                 {
-                    transaction.Rollback();
+                    try
+                    {
+                        transaction.Rollback();
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
                 LoggerService.LogError(Messages.EXCEPTION(ex, "findWhereEstatusAsync", OPERACION_ACTUAL));
             }
