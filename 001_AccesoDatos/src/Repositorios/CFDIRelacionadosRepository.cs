@@ -597,7 +597,7 @@ namespace AccesoDatos.Repositorios
                     // stay equal.
                     Query cFDIRelacionadosQuery = query.Query($"CFDIRelacionados as CFDIRelacionados");
 
-                    cFDIRelacionadosQuery = JoinUtil.joinUUIDCFDISATOrCFDILocal(cFDIRelacionadosQuery, parametrosBusquedaSQL,procedencia,  "CFDIRelacionados", "ASC");
+                    cFDIRelacionadosQuery = JoinUtil.joinUUIDCFDISATOrCFDILocal(cFDIRelacionadosQuery, parametrosBusquedaSQL,procedencia,  "CFDIRelacionados", orderBy);
                     
                     // This filter is applied after the joins, so Procedencia is qualified with the
                     // alias to avoid ambiguity with joined columns.
@@ -654,7 +654,7 @@ namespace AccesoDatos.Repositorios
 
                     // Unlike findAllProcedenciaFull, no Procedencia filter is added, so rows of
                     // every origin are returned with their joined details.
-                    cFDIRelacionadosQuery = JoinUtil.joinUUIDCFDITodos(cFDIRelacionadosQuery, parametrosBusquedaSQL,  "CFDIRelacionados", "ASC");                    
+                    cFDIRelacionadosQuery = JoinUtil.joinUUIDCFDITodos(cFDIRelacionadosQuery, parametrosBusquedaSQL,  "CFDIRelacionados", orderBy);                    
 
                     connection.Open();
                     using (var transaction = connection.BeginTransaction())
