@@ -1300,7 +1300,7 @@ namespace AccesoDatos.src.Repositorios
                                 IsBlackList = instance.IsBlackList, FechaProcesado= instance.FechaProcesado, RFC_Emisor = rfc 
                             }, transaction);
 
-                        resultado = connection.Execute(SQL_UPDATE_SET_RFCReceptor,
+                        resultado += connection.Execute(SQL_UPDATE_SET_RFCReceptor,
                             new
                             {
                                 TipoValidez = instance.TipoValidez,
@@ -1362,7 +1362,7 @@ namespace AccesoDatos.src.Repositorios
                                 RFC_Emisor = rfc
                             }, transaction);
 
-                        resultado = await connection.ExecuteAsync(SQL_UPDATE_SET_RFCReceptor,
+                        resultado += await connection.ExecuteAsync(SQL_UPDATE_SET_RFCReceptor,
                             new
                             {
                                 TipoValidez = instance.TipoValidez,
