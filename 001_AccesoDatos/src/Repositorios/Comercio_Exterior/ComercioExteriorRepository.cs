@@ -259,6 +259,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
                 {
                     Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
                 }
+                catch (Exception ex)
+                {
+                    Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+                }
                 finally { _Connection.Close(); Common.Loggin.LoggerService.LogDebug(AccesoDatos.Utilerias.Messages.CONEXION_CLOSE()); }
             }
             return resultado >= 1;
@@ -294,6 +298,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
                 catch (SqlException ex)
                 {
                     Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+                }
+                catch (Exception ex)
+                {
+                    Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
                 }
                 finally { _Connection.Close(); Common.Loggin.LoggerService.LogDebug(AccesoDatos.Utilerias.Messages.CONEXION_CLOSE()); }
             }
