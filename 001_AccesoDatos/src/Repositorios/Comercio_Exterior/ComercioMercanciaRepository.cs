@@ -43,10 +43,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         private static string SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID = "DELETE FROM comercioMercancia WHERE UUID = @UUID AND Procedencia = @Procedencia ";
         private static string SQL_INSERT = "INSERT INTO comercioMercancia (idGuidComercioMercancia,numeroIdentificacion,fraccionArancelaria,cantidadAduana,unidadAduana,valorUnitarioAduana,valorDolares,idGuidComercioExterior,UUID,procedencia)values(@idGuidcomercioMercancia,@numeroIdentificacion,@fraccionArancelaria,@cantidadAduana,@unidadAduana,@valorUnitarioAduana,@valorDolares,@idGuidComercioExterior,@UUID,@procedencia); ";
         /// <summary>
-        /// The WHERE clause matches on UUID alone, so every row sharing that UUID is overwritten
-        /// with the same values, including idGuidComercioMercancia.
+        /// The WHERE clause matches on UUID and idGuidComercioMercancia, so only the row for that
+        /// goods entry is overwritten.
         /// </summary>
-        private static string SQL_UPDATE_SET_UUIDs = "UPDATE comercioMercancia SET idGuidComercioMercancia = @idGuidComercioMercancia,  numeroIdentificacion = @numeroIdentificacion,  fraccionArancelaria = @fraccionArancelaria,  cantidadAduana = @cantidadAduana,  unidadAduana = @unidadAduana,  valorUnitarioAduana = @valorUnitarioAduana,  valorDolares = @valorDolares,  idGuidComercioExterior = @idGuidComercioExterior,  Procedencia = @Procedencia WHERE  UUID = @UUID";
+        private static string SQL_UPDATE_SET_UUIDs = "UPDATE comercioMercancia SET idGuidComercioMercancia = @idGuidComercioMercancia,  numeroIdentificacion = @numeroIdentificacion,  fraccionArancelaria = @fraccionArancelaria,  cantidadAduana = @cantidadAduana,  unidadAduana = @unidadAduana,  valorUnitarioAduana = @valorUnitarioAduana,  valorDolares = @valorDolares,  idGuidComercioExterior = @idGuidComercioExterior,  Procedencia = @Procedencia WHERE  UUID = @UUID AND idGuidComercioMercancia = @idGuidComercioMercancia";
         /// <summary>
         /// Label passed to every log message so entries from this repository can be told apart.
         /// </summary>
