@@ -21,7 +21,7 @@ namespace AccesoDatos.Repositorios
 {
     public class ComprobanteRepository : IComprobanteRepository, ICRUD_CFDI<Comprobante>, ICRUD<Comprobante>, IFindFirstUUIDAndProcedencia<Comprobante>, IFindListProcedencia<Comprobante>, IAddAsync<Comprobante>, IDisposable
     {
-        private static IDbConnection _Connection;
+        private IDbConnection _Connection;
         #region PROPIEDADES
         private static string OPERACION_ACTUAL = "Comprobantes";
         private static string SQL_SELECT_All = "SELECT * FROM comprobantes";
