@@ -48,12 +48,12 @@ namespace AccesoDatos.Repositorios
                                            $"(Base,Impuesto,TipoFactor,TasaCouta,Importe,Procedencia,IdGuidConcepto,UUID) " +
                                            $"VALUES (@Base,@Impuesto,@TipoFactor,@TasaCouta,@Importe,@Procedencia,@IdGuidConcepto,@UUID); ";
         /// <summary>
-        /// Matches on UUID alone, so every row sharing that UUID gets the same values, including
-        /// IdGuidConcepto. A document with three entries ends up with three identical rows.
+        /// Matches on UUID, IdGuidConcepto, Procedencia and Impuesto, so only the entry of that
+        /// concept, origin and tax within the document is changed.
         /// </summary>
         private static string SQL_UPDATE_SET_UUIDs = $"UPDATE ConceptoImpuestosRetenidos " +
                                                      $"SET Base = @Base, Impuesto = @Impuesto,  TipoFactor = @TipoFactor,  TasaCouta = @TasaCouta,  Importe = @Importe,  Procedencia = @Procedencia, IdGuidConcepto = @IdGuidConcepto  " +
-                                                     $"WHERE  UUID = @UUID";
+                                                     $"WHERE  UUID = @UUID AND IdGuidConcepto = @IdGuidConcepto AND Procedencia = @Procedencia AND Impuesto = @Impuesto";
 
         #endregion variables de solo lecturas de Impuestos
 
