@@ -62,7 +62,10 @@ namespace AccesoDatos.Repositorios
                                                         " Procedencia = @Procedencia, " +
                                                          "IdGuidConcepto = @IdGuidConcepto " +
                                                         " WHERE " +
-                                                        " UUID = @UUID";
+                                                        " IdGuidConcepto = @IdGuidConcepto " +
+                                                        " and  UUID = @UUID " +
+                                                        " and  Procedencia = @Procedencia " +
+                                                        " and  Impuesto = @Impuesto";
 
         private System.Data.IDbConnection _Connection;
         private Configuracion _configuracion;
