@@ -530,7 +530,7 @@ namespace AccesoDatos.Repositorios
                     // [Inicio de Sentencia de JOIN]
                     query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia,
                                                                            "Emisores",
-                                                                           "ASC");
+                                                                           orderBy);
                     // [Fin de Sentencia de JOIN]
 
 
