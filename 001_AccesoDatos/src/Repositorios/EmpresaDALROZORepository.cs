@@ -315,7 +315,7 @@ namespace AccesoDatos.src.Repositorios
                     await connection.OpenAsync();
                     using (var transaction = connection.BeginTransaction())
                     {
-                        lista = await connection.QueryAsync<EmpresaDALROZO>(SQL_SELECT_WHERE_RFC, transaction: transaction);
+                        lista = await connection.QueryAsync<EmpresaDALROZO>(SQL_SELECT_All, transaction: transaction);
                         transaction.Commit();
                     }
                 }
