@@ -263,7 +263,7 @@ namespace AccesoDatos.src.Repositorios
                     {
 
                         resultado = await
-                        connection.ExecuteScalarAsync<int>(SQL_INSERT, t, transaction);
+                        connection.ExecuteAsync(SQL_INSERT, t, transaction);
                         transaction.Commit();
                     }
 
