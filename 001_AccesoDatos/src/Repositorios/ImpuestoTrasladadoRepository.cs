@@ -39,8 +39,9 @@ namespace AccesoDatos.Repositorios
 
         private static string SQL_INSERT = "INSERT INTO ImpuestosTrasladados (Impuesto,TipoFactor,TasaCouta,Importe,Procedencia,IdGuidImpuesto,Base,UUID) VALUES (@Impuesto,@TipoFactor,@TasaCouta,@Importe,@Procedencia,@IdGuidImpuesto,@Base,@UUID); ";
         /// <summary>
-        /// Filters on UUID alone, so every transferred-tax line of that invoice gets the same
-        /// values, Procedencia and IdGuidImpuesto included.
+        /// Filters on UUID, IdGuidImpuesto, Impuesto, TipoFactor and TasaCouta, so only the
+        /// matching transferred-tax line of that invoice is changed; all its lines share
+        /// IdGuidImpuesto.
         /// </summary>
         private static string SQL_UPDATE_SET_UUIDs =
               "UPDATE ImpuestosTrasladados SET "
@@ -52,7 +53,11 @@ namespace AccesoDatos.Repositorios
             + " IdGuidImpuesto = @IdGuidImpuesto, "
             + " Base = @Base"
             + " WHERE "
-            + " UUID = @UUID";
+            + " UUID = @UUID"
+            + " AND IdGuidImpuesto = @IdGuidImpuesto"
+            + " AND Impuesto = @Impuesto"
+            + " AND TipoFactor = @TipoFactor"
+            + " AND TasaCouta = @TasaCouta";
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
