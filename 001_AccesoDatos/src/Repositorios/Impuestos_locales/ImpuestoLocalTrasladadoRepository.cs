@@ -52,7 +52,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
 
 		private static string SQL_INSERT = "INSERT INTO ImpuestosTrasladadosLocales (Impuesto,Tasa,Importe,IdGuidImpuestoLocal,Procedencia,UUID) VALUES (@Impuesto,@Tasa,@Importe,@IdGuidImpuestoLocal,@Procedencia,@UUID); ";
 
-		private static string SQL_UPDATE_SET_UUIDs = "UPDATE ImpuestosTrasladadosLocales SET Impuesto = @Impuesto, Tasa = @Tasa,  Importe = @Importe,  IdGuidImpuestoLocal = @IdGuidImpuestoLocal,  Procedencia = @Procedencia WHERE  UUID = @UUID";
+		private static string SQL_UPDATE_SET_UUIDs = "UPDATE ImpuestosTrasladadosLocales SET Impuesto = @Impuesto, Tasa = @Tasa,  Importe = @Importe,  IdGuidImpuestoLocal = @IdGuidImpuestoLocal,  Procedencia = @Procedencia WHERE  UUID = @UUID AND IdGuidImpuestoLocal = @IdGuidImpuestoLocal AND Procedencia = @Procedencia AND Impuesto = @Impuesto";
 
 
 
@@ -485,9 +485,9 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
 					connection.Open();
 					using (var transaction = connection.BeginTransaction())
 					{
-						// The WHERE clause matches on UUID alone. Every row of that invoice
-						// receives the same Impuesto, Tasa, Importe, IdGuidImpuestoLocal and
-						// Procedencia.
+						// The WHERE clause matches on UUID, IdGuidImpuestoLocal, Procedencia and
+						// Impuesto (all the invoice's local taxes share IdGuidImpuestoLocal), so
+						// only the row of that local tax receives the new Tasa and Importe.
 						resultado = connection.Execute(SQL_UPDATE_SET_UUIDs, instance, transaction);
 						transaction.Commit();
 					}
