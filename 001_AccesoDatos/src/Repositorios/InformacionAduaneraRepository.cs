@@ -52,7 +52,7 @@ namespace AccesoDatos.Repositorios
                                         "Fecha = @Fecha, " +
                                         " Aduana = @Aduana, " +
                                         " Procedencia = @Procedencia, " +
-                                        "IdGuidConcepto = @IdGuidConcepto WHERE  UUID= @UUID"; 
+                                        "IdGuidConcepto = @IdGuidConcepto WHERE  UUID= @UUID AND IdGuidConcepto = @IdGuidConcepto"; 
         #endregion
         private IDbConnection _Connection;
         private Configuracion _configuracion;
@@ -335,9 +335,9 @@ namespace AccesoDatos.Repositorios
 
             try
             {
-                // The WHERE clause filters on UUID alone, so every row of that UUID receives the
-                // same Numero, Fecha, Aduana, Procedencia and IdGuidConcepto. For example, three
-                // line-item rows with the same UUID all end up holding this instance's values.
+                // The WHERE clause filters on UUID and IdGuidConcepto, so only the line-item row
+                // of that UUID and concept receives the new Numero, Fecha, Aduana and Procedencia.
+                // Other line-item rows with the same UUID keep their own values.
                 rows = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
                 LoggerService.LogDebug( Messages.UPDATE(OPERACION_ACTUAL));
             }
