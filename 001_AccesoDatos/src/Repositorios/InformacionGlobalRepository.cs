@@ -486,7 +486,7 @@ namespace AccesoDatos.src.Repositorios
 
                     var query = db.Query("InformacionGlobal");
 
-                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, "InformacionGlobal", "ASC");
+                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, "InformacionGlobal", orderBy);
 
                     // The column is qualified with the table name so it stays unambiguous once the
                     // join brings in other tables.
