@@ -31,10 +31,10 @@ namespace AccesoDatos.src.Repositorios
 
         private static string SQL_INSERT = "INSERT INTO leyenda (IdGuidLeyenda,disposicionFiscal,norma,textoLeyenda,IdGuidLeyendasFiscales,UUID,Procedencia)values(@IdGuidLeyenda,@disposicionFiscal,@norma,@textoLeyenda,@IdGuidLeyendasFiscales,@UUID,@Procedencia); ";
         /// <summary>
-        /// The UUID is the only key, so every row carrying that UUID is overwritten, including its
-        /// IdGuidLeyenda.
+        /// The row is matched by its UUID together with its IdGuidLeyenda, so only that leyenda is
+        /// overwritten.
         /// </summary>
-        private static string SQL_UPDATE_SET_UUIDs = "UPDATE leyenda SET disposicionFiscal= @disposicionFiscal, norma = @norma, textoLeyenda = @textoLeyenda,  IdGuidleyenda = @IdGuidleyenda, IdGuidLeyendasFiscales = @IdGuidLeyendasFiscales,  Procedencia = @Procedencia WHERE  UUID = @UUID";
+        private static string SQL_UPDATE_SET_UUIDs = "UPDATE leyenda SET disposicionFiscal= @disposicionFiscal, norma = @norma, textoLeyenda = @textoLeyenda, IdGuidLeyendasFiscales = @IdGuidLeyendasFiscales,  Procedencia = @Procedencia WHERE  UUID = @UUID AND IdGuidLeyenda = @IdGuidLeyenda";
 
         private static string OPERACION_ACTUAL = "leyenda";
 
