@@ -502,7 +502,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                                 IdGuidNomina = ConvertToLower.UUID(UUIDRelacion),
                                 UUID = ConvertToLower.UUID(UUID),
                                 Procedencia = procedencia,
-                            }).ToList();
+                            }, transaction).ToList();
                     }
                 }
                 LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
