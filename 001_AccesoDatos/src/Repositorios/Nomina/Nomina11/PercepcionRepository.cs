@@ -35,7 +35,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
         private static String SQL_DELETE_WHERE_PROCEDENCIA = @"DELETE FROM V11Percepcion WHERE  Procedencia = @Procedencia ";
         private static String SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID = @"DELETE FROM V11Percepcion WHERE UUID = @UUID AND Procedencia = @Procedencia ";
         private static String SQL_INSERT = @"INSERT INTO V11Percepcion (TipoPercepcion,Clave,Concepto,ImporteGravado,ImporteExento,IdGuidPercepciones,Procedencia,UUID) VALUES (@TipoPercepcion,@Clave,@Concepto,@ImporteGravado,@ImporteExento,@IdGuidPercepciones,@Procedencia,@UUID); ";
-        private static String SQL_UPDATE_SET_UUIDs = @"UPDATE V11Percepcion SET TipoPercepcion = @TipoPercepcion, Clave = @Clave,  ImporteGravado = @ImporteGravado,  ImporteExento = @ImporteExento,  IdGuidPercepciones = @IdGuidPercepciones,  Procedencia = @Procedencia  WHERE  UUID = @UUID";
+        private static String SQL_UPDATE_SET_UUIDs = @"UPDATE V11Percepcion SET TipoPercepcion = @TipoPercepcion, Clave = @Clave,  Concepto = @Concepto,  ImporteGravado = @ImporteGravado,  ImporteExento = @ImporteExento,  IdGuidPercepciones = @IdGuidPercepciones,  Procedencia = @Procedencia  WHERE  UUID = @UUID";
 
         private IDbConnection _Connection;
         private Configuracion _configuracion;
@@ -457,7 +457,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             try
             {
                 // Matches on UUID alone, so every line sharing that receipt UUID gets the same
-                // values. Concepto is not in the SET list, so it is never changed by an update.
+                // values. Concepto is in the SET list, so an update changes it too.
                 result = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
                 LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
