@@ -289,6 +289,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
@@ -325,6 +329,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
