@@ -363,7 +363,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     Query query = db.Query(TabID.V12Incapacidades.ToString() + " as " + TabID.V12Incapacidades);
 
                     query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query,
-                    parametrosBusquedaSQL, procedencia, TabID.V12Incapacidades.ToString(), "ASC");
+                    parametrosBusquedaSQL, procedencia, TabID.V12Incapacidades.ToString(), orderBy);
 
                     // Column is table-qualified because the joined table may also have a
                     // Procedencia column.
