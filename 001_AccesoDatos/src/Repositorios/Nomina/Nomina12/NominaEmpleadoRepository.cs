@@ -88,7 +88,6 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             " Departamento = @Departamento, " +
             " Puesto = @Puesto, " +
             " RiesgoPuesto = @RiesgoPuesto, " +
-            " RiesgoPuesto = @RiesgoPuesto, " +
             " PeriodicidadPago = @PeriodicidadPago, " +
             " Banco = @Banco, " +
             " CuentaBancario = @CuentaBancario, " +
