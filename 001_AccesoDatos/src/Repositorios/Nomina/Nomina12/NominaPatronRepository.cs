@@ -586,8 +586,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             ParametrosBusquedaSQL parametrosBusquedaSQL,
             string orderBy = "ASC")
         {
-            // Null on a caught error. The orderBy argument is not used; the join call is given
-            // "ASC" directly.
+            // Null on a caught error. The orderBy argument is passed on to the join call.
             IEnumerable<Patron> resultado = null;
 
             try
@@ -604,7 +603,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
                     //-------------------------------------------- joins utilerias
 
-                    consulta = JoinUtil.joinUUIDCFDISATOrCFDILocal(consulta, parametrosBusquedaSQL, procedencia, "V12Patron", "ASC");
+                    consulta = JoinUtil.joinUUIDCFDISATOrCFDILocal(consulta, parametrosBusquedaSQL, procedencia, "V12Patron", orderBy);
 
                     // Source filter added after the join, so only rows of this source remain
                     // whatever the join brings in.
