@@ -546,7 +546,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     // query. That filter is qualified to avoid clashing with a Procedencia column
                     // from the joined tables.
                     queryCore = JoinUtil
-                  .joinUUIDCFDISATOrCFDILocal(queryCore, parametrosBusquedaSQL, procedencia, "V12Nominas", "ASC")
+                  .joinUUIDCFDISATOrCFDILocal(queryCore, parametrosBusquedaSQL, procedencia, "V12Nominas", orderBy)
                   .Where("V12Nominas.Procedencia", procedencia)
                   ;
 
