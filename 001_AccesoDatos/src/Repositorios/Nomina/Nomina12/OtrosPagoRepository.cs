@@ -97,7 +97,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                 "IdGuidOtroPago = @IdGuidOtroPago, " +
                 "IdGuidNomina = @IdGuidNomina " +
                 " WHERE " + 
-                " UUID = @UUID";
+                " UUID = @UUID" +
+                " and IdGuidOtroPago = @IdGuidOtroPago";
         #endregion
 
         /// <summary>
@@ -757,9 +758,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             int resultado = 0;
             try
             {
-                // Every line with this UUID is overwritten with the same values, including
-                // IdGuidOtroPago and IdGuidNomina. A receipt with several lines ends up with
-                // identical rows.
+                // Only the line matching both UUID and IdGuidOtroPago is overwritten. The other
+                // lines of the same receipt keep their values.
                 resultado = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
                 LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL));
             }
