@@ -98,14 +98,14 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                                                 @"VALUES (@TipoPercepcion,@Clave,@Concepto,@ImporteGravado,@ImporteExento,@Procedencia, @IdGuidPercepcion,@IdGuidPercepciones,@UUID);";
 
         /// <summary>
-        /// The update matches on UUID only. Every line under that folio is overwritten with the
-        /// values of this one instance, including IdGuidPercepcion.
+        /// The update matches on UUID and IdGuidPercepcion. Only the line of this one instance
+        /// under that folio is overwritten with its values.
         /// </summary>
         private static string SQL_UPDATE_SET_UUIDs = @"UPDATE V12Percepcion SET TipoPercepcion = @TipoPercepcion, Clave = @Clave,  Concepto = @Concepto, " +
                                                        " ImporteGravado = @ImporteGravado,  ImporteExento = @ImporteExento," +
                                                        " Procedencia = @Procedencia,  IdGuidPercepcion = @IdGuidPercepcion," +
                                                        " IdGuidPercepciones = @IdGuidPercepciones " +
-                                                       " WHERE  UUID = @UUID";
+                                                       " WHERE  UUID = @UUID AND IdGuidPercepcion = @IdGuidPercepcion";
 
         #endregion
 
