@@ -63,7 +63,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM V12SeparacionIndemnizacion WHERE  Procedencia = @Procedencia ";
         private static string SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID = "DELETE FROM V12SeparacionIndemnizacion WHERE UUID = @UUID AND Procedencia = @Procedencia ";
     	private static string SQL_INSERT = "INSERT INTO V12SeparacionIndemnizacion (TotalPagado,NumeroAnoServicio,UltimoSueldoMensualOrdinario,IngresoAcomulable,IngresoNoAcoumulable,Procedencia, IdGuidPercepciones,UUID) VALUES (@TotalPagado,@NumeroAnoServicio,@UltimoSueldoMensualOrdinario,@IngresoAcomulable,@IngresoNoAcoumulable,@Procedencia, @IdGuidPercepciones,@UUID);;";
-		private static string SQL_UPDATE_SET_UUIDs = "UPDATE V12SeparacionIndemnizacion SET TotalPagado = @TotalPagado, NumeroAnoServicio = @NumeroAnoServicio,  UltimoSueldoMensualOrdinario = @UltimoSueldoMensualOrdinario,  IngresoAcomulable = @IngresoAcomulable,  IngresoNoAcoumulable = @IngresoNoAcoumulable,Procedencia = @Procedencia,  IdGuidPercepciones = @IdGuidPercepciones  WHERE  UUID = @UUID";
+		private static string SQL_UPDATE_SET_UUIDs = "UPDATE V12SeparacionIndemnizacion SET TotalPagado = @TotalPagado, NumeroAnoServicio = @NumeroAnoServicio,  UltimoSueldoMensualOrdinario = @UltimoSueldoMensualOrdinario,  IngresoAcomulable = @IngresoAcomulable,  IngresoNoAcoumulable = @IngresoNoAcoumulable,Procedencia = @Procedencia,  IdGuidPercepciones = @IdGuidPercepciones  WHERE  UUID = @UUID  and  IdGuidPercepciones = @IdGuidPercepciones  and  Procedencia = @Procedencia";
 
 
 
@@ -444,9 +444,9 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             int result = 0;
 			try
 			{
-				// The WHERE clause matches on UUID alone, so every row with that UUID receives the
-				// same values, and the UUID itself is never changed. Procedencia and
-				// IdGuidPercepciones are overwritten from the instance.
+				// The WHERE clause matches on UUID, IdGuidPercepciones and Procedencia, so only the
+				// record with that parent perception and origin receives the values, and those
+				// identifying columns are never changed.
 				result = _Connection.Execute(SQL_UPDATE_SET_UUIDs,instance);
 				LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
