@@ -66,11 +66,11 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             "INSERT INTO V12SubsidioEmpleo (SubsidioCausado,Procedencia, IdGuidOtroPago,UUID) VALUES (@SubsidioCausado,@Procedencia, @IdGuidOtroPago,@UUID); ";
 
         /// <summary>
-        /// Matches on UUID alone, so every row of a receipt gets the same values whatever its
-        /// source or IdGuidOtroPago.
+        /// Matches on UUID, Procedencia and IdGuidOtroPago, so only the row with that source and
+        /// IdGuidOtroPago is updated.
         /// </summary>
         private static string SQL_UPDATE_SET_UUIDs =
-            @"UPDATE V12SubsidioEmpleo SET SubsidioCausado = @SubsidioCausado,Procedencia = @Procedencia,  IdGuidOtroPago = @IdGuidOtroPago  WHERE  UUID = @UUID";
+            @"UPDATE V12SubsidioEmpleo SET SubsidioCausado = @SubsidioCausado,Procedencia = @Procedencia,  IdGuidOtroPago = @IdGuidOtroPago  WHERE  UUID = @UUID AND Procedencia = @Procedencia AND IdGuidOtroPago = @IdGuidOtroPago";
 
         #endregion SQL
 
@@ -406,7 +406,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// True when at least one row matched the UUID; each matched row is updated.
+        /// True when at least one row matched the UUID, source and IdGuidOtroPago; each matched row is updated.
         /// </summary>
         public bool update(SubsidioAlEmpleo instance)
         {
