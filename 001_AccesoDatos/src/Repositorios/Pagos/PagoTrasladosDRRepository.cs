@@ -312,7 +312,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
                         // stay.
                         retorno = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new
                         {
-                            UUID = instance,
+                            UUID = ConvertToLower.UUID(instance),
                             Procedencia = procedencia
                         }, transaction);
                         transaction.Commit();
