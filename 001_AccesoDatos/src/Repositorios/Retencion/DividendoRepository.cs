@@ -61,7 +61,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
                                                                                           + "TipoSocDistrDiv = @TipoSocDistrDiv, "
                                                                                           + "MontISRAcredNal = @MontISRAcredNal, "
                                                                                           + "MontDivAcumNal= @MontDivAcumNal, "
-                                                                                          + "MontDivAcumNal = @MontDivAcumNal, "
+                                                                                          + "MontDivAcumExt = @MontDivAcumExt, "
                                                                                           + "ProporcionRem = @ProporcionRem, "
                                                                                           + "Procedencia = @Procedencia WHERE  "
                                                                                           + "UUID = @UUID";
