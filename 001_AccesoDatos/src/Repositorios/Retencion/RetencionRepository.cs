@@ -38,7 +38,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
             "DELETE FROM Retencion";
 
         static private string SQL_SELECT_WHERE_ESTATUS =
-            "SELECT Status FROM Retencion WHERE UUID = @UUID";
+            "SELECT Estatus FROM Retencion WHERE UUID = @UUID";
 
 
 
@@ -68,9 +68,9 @@ namespace AccesoDatos.src.Repositorios.Retencion
 
         static private string SQL_UPDATE_SET_UUIDs =
            "UPDATE Retencion SET " +
-             "RFCEmisor = @RFCEmisor," +
+             "RFC_Emisor = @RFC_Emisor," +
              "RazonSocialEmisor = @RazonSocialEmisor," +
-             "RFCReceptor = @RFCReceptor," +
+             "RFC_Receptor = @RFC_Receptor," +
              "RazonSocialReceptor = @RazonSocialReceptor," +
              "FechaEmision = @FechaEmision," +
              "FechaCertificacion = @FechaCertificacion," +
@@ -89,12 +89,12 @@ namespace AccesoDatos.src.Repositorios.Retencion
              "TipoDato = @TipoDato," +
              "Estatus = @Estatus," +
              "URL = @URL," +
-             "FechaCancelacion = @FechaCancelacion " +
+             "FechaCancelacion = @FechaCancelacion, " +
              "Motivo=@Motivo, " +
              "UUIDSutitucion=@UUIDSutitucion, " +
              "Cancelable=@Cancelable, " +
              "EstatusCancelacion=@EstatusCancelacion, " +
-             "Procedencia=@Procedencia, " +
+             "Procedencia=@Procedencia " +
              "WHERE " +
              " UUID = @UUID";
 
