@@ -678,7 +678,7 @@ namespace AccesoDatos.Repositorios
                     //La consultar ha realizar
                     var query = db.Query("TimbreFiscal as TimbreFiscal");
 
-                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL,procedencia, "TimbreFiscal", "ASC");
+                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL,procedencia, "TimbreFiscal", orderBy);
 
                     // The column is qualified with the TimbreFiscal alias so it stays unambiguous
                     // once other tables are joined.
