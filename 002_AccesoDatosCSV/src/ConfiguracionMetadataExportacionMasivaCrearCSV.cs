@@ -94,9 +94,8 @@ namespace AccesoDatosCSV
                 csv.Configuration.HasHeaderRecord = true;
                 csv.Configuration.AutoMap<Common.src.Model.Metadata.MetadatoSAT>();
                 csv.WriteHeader<Common.src.Model.Metadata.MetadatoSAT>();
-                // This call is not awaited, so the flush and dispose below can run before it
-                // finishes.
-                csv.NextRecordAsync();
+                // This call completes before the flush and dispose below run.
+                csv.NextRecord();
                 writer.Flush();
             }
 
