@@ -39,8 +39,8 @@ namespace APIBouzonTributariaSAT.src.Impl.Utils.Factories
             this.wsSchema = wsSchema == null ? SCHEMA_DEFAULT : wsSchema;
             this.wsHost = wsHost == null ? HOST_DEFAULT : wsHost;            
             this.wsPath = wsPath == null ? PATH_DEFAULT : wsPath;
-            // A port of 0 is stored as given, and it is applied only when the host differs from
-            // HOST_DEFAULT.
+            // A port of 0 is stored as given and means the scheme's default. Any other port is
+            // applied only when the host differs from HOST_DEFAULT.
             this.wsPort = wsPort;
             this.wsMethod = wsMethod;
         }
@@ -64,11 +64,11 @@ namespace APIBouzonTributariaSAT.src.Impl.Utils.Factories
 
             // The port and the base path depend on whether the configured host is the default one.
             // With the default host, the port is left unset so the scheme's default applies, and
-            // wsPath is prefixed. With any other host, wsPort is applied and wsPath is dropped, so
+            // wsPath is prefixed. With any other host, a nonzero wsPort is applied and wsPath is dropped, so
             // the path argument must then be the full path.
             if(this.wsHost != HOST_DEFAULT)
             {
-                baseURIBuilder.Port = wsPort;
+                baseURIBuilder.Port = wsPort == 0 ? -1 : wsPort;
                 baseURIBuilder.Path = path;
             }
             else
