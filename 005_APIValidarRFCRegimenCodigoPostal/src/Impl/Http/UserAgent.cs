@@ -67,6 +67,10 @@ namespace APIValidarRFCRegimenCodigoPostal.src.Impl.Http
                 _httpWebRequest.Headers["Authorization"] = "Basic " + credentials;
                 _httpWebRequest.Headers["cache-control"] = "no-cache";
             }
+            else
+            {
+                throw new InvalidOperationException("method not handled");
+            }
 
 
 
