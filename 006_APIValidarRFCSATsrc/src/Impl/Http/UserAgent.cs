@@ -86,9 +86,16 @@ namespace APIValidarRFCSAT.src.Impl.Http
             }
             catch (WebException ex)
             {
-                // The new exception carries only the message text, so callers get no status or
-                // response from it.
-                throw new WebException(ex.Message);
+                // A status and body sent with the error are returned like any other response;
+                // without one, the new exception carries only the message text.
+                this._httpWebResponse = ex.Response as HttpWebResponse;
+                if (this._httpWebResponse == null)
+                    throw new WebException(ex.Message);
+                int code = (int)this._httpWebResponse.StatusCode;
+                string contenido = this._httpWebResponse.StatusCode.ToString();
+                this._streamReader = new StreamReader(this._httpWebResponse.GetResponseStream(), Encoding.UTF8);
+                string json = this._streamReader.ReadToEnd();
+                rawResponse = new RawResponse(contenido, code, json);
             }
             finally
             {
