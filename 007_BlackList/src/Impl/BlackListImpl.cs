@@ -51,7 +51,7 @@ namespace BlackList.Impl
                     NullValueHandling = NullValueHandling.Ignore,
                     MissingMemberHandling = MissingMemberHandling.Ignore
                 };
-                responseConsulta = JsonConvert.DeserializeObject<ResponseConsulta>(policyResult.Result.getAsJsonConsulta(), settings);
+                ResponseConsulta responseConsulta = JsonConvert.DeserializeObject<ResponseConsulta>(policyResult.Result.getAsJsonConsulta(), settings);
                 // Only 200 and 422 are accepted. The body is parsed before this check, so a 422
                 // still yields a response object.
                 if (policyResult.Result.getCode() != 200 && policyResult.Result.getCode() != 422)
@@ -94,7 +94,7 @@ namespace BlackList.Impl
                     NullValueHandling = NullValueHandling.Ignore,
                     MissingMemberHandling = MissingMemberHandling.Ignore
                 };
-                responseConsulta = JsonConvert.DeserializeObject<ResponseConsulta>(response.getAsJsonConsulta(), settings);
+                ResponseConsulta responseConsulta = JsonConvert.DeserializeObject<ResponseConsulta>(response.getAsJsonConsulta(), settings);
                 if (response.getCode() != 200 && response.getCode() != 422)
                 {
                     throw new Exception("Ocurrió un error al comunicarse con el servidor de la BlackListCódigo del servidor: " + response.getCode());
