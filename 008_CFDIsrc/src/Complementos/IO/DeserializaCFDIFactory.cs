@@ -414,8 +414,7 @@ namespace CFDI.src.Complementos.IO
         }
 
         /// <summary>
-        /// Same check as isXMLComprobante. Because WhenAny swallows the task's failure, unreadable
-        /// XML returns false here instead of throwing.
+        /// Same check as isXMLComprobante. A load error is rethrown with its message only.
         /// </summary>
         private async Task<bool> isXMLComprobanteAsync(string xml)
         {
@@ -441,7 +440,7 @@ namespace CFDI.src.Complementos.IO
                         }
                     }
                 });
-                await Task.WhenAny(asynchronousTask);
+                await asynchronousTask;
             }
             catch (Exception ex)
             {
