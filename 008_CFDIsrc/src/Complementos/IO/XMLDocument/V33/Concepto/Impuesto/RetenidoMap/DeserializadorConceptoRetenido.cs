@@ -11,8 +11,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.RetenidoMap
     {
 
         /// <summary>
-        /// Shared between calls, so a node whose parse fails returns the previously built
-        /// retention, or null if none was built.
+        /// Shared between calls; it is cleared before each node, so a node whose parse fails
+        /// returns null and is not added.
         /// </summary>
         private CFDI.src.Impuesto _impuesto;
 
@@ -22,7 +22,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.RetenidoMap
             foreach (XmlNode nodo in nodoConceptoImpuestoRetenidos)
             {
                 src.Impuesto impuesto = deserializador(nodo, concepto);
-                concepto.addRetenido(impuesto);
+                if (impuesto != null)
+                    concepto.addRetenido(impuesto);
             }
 
 
@@ -34,11 +35,12 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.RetenidoMap
          
             try
             {
+                _impuesto = null;
                 double Base = Convert.ToDouble(XMLDocumentUtil.isAttributeRequired(XRetenido, "Base"));
                 string Impuesto = XMLDocumentUtil.isAttributeRequired(XRetenido, "Impuesto");
                 string TipoFactor = XMLDocumentUtil.isAttributeRequired(XRetenido, "TipoFactor");
                 // Unlike transferred taxes, rate and amount are both required for retentions, so a
-                // missing one logs the error and returns the stale object.
+                // missing one logs the error and returns null.
                 double tasaOCuota = XMLDocumentUtil.isAttributeRequiredDouble(XRetenido, "TasaOCuota");
                 double importe = XMLDocumentUtil.isAttributeRequiredDouble(XRetenido, "Importe");
 
