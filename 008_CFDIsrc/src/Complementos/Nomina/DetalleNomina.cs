@@ -152,7 +152,16 @@ namespace CFDI.src.Complementos.Nomina
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = 17;
+                hash = hash * 31 + (tipo?.GetHashCode() ?? 0);
+                hash = hash * 31 + (clave?.GetHashCode() ?? 0);
+                hash = hash * 31 + (concepto?.GetHashCode() ?? 0);
+                hash = hash * 31 + importeGravado.GetHashCode();
+                hash = hash * 31 + importeExento.GetHashCode();
+                return hash;
+            }
         }
     }
 }
