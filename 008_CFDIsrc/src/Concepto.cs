@@ -54,7 +54,7 @@ namespace CFDI.src
             // length check for the description passed to the constructor.
             this.descripcion = setDescripcion(descripcion);
             this.unidad = setUnidad(unidad);
-            // The add and calcular methods rely on these lists, and only this constructor creates
+            // The add and calcular methods rely on these lists, and both constructors create
             // them.
             impuestosTrasladados = new List<Impuesto>();
             impuestosRetenidos = new List<Impuesto>();
@@ -65,12 +65,17 @@ namespace CFDI.src
         }
 
         /// <summary>
-        /// This constructor leaves every list null, so adding taxes, parts or customs data, or
-        /// summing taxes, needs the other constructor.
+        /// This constructor creates empty lists, so taxes, parts and customs data can be added
+        /// and taxes summed.
         /// </summary>
         public Concepto()
         {
-
+            impuestosTrasladados = new List<Impuesto>();
+            impuestosRetenidos = new List<Impuesto>();
+            pedimientos = new List<Pedimiento>();
+            partes = new List<Concepto>();
+            informacionAduaneras = new List<InformacionAduanera>();
+            listaCuentaPredial = new List<CuentaPredial>();
         }
 
         /// <summary>
