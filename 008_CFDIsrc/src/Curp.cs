@@ -28,7 +28,7 @@ namespace CFDI.src
         
         /// <summary>
         /// Validates only non-empty input, then stores the raw value and returns the trimmed one; a
-        /// null value reaches Trim and throws.
+        /// null value is returned as null.
         /// </summary>
         public string setCupr(string curp)
         {
@@ -38,7 +38,7 @@ namespace CFDI.src
             }
             this._curp = curp;
 
-            return curp.Trim();
+            return curp == null ? null : curp.Trim();
         }        
     }
 }
