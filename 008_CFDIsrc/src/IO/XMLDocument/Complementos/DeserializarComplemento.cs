@@ -74,6 +74,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos
                 deserializarComplementoNomina1(XElementos, comprobante);
                 deserializarComplementoImpuestoLocal(XElementos, comprobante);
                 deserializarComplementoLeyendasFiscales(XElementos, comprobante);
+                deserializarComplementoCartaPorte(XElementos, comprobante);
                 deserializarComplementoComercioExterior(XElementos, comprobante);
                 deserializarComplementoServicioParcialesConstruccion(XElementos, comprobante);
                 deserializarComplementoAerolinea(XElementos, comprobante);
