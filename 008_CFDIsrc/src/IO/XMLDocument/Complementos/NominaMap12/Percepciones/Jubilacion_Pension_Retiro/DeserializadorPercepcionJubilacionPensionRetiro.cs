@@ -28,14 +28,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Jubilaci
                         // the previous node, if there is one.
                         Owned = ((XmlElement)nodehijo);
 
-                        // All five amounts are required, including both TotalUnaExhibicion and
-                        // TotalParcialidad, so a node that carries only one of them fails the
-                        // whole read.
+                        // The income pair is required; TotalUnaExhibicion, TotalParcialidad and
+                        // MontoDiario are read only when the node carries them.
                         double IngresoAcumulable = XMLDocumentUtil.isAttributeRequiredDouble(Owned, "IngresoAcumulable");
                         double IngresoNoAcumulable = XMLDocumentUtil.isAttributeRequiredDouble(Owned, "IngresoNoAcumulable");
-                        double TotalUnaExhibicion = XMLDocumentUtil.isAttributeRequiredDouble(Owned, "TotalUnaExhibicion");
-                        double TotalParcialidad = XMLDocumentUtil.isAttributeRequiredDouble(Owned, "TotalParcialidad");
-                        double MontoDiario = XMLDocumentUtil.isAttributeRequiredDouble(Owned, "MontoDiario");
+                        double TotalUnaExhibicion = Owned.HasAttribute("TotalUnaExhibicion") ? XMLDocumentUtil.isAttributeRequiredDouble(Owned, "TotalUnaExhibicion") : 0;
+                        double TotalParcialidad = Owned.HasAttribute("TotalParcialidad") ? XMLDocumentUtil.isAttributeRequiredDouble(Owned, "TotalParcialidad") : 0;
+                        double MontoDiario = Owned.HasAttribute("MontoDiario") ? XMLDocumentUtil.isAttributeRequiredDouble(Owned, "MontoDiario") : 0;
 
 
                         // The income pair goes into the constructor; the payment totals are set
@@ -43,9 +42,12 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Jubilaci
                         Ingreso ingreso = new Ingreso(IngresoAcumulable, IngresoNoAcumulable);
 
                         jubilacionPensionRetiro = new JubilacionPensionRetiro( ingreso);
-                        jubilacionPensionRetiro.setTotalUnaExhibicion(TotalUnaExhibicion);
-                        jubilacionPensionRetiro.setTotalParcialidad(TotalParcialidad);
-                        jubilacionPensionRetiro.setMontoDiario(MontoDiario);
+                        if (Owned.HasAttribute("TotalUnaExhibicion"))
+                            jubilacionPensionRetiro.setTotalUnaExhibicion(TotalUnaExhibicion);
+                        if (Owned.HasAttribute("TotalParcialidad"))
+                            jubilacionPensionRetiro.setTotalParcialidad(TotalParcialidad);
+                        if (Owned.HasAttribute("MontoDiario"))
+                            jubilacionPensionRetiro.setMontoDiario(MontoDiario);
 
                         
 
