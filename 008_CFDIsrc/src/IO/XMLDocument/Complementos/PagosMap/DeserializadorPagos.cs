@@ -74,7 +74,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap
         {
             try
             {
-                _nodoPago = ((XmlElement)XPagos[0]).GetElementsByTagName("Pago", "http://www.sat.gob.mx/Pagos");
+                _nodoPago = ((XmlElement)XPagos[0]).GetElementsByTagName("Pago", ((XmlElement)XPagos[0]).NamespaceURI);
                 if (_nodoPago.Count > 0)
                 {
                     _mapPago = new DeserializadorPago();
