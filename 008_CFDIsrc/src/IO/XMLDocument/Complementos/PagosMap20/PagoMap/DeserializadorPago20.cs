@@ -30,13 +30,17 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap20.PagoMap
         public void deserializarPagos(XmlNodeList xPago, CFDI.src.Complementos.Pagos_.Pagos _pagos)
         {
             XmlNodeList nodoPagosElemento = null;
-            // Each Pago node yields one Pago, added to _pagos in document order.
+            // Each Pago node that reads without error yields one Pago, added to _pagos in document order.
             foreach (XmlNode node in xPago)
             {
                 // Wraps the node itself in a one-item list, so the element helpers can read it as
                 // XPago[0].
                 nodoPagosElemento = node.SelectNodes(".");
                 Pago pago = deserializarPago(node);
+                if (pago == null)
+                {
+                    continue;
+                }
                 deserializarElementosPago(nodoPagosElemento, pago);
                 _pagos.addPagos(pago);
             }
