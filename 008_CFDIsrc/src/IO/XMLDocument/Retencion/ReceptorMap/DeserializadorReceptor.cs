@@ -73,7 +73,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.ReceptorMap
 
                 // This lookup replaces the list found by the caller, so the loop only sees what
                 // this namespace query returns.
-                _extranjero = ((XmlElement)xmlNodoReceptor[0]).GetElementsByTagName("Extranjero", "http://www.sat.gob.mx/cfd/4");
+                _extranjero = ((XmlElement)xmlNodoReceptor[0]).GetElementsByTagName("Extranjero", NAME_SPACE_RETENCION_2_0);
 
                 if (_extranjero.Count > 0)
                 {
@@ -91,16 +91,16 @@ namespace CFDI.src.IO.XMLDocument.Retencion.ReceptorMap
                         Direccion direccion = null;
                         ResidenciaFiscal residenciaFiscalR = null;
 
-                        // The isAttributeRequired calls sit inside the try. If one of them throws,
-                        // the whole foreign recipient is dropped and the error is logged.
-                        nacionalidad = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "NacionalidadR");
-                        rfc = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "Rfc");
-                        nombre = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "Nombre");
-                        UsoCFDI = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "UsoCFDI");
-                        domicilioFiscalR = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "DomicilioFiscalReceptor");
-                        RegimenFiscalR = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "RegimenFiscalReceptor");
+                        // The isAttributeRequired call sits inside the try. If it throws, the
+                        // whole foreign recipient is dropped and the error is logged.
+                        nacionalidad = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "NacionalidadR");
+                        rfc = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "Rfc");
+                        nombre = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "NomDenRazSocR");
+                        UsoCFDI = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "UsoCFDI");
+                        domicilioFiscalR = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "DomicilioFiscalReceptor");
+                        RegimenFiscalR = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "RegimenFiscalReceptor");
                         residenciaFiscal = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "ResidenciaFiscal");
-                        NumRegIdTrib = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "NumRegIdTrib");
+                        NumRegIdTrib = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "NumRegIdTribR");
 
                         // NumRegIdTrib is stored twice: in the ResidenciaFiscal and directly on
                         // the company.
