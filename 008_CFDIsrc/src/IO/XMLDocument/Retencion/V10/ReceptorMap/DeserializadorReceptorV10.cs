@@ -71,7 +71,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
 
                 // This query replaces the list the caller found, so only its matches are looped
                 // over.
-                _extranjero = ((XmlElement)xmlNodoReceptor[0]).GetElementsByTagName("Extranjero", "http://www.sat.gob.mx/cfd/4");
+                _extranjero = ((XmlElement)xmlNodoReceptor[0]).GetElementsByTagName("Extranjero", NAME_SPACE_RETENCION_1_0);
 
                 if (_extranjero.Count > 0)
                 {
@@ -91,12 +91,12 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.ReceptorMap
 
                         // If a required attribute throws, the foreign recipient is dropped and the
                         // error is logged.
-                        nacionalidad = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "NacionalidadR");
-                        rfc = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "Rfc");
-                        nombre = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "Nombre");
-                        UsoCFDI = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "UsoCFDI");
-                        domicilioFiscalR = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "DomicilioFiscalReceptor");
-                        RegimenFiscalR = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "RegimenFiscalReceptor");
+                        nacionalidad = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "NacionalidadR");
+                        rfc = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "Rfc");
+                        nombre = XMLDocumentUtil.isAttributeRequired(NodoExtranjero, "NomDenRazSocR");
+                        UsoCFDI = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "UsoCFDI");
+                        domicilioFiscalR = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "DomicilioFiscalReceptor");
+                        RegimenFiscalR = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "RegimenFiscalReceptor");
                         residenciaFiscal = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "ResidenciaFiscal");
                         NumRegIdTrib = XMLDocumentUtil.isAttributeOptional(NodoExtranjero, "NumRegIdTrib");
 
