@@ -20,7 +20,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador
         private XmlNodeList _nodoParte = null;
         /// <summary>
         /// Items are added in document order. An attribute error is logged and leaves concepto
-        /// null, which is still passed on and added. An error in a child element propagates and
+        /// null, and that item is skipped. An error in a child element propagates and
         /// stops the remaining items.
         /// </summary>
         public void deserializarConceptos(XmlNodeList Nodoconceptos, Comprobante comprobante)
@@ -32,6 +32,10 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador
                 // index [0].
                 nodolistConcepto = nodoConcepto.SelectNodes(".");
                 Concepto concepto = deserializadorConcepto(nodoConcepto);
+                if (concepto == null)
+                {
+                    continue;
+                }
                 deserializarConceptosElemets(nodolistConcepto, concepto);
                 comprobante.addConcepto(concepto);
             }
