@@ -72,6 +72,10 @@ namespace CFDI.src.IO.XMLDocument.V30.EmisorDeserializador
                 {
                     deserializarExpedidoEn(this._nodoExpedidoEn, emisor);
                 }
+                if (this._nodoRegimenFiscal.Count > 0)
+                {
+                    deserializarRegimenFiscal(this._nodoRegimenFiscal, emisor);
+                }
             }
             catch (Exception)
             {
