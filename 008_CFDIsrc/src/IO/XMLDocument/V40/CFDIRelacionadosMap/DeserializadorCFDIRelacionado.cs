@@ -50,6 +50,7 @@ namespace CFDI.src.IO.XMLDocument.V40.CFDIRelacionadosMap
                         xmlNodoCFDIRelacionados, comprobante);
 
                     deserializarElementosCFDIRelacionados(elementosCFDIRelacionados, cFDIRelacionados);
+                    _cfdiRelacionados = cFDIRelacionados;
                 }
             }
             catch (Exception e)
