@@ -245,8 +245,9 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
 
                 // Errors here are rethrown, so the property account, part, third-party and
                 // complement readers are skipped for this concept.
-                _nodoInformacionAduanera = ((XmlElement)xmlNodoConcepto[0]).GetElementsByTagName(
-                  "InformacionAduanera", "http://www.sat.gob.mx/cfd/4");
+                XmlNamespaceManager nsAduanera = new XmlNamespaceManager(xmlNodoConcepto[0].OwnerDocument.NameTable);
+                nsAduanera.AddNamespace("cfdi", "http://www.sat.gob.mx/cfd/4");
+                _nodoInformacionAduanera = xmlNodoConcepto[0].SelectNodes("cfdi:InformacionAduanera", nsAduanera);
 
                 if (_nodoInformacionAduanera.Count > 0)
                 {
