@@ -22,10 +22,11 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap.RetenidoMap
         {
             foreach (XmlNode nodo in nodoConceptoImpuestoRetenidos)
             {
-                // On failure the previous Impuesto or null is returned and still added to the
+                // On failure null is returned and nothing is added to the
                 // Concepto.
                 Impuesto retenidos = deserializador(nodo,concepto);
-                concepto.addRetenido(retenidos);
+                if (retenidos != null)
+                    concepto.addRetenido(retenidos);
             }
         }
 
@@ -55,6 +56,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap.RetenidoMap
             catch (Exception e)
             {
                 LoggerService.LogError("Error en Deserializar Concepto | Impuestos | Retenido | V40 | " + e.Message);
+                this._impuesto = null;
             }
             return _impuesto;
         }
