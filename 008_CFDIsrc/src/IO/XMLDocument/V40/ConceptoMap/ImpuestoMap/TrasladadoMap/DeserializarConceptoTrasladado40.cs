@@ -24,10 +24,11 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap.TrasladadoMap
             {
                 foreach (XmlNode nodo in nodoConceptoImpuestoTraslados)
                 {
-                    // On a parse error deserializador logs and returns the previous Impuesto or
-                    // null, so the Concepto may get a duplicate or a null entry.
+                    // On a parse error deserializador logs and returns null, and nothing is
+                    // added.
                     Impuesto trasladados = deserializador(nodo,concepto);
-                    concepto.addTrasladado(trasladados);
+                    if (trasladados != null)
+                        concepto.addTrasladado(trasladados);
                 }
             }
             catch (Exception)
@@ -71,6 +72,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ImpuestoMap.TrasladadoMap
             catch (Exception e)
             {
                 LoggerService.LogError("Error en Deserializar Concepto | Impuestos | Trasladado | V40 | " + e.Message);
+                this._impuesto = null;
             }
             return _impuesto;
         }
