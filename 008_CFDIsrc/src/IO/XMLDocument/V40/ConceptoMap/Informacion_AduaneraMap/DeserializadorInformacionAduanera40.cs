@@ -13,8 +13,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.Informacion_AduaneraMap
     public class DeserializadorInformacionAduanera40
     {
         /// <summary>
-        /// Holds the last result built. On a failed parse the previous node's object is returned
-        /// again.
+        /// Holds the last result built. On a failed parse null is returned.
         /// </summary>
         InformacionAduanera _informacionAduanera;
 
@@ -27,10 +26,10 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.Informacion_AduaneraMap
         {
             foreach (XmlNode nodo in nodoInformacionAduaneras)
             {
-                // The result can be null when the first node fails, or a repeat of the prior
-                // node's object when a later node fails. Either way it is still added.
+                // The result is null when the node fails; such a node is not added.
                 InformacionAduanera inAduanera = deserializar(nodo);
-                concepto.addInformacionAduanera(inAduanera);
+                if (inAduanera != null)
+                    concepto.addInformacionAduanera(inAduanera);
             }
         }
 
@@ -50,6 +49,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.Informacion_AduaneraMap
             catch (Exception e)
             {
                 LoggerService.LogError("Error en Deserializar Conceptos | InformaciónAduanera | V40 | " + e.Message);
+                this._informacionAduanera = null;
             }
             return _informacionAduanera;
         }
