@@ -107,7 +107,7 @@ namespace CFDI.src
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return numeroPedimiento == null ? 0 : numeroPedimiento.GetHashCode();
 		}
 	}
 }
