@@ -86,7 +86,12 @@ namespace CFDI.src
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			unchecked
+			{
+				int hash = this._numero == null ? 0 : this._numero.GetHashCode();
+				hash = hash * 31 + this._Fecha.GetHashCode();
+				return hash * 31 + (this._aduana == null ? 0 : this._aduana.GetHashCode());
+			}
 		}
 	}
 }
