@@ -51,7 +51,7 @@ namespace CFDI.src
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return this.valor != null ? this.valor.GetHashCode() : 0;
 		}
 	}
 }
