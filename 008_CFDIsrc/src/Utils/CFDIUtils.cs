@@ -69,7 +69,7 @@ namespace CFDI.src.Utils
         }
 
         /// <summary>
-        /// Sets the thread culture to invariant for everything that runs afterwards on this thread;
+        /// Uses the invariant culture for the round trip and then restores the thread culture;
         /// negatives skip the round trip, and the result is rounded to six decimals with banker's
         /// rounding, so 2.5000005 gives 2.5.
         /// </summary>
@@ -77,8 +77,10 @@ namespace CFDI.src.Utils
             double aux = 0;
             if (numerico >= 0)
             {
+                CultureInfo culturaPrevia = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
                 string formatted = numerico.ToString("0." + new string('#', 339));
+                System.Threading.Thread.CurrentThread.CurrentCulture = culturaPrevia;
                 aux = (numerico != 0) ? Double.Parse(formatted, NumberStyles.AllowDecimalPoint, NumberFormatInfo.InvariantInfo) : 0;
             }
             else
@@ -148,14 +150,13 @@ namespace CFDI.src.Utils
         }
 
         /// <summary>
-        /// Throws when the string does contain up to 150 digits, the opposite of what the message
-        /// says.
+        /// Throws unless the whole string has 1 to 150 characters other than '|'.
         /// </summary>
         public static void isValidMenorQueCientoCincuenta(String cadena)
         {
-            Regex reMenorQueCientoCincuenta = new Regex("[0-9]{1,150}");
+            Regex reMenorQueCientoCincuenta = new Regex("^[^|]{1,150}$");
 
-            if (reMenorQueCientoCincuenta.IsMatch(cadena))
+            if (!(reMenorQueCientoCincuenta.IsMatch(cadena)))
             {
                 throw new ArgumentNullException("El valor no debe ser mayor a 150 caracteres.");
             }
@@ -211,12 +212,13 @@ namespace CFDI.src.Utils
 
 
         /// <summary>
-        /// Throws when the string matches the pattern, and passes when it does not.
+        /// Throws when the string does not match the SAT pattern (two spaces between the groups,
+        /// as in "10  47  3807  8003832"), and passes when it does.
         /// </summary>
         public static void isValidNumeroPedimiento(String cadena)
         {
-            Regex reNumeroPedimiento = new Regex("[0-9]{2} [0-9]{2} [0-9]{4} [0-9]{7}");
-            if (reNumeroPedimiento.IsMatch(cadena))
+            Regex reNumeroPedimiento = new Regex("[0-9]{2}  [0-9]{2}  [0-9]{4}  [0-9]{7}");
+            if (!(reNumeroPedimiento.IsMatch(cadena)))
             {
                 throw new ArgumentNullException("El número de pedimiento esta mal gravado.");
             }
@@ -224,12 +226,12 @@ namespace CFDI.src.Utils
 
 
         /// <summary>
-        /// Throws when any five consecutive alphanumerics appear, so most real values are rejected.
+        /// Throws unless five consecutive alphanumerics appear.
         /// </summary>
         public static void IsValidConfirmacion(String cadena)
         {
             Regex reConfirmacion = new Regex("[0-9a-zA-Z]{5}");
-            if (reConfirmacion.IsMatch(cadena))
+            if (!(reConfirmacion.IsMatch(cadena)))
             {
                 throw new ArgumentNullException("La confirmación debe ser menor que 5");
             }
