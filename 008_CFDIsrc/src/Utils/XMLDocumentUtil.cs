@@ -138,7 +138,7 @@ namespace CFDI.src.Utils
         }
 
         /// <summary>
-        /// Int16 parsing limits values to -32768..32767 even though int is returned.
+        /// Parses the full Int32 range, matching the int return type.
         /// </summary>
         public static int isAttributeRequiredInt(XmlNode node, String cadena)
         {
@@ -150,7 +150,7 @@ namespace CFDI.src.Utils
 
             v = node.Attributes[cadena].Value;
 
-            int atributoInt16 = Convert.ToInt16(v);
+            int atributoInt16 = Convert.ToInt32(v);
 
             return atributoInt16;
         }
