@@ -53,6 +53,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         private  int NReg_SAT = 100;
         private int inMemoryRisazeTodos = 0;
         private bool primero = false;
+        private bool busquedaPendiente = false;
        
         private int countListadoReladionados = 1;
         private int countListadoReladionado = 1;
@@ -330,6 +331,11 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             SetearNumericUpDown_Todos();
             readCFDIRelacionadoListView();
             pbTodos.Visible = false;
+            if (busquedaPendiente)
+            {
+                busquedaPendiente = false;
+                bwComprobante.RunWorkerAsync();
+            }
         }
         public async Task SetearNumericUpDown_Todos()
         {
@@ -337,10 +343,10 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
 
             try
             {
-                // Counts by fetching every row from NDesdeSAT with a limit of 1000000000 and
+                // Counts by fetching every row from the first one with a limit of 1000000000 and
                 // filtering in memory. That keeps the total under the same IsCFDI_Relacionado rule
                 // as the page list.
-                IEnumerable<CFDITodosModel> todos = await _CFDITodosService.getAllWhereAsync(_parametros, NDesdeSAT, 1000000000, SqlDescAscTodos);
+                IEnumerable<CFDITodosModel> todos = await _CFDITodosService.getAllWhereAsync(_parametros, 0, 1000000000, SqlDescAscTodos);
                 IEnumerable<CFDITodosModel> cfdiTodos = todos.Where(x => x?.IsCFDI_Relacionado == 1);
                 int countComprobante = cfdiTodos.Count();
 
@@ -504,8 +510,8 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         }
 
         /// <summary>
-        /// Raised on each change of the text, so typing starts a reload per change unless a load is
-        /// already running.
+        /// Raised on each change of the text, so typing starts a reload per change; a change made
+        /// while a load is running starts one more reload when that load ends.
         /// </summary>
         private void txBusquedaSAT_OnValueChanged(object sender, EventArgs e)
         {
@@ -523,6 +529,8 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             NDesdeSAT = 0;
             if (!bwComprobante.IsBusy)
                 bwComprobante.RunWorkerAsync();
+            else
+                busquedaPendiente = true;
         }
 
         private void txBusquedaSAT_Enter(object sender, EventArgs e)
