@@ -67,6 +67,9 @@ namespace TalleVex.src.Formularios.Catalogos
         //Es para cambiar el class de los bullets en el form de empleados
         private int countListadoEmpleado = 1;
 
+        // Texto de búsqueda que llegó mientras había una carga en curso
+        private string busquedaPendiente = null;
+
 
         //Singleton de empleado
         private readonly IDbConnection _connection;
@@ -1004,6 +1007,22 @@ namespace TalleVex.src.Formularios.Catalogos
         /// </summary>
         private void bwEmpleados_RunWorkerCompleted_1(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (busquedaPendiente != null)
+            {
+                _paremetros.BusquedaAvanzada = busquedaPendiente;
+                busquedaPendiente = null;
+                NPag_SAT = 1;
+                NDesdeSAT = 0;
+                this.bwEmpleados.RunWorkerAsync();
+                return;
+            }
+            if (e.Error != null)
+            {
+                pbTodos.Visible = false;
+                LoggerService.LogError("Error en cargar el listado de los empleados | Mensaje: " + e.Error.Message);
+                MessageBox.Show("Error en cargar el listado de los empleados | Mensaje: " + e.Error.Message);
+                return;
+            }
             SetearNumericUpDown_Proveedores();
             readProvedoresViewAsync();
             pbTodos.Visible = false;
@@ -1015,9 +1034,14 @@ namespace TalleVex.src.Formularios.Catalogos
             {
 
                 this.lwProveedores.Items.Clear();
-                _paremetros.BusquedaAvanzada = null;
                 // Single quotes are removed before the text goes into the SQL search parameters.
                 string ElTexto = txBusquedaSAT.Text.Replace("'", "");
+                if (this.bwEmpleados.IsBusy)
+                {
+                    busquedaPendiente = ElTexto;
+                    return;
+                }
+                _paremetros.BusquedaAvanzada = null;
                 //Al proveedores le asignamos la busqueda avanzada
                 _paremetros.BusquedaAvanzada = ElTexto;
                 // Goes back to page 1, since the new filter may have fewer pages than the current
