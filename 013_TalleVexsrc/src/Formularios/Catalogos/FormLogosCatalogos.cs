@@ -160,7 +160,7 @@ namespace TalleVex.src.Formularios.Catalogos
             bunifuCustomDataGrid1.Rows[e.RowIndex].Height = 80;
         }
 
-        private void bunifuCustomDataGrid1_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        private async void bunifuCustomDataGrid1_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             try
             {
@@ -208,7 +208,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 // the current page and combo list are fetched again.
                 bunifuCustomDataGrid1.Rows.Clear();
 
-                findAllLogo().Wait();
+                await findAllLogo();
 
                 loadLogos();
             }
