@@ -181,7 +181,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                                 // not match an RFC stored as "ABC".
                                 if (empresa.RFC.Contains(this.txtBuscarRFC.Text))
                                 {
-                                    comboBoxRFC.Items.Add(empresa);
+                                    comboBoxRFC.Items.Add(empresa.RFC);
                                 }
                             }
                         }
