@@ -140,10 +140,10 @@ namespace TalleVex.src.Formularios.Documento_SAT
         }
 
         #region Events Actions Load and Tasks
-        private void DocumentoSATForm_Load(object sender, EventArgs e)
+        private async void DocumentoSATForm_Load(object sender, EventArgs e)
         {
             //Busqueda avanzada cargar la informacion general rápida
-            findAllEmpresasAsync();
+            await findAllEmpresasAsync();
 
             //Cargar empresas
             loadEmpresas();
