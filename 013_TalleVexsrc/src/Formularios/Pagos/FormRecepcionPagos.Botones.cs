@@ -64,14 +64,6 @@ namespace TalleVex.src.Formularios.Pagos
             panel17.BackColor = System.Drawing.Color.FromArgb(1, 166, 214);
             lbIntervalo.Visible = false;
 
-            //Filtros para el busqueda Avanzada
-            cbMesTodos.SelectedItem = "Todos";
-            cbTipoTodos.SelectedItem = "Todos";
-            cbEmpresaTodos.SelectedItem = "Todos";
-            // This is set after the three combos because their change handlers call
-            // isEmpresaBusquedaAvanzadaListados, which sets this flag again.
-            isBusquedaAvanzadaListadoEmpresa = false;
-
             EstadoPago = "";
             cbEstadoPago.Text = "Todos";
             _parametros.UUID = "";
@@ -84,13 +76,21 @@ namespace TalleVex.src.Formularios.Pagos
             _parametros.isFecha = false;
             _parametros.isFechaPago = false;
 
+            //Filtros para el busqueda Avanzada
+            cbMesTodos.SelectedItem = "Todos";
+            cbTipoTodos.SelectedItem = "Todos";
+            cbEmpresaTodos.SelectedItem = "Todos";
+            // This is set after the three combos because their change handlers call
+            // isEmpresaBusquedaAvanzadaListados, which sets this flag again.
+            isBusquedaAvanzadaListadoEmpresa = false;
+
             try
             {
                 NPag_SAT = 1;
                 NDesdeSAT = 0;
 
                 // If a combo handler above already started the worker, this call is skipped. The
-                // resets made after that point are then used only by the next reload.
+                // other resets were already made before that point.
                 if (!this.bwComprobantePagos.IsBusy)
                 {
                     this.bwComprobantePagos.RunWorkerAsync();
@@ -622,7 +622,7 @@ namespace TalleVex.src.Formularios.Pagos
 
         public void isEmpresaBusquedaAvanzadaListados(string rfcEmpresa)
         {
-            if (rfcEmpresa != "Todos")
+            if (!string.Equals(rfcEmpresa, "Todos", StringComparison.OrdinalIgnoreCase))
             {
                 this.isBusquedaAvanzadaListadoEmpresa = true;
             }
