@@ -23,6 +23,9 @@ namespace TalleVex.src.Formularios.Pagos
 {
     public partial class FormRecepcionPagos : Form
     {
+        // Searches requested while a load is running; they run again once it completes.
+        private EventHandler _busquedaPendiente;
+
         // metodo
         public async System.Threading.Tasks.Task findAllComprobantesPagos()
         {
@@ -183,7 +186,7 @@ namespace TalleVex.src.Formularios.Pagos
 
         private void button10_Click(object sender, EventArgs e)
         {
-            if (this.Height != inMemoryRisazeTodos)
+            if (this.inMemoryRisazeTodos == 0)
             {
                 this.cbEmpresaTodos.Enabled = false;
                 this.cbMesTodos.Enabled = false;
@@ -258,6 +261,13 @@ namespace TalleVex.src.Formularios.Pagos
             await SetearNumericUpDown_Todos();
             this.readComprobantesPagosListViewAsync();
             this.pbTodos.Visible = false;
+
+            if (_busquedaPendiente != null)
+            {
+                EventHandler pendiente = _busquedaPendiente;
+                _busquedaPendiente = null;
+                pendiente(this, EventArgs.Empty);
+            }
         }
 
         private void bwComprobantePagos_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e)
@@ -405,6 +415,13 @@ namespace TalleVex.src.Formularios.Pagos
 
         private void txBusquedaSAT_OnValueChanged(object sender, EventArgs e)
         {
+            if (this.bwComprobantePagos.IsBusy)
+            {
+                _busquedaPendiente -= txBusquedaSAT_OnValueChanged;
+                _busquedaPendiente += txBusquedaSAT_OnValueChanged;
+                return;
+            }
+
             // Every change to the quick search text clears all lists and restarts at page 1.
             // Single quotes are stripped before the text goes into the filter.
             this.clearTodos();
@@ -424,6 +441,13 @@ namespace TalleVex.src.Formularios.Pagos
 
         private void btnBuscar_Click(object sender, EventArgs e)
         {
+            if (this.bwComprobantePagos.IsBusy)
+            {
+                _busquedaPendiente -= btnBuscar_Click;
+                _busquedaPendiente += btnBuscar_Click;
+                return;
+            }
+
             this.clearTodos();
             this._parametros.BusquedaAvanzada = null;
             this._parametros.isBusquedaAvanzadaPanelListado = false;
