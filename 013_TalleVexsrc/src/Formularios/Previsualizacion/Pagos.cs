@@ -89,8 +89,8 @@ namespace TalleVex.src.Formularios.Previsualizacion
             this.bunifuCustomDataGrid1.RowHeadersBorderStyle = DataGridViewHeaderBorderStyle.None;
             cellStyle3.BackColor = Color.White;
             cellStyle3.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
-            cellStyle3.ForeColor = Color.White;
-            cellStyle3.SelectionBackColor = Color.White;
+            cellStyle3.ForeColor = Color.Black;
+            cellStyle3.SelectionBackColor = SystemColors.Highlight;
             cellStyle3.SelectionForeColor = Color.White;
             this.bunifuCustomDataGrid1.RowsDefaultCellStyle = cellStyle3;
             this.bunifuCustomDataGrid1.Size = new Size(779, 472);
