@@ -81,7 +81,7 @@ namespace TalleVex.src.Formularios.Previsualizacion
             // The page number changes before the grid is rebound, so the slice and labels below
             // use the new page.
             numeroPagina--;
-            comprobantesBindingSource1.DataSource = completoXML.Skip((pageSize * (numeroPagina))).Take(pageSize).ToList();
+            comprobantesBindingSource1.DataSource = completoXML.Skip((pageSize * (numeroPagina - 1))).Take(pageSize).ToList();
 
             if (completoXML.Skip((pageSize * ((numeroPagina - 1)))).Take(pageSize).Count() > 0)
                 bunifuImageButton1.Enabled = true;
@@ -101,7 +101,7 @@ namespace TalleVex.src.Formularios.Previsualizacion
             var faltanCfdis = pageSize + 1000;
             string faltante = "";
             numeroPagina++;
-            comprobantesBindingSource1.DataSource = faltante.Skip((pageSize * ((numeroPagina)))).Take(pageSize).ToList();
+            comprobantesBindingSource1.DataSource = faltante.Skip((pageSize * ((numeroPagina - 1)))).Take(pageSize).ToList();
 
             if (faltante.Skip((pageSize * ((numeroPagina + 1)))).Take(pageSize).Count() > 0)
             {
@@ -112,10 +112,10 @@ namespace TalleVex.src.Formularios.Previsualizacion
             {
                 bunifuImageButton2.Enabled = false;
                 bunifuImageButton1.Enabled = true;
-                label1.Text = string.Format("Pagina {0}/{1}", numeroPagina, faltante.Count() / pageSize);
-                label2.Text = string.Format("{0}/{1}", faltanCfdis, faltante.Count());
 
             }
+            label1.Text = string.Format("Pagina {0}/{1}", numeroPagina, faltante.Count() / pageSize);
+            label2.Text = string.Format("{0}/{1}", faltanCfdis, faltante.Count());
 
         }
 
@@ -209,12 +209,13 @@ namespace TalleVex.src.Formularios.Previsualizacion
             bunifuCustomDataGrid1.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
             dataGridViewCellStyle3.BackColor = System.Drawing.Color.White;
             dataGridViewCellStyle3.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, 0);
-            dataGridViewCellStyle3.ForeColor = System.Drawing.Color.White;
+            dataGridViewCellStyle3.ForeColor = System.Drawing.Color.Black;
             dataGridViewCellStyle3.SelectionBackColor = System.Drawing.Color.White;
-            dataGridViewCellStyle3.SelectionForeColor = System.Drawing.Color.White;
+            dataGridViewCellStyle3.SelectionForeColor = System.Drawing.Color.Black;
             bunifuCustomDataGrid1.RowsDefaultCellStyle = dataGridViewCellStyle3;
             bunifuCustomDataGrid1.Size = new System.Drawing.Size(912, 447);
             bunifuCustomDataGrid1.TabIndex = 84;
+            bunifuCustomDataGrid1.DataSource = comprobantesBindingSource1;
             // 
             // Column1
             // 
@@ -333,6 +334,8 @@ namespace TalleVex.src.Formularios.Previsualizacion
             Name = "cfdiEncontrados";
             Size = new System.Drawing.Size(912, 519);
             Load += new System.EventHandler(cfdiEncontrados_Load);
+            bunifuImageButton1.Click += new System.EventHandler(bunifuImageButton1_Click);
+            bunifuImageButton2.Click += new System.EventHandler(bunifuImageButton2_Click);
             ((System.ComponentModel.ISupportInitialize)comprobantesBindingSource1).EndInit();
             panel1.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)bunifuCustomDataGrid1).EndInit();
