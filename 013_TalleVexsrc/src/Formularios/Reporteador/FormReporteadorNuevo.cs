@@ -262,6 +262,10 @@ namespace TalleVex.src.Formularios.Reporteador
                         rbDesglosadoConcepto.Enabled = false;
                         rbReporteCompleto.Enabled = false;
                     }
+                    else if (rbCuatroCero.Checked == true)
+                    {
+                        addCombox40();
+                    }
                     else
                     {
                         // Todas with source SAT. Completo is selected before Metadata is added, so
@@ -908,11 +912,13 @@ namespace TalleVex.src.Formularios.Reporteador
 
                 if (_isReportesEspecializados)
                 {
-                    // The 3.3 list preselects this entry while the flag is still false, so no
-                    // selection change applies it. Setting it here covers a user who opens the
+                    // Each list preselects its payments-by-rows entry while the flag is still
+                    // false, so no selection change applies it. Setting it here covers a user who opens the
                     // list and keeps the first entry. Other specialised entries rely on what their
                     // SelectedIndexChanged set.
-                    if (cbReportEspecializados.Text == REPORTE_PAGOS_FILAS_V33)
+                    if (cbReportEspecializados.Text == REPORTE_PAGOS_FILAS_V33
+                        || cbReportEspecializados.Text == REPORTE_PAGOS_FILAS_V40
+                        || cbReportEspecializados.Text == REPORTE_PAGOS_FILAS_TODAS)
                     {
                         _TipoReportes = TipoReportes.ComplementoPago;
                         _TipoReporteColumnaFila = TipoReporteColumnaFila.FILA;
@@ -1159,6 +1165,16 @@ namespace TalleVex.src.Formularios.Reporteador
                     linkLabel1.Text = "";
                     desactivarGBClaveNomina();
                     // The specialised 2 reports force xlsx but leave rbCsv enabled.
+                    rbXlsx.Enabled = true;
+                    rbCsv.Checked = false;
+                    rbXlsx.Checked = true;
+                }
+                else if (cbReportEspecializados.Text == REPORTE_COMPLETO_V33_ESPECIALIZADO_CONVERSION_DOLAR_A_PESO)
+                {
+                    _TipoReportes = TipoReportes.PrinofenConversion;
+                    txtDescripcion.Text = "Detalla por columna la información contenida en los XML para su análisis con ordenamieto de columnas, haciendo la conversión de moneda en pesos";
+                    linkLabel1.Text = "";
+                    desactivarGBClaveNomina();
                     rbXlsx.Enabled = true;
                     rbCsv.Checked = false;
                     rbXlsx.Checked = true;
@@ -1576,7 +1592,7 @@ namespace TalleVex.src.Formularios.Reporteador
                 return;
             }
 
-            if (this.rbAmbos.Checked)
+            if (this.rbVersionAmbos.Checked)
             {
                 panelReporte33.Visible = false;
                 panelReporteTodos.Location = new Point(6, 22);
