@@ -188,8 +188,9 @@ namespace TalleVex.src.Formularios.Reporteador
         }
 
         /// <summary>
-        /// This button's DialogResult is OK, so the form closes once this handler returns; whatever
-        /// fields it has set by then are what getParametrosReporte passes on.
+        /// This button's DialogResult is OK, so the form closes once this handler returns, unless the
+        /// handler resets DialogResult on an error; whatever fields it has set by then are what
+        /// getParametrosReporte passes on.
         /// </summary>
         private void BtnIniciarPrueba_Click(object sender, EventArgs e)
         {
@@ -231,6 +232,7 @@ namespace TalleVex.src.Formularios.Reporteador
             catch (Exception)
             {
                 MessageBox.Show("No puedes dejar el campo vacio", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.DialogResult = DialogResult.None;
             }
         }
 
