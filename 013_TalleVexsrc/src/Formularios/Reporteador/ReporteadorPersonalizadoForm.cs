@@ -546,8 +546,8 @@ namespace TalleVex.src.Formularios.Reporteador
                                     // is checked too. With two Totales items in a row, both are
                                     // removed in one pass.
                                     i--;
-                                    _listaColumnasPagosSeleccionadas.Remove(Seleccionado);
-                                    _listaColumnasPagosSeleccionadasParcial.Remove(s);
+                                    _listaColumnasPagosSeleccionadas.Remove(item.ToString());
+                                    _listaColumnasPagosSeleccionadasParcial.Remove(item.ToString().Replace("Pagos---> ", ""));
 
                                 }
 
@@ -555,7 +555,7 @@ namespace TalleVex.src.Formularios.Reporteador
                             listBoxPagos.Items.Add("Totales");
                         }
 
-                        if (s.Contains("Pago"))
+                        if (s.Contains("Pago") && !s.Contains("Totales"))
                         {
                             if (s.Contains("DoctoRelacionado"))
                             {
@@ -567,8 +567,8 @@ namespace TalleVex.src.Formularios.Reporteador
                                     {
                                         listBoxSeleccionadas.Items.Remove(item);
                                         i--;
-                                        _listaColumnasPagosSeleccionadas.Remove(Seleccionado);
-                                        _listaColumnasPagosSeleccionadasParcial.Remove(s);
+                                        _listaColumnasPagosSeleccionadas.Remove(item.ToString());
+                                        _listaColumnasPagosSeleccionadasParcial.Remove(item.ToString().Replace("Pagos---> ", ""));
 
                                     }
 
@@ -589,8 +589,8 @@ namespace TalleVex.src.Formularios.Reporteador
                                     {
                                         listBoxSeleccionadas.Items.Remove(item);
                                         i--;
-                                        _listaColumnasPagosSeleccionadas.Remove(Seleccionado);
-                                        _listaColumnasPagosSeleccionadasParcial.Remove(s);
+                                        _listaColumnasPagosSeleccionadas.Remove(item.ToString());
+                                        _listaColumnasPagosSeleccionadasParcial.Remove(item.ToString().Replace("Pagos---> ", ""));
 
                                     }
 
@@ -1214,7 +1214,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     {
                         _IS_PAGOS_TOTALES = true;
                     }
-                    if (item5.Contains("Pago"))
+                    if (item5.Contains("Pago") && !item5.Contains("Totales"))
                     {
                         if (item5.Contains("DoctoRelacionado"))
                         {
@@ -1580,9 +1580,9 @@ namespace TalleVex.src.Formularios.Reporteador
 
         /// <summary>
         /// Rebuilds the per-level selection lists and the " | " final list from the saved "---&gt;
-        /// " layout. Entries are routed by prefix; anything without a Concepto, Nómina or Pagos
-        /// prefix goes to the invoice-level list. Items are appended to the existing lists, so
-        /// every call adds them again.
+        /// " layout. Entries are routed by prefix; anything without a Concepto, Nómina, Pagos or
+        /// CFDI Relacionados prefix goes to the invoice-level list. Items are appended to the
+        /// existing lists, so every call adds them again.
         /// </summary>
         private void recargarListaColumnasGuardadas()
         {
@@ -1608,6 +1608,10 @@ namespace TalleVex.src.Formularios.Reporteador
                     else if (item.Contains("Pagos---> "))
                     {
                         _listaColumnasPagosSeleccionadas.Add(item);
+                    }
+                    else if (item.Contains("CFDI Relacionados---> "))
+                    {
+                        _listaColumnasCFDIRelacionadosSeleccionadas.Add(item);
                     }
                     else
                     {
@@ -2325,6 +2329,11 @@ namespace TalleVex.src.Formularios.Reporteador
             _listaColumnasConcetposSeleccionadas = new List<String>();
             _listaColumnasComprbanteSeleccionadas = new List<String>();
             _listaColumnasNominaSeleccionadas = new List<String>();
+            _listaColumnasPagosSeleccionadas = new List<String>();
+            _listaColumnasCFDIRelacionadosSeleccionadas = new List<String>();
+            _IS_PAGOS_PAGO = false;
+            _IS_PAGOS_TOTALES = false;
+            _IS_PAGOS_PAGO_DOCRELACIONADO = false;
             listBoxSeleccionadas.Items.Clear();
             foreach (String item in _listaColumnasSeleccionadasImportada)
             {
@@ -2339,7 +2348,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     {
                         listBoxConcepto.Items.Remove(item1);
                         _listaColumnasSeleccionadasFinal.Add(item2);
-                        _listaColumnasConcetposSeleccionadas.Add(item1);
+                        _listaColumnasConcetposSeleccionadas.Add(item2);
                     }
                 }
                 else if (item.Contains("Concepto---> "))
@@ -2350,7 +2359,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     {
                         listBoxConcepto.Items.Remove(item1);
                         _listaColumnasSeleccionadasFinal.Add(item);
-                        _listaColumnasConcetposSeleccionadas.Add(item1);
+                        _listaColumnasConcetposSeleccionadas.Add(item);
                     }
                 }
                 else if (item.Contains("Nómina | "))
@@ -2362,7 +2371,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     {
                         listBoxNomina.Items.Remove(item1);
                         _listaColumnasSeleccionadasFinal.Add(item2);
-                        _listaColumnasNominaSeleccionadas.Add(item1);
+                        _listaColumnasNominaSeleccionadas.Add(item2);
                     }
                 }
                 else if (item.Contains("Nómina---> "))
@@ -2373,7 +2382,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     {
                         listBoxNomina.Items.Remove(item1);
                         _listaColumnasSeleccionadasFinal.Add(item);
-                        _listaColumnasNominaSeleccionadas.Add(item1);
+                        _listaColumnasNominaSeleccionadas.Add(item);
                     }
                 }
                 else if (item.Contains("CFDI Relacionados | "))
@@ -2385,7 +2394,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     {
                         listBoxCFDIRelacionados.Items.Remove(item1);
                         _listaColumnasSeleccionadasFinal.Add(item2);
-                        _listaColumnasCFDIRelacionadosSeleccionadas.Add(item1);
+                        _listaColumnasCFDIRelacionadosSeleccionadas.Add(item2);
                     }
                 }
                 else if (item.Contains("CFDI Relacionados---> "))
@@ -2396,7 +2405,7 @@ namespace TalleVex.src.Formularios.Reporteador
                     {
                         listBoxCFDIRelacionados.Items.Remove(item1);
                         _listaColumnasSeleccionadasFinal.Add(item);
-                        _listaColumnasCFDIRelacionadosSeleccionadas.Add(item1);
+                        _listaColumnasCFDIRelacionadosSeleccionadas.Add(item);
                     }
                 }
                 else if (item.Contains("Pagos | "))
@@ -2406,51 +2415,50 @@ namespace TalleVex.src.Formularios.Reporteador
 
                     _IsImportadoPagos = true;
 
-                    // In " | " form, a payments field is checked against the catalog by its full
-                    // text, e.g. "Totales MontoTotalPagos". The "---> " branch below checks the
-                    // group name instead.
+                    // In " | " form, a payments field is checked against the catalog by the name
+                    // of its group, e.g. "Totales", as in the "---> " branch below.
                     if (item1 == "Versión")
                     {
                         if (_listaColumnasPagosStatic.Contains(item1))
                         {
                             listBoxPagos.Items.Remove(item1);
                             _listaColumnasSeleccionadasFinal.Add(item2);
-                            _listaColumnasPagosSeleccionadas.Add(item1);
+                            _listaColumnasPagosSeleccionadas.Add(item2);
                         }
                     }
 
                     if (item1.Contains("Totales"))
                     {
                         _IS_PAGOS_TOTALES = true;
-                        if (_listaColumnasPagosStatic.Contains(item1))
+                        if (_listaColumnasPagosStatic.Contains("Totales"))
                         {
                             listBoxPagos.Items.Remove("Totales");
                             _listaColumnasSeleccionadasFinal.Add(item2);
-                            _listaColumnasPagosSeleccionadas.Add(item1);
+                            _listaColumnasPagosSeleccionadas.Add(item2);
                         }
 
                     }
 
-                    if (item1.Contains("Pago"))
+                    else if (item1.Contains("Pago"))
                     {
                         if (item1.Contains("DoctoRelacionado"))
                         {
                             _IS_PAGOS_PAGO_DOCRELACIONADO = false;
-                            if (_listaColumnasPagosStatic.Contains(item1))
+                            if (_listaColumnasPagosStatic.Contains("Pago DoctoRelacionado"))
                             {
                                 listBoxPagos.Items.Remove("Pago DoctoRelacionado");
                                 _listaColumnasSeleccionadasFinal.Add(item2);
-                                _listaColumnasPagosSeleccionadas.Add(item1);
+                                _listaColumnasPagosSeleccionadas.Add(item2);
                             }
                         }
                         else
                         {
                             _IS_PAGOS_PAGO = false;
-                            if (_listaColumnasPagosStatic.Contains(item1))
+                            if (_listaColumnasPagosStatic.Contains("Pago e Impuestos"))
                             {
                                 listBoxPagos.Items.Remove("Pago e Impuestos");
                                 _listaColumnasSeleccionadasFinal.Add(item2);
-                                _listaColumnasPagosSeleccionadas.Add(item1);
+                                _listaColumnasPagosSeleccionadas.Add(item2);
                             }
                         }
                     }
@@ -2467,7 +2475,7 @@ namespace TalleVex.src.Formularios.Reporteador
                         {
                             listBoxPagos.Items.Remove(item1);
                             _listaColumnasSeleccionadasFinal.Add(item);
-                            _listaColumnasPagosSeleccionadas.Add(item1);
+                            _listaColumnasPagosSeleccionadas.Add(item);
                         }
                     }
 
@@ -2483,12 +2491,12 @@ namespace TalleVex.src.Formularios.Reporteador
                         {
                             listBoxPagos.Items.Remove(item2);
                             _listaColumnasSeleccionadasFinal.Add(item);
-                            _listaColumnasPagosSeleccionadas.Add(item1);
+                            _listaColumnasPagosSeleccionadas.Add(item);
                         }
 
                     }
 
-                    if (item1.Contains("Pago"))
+                    else if (item1.Contains("Pago"))
                     {
                         if (item1.Contains("DoctoRelacionado"))
                         {
@@ -2500,7 +2508,7 @@ namespace TalleVex.src.Formularios.Reporteador
                             {
                                 listBoxPagos.Items.Remove(item2);
                                 _listaColumnasSeleccionadasFinal.Add(item);
-                                _listaColumnasPagosSeleccionadas.Add(item1);
+                                _listaColumnasPagosSeleccionadas.Add(item);
                             }
 
                         }
@@ -2514,7 +2522,7 @@ namespace TalleVex.src.Formularios.Reporteador
                             {
                                 listBoxPagos.Items.Remove(item2);
                                 _listaColumnasSeleccionadasFinal.Add(item);
-                                _listaColumnasPagosSeleccionadas.Add(item1);
+                                _listaColumnasPagosSeleccionadas.Add(item);
                             }
 
                         }
@@ -2742,7 +2750,7 @@ namespace TalleVex.src.Formularios.Reporteador
         private void creteHeaders()
         {
             String fileName = "Layout_" + DateTime.Now.ToString("ddMMyyyy_HHmmss") + ".xlsx";
-            String path = "";
+            String path = System.IO.Path.Combine(_configuracion.ReportePersonalizadoExcel.PathExportar ?? txtPath.Text, fileName);
             ExcelPackageManager eManager = new ExcelPackageManager();
             eManager.init("Layout Exportación");
 
@@ -3073,8 +3081,8 @@ namespace TalleVex.src.Formularios.Reporteador
                         {
 
                             String nombre = reporte + ":";
-                            int index1 = LISTA_REPORTES_PREDEFINIDOS.FindIndex((item => item.Contains(reporte)));
-                            int index2 = _configuracion.ReportePersonalizadoExcel.ListaReportesGuardados.FindIndex((item => item.Contains(nombre)));
+                            int index1 = LISTA_REPORTES_PREDEFINIDOS.FindIndex((item => item == reporte));
+                            int index2 = _configuracion.ReportePersonalizadoExcel.ListaReportesGuardados.FindIndex((item => item.StartsWith(nombre)));
 
                             LISTA_REPORTES_PREDEFINIDOS.RemoveAt(index1);
                             comboBoxRFC.Items.Remove(comboBoxRFC.SelectedItem);
@@ -3176,9 +3184,9 @@ namespace TalleVex.src.Formularios.Reporteador
                     gunaButton2.Enabled = true;
 
                     String nombre = reporte + ":";
-                    // The saved entry is the first one whose text contains the name followed by a
-                    // colon.
-                    String S2 = _configuracion.ReportePersonalizadoExcel.ListaReportesGuardados.Where(item => item.Contains(nombre)).FirstOrDefault();
+                    // The saved entry is the first one whose text starts with the name followed by
+                    // a colon.
+                    String S2 = _configuracion.ReportePersonalizadoExcel.ListaReportesGuardados.Where(item => item.StartsWith(nombre)).FirstOrDefault();
                     if (S2 != null)
                     {
                         // Replace removes "name:" wherever it occurs and leaves the comma list.
@@ -3231,7 +3239,7 @@ namespace TalleVex.src.Formularios.Reporteador
                                 listBoxConcepto.Items.Add(valueTemporal);
                             }
                         }
-                        _listaColumnasConcetposSeleccionadas.Remove(valueTemporal);
+                        _listaColumnasConcetposSeleccionadas.Remove("Concepto---> " + valueTemporal);
                         _listaColumnasConcetposSeleccionadasParcial.Remove(valueTemporal);
                     }
                     else if (listBoxSeleccionadas.Items[i].ToString().Contains("Nómina---> "))
@@ -3245,7 +3253,7 @@ namespace TalleVex.src.Formularios.Reporteador
                                 listBoxNomina.Items.Add(valueTemporal);
                             }
                         }
-                        _listaColumnasNominaSeleccionadas.Remove(valueTemporal);
+                        _listaColumnasNominaSeleccionadas.Remove("Nómina---> " + valueTemporal);
                         _listaColumnasNominasSeleccionadasParcial.Remove(valueTemporal);
                     }
 
@@ -3260,7 +3268,7 @@ namespace TalleVex.src.Formularios.Reporteador
                                 listBoxCFDIRelacionados.Items.Add(valueTemporal);
                             }
                         }
-                        _listaColumnasCFDIRelacionadosSeleccionadas.Remove(valueTemporal);
+                        _listaColumnasCFDIRelacionadosSeleccionadas.Remove("CFDI Relacionados---> " + valueTemporal);
                         _listaColumnasCFDIRelacionadosSeleccionadasParcial.Remove(valueTemporal);
                     }
 
@@ -3319,12 +3327,13 @@ namespace TalleVex.src.Formularios.Reporteador
                             }
 
                         }
-                        _listaColumnasPagosSeleccionadas.Remove(valueTemporal);
+                        _listaColumnasPagosSeleccionadas.Remove("Pagos---> " + valueTemporal);
                         _listaColumnasPagosSeleccionadasParcial.Remove(valueTemporal);
                     }
                     else
                     {
                         String Value = listBoxSeleccionadas.Items[i].ToString();
+                        _listaColumnasComprbanteSeleccionadas.Remove(Value);
                         var quitarDuplicadoB = quitarDuplicado(listBoxComprobante, Value);
                         if (!quitarDuplicadoB)
                         {
