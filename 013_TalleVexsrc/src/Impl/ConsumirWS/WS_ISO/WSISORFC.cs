@@ -72,6 +72,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             else
             {
                 busqueda(consultaParametrosCS, connection);
+                addResumentTotal();
             }
         }
         /// <summary>
@@ -107,6 +108,7 @@ namespace TalleVex.src.Impl.ConsumirWS.WS_ISO
             }else
             {
                 await busquedaAsync(consultaParametrosCS, connection);
+                addResumentTotal();
             }
         }
 
