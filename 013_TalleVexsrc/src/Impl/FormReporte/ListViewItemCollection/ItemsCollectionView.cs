@@ -19,7 +19,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemCollection
                 foreach (ListViewItem item in itd)
                 {
 
-                    clipboard = clipboard + item.SubItems[columna].Text;
+                    clipboard = clipboard + (clipboard.Length > 0 ? System.Environment.NewLine : "") + item.SubItems[columna].Text;
 
                 }
 
