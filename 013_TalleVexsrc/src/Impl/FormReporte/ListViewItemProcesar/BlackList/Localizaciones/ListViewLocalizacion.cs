@@ -29,7 +29,7 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemProcesar.BlackList.Localizac
 
                     // ToUpper makes the comparison case-insensitive. "ELIMINADO" rows show the
                     // removal date, and all others show the not-located date.
-                    if(it?.Supuesto.ToUpper() == "ELIMINADO")
+                    if(it?.Supuesto?.ToUpper() == "ELIMINADO")
                     {
                          fecha = it?.FechaEliminadooNoLocalizacion.ToString();
                     }
