@@ -232,6 +232,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                         int countRFC = 0;
                         int count = 0;
                         int totalRFCBlackList = 0;
+                        int totalErrores = 0;
                         countRFC = listRFC.Count();
                         LoggerService.LogInfo(String.Format("Se consultará un total de {0} RFC's en la Lista Negra", countRFC));
 
@@ -311,6 +312,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                                 }
                                 catch (Exception eSX)
                                 {
+                                    totalErrores++;
                                     LoggerService.LogError("Error en consultar el RFC " + rfcActual + " count " + count.ToString() + "  | " + eSX.Message);
                                 }
                             }
@@ -329,6 +331,11 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                         await Task.WhenAll(tasks.ToArray());
 
                         this._doWorker.stopThread();
+
+                        if (totalErrores > 0)
+                        {
+                            FormNotificacionConsultaError.confirmacionForm(String.Format("No se pudo consultar {0} RFC's en la Lista Negra", totalErrores));
+                        }
 
                         // The running increment is discarded. Only hits whose save returned true
                         // are counted and reported.
@@ -352,7 +359,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                                 notificacionListaNegra.confirmacionRFCForm(mensajeFinal, listaRFC[0]);
                             }
                         }
-                        else
+                        else if (totalErrores == 0)
                         {
                             string mensajeFinal = "No se encontró ningún RFC en la Lista Negra";
                             FormNotificacionConsulta.confirmacionForm(mensajeFinal);
