@@ -223,7 +223,8 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                         }
                         foreach (var item in listReceptor)
                         {
-                            listRFC.Add(item.Key);
+                            if (!listRFC.Contains(item.Key))
+                                listRFC.Add(item.Key);
                         }
 
                         int countRFC = 0;
