@@ -64,7 +64,8 @@ namespace TalleVex.src.Impl.RelacionNoEncontradosLista
                                     var consumerWS = wsConsumerFactory.consumer(parametros, _connection);
                                     resumenDescargaTotal = consumerWS?.getResumenDesgarTotal();
                                     // Every transaction from this retry is counted as new.
-                                    resumenDescargaTotal.NuevasTransacciones = resumenDescargaTotal.Transacciones;
+                                    if (resumenDescargaTotal is not null)
+                                        resumenDescargaTotal.NuevasTransacciones = resumenDescargaTotal.Transacciones;
                                 }
                             }
                         }
@@ -108,7 +109,8 @@ namespace TalleVex.src.Impl.RelacionNoEncontradosLista
                                     parametros.IsExportacionMasiva = false;
                                     var consumerWS = await wsConsumerFactory.consumerAsync(parametros, _connection);
                                     resumenDescargaTotal = consumerWS?.getResumenDesgarTotal();
-                                    resumenDescargaTotal.NuevasTransacciones = resumenDescargaTotal.Transacciones;
+                                    if (resumenDescargaTotal is not null)
+                                        resumenDescargaTotal.NuevasTransacciones = resumenDescargaTotal.Transacciones;
                                 }
                             }
                         }
