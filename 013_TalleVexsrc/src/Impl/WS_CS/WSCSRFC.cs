@@ -80,6 +80,7 @@ namespace TalleVex.src.Impl.WS_CS
             else
             {
                 busqueda(consultaParametrosCS, connection);
+                addResumentTotal();
             }
         }
 
@@ -120,6 +121,7 @@ namespace TalleVex.src.Impl.WS_CS
             else
             {
                 await busquedaAsync(consultaParametrosCS, connection);
+                addResumentTotal();
             }
         }
 
@@ -252,7 +254,7 @@ namespace TalleVex.src.Impl.WS_CS
 
         private void addResumentTotal()
         {
-            // _procesarImpl is still null if the first search failed before processing, so both
+            // _procesarImpl is null if the last search failed before processing, so both
             // checks are needed before reading counts.
             if (_procesarImpl != null && _procesarImpl.getResumenDesgarTotal() != null)
             {
@@ -269,6 +271,8 @@ namespace TalleVex.src.Impl.WS_CS
                     _resumenDescargaTotal.addTransacciones(totalContabilizados);
                 }
             }
+            _procesarImpl = null;
+            _contabilizar = null;
         }
     }
 }
