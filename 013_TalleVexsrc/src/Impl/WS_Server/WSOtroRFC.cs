@@ -216,6 +216,8 @@ namespace TalleVex.src.Impl.WS_Server
                 _resumenDescargaTotal.addCountNomina(_procesarImpl.getResumenDesgarTotal().Nominas);
                 _resumenDescargaTotal.addCountTraslado(_procesarImpl.getResumenDesgarTotal().Traslados);
             }
+
+            _procesarImpl = null;
         }
     }
 }
