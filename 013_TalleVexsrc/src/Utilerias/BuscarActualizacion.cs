@@ -103,7 +103,8 @@ namespace TalleVex.src.Utilerias
                 {
                 }
             }
-            if (version_ == array[0] + "." + array[1] + "." + array[2])
+            string[] original = version_.Split('.');
+            if (original[0] == array[0] && original[1] == array[1] && original[2] == array[2])
             {
                 return "";
             }
