@@ -14,8 +14,10 @@ namespace TalleVex.src.Utilerias
             Process[] previousProcesses = Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName);
             foreach (Process prevProcesse in previousProcesses)
             {
-                prevProcesse.Kill();
+                if (prevProcesse.Id != process.Id)
+                    prevProcesse.Kill();
             }
+            process.Kill();
         }
     }
 }
