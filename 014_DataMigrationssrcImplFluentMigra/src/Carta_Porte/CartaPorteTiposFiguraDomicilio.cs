@@ -24,7 +24,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
 
                 // No primary key is declared, so the schema does not reject duplicate address
                 // rows. Every row must supply calle, estado, pais, codigoPostal and UUID. The
-                // foreign key points at CartaPorteFerroviarioCarro's key, so that table must exist
+                // foreign key points at CartaPorteFiguraTransporteTiposFigura's key, so that table must exist
                 // before this runs, and each row's link value must match one of its rows.
                 Create.Table("CartaPorteTiposFiguraDomicilio")
                     .WithColumn("calle").AsString(60).NotNullable()
@@ -44,7 +44,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
                     .WithColumn("Procedencia").AsString(2).Nullable()
 
                     .WithColumn("IdGuidCartaPorteFiguraTransporteTiposFigura").AsString(36).NotNullable()
-                    .ForeignKey("FK_Domicilio_FiguraTransporte", "CartaPorteFerroviarioCarro", "IdGuidCartaPorteFerroviarioCarro")
+                    .ForeignKey("FK_Domicilio_FiguraTransporte", "CartaPorteFiguraTransporteTiposFigura", "IdGuidCartaPorteFiguraTransporteTiposFigura")
 
 
                 ;
