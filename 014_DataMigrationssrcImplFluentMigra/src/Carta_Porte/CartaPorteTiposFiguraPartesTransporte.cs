@@ -4,7 +4,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
 {
     /// <summary>
     /// Creates the table of transport parts. The foreign key is placed on
-    /// IdGuidCartaPorteFiguraTransporteTiposFigura and targets CartaPorteFerroviarioCarro.
+    /// IdGuidCartaPorteFiguraTransporteTiposFigura and targets CartaPorteFiguraTransporteTiposFigura.
     /// </summary>
     [FluentMigrator.Migration(1394697528)]
     public class CartaPorteTiposFiguraPartesTransporte : Migration
@@ -19,7 +19,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Carta_Porte
                 .WithColumn("UUID").AsString(36).NotNullable()
                 .WithColumn("procedencia").AsString(2).Nullable()
                 .WithColumn("IdGuidCartaPorteFiguraTransporteTiposFigura").AsString(36).NotNullable()
-                .ForeignKey("FK_PartesTransportes_FiguraTransporte", "CartaPorteFerroviarioCarro", "IdGuidCartaPorteFerroviarioCarro");
+                .ForeignKey("FK_PartesTransportes_FiguraTransporte", "CartaPorteFiguraTransporteTiposFigura", "IdGuidCartaPorteFiguraTransporteTiposFigura");
             }
         }
         public override void Down() {
