@@ -29,11 +29,16 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Certificados
         }
 
         /// <summary>
-        /// Rolling back this version drops the entire table, not just the five added columns.
+        /// Rolling back this version drops only the five added columns, not the table.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("ConsultasWSSAT");
+            Delete.Column("EstadoComprobante")
+                .Column("UUIDBusqueda")
+                .Column("Complemento")
+                .Column("RfcACuentaTerceros")
+                .Column("TipoComprobante")
+                .FromTable("ConsultasWSSAT");
         }
 
     }
