@@ -33,9 +33,9 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Certificados
                       ");
                 IfDatabase("SqlServer").Alter.Column("Estatus").OnTable("ConsultasWSSAT").AsString(100).Nullable();
                 IfDatabase("Sqlite").Alter.Column("Estatus").OnTable("ConsultasWSSAT").AsString(100).Nullable();
-                // On MySQL the column becomes NOT NULL, so existing NULL values in Estatus can
-                // make this statement fail or be coerced.
-                IfDatabase("Mysql").Alter.Column("Estatus").OnTable("ConsultasWSSAT").AsString(100).NotNullable();
+                // On MySQL the column stays nullable, as on the other databases, so existing
+                // NULL values in Estatus are kept.
+                IfDatabase("Mysql").Alter.Column("Estatus").OnTable("ConsultasWSSAT").AsString(100).Nullable();
             }
             // Checked on its own, so TipoConsulta is added even when Estatus does not exist.
             if (!Schema.Table("ConsultasWSSAT").Column("TipoConsulta").Exists())
@@ -48,7 +48,10 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Certificados
 
         public override void Down()
         {
-            Delete.Table("ConsultasWSSAT");
+            if (Schema.Table("ConsultasWSSAT").Column("TipoConsulta").Exists())
+            {
+                Delete.Column("TipoConsulta").FromTable("ConsultasWSSAT");
+            }
         }
 
     }
