@@ -78,12 +78,67 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comercio_Exterior
         }
 
         /// <summary>
-        /// Down drops the whole table instead of shrinking the columns back, so rolling back this
-        /// step alone also removes the table and its data.
+        /// Down returns the seven columns to the sizes migration 53 gave them; the table and its
+        /// data are left in place.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("comercioEmisores");
+            if (Schema.Table("comercioEmisores").Column("calle").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("calle").OnTable("comercioEmisores")
+                    .AsString(60).NotNullable();
+
+                IfDatabase("Mysql").Alter.Column("calle").OnTable("comercioEmisores")
+                   .AsString(60).NotNullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("numeroExterior").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("numeroExterior").OnTable("comercioEmisores")
+                    .AsString(10).Nullable();
+
+                IfDatabase("Mysql").Alter.Column("numeroExterior").OnTable("comercioEmisores")
+                   .AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("numeroInterior").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("numeroInterior").OnTable("comercioEmisores")
+                    .AsString(10).Nullable();
+
+                IfDatabase("Mysql").Alter.Column("numeroInterior").OnTable("comercioEmisores")
+                   .AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("colonia").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("colonia").OnTable("comercioEmisores")
+                    .AsString(30).Nullable();
+
+                IfDatabase("Mysql").Alter.Column("colonia").OnTable("comercioEmisores")
+                   .AsString(30).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("localidad").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("localidad").OnTable("comercioEmisores")
+                    .AsString(50).Nullable();
+
+                IfDatabase("Mysql").Alter.Column("localidad").OnTable("comercioEmisores")
+                   .AsString(50).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("referencia").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("referencia").OnTable("comercioEmisores")
+                    .AsString(60).Nullable();
+
+                IfDatabase("Mysql").Alter.Column("referencia").OnTable("comercioEmisores")
+                   .AsString(60).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("codigoPostal").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("codigoPostal").OnTable("comercioEmisores")
+                    .AsString(6).NotNullable();
+
+                IfDatabase("Mysql").Alter.Column("codigoPostal").OnTable("comercioEmisores")
+                   .AsString(6).NotNullable();
+            }
         }
     }
 }
