@@ -20,7 +20,7 @@ public class AddColumnaDimicilioRegimen : Migration
     }
 
     /// <summary>
-    /// Down drops the whole Receptores table, not just the two columns that Up added.
+    /// Down drops the two columns that Up added.
     /// </summary>
-    public override void Down() => Delete.Table("Receptores");
+    public override void Down() => Delete.Column("DomicilioFiscalReceptor").Column("RegimenFiscalReceptor").FromTable("Receptores");
 }
