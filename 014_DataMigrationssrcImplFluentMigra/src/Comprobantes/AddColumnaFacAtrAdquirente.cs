@@ -23,7 +23,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comprobantes
 
         public override void Down()
         {
-            Delete.Table("Emisores");
+            Delete.Column("FacAtrAdquirente").FromTable("Emisores");
         }
 
     }
