@@ -18,11 +18,11 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comprobantes
         }
 
         /// <summary>
-        /// Down drops the whole Comprobantes table, not just the two columns added in Up.
+        /// Down drops the two columns added in Up from the Comprobantes table.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("Comprobantes");
+            Delete.Column("Motivo").Column("UUIDSutitucion").FromTable("Comprobantes");
         }
 
 
