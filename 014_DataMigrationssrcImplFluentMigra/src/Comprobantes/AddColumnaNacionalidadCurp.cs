@@ -21,8 +21,8 @@ public class AddColumnaNacionalidadCurp : Migration
     }
 
     /// <summary>
-    /// Rolling back drops the whole Receptores table, not only these columns.
+    /// Rolling back drops only the NacionalidadR and CurpR columns from Receptores.
     /// </summary>
-    public override void Down() => Delete.Table("Receptores");
+    public override void Down() => Delete.Column("NacionalidadR").Column("CurpR").FromTable("Receptores");
 
 }
