@@ -22,7 +22,9 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comprobantes
 
         public override void Down()
         {
-            Delete.Table("Emisores");
+            Create.ForeignKey("FK_Emisores_IdGuidComprobante_Comprobantes_IdGuidComprobante")
+                .FromTable("Emisores").ForeignColumn("IdGuidComprobante")
+                .ToTable("Comprobantes").PrimaryColumn("IdGuidComprobante");
         }
 
     }
