@@ -16,5 +16,5 @@ public class RemoveLLaveForaneaReceptor : Migration
 
     }
 
-    public override void Down() => Delete.Table("Receptores");
+    public override void Down() => Create.ForeignKey("FK_Receptores_IdGuidComprobante_Comprobantes_IdGuidComprobante").FromTable("Receptores").ForeignColumn("IdGuidComprobante").ToTable("Comprobantes").PrimaryColumn("IdGuidComprobante");
 }
