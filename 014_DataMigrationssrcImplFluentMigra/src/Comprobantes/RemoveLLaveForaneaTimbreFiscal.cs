@@ -17,7 +17,15 @@ public class RemoveLLaveForaneaTimbreFiscal : Migration
     }
 
     /// <summary>
-    /// Down drops the entire TimbreFiscal table, not just the foreign key that Up removed.
+    /// Down re-adds the foreign key that Up removed.
     /// </summary>
-    public override void Down() => Delete.Table("TimbreFiscal");
+    public override void Down()
+    {
+        if (!Schema.Table("TimbreFiscal").Constraint("FK_TimbreFiscal_IdGuidComprobante_Comprobantes_IdGuidComprobante").Exists())
+        {
+            Create.ForeignKey("FK_TimbreFiscal_IdGuidComprobante_Comprobantes_IdGuidComprobante")
+                .FromTable("TimbreFiscal").ForeignColumn("IdGuidComprobante")
+                .ToTable("Comprobantes").PrimaryColumn("IdGuidComprobante");
+        }
+    }
 }
