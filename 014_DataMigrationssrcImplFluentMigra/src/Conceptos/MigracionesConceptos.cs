@@ -55,7 +55,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Conceptos
 
         public override void Down()
         {
-            Delete.Table("Conceptos");
+            Delete.Column("ObjetoImp").FromTable("Conceptos");
         }
     }
 }
