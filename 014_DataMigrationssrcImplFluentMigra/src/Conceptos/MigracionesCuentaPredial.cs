@@ -58,7 +58,16 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Conceptos
 
         public override void Down()
         {
-            Delete.Table("cuentapredial");
+            if (Schema.Table("cuentapredial").Column("IdGuidConcepto").Exists())
+            {
+                Rename.Column("IdGuidConcepto").OnTable("cuentapredial").To("IdGuidParte");
+            }
+            if (!Schema.Table("cuentapredial").Constraint("FK_cuentapredial_IdGuidParte_Parte_IdGuidParte").Exists())
+            {
+                Create.ForeignKey("FK_cuentapredial_IdGuidParte_Parte_IdGuidParte")
+                    .FromTable("cuentapredial").ForeignColumn("IdGuidParte")
+                    .ToTable("Parte").PrimaryColumn("IdGuidParte");
+            }
         }
     }
 }
