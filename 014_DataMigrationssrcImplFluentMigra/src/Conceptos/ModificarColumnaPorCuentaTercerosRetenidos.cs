@@ -28,7 +28,8 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Conceptos
     }
     public override void Down()
     {
-      Delete.Table("PorCuentaTercerosRetenidos");
+      IfDatabase("SqlServer")
+        .Delete.Table("PorCuentaTercerosRetenidos");
     }
   }
 }
