@@ -28,7 +28,7 @@ public class ModificarColumnaPorCuentaTercerosTrasladados : Migration
 
     public override void Down()
     {
-        // Down drops the table unconditionally, even if Up skipped creating it.
-        Delete.Table("PorCuentaTercerosTrasladados");
+        // Down drops the table only on SQL Server, the only provider where Up creates it.
+        IfDatabase("SqlServer").Delete.Table("PorCuentaTercerosTrasladados");
     }
 }
