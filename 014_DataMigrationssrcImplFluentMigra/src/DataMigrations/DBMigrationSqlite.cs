@@ -45,6 +45,7 @@ namespace DataMigrations
 
         public void up(string pathScriptsDir)
         {
+            _result = null;
             try
             {
                 LoggerService.LogDebug("Iniciando la migración para SQlite", TipoLog.LOG_INFO);
@@ -74,6 +75,11 @@ namespace DataMigrations
         public bool isSuccessful()
         {
             bool result = true;
+            if (_result == null)
+            {
+                LoggerService.LogError("Ocurrio un error en la migración de SQLite", Common.src.Enum.TipoLog.LOG_INFO);
+                throw new System.Exception("Ocurrio un error en la migración de SQLite");
+            }
             if (!_result.Successful)
             {
                 LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, Common.src.Enum.TipoLog.LOG_INFO);
@@ -92,7 +98,7 @@ namespace DataMigrations
         public int countTable()
         {
             int count = 0;
-            count = _result.Scripts.Count();
+            count = _result == null ? 0 : _result.Scripts.Count();
             return count;
         }
     }
