@@ -15,7 +15,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Documento_SAT
             {
                 Create.Table("ConsultaDocumentoSAT")
                 .WithColumn("IdConsulta").AsInt32().NotNullable().Identity().PrimaryKey()
-                .WithColumn("RFC").AsString(13).NotNullable().PrimaryKey()
+                .WithColumn("RFC").AsString(13).NotNullable()
                 .WithColumn("FechaSolicitud").AsDateTime().Nullable()
                 .WithColumn("Estatus").AsString(50).Nullable()
                 .WithColumn("TipoDocumento").AsString(10).Nullable()
