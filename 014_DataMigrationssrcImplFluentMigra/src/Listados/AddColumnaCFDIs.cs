@@ -22,9 +22,9 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 
         public override void Down()
         {
-            // Drops the whole cfdi_todos table, not just the UsoCFDI column, so rolling back this
-            // migration removes every row and column in it.
-            Delete.Table("cfdi_todos");
+            // Drops only the UsoCFDI column; the cfdi_todos table and its other columns and rows
+            // are kept.
+            Delete.Column("UsoCFDI").FromTable("cfdi_todos");
         }
     }
 
@@ -51,7 +51,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 
         public override void Down()
         {
-            Delete.Table("cfdi_todos");
+            Delete.Column("Motivo").Column("UUIDSustitucion").Column("Cancelable").Column("EstatusCancelacion").FromTable("cfdi_todos");
         }
     }
 
@@ -69,7 +69,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 
         public override void Down()
         {
-            Delete.Table("cfdi_todos");
+            Delete.Column("FormaPago").FromTable("cfdi_todos");
         }
     }
 }
