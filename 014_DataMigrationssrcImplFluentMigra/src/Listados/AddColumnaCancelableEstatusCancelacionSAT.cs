@@ -27,7 +27,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 
 		public override void Down()
         {
-            Delete.Table("cfdi_sat");
+            Delete.Column("Motivo").Column("UUIDSustitucion").Column("Cancelable").Column("EstatusCancelacion").FromTable("cfdi_sat");
         }
     }
 }
