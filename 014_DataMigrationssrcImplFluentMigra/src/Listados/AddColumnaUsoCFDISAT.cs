@@ -23,7 +23,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 
         public override void Down()
         {
-            Delete.Table("cfdi_sat");
+            Delete.Column("UsoCFDI").FromTable("cfdi_sat");
         }
     }
 }
