@@ -28,7 +28,8 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 
         public override void Down()
         {
-            Delete.Table("Retencion");
+            Delete.Column("CveRetenc").Column("NoCertificado").Column("Certificado").Column("Sello")
+                .Column("DescRetenc").Column("Nacionalidad").Column("Curp").FromTable("Retencion");
         }
     }
 }
