@@ -38,7 +38,16 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Listados
 
         public override void Down()
         {
-            Delete.Table("Retencion");
+            Delete.Column("MontoTotalOperacion")
+                .Column("MontoTotalGravado")
+                .Column("MontoTotalExento")
+                .Column("MontoTotalRetenido")
+                .Column("UtilidadBimestral")
+                .Column("ISRCorrespondiente")
+                .Column("MesIni")
+                .Column("MesFin")
+                .Column("Ejercicio")
+                .FromTable("Retencion");
         }
     }
 }
