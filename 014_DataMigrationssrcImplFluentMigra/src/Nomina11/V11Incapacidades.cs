@@ -20,7 +20,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Nomina11
                       .WithColumn("Descuento").AsDecimal(15, 6).Nullable()
                       .WithColumn("UUID").AsString(36).NotNullable()
                       .WithColumn("Procedencia").AsString(2).Nullable()
-                      .WithColumn("IdGuidNomina").AsString(37).Nullable().ForeignKey("V12Nominas", "IdGuidNomina");
+                      .WithColumn("IdGuidNomina").AsString(37).Nullable().ForeignKey("V11Nominas", "IdGuidNomina");
 
             }
         }
