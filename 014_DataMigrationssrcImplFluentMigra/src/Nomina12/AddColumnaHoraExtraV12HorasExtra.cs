@@ -21,6 +21,6 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Nomina12;
 
         public override void Down()
         {
-            Delete.Table("V12HorasExtra");
+            Delete.Column("HoraExtra").FromTable("V12HorasExtra");
         }
     }
