@@ -19,6 +19,12 @@ public class ModificarColumnaAntiguedad : Migration
     }
     public override void Down()
     {
-        Delete.Table("V12Empleados");
+        if (Schema.Table("V12Empleados").Column("Antiguedad").Exists())
+        {
+            Alter.Column("Antiguedad")
+                .OnTable("V12Empleados")
+                .AsString(5)
+                .Nullable();
+        }
     }
 }
