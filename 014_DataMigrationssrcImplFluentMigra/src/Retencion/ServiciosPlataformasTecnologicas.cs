@@ -18,7 +18,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Retencion
                 .WithColumn("NumServ").AsString(15).Nullable()
                 .WithColumn("MonTotServSIVA").AsDecimal(15, 6).Nullable()
                 .WithColumn("TotalIVATrasladado").AsDecimal(15, 6).Nullable()
-                .WithColumn("TotalIVARetenido").AsString(200).Nullable()
+                .WithColumn("TotalIVARetenido").AsDecimal(15, 6).Nullable()
                 .WithColumn("TotalISRRetenido").AsDecimal(15, 6).Nullable()
                 .WithColumn("DifIVAEntregadoPrestServ").AsDecimal(15, 6).Nullable()
                 .WithColumn("MonTotalporUsoPlataforma").AsDecimal(15, 6).Nullable()
