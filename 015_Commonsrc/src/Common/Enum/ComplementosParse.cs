@@ -251,9 +251,10 @@ namespace Common.Enum
                 case "Vales_Despensa":
                     retorno = Complemento.Vales_Despensa;
                     break;
-                // This label has a soft hyphen (U+00AD) after "Vehi", so plain "Vehiculo_Usado"
-                // does not match and throws.
+                // This label has a soft hyphen (U+00AD) after "Vehi"; plain "Vehiculo_Usado"
+                // is matched by the label below it.
                 case "Vehi\u00ADculo_Usado":
+                case "Vehiculo_Usado":
                     retorno = Complemento.Vehiculo_Usado;
                     break;
                 case "Recibo_Pago_Salarios":
@@ -402,6 +403,7 @@ namespace Common.Enum
                 // Same soft-hyphen spelling as in parseNombreToEnum; both lookups must keep
                 // matching it.
                 case "Vehi\u00ADculo_Usado":
+                case "Vehiculo_Usado":
                     retorno = "Vehículo Usado";
                     break;
                 case "Recibo_Pago_Salarios":
