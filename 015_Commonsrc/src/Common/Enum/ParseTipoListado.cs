@@ -104,8 +104,8 @@ namespace Common.Enum {
         }
 
         /// <summary>
-        /// Matching is case-sensitive and expects "Local", while parceNumToCadena produces "LOCAL";
-        /// that label throws here.
+        /// Matching is case-sensitive and accepts "Local" as well as "LOCAL", the label produced by
+        /// parceNumToCadena.
         /// </summary>
         public static TipoListado parceCadenaToEnum(string tipoListado) {
             TipoListado tipo = TipoListado.SAT;
@@ -120,6 +120,7 @@ namespace Common.Enum {
                 case "SAT":
                     tipo = TipoListado.SAT;
                     break;
+                case "LOCAL":
                 case "Local":
                     tipo = TipoListado.LOCAL;
                     break;
