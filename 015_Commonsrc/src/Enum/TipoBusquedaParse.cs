@@ -42,6 +42,9 @@ namespace Common.src.Enum
                 case TipoBusqueda.Santander:
                     tipo = "Santander";
                     break;
+                case TipoBusqueda.Otro:
+                    tipo = "Otro";
+                    break;
                 default:
                     throw new Exception("Tipo de búsqueda no permitada");
             }
