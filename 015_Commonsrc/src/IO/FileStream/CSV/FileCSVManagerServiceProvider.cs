@@ -32,7 +32,7 @@ namespace Common.src.IO.FileStream.CSV
             // Only null is rejected here. An empty or missing path fails inside File.OpenRead.
             if (filePath == null) throw new ArgumentNullException("La ruta especificada no éxiste");
 
-            StreamReader reader = new StreamReader(File.OpenRead(filePath));
+            using (StreamReader reader = new StreamReader(File.OpenRead(filePath)))
 
             while (!reader.EndOfStream)
             {
