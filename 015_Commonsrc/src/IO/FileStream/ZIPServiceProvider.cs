@@ -93,9 +93,12 @@ namespace Common.src.IO.FileStream
 
             // The order is extract, store, then delete. The files must still be in unZipDir while
             // extractAllDirsFiles stores them, and the directory is gone when this method returns.
-            // Extraction failures are logged inside ExtractZipToDirectory and its false result is
-            // not checked, so a bad archive adds no entries instead of throwing.
-            this.ExtractZipToDirectory(zipFilePath, unZipDir);
+            // Extraction failures are logged inside ExtractZipToDirectory, and its false result
+            // makes this method throw.
+            if (!this.ExtractZipToDirectory(zipFilePath, unZipDir))
+            {
+                throw new Exception("Failed to extract zip to directory. | " + zipFilePath);
+            }
             this.extractAllDirsFiles(unZipDir, searchPattern);
             // Anything still needed from unZipDir must already have been stored by
             // extractAllDirsFiles.
