@@ -108,7 +108,7 @@ namespace Common.src.Model
                         // double.ToString uses the current culture, so the decimal separator in
                         // this text depends on the machine's regional settings.
                         DescripcionConceptoImpuesto = DescripcionConceptoImpuesto + "Impuesto Trasladados Base:$" + baseImpuesto.ToString() +
-                                                     " IVA:" + tasaCuota.ToString() + " Importe:$" + importe.ToString();
+                                                     " IVA:" + tasaCuota + " Importe:$" + importe.ToString();
                     }
 
                     // The IEPS text has a space after "$" that the IVA text lacks. Keep this in
@@ -116,7 +116,7 @@ namespace Common.src.Model
                     if (impuesto == "003")
                     {
                         DescripcionConceptoImpuesto = DescripcionConceptoImpuesto + "Impuesto Trasladados Base:$ " + baseImpuesto.ToString() +
-                                          " IEPS:" + tasaCuota.ToString() + " Importe:$" + importe.ToString();
+                                          " IEPS:" + tasaCuota + " Importe:$" + importe.ToString();
                     }
                 }
             }
@@ -204,13 +204,13 @@ namespace Common.src.Model
                     if (impuesto == "002")
                     {
                         DescripcionImpuesto = DescripcionImpuesto + "Impuesto Trasladados Base:$" + baseImpuesto.ToString() +
-                                                     " IVA:" + tasaCuota.ToString() + " Importe:$" + importe.ToString() + Environment.NewLine;
+                                                     " IVA:" + tasaCuota + " Importe:$" + importe.ToString() + Environment.NewLine;
                     }
 
                     if (impuesto == "003")
                     {
                         DescripcionImpuesto = DescripcionImpuesto + "Impuesto Trasladados Base:$ " + baseImpuesto.ToString() +
-                                          " IEPS:" + tasaCuota.ToString() + " Importe:$" + importe.ToString() + Environment.NewLine;
+                                          " IEPS:" + tasaCuota + " Importe:$" + importe.ToString() + Environment.NewLine;
                     }
                 }
             }
