@@ -39,10 +39,10 @@ namespace Common.src.Model.Map
             Map(x => x.TotalRetenidos).Name("Total Impuestos Retenidos");
             Map(x => x.TotalTrasladado).Name("Total Impuestos Trasladados");
             Map(x => x.TipoCambio).Name("Tipo de Cambio");
-            // Fecha, FechaCertificado and FechaCancelacion are mapped a second time here under
-            // other header names.
-            Map(x => x.Fecha).Name("Fecha Emisión");
-            Map(x => x.FechaCertificado).Name("Fecha Timbrado");
+            // Fecha, FechaCertificado and FechaCancelacion are mapped a second time here, which
+            // also accepts other header names.
+            Map(x => x.Fecha).Name("FechaEmision", "Fecha Emisión");
+            Map(x => x.FechaCertificado).Name("FechaCertificacionSat", "Fecha Timbrado");
             Map(x => x.FechaCancelacion).Name("Fecha Cancelación");
         }
     }
