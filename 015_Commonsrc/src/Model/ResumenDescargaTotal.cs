@@ -50,12 +50,12 @@ namespace Common.src.Model
 
         public void addTransacciones(int i)
         {
-            Transacciones=(i);
+            Transacciones+=(i);
         }
 
         public void addNuevasTransacciones(int i)
         {
-            NuevasTransacciones=(i);
+            NuevasTransacciones+=(i);
         }
 
         /// <summary>
