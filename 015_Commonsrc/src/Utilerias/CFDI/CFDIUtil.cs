@@ -56,14 +56,15 @@ namespace Common.src.Utilerias.CFDI
             double num = (double)0;
             if (numerico >= (double)0)
             {
-                // This changes the culture of the calling thread and never restores it. Everything
-                // that later formats or parses on this thread, including ToUpper in
-                // convertTipoComprobante, then uses invariant rules.
+                // This changes the culture of the calling thread only while the value is formatted,
+                // and restores the previous culture right after.
+                CultureInfo culturaPrevia = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
                 // The format has 0x153 (339) optional fractional digits, so no significant decimal
                 // is cut by the pattern itself, and the invariant culture makes '.' the separator.
                 // For example, 1234.5 becomes "1234.5" and parses back to 1234.5.
                 string input = numerico.ToString("0." + new string('#', 0x153));
+                System.Threading.Thread.CurrentThread.CurrentCulture = culturaPrevia;
                 // NumberStyles.AllowDecimalPoint allows no sign, exponent or group separator,
                 // which is why only non-negative input reaches this parse. Zero skips the round
                 // trip entirely. Positive infinity formats as a non-numeric word, which this parse
@@ -149,9 +150,8 @@ namespace Common.src.Utilerias.CFDI
         }
 
         /// <summary>
-        /// This is the constant-based counterpart of convertRegimenFiscalUtil, but it covers fewer
-        /// codes. 625 and 626 have no case here, so they return an empty string, as any other
-        /// unlisted code does.
+        /// This is the constant-based counterpart of convertRegimenFiscalUtil. Any unlisted code
+        /// returns an empty string.
         /// </summary>
         public static string convertRegimenFiscalDescripcionUtil(string cadena)
         {
@@ -180,6 +180,8 @@ namespace Common.src.Utilerias.CFDI
                 case "629": a = RegimenFiscalUtilUtil.REGIMEN_FISCALES_PREFERENTES; break;
                 case "630": a = RegimenFiscalUtilUtil.ENAJENACION_ACCIONES; break;
                 case "615": a = RegimenFiscalUtilUtil.REGIMEN_INGRESOS; break;
+                case "625": a = RegimenFiscalUtilUtil.REGIMEN_ACTIVIDADES_EMPRESARIALES_CON_INGRESOS; break;
+                case "626": a = RegimenFiscalUtilUtil.REGIMEN_SIMPLIFICADO_DE_CONFIANZA; break;
 
 
             }
