@@ -12,7 +12,7 @@ namespace Common.src.Utilerias.CFDI
         /// every later factory call puts into new instances. Instances already created keep the
         /// string they were given.
         /// </summary>
-        public static string AGUASLCALIENTES = "Aguacalientes";
+        public static string AGUASLCALIENTES = "Aguascalientes";
         public static string BAJA_CALIFORNIA = "Baja California";
         public static string BAJA_CALIFORNIA_SUR = "Baja California Sur";
         public static string CAMPECHE = "Campeche";
