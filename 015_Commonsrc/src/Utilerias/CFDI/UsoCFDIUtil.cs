@@ -27,7 +27,7 @@ namespace Common.src.Utilerias.CFDI
         public static string DONATIVOS = "Donativos.";
         public static string INTERESES_REALES_EFECTIVAMENTE_PAGADOS_CREDITOS_HIPOTECARIOS = "Intereses reales efectivamente pagados por créditos hipotecarios (casa habitación).";
         public static string APORTACIONES_VOLUNTARIOS_SAT = "Aportaciones voluntarias al SAR.";
-        public static string PRIMAS_SEGUROS_GASTOS_MEDICOS = "Aportaciones voluntarias al SAR.";
+        public static string PRIMAS_SEGUROS_GASTOS_MEDICOS = "Primas por seguros de gastos médicos.";
         public static string GASTOS_TRANSPORTES_ESCOLAR_OBLIGATORIA = "Gastos de transportación escolar obligatoria.";
         public static string DEPOSITOS_CUENTAS_AHORRO = "Depósitos en cuentas para el ahorro, primas que tengan como base planes de pensiones.";
         public static string PAGOS_SERVICIOS_EDUCATIVOS = "Pagos por servicios educativos (colegiaturas)";
