@@ -53,9 +53,13 @@ namespace Common.src.Utilerias
                     digitosRedondear = ContarDigitoDespuesDecimal(calculadoCFDIMontoFavorCabecera);
                 }
 
-                // The document sum is rounded to as many decimals as the CFDI figure, so the
-                // difference carries no extra floating-point noise. For example, 100.25 gives 2
-                // digits, 60.1000000001 becomes 60.1, and the result is 40.15.
+                int digitosDocumentos = documentosRelacionados == null ? 0 : documentosRelacionados.Select(d => d == null ? 0 : ContarDigitoDespuesDecimal(d.ImportePagado)).DefaultIfEmpty(0).Max();
+                digitosRedondear = Math.Min(Math.Max(digitosRedondear, digitosDocumentos), 15);
+
+                // The document sum is rounded to as many decimals as the CFDI figure or the
+                // individual payments, whichever is more, so the difference carries no extra
+                // floating-point noise. For example, 100.25 gives 2 digits, 60.1000000001 becomes
+                // 60.1, and the result is 40.15.
                 calculadoDocumentosMontoFavorCabecera =  Math.Round(calculadoDocumentosMontoFavorCabecera, digitosRedondear);
 
                 calculadoMontoFavorCabecera = calculadoCFDIMontoFavorCabecera - calculadoDocumentosMontoFavorCabecera;
@@ -137,16 +141,16 @@ namespace Common.src.Utilerias
 
 
         /// <summary>
-        /// Counts every character after the first '.', including any exponent characters. A value
-        /// printed without '.', such as an integer or one formatted under a comma-decimal culture,
-        /// gives 0.
+        /// Counts every character after the first '.', including any exponent characters. The
+        /// value is printed with the invariant culture, and one printed without '.', such as an
+        /// integer, gives 0.
         /// </summary>
         public static int ContarDigitoDespuesDecimal(double value)
         {
             bool decimalPointFound = false;
             int digitAccumulator = 0;
 
-            string valuestr = value.ToString();
+            string valuestr = value.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < valuestr.Length; i++)
             {
                 char ch = valuestr[i];
@@ -274,7 +278,7 @@ namespace Common.src.Utilerias
                     if (configuracion.SettingsPagos.isConfiguracion == "true")
                     {
                         double intervalo = Convert.ToDouble(configuracion.SettingsPagos.Intervalo);
-                        double absTotales = Math.Abs(intervalo);
+                        double absTotales = Math.Abs(totalCalculado);
 
                         if (intervalo >= absTotales)
                         {
