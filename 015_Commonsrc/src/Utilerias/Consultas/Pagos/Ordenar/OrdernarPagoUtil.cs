@@ -59,9 +59,9 @@ namespace Common.src.Utilerias.Consultas.Pagos.Ordenar
                 case TipoOrderByListados.MONEDA:
                     queryFactory = selectASCOrDesc(queryFactory, AliasTabla.convertAliasPago(BuscarUtil.Moneda), orderBy);
                     break;
-                // TIPO_CAMBIO sorts by the TipoComprobante column here, not by TipoCambio.
+                // TIPO_CAMBIO sorts by the TipoCambio column.
                 case TipoOrderByListados.TIPO_CAMBIO:
-                    queryFactory = selectASCOrDesc(queryFactory, AliasTabla.convertAliasPago(BuscarUtil.TipoComprobante), orderBy);
+                    queryFactory = selectASCOrDesc(queryFactory, AliasTabla.convertAliasPago("TipoCambio"), orderBy);
                     break;
                 case TipoOrderByListados.MOVIMIENTO:
                     queryFactory = selectASCOrDesc(queryFactory, AliasTabla.convertAliasPago(BuscarUtil.Movimiento), orderBy);
