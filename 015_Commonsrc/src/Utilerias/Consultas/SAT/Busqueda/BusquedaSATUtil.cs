@@ -170,36 +170,38 @@ namespace Common.src.Utilerias.Consultas.SAT.Busqueda
             /*ASIGNA TODOS LOS PARAMETROS SOLICITADOS, PARA SER VINCULADOS COMO UN "O" */
             if (!string.IsNullOrWhiteSpace(parametrosBusquedaSQL.BusquedaAvanzada))
             {
-                // These conditions are not wrapped in a group, so each one joins the query's
-                // existing conditions with OR. Any AND filters already on queryFactory therefore
-                // do not limit rows that match here. Call order relative to other filters changes
-                // the result.
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("UUID"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Version"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("RFC_Emisor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("RazonSocialEmisor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("RFC_Receptor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("RazonSocialReceptor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("TipoComprobante"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Serie"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Folio"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("UsoCFDI"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("MetodoPago"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Moneda"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("TipoCambio"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Movimiento"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("PacCertificador"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Fecha"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Status"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("FormaPago"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("CondicionesPago"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Descripcion"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("LugarExpedicion"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("SubTotal"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Descuento"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("Total"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("TotalTrasladado"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
-                queryFactory.OrWhereLike(AliasTabla.convertAliasSAT("TotalRetenidos"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                // These conditions are wrapped in one group, so the OR stays local to this
+                // search and any AND filters already on queryFactory still limit the rows.
+                queryFactory.Where(q =>
+                {
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("UUID"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Version"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("RFC_Emisor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("RazonSocialEmisor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("RFC_Receptor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("RazonSocialReceptor"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("TipoComprobante"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Serie"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Folio"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("UsoCFDI"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("MetodoPago"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Moneda"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("TipoCambio"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Movimiento"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("PacCertificador"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Fecha"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Status"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("FormaPago"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("CondicionesPago"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Descripcion"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("LugarExpedicion"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("SubTotal"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Descuento"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("Total"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("TotalTrasladado"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    q.OrWhereLike(AliasTabla.convertAliasSAT("TotalRetenidos"), "%" + parametrosBusquedaSQL.BusquedaAvanzada + "%");
+                    return q;
+                });
             }
             
             return queryFactory;
