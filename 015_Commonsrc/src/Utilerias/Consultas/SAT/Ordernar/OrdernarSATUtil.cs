@@ -105,10 +105,9 @@ namespace Common.src.Utilerias.Consultas.SAT.Ordernar
                     queryFactory = selectASCOrDesc(queryFactory, AliasTabla.convertAliasSAT("Moneda"), orderBy);
                     break;
 
-                // TIPO_CAMBIO sorts by the "TipoComprobante" column, the same one TIPO_COMPROBANTE
-                // uses.
+                // TIPO_CAMBIO sorts by the "TipoCambio" column.
                 case TipoOrderByListados.TIPO_CAMBIO:
-                    queryFactory = selectASCOrDesc(queryFactory, AliasTabla.convertAliasSAT("TipoComprobante"), orderBy);
+                    queryFactory = selectASCOrDesc(queryFactory, AliasTabla.convertAliasSAT("TipoCambio"), orderBy);
                     break;
 
                 case TipoOrderByListados.LUGAR_EXPEDICION:
