@@ -71,7 +71,7 @@ namespace Common.src.Utilerias {
         /// </summary>
         public static string getRFCEmpresa(string moviento, string rfcEmisor, string rfcReceptor) {
             string rfcEmpresa = "";
-            if (!(moviento == null && rfcEmisor == null) || rfcReceptor != null) {
+            if (moviento != null) {
                 moviento = moviento.Trim().ToLower();
                 if (moviento == "recibida") {
                     rfcEmpresa = rfcReceptor;
