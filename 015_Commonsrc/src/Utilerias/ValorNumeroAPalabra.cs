@@ -14,7 +14,7 @@ namespace Common.src.Utilerias
             try
             {
                 //Se transforma a double para propósitos de analizar la cadena
-                number = Convert.ToDouble(number).ToString();
+                number = Convert.ToDouble(number).ToString("0.00");
 
                 //Si el número es positivo el texto no cambia nada
                 if (number.Contains("-"))
@@ -25,14 +25,14 @@ namespace Common.src.Utilerias
                 }
 
                 //Luego de convertir número a letras, si número es igual a zero lanza error
-                if (number == "0")
+                if (Convert.ToDouble(number) == 0)
                 {
                     //error
                     throw new Exception();
                 }
 
                 //En otro caso, regresa con un texto predefinido la cadena
-                throw new Exception(tmp + ConvertToWords(number));
+                return tmp + ConvertToWords(number);
             }
             catch (Exception ex)
             {
@@ -65,9 +65,9 @@ namespace Common.src.Utilerias
                     {
                         andStr = "Con";
                         endStr = "Centavos " + endStr;
-                        // Cents are read digit by digit, not as a number: "05" gives " Cero
-                        // Cinco".
-                        decWords = ConvertDecimals(decNo);
+                        // Cents are read as a number: "50" gives " Cincuenta", "05" gives
+                        // " Cinco".
+                        decWords = " " + ConvertWholeNumber(decNo);
                     }
                 }
                 val = String.Format("{0} {1}{2} {3}", ConvertWholeNumber(wholeNo).Trim(), andStr, decWords, endStr);
@@ -117,8 +117,8 @@ namespace Common.src.Utilerias
                         case 3:
                             // pos is the length of the leading group: 4 digits give 4 % 4 + 1 = 1,
                             // 5 give 2, 6 give 3, 7 give 1.
-                            pos = (numDigits % 3) + 1;
-                            place = " Cien ";
+                            word = (Number.StartsWith("1") && Number.Substring(1) != "00" ? "Ciento" : tens(Number.Substring(0, 1) + "00")) + " " + ConvertWholeNumber(Number.Substring(1));
+                            isDone = true;
                             break;
 
                         case 4:
