@@ -46,7 +46,7 @@ namespace ConsolaCSReporter
                             _parametros = JsonConvert.DeserializeObject<ParametrosAutomatico>(parametrosPrioridad);
                             // Wait() blocks Main until processing finishes. A failure inside it
                             // arrives wrapped in an AggregateException, so the catch below logs
-                            // only the wrapper's message.
+                            // the whole exception together with its innermost cause.
                             MainProcesarAutoAsync().Wait();
                         }
                         else
@@ -60,7 +60,8 @@ namespace ConsolaCSReporter
             }
             catch (Exception e)
             {
-                Logger.Error(e.Message);
+                Logger.Error(e, e.GetBaseException().Message);
+                Environment.ExitCode = 1;
 
             }
 
