@@ -60,6 +60,7 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
             catch (Exception ex)
             {
                 LoggerService.LogError(ex.Message);
+                throw;
             }
         }
 
@@ -84,6 +85,7 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
             catch (Exception ex)
             {
                 LoggerService.LogError(ex.Message);
+                throw;
             }
         }
     }
