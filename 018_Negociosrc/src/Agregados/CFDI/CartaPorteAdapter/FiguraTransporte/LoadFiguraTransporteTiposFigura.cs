@@ -81,9 +81,9 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.FiguraTransporte
                     {
                         LoadFiguraTransporteTiposFiguraDomicilio loadUbicacionDomicilio = new LoadFiguraTransporteTiposFiguraDomicilio(_conection, _configuracion);
                         // The figure's identifier goes in the slot named IdGuidComercioExterior
-                        // and the outer identifier in the slot named UUID of the child loader.
+                        // and the document UUID in the slot named UUID of the child loader.
                         await loadUbicacionDomicilio.LoadAsync(tiposFiguraCFDI.getDomicilio(), idGuidComercioEmisor,
-                                TipoProcedencia, IdGuidComercioExterior);
+                                TipoProcedencia, UUID);
 
                     }
                     if(tiposFiguraCFDI.getPartesTransporte() != null)
