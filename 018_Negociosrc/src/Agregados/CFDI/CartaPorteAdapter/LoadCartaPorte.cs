@@ -71,6 +71,20 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                         _loadMercancias.Load(cartaPorte.getMercancias(), idGuidComercioExterior, TipoProcedencia, UUID);
                     }
 
+                    //Carga de ubicaciones
+                    if (cartaPorte.ListaUbicacion != null && cartaPorte.ListaUbicacion.Count > 0)
+                    {
+                        var loadUbicaciones = new Ubicaciones.LoadUbicaciones(this._conection, this._configuracion);
+                        System.Threading.Tasks.Task.Run(() => loadUbicaciones.LoadAsync(cartaPorte.ListaUbicacion, idGuidComercioExterior, TipoProcedencia, UUID)).GetAwaiter().GetResult();
+                    }
+
+                    //Carga de figuras de transporte
+                    if (cartaPorte.ListaTiposFigura != null && cartaPorte.ListaTiposFigura.Count > 0)
+                    {
+                        var loadFiguras = new FiguraTransporte.LoadFiguraTransporteTiposFigura(this._conection, this._configuracion);
+                        System.Threading.Tasks.Task.Run(() => loadFiguras.LoadAsync(cartaPorte.ListaTiposFigura, idGuidComercioExterior, TipoProcedencia, UUID)).GetAwaiter().GetResult();
+                    }
+
                 }
             }
             catch (Exception ex)
