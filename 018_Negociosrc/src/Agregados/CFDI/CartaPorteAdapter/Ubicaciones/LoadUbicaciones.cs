@@ -68,8 +68,9 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.Ubicaciones
             catch (Exception ex)
             {
                 // Only a failure in this loop lands here. It stops the remaining locations and is
-                // not rethrown.
+                // rethrown to the caller.
                 LogError("Error en cargar los datos de la carta porte| Ubicaciones | Ubicacion | " + ex.Message);
+                throw;
             }
         }
 
