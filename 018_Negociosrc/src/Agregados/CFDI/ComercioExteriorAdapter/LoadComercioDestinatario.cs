@@ -61,9 +61,8 @@ namespace Negocio.src.Agregados.CFDI.ComercioExteriorAdapter
                     ComercioDestinatarios comercioDestinatario = destinatario.MapingCFDIToModel(TipoProcedencia, UUID, IdGuidComercioExterior, idGuidDestinatario);
                     _destinatarioService.add(comercioDestinatario);
 
-                    // getDomicilio is not checked for null; a null list raises and stops the
-                    // remaining recipients.
-                    if (destinatario.getDomicilio().Count > 0)
+                    // A recipient without an address list is saved without addresses.
+                    if (destinatario.getDomicilio() != null && destinatario.getDomicilio().Count > 0)
                     {
                         var domicilio = new LoadComercioDestinatarioDomicilio(this._conection, this._configuracion);
                         // guid.ToString() gives the same text as idGuidDestinatario, so the
