@@ -59,9 +59,9 @@ namespace Negocio.src.Agregados.CFDI.ComercioExteriorAdapter
                     // The new identifier is passed into the mapping so the parent row carries it;
                     // every child below is linked through this same value.
                     ComercioExterior comercioExterior = comercio.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
-                    // Replaces whatever service came through the constructor, so an injected
-                    // service is not the one used for this insert.
-                    this._comercioExteriorService = new ComercioExteriorService(this._conection, this._configuracion);
+                    // Falls back to a default service only when none is set, so an injected
+                    // service is the one used for this insert.
+                    this._comercioExteriorService = this._comercioExteriorService ?? new ComercioExteriorService(this._conection, this._configuracion);
                     // The parent must be added before the children below, which reference
                     // idGuidComercioExterior.
                     _comercioExteriorService.add(comercioExterior);
@@ -125,8 +125,8 @@ namespace Negocio.src.Agregados.CFDI.ComercioExteriorAdapter
                     Guid guid = Guid.NewGuid();
                     idGuidComercioExterior = guid.ToString();
                     ComercioExterior comercioExterior = comercio.MapingCFDIToModel(TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
-                    // As in load, this overrides any service given to the constructor.
-                    this._comercioExteriorService = new ComercioExteriorService(this._conection, this._configuracion);
+                    // As in load, a service given to the constructor is kept.
+                    this._comercioExteriorService = this._comercioExteriorService ?? new ComercioExteriorService(this._conection, this._configuracion);
                     await _comercioExteriorService.addAsync(comercioExterior);
 
                     //Comercio Emisor
