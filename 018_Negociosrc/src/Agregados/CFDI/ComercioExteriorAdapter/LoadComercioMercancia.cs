@@ -79,6 +79,7 @@ namespace Negocio.src.Agregados.CFDI.ComercioExteriorAdapter
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en cargar los datos de la Mercancia comercio exterior | " + ex.Message);
+                throw;
             }
         }
         /// <summary>
