@@ -19,8 +19,7 @@ using Negocio.src.Mappers.CFDIApi.Pagos;
 namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
 {
     /// <summary>
-    /// Loads the related documents of a payment, with their transferred and withheld taxes on the
-    /// async path.
+    /// Loads the related documents of a payment, with their transferred and withheld taxes.
     /// </summary>
     public class LoadDocumentoRelacionado20
     {
@@ -47,15 +46,25 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             // already inserted remain.
             try
             {
-                // The sync path uses the older mapper, creates no document id and loads no taxes.
+                // Each document gets its own Guid so its tax rows can refer to it.
                 foreach (global::CFDI.src.Complementos.Pagos.DocumentoRelacionado documento in documentoRelacionadoCFDI)
                 {
-                    var doc = documento.MapingCFDIToModel(UUID, TipoProcedencia, IdGuidPago);
+                    System.Guid guidDR = System.Guid.NewGuid();
+                    var doc = documento.MapingCFDIToModelPago20(UUID, TipoProcedencia, IdGuidPago, guidDR.ToString());
                     // The payment date is set after mapping and overrides any value the mapper
                     // gave.
                     doc.FechaPago = fechaPago;
                     _documentoRelacionadoService.add(doc);
-                   
+                    if (documento.getTrasladosDR().Count > 0)
+                    {
+                        LoadPagoTrasladosDR loadTrasladado = new LoadPagoTrasladosDR(_conection, _configuracion);
+                        loadTrasladado.load(documento.getTrasladosDR(), guidDR.ToString(), TipoProcedencia, UUID);
+                    }
+                    if (documento.getRetencionesDR().Count > 0)
+                    {
+                        LoadPagoRetencionesDR loadRetenido = new LoadPagoRetencionesDR(_conection, _configuracion);
+                        loadRetenido.load(documento.getRetencionesDR(), guidDR.ToString(), TipoProcedencia, UUID);
+                    }
                 }
             }
             catch (System.Exception ex)
