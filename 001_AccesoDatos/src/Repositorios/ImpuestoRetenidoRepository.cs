@@ -50,7 +50,7 @@ namespace AccesoDatos.Repositorios
                                             "VALUES (@Impuesto,@Importe,@Procedencia,@IdGuidImpuesto,@Base,@UUID);";
 
         private static string SQL_UPDATE_SET_UUIDs = "UPDATE ImpuestosRetenidos SET Impuesto = @Impuesto, Importe = @Importe, " +
-                                                     " Procedencia = @Procedencia, IdGuidImpuesto = @IdGuidImpuesto, Base = @Base WHERE  UUID = @UUID";
+                                                     " Procedencia = @Procedencia, IdGuidImpuesto = @IdGuidImpuesto, Base = @Base WHERE  UUID = @UUID AND IdGuidImpuesto = @IdGuidImpuesto AND Impuesto = @Impuesto";
 
 
         #endregion
@@ -335,7 +335,8 @@ namespace AccesoDatos.Repositorios
             {
                 // Parameters come from the instance's property names, so ImpuestosRetenidos needs
                 // Impuesto, Importe, Procedencia, IdGuidImpuesto, Base and UUID. The row is chosen
-                // by UUID alone, so every row with that UUID is overwritten with the same values.
+                // by UUID, IdGuidImpuesto and Impuesto, so the invoice's other withheld taxes keep
+                // their values.
                 val = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
                 LoggerService.LogDebug(Utilerias.Messages.UPDATE(OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//UPDATE
             }

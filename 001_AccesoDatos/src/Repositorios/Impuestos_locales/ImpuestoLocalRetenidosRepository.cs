@@ -86,7 +86,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
                                                                " Importe = @Importe, " +
                                                                " IdGuidImpuestoLocal = @IdGuidImpuestoLocal, " +
                                                                " Procedencia = @Procedencia " +
-                                                               " WHERE  UUID = @UUID";
+                                                               " WHERE  UUID = @UUID AND IdGuidImpuestoLocal = @IdGuidImpuestoLocal AND Procedencia = @Procedencia AND Impuesto = @Impuesto";
 
 
 
@@ -535,9 +535,8 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// Overwrites Impuesto, Tasa, Importe, IdGuidImpuestoLocal and Procedencia on every row
-        /// with the entity's UUID. When an invoice has rows from several origins, all of them
-        /// receive the same values and the same Procedencia.
+        /// Overwrites Tasa and Importe on the row with the entity's UUID, IdGuidImpuestoLocal,
+        /// Procedencia and Impuesto; the invoice's other local taxes and origins keep their values.
         /// </summary>
         public bool update(ImpuestosRetenidosLocales instance)
         {
