@@ -462,8 +462,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
 
         /// <summary>
         /// Builds the query with SqlKata instead of a fixed SQL string, so the joined filters in
-        /// parametrosBusquedaSQL can shape it. The orderBy argument is not read; the join helper
-        /// always receives "ASC".
+        /// parametrosBusquedaSQL can shape it. The join helper receives the orderBy argument.
         /// </summary>
         public IEnumerable<ImpuestosLocales> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "ASC")
         {
@@ -479,7 +478,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
                     // The join must be added before the Procedencia filter. The filter names its
                     // column as "ImpuestosLocales.Procedencia", which keeps it unambiguous once
                     // other tables are joined in.
-                    consulta = JoinUtil.joinUUIDCFDISATOrCFDILocal(consulta, parametrosBusquedaSQL, procedencia, "ImpuestosLocales", "ASC");
+                    consulta = JoinUtil.joinUUIDCFDISATOrCFDILocal(consulta, parametrosBusquedaSQL, procedencia, "ImpuestosLocales", orderBy);
                     consulta = consulta.Where("ImpuestosLocales.Procedencia", procedencia);
 
                     // The connection is opened only after the query is built, so a failure while

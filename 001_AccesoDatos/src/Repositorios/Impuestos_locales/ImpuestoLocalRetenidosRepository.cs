@@ -427,7 +427,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         /// <summary>
         /// Lists the taxes for one origin, joined to their invoices.
         /// JoinUtil.joinUUIDCFDISATOrCFDILocal builds the join from the search parameters and the
-        /// origin. The orderBy argument does not reach the query, which always passes "ASC".
+        /// origin, in the order orderBy gives.
         /// </summary>
         public IEnumerable<ImpuestosRetenidosLocales> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = "ASC")
         {
@@ -448,7 +448,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
                     // both qualify columns as ImpuestosRetenidosLocales.
                     var query = db.Query("ImpuestosRetenidosLocales as ImpuestosRetenidosLocales");
                     query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, 
-                                                                procedencia, "ImpuestosRetenidosLocales", "ASC");
+                                                                procedencia, "ImpuestosRetenidosLocales", orderBy);
                     // The origin filter is applied after the join, so it restricts the joined
                     // result to this table's Procedencia.
                     query = query.Where("ImpuestosRetenidosLocales.Procedencia", procedencia);

@@ -435,8 +435,8 @@ namespace AccesoDatos.src.Repositorios.Retencion
 
                     // The join is applied before the Procedencia filter so the joined invoice
                     // columns, chosen by procedencia, come back with each row; the sort direction
-                    // passed here is always "ASC", whatever orderBy the caller gives.
-                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, "TotalesImpuestoRetenidoRetencion", "ASC");
+                    // is the orderBy the caller gives.
+                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, "TotalesImpuestoRetenidoRetencion", orderBy);
 
                     // The column is qualified with the table alias because the joined tables can
                     // carry their own Procedencia or UUID columns, and an unqualified name could

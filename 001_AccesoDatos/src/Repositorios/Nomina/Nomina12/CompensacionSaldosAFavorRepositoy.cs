@@ -384,8 +384,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     // The table is aliased to its own name so that the Where below and the joined
                     // columns can qualify Procedencia unambiguously.
                     Query query = queryFactory.Query(OPERACION_ACTUAL + " as " + OPERACION_ACTUAL);
-                    // The join is built before the origin filter. Ordering is fixed to ASC here.
-                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, OPERACION_ACTUAL, "ASC");
+                    // The join is built before the origin filter, in the caller's orderBy.
+                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, OPERACION_ACTUAL, orderBy);
                     query = query.Where(OPERACION_ACTUAL + ".Procedencia", procedencia);
              
                     connection.Open();

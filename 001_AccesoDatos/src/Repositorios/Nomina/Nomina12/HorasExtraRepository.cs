@@ -383,7 +383,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// orderBy is not used. JoinUtil always receives Constantes.ASC.
+        /// JoinUtil receives the orderBy argument.
         /// </summary>
         public IEnumerable<HorasExtra> findAllProcedenciaFull(string procedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, string orderBy = Constantes.ASC)
         {
@@ -398,7 +398,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     var query = db.Query("V12HorasExtra as V12HorasExtra");
                     // The join is chosen from parametrosBusquedaSQL and procedencia, and it uses
                     // the alias V12HorasExtra. The Where below must use the same alias.
-                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, "V12HorasExtra", Constantes.ASC);
+                    query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query, parametrosBusquedaSQL, procedencia, "V12HorasExtra", orderBy);
                     query = query.Where("V12HorasExtra.Procedencia", procedencia);
                     connection.Open();
                     using (var transaction = connection.BeginTransaction())

@@ -417,7 +417,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     Query query = db.Query(TabID.V12Incapacidades.ToString() + " as " + TabID.V12Incapacidades);
 
                     query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query,
-                    parametrosBusquedaSQL, procedencia, TabID.V12Incapacidades.ToString(), "ASC");
+                    parametrosBusquedaSQL, procedencia, TabID.V12Incapacidades.ToString(), orderBy);
 
                     query = (Query)query.Where($"{TabID.V12Incapacidades}.Procedencia", procedencia);
 

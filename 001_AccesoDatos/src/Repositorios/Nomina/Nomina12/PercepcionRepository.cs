@@ -476,7 +476,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     // The join against local or tax-authority invoice records is added first, and
                     // then the origin filter is applied to the V12Percepcion alias. Qualifying the
                     // column keeps it unambiguous once the other table is joined.
-                    Query = JoinUtil.joinUUIDCFDISATOrCFDILocal(Query, parametrosBusquedaSQL, procedencia, "V12Percepcion", "ASC");
+                    Query = JoinUtil.joinUUIDCFDISATOrCFDILocal(Query, parametrosBusquedaSQL, procedencia, "V12Percepcion", orderBy);
                     Query = Query.Where("V12Percepcion.Procedencia", procedencia);
 
                     connection.Open();
@@ -523,7 +523,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     // The join and the filter are applied in the same order as in
                     // findAllProcedenciaFull, so both methods read the same rows before this one
                     // reduces them.
-                    Query = JoinUtil.joinUUIDCFDISATOrCFDILocal(Query, parametrosBusquedaSQL, procedencia, "V12Percepcion", "ASC");
+                    Query = JoinUtil.joinUUIDCFDISATOrCFDILocal(Query, parametrosBusquedaSQL, procedencia, "V12Percepcion", orderBy);
 
                     Query = Query.Where("V12Percepcion.Procedencia", procedencia);
 
