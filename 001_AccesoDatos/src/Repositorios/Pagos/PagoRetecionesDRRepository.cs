@@ -209,7 +209,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
                     using (var transaction = connection.BeginTransaction())
                     {
                         // The instance argument is bound as the UUID filter.
-                        response = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = instance, Procedencia = procedencia }, transaction: transaction);
+                        response = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = ConvertToLower.UUID(instance), Procedencia = procedencia }, transaction: transaction);
 
                         transaction.Commit();
                     }
