@@ -35,9 +35,12 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Certificados
             }
         }
 
+        /// <summary>
+        /// Up leaves RFCReceptor as migration 72 creates it (300 characters, nullable), so there is
+        /// nothing to undo; the table and its data stay.
+        /// </summary>
         public override void Down()
         {
-            Delete.Table("ConsultasWSSAT");
         }
 
     }

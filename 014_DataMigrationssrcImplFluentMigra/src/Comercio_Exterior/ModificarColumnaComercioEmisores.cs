@@ -69,12 +69,39 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comercio_Exterior
         }
 
         /// <summary>
-        /// As in the earlier step, Down drops the whole table, so rolling back loses all of its
-        /// data.
+        /// As in the earlier step, Down returns the column sizes to those of migration 53 and keeps
+        /// the table and its data.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("comercioEmisores");
+            if (Schema.Table("comercioEmisores").Column("calle").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("calle").OnTable("comercioEmisores").AsString(60).NotNullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("numeroExterior").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("numeroExterior").OnTable("comercioEmisores").AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("numeroInterior").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("numeroInterior").OnTable("comercioEmisores").AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("colonia").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("colonia").OnTable("comercioEmisores").AsString(30).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("localidad").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("localidad").OnTable("comercioEmisores").AsString(50).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("referencia").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("referencia").OnTable("comercioEmisores").AsString(60).Nullable();
+            }
+            if (Schema.Table("comercioEmisores").Column("codigoPostal").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("codigoPostal").OnTable("comercioEmisores").AsString(6).NotNullable();
+            }
         }
     }
 }

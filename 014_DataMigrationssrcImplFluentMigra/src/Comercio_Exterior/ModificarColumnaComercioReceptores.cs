@@ -56,12 +56,39 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comercio_Exterior
         }
 
         /// <summary>
-        /// As in migration 89, rollback drops the table and all its data instead of reverting the
-        /// column sizes.
+        /// As in migration 89, rollback returns the column sizes to those of migration 54 and keeps
+        /// the table and its data.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("comercioReceptores");
+            if (Schema.Table("comercioReceptores").Column("calle").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("calle").OnTable("comercioReceptores").AsString(60).NotNullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("numeroExterior").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("numeroExterior").OnTable("comercioReceptores").AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("numeroInterior").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("numeroInterior").OnTable("comercioReceptores").AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("colonia").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("colonia").OnTable("comercioReceptores").AsString(30).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("localidad").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("localidad").OnTable("comercioReceptores").AsString(50).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("referencia").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("referencia").OnTable("comercioReceptores").AsString(60).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("codigoPostal").Exists())
+            {
+                IfDatabase("SqlServer").Alter.Column("codigoPostal").OnTable("comercioReceptores").AsString(6).NotNullable();
+            }
         }
     }
 }

@@ -56,12 +56,46 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Comercio_Exterior
         }
 
         /// <summary>
-        /// Rolling back drops the whole table rather than restoring the old widths, so all rows and
-        /// the table from migration 54 are lost.
+        /// Rolling back returns the columns to the widths migration 54 gave them; the table and its
+        /// rows stay.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("comercioReceptores");
+            if (Schema.Table("comercioReceptores").Column("calle").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("calle").OnTable("comercioReceptores").AsString(60).NotNullable();
+                IfDatabase("Mysql").Alter.Column("calle").OnTable("comercioReceptores").AsString(60).NotNullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("numeroExterior").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("numeroExterior").OnTable("comercioReceptores").AsString(10).Nullable();
+                IfDatabase("Mysql").Alter.Column("numeroExterior").OnTable("comercioReceptores").AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("numeroInterior").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("numeroInterior").OnTable("comercioReceptores").AsString(10).Nullable();
+                IfDatabase("Mysql").Alter.Column("numeroInterior").OnTable("comercioReceptores").AsString(10).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("colonia").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("colonia").OnTable("comercioReceptores").AsString(30).Nullable();
+                IfDatabase("Mysql").Alter.Column("colonia").OnTable("comercioReceptores").AsString(30).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("localidad").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("localidad").OnTable("comercioReceptores").AsString(50).Nullable();
+                IfDatabase("Mysql").Alter.Column("localidad").OnTable("comercioReceptores").AsString(50).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("referencia").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("referencia").OnTable("comercioReceptores").AsString(60).Nullable();
+                IfDatabase("Mysql").Alter.Column("referencia").OnTable("comercioReceptores").AsString(60).Nullable();
+            }
+            if (Schema.Table("comercioReceptores").Column("codigoPostal").Exists())
+            {
+                IfDatabase("Sqlite").Alter.Column("codigoPostal").OnTable("comercioReceptores").AsString(6).NotNullable();
+                IfDatabase("Mysql").Alter.Column("codigoPostal").OnTable("comercioReceptores").AsString(6).NotNullable();
+            }
         }
     }
 }

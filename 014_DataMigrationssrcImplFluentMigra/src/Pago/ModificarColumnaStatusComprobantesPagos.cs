@@ -17,9 +17,12 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Pago
             }
         }
 
+        /// <summary>
+        /// Migration 45 now gives Status the same 30 characters, so Down leaves the column, the
+        /// table and its data as they are.
+        /// </summary>
         public override void Down()
         {
-            Delete.Table("ComprobantesPagos");
         }
     }
 }
