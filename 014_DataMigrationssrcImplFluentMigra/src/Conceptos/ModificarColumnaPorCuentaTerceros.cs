@@ -89,12 +89,11 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Conceptos
         }
 
         /// <summary>
-        /// Rolling back 99 drops PorCuentaTerceros even when migration 91 created it, so a later
-        /// rollback of 91 will find no table to delete.
+        /// Migration 91 creates PorCuentaTerceros on every engine, so Up creates nothing and
+        /// rolling back 99 leaves the table to 91's rollback.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("PorCuentaTerceros");
         }
     }
 }

@@ -41,9 +41,9 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Conceptos
     }
     public override void Down()
     {
-      // Down drops the table on every provider, including SQL Server, where version 101 created
-      // it.
-      Delete.Table("PorCuentaTercerosRetenidos");
+      // Down drops the table only on the providers where this version creates it; on SQL Server
+      // version 101 drops it.
+      IfDatabase("Sqlite", "Mysql").Delete.Table("PorCuentaTercerosRetenidos");
     }
   }
 }

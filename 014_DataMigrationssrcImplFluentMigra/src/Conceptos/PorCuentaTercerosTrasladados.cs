@@ -55,7 +55,7 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Conceptos
         /// </summary>
         public override void Down()
         {
-            Delete.Table("PorCuentaTercerosTrasladados");
+            IfDatabase("Sqlite", "Mysql").Delete.Table("PorCuentaTercerosTrasladados");
         }
     }
 }

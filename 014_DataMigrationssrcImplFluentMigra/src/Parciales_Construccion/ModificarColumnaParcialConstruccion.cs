@@ -69,12 +69,11 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Parciales_Construcc
         }
 
         /// <summary>
-        /// Rolling back also drops a table created by migration 86, along with its data, and fails
-        /// if the table does not exist.
+        /// Migration 86 creates the table on every engine, so Up finds it and creates nothing, and
+        /// Down leaves it to 86's rollback.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("parcialConstruccion");
         }
     }
 }

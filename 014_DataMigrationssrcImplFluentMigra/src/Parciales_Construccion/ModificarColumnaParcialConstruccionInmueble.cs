@@ -36,9 +36,9 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Parciales_Construcc
 
         public override void Down()
         {
-            // Rolling back 95 drops the table on every engine, so SQLite and MySQL lose the table
-            // version 87 made before 87 itself is undone.
-            Delete.Table("parcialConstruccionInmueble");
+            // Rolling back 95 drops the table only on SQL Server, the only engine where 95 creates
+            // it; on SQLite and MySQL version 87 drops it.
+            IfDatabase("SqlServer").Delete.Table("parcialConstruccionInmueble");
         }
     }
 }

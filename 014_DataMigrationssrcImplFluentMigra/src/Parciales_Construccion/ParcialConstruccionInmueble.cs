@@ -53,12 +53,12 @@ namespace DataMigrations.src.Impl.FluentMigrations.Entidades.Parciales_Construcc
         }
 
         /// <summary>
-        /// Drops the table on every engine, including SQL Server where this version never created
-        /// it; rollback order keeps version 95 undone first.
+        /// Drops the table only on SQLite and MySQL, the engines where this version creates it;
+        /// on SQL Server version 95 drops it.
         /// </summary>
         public override void Down()
         {
-            Delete.Table("parcialConstruccionInmueble");
+            IfDatabase("Sqlite", "Mysql").Delete.Table("parcialConstruccionInmueble");
         }
     }
 }
