@@ -39,6 +39,7 @@ namespace DataMigrations
 
         public void up(string pathScriptsDir)
         {
+            _result = null;
             try
             {
                 LoggerService.LogDebug("Iniciando la migración para Mysql", TipoLog.LOG_INFO);
@@ -68,6 +69,11 @@ namespace DataMigrations
         public bool isSuccessful()
         {
             bool result = true;
+            if (_result == null)
+            {
+                LoggerService.LogError("Ocurrio un error en la migración de Mysql", Common.src.Enum.TipoLog.LOG_INFO);
+                throw new System.Exception("Ocurrio un error en la migración de Mysql");
+            }
             if (!_result.Successful)
             {
                 LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, Common.src.Enum.TipoLog.LOG_INFO);
@@ -87,7 +93,7 @@ namespace DataMigrations
         public int countTable()
         {
             int count = 0;
-            count = _result.Scripts.Count();
+            count = _result == null ? 0 : _result.Scripts.Count();
             return count;
         }
     }

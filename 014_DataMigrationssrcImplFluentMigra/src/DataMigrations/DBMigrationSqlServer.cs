@@ -39,6 +39,7 @@ namespace DataMigrations
 
         public void up(string pathScriptsDir)
         {
+            _result = null;
             try
             {
                 LoggerService.LogDebug("Iniciando la migración para SqlServer", TipoLog.LOG_INFO);
@@ -68,6 +69,11 @@ namespace DataMigrations
         public bool isSuccessful()
         {
             bool result = true;
+            if (_result == null)
+            {
+                LoggerService.LogError("Ocurrio un error en la migración de SqlServer", Common.src.Enum.TipoLog.LOG_INFO);
+                throw new System.Exception("Ocurrio un error en la migración de SqlServer");
+            }
             if (!_result.Successful)
             {
                 LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, Common.src.Enum.TipoLog.LOG_INFO);
@@ -86,7 +92,7 @@ namespace DataMigrations
         public int countTable()
         {
             int count = 0;
-            count = _result.Scripts.Count();
+            count = _result == null ? 0 : _result.Scripts.Count();
             return count;
         }
     }

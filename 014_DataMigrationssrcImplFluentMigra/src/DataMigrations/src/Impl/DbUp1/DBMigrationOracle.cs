@@ -31,6 +31,7 @@ namespace DataMigrations.src.Impl.DbUp1
 
         public void up(string pathScriptsDir)
         {
+            _result = null;
             try
             {
                 LoggerService.LogDebug("Iniciando la migración para Mysql", TipoLog.LOG_INFO);
@@ -47,8 +48,7 @@ namespace DataMigrations.src.Impl.DbUp1
                 .LogToConsole()
                 .Build();
 
-                // Exceptions are only logged here, so _result keeps its previous value or stays
-                // null when the upgrade throws.
+                // Exceptions are only logged here, so _result stays null when the upgrade throws.
                 _result = upgrader.PerformUpgrade();
 
             }
@@ -66,6 +66,11 @@ namespace DataMigrations.src.Impl.DbUp1
         public bool isSuccessful()
         {
             bool isMigrate = true;
+            if (_result == null)
+            {
+                LoggerService.LogError("Ocurrio un error en la migración de Oracle", TipoLog.LOG_INFO);
+                throw new Exception("Ocurrio un error en la migración de Oracle");
+            }
             if (!_result.Successful)
             {
                 LoggerService.LogError("Ocurrio un error: " + _result.Error.Message, TipoLog.LOG_INFO);
@@ -86,7 +91,7 @@ namespace DataMigrations.src.Impl.DbUp1
         {
             int count = 0;
             // Counts only the scripts run in the last upgrade, not tables in the database.
-            count = _result.Scripts.Count();
+            count = _result == null ? 0 : _result.Scripts.Count();
             return count;
         }
     }

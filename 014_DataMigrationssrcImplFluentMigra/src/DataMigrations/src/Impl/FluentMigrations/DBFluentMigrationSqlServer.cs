@@ -65,20 +65,21 @@ namespace DataMigrations.src.Impl.FluentMigrations
         }
 
         /// <summary>
-        /// Static and never reset to false, so one success makes later checks pass even after a
-        /// failed run.
+        /// Static; set back to false at the start of each run, so a failed run is reported even
+        /// after an earlier success.
         /// </summary>
         private static bool _result = false;
 
         private static void UpdateDatabase(IServiceProvider serviceProvider)
         {
+            _result = false;
             try
             {
                 _runner = serviceProvider.GetRequiredService<IMigrationRunner>();
 
                 _runner.MigrateUp();
                 // Success is set only when at least one migration is defined; an exception from
-                // MigrateUp is logged and leaves it unchanged.
+                // MigrateUp is logged and leaves it false.
                 if (_runner.MigrationLoader.LoadMigrations().Count() > 0)
                 {
                     _result = true;
