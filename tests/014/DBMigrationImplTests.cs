@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using Common.DataBases;
 using Common.Enum;
 using DataMigrations.Impl;
+using FluentMigrator.Runner;
+using Microsoft.Extensions.DependencyInjection;
 using MySql.Data.MySqlClient;
 using Tests.Support;
 using Xunit;
@@ -26,6 +28,44 @@ namespace Tests.DataMigrations
             var tablas = Tablas(connectionString);
             foreach (var tabla in new[] { "cfdi_sat", "Comprobantes", "Conceptos", "cfdi_local", "cfdi_todos", "CartaPorteMercancias", "Premios", "comercioDestinatarios", "comercioDestinatarioDomicilio", "PagoTrasladosDR", "PagosTotales" })
                 Assert.Contains(tabla, tablas, System.StringComparer.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Rolling the schema back to version 84 undoes the later migrations that only added or
+        /// widened columns or dropped a foreign key without dropping their tables: a stored SAT
+        /// listing row stays. The rollback then goes on to version 0.
+        /// </summary>
+        [Fact]
+        public void Rollback_MigrationsThatOnlyAlterTables_KeepTheRowsAndReachVersionZero()
+        {
+            var connectionString = TestDatabase.Fresh("test014_rollback");
+            new DBMigrationImpl().migration(new ParametrosSqlConnection { conType = TypeDB.Mysql, ConnectionStrings = connectionString }, null);
+            using (var connection = new MySqlConnection(connectionString))
+            {
+                connection.Open();
+                var insert = new MySqlCommand("INSERT INTO cfdi_sat (UUID, Version, UUIDConsulta) VALUES (@UUID, @Version, @UUIDConsulta)", connection);
+                insert.Parameters.AddWithValue("@UUID", "5A1C2E77-0000-4000-8000-000000000001");
+                insert.Parameters.AddWithValue("@Version", "4.0");
+                insert.Parameters.AddWithValue("@UUIDConsulta", "5A1C2E77-0000-4000-8000-000000000002");
+                insert.ExecuteNonQuery();
+            }
+            var services = new ServiceCollection().AddFluentMigratorCore()
+                .ConfigureRunner(rb => rb.AddMySql5().WithGlobalConnectionString(connectionString).ScanIn(typeof(DBMigrationImpl).Assembly).For.Migrations())
+                .BuildServiceProvider(false);
+            using (var scope = services.CreateScope())
+            {
+                var runner = scope.ServiceProvider.GetRequiredService<IMigrationRunner>();
+
+                runner.MigrateDown(84);
+                using (var connection = new MySqlConnection(connectionString))
+                {
+                    connection.Open();
+                    Assert.Equal(1L, new MySqlCommand("SELECT COUNT(*) FROM cfdi_sat", connection).ExecuteScalar());
+                }
+
+                runner.MigrateDown(0);
+            }
+            Assert.Equal(new[] { "VersionInfo" }, Tablas(connectionString), System.StringComparer.OrdinalIgnoreCase);
         }
 
         private static List<string> Tablas(string connectionString)
