@@ -93,6 +93,9 @@ namespace Common.src.Utilerias
                     digitosRedondear = ContarDigitoDespuesDecimal(calculadoCFDIMontoFavorCabecera);
                 }
 
+                int digitosDocumentos = documentosRelacionados == null ? 0 : documentosRelacionados.Select(d => d == null ? 0 : ContarDigitoDespuesDecimal(d.ImportePagado)).DefaultIfEmpty(0).Max();
+                digitosRedondear = Math.Min(Math.Max(digitosRedondear, digitosDocumentos), 15);
+
                 calculadoDocumentosMontoFavorCabecera = Math.Round(calculadoDocumentosMontoFavorCabecera, digitosRedondear);
 
                 double absTotales = Math.Abs(calculadoCFDIMontoFavorCabecera);
