@@ -124,7 +124,10 @@ namespace Common.src.IO.FileStream
             if (!_directoryService.Exists(unZipDir)) _directoryService.CreateDirectory(unZipDir);
 
             // Same order as decompress, but the final delete runs synchronously.
-            await this.ExtractZipToDirectoryAsync(zipFilePath, unZipDir);
+            if (!await this.ExtractZipToDirectoryAsync(zipFilePath, unZipDir))
+            {
+                throw new Exception("Failed to extract zip to directory. | " + zipFilePath);
+            }
             await this.extractAllDirsFilesAsync(unZipDir, searchPattern);
             this.deleteAllFileDirectory(unZipDir); // Eliminamos toda la informacion de la corpeta
 
