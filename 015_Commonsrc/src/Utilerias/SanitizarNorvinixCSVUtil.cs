@@ -97,7 +97,7 @@ namespace Common.src.Utilerias {
         /// </summary>
         public static async Task WriteAsync(string data, string path) {
             byte[] buffer = Encoding.UTF8.GetBytes(data);
-            using (FileStream fs = new FileStream(path, FileMode.OpenOrCreate,
+            using (FileStream fs = new FileStream(path, FileMode.Create,
                 FileAccess.Write, FileShare.None, buffer.Length, true)) {
                 await fs.WriteAsync(buffer, 0, buffer.Length);
             }
