@@ -93,6 +93,26 @@ namespace Tests.VersionImpresaPDF
             Assert.Contains("Descripcion: Total; Importe: 1160", texto);
         }
 
+        /// <summary>
+        /// The amount in words of the PDF spells the hundreds as Spanish words: 250.50 is
+        /// "Doscientos Cincuenta", not "Dos Cien Cincuenta".
+        /// </summary>
+        [Fact]
+        public void ElImporteConLetraDeUnCFDI40DiceLasCentenas()
+        {
+            string dir = Carpeta();
+            string xml = Path.Combine(dir, Uuid + ".xml");
+            File.WriteAllText(xml, Cfdi40.Replace("{0}", Uuid).Replace(@"Total=""1160.00""", @"Total=""250.50"""));
+            var comprobante = new DeserializaCFDIFactory().selectTypeOfCFDI(xml);
+            comprobante.PathFull = xml;
+            var parametros = new Parametros { TipoStatus = Status.VIGENTE, ComprobanteCFDI = comprobante, URLPDF = Path.Combine(dir, "pdf") };
+
+            var pdf = new ImplPDF(parametros, Configuracion(dir));
+            pdf.generar();
+
+            Assert.Contains("montoTotalTexto: Doscientos Cincuenta Pesos 50/100", Texto(pdf.getUrlpdf()));
+        }
+
         [Fact]
         public void UnaRetencionConPremiosTomaSuPropiaVersionImpresa()
         {
