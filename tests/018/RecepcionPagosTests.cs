@@ -94,6 +94,22 @@ namespace Tests.Negocio
         }
 
         /// <summary>
+        /// Payments reception of an invoice whose total has no cents (1160.00) paid with cents
+        /// (1159.95): the 0.05 left is not rounded away, so the invoice is partly paid, not paid.
+        /// </summary>
+        [Fact]
+        public void FacturaConTotalSinCentavosPagadaConCentavos_SeListaParcialmentePagada()
+        {
+            string pago = Pago20.Replace(@"ImpPagado=""500.00"" ImpSaldoInsoluto=""660.00""", @"ImpPagado=""1159.95"" ImpSaldoInsoluto=""0.05""");
+            var startup = Importacion.Importar("centavos_pagos", new[] { "EKU9003173C9" }, (UuidFactura, FacturaPPD), (UuidPago, pago));
+            var servicio = new ComprobantePagosService(startup.getConnection(), global::Negocio.Startup.Configuracion);
+
+            var lista = servicio.getAllWhereAsync(new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.ComprobantePagos }, 0, 100, "DESC ").Result;
+
+            Assert.Equal("2", Assert.Single(lista).TipoComprobantePago);
+        }
+
+        /// <summary>
         /// Payments reception when the SAT status service gives no answer: the PPD invoice is
         /// stored with the status SIN_ESTATUS and is listed all the same.
         /// </summary>
