@@ -1,5 +1,6 @@
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using Common.src.IO.FileStream;
 using Xunit;
 
@@ -28,6 +29,29 @@ namespace Tests.Common
 
             string guardado = Assert.Single(provider.getAllDirFiles());
             Assert.Equal("<cfdi/>", File.ReadAllText(guardado));
+        }
+
+        /// <summary>
+        /// A package whose download was cut short is not a readable archive: decompress reports the
+        /// failure instead of returning as if the package held no XML.
+        /// </summary>
+        [Fact]
+        public void UnPaqueteCortadoNoSeDaPorDescomprimido()
+        {
+            string raiz = Path.Combine(Path.GetTempPath(), "zip015_cortado");
+            if (Directory.Exists(raiz))
+                Directory.Delete(raiz, true);
+            Directory.CreateDirectory(raiz);
+            string zip = Path.Combine(raiz, "paquete.zip");
+            using (ZipArchive archivo = ZipFile.Open(zip, ZipArchiveMode.Create))
+            using (StreamWriter escritor = new StreamWriter(archivo.CreateEntry("ABC.xml").Open()))
+                escritor.Write("<cfdi/>");
+            byte[] bytes = File.ReadAllBytes(zip);
+            File.WriteAllBytes(zip, bytes.Take(bytes.Length / 2).ToArray());
+
+            var provider = new ZIPServiceProvider(Path.Combine(raiz, "XMLs"));
+
+            Assert.ThrowsAny<System.Exception>(() => provider.decompress(zip, Path.Combine(raiz, "unzip")));
         }
     }
 }
