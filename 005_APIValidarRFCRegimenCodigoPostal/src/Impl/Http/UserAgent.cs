@@ -152,7 +152,16 @@ namespace APIValidarRFCRegimenCodigoPostal.src.Impl.Http
             }
             catch (WebException ex)
             {
-                throw new WebException(ex.Message);
+                // A status and body sent with the error (a 422 carries descripcion) are returned
+                // like any other response; without one, the new exception carries only the message.
+                _httpWebResponse = ex.Response as HttpWebResponse;
+                if (_httpWebResponse == null)
+                    throw new WebException(ex.Message);
+                statusCode = (int)_httpWebResponse.StatusCode;
+                textStatusCode = _httpWebResponse.StatusCode.ToString();
+                _streamReader = new StreamReader(_httpWebResponse.GetResponseStream(), System.Text.Encoding.UTF8);
+                rawJson = _streamReader.ReadToEnd();
+                rawResponse = new RawResponse(textStatusCode, statusCode, rawJson);
             }
             finally
             {
