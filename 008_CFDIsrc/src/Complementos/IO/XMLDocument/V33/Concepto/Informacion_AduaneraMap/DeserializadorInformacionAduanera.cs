@@ -11,21 +11,21 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Informacion_Aduanera
     {
 
         /// <summary>
-        /// Holds the last record built, so a failed parse returns the previous node's record, or
-        /// null when none has succeeded yet.
+        /// Holds the last record built; it is cleared before each node, so a failed parse returns
+        /// null.
         /// </summary>
         private InformacionAduanera _informacionAduanera;
 
         /// <summary>
-        /// Each node is added in document order; a node that fails to parse is still passed to
-        /// addInformacionAduanera as the stale or null result.
+        /// Each node is added in document order; a node that fails to parse is not added.
         /// </summary>
         public void nodoInformacionAduaneras(XmlNodeList nodoInformacionAduaneras, CFDI.src.Concepto concepto)
         {
             foreach (XmlNode Node in nodoInformacionAduaneras)
             {
                 InformacionAduanera informacionAduanera = deserializar(Node);
-                concepto.addInformacionAduanera(informacionAduanera);
+                if (informacionAduanera != null)
+                    concepto.addInformacionAduanera(informacionAduanera);
             }
         }
 
@@ -33,6 +33,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Informacion_Aduanera
         {
             try
             {
+                _informacionAduanera = null;
                 string NumeroPedimento = XMLDocumentUtil.isAttributeRequired(XInformacionAduanera, "NumeroPedimento");
                 _informacionAduanera = new InformacionAduanera(NumeroPedimento);
             }

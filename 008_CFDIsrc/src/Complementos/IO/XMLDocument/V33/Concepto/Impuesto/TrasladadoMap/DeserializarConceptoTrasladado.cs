@@ -10,8 +10,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.TrasladadoM
     public class DeserializarConceptoTrasladado
     {
         /// <summary>
-        /// Kept across calls: after a parse error the previous line's tax object is returned again,
-        /// or null on the first call.
+        /// Kept across calls; it is cleared before each node, so a node whose parse fails returns
+        /// null and is not added.
         /// </summary>
         private CFDI.src.Impuesto _impuesto;
 
@@ -26,7 +26,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.TrasladadoM
                 foreach (XmlNode nodo in nodoConceptoImpuestoTraslados)
                 {
                     src.Impuesto impuesto = deserializador(nodo, concepto);
-                    concepto.addTrasladado(impuesto);
+                    if (impuesto != null)
+                        concepto.addTrasladado(impuesto);
                 }
             }
             catch(Exception)
@@ -41,6 +42,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.Impuesto.TrasladadoM
            
             try
             {
+                _impuesto = null;
                 // TasaOCuota and Importe are optional here, so their absence must not fail the
                 // node; the defaults cover that case.
                 double tasaOCuota = 0.0;
