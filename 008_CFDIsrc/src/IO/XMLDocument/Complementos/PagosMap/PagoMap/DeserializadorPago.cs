@@ -28,14 +28,18 @@ namespace CFDI.src.IO.XMLDocument.Complementos.PagosMap.PagoMap
         {
             XmlNodeList xPagoElementos = null;
             // Each Pago node is read in three steps: its attributes, then its nested
-            // DoctoRelacionado and Impuestos elements, then it is added to the collection. The
-            // record is added even when the attribute read returned null.
+            // DoctoRelacionado and Impuestos elements, then it is added to the collection. A node
+            // whose attribute read returned null is skipped.
             foreach (XmlNode xPagoNode in xPago)
             {
                 // SelectNodes(".") returns a list whose only item is the node itself. The element
                 // readers take that list and search from its first entry.
                 xPagoElementos = xPagoNode.SelectNodes(".");
                 Pago pagoTemp = deserializarPago(xPagoNode);
+                if (pagoTemp == null)
+                {
+                    continue;
+                }
                 deserializarElementosPago(xPagoElementos, pagoTemp);
                 _pagos.addPagos(pagoTemp);
             }
