@@ -10,8 +10,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador.InformacionAduanera
     public class ConversorInformacionAduanera
     {
         /// <summary>
-        /// Nodes are added in document order, including a null entry for any node that fails to
-        /// parse.
+        /// Nodes are added in document order; a node that fails to parse is not added.
         /// </summary>
         public void nodeInformacionAduanera(XmlNodeList NodoInformacionAduanera, Concepto concepto)
         {
@@ -19,7 +18,8 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador.InformacionAduanera
             foreach (XmlNode nodo in NodoInformacionAduanera)
             {
                 InformacionAduanera informacionAduanera = deserializador(nodo);
-                concepto.addInformacionAduanera(informacionAduanera);
+                if (informacionAduanera != null)
+                    concepto.addInformacionAduanera(informacionAduanera);
             }
         }
 

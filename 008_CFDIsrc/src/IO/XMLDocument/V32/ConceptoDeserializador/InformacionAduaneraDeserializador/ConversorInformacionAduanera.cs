@@ -16,12 +16,13 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.InformacionAduanera
         /// <param name="concepto">Mediante el Objeto concepto setea la informacion aduanera mediante el foreach</param>
         public  void nodeInformacionAduanera(XmlNodeList NodoInformacionAduanera, Concepto concepto) {
 
-            // One customs entry is added per node, in document order; a failed node adds null
-            // rather than being skipped.
+            // One customs entry is added per node, in document order; a failed node is
+            // skipped.
             foreach (XmlNode nodo in NodoInformacionAduanera)
             {
                 InformacionAduanera s = deserializador(nodo);
-                concepto.addInformacionAduanera(s);
+                if (s != null)
+                    concepto.addInformacionAduanera(s);
             }
 
         }
