@@ -81,7 +81,7 @@ namespace CFDI.src
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.uuidRelacionado == null ? 0 : this.uuidRelacionado.getValor().GetHashCode();
         }
     }
 }

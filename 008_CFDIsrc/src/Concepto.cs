@@ -619,7 +619,7 @@ namespace CFDI.src
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (this.descripcion ?? "").GetHashCode() ^ this.importe.GetHashCode();
         }
     }
 }

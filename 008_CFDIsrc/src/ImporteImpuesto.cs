@@ -252,7 +252,7 @@ namespace CFDI.src
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this._totalImpuestoRetenidos.GetHashCode() ^ this._totalImpuestoTrasladados.GetHashCode();
         }
     }
 }

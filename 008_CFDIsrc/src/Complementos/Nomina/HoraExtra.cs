@@ -95,7 +95,7 @@ namespace CFDI.src.Complementos.Nomina
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (this.tipoHoras ?? "").GetHashCode() ^ this.importePagado.GetHashCode();
         }
     }
 }

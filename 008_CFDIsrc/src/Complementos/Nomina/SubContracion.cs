@@ -65,7 +65,7 @@ namespace CFDI.src.Complementos.Nomina
 
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return porcentajeTiempo == null ? 0 : porcentajeTiempo.GetHashCode();
             }
     }
 }

@@ -239,7 +239,7 @@ namespace CFDI.src.Complementos.Pago_
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (this.numeroOperacion ?? "").GetHashCode() ^ this.monto.GetHashCode();
         }
     }
     

@@ -114,7 +114,7 @@ namespace CFDI.src.Complementos.Pagos
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.numeroParcialidad == null ? 0 : this.numeroParcialidad.GetHashCode();
         }
     }
 }
