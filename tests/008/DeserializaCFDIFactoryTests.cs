@@ -122,6 +122,105 @@ namespace Tests.CFDI
         }
 
         [Fact]
+        public void ReadsTheForeignRecipientOfRetenciones20()
+        {
+            string path = Escribir(
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<retenciones:Retenciones xmlns:retenciones=""http://www.sat.gob.mx/esquemas/retencionpago/2""
+  Version=""2.0"" FolioInt=""R2"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" Sello=""c2VsbG8="" FechaExp=""2023-02-01T10:00:00"" LugarExpRetenc=""06600"" CveRetenc=""14"">
+  <retenciones:Emisor RfcE=""EKU9003173C9"" NomDenRazSocE=""ESCUELA KEMPER URGATE"" RegimenFiscalE=""601""/>
+  <retenciones:Receptor NacionalidadR=""Extranjero""><retenciones:Extranjero NumRegIdTribR=""998877665544332211"" NomDenRazSocR=""WORLD WIDE COMPANY INC""/></retenciones:Receptor>
+  <retenciones:Periodo MesIni=""01"" MesFin=""12"" Ejercicio=""2022""/>
+  <retenciones:Totales MontoTotOperacion=""1000.00"" MontoTotGrav=""1000.00"" MontoTotExent=""0"" MontoTotRet=""100.00""/>
+</retenciones:Retenciones>");
+            try
+            {
+                var receptor = new DeserializaCFDIFactory().selectTypeOfRetencion(path).getReceptor();
+
+                Assert.NotNull(receptor);
+                Assert.Equal("WORLD WIDE COMPANY INC", receptor.getNombre());
+                Assert.Equal("998877665544332211", receptor.getNumeroRegistroTributario());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void AnUnreadableTaxNodeOfAConceptIsNeitherRepeatedNorStopsTheOthers()
+        {
+            string path = Escribir(
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/4""
+  Version=""4.0"" Serie=""F"" Folio=""8"" Fecha=""2024-03-05T10:20:30"" Sello=""c2VsbG8="" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA==""
+  SubTotal=""1000.00"" Moneda=""MXN"" Total=""1060.00"" TipoDeComprobante=""I"" Exportacion=""01"" LugarExpedicion=""06600"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" DomicilioFiscalReceptor=""76343"" RegimenFiscalReceptor=""601"" UsoCFDI=""G03""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""80111600"" Cantidad=""1"" ClaveUnidad=""E48"" Descripcion=""Servicio"" ValorUnitario=""1000.00"" Importe=""1000.00"" ObjetoImp=""02"">
+      <cfdi:Impuestos>
+        <cfdi:Traslados>
+          <cfdi:Traslado Impuesto=""002"" TipoFactor=""Tasa"" TasaOCuota=""0.160000"" Importe=""160.00""/>
+          <cfdi:Traslado Base=""1000.00"" Impuesto=""002"" TipoFactor=""Tasa"" TasaOCuota=""0.160000"" Importe=""160.00""/>
+        </cfdi:Traslados>
+        <cfdi:Retenciones>
+          <cfdi:Retencion Base=""1000.00"" Impuesto=""001"" TipoFactor=""Tasa"" TasaOCuota=""0.100000"" Importe=""100.00""/>
+          <cfdi:Retencion Base=""1000.00"" Impuesto=""002"" TipoFactor=""Tasa"" TasaOCuota=""0.106667""/>
+        </cfdi:Retenciones>
+      </cfdi:Impuestos>
+    </cfdi:Concepto>
+  </cfdi:Conceptos>
+</cfdi:Comprobante>");
+            try
+            {
+                var concepto = Assert.Single(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getConceptos());
+
+                Assert.Equal(1000.00, Assert.Single(concepto.getImpuestoTrasladado()).getBase(), 2);
+                Assert.Equal(100.00, Assert.Single(concepto.getImpuestoRetenido()).getImporte(), 2);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void APagos20PagoMissingItsAmountDoesNotLoseTheNextPago()
+        {
+            string path = Escribir(CFDI40_PAGOS20.Replace(
+                @"<pago20:Pago FechaPago=""2024-03-04T12:00:00""",
+                @"<pago20:Pago FechaPago=""2024-03-01T12:00:00"" FormaDePagoP=""01"" MonedaP=""MXN""/>
+      <pago20:Pago FechaPago=""2024-03-04T12:00:00"""));
+            try
+            {
+                var pago = Assert.Single(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getPagos().getPagos());
+
+                Assert.Equal("OP-991", pago.getNumeroOperacion());
+                Assert.Single(pago.getDocumentosRelacionados());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task UnreadableXmlIsReportedByTheAsyncReaderToo()
+        {
+            string path = Escribir("<cfdi:Comprobante xmlns:cfdi=\"http://www.sat.gob.mx/cfd/4\" Version=\"4.0\"");
+            try
+            {
+                var ex = await Assert.ThrowsAsync<Exception>(() => new DeserializaCFDIFactory().selectTypeOfCFDIAsync(path));
+                Assert.StartsWith("XML mal formado", ex.Message);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void MissingFileIsReportedAsMalformedXml()
         {
             string path = Path.Combine(Path.GetTempPath(), "cfdi008_no_existe_" + Guid.NewGuid().ToString("N") + ".xml");

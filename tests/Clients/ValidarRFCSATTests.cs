@@ -22,5 +22,17 @@ namespace Tests.Clients
                 Assert.Equal("SI", resultado.getNomina().subContratacion);
             }
         }
+
+        [Fact]
+        public void ConsultarRaisesTheServiceMessageOfA422()
+        {
+            using (var server = new LocalServer("VALIDARRFC_URL", r => LocalServer.Answer(422, "{\"mensaje\":\"RFC no registrado\"}")))
+            {
+                var parametros = new ParametrosValidar { RFC = "AAA010101AAA", Usuario = new Usuario { RFC = "CONTRATO", Password = "secreto" } };
+                var ex = Assert.Throws<System.Exception>(() => new EstatusRFCImpl().consultar(parametros));
+
+                Assert.Equal("RFC no registrado", ex.Message);
+            }
+        }
     }
 }
