@@ -731,9 +731,9 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
 
         private void button10_Click(object sender, EventArgs e)
         {
-            // The panel counts as shown only while Height equals the height stored on the last
-            // expand. After a resize, the next click expands again instead of collapsing.
-            if (Height != inMemoryRisazeTodos)
+            // The stored height is zero while the panel is hidden, so a resize while it is shown
+            // does not make the next click expand it again.
+            if (inMemoryRisazeTodos == 0)
             {
                 cbEmpresaTodos.Enabled = false;
                 cbMesTodos.Enabled = false;
