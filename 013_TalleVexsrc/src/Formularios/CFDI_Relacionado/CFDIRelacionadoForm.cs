@@ -283,7 +283,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         /// </summary>
         public void isEmpresaBusquedaAvanzadaListados(string rfcEmpresa)
         {
-            if (rfcEmpresa != "Todos")
+            if (!string.Equals(rfcEmpresa, "Todos", StringComparison.OrdinalIgnoreCase))
             {
                 isBusquedaAvanzadaListadoEmpresa = true;
             }
