@@ -1316,8 +1316,13 @@ namespace TalleVex.src.Formularios.Catalogos
             {
 
                 this.lwProveedores.Items.Clear();
-                _paremetros.BusquedaAvanzada = null;
                 string ElTexto = bunifuMaterialTextbox1.Text.Replace("'", "");
+                if (this.bwEmpleados.IsBusy)
+                {
+                    busquedaPendiente = ElTexto;
+                    return;
+                }
+                _paremetros.BusquedaAvanzada = null;
                 //Al proveedores le asignamos la busqueda avanzada
                 _paremetros.BusquedaAvanzada = ElTexto;
                 this.NPag_SAT = 1;
