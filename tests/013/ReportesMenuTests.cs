@@ -8,6 +8,7 @@ using Common.src.Utilerias.Security;
 using Negocio.src.Servicio.DrariVex;
 using OfficeOpenXml;
 using Tests.Consola016;
+using Tests.Negocio;
 using Tests.Support;
 using Xunit;
 
@@ -69,6 +70,61 @@ namespace Tests.TalleVex
                 Assert.Contains(ProcesarAutomaticoTests.Uuid, Celdas(reporte));
                 Assert.DoesNotContain(UuidFuera, Celdas(reporte));
             }
+        }
+
+        /// <summary>
+        /// Reporteador with "Mostrar Reportes Especializados" and the list's first entry kept (the
+        /// payments report by rows of every version): the report written is the payments report
+        /// (ComplementoPago_…), which lists the payment of the PPD invoice.
+        /// </summary>
+        [Fact]
+        public void ReporteEspecializadoSinCambiarLaLista_EscribeElDePagos()
+        {
+            var conexion = Importacion.Importar("reportes_especializado", new[] { "EKU9003173C9" },
+                (RecepcionPagosTests.UuidFactura, RecepcionPagosTests.FacturaPPD), (RecepcionPagosTests.UuidPago, RecepcionPagosTests.Pago20)).getConnection();
+            string carpeta = Carpeta("reportes_especializado");
+            global::Negocio.Startup.Configuracion.Reporte.PathReporteListados = carpeta;
+            using (var form1 = Principal(conexion))
+            {
+                Elegir(form1, "Reporteador...", dialogo =>
+                {
+                    typeof(global::TalleVex.src.Formularios.Reporteador.FormReporteadorNuevo).GetMethod("linkReporteEspecializados_LinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(dialogo, new object[] { null, null });
+                    Boton(dialogo, "gunaButton1");
+                });
+            }
+
+            string reporte = Assert.Single(Directory.GetFiles(carpeta, "*.xlsx"));
+            Assert.StartsWith("ComplementoPago_", Path.GetFileName(reporte));
+            Assert.Contains(RecepcionPagosTests.UuidPago, Celdas(reporte));
+        }
+
+        /// <summary>
+        /// Reporte personalizado, "Eliminar" of the preset "Ventas" after "Mis Ventas" was saved:
+        /// only "Ventas" and its columns leave the settings.
+        /// </summary>
+        [Fact]
+        public void EliminarUnReportePredefinido_DejaLosDemas()
+        {
+            var conexion = Importacion.Importar("reportes_predefinidos", new[] { "EKU9003173C9" }).getConnection();
+            var excel = global::Negocio.Startup.Configuracion.ReportePersonalizadoExcel;
+            excel.ListaNombresReportesPredefinidos.AddRange(new[] { "Mis Ventas", "Ventas" });
+            excel.ListaReportesGuardados.AddRange(new[] { "Mis Ventas:RFC Emisor", "Ventas:UUID,Total" });
+            using (var dialogo = new global::TalleVex.src.Formularios.Reporteador.ReporteadorPersonalizadoForm(global::Common.src.Enum.TipoProcedencia.LISTADO_TODOS, conexion))
+            {
+                dialogo.Show();
+                ((ComboBox)dialogo.Controls.Find("comboBoxRFC", true)[0]).SelectedItem = "Ventas";
+                bool confirmado = false;
+                TareasPantallasTests.Responder(() => ((Button)dialogo.Controls.Find("botonEliminar", true)[0]).PerformClick(), f =>
+                {
+                    if (f.GetType().Name != "MessageBoxForm") return false;
+                    f.DialogResult = DialogResult.Yes;
+                    return confirmado = true;
+                }, vistos => confirmado);
+            }
+
+            Assert.Equal(new[] { "Mis Ventas" }, excel.ListaNombresReportesPredefinidos.Where(n => n.Contains("Ventas")));
+            Assert.Equal(new[] { "Mis Ventas:RFC Emisor" }, excel.ListaReportesGuardados);
         }
 
         /// <summary>
