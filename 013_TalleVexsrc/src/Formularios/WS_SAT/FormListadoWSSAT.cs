@@ -1869,7 +1869,7 @@ namespace TalleVex.src.Formularios.WS_SAT
 
         private void button19_Click(object sender, EventArgs e)
         {
-            if (Height != inMemoryRisazeTodos)
+            if (inMemoryRisazeTodos == 0)
             {
                 inMemoryRisazeTodos = Height;
                 _ancho = Width;
