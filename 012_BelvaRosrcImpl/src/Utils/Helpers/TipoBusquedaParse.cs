@@ -50,6 +50,9 @@ namespace BelvaRo.src.Impl.Utils.Helpers
                 case TipoBusqueda.Santander:
                     str = "Santander";
                     break;
+                case TipoBusqueda.Otro:
+                    str = "Otro";
+                    break;
                 default:
                     throw new Exception("Tipo de búsqueda no permitada");
             }
