@@ -1413,7 +1413,7 @@ public async Task<bool> deleteCascadeAsync(string uuid, string procedencia)
                                 FechaProcesado = instance.FechaProcesado,
                                 RFC_Emisor = rfc
                             }, transaction);
-                        Resultado = connection.Execute(SQL_UPDATE_SET_RFCReceptor,
+                        Resultado += connection.Execute(SQL_UPDATE_SET_RFCReceptor,
                         new
                         {
                             TipoValidez = instance.TipoValidez,
@@ -1472,7 +1472,7 @@ public async Task<bool> deleteCascadeAsync(string uuid, string procedencia)
                             RFC_Emisor = rfc
                         }, transaction);
 
-                        resultado = await connection.ExecuteAsync(SQL_UPDATE_SET_RFCReceptor,
+                        resultado += await connection.ExecuteAsync(SQL_UPDATE_SET_RFCReceptor,
                         new
                         {
                             TipoValidez = instance.TipoValidez,
@@ -1665,7 +1665,13 @@ public async Task<bool> deleteCascadeAsync(string uuid, string procedencia)
             {
                 if (transaction != null)
                 {
-                    transaction.Rollback();
+                    try
+                    {
+                        transaction.Rollback();
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
                 LoggerService.LogError(Messages.EXCEPTION(ex, "findWhereEstatusAsync", OPERACION_ACTUAL));
             }
