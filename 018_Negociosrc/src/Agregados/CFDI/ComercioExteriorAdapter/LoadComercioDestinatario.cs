@@ -100,7 +100,7 @@ namespace Negocio.src.Agregados.CFDI.ComercioExteriorAdapter
                     // The recipient insert is awaited before its addresses are written, so the
                     // parent row exists first.
                     await _destinatarioService.addAsync(comercioDestinatario);
-                    if (destinatario.getDomicilio().Count > 0)
+                    if (destinatario.getDomicilio() != null && destinatario.getDomicilio().Count > 0)
                     {
                         var domicilio = new LoadComercioDestinatarioDomicilio(this._conection, this._configuracion);
                         // Awaited inside the loop, so recipients and their addresses are processed
