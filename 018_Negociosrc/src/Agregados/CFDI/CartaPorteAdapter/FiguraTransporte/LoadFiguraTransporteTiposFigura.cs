@@ -90,7 +90,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter.FiguraTransporte
                     {
                         LoadFiguraTransporteTiposFiguraPartesTransporte loadUbicacionDomicilio = new LoadFiguraTransporteTiposFiguraPartesTransporte(_conection, _configuracion);
                         await loadUbicacionDomicilio.LoadAsync(tiposFiguraCFDI.getPartesTransporte(), idGuidComercioEmisor,
-                                TipoProcedencia, IdGuidComercioExterior);
+                                TipoProcedencia, UUID);
                     }
                 }
             }
