@@ -208,7 +208,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                     {
                         // Grouping only yields the distinct keys in sorted order, and Grupo is
                         // never read. For example, emitters A, B, A and receivers B, C give the
-                        // list A, B, B, C, so an ID that appears on both sides is queried twice.
+                        // list A, B, C, so an ID that appears on both sides is queried once.
                         var listEmisor = cfdi.GroupBy(stu => stu.RFCEmisor)
                                 .OrderBy(stu => stu.Key)
                                 .Select(g => new {
@@ -229,7 +229,8 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                         }
                         foreach (var sat in listReceptor)
                         {
-                            listRFC.Add(sat.Key);
+                            if (!listRFC.Contains(sat.Key))
+                                listRFC.Add(sat.Key);
                         }
 
                         int countRFC = 0;

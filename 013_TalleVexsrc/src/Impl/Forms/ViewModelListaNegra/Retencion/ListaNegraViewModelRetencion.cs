@@ -204,16 +204,16 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Retencion
             foreach (var item in listEmisor)
             {
               // Issuers are added first, then receivers, each sorted. An RFC that is both is
-              // queried twice: receipts A→B and B→A give [A, B, A, B].
+              // queried once: receipts A→B and B→A give [A, B].
               listRFC.Add(item.Key);
             }
 
             foreach (var item in listReceptor)
             {
-              listRFC.Add(item.Key);
+              if (!listRFC.Contains(item.Key))
+                listRFC.Add(item.Key);
             }
 
-            // countRFC includes those duplicates.
             int countRFC = 0;
             int count = 0;
             int totalRFCBlackList = 0;

@@ -218,14 +218,15 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                                            };
 
                         // Issuer IDs come first, then receiver IDs, each sorted. An ID that
-                        // appears as both issuer and receiver is queried twice.
+                        // appears as both issuer and receiver is queried once.
                         foreach (var item in listEmisor)
                         {
                             listRFC.Add(item.stu);
                         }
                         foreach (var item in listReceptor)
                         {
-                            listRFC.Add(item.stu);
+                            if (!listRFC.Contains(item.stu))
+                                listRFC.Add(item.stu);
                         }
 
 
