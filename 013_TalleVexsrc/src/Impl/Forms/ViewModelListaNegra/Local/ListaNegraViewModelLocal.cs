@@ -236,6 +236,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                         int countRFC = 0;
                         int count = 0;
                         int totalRFCBlackList = 0;
+                        int totalErrores = 0;
 
                         countRFC =  listRFC.Count();
 
@@ -311,6 +312,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                                 }
                                 catch (Exception ex)
                                 {
+                                    totalErrores++;
                                     LoggerService.LogError("Error en consultar el RFC " + sat + " count " + count.ToString() + "  | " + ex.Message, TipoLog.LOG_INFO);
                                 }
                             }
@@ -323,6 +325,11 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                         }
                         await Task.WhenAll(tasks.ToArray());
                         _doWorker.stopThread();
+
+                        if (totalErrores > 0)
+                        {
+                            TalleVex.src.Formularios.Notificacion.FormNotificacionConsultaError.confirmacionForm(String.Format("No se pudo consultar {0} RFC's en la Lista Negra", totalErrores));
+                        }
 
                         // The reported total is the number of IDs whose save returned true, and it
                         // replaces the loop counter. For example, 3 IDs found with 2 saves
@@ -346,7 +353,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                                 notificacionListaNegra.confirmacionRFCForm(mensajeFinal, listaRFC[0]);
                             }
                         }
-                        else
+                        else if (totalErrores == 0)
                         {
                             string mensajeFinal = $"No se encontró ningún RFC en la Lista Negra";
                             TalleVex.src.Formularios.Notificacion.FormNotificacionConsulta.confirmacionForm(mensajeFinal);

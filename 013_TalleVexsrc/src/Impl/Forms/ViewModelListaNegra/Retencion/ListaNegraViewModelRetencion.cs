@@ -217,6 +217,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Retencion
             int countRFC = 0;
             int count = 0;
             int totalRFCBlackList = 0;
+            int totalErrores = 0;
             countRFC = listRFC.Count();
             LoggerService.LogInfo(string.Format("Se consultará un total de {0} RFC's en la Lista Negra", countRFC));
 
@@ -296,6 +297,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Retencion
                 {
                   // Errors for one RFC are logged here and never reach the outer catch, so the
                   // loop moves on to the next RFC.
+                  totalErrores++;
                   LoggerService.LogError("Error en consultar el RFC " + sat + " count " + count + "  | " + ex.Message);
                 }
               }
@@ -308,6 +310,11 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Retencion
             }
             await Task.WhenAll(tasks);
             _doWorker.stopThread();
+
+            if (totalErrores > 0)
+            {
+              FormNotificacionConsultaError.confirmacionForm(String.Format("No se pudo consultar {0} RFC's en la Lista Negra", totalErrores));
+            }
 
             // The summary lists only RFCs that were found and whose save returned true.
             totalRFCBlackList = listaRFC.Count();
@@ -327,7 +334,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Retencion
                 notificacionListaNegra.confirmacionRFCForm(mensajeFinal, listaRFC[0]);
               }
             }
-            else
+            else if (totalErrores == 0)
             {
               string mensajeFinal = "No se encontró ningún RFC en la Lista Negra";
               FormNotificacionConsulta.confirmacionForm(mensajeFinal);

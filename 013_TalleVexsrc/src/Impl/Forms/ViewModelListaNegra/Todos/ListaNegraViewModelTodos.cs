@@ -230,6 +230,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                         int countRFC = 0;
                         int count = 0;
                         int totalRFCBlackList = 0;
+                        int totalErrores = 0;
                         countRFC = listRFC.Count();
                         LoggerService.LogInfo($"Se consultará un total de {countRFC} RFC's en la Lista Negra", TipoLog.LOG_INFO);
 
@@ -312,6 +313,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                                 }
                                 catch (Exception ex)
                                 {
+                                    totalErrores++;
                                     LoggerService.LogError("Error en consultar el RFC " + sat + " count " + count.ToString() + "  | " + ex.Message, TipoLog.LOG_INFO);
                                 }
                             }
@@ -323,6 +325,11 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                         }
                         await Task.WhenAll(tasks.ToArray());
                         _doWorker.stopThread();
+
+                        if (totalErrores > 0)
+                        {
+                            FormNotificacionConsultaError.confirmacionForm(String.Format("No se pudo consultar {0} RFC's en la Lista Negra", totalErrores));
+                        }
 
                         // The final count comes from the saved matches, replacing the running
                         // total counted in the loop.
@@ -344,7 +351,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                                 notificacionListaNegra.confirmacionRFCForm(mensajeFinal, listaRFC[0].ToString());
                             }
                         }
-                        else
+                        else if (totalErrores == 0)
                         {
                             string mensajeFinal = "No se encontró ningún RFC en la Lista Negra";
                             FormNotificacionConsulta.confirmacionForm(mensajeFinal);
