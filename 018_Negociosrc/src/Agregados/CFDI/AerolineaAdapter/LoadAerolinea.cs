@@ -43,9 +43,9 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
                     // This identifier is passed down as the parent key of the other-charges row.
                     Guid guid = Guid.NewGuid();
                     var leyenda_ = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
-                    // Replaces the service from the constructor, so an injected service is never
-                    // used here.
-                    _aerolineaService = new AerolineasService(_conection, configuracion);
+                    // Falls back to a default service only when none is set, so an injected
+                    // service is the one used here.
+                    _aerolineaService = _aerolineaService ?? new AerolineasService(_conection, configuracion);
                     _aerolineaService.add(leyenda_);
                     var otroCargo = aerolineaCFDI?.OtrosCargos;
                     if (otroCargo != null)
@@ -72,7 +72,7 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
                 {
                     Guid guid = Guid.NewGuid();
                     var leyenda_ = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
-                    _aerolineaService = new AerolineasService(_conection, configuracion);
+                    _aerolineaService = _aerolineaService ?? new AerolineasService(_conection, configuracion);
                     await _aerolineaService.addAsync(leyenda_);
                     var otroCargo = aerolineaCFDI?.OtrosCargos;
                     if (otroCargo != null)

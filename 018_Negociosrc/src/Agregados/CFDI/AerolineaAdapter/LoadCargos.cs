@@ -44,9 +44,8 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
                 {
                     Guid guid = Guid.NewGuid();
                     var leyenda_ = CargosExtension.MapingCFDIToModel(cargo, idOtrosCargos, UUID, TipoProcedencia, guid);
-                    // A new service is built for every charge, replacing whichever one was
-                    // injected.
-                    _cargosService = new CargosService(_conection, configuracion);
+                    // A service passed to the constructor is kept.
+                    _cargosService = _cargosService ?? new CargosService(_conection, configuracion);
                     _cargosService.add(leyenda_);
                 }
             }
@@ -65,7 +64,7 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
                 {
                     Guid guid = Guid.NewGuid();
                     var leyenda_ = CargosExtension.MapingCFDIToModel(cargo, idOtrosCargos, UUID, TipoProcedencia, guid);
-                    _cargosService = new CargosService(_conection, configuracion);
+                    _cargosService = _cargosService ?? new CargosService(_conection, configuracion);
                     await _cargosService.addAsync(leyenda_);
                 }
             }

@@ -37,8 +37,8 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
             {
                 Guid guid = Guid.NewGuid();
                 var leyenda_ = OtrosCargosExtension.MapingCFDIToModel(otroCargo, idAerolinea, UUID, TipoProcedencia, guid);
-                // Replaces the injected service, so a service passed in is ignored.
-                _otrosCargosService = new OtrosCargosService(_conection, configuracion);
+                // A service passed to the constructor is kept.
+                _otrosCargosService = _otrosCargosService ?? new OtrosCargosService(_conection, configuracion);
             
                 _otrosCargosService.add(leyenda_);
                 var cargos = otroCargo?.Cargos;
@@ -61,7 +61,7 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
             {
                 Guid guid = Guid.NewGuid();
                 var leyenda_ = OtrosCargosExtension.MapingCFDIToModel(otroCargo, idAerolinea, UUID, TipoProcedencia, guid);
-                _otrosCargosService = new OtrosCargosService(_conection, configuracion);
+                _otrosCargosService = _otrosCargosService ?? new OtrosCargosService(_conection, configuracion);
             
                 await _otrosCargosService.addAsync(leyenda_);
                 var cargos = otroCargo?.Cargos;

@@ -35,8 +35,6 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
         {
             _conection = connection;
             _configuracion = configuracion;
-            // Replaced by a new service in both load methods, so an injected service is never used
-            // for the insert.
             _cartaPorteService = cartaPorteService != null ? cartaPorteService : new CartaPorteService(connection, configuracion);
         }
 
@@ -59,8 +57,8 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                     Guid guid = Guid.NewGuid();
                     idGuidComercioExterior = guid.ToString();
                     CartaPorte cartaPorteModel = CartaPorteExtension.MapingCFDIToModel(cartaPorte, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
-                    // Overrides the service from the constructor.
-                    this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
+                    // Keeps a service given to the constructor.
+                    this._cartaPorteService = this._cartaPorteService ?? new CartaPorteService(this._conection, this._configuracion);
                     _cartaPorteService.add(cartaPorteModel);
 
 
@@ -108,7 +106,7 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                     Guid guid = Guid.NewGuid();
                     idGuidComercioExterior = guid.ToString();
                     CartaPorte cartaPorte = CartaPorteExtension.MapingCFDIToModel(cartaPorteCFDI, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
-                    this._cartaPorteService = new CartaPorteService(this._conection, this._configuracion);
+                    this._cartaPorteService = this._cartaPorteService ?? new CartaPorteService(this._conection, this._configuracion);
                     await _cartaPorteService.addAsync(cartaPorte);
 
                     //Load Mercancias

@@ -27,7 +27,6 @@ namespace Negocio.src.Agregados.CFDI.LeyendasFiscalesAdapter
             _conection = connection;
             this.configuracion = configuracion;
 
-            // This service is built here but replaced on every loop pass in load and loadAsync.
             _leyendaService = leyendaService != null ? leyendaService : new LeyendaService(_conection, configuracion);
         }
 
@@ -42,9 +41,8 @@ namespace Negocio.src.Agregados.CFDI.LeyendasFiscalesAdapter
                     Guid guid = Guid.NewGuid();
 
                     var leyenda = LeyendaExtension.MapingCFDIToModel(x, guid.ToString(), idGuidLeyendasFiscales, UUID, TipoProcedencia);
-                    // A new service is built for every legend, so any service injected through the
-                    // constructor is not used for storing.
-                    _leyendaService = new LeyendaService(_conection, configuracion);
+                    // A service injected through the constructor is the one used for storing.
+                    _leyendaService = _leyendaService ?? new LeyendaService(_conection, configuracion);
                     _leyendaService.add(leyenda);
 
                 }
@@ -64,7 +62,7 @@ namespace Negocio.src.Agregados.CFDI.LeyendasFiscalesAdapter
                     Guid guid = Guid.NewGuid();
 
                     var leyenda_ = LeyendaExtension.MapingCFDIToModel(leyenda, guid.ToString(), idGuidLeyendasFiscales, UUID, TipoProcedencia);
-                    _leyendaService = new LeyendaService(_conection, configuracion);
+                    _leyendaService = _leyendaService ?? new LeyendaService(_conection, configuracion);
                     // Legends are stored one at a time in list order.
                     await _leyendaService.addAsync(leyenda_);
 
