@@ -131,6 +131,44 @@ namespace Tests.TalleVex
         }
 
         /// <summary>
+        /// The black-list check of the SAT listing's search when the black-list host fails for every
+        /// RFC: the user is told how many could not be checked, not that none is black-listed.
+        /// </summary>
+        [Fact]
+        public void LaListaNegraDelListadoAvisaDeLasConsultasFallidas()
+        {
+            using (var pantalla = new Pantalla("listados_lista_negra_falla"))
+            using (new Tests.Clients.LocalServer("BLACKLIST_URL", visto => Tuple.Create(500, "{}")))
+            {
+                pantalla.Accion("Lista negra", "De todos");
+                pantalla.Esperar(() => pantalla.Mensajes.Count > 0);
+                Assert.Contains("No se pudo consultar 2 RFC's en la Lista Negra", pantalla.Mensajes.Single());
+            }
+        }
+
+        /// <summary>
+        /// The black-list check of the all-CFDI listing, where XAXX010101000 received one CFDI and
+        /// issued the other: the black-list host is asked for it once.
+        /// </summary>
+        [Fact]
+        public void LaListaNegraDeTodosConsultaUnaVezAlQueEmiteYRecibe()
+        {
+            const string uuidRecibida = "5FB2822E-396D-4725-8521-CDC4BDD20CD0";
+            string recibida = ProcesarAutomaticoTests.Cfdi40.Replace(Uuid, uuidRecibida)
+                .Replace("<cfdi:Emisor Rfc=\"EKU9003173C9\" Nombre=\"ESCUELA KEMPER URGATE\"", "<cfdi:Emisor Rfc=\"XAXX010101000\" Nombre=\"PUBLICO EN GENERAL\"")
+                .Replace("<cfdi:Receptor Rfc=\"XAXX010101000\" Nombre=\"PUBLICO EN GENERAL\"", "<cfdi:Receptor Rfc=\"EKU9003173C9\" Nombre=\"ESCUELA KEMPER URGATE\"");
+            using (var pantalla = new Pantalla("listados_lista_negra_todos", (uuidRecibida, recibida)))
+            using (var listaNegra = new Tests.Clients.LocalServer("BLACKLIST_URL", visto => Tuple.Create(422, "{\"noEncontrado\":\"El RFC no se encuentra en la lista\"}")))
+            {
+                pantalla.Pestana("Todos");
+                pantalla.Accion("Lista negra", "De todos");
+                pantalla.Esperar(() => pantalla.Mensajes.Count > 0);
+                Assert.Contains("No se encontró ningún RFC en la Lista Negra", pantalla.Mensajes.Single());
+                Assert.Single(listaNegra.Requests, r => r.Url.AbsolutePath.EndsWith("/XAXX010101000"));
+            }
+        }
+
+        /// <summary>
         /// The PDF of a withholding row (Retenciones tab, PDF › Del seleccionado, the folder chosen in
         /// its dialog) prints the receiver's CURP from the XML with the withholding's amounts.
         /// </summary>
@@ -227,10 +265,10 @@ namespace Tests.TalleVex
             private readonly global::TalleVex.Form1 _form1;
             private readonly Timer _respuestas = new Timer { Interval = 200 };
 
-            public Pantalla(string baseDatos)
+            public Pantalla(string baseDatos, params (string uuid, string xml)[] otros)
             {
                 _baseDatos = baseDatos;
-                Conexion = Importacion.Importar(baseDatos, new[] { "EKU9003173C9" }, (Uuid, ProcesarAutomaticoTests.Cfdi40)).getConnection();
+                Conexion = Importacion.Importar(baseDatos, new[] { "EKU9003173C9" }, new[] { (Uuid, ProcesarAutomaticoTests.Cfdi40) }.Concat(otros).ToArray()).getConnection();
                 Raiz = Path.Combine(Path.GetTempPath(), baseDatos);
                 Startup.Configuracion.Storage.PathPDFs = Path.Combine(Raiz, "PDFs");
                 Directory.CreateDirectory(Startup.Configuracion.Storage.PathPDFs);
