@@ -46,9 +46,9 @@ namespace Negocio.src.Mapping.CFDIApi.Carta_Porte.FiguraTransporte
                 // Procedencia is stored as the string produced by ParseTipoProcedencia for the
                 // given enum value.
                 cartaPorteMercanciasEntidad.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
-                // Only the last id parameter is stored. It links the address to its transport
-                // figure, and the UUID ties it to the document.
-                cartaPorteMercanciasEntidad.IdGuidCartaPorteFiguraTransporteTiposFigura = IdGuidCartaPorteUbicacion;
+                // IdGuidCartaPorte, the transport figure's id, links the address to its figure,
+                // and the UUID ties it to the document.
+                cartaPorteMercanciasEntidad.IdGuidCartaPorteFiguraTransporteTiposFigura = IdGuidCartaPorte;
                 cartaPorteMercanciasEntidad.UUID = uuid;
             }
             catch (Exception ex)
