@@ -42,8 +42,6 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
         /// </summary>
         private ICFDILocalService _CFDILocalService;
 
-        private MetaStatus? _metadataEstatus;
-
         Common.src.Model.Configuraciones.Configuracion? _configuracion;
 
         private SemaphoreSlim _semaphore;
@@ -384,7 +382,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             // A fresh MetaStatus is made before each try block. If any step throws, the caught
             // exception is logged and this empty object is returned, not null, so callers that
             // test for null still save and count that invoice.
-            _metadataEstatus = new MetaStatus();
+            MetaStatus? metadataEstatus = new MetaStatus();
             try
             {
 
@@ -422,7 +420,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                             // The SOAP reply text is turned into the status object by
                             // DeserializarXML. Estado, IsCancelable and EstatusCancelacion are
                             // read from the result after this.
-                            _metadataEstatus = deserializarXML.DeserializeData(responseSoap);
+                            metadataEstatus = deserializarXML.DeserializeData(responseSoap);
                         }
                     }
                 }
@@ -441,7 +439,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                 LoggerService.LogError("Error en consulta estatus al Web Service de SAT |  Error: " + ex.Message);
             }
 
-            return _metadataEstatus;
+            return metadataEstatus;
         }
 
 
