@@ -44,7 +44,7 @@ namespace CFDI.src
         /// <param name="valorUnitario">Valor unitario</param>
         /// <param name="descripcion">Descripcion del producto</param>
         /// <param name="unidad">Unidad</param>
-        public Concepto(double cantidad, double valorUnitario, string descripcion, string unidad = "N/A")
+        public Concepto(double cantidad, double valorUnitario, string descripcion, string unidad = "N/A") : this()
         {
             // Each setter validates, stores the field itself and returns the value. Quantity and
             // unit price go through CFDIUtils.isMayorACero here.
@@ -54,19 +54,11 @@ namespace CFDI.src
             // length check for the description passed to the constructor.
             this.descripcion = setDescripcion(descripcion);
             this.unidad = setUnidad(unidad);
-            // The add and calcular methods rely on these lists, and both constructors create
-            // them.
-            impuestosTrasladados = new List<Impuesto>();
-            impuestosRetenidos = new List<Impuesto>();
-            pedimientos = new List<Pedimiento>();
-            partes = new List<Concepto>();
-            informacionAduaneras = new List<InformacionAduanera>();
-            listaCuentaPredial = new List<CuentaPredial>();
         }
 
         /// <summary>
-        /// This constructor creates empty lists, so taxes, parts and customs data can be added
-        /// and taxes summed.
+        /// Creates the empty lists that the add and calcular methods rely on; the other
+        /// constructor calls this one first.
         /// </summary>
         public Concepto()
         {
