@@ -16,13 +16,7 @@ namespace Tests.Common
         public void ThePackageXmlIsExtractedAndStored()
         {
             string raiz = Path.Combine(Path.GetTempPath(), "zip015");
-            if (Directory.Exists(raiz))
-                Directory.Delete(raiz, true);
-            Directory.CreateDirectory(raiz);
-            string zip = Path.Combine(raiz, "paquete.zip");
-            using (ZipArchive archivo = ZipFile.Open(zip, ZipArchiveMode.Create))
-            using (StreamWriter escritor = new StreamWriter(archivo.CreateEntry("ABC.xml").Open()))
-                escritor.Write("<cfdi/>");
+            string zip = Paquete(raiz);
 
             var provider = new ZIPServiceProvider(Path.Combine(raiz, "XMLs"));
             provider.decompress(zip, Path.Combine(raiz, "unzip"));
@@ -39,6 +33,18 @@ namespace Tests.Common
         public void UnPaqueteCortadoNoSeDaPorDescomprimido()
         {
             string raiz = Path.Combine(Path.GetTempPath(), "zip015_cortado");
+            string zip = Paquete(raiz);
+            byte[] bytes = File.ReadAllBytes(zip);
+            File.WriteAllBytes(zip, bytes.Take(bytes.Length / 2).ToArray());
+
+            var provider = new ZIPServiceProvider(Path.Combine(raiz, "XMLs"));
+
+            Assert.ThrowsAny<System.Exception>(() => provider.decompress(zip, Path.Combine(raiz, "unzip")));
+        }
+
+        /// <summary>A fresh folder holding paquete.zip, a package with one XML, ABC.xml; returns the package's path.</summary>
+        private static string Paquete(string raiz)
+        {
             if (Directory.Exists(raiz))
                 Directory.Delete(raiz, true);
             Directory.CreateDirectory(raiz);
@@ -46,12 +52,7 @@ namespace Tests.Common
             using (ZipArchive archivo = ZipFile.Open(zip, ZipArchiveMode.Create))
             using (StreamWriter escritor = new StreamWriter(archivo.CreateEntry("ABC.xml").Open()))
                 escritor.Write("<cfdi/>");
-            byte[] bytes = File.ReadAllBytes(zip);
-            File.WriteAllBytes(zip, bytes.Take(bytes.Length / 2).ToArray());
-
-            var provider = new ZIPServiceProvider(Path.Combine(raiz, "XMLs"));
-
-            Assert.ThrowsAny<System.Exception>(() => provider.decompress(zip, Path.Combine(raiz, "unzip")));
+            return zip;
         }
     }
 }
