@@ -245,34 +245,32 @@ namespace Negocio.src.Agregados.Manager.LoadManager.Manager
                         if (comprobante != null)
                         {
                             estatus = "CANCELADO";
-                            // Not awaited, so these updates may still be running, or may fail
-                            // unobserved, after this method returns.
-                            _comprobanteService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _comprobanteService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
                         if (cfdiTodos != null)
                         {
                             estatus = "CANCELADO";
-                            _cfdiTodosService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _cfdiTodosService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
 
                         estatus = "CANCELADO";
-                        _cfdiLocalService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                        _cfdiLocalService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                     }
                     else
                     {
                         if (comprobante != null)
                         {
                             estatus = "VIGENTE";
-                            _comprobanteService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _comprobanteService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
 
                         }
                         if (cfdiTodos != null)
                         {
                             estatus = "VIGENTE";
-                            _cfdiTodosService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _cfdiTodosService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
                         estatus = "VIGENTE";
-                        _cfdiLocalService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                        _cfdiLocalService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                     }
                 }
             }
