@@ -65,12 +65,16 @@ namespace Negocio.src.Agregados.Retenciones.Retencion
         /// <returns></returns>
         public async Task loadAsync(global::CFDI.src.TotalesRetencion periodoRet, TipoProcedencia TipoProcedencia, string UUID, string idGuidTotales)
         {
-            // The async path inserts only the totals row; withheld-tax lines are not loaded, and
-            // the caller supplies the identifier.
+            // The async path inserts the totals row and its withheld-tax lines; the caller
+            // supplies the identifier.
             try
             {
                 Common.src.Entidades.Retenciones.TotalesRetencion totales = TotalesRetencionExtension.MapingCFDIToModel(periodoRet, UUID, idGuidTotales, TipoProcedencia);
                 await _totalesRetencionService.addAsync(totales);
+                if (periodoRet.getRetenidos().Count > 0)
+                {
+                    _loadTotalesRetencionImpuestoRetenido.load(periodoRet.getRetenidos(), TipoProcedencia, UUID, idGuidTotales);
+                }
             }
             catch (System.Exception ex)
             {
