@@ -163,6 +163,16 @@ namespace Negocio.src.Applications.CFDI.src.Agregados.Retenciones
                     _loadIntereses.load(retencion.getIntereses(), TipoProcedencia, UUID);
                 }
 
+                if (retencion.getPremios() != null)
+                {
+                    _loadPremios.load(retencion.getPremios(), TipoProcedencia, UUID);
+                }
+
+                if (retencion.getEnajenaciondeAcciones() != null)
+                {
+                    _loadEnajenacion.load(retencion.getEnajenaciondeAcciones(), TipoProcedencia, UUID);
+                }
+
                 if (retencion.getArrendamientoEnFideicomiso() != null)
                 {
                     _loadArrendamientoEnFideicomiso.load(retencion.getArrendamientoEnFideicomiso(), TipoProcedencia, UUID);
@@ -234,6 +244,16 @@ namespace Negocio.src.Applications.CFDI.src.Agregados.Retenciones
                 if (retencion.getIntereses() != null)
                 {
                     await _loadIntereses.loadAsync(retencion.getIntereses(), TipoProcedencia, UUID, guidComprobante.ToString());
+                }
+
+                if (retencion.getPremios() != null)
+                {
+                    await _loadPremios.loadAsync(retencion.getPremios(), TipoProcedencia, UUID, guidComprobante.ToString());
+                }
+
+                if (retencion.getEnajenaciondeAcciones() != null)
+                {
+                    await _loadEnajenacion.loadAsync(retencion.getEnajenaciondeAcciones(), TipoProcedencia, UUID, guidComprobante.ToString());
                 }
 
                 if (retencion.getArrendamientoEnFideicomiso() != null)
