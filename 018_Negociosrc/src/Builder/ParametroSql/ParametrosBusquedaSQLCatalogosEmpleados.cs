@@ -60,7 +60,7 @@ namespace Negocio.src.Builder.ParametroSql
                 String rfc_Razonsocial = "";
                 if (razonSocial != null && razonSocial.Length > 0)
                 {
-                    rfc = String.Format("{0} like ('%{1}%')", "Razon Social", Escapar(razonSocial));
+                    rfc = String.Format("{0} like ('%{1}%')", "RazonSocial", Escapar(razonSocial));
                     rfc_Razonsocial = String.Format("({0})", rfc);
                 }
                 return rfc_Razonsocial;
@@ -78,9 +78,9 @@ namespace Negocio.src.Builder.ParametroSql
                 if (fechaPrimeraFactura != null)
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaPrimeraFactura);
-                    // The format has three placeholders but gets two arguments, so reading this
-                    // property throws FormatException.
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", desde);
+                    String hasta = String.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaPrimeraFactura);
+                    // The range covers the whole day of the given date.
+                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaPrimeraFactura", desde, hasta);
                 }
                 return fecha;
             }
@@ -93,7 +93,8 @@ namespace Negocio.src.Builder.ParametroSql
                 if (fechaUltimaFcatura != null)
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaUltimaFcatura);
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", desde);
+                    String hasta = String.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaUltimaFcatura);
+                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaUltimaFactura", desde, hasta);
                 }
                 return fecha;
             }
