@@ -57,9 +57,9 @@ namespace Negocio.src.Builder.ParametroSql
                 if (fechaAcutalizacion != null)
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaAcutalizacion);
-                    // Only two arguments are given for three placeholders, so String.Format throws
-                    // FormatException when this is read.
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha Actualización", desde);
+                    String hasta = String.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaAcutalizacion);
+                    // The range covers the whole day of the given date.
+                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaActualizacion", desde, hasta);
                 }
                 return fecha;
             }
