@@ -60,7 +60,7 @@ namespace Negocio.src.Builder.ParametroSql
                 String rfc_Razonsocial = "";
                 if (razonSocial != null && razonSocial.Length > 0)
                 {
-                    rfc = String.Format("{0} like ('%{1}%')", "Razon Social", Escapar(razonSocial));
+                    rfc = String.Format("{0} like ('%{1}%')", "RazonSocial", Escapar(razonSocial));
                     rfc_Razonsocial = String.Format("({0})", rfc);
                 }
                 return rfc_Razonsocial;
@@ -78,9 +78,8 @@ namespace Negocio.src.Builder.ParametroSql
                 if (fechaPrimeraFactura != null)
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaPrimeraFactura);
-                    // With {2} and no third argument, String.Format throws FormatException when
-                    // this property is read.
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", desde);
+                    // Both bounds use the same day, so the filter matches that date.
+                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaPrimeraFactura", desde, desde);
                 }
                 return fecha;
             }
@@ -93,7 +92,7 @@ namespace Negocio.src.Builder.ParametroSql
                 if (fechaUltimaFcatura != null)
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaUltimaFcatura);
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", desde);
+                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaUltimaFactura", desde, desde);
                 }
                 return fecha;
             }
