@@ -43,7 +43,7 @@ namespace Negocio.src.Builder.ParametroSql
                 string searchRazonsocial = "";
                 if (razonSocial != null && razonSocial.Length > 0)
                 {
-                    searchRfc = string.Format("{0} like ('%{1}%')", "Razon Social", EscaparValor(razonSocial));
+                    searchRfc = string.Format("{0} like ('%{1}%')", "RazonSocial", EscaparValor(razonSocial));
                     searchRazonsocial = string.Format("({0})", searchRfc);
                 }
                 return searchRazonsocial;
