@@ -226,7 +226,7 @@ namespace Negocio.src.Builder.ParametroSql
                 if (fechaEmision != null)
                 {
                     string fecha = string.Format("{0:yyyy-MM-dd 00:00:00}", fechaEmision);
-                    search = string.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", fecha);
+                    search = string.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "Fecha primera factura en sistema", fecha, fecha);
                 }
                 return search;
             }
