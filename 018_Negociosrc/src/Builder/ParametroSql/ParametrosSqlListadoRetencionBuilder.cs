@@ -269,7 +269,7 @@ namespace Negocio.src.Builder.ParametroSql
                 {
                     string fechaDesde = string.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaDesde);
                     string fechaHasta = string.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaHasta);
-                    search = string.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "retencion.Fecha", fechaDesde, fechaHasta);
+                    search = string.Format("({0} BETWEEN '{1}' AND '{2}')", "retencion.Fecha", fechaDesde, fechaHasta);
                 }
                 return search;
             }
@@ -277,7 +277,7 @@ namespace Negocio.src.Builder.ParametroSql
         }
         private static string EscaparValor(string valor)
         {
-            return valor.Replace("'", "''");
+            return valor.Replace("\\", "\\\\").Replace("'", "''");
         }
     }
 }
