@@ -206,7 +206,7 @@ namespace Negocio.src.Builder
                     // DATE('2024-01-31').
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaDesde);
                     String hasta = String.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaHasta);
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "todos.Fecha", desde, hasta);
+                    fecha = String.Format("(DATE({0}) BETWEEN DATE('{1}') AND DATE('{2}'))", "todos.Fecha", desde, hasta);
                 }
                 return fecha;
             }
