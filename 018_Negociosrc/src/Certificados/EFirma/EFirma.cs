@@ -86,7 +86,9 @@ namespace Negocio.src.Certificados.EFirma
                     pfxFirma.AddPrivateKey(_certificadoKey.getPrivateKey(), _cerfificadoCer.getCertChain());
                     // The PFX is protected with the decrypted password, while the model keeps the
                     // encrypted one.
-                    pfxFirma.ToFile(passwordDecrypt, pathPFX);                             
+                    if (!pfxFirma.ToFile(passwordDecrypt, pathPFX)) {
+                        throw new CertException("No se pudo guardar el archivo .pfx");
+                    }
                     String textoPem = pfxFirma.ToPem();
                     rfc = firmaCER.RFC;
                     noCertificado = firmaCER.NumeroCertificado;
