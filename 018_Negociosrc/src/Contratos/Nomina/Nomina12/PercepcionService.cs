@@ -193,7 +193,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
         #region Funciones Propias de la tabla 
 
         /// <summary>
-        /// Loads every income item, not just those for UUIDRelacion, which is never used. For each
+        /// Loads the income items whose IdGuidPercepciones equals UUIDRelacion. For each
         /// item it attaches the share awards and overtime whose relation key is that item's
         /// IdGuidPercepcion. This costs two extra lookups per item, so 50 items mean 100 child
         /// queries.
@@ -202,7 +202,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
         {              
             var percepcionesModelList = new List<PercepcionModel>();            
             var entitiesPercepcionesModelResponse = _percepcionRepository.findAll();
-            var percepcionesModelResponse = entitiesPercepcionesModelResponse.MapingIEnumerableEntitiesToModel();
+            var percepcionesModelResponse = entitiesPercepcionesModelResponse.MapingIEnumerableEntitiesToModel().Where(p => p.IdGuidPercepciones == UUIDRelacion);
             foreach (var percepcion in percepcionesModelResponse)
             {                
                 string IdGuidPercepcion = percepcion.IdGuidPercepcion;
