@@ -132,7 +132,7 @@ namespace Negocio.src.Helpers
                         }
                         // FirstOrDefault returns null when nothing matched, which lets the issuer
                         // be tried as a fallback.
-                        if (temp_RFCEmpresa == null && rfcEmisor != null)
+                        if (String.IsNullOrEmpty(temp_RFCEmpresa) && rfcEmisor != null)
                         {
                             temp_RFCEmpresa = empresas
                                 .Where(x => x.RFC.Contains(rfcEmisor))
