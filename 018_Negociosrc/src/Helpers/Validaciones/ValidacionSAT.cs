@@ -64,8 +64,12 @@ namespace Negocio.src.Helpers.Validaciones
         {
             CFDIValidacionesImportes = new CFDIValidacionesImportes(comprobanteCFDI);
             CFDIValidacionesImportes.validar();
-            // The importes message is appended only when that check passes.
-            if (CFDIValidacionesImportes.isValido) mensaje += CFDIValidacionesImportes.getMensaje;
+            // The importes message is appended only when that check fails.
+            if (!CFDIValidacionesImportes.isValido)
+            {
+                isValido = true;
+                mensaje += CFDIValidacionesImportes.getMensaje;
+            }
         }
 
         public void validarRFCListaNegra()
@@ -74,7 +78,7 @@ namespace Negocio.src.Helpers.Validaciones
             validarRFCListaNegra.validar();
             if (validarRFCListaNegra.IsValido)
             {
-                isValido = false;
+                isValido = true;
                 // Uses the importes validator, so validarImportes must run first or this throws a
                 // NullReferenceException.
                 mensaje += CFDIValidacionesImportes.getMensaje;
