@@ -82,7 +82,7 @@ namespace Negocio.src.Helpers.ValidacionesUtilerias
         {
             CFDIValidacionesImportes = new CFDIValidacionesImportes(comprobanteCFDI);
             CFDIValidacionesImportes.validar();
-            if (CFDIValidacionesImportes.isValido)
+            if (!CFDIValidacionesImportes.isValido)
             {
                 isValido = false;
                 mensaje += CFDIValidacionesImportes.getMensaje;
