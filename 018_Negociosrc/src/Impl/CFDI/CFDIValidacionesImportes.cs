@@ -28,14 +28,14 @@ namespace Negocio.src.Impl.CFDI
 
         /// <summary>
         /// All four checks always run, even after a mismatch, so mensaje gathers every difference.
-        /// isValidoCFDI keeps only the value returned by the last call, validarTotal.
+        /// isValidoCFDI is true only when none of the four checks reported a mismatch.
         /// </summary>
         public void validar()
         {
-            isValidoCFDI = validarTotalImpuestosRetenidos();
-            isValidoCFDI = validarTotalImpuestosTrasladados();
-            isValidoCFDI = validarSubTotal();
-            isValidoCFDI = validarTotal();
+            isValidoCFDI = !validarTotalImpuestosRetenidos();
+            isValidoCFDI = !validarTotalImpuestosTrasladados() && isValidoCFDI;
+            isValidoCFDI = !validarSubTotal() && isValidoCFDI;
+            isValidoCFDI = !validarTotal() && isValidoCFDI;
         }
 
 
