@@ -26,7 +26,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
 
         /// <summary>
         /// Every row gets the payment date passed in, overwriting whatever the mapping set; a
-        /// failure stops the loop and is only logged.
+        /// failure stops the loop, is logged and is passed on to the caller.
         /// </summary>
         public void load(List<global::CFDI.src.Complementos.Pagos.DocumentoRelacionado> documentoRelacionadoCFDI, string IdGuidPago, TipoProcedencia TipoProcedencia, string UUID,DateTime fechaPago)
         {
@@ -42,11 +42,12 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             catch (Exception ex)
             {
                 Common.Loggin.LoggerService.LogError(ex.Message);
+                throw;
             }
         }
 
         /// <summary>
-        /// Same as the synchronous version, awaiting each insert in order.
+        /// Same as the synchronous version, awaiting each insert in order, except that a failure is only logged.
         /// </summary>
         public async Task loadAsync(List<global::CFDI.src.Complementos.Pagos.DocumentoRelacionado> documentoRelacionadoCFDI, string IdGuidPago, TipoProcedencia TipoProcedencia, string UUID, DateTime fechaPago)
         {
