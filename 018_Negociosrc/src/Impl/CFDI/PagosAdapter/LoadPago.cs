@@ -60,6 +60,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             catch (Exception ex)
             {
                 Common.Loggin.LoggerService.LogError(ex.Message);
+                throw;
             }
         }
 
@@ -92,6 +93,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             catch (Exception ex)
             {
                 Common.Loggin.LoggerService.LogError(ex.Message);
+                throw;
             }
         }
 
