@@ -33,10 +33,10 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
         }
 
         /// <summary>
-        /// Being async void, the caller cannot await this method, and exceptions rethrown after the
-        /// first await are not returned to it.
+        /// Blocks until the complement and its children are stored; exceptions are returned to the
+        /// caller.
         /// </summary>
-        public async void load(global::CFDI.src.Complementos.Pagos_.Pagos pagosCFDI, TipoProcedencia TipoProcedencia, string UUID, string idGuidComprobante)
+        public void load(global::CFDI.src.Complementos.Pagos_.Pagos pagosCFDI, TipoProcedencia TipoProcedencia, string UUID, string idGuidComprobante)
         {
             try
             {
@@ -56,14 +56,14 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
                         if (pagosCFDI.getPagos().Count > 0)
                         {
                             var loadPago20 = new Negocio.src.Agregados.CFDI.Pagos20Adapter.LoadPago20(_conection, configuracion);
-                            await loadPago20.loadAsync(pagosCFDI.getPagos(), IdGuidPago.ToString(), TipoProcedencia, UUID);
+                            loadPago20.loadAsync(pagosCFDI.getPagos(), IdGuidPago.ToString(), TipoProcedencia, UUID).GetAwaiter().GetResult();
                         }
 
                         // Totals are only loaded for version 2.0.
                         if (pagosCFDI.getTotales() != null)
                         {
                             var loadTotales = new Negocio.src.Agregados.CFDI.PagosAdapter.LoadTotales(_conection, configuracion);
-                            await loadTotales.loadAsync(pagosCFDI.getTotales(), IdGuidPago.ToString(), TipoProcedencia, UUID);
+                            loadTotales.loadAsync(pagosCFDI.getTotales(), IdGuidPago.ToString(), TipoProcedencia, UUID).GetAwaiter().GetResult();
                         }
                     }
                     else
@@ -72,8 +72,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
                         if (pagosCFDI.getPagos().Count > 0)
                         {
                             var loadPago = new Impl.CFDI.PagosAdapter.LoadPago(_conection, configuracion);
-                            // This older loader is called synchronously even inside the async
-                            // method.
+                            // This older loader is called synchronously.
                             loadPago.load(pagosCFDI.getPagos(), IdGuidPago.ToString(), TipoProcedencia, UUID);
                         }
                     }
