@@ -65,10 +65,11 @@ namespace Negocio.src.Impl.Manager.LoadManager
         {
             LoadCFDI loadCFDI = new LoadCFDI(_connection, _parametrosCSReporter.Configuracion);
 
-            // Reads cancelacion.fecha rather than fechaCancelacion, and has no "No Disponible"
-            // case: that text throws FormatException here. A missing value gives
+            // Reads fechaCancelacion as load() does; "No Disponible" and a missing value give
             // DateTime.MinValue.
-            DateTime fechaCancelacion = Convert.ToDateTime(_parametrosCSReporter?.getCFDIMetaWSSat()?.cancelacion?.fecha);
+            DateTime fechaCancelacion = _parametrosCSReporter?.getCFDIMetaWSSat()?.fechaCancelacion == "No Disponible"
+                ? DateTime.MinValue
+                : Convert.ToDateTime(_parametrosCSReporter?.getCFDIMetaWSSat()?.fechaCancelacion);
 
             await loadCFDI.loadComprobanteFiscalAsync(_parametrosCSReporter.getComprobanteCFDI(),
                 TipoProcedencia.LISTADO_SAT,
