@@ -71,7 +71,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
 
           // Only payroll invoices reach the catalog; the complement checks come after the key
           // test.
-          if (tipoClave == "N" && (isNomina11 != null || isNomina12 != null || isNomina12.Count != 0))
+          if (tipoClave == "N" && (isNomina11 != null || (isNomina12 != null && isNomina12.Count != 0)))
           {
             // The first and last invoice dates both start as this invoice's date. Origin "3"
             // matches the client loader.
@@ -124,7 +124,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
           var isNomina12 = _parametrosCSReporter.getComprobanteCFDI()?.getListaNominaV12();
           var tipoClave = PaseTipoComprobante.parseCadenaToClave(tipo);
 
-          if (tipoClave == "N" && (isNomina11 != null || isNomina12 != null || isNomina12.Count != 0))
+          if (tipoClave == "N" && (isNomina11 != null || (isNomina12 != null && isNomina12.Count != 0)))
           {
             _empleadoModel = new EmpleadoModel
             {
