@@ -264,8 +264,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
                 {
                     this._retencionService = new RetencionService(this._connection, _parametrosCSReporter.Configuracion);
 
-                    // This holds the withholding folio, not a stamp UUID. Only the header entity
-                    // is stored on this path.
+                    // This holds the withholding folio, not a stamp UUID.
                     string UUID = _parametrosCSReporter.getCFDIMetaWSSat()?.folio.ToUpper();
                     if (UUID != null)
                     {
@@ -278,6 +277,11 @@ namespace Negocio.src.Impl.Manager.LoadManager
                         entidad.Path = AppPathUtils.replaceFormatoXMLDoble(_parametrosCSReporter.getPathXML());
                         entidad.Movimiento = _parametrosCSReporter.getMovimiento();
                         this._retencionService.add(entidad);
+
+                        if (this._parametrosCSReporter.getRetencion() != null)
+                        {
+                            this.loadRetencion();
+                        }
                     }
                 }
             }
@@ -567,7 +571,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
         /// </summary>
         private void loadTodos()
         {
-            if(this._parametrosCSReporter?.Configuracion?.Settings?.SAT?.IsListadoTodos == "true") 
+            if(this._parametrosCSReporter?.Configuracion?.Settings?.SAT?.IsListadoTodos == "true" && _parametrosCSReporter.getCFDIMetaWSSat() != null) 
             {
                 ILoadManager todosData = new LoadTodos(this._connection, _parametrosCSReporter.getCFDIMetaWSSat().folio, this._parametrosCSReporter.Configuracion);
                 todosData.load();
@@ -576,7 +580,7 @@ namespace Negocio.src.Impl.Manager.LoadManager
 
         private async Task loadTodosAsync()
         {
-            if (this._parametrosCSReporter?.Configuracion?.Settings?.SAT?.IsListadoTodos == "true")
+            if (this._parametrosCSReporter?.Configuracion?.Settings?.SAT?.IsListadoTodos == "true" && _parametrosCSReporter.getCFDIMetaWSSat() != null)
             {
                 ILoadManager todosData = new LoadTodos(this._connection, _parametrosCSReporter.getCFDIMetaWSSat().folio, this._parametrosCSReporter.Configuracion);
                 await todosData.loadAsync();
