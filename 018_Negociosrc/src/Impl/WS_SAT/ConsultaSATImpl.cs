@@ -185,6 +185,11 @@ namespace Negocio.src.Impl.WS_SAT
             LoggerService.LogInfo("Se inicio la Actualización de la consulta");
             LoggerService.LogInfo("UUID: " + uuid);
 
+            if (_configuracion != null)
+            {
+                parametros.Configuracion = _configuracion;
+            }
+
             ParametrosSATWSFactory newParamSatWS = new ParametrosSATWSFactory(parametros);
 
             this._parametros = newParamSatWS.newParametros();
@@ -219,6 +224,11 @@ namespace Negocio.src.Impl.WS_SAT
 
             LoggerService.LogInfo("Se inicio la Actualización de la consulta");
             LoggerService.LogInfo("UUID: " + uuid);
+
+            if (_configuracion != null)
+            {
+                parametros.Configuracion = _configuracion;
+            }
 
             ParametrosSATWSFactory newParamSat = new ParametrosSATWSFactory(parametros);
 
@@ -255,6 +265,11 @@ namespace Negocio.src.Impl.WS_SAT
 
             LoggerService.LogInfo("Se inicio la Actualización de la consulta");
             LoggerService.LogInfo("UUID: " + uuid);
+
+            if (_configuracion != null)
+            {
+                parametros.Configuracion = _configuracion;
+            }
 
             ParametrosSATWSFactory newParamSat = new ParametrosSATWSFactory(parametros);
 
@@ -295,6 +310,11 @@ namespace Negocio.src.Impl.WS_SAT
 
             LoggerService.LogInfo("Se inicio la Actualización de la consulta");
             LoggerService.LogInfo("UUID: " + uuid);
+
+            if (_configuracion != null)
+            {
+                parametros.Configuracion = _configuracion;
+            }
 
             ParametrosSATWSFactory newParamSat = new ParametrosSATWSFactory(parametros);
 
