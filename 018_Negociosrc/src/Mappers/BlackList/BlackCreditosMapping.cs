@@ -26,19 +26,26 @@ namespace Negocio.src.Mappers.BlackList
                 // A null creditos list throws here and yields an empty list.
                 foreach (var item in creditos)
                 {
-                    BlackCreditosModel creditoModel = new BlackCreditosModel();
-                    creditoModel.Supuesto = item.supuesto.ToString();
-                    // Convert.ToDateTime parses with the current culture; a null value gives
-                    // DateTime.MinValue, and unparseable text aborts the rest of the loop.
-                    creditoModel.FechaPrimeraPublicacion = Convert.ToDateTime(item.fechaPrimeraPublicacion);
-                    // A null amount converts to 0, so a missing amount cannot be told apart from a
-                    // zero amount.
-                    creditoModel.Monto = Convert.ToDouble(item.monto);
-                    // This date is copied as is, unlike the other dates, which go through
-                    // Convert.ToDateTime.
-                    creditoModel.FechaRegistroMonto = item.fechaRegistroMonto;
-                    creditoModel.FechaActualizacion = Convert.ToDateTime(item.fechaActualizacion);
-                    model.Add(creditoModel);
+                    try
+                    {
+                        BlackCreditosModel creditoModel = new BlackCreditosModel();
+                        creditoModel.Supuesto = item.supuesto.ToString();
+                        // Convert.ToDateTime parses with the current culture; a null value gives
+                        // DateTime.MinValue, and unparseable text skips only that record.
+                        creditoModel.FechaPrimeraPublicacion = Convert.ToDateTime(item.fechaPrimeraPublicacion);
+                        // A null amount converts to 0, so a missing amount cannot be told apart from a
+                        // zero amount.
+                        creditoModel.Monto = Convert.ToDouble(item.monto);
+                        // This date is copied as is, unlike the other dates, which go through
+                        // Convert.ToDateTime.
+                        creditoModel.FechaRegistroMonto = item.fechaRegistroMonto;
+                        creditoModel.FechaActualizacion = Convert.ToDateTime(item.fechaActualizacion);
+                        model.Add(creditoModel);
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggerService.LogError(message: "Error en mapear BlackCreditos | " + ex.Message, TipoLog.LOG_INFO);
+                    }
                 }
             }
             catch (Exception ex)
