@@ -26,17 +26,24 @@ namespace Negocio.src.Mappers.BlackList
                 // A null localizacion list throws here and results in an empty list.
                 foreach (var item in localizacion)
                 {
-                    BlackLocalizacionesModel modelLocalizacion = new BlackLocalizacionesModel();
-                    modelLocalizacion.Supuesto = item.supuesto.ToString();
-                    // Null dates become DateTime.MinValue; text that cannot be parsed in the
-                    // current culture aborts the loop and drops the remaining entries.
-                    modelLocalizacion.FechaNoLocalizacion = Convert.ToDateTime(item.fechaNoLocalizacion);
-                    // A missing removal date also becomes DateTime.MinValue, so it cannot be told
-                    // apart from a real minimum date.
-                    modelLocalizacion.FechaEliminadooNoLocalizacion = Convert.ToDateTime(item.fechaEliminadoNoLocalizacion);
-                    modelLocalizacion.Motivo = item.motivo;
-                    modelLocalizacion.FechaActualizacion = Convert.ToDateTime(item.fechaActualizacion);
-                    model.Add(modelLocalizacion);
+                    try
+                    {
+                        BlackLocalizacionesModel modelLocalizacion = new BlackLocalizacionesModel();
+                        modelLocalizacion.Supuesto = item.supuesto.ToString();
+                        // Null dates become DateTime.MinValue; an entry whose text cannot be parsed
+                        // in the current culture is logged and skipped, and the loop continues.
+                        modelLocalizacion.FechaNoLocalizacion = Convert.ToDateTime(item.fechaNoLocalizacion);
+                        // A missing removal date also becomes DateTime.MinValue, so it cannot be told
+                        // apart from a real minimum date.
+                        modelLocalizacion.FechaEliminadooNoLocalizacion = Convert.ToDateTime(item.fechaEliminadoNoLocalizacion);
+                        modelLocalizacion.Motivo = item.motivo;
+                        modelLocalizacion.FechaActualizacion = Convert.ToDateTime(item.fechaActualizacion);
+                        model.Add(modelLocalizacion);
+                    }
+                    catch (Exception exItem)
+                    {
+                        LoggerService.LogError(message: "Error en mapear BlackLocalizaciones | " + exItem.Message, TipoLog.LOG_INFO);
+                    }
                 }
             }
             catch (Exception ex)
