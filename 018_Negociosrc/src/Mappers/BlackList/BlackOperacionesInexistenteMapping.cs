@@ -26,13 +26,15 @@ namespace Negocio.src.Mappers.BlackList
             // The list is created before the loop, so the method never returns null, even when
             // conversion fails.
             List<BlackOperacionesInexistentesModel> blackOperacion = new List<BlackOperacionesInexistentesModel>();
-            // If one record fails, the records already converted stay in the list and the rest are
-            // skipped. The caller gets a partial list and only a log entry.
+            // If one record fails, that record is skipped and logged, and the remaining records are
+            // still converted.
             try
             {
                 // A null operaciones list throws here, and the caller receives the empty list.
                 foreach (var br in operaciones)
                 {
+                    try
+                    {
                     BlackOperacionesInexistentesModel operacion = new BlackOperacionesInexistentesModel();
 
                     // Situacion is stored as text through ToString, whatever its type is in the
@@ -41,7 +43,7 @@ namespace Negocio.src.Mappers.BlackList
                     operacion.NumeroOficioPresuncion = br.numeroOficioPresuncion;
                     // Convert.ToDateTime parses text using the current culture. A null value gives
                     // DateTime.MinValue instead of throwing, and text it cannot parse throws and
-                    // ends the loop.
+                    // skips that record.
                     operacion.FechaOficionPresuncion = Convert.ToDateTime(br.fechaOficioPresuncion);
                     operacion.FechaPublicadoSATPresunto = Convert.ToDateTime(br.fechaPublicadoSatPresunto);
                     operacion.FechaPublicadoDOFPresunto = Convert.ToDateTime(br.fechaPublicadoDofPresunto);
@@ -57,6 +59,11 @@ namespace Negocio.src.Mappers.BlackList
                     operacion.FechaPublicadoSatSentencia = Convert.ToDateTime(br.fechaPublicadoSatSentencia);
                     operacion.FechaActualizacionSentencia = Convert.ToDateTime(br.fechaActualizacionSentencia);
                     blackOperacion.Add(operacion);
+                    }
+                    catch (Exception ex)
+                    {
+                        LoggerService.LogError("Error en mapear BlackLocalizaciones | " + ex.Message, TipoLog.LOG_INFO);
+                    }
                 }
                
             }
