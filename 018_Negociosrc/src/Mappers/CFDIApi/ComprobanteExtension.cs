@@ -330,6 +330,7 @@ namespace Negocio.src.Mappers.CFDIApi
                        .ForPath(dest => dest.Uso, opt => opt.MapFrom(source => source.UsoCFDI))
                        .ForPath(dest => dest.Moneda, opt => opt.MapFrom(source => source.Moneda))
                        .ForPath(dest => dest.Tipo_de_Cambio, opt => opt.MapFrom(source => source.TipoCambio))
+                       .ForPath(dest => dest.UUID_Sustitucion, opt => opt.MapFrom(source => source.UUIDSutitucion))
                        .ForPath(dest => dest.CFDIS_Relacionados, opt => opt.MapFrom(source => source.CFDIRelacionados))
                        .ForPath(dest => dest.Exportacion, opt => opt.MapFrom(source => source.Exportacion))
                        .ForPath(dest => dest.Conceptos, opt => opt.MapFrom(source => source.Conceptos))
@@ -357,8 +358,8 @@ namespace Negocio.src.Mappers.CFDIApi
         }
 
         /// <summary>
-        /// Single-item form of the report row mapping. It also fills UUID_Sustitucion, which the
-        /// collection form leaves to name matching. Returns null if mapping throws.
+        /// Single-item form of the report row mapping. Like the collection form, it fills
+        /// UUID_Sustitucion explicitly. Returns null if mapping throws.
         /// </summary>
         public static ComprobanteNorvinixModel MapingModelToComprobateNorvinixModel(this ComprobanteModel metadatos)
         {
