@@ -26,11 +26,11 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             // defaults, so the returned record can be partly filled.
             try
             {
-                // If the receipt has no CURP or no source RFC, the nested getter chain throws here
-                // or two lines below and the rest of the fields stay unset.
-                entidadTemp.Curp = patronCFDI.getCurp().getCurp();
+                // If the receipt has no CURP or no source RFC, that field is left null
+                // and the rest of the fields are still filled.
+                entidadTemp.Curp = patronCFDI.getCurp() != null ? patronCFDI.getCurp().getCurp() : null;
                 entidadTemp.RegistroPatronal = patronCFDI.getRegistroPatronal();
-                entidadTemp.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen().getRFC();
+                entidadTemp.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen() != null ? patronCFDI.getRfcPatronOrigen().getRFC() : null;
                 entidadTemp.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 entidadTemp.UUID = uuid;
                 entidadTemp.IdGuidNomina = IdGuidNomina;
@@ -51,9 +51,9 @@ namespace Negocio.src.Mappers.CFDIApi.Nomina12
             PatronModel modelTemp = new PatronModel();
             try
             {
-                modelTemp.Curp = patronCFDI.getCurp().getCurp();
+                modelTemp.Curp = patronCFDI.getCurp() != null ? patronCFDI.getCurp().getCurp() : null;
                 modelTemp.RegistroPatronal = patronCFDI.getRegistroPatronal();
-                modelTemp.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen().getRFC();
+                modelTemp.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen() != null ? patronCFDI.getRfcPatronOrigen().getRFC() : null;
             }
             catch (Exception ex)
             {
