@@ -29,13 +29,12 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
                 pago.TipoCambio = Convert.ToString(pagoCFDI.getTipoCambio());//V20 no aplica
                 pago.Monto = pagoCFDI.getMonto();
                 pago.NumeroOperacion = pagoCFDI.getNumeroOperacion();
-                // Payer and payee blocks are dereferenced without checks, so a payment without
-                // them throws and the later fields, including UUID and keys, stay unset.
-                pago.RFCEmisorCuentaOrdinaria = pagoCFDI.getOrdenante().getRFC().getRFC();
-                pago.NombreBancoOrdinarioExterior = pagoCFDI.getOrdenante().getResidenciaFiscal().getNombreBanco();
-                pago.CuentaOrdenante = pagoCFDI.getOrdenante().getCuenta();
-                pago.RFCEmisorCuentaBeneficiaria = pagoCFDI.getBeneficiario().getRFC().getRFC();
-                pago.CuentaBeneficiaria = pagoCFDI.getBeneficiario().getCuenta();
+                // Payer and payee blocks are optional; when one is missing its fields stay unset.
+                pago.RFCEmisorCuentaOrdinaria = pagoCFDI.getOrdenante()?.getRFC().getRFC();
+                pago.NombreBancoOrdinarioExterior = pagoCFDI.getOrdenante()?.getResidenciaFiscal().getNombreBanco();
+                pago.CuentaOrdenante = pagoCFDI.getOrdenante()?.getCuenta();
+                pago.RFCEmisorCuentaBeneficiaria = pagoCFDI.getBeneficiario()?.getRFC().getRFC();
+                pago.CuentaBeneficiaria = pagoCFDI.getBeneficiario()?.getCuenta();
                 pago.TipoCadenaPago = pagoCFDI.getTipoCadenaPago();
                 pago.CertificadoPago = pagoCFDI.getCertificadoPago();
                 pago.CadenaPago = pagoCFDI.getCadenaPago();
