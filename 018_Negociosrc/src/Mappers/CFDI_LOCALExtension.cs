@@ -33,11 +33,11 @@ namespace Negocio.src.Mappers
                 cfdiLocal1.RazonSocialReceptor = parametro.getComprobanteCFDI().getReceptor().getNombre();
                 cfdiLocal1.Fecha = parametro.getComprobanteCFDI().getFecha();
                 cfdiLocal1.TipoComprobante = PaseTipoComprobante.parseCadenaToClave(parametro.getComprobanteCFDI().getTipoComprobante());
-                cfdiLocal1.Serie = parametro.getComprobanteCFDI().getFolioFiscal().getSerie();
-                cfdiLocal1.Folio = parametro.getComprobanteCFDI().getFolioFiscal().getFolio();
-                cfdiLocal1.MetodoPago = parametro.getComprobanteCFDI().getDetallePago().getMetodoPago();
-                cfdiLocal1.FormaPago = parametro.getComprobanteCFDI().getDetallePago().getFormaPago();
-                cfdiLocal1.CondicionesPago = parametro.getComprobanteCFDI().getDetallePago().getCondicionPago();
+                cfdiLocal1.Serie = parametro.getComprobanteCFDI().getFolioFiscal()?.getSerie();
+                cfdiLocal1.Folio = parametro.getComprobanteCFDI().getFolioFiscal()?.getFolio();
+                cfdiLocal1.MetodoPago = parametro.getComprobanteCFDI().getDetallePago()?.getMetodoPago();
+                cfdiLocal1.FormaPago = parametro.getComprobanteCFDI().getDetallePago()?.getFormaPago();
+                cfdiLocal1.CondicionesPago = parametro.getComprobanteCFDI().getDetallePago()?.getCondicionPago();
                 cfdiLocal1.Descripcion = parametro.getComprobanteCFDI().concatDescripcionConcepto();
                 cfdiLocal1.Moneda = parametro.getComprobanteCFDI().getMoneda();
                 cfdiLocal1.TipoCambio = parametro.getComprobanteCFDI().getTipoCambio();
@@ -45,7 +45,7 @@ namespace Negocio.src.Mappers
                 cfdiLocal1.SubTotal = parametro.getComprobanteCFDI().getDivisa().getSubTotal();
                 cfdiLocal1.Descuento = parametro.getComprobanteCFDI().getDivisa().getDescuento();
                 cfdiLocal1.Total = parametro.getComprobanteCFDI().getDivisa().getTotal();
-                // This is the only line that uses null-conditional access on the invoice, so a
+                // This line uses null-conditional access on the receptor, so a
                 // missing receptor gives a null UsoCFDI here. A missing receptor on the earlier
                 // receptor lines throws and ends the mapping at that point.
                 cfdiLocal1.UsoCFDI = parametro.getComprobanteCFDI()?.getReceptor()?.getUsoCFDI();
@@ -74,14 +74,14 @@ namespace Negocio.src.Mappers
                 cfdiLocal1.NumeroPagoRelacionado = parametro.getComprobanteCFDI().countPagosAsociados().ToString();
                 cfdiLocal1.PathFull = parametro.getPathXML();
                 // The UUID is stored in upper case.
-                cfdiLocal1.UUID = parametro.getComprobanteCFDI().getTimbreFiscal().getUUID().getUUIDMayusculas();
+                cfdiLocal1.UUID = parametro.getComprobanteCFDI().getTimbreFiscal()?.getUUID().getUUIDMayusculas();
                 // A null status is stored as "SIN_ESTATUS".
                 cfdiLocal1.Status = parametro.Status == null ? "SIN_ESTATUS" : parametro.Status;
                 cfdiLocal1.Movimiento = parametro.Movimiento;
                 cfdiLocal1.IsBlackList = "2";
-                cfdiLocal1.PacCertificador = parametro.getComprobanteCFDI().getTimbreFiscal().getRFCProovedorCertificador()?.getRFC();
-                // The stamping date is always set here, even though the property accepts null.
-                cfdiLocal1.FechaCertificacion = new DateTime?(parametro.getComprobanteCFDI().getTimbreFiscal().getFechaTimbrado());
+                cfdiLocal1.PacCertificador = parametro.getComprobanteCFDI().getTimbreFiscal()?.getRFCProovedorCertificador()?.getRFC();
+                // The stamping date is set when the stamp node is present; otherwise it is left null.
+                cfdiLocal1.FechaCertificacion = parametro.getComprobanteCFDI().getTimbreFiscal() == null ? (DateTime?)null : new DateTime?(parametro.getComprobanteCFDI().getTimbreFiscal().getFechaTimbrado());
                 cfdiLocal1.Cancelable = parametro.Cancelable;
                 cfdiLocal1.EstatusCancelacion = parametro.EstatusCancelacion;
                 cfdiLocal1.TotalTrasladadoIVAExento = parametro.getComprobanteCFDI().calcularTotalTrasladadoIVAExento();
