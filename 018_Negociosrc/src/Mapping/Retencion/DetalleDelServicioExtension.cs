@@ -42,15 +42,19 @@ namespace Negocio.src.Mapping.Retencion
                 planes.ImpuestosTrasladadosTipoFactor = detalles?.getImpuestosTrasladadosdelServicio()?.getTipoFactor();
                 planes.ImpuestosTrasladadosTasaCuota = detalles.getImpuestosTrasladadosdelServicio().getTasaOCuota();
                 planes.ImpuestosTrasladadosImporte = detalles.getImpuestosTrasladadosdelServicio().getImporte();
-                // A missing ContribucionGubernamental group throws here, so the commission fields,
-                // UUID and Procedencia are left unset.
-                planes.ImpContrib = detalles.getContribucionGubernamental().getImpContrib();
-                planes.EntidadDondePagaLaContribucion = detalles.getContribucionGubernamental().getEntidadDondePagaLaContribucion();
-                // A missing ComisionDelServicio group throws here, even though Porcentaje below is
-                // read with ?..
-                planes.ComisionDelServicioBase = detalles.getComisionDelServicio().getBase();
-                planes.ComisionDelServicioPorcentaje = detalles?.getComisionDelServicio()?.getPorcentaje();
-                planes.ComisionDelServicioImporte = detalles.getComisionDelServicio().getImporte();
+                // A missing ContribucionGubernamental group leaves its two fields unset.
+                if (detalles.getContribucionGubernamental() != null)
+                {
+                    planes.ImpContrib = detalles.getContribucionGubernamental().getImpContrib();
+                    planes.EntidadDondePagaLaContribucion = detalles.getContribucionGubernamental().getEntidadDondePagaLaContribucion();
+                }
+                // A missing ComisionDelServicio group leaves its three fields unset.
+                if (detalles.getComisionDelServicio() != null)
+                {
+                    planes.ComisionDelServicioBase = detalles.getComisionDelServicio().getBase();
+                    planes.ComisionDelServicioPorcentaje = detalles?.getComisionDelServicio()?.getPorcentaje();
+                    planes.ComisionDelServicioImporte = detalles.getComisionDelServicio().getImporte();
+                }
                 planes.UUID = uuid;
                 // The origin enum is stored as the text code returned by ParseTipoProcedencia.
                 planes.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
@@ -84,11 +88,17 @@ namespace Negocio.src.Mapping.Retencion
                 planes.ImpuestosTrasladadosTipoFactor = detalles?.getImpuestosTrasladadosdelServicio()?.getTipoFactor();
                 planes.ImpuestosTrasladadosTasaCuota = detalles.getImpuestosTrasladadosdelServicio().getTasaOCuota();
                 planes.ImpuestosTrasladadosImporte = detalles.getImpuestosTrasladadosdelServicio().getImporte();
-                planes.ImpContrib = detalles.getContribucionGubernamental().getImpContrib();
-                planes.EntidadDondePagaLaContribucion = detalles.getContribucionGubernamental().getEntidadDondePagaLaContribucion();
-                planes.ComisionDelServicioBase = detalles.getComisionDelServicio().getBase();
-                planes.ComisionDelServicioPorcentaje = detalles?.getComisionDelServicio()?.getPorcentaje();
-                planes.ComisionDelServicioImporte = detalles.getComisionDelServicio().getImporte();
+                if (detalles.getContribucionGubernamental() != null)
+                {
+                    planes.ImpContrib = detalles.getContribucionGubernamental().getImpContrib();
+                    planes.EntidadDondePagaLaContribucion = detalles.getContribucionGubernamental().getEntidadDondePagaLaContribucion();
+                }
+                if (detalles.getComisionDelServicio() != null)
+                {
+                    planes.ComisionDelServicioBase = detalles.getComisionDelServicio().getBase();
+                    planes.ComisionDelServicioPorcentaje = detalles?.getComisionDelServicio()?.getPorcentaje();
+                    planes.ComisionDelServicioImporte = detalles.getComisionDelServicio().getImporte();
+                }
                 planes.Procedencia = "";
                 planes.UUID = "";
 
