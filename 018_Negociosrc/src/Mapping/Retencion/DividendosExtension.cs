@@ -37,9 +37,8 @@ namespace Negocio.src.Mapping.Retencion
                 div.MontRetExtDivExt = dividendos.getDividOUtil().getMontRetExtDivExt();
                 div.MontISRAcredNal = dividendos.getDividOUtil().getMontISRAcredNal();
                 div.TipoSocDistrDiv = dividendos?.getDividOUtil()?.getTipoSocDistrDiv();
-                // A missing Remanente group throws here, after all the DividOUtil amounts have
-                // been copied.
-                div.ProporcionRem = dividendos.getRemanente().getProporcionRem();
+                // A missing Remanente group leaves ProporcionRem at its default.
+                div.ProporcionRem = dividendos.getRemanente() != null ? dividendos.getRemanente().getProporcionRem() : div.ProporcionRem;
                 div.UUID = uuid;
                 div.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
             }
@@ -69,7 +68,7 @@ namespace Negocio.src.Mapping.Retencion
                 planes.MontRetExtDivExt = dividendos.getDividOUtil().getMontRetExtDivExt();
                 planes.MontISRAcredNal = dividendos.getDividOUtil().getMontISRAcredNal();
                 planes.TipoSocDistrDiv = dividendos?.getDividOUtil()?.getTipoSocDistrDiv();
-                planes.ProporcionRem = dividendos.getRemanente().getProporcionRem();
+                planes.ProporcionRem = dividendos.getRemanente() != null ? dividendos.getRemanente().getProporcionRem() : planes.ProporcionRem;
                 // The model carries no invoice context, so both fields are empty strings.
                 planes.Procedencia = "";
                 planes.UUID = "";
