@@ -121,7 +121,7 @@ namespace Negocio.src.Mapping.Retencion
                 retenciones.Estatus = retencion.Estatus;
                 retenciones.URL = retencion.PathFull;
                 retenciones.UUID = retencion?.getTimbreFiscal()?.getUUID()?.getUUIDMayusculas() ?? null;
-                retenciones.Serie =retencion?.getFolioFiscal()?.getFolio() ?? null;
+                retenciones.Folio = retencion?.getFolioInt() ?? null;
                 retenciones.Serie = retencion?.getFolioFiscal()?.getSerie() ?? null;
                 retenciones.MontoTotalOperacion = retencion.getTotales().getMontoTotOperacion();
                 retenciones.MontoTotalGravado = retencion.getTotales().getMontoTotGrav();
