@@ -91,7 +91,10 @@ namespace Negocio.Impl.ExportacionMasiva
                     {
                         string status = parametros.Status == null ? "" : parametros.Status;
                         generarPDF(pathXML, path, status, parametros.Configuracion, 
-                            parametros.LogoModels);                                     
+                            parametros.LogoModels, isAutomatico: true,
+                            fechaCancelacion: parametros?.FechaCancelacion,
+                            motivo: parametros?.Motivo,
+                            uuidSustuticion: parametros?.UUIDSustitucion);
                     }
                 }
                 else {
@@ -99,7 +102,10 @@ namespace Negocio.Impl.ExportacionMasiva
                     {
                         string status = parametros.Status == null ? "" : parametros.Status;
                         generarPDF(pathXML, path, status, parametros.Configuracion,
-                            parametros.LogoModels);
+                            parametros.LogoModels, isAutomatico: false,
+                            fechaCancelacion: parametros?.FechaCancelacion,
+                            motivo: parametros?.Motivo,
+                            uuidSustuticion: parametros?.UUIDSustitucion);
                     }
                 }
 
