@@ -345,6 +345,7 @@ namespace Negocio.Servicio
             result = this._comercioExteriorService.deleteAll();
             result = this._parcialConstruccionService.deleteAll();
             result = this._aerolineasService.deleteAll();
+            result = this._cartaPorteService.deleteAll();
 
             // The comprobante table is cleared after every child service. Moving this earlier
             // would delete parent rows while dependent rows still exist.
@@ -375,6 +376,7 @@ namespace Negocio.Servicio
             result = _leyendas.deleteByProcedencia(procedencia);
             result = _comercioExteriorService.deleteByProcedencia(procedencia);
             result = _parcialConstruccionService.deleteByProcedencia(procedencia);
+            result = _cartaPorteService.deleteByProcedencia(procedencia);
             // The parent rows for this procedencia go last, after all the dependent services have
             // deleted theirs.
             result = _comprobanteRepository.deleteWhereProcedencia(procedencia);
