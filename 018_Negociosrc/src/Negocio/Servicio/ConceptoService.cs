@@ -60,9 +60,9 @@ namespace Negocio.Servicio
                 _conceptoTrasladado = conceptoTrasladado ?? new ConceptoTrasladadoService(ConexionDbUtils.validarConexion(connection), configuracion);
                 _conceptoRetenido = conceptoRetenido ?? new ConceptoRetenidoService(ConexionDbUtils.validarConexion(connection), configuracion);
 
-                _conceptoPorCuentaTerceroService = new ConceptoPorCuentaTerceroService(ConexionDbUtils.validarConexion(connection), configuracion);
-                _aCuentaTercercosService = new ACuentaTercercosService(ConexionDbUtils.validarConexion(connection), configuracion);
-                _institucionesEducativasPrivadasService = new InstitucionesEducativasPrivadasService(ConexionDbUtils.validarConexion(connection), configuracion);
+                _conceptoPorCuentaTerceroService = conceptoPorCuentaTerceroService ?? new ConceptoPorCuentaTerceroService(ConexionDbUtils.validarConexion(connection), configuracion);
+                _aCuentaTercercosService = aCuentaTerceroService ?? new ACuentaTercercosService(ConexionDbUtils.validarConexion(connection), configuracion);
+                _institucionesEducativasPrivadasService = institucionesEducativasPrivadasService ?? new InstitucionesEducativasPrivadasService(ConexionDbUtils.validarConexion(connection), configuracion);
                 _cuentaPredialService = cuentaPredialService ?? new CuentaPredialService(connection, configuracion);
                 // The timeout policy and its configuration are always created here and cannot be
                 // injected.
