@@ -46,7 +46,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
         }
 
         /// <summary>
-        /// Throws on null; the id from the repository is not used, so this always returns 0.
+        /// Throws on null; returns the repository's result: 1 when the row was stored, 0 on a logged failure.
         /// </summary>
         public int add(AccionTitulo value)
         {
@@ -56,7 +56,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
 
         
             
-                _accionesOTitulosRepository.add(value);
+                id = Convert.ToInt32(_accionesOTitulosRepository.add(value));
 
             
 
@@ -64,7 +64,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
             return id;
         }
         /// <summary>
-        /// Throws on null; awaits the insert but always returns 0, not the stored id.
+        /// Throws on null; awaits the insert and returns the repository's result (1 stored, 0 failed).
         /// </summary>
         public async Task<int> addAsync(AccionTitulo value)
         {
@@ -73,7 +73,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
             int id = 0;
 
             
-                await _accionesOTitulosRepository.addAsync(value);
+                id = Convert.ToInt32(await _accionesOTitulosRepository.addAsync(value));
 
             
 
