@@ -54,22 +54,22 @@ namespace Negocio.Servicio.PagoService
         }
 
         /// <summary>
-        /// Always returns 0; the id produced by the repository is not passed back.
+        /// Returns what the repository's add returns: 1 when the row was stored, 0 on a logged failure.
         /// </summary>
         public int add(DocumentoRelacionado value)
         {
             int id = 0;
-            _documentosRelacionadosRepository.add(value);
+            id = _documentosRelacionadosRepository.add(value);
             return id;
         }
 
         /// <summary>
-        /// Always returns 0 once the save completes; the repository id is discarded.
+        /// Returns the repository's result (1 stored, 0 failed) once the save completes.
         /// </summary>
         public async Task<int> addAsync(DocumentoRelacionado value)
         {
             int id = 0;
-            await _documentosRelacionadosRepository.addAsync(value);
+            id = await _documentosRelacionadosRepository.addAsync(value);
             return id;
         }
 
