@@ -68,7 +68,7 @@ namespace Negocio.src.Servicio.CFDI.Carta_Porte
             if (value == null)
                 throw new ArgumentNullException(nameof(value));
             int id = 0;
-            _cartaPorteRepository.add(value);
+            id = _cartaPorteRepository.add(value);
             return id;
         }
 
@@ -82,7 +82,7 @@ namespace Negocio.src.Servicio.CFDI.Carta_Porte
                 throw new ArgumentNullException(nameof(value));
 
             int id = 0;
-            await _cartaPorteRepository.addAsync(value);
+            id = await _cartaPorteRepository.addAsync(value);
             return id;
         }
 
