@@ -117,16 +117,16 @@ namespace Negocio.src.Servicio.CFDI.Comprobante
         }
 
         /// <summary>
-        /// The uuid argument is compared with IdGuidConcepto, not with UUID, and IdPorCuentaTercero
-        /// is never read.
+        /// The uuid argument is compared with UUID, and IdPorCuentaTercero is compared with
+        /// IdGuidConcepto.
         /// </summary>
         public IEnumerable<InstitucionesEducativasPrivadasModel> getListWhereUUIDAndIdConceptoAndTipoProcedencia(IEnumerable<InstitucionesEducativasPrivadasModel> impuetosRetenidos, string uuid, string IdPorCuentaTercero, string TipoProcedencia)
         {
             IEnumerable<InstitucionesEducativasPrivadasModel> retenidos = null;
             // The filter is lazy: it runs each time the result is enumerated, against whatever the
             // source holds at that moment.
-            retenidos = impuetosRetenidos.Where(retenidoCFDI => retenidoCFDI.IdGuidConcepto ==
-            uuid && retenidoCFDI.Procedencia == TipoProcedencia);
+            retenidos = impuetosRetenidos.Where(retenidoCFDI => retenidoCFDI.UUID == uuid &&
+            retenidoCFDI.IdGuidConcepto == IdPorCuentaTercero && retenidoCFDI.Procedencia == TipoProcedencia);
             
 
             return retenidos;
