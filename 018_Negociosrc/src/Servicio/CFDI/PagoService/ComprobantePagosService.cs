@@ -620,7 +620,7 @@ namespace Negocio.src.Servicio.CFDI.PagoService
                 // last day are included.
                 DateTime endDate = parametrosBusqueda.FechaPagoHasta.Date.AddDays(1).AddTicks(-1);
                 //Obtenemos todos los pagos relacionados
-                var comprobantesPagosTodos = await _comprobantePagoRepository.findWHereFullAsync(ParametrosBusquedaSQL, 1000000000, desde, orderBy);
+                var comprobantesPagosTodos = await _comprobantePagoRepository.findWHereFullAsync(ParametrosBusquedaSQL, 1000000000, 0, orderBy);
                 var comprobantesPagosRelacionados = _documentoRelacionadoService.getAll();
                 var pagosRelacionados = comprobantesPagosRelacionados.Where(x => x.FechaPago >= startDate && x.FechaPago <= endDate).ToList();
 
@@ -696,7 +696,7 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         {
             IEnumerable<ComprobantePago> comprobantesPagos = new List<ComprobantePago>();
             // Offset 0 with a very large size returns every matching record, sorted ascending.
-            _comprobastesPagos = await _comprobantePagoRepository.findWHereFullAsync(ParametrosBusquedaSQL, 0, 1000000000, "ASC");
+            _comprobastesPagos = await _comprobantePagoRepository.findWHereFullAsync(ParametrosBusquedaSQL, 1000000000, 0, "ASC");
            
 
             return _comprobastesPagos.MapingIEnumerableEntitiesToModel();
@@ -728,8 +728,8 @@ namespace Negocio.src.Servicio.CFDI.PagoService
                             && (ParametrosBusquedaSQL.Folio == null ? x.Folio.Contains("") : x.Folio.Trim().ToLower().Contains(ParametrosBusquedaSQL.Folio.Trim().ToLower()))
                             && (ParametrosBusquedaSQL.Movimiento == null ? x.Movimiento.Contains("") : x.Movimiento.Contains(ParametrosBusquedaSQL.Movimiento))
                              && (ParametrosBusquedaSQL.TipoComprobantePago == null ? x.TipoComprobantePago.Contains("") : x.TipoComprobantePago.Contains(ParametrosBusquedaSQL.TipoComprobantePago))
-                            && (ParametrosBusquedaSQL.RFC_Emisor == null ? x.RFCEmisor.Contains("") : x.RFCEmisor.Contains(ParametrosBusquedaSQL.RFC_Emisor))
-                            || (ParametrosBusquedaSQL.RFCEmisorRazonSocial == null ? x.RazonSocialEmisor.Contains("") : x.RazonSocialEmisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial)) && (ParametrosBusquedaSQL.RFC_Receptor == null ? x.RFCReceptor.Contains("") : x.RFCReceptor.Contains(ParametrosBusquedaSQL.RFC_Receptor)) || (ParametrosBusquedaSQL.RFCReceptorRazonSocial == null ? x.RazonSocialReceptor.Contains("") : x.RazonSocialReceptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial))
+                            && ((ParametrosBusquedaSQL.RFC_Emisor == null ? x.RFCEmisor.Contains("") : x.RFCEmisor.Contains(ParametrosBusquedaSQL.RFC_Emisor))
+                            || (ParametrosBusquedaSQL.RFCEmisorRazonSocial == null ? x.RazonSocialEmisor.Contains("") : x.RazonSocialEmisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial))) && ((ParametrosBusquedaSQL.RFC_Receptor == null ? x.RFCReceptor.Contains("") : x.RFCReceptor.Contains(ParametrosBusquedaSQL.RFC_Receptor)) || (ParametrosBusquedaSQL.RFCReceptorRazonSocial == null ? x.RazonSocialReceptor.Contains("") : x.RazonSocialReceptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial)))
                         );
 
                     if (ParametrosBusquedaSQL.isFecha)
