@@ -708,7 +708,7 @@ namespace Negocio.src.Servicio
             {
                 if ((ParametrosBusquedaSQL.Movimiento == ""))
                 {
-                    if (ParametrosBusquedaSQL.RFCEmisorRazonSocial.Count() > 0 || ParametrosBusquedaSQL.RFCReceptorRazonSocial.Count() > 0)
+                    if (ParametrosBusquedaSQL.RFCEmisorRazonSocial?.Count() > 0 || ParametrosBusquedaSQL.RFCReceptorRazonSocial?.Count() > 0)
                     {
                         // Emitter and receiver are OR'd, so a row passes when either RFC contains
                         // its text.
