@@ -643,11 +643,11 @@ namespace Negocio.src.Servicio
                 if (ParametrosBusquedaSQL.Movimiento == "")
                 {
                     //Validamos si vienen filtros en el RFC EMisorr o RFC Receptor
-                    if(ParametrosBusquedaSQL.RFCEmisorRazonSocial.Count() > 0 || ParametrosBusquedaSQL.RFCReceptorRazonSocial.Count() > 0)
+                    if(!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCEmisorRazonSocial) || !string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCReceptorRazonSocial))
                     {
                         sat = sat.Where(x => 
-                        (ParametrosBusquedaSQL.RFCEmisorRazonSocial == null ? x.RFC_Emisor.Contains("") : x.RFC_Emisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial)) ||
-                        (ParametrosBusquedaSQL.RFCReceptorRazonSocial == null ? x.RFC_Receptor.Contains("") : x.RFC_Receptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial)));
+                        (!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCEmisorRazonSocial) && x.RFC_Emisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial)) ||
+                        (!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCReceptorRazonSocial) && x.RFC_Receptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial)));
                     }
                 }  
                 //Evaluamos si se tiene activa la fecha comparamos ahora si viene la fecha
