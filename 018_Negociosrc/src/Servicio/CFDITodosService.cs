@@ -582,7 +582,7 @@ namespace Negocio.src.Servicio
             }
             else if (ParametrosBusquedaSQL.Movimiento == "" || ParametrosBusquedaSQL.Movimiento.Count() == 0)
             {
-                if (ParametrosBusquedaSQL.RFCEmisorRazonSocial.Count() > 0 || ParametrosBusquedaSQL.RFCReceptorRazonSocial.Count() > 0)
+                if (!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCEmisorRazonSocial) || !string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCReceptorRazonSocial))
                 {
                     // When either RFC is given, an entry matches if its emitter or its receptor
                     // contains it. If one side is the empty string, Contains("") matches every
