@@ -153,7 +153,7 @@ namespace Negocio.src.Servicio.CatalogoService
         }
 
         /// <summary>
-        /// Returns false even when a row was updated or deleted, because isOk is never set. A null
+        /// Returns true when a row was updated or deleted, otherwise false. A null
         /// RFC or an unknown customer does nothing.
         /// </summary>
         public bool deleteRFC(string rfc, string procedenciaListado)
@@ -172,16 +172,16 @@ namespace Negocio.src.Servicio.CatalogoService
                     {
                         if (procedenciaListado == "1")
                         {
-                            updateProcedencia(rfc, "4");
+                            isOk = updateProcedencia(rfc, "4");
                         }else if (procedenciaListado == "2")
                         {
-                            updateProcedencia(rfc, "3");
+                            isOk = updateProcedencia(rfc, "3");
                         }
                     }
                     else
                     {
                         // The RFC is passed to the same repository delete that delete(uuid) uses.
-                        _clienteRepository.delete(rfc);
+                        isOk = _clienteRepository.delete(rfc);
                     }
                 }
             }
