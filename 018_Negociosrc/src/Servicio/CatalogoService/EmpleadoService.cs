@@ -50,14 +50,14 @@ namespace Negocio.src.Servicio.CatalogoService
             var getValue = get(id);
             if (getValue != null)
             {
-                // Only one date is widened per call: if the new first invoice is earlier, a later
-                // last invoice in the same model is not applied.
+                // Each date is widened independently: an earlier first invoice and a later last
+                // invoice in the same model are both applied.
                 if (value.FechaPrimeraFactura < getValue.FechaPrimeraFactura)
                 {
                     var entitieGet = EmpleadoMapping.MapingModelToEntities(value);
                     _empleadoRepository.updatePrimeraFacturaUpdate(entitieGet);
                 }
-                else if (value.FechaUltimaFactura > getValue.FechaUltimaFactura)
+                if (value.FechaUltimaFactura > getValue.FechaUltimaFactura)
                 {
                     var entitieGet = EmpleadoMapping.MapingModelToEntities(value);
                     _empleadoRepository.updateUltimaFacturaUpdate(entitieGet);
@@ -110,7 +110,7 @@ namespace Negocio.src.Servicio.CatalogoService
                     var entitie = EmpleadoMapping.MapingModelToEntities(value);
                     await _empleadoRepository.updatePrimeraFacturaUpdateAsync(entitie);
                 }
-                else if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
+                if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
                 {
                     var entitie = EmpleadoMapping.MapingModelToEntities(value);
                     await _empleadoRepository.updateUltimaFacturaUpdateAsync(entitie);
