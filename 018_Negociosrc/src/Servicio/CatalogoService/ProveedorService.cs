@@ -398,20 +398,21 @@ namespace Negocio.src.Servicio.CatalogoService
             int registros = 0;
             if (_proveedores != null)
             {
-                // Reassigns the stored search result, so repeated calls narrow it further and
-                // filters from earlier calls stay applied.
+                // Filters a local copy, so the stored search result is left as it was and each
+                // call counts within that search only.
+                IEnumerable<Proveedor> filtrados;
                 if (Value.BusquedaAvanzada?.Count() > 0)
                 {
                     //Evaluar por busqueda.
-                    this._proveedores = _proveedores.Where(x => ((Value.BusquedaAvanzada == null ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(Value.BusquedaAvanzada.ToUpper())) || (Value.BusquedaAvanzada == null ? x.RazonSocial.Contains("") : x.RazonSocial.ToUpper().Contains(Value.BusquedaAvanzada.ToUpper()))));
+                    filtrados = _proveedores.Where(x => ((Value.BusquedaAvanzada == null ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(Value.BusquedaAvanzada.ToUpper())) || (Value.BusquedaAvanzada == null ? x.RazonSocial.Contains("") : x.RazonSocial.ToUpper().Contains(Value.BusquedaAvanzada.ToUpper()))));
                 }
                 else
                 {
-                    this._proveedores = _proveedores.Where(x => ((Value.RFCCatalogo == null ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(Value.RFCCatalogo.ToUpper())) && (Value.RazonSocialCatalogo == null ? x.RazonSocial.Contains("") : x.RazonSocial.ToUpper().Contains(Value.RazonSocialCatalogo.ToUpper()))));
+                    filtrados = _proveedores.Where(x => ((Value.RFCCatalogo == null ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(Value.RFCCatalogo.ToUpper())) && (Value.RazonSocialCatalogo == null ? x.RazonSocial.Contains("") : x.RazonSocial.ToUpper().Contains(Value.RazonSocialCatalogo.ToUpper()))));
                 }
                 // The filter is deferred, so the predicate runs here, against the parameters
                 // passed to this call.
-                registros = this._proveedores.Count();
+                registros = filtrados.Count();
             }
             return registros;
         }
