@@ -173,7 +173,7 @@ namespace Negocio.src.Servicio.Certificados
         /// <summary>
         /// Counts CIEC queries with the same RFC filter rule as findAllCIECAsync, so it can serve
         /// as that method's total. The hasta, desde and orderBy parameters are not used. The
-        /// default null parameter throws when BusquedaAvanzada is read.
+        /// default null parameter counts every CIEC query.
         /// </summary>
         public async Task<int> countCIEC(ParametrosBusquedaSQL parametrosBusquedaConsulta = null, int hasta = 0, int desde = 0, string orderBy = null)
         {
@@ -182,7 +182,7 @@ namespace Negocio.src.Servicio.Certificados
             var miLista = await this._consultasWSSATRepository.findAllAsync();
             lista = miLista.Where(x => x?.TipoConsulta == Common.src.Enum.TipoCredencial.CIEC.ToString()).ToList();
 
-            if (parametrosBusquedaConsulta.BusquedaAvanzada != "")
+            if (parametrosBusquedaConsulta != null && parametrosBusquedaConsulta.BusquedaAvanzada != "")
             {
                 lista = lista.Where(x => (parametrosBusquedaConsulta.RFC == null) ? x.RFCSolicitante.Contains("") : x.RFCSolicitante.Contains(parametrosBusquedaConsulta.RFC)).ToList();
                 count = lista.Count();
@@ -197,8 +197,8 @@ namespace Negocio.src.Servicio.Certificados
 
         /// <summary>
         /// Counts queries that are not CIEC, using the synchronous findAll, when BusquedaAvanzada
-        /// is set. Otherwise it reloads everything and counts rows whose Tipo equals CIEC, which is
-        /// a different field and test than the filtered branch uses. A null parameter throws.
+        /// is set. Otherwise it reloads everything and counts rows whose TipoConsulta is not CIEC.
+        /// A null parameter counts every non-CIEC query.
         /// </summary>
         public async Task<int> countFIEL(ParametrosBusquedaSQL parametrosBusquedaConsulta = null, int hasta = 0, int desde = 0, string orderBy = null)
         {
@@ -207,7 +207,7 @@ namespace Negocio.src.Servicio.Certificados
             var miLista = this._consultasWSSATRepository.findAll().ToList();
             lista = miLista.Where(x => x?.TipoConsulta != Common.src.Enum.TipoCredencial.CIEC.ToString()).ToList();
 
-            if (parametrosBusquedaConsulta.BusquedaAvanzada != "")
+            if (parametrosBusquedaConsulta != null && parametrosBusquedaConsulta.BusquedaAvanzada != "")
             {
                 lista = lista.Where(x => (parametrosBusquedaConsulta.RFC == null) ? x.RFCSolicitante.Contains("") : x.RFCSolicitante.Contains(parametrosBusquedaConsulta.RFC)).ToList();
                 count = lista.Count();
@@ -215,7 +215,7 @@ namespace Negocio.src.Servicio.Certificados
             else
             {
                 var miTotal = await this._consultasWSSATRepository.findAllAsync();
-                var misConsultas = miTotal.Where(x => x?.Tipo == Common.src.Enum.TipoCredencial.CIEC.ToString()).ToList();
+                var misConsultas = miTotal.Where(x => x?.TipoConsulta != Common.src.Enum.TipoCredencial.CIEC.ToString()).ToList();
                 lista = misConsultas.ToList();
                 count = lista.Count();
             }
