@@ -67,16 +67,18 @@ namespace Negocio.src.Servicio.Certificados {
       //Validar que exita el Folio del Cer y Key para  ser relacionados
       CerModel cer = value?.Cer;
       KeyModel key = value?.Key;
-      // Only the certificate is tested; a certificate with no key throws at the next assignment,
-      // after the record has already been saved.
+      // The certificate is saved when present; the key is linked and saved only when one is
+      // supplied as well.
       if (cer != null) {
         cer.IdFirma = value.IdEmpresaFIEL.ToString();
-        key.IdFirma = value.IdEmpresaFIEL.ToString();
-        // The key's Pem field is set to the certificate's folio, which ties the key to that
-        // certificate.
-        key.Pem = value.Cer.Folio;
         _cerService.add(cer);
-        _keyService.add(key);
+        if (key != null) {
+          key.IdFirma = value.IdEmpresaFIEL.ToString();
+          // The key's Pem field is set to the certificate's folio, which ties the key to that
+          // certificate.
+          key.Pem = value.Cer.Folio;
+          _keyService.add(key);
+        }
       }
       return result;
     }
