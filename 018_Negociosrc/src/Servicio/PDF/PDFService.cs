@@ -55,8 +55,7 @@ namespace Negocio.src.Servicio.PDF
         }
 
         /// <summary>
-        /// Synchronous variant. Unlike generarAsync, it parses the file as an invoice even in
-        /// withholding mode, so a withholding file must also parse as an invoice.
+        /// Synchronous variant. In withholding mode the file is parsed only as a withholding.
         /// </summary>
         public void generar()
         {
@@ -72,16 +71,20 @@ namespace Negocio.src.Servicio.PDF
                     throw new Exception("El directorio donde se guardar el PDF no existe");
                 }
 
-                Comprobante comprobanteCFDI = _deserializador.selectTypeOfCFDI(_urlXML);
-                comprobanteCFDI.PathFull = _urlXML;
-                comprobanteCFDI.Motivo = _motivo;
-                if (!string.IsNullOrWhiteSpace(_fechaCancelacion))
+                Comprobante comprobanteCFDI = null;
+                if (_isRetencion != true)
                 {
-                    // Parsed using the current culture, so the expected text format depends on
-                    // machine settings.
-                    comprobanteCFDI.FechaCancelacion = DateTime.Parse(_fechaCancelacion);
+                    comprobanteCFDI = _deserializador.selectTypeOfCFDI(_urlXML);
+                    comprobanteCFDI.PathFull = _urlXML;
+                    comprobanteCFDI.Motivo = _motivo;
+                    if (!string.IsNullOrWhiteSpace(_fechaCancelacion))
+                    {
+                        // Parsed using the current culture, so the expected text format depends on
+                        // machine settings.
+                        comprobanteCFDI.FechaCancelacion = DateTime.Parse(_fechaCancelacion);
+                    }
+                    comprobanteCFDI.UUIDRelacion = _uuidSustitucion;
                 }
-                comprobanteCFDI.UUIDRelacion = _uuidSustitucion;
 
                 Parametros parametros = new Parametros
                 {
@@ -120,9 +123,9 @@ namespace Negocio.src.Servicio.PDF
                     };
 
                     _pdf = new ImplPDF(parametrosRetencion, _configuracion);
-                    // Not awaited, so this method can return before the withholding PDF is
-                    // written, and errors from it do not reach this catch.
-                    _pdf.generarRetencionAsync();
+                    // Runs off the caller's context and waits until the withholding PDF is
+                    // written; errors reach this catch.
+                    Task.Run(() => _pdf.generarRetencionAsync()).GetAwaiter().GetResult();
                 }
 
             }
