@@ -40,8 +40,8 @@ namespace Negocio.src.Servicio.WS_CS
         /// </summary>
         private IDeserializaCFDIFactory _deserializador = new DeserializaCFDIFactory();
         /// <summary>
-        /// _comprobante and _retencion are never cleared, so a call that parses nothing can still
-        /// pass on and count the document from the previous call.
+        /// _comprobante and _retencion are cleared at the start of each call, so they hold only the
+        /// document parsed by the current call.
         /// </summary>
         private Comprobante _comprobante = null;
         private API.CFDI.src.Retenciones.Retencion _retencion = null;
@@ -86,6 +86,8 @@ namespace Negocio.src.Servicio.WS_CS
                 bool isComprobante = false;
                 bool isRetencion = false;
                 bool isCorrecto = false;
+                this._comprobante = null;
+                this._retencion = null;
                 // With no metadata, ?. yields null, null differs from "RETENCION", and the CFDI
                 // branch is taken. If the metadata exists but tipo is null, ToUpper throws.
                 if (parametrosManagerCSReporter.getCFDIMetaWSSat()?.tipo.ToUpper() != "RETENCION")
@@ -270,8 +272,8 @@ namespace Negocio.src.Servicio.WS_CS
                        }
 
 			             
-                            // A previous call's document may still be held here, since the field
-                            // is never reset.
+                            // Only a document parsed in this call is held here, since the field
+                            // is reset on entry.
                             if(this._comprobante != null)
                             {
                               parametrosManagerCSReporter.addComprobanteCFDI(_comprobante);
@@ -363,6 +365,7 @@ namespace Negocio.src.Servicio.WS_CS
                  string movimiento = "";
                  bool isComprobante = false;
                  bool isCorrecto = false;
+                 this._comprobante = null;
                  string motivo = "";
                  string uuidRelacion = "";
                  string cancelable = "";
@@ -388,11 +391,14 @@ namespace Negocio.src.Servicio.WS_CS
                                                                     }
                                                               }
 
-                                                              // With no path, tipoInfo keeps whatever the last
-                                                              // call left in the field.
+                                                              // With no path, tipoInfo is set to VIGENTEWS.
                                                               if (parametrosManagerCSReporter.getPathXML() != null && parametrosManagerCSReporter.getPathXML() != "")
                                                               {
                                                                          tipoInfo = TipoDatoInformacion.XMLWS;
+                                                              }
+                                                              else
+                                                              {
+                                                                         tipoInfo = TipoDatoInformacion.VIGENTEWS;
                                                               }
                                                               
 
@@ -561,6 +567,7 @@ namespace Negocio.src.Servicio.WS_CS
                           string movimiento = "";
                           bool isComprobante = false;
                           bool isCorrecto = false;
+                          this._comprobante = null;
                           string motivo = "";
                           string uuidRelacion = "";
                           string cancelable = "";
@@ -610,8 +617,7 @@ namespace Negocio.src.Servicio.WS_CS
                  
             }
 
-                          // Even when nothing was parsed in this call, a document left from an
-                          // earlier call is attached here.
+                          // Only a document parsed in this call is attached here.
                           if (this._comprobante != null)
                             {
                               parametrosManagerCSReporter.addComprobanteCFDI(this._comprobante);
@@ -658,6 +664,7 @@ namespace Negocio.src.Servicio.WS_CS
                     string movimiento = "";
                     bool isComprobante = false;
                     bool isCorrecto = false;
+                    this._comprobante = null;
                     string motivo = "";
                     string uuidRelacion = "";
                     string cancelable = "";
