@@ -20,6 +20,8 @@ namespace Negocio.src.Servicio.ZIP
         private static string FORMAT_ZIP = ".zip";
         private string _zipDirPath;
         private string _tempDirPath;
+        private readonly string _zipBaseDir;
+        private readonly string _tempBaseDir;
 
 
         /// <summary>
@@ -30,6 +32,8 @@ namespace Negocio.src.Servicio.ZIP
         {
             _zipDirPath = pathZIPDir;
             _tempDirPath = pathTempDir;
+            _zipBaseDir = pathZIPDir;
+            _tempBaseDir = pathTempDir;
             // An injected provider replaces the default one built from pathXMLDir.
             _zipService = zIPService ?? new ZIPServiceProvider(pathXMLDir);
         }
@@ -150,8 +154,8 @@ namespace Negocio.src.Servicio.ZIP
             }
 
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             // The ZIP is saved at the folio-specific path built above, and the same path is then
             // read for extraction.
             dowloaderZIP(uriZIP, _zipDirPath);
