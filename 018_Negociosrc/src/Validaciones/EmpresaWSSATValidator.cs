@@ -10,9 +10,8 @@ namespace Negocio.src.Validaciones
             // Both the password and the company RFC are required.
             RuleFor(p => p.Password).NotEmpty().WithMessage("El password es requerido");
             RuleFor(p => p.RFCEmpresa).NotEmpty().WithMessage("El RFC de la empresa es requerido");
-            RuleFor(x => x).Custom((x, context) =>
+            When(x => x.PathPxfFull == null, () =>
             {
-                if (x.PathPxfFull == null)
                 {
                     RuleFor(p => p.PathKeyFull).NotEmpty().WithMessage("El Key es requerido");
                     RuleFor(p => p.PathKeyFull).NotEmpty().WithMessage("El Cer es requerido");
