@@ -54,8 +54,8 @@ namespace Reporteador.src.Completo.V32.XLSX
         /// <summary>
         /// Builds the whole sheet in order: header style, headers, invoice rows, summary, then
         /// grand totals. The totals steps depend on fila and the sums left by createBody, so the
-        /// order must stay. Any exception is only logged and the object is still returned, so save
-        /// can write a partial sheet.
+        /// order must stay. Any exception is logged and then rethrown, so a partial sheet is never
+        /// returned as complete.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -80,6 +80,7 @@ namespace Reporteador.src.Completo.V32.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 3.2 | " + ex.Message);
+                throw;
             }
             return this;
         }
@@ -540,7 +541,7 @@ namespace Reporteador.src.Completo.V32.XLSX
         }
 
         /// <summary>
-        /// Save errors are only logged, and this always returns the same instance.
+        /// Save errors are logged and then rethrown; on success this returns the same instance.
         /// </summary>
         public IReporter save(string path)
         {
@@ -552,6 +553,7 @@ namespace Reporteador.src.Completo.V32.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 3.3 | " + e.Message);
+                throw;
             }
             return this;
         }
