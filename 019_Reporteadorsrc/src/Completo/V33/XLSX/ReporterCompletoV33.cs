@@ -60,8 +60,8 @@ namespace Reporteador.src.Completo.V33.XLSX
             _operacionesFinal = new OperacionesFinal();
         }
         /// <summary>
-        /// If an exception is raised anywhere here, it is logged and swallowed, and the reporter is
-        /// still returned. Whatever rows were written before the failure stay in the workbook.
+        /// If an exception is raised anywhere here, it is logged and rethrown to the caller, so an
+        /// incomplete workbook is never returned as if it were complete.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -90,6 +90,7 @@ namespace Reporteador.src.Completo.V33.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError($"Error en el reporte completo Versión 3.3 | {ex.Message}");
+                throw;
             }
             return this;
         }
@@ -486,8 +487,8 @@ namespace Reporteador.src.Completo.V33.XLSX
         }
 
         /// <summary>
-        /// Like create, this logs any save error instead of throwing and returns the reporter, so
-        /// callers get no exception if the save fails.
+        /// Like create, this logs any save error and then rethrows it, so callers know when the
+        /// save fails.
         /// </summary>
         public IReporter save(string path)
         {
@@ -499,6 +500,7 @@ namespace Reporteador.src.Completo.V33.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError($"Error en guardar el reporte Completo Versión 3.3 | {ex.Message}");
+                throw;
             }
             return this;
         }
