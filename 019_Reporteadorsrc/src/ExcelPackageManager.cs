@@ -91,7 +91,7 @@ namespace Reporteador.src
         {
             if (value != null)
             {
-                _excelWorksheet.Cells[fila, columna].Value = value.ToString();
+                _excelWorksheet.Cells[fila, columna].Value = value;
                 _excelWorksheet.Cells[fila, columna].Style.Numberformat.Format = NUMBER_FORMAT;
             }
             else
@@ -472,6 +472,7 @@ namespace Reporteador.src
         {
             var fila = 1;
             _excelWorksheet.Cells[fila, columna].Value = value.ToString();
+            _excelWorksheet.Cells[fila, columna].Style.Fill.PatternType = ExcelFillStyle.Solid;
             _excelWorksheet.Cells[fila, columna].Style.Fill.BackgroundColor.SetColor(BackgroundColor);
             columna++;
             return columna;
@@ -480,6 +481,7 @@ namespace Reporteador.src
         public int setCellValueHeaderBorderColor(int fila, int columna, Object value, Color BackgroundColor)
         {
             _excelWorksheet.Cells[fila, columna].Value = value.ToString();
+            _excelWorksheet.Cells[fila, columna].Style.Fill.PatternType = ExcelFillStyle.Solid;
             _excelWorksheet.Cells[fila, columna].Style.Fill.BackgroundColor.SetColor(BackgroundColor);
             columna++;
             return columna;
@@ -493,6 +495,7 @@ namespace Reporteador.src
         {
             var fila = 1;
             _excelWorksheet.Cells[fila, columna].Value = value.ToString();
+            _excelWorksheet.Cells[fila, columna].Style.Fill.PatternType = ExcelFillStyle.Solid;
             _excelWorksheet.Cells[fila, columna].Style.Fill.BackgroundColor.SetColor(BackgroundColor);
             _excelWorksheet.Cells[fila, columna].Style.Font.Color.SetColor(FontColor);
             _excelWorksheet.Cells[fila, columna].Style.Border.Right.Style = ExcelBorderStyle.Thin;
