@@ -34,7 +34,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
         /// </summary>
         private int _columna = 1;
         /// <summary>
-        /// Body rows start at 2, directly under the first header row.
+        /// Body rows start directly under the last header row; createBody moves _fila there.
         /// </summary>
         private int _fila = 2;
         /// <summary>
@@ -82,6 +82,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
                 // Must run after init, because every header call goes through the worksheet that
                 // init creates.
                 creteHeaders();
+                createBody();
             }
             catch (Exception ex)
             {
@@ -251,6 +252,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
             countMaxCreditos = ReporteBlackList.selectMaxCountIntBlackListCreditosBody(_body);
             countMaxLocalizaciones = ReporteBlackList.selectMaxCountIntBlackListNoLocalizadosBody(_body);
             countMaxOperaciones = ReporteBlackList.selectMaxCountIntBlackListOperacionesInexistentesBody(_body);
+            _fila = _filaHeaders + 1;
 
             // With an empty body no rows are written, and only the headers remain.
             foreach (ParametrosBlackList parametrosBlackList in _body) {
