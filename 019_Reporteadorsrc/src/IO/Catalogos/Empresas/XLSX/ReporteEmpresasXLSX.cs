@@ -58,9 +58,10 @@ namespace Reporteador.src.IO.Catalogos.Empresas.XLSX
             catch (Exception e)
             {
 
-                // Any error is logged and swallowed, and the method still returns this, so the
-                // caller can go on to save a workbook that is partly built.
+                // Any error is logged and rethrown, so the caller does not go on to save a
+                // workbook that is partly built.
                 LoggerService.LogError("Error en el reporte Empleados | " + e.Message);
+                throw;
             }
             return this;
         }
@@ -134,8 +135,9 @@ namespace Reporteador.src.IO.Catalogos.Empresas.XLSX
             }
             catch (Exception e)
             {
-                // As in create, the error is only logged, and this is still returned.
+                // As in create, the error is logged and rethrown.
                 LoggerService.LogError("Error en guardar el reporte Empresa | " + e.Message);
+                throw;
             }
             return this;
         }
