@@ -64,8 +64,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
         /// <returns></returns>
         public IReporter create(Parametros.ParametrosReporteBuilder body)
         {
-            // Any failure while writing is logged and swallowed, and this instance is returned
-            // either way. A failed or partial file shows up only in the log.
+            // Any failure while writing is logged and then rethrown to the caller.
             try
             {
                 // The list is kept by reference until createBody replaces it with a sorted copy.
@@ -79,6 +78,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo especializado 1 Versión 3.3 | " + e.Message);
+                throw;
             }
             return this;
         }
