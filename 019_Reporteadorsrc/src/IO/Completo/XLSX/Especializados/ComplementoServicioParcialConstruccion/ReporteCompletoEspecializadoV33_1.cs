@@ -72,6 +72,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             } catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 3.3 | " + e.Message);
+                throw;
             }
             return this;
         }
@@ -405,13 +406,14 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         {
             try
             {
-                // Save errors are logged and swallowed, and the instance is returned either way,
-                // so the caller gets no signal that the file was not written.
+                // Save errors are logged and then passed on to the caller, so a file that was not
+                // written does not go unnoticed.
                 _workbookManager.save(path);
                 LoggerService.LogInfo("Guardando el reporte: " + path);
             } catch (Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 3.3 | " + e.Message);
+                throw;
 
             }
             return this;
