@@ -68,7 +68,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         /// The order of steps matters. createBody must run before importesTotalesFinal and
         /// importeGlobal, because it advances fila and fills the totals they write. Headers only
         /// touch row 1, so writing them after the body is harmless. Any exception is logged and
-        /// swallowed, and this instance is still returned, so the sheet may be incomplete.
+        /// then rethrown to the caller.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -92,6 +92,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en el reporte completo del complemento servicio parcial de construcción | " + e.Message);
+                throw;
             }
 
             return this;
@@ -497,7 +498,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             var bg = Color.FromArgb(226, 219, 218);
 
             var fil = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 30, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 40, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null); fil++;
         }
 
         private void importeGlobalImporte(int filaa)
@@ -505,7 +506,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             var bg = Color.FromArgb(226, 219, 218);
 
             var fil = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 40, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 30, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null); fil++;
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
