@@ -61,8 +61,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
 
         public IReporter create(ParametrosReporteBuilder body)
         {
-            // Any exception from here on is only logged, and create still returns this, so a
-            // caller cannot tell a partial report from a complete one.
+            // Any exception from here on is logged and then rethrown to the caller.
             try {
                 _body = body.ParametrosReporteCompleto;
                 _workbookManager.init("Reporte completo de todas las versiones");
@@ -81,6 +80,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 creteHeaders();
             } catch (Exception e) {
                 LoggerService.LogError($"Error en el reporte completo de todas las versiones | " + e.Message);
+                throw;
             }
             return this;
         }
@@ -382,7 +382,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         }
 
         /// <summary>
-        /// A save failure is logged and not rethrown, and this is returned either way.
+        /// A save failure is logged and then rethrown; on success this is returned.
         /// </summary>
         public IReporter save(string path)
         {
@@ -391,6 +391,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
             } catch (Exception e) {
                 LoggerService.LogError($"Error en guardar el reporte Completo de todas las versiones | " + e.Message);
+                throw;
             }
             return this;
         }
