@@ -565,8 +565,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         /// With a tax list, it writes one cell per header, holding the sum of every entry whose
         /// Impuesto matches that header, or 0 if none match. For example, with headers A and B and
         /// entries A 10 and A 5, it writes 15 and then 0. If the tax list is null, it writes
-        /// countMaxTraslados zeros on a green fill. If ImpuestoLocalModel is null, it writes no
-        /// cells and returns columna unchanged.
+        /// countMaxTraslados zeros on a green fill. If ImpuestoLocalModel is null, it writes the
+        /// same green zeros.
         /// </summary>
         private int bodyTraslados(ComprobanteModel comprobante, int columna, int fila)
         {
@@ -576,9 +576,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
             try
             {
-                if (comprobante.ImpuestoLocalModel != null)
+                if (comprobante != null)
                 {
-                    if (comprobante.ImpuestoLocalModel.ImpuestoLocalTraslados != null)
+                    if (comprobante.ImpuestoLocalModel?.ImpuestoLocalTraslados != null)
                     {
 
                         if (this.ImpuestoLocalTrasladadoModelEncabezados?.Count() > 0)
@@ -610,7 +610,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                     else
                     {
                         // The green zero cells keep the row's column count equal to the header
-                        // count when an invoice has a local-tax node but no transferred list.
+                        // count when an invoice has no local-tax node or no transferred list.
                         if (this.countMaxTraslados != 0)
                         {
                             for (int itrTraslado = 0; itrTraslado < this.countMaxTraslados; itrTraslado++)
@@ -639,8 +639,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
         /// <summary>
         /// Mirror of bodyTraslados for withheld local taxes. It writes one summed cell per withheld
-        /// header, or countMaxRetenidos green zeros when the withheld list is null, or nothing when
-        /// ImpuestoLocalModel is null.
+        /// header, or countMaxRetenidos green zeros when the withheld list or ImpuestoLocalModel is
+        /// null.
         /// </summary>
         private int bodyRetenidos(ComprobanteModel comprobante, int columna, int fila)
         {
@@ -650,9 +650,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
             try
             {
-                if (comprobante.ImpuestoLocalModel != null)
+                if (comprobante != null)
                 {
-                    if (comprobante.ImpuestoLocalModel.ImpuestoLocalRetenidos != null)
+                    if (comprobante.ImpuestoLocalModel?.ImpuestoLocalRetenidos != null)
                     {
 
                         if (this.ImpuestoLocalRetenidoModelEncabezados?.Count() > 0)
