@@ -145,9 +145,10 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             catch (Exception err)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 4.0 | " + err.Message);
+                throw;
             }
-            // The instance is returned even when an exception was only logged, so a chained save
-            // still runs on a partly built sheet.
+            // The instance is returned only when the sheet was built completely, so calls can be
+            // chained.
             return this;
         }
 
@@ -632,8 +633,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         {
             try
             {
-                // Save failures are logged and not rethrown; the caller gets the instance back
-                // either way.
+                // Save failures are logged and rethrown; the caller gets the instance back only on
+                // success.
                 _workbookManager.save(path);
 
                 LoggerService.LogInfo("Guardando el reporte: " + path);
@@ -641,6 +642,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             catch (Exception err)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 4.0 | " + err.Message);
+                throw;
             }
 
 
