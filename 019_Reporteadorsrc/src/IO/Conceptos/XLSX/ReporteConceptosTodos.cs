@@ -467,9 +467,8 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 }
                 else
                 {
-                    // An item with no transferred-tax list gets only filler groups. The IVA/IEPS
-                    // total cells are written only when some item has transferred taxes, that is
-                    // when countMaxTrasladado is not 0.
+                    // An item with no transferred-tax list gets only filler groups, followed by
+                    // the IVA/IEPS total cells, which are always written to match the header.
                     if (this.countMaxTrasladado != 0)
                     {
                         for (int i = 0; i < this.countMaxTrasladado; i++)
@@ -489,12 +488,12 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                             _workbookManager.setCellValueBorderNumber(startRow, startColumn1, 0);
                             startColumn1++;
                         }
-                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto?.TotalTrasladadoIVA);
-                        startColumn1++;
-
-                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto?.TotalTrasladoIEPS);
-                        startColumn1++;
                     }
+                    _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto?.TotalTrasladadoIVA);
+                    startColumn1++;
+
+                    _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto?.TotalTrasladoIEPS);
+                    startColumn1++;
                 }
 
                 if (item.Concepto?.ConceptoImpuestosRetenidos != null)
@@ -581,13 +580,13 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                             startColumn1++;
                         }
 
-                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto.TotalRetenidoIVA);
+                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto?.TotalRetenidoIVA);
                         startColumn1++;
 
-                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto.TotalRetenidoIEPS);
+                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto?.TotalRetenidoIEPS);
                         startColumn1++;
 
-                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto.TotalRetenidoISR);
+                        _workbookManager.setCellValueBorderNumber(startRow, startColumn1, item.Concepto?.TotalRetenidoISR);
                         startColumn1++;
                     }
                 }
