@@ -353,9 +353,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                     column++;
                     _workbookManager.setCellValueBorder(row, column, data.Concepto?.PorCuentaTerceroModel?.Nombre);
                     column++;
-                // Uses ?. only on Concepto. If Concepto is set but PorCuentaTerceroModel is null,
-                // this line throws. That exception is caught in create, which ends the body early.
-                if (data.Concepto?.PorCuentaTerceroModel.porCuentaTerceroTrasladadoModels != null)
+                // Uses ?. on Concepto and PorCuentaTerceroModel, so a missing model takes the
+                // padding branch below.
+                if (data.Concepto?.PorCuentaTerceroModel?.porCuentaTerceroTrasladadoModels != null)
                 {
                     
 
@@ -403,8 +403,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 else
                 {
                     // With no list on this item, the row gets all padding groups and then the
-                    // totals. When no row in the body has a transferred tax, both the padding and
-                    // the two total cells are skipped.
+                    // totals. When no row in the body has a transferred tax, the padding is
+                    // skipped.
                     if (countMaxTrasladado != 0)
                     {
                         for (int i = 0; i < countMaxTrasladado; i++)
@@ -416,15 +416,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                             _workbookManager.setCellValueBorderNumber(row, column, 0);
                             column++;
                         }
-
-                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto?.TotalTrasladadoIVA);
-                        column++;
-                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto?.TotalTrasladoIEPS);
-                        column++;
                     }
+
+                    _workbookManager.setCellValueBorderNumber(row, column, data.Concepto?.TotalTrasladadoIVA);
+                    column++;
+                    _workbookManager.setCellValueBorderNumber(row, column, data.Concepto?.TotalTrasladoIEPS);
+                    column++;
                 }
 
-                if (data.Concepto?.PorCuentaTerceroModel.porCuentaTerceroRetenidoModels != null)
+                if (data.Concepto?.PorCuentaTerceroModel?.porCuentaTerceroRetenidoModels != null)
                 {
                     // AsParallel without AsOrdered does not promise to keep the source order. The
                     // withheld taxes may therefore come out in a different order than they are
@@ -486,13 +486,12 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                             column++;
                         }
 
-                        // Concepto is dereferenced without ?. even in this branch, so a row with a
-                        // null Concepto throws here when countMaxRetenido is nonzero.
-                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto.TotalRetenidoIVA);
+                        // Concepto is read with ?. in this branch, since it may be null here.
+                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto?.TotalRetenidoIVA);
                         column++;
-                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto.TotalRetenidoIEPS);
+                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto?.TotalRetenidoIEPS);
                         column++;
-                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto.TotalRetenidoISR);
+                        _workbookManager.setCellValueBorderNumber(row, column, data.Concepto?.TotalRetenidoISR);
                         column++;
                     }
                 }
