@@ -137,8 +137,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 double CantidadBaseImporte = 0;
                 // total
                 double total_1 = 0;
-                // Has a value only when Concepto is not null. The .Value read further down throws
-                // InvalidOperationException for a row whose Concepto is null.
+                // Has a value only when Concepto is not null. A row whose Concepto is null counts
+                // as an Importe of 0 further down.
                 var importe_impuesto = item.Concepto?.Importe;
                 // With no transferred taxes, both the tax amount and the base stay 0 and the total
                 // equals Importe.
@@ -165,7 +165,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
                 // Concept total = Importe + non-exempt transferred tax. For example, 100.00 +
                 // 16.00 = 116.00.
-                total_1 = importeDeImpuestoTrasladado + importe_impuesto.Value;
+                total_1 = importeDeImpuestoTrasladado + importe_impuesto.GetValueOrDefault();
 
 
                 // Importe de impuesto trasladado
@@ -329,7 +329,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 double CantidadBaseImporte = 0;
                 // total
                 double total_1 = 0;
-                // The .Value read below throws when Concepto is null.
+                // Null when Concepto is null, and counted as 0 below.
                 var importe_impuesto = item.Concepto?.Importe;
                 if (item.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -351,7 +351,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 }
                 // For example, Importe 50.00 + tax 8.00 = 58.00.
-                total_1 = importeDeImpuestoTrasladado + importe_impuesto.Value;
+                total_1 = importeDeImpuestoTrasladado + importe_impuesto.GetValueOrDefault();
 
 
                 // Importe de impuesto trasladado
@@ -509,7 +509,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 double CantidadBaseImporte = 0;
                 // total
                 double total_1 = 0;
-                // The .Value read below requires Concepto to be present.
+                // Null when Concepto is absent, and counted as 0 below.
                 var importe_impuesto = item.Concepto?.Importe;
                 if (item.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -530,7 +530,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 }
                 // For example, 200.00 + 32.00 = 232.00.
-                total_1 = importeDeImpuestoTrasladado + importe_impuesto.Value;
+                total_1 = importeDeImpuestoTrasladado + importe_impuesto.GetValueOrDefault();
 
 
                 // Importe de impuesto trasladado
@@ -686,7 +686,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 double CantidadBaseImporte = 0;
                 // total
                 double total_1 = 0;
-                // The .Value read below requires a non-null Concepto.
+                // Null when Concepto is null, and counted as 0 below.
                 var importe_impuesto = item.Concepto?.Importe;
                 if (item.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -707,7 +707,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 }
                 // For example, 30.00 + 4.80 = 34.80.
-                total_1 = importeDeImpuestoTrasladado + importe_impuesto.Value;
+                total_1 = importeDeImpuestoTrasladado + importe_impuesto.GetValueOrDefault();
 
 
                 // Importe de impuesto trasladado
