@@ -169,9 +169,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
 
                 // Total is the line Importe plus the non-exempt tax. For example, 100.00 + 16.00 =
-                // 116.00. Importe.Value requires both Concepto and its Importe to be present;
-                // otherwise this throws and the rest of the report stops.
-                Total = TrasladosIVAImporte + Importe.Value;
+                // 116.00. A missing Concepto or Importe counts as 0.
+                Total = TrasladosIVAImporte + Importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, numero, TrasladosIVAImporte);
                 numero++;
@@ -356,9 +355,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     Base = TrasladosIVAImporte / ImpuestosTrasladosTasaOCuota;
                 }
 
-                // Requires a non-null Concepto and Importe. Total equals Importe plus the
+                // A missing Concepto or Importe counts as 0. Total equals Importe plus the
                 // non-exempt tax.
-                Total = TrasladosIVAImporte + Importe.Value;
+                Total = TrasladosIVAImporte + Importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, numero, TrasladosIVAImporte);
                 numero++;
@@ -532,8 +531,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     Base = TrasladosIVAImporte / ImpuestosTrasladosTasaOCuota;
                 }
 
-                // Throws if Concepto or its Importe is missing.
-                Total = TrasladosIVAImporte + Importe.Value;
+                // A missing Concepto or Importe counts as 0.
+                Total = TrasladosIVAImporte + Importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, numero, TrasladosIVAImporte);
                 numero++;
@@ -706,8 +705,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     Base = TrasladosIVAImporte / ImpuestosTrasladosTasaOCuota;
                 }
 
-                // Line Importe plus tax. Requires Importe to have a value.
-                Total = TrasladosIVAImporte + Importe.Value;
+                // Line Importe plus tax. A missing Importe counts as 0.
+                Total = TrasladosIVAImporte + Importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, numero, TrasladosIVAImporte);
                 numero++;
