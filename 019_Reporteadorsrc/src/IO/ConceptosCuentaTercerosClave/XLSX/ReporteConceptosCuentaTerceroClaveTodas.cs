@@ -298,9 +298,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     createBody81112501();
                 }
 
-                // The guard uses the same count as the earlier 25101503 block, so this block runs
-                // exactly when that one does.
-                if (totalRows25101503_2 > 0)
+                // The guard also checks the count of the earlier 25101503 block, so this block runs
+                // only when that one did not.
+                if (totalRows25101503_2 > 0 && totalRows25101503 == 0)
                 {
                     createHeadersClave25101503();
                     createBody25101503();
