@@ -147,9 +147,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     ImpuestoAntecedente = totalImpuestosTrasladados / Tasa;
                 }
 
-                // .Value requires Concepto and its Importe to be present, otherwise it throws. For
+                // A missing Concepto or Importe counts as 0. For
                 // example, an Importe of 100.00 plus 16.00 of tax gives 116.00.
-                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.Value;
+                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.GetValueOrDefault();
 
 
                 // Columns 19 to 25 are the tax total, the literal "IVA", the rate 0.16, the
@@ -299,8 +299,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     ImpuestoAntecedente = totalImpuestosTrasladados / Tasa;
                 }
 
-                // Throws when Concepto or Importe is null. For example, 50.00 + 8.00 gives 58.00.
-                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.Value;
+                // A null Concepto or Importe counts as 0. For example, 50.00 + 8.00 gives 58.00.
+                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.GetValueOrDefault();
 
 
                 _workbookManager.setCellValueBorderNumber(fila, i, totalImpuestosTrasladados);
@@ -442,8 +442,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     ImpuestoAntecedente = totalImpuestosTrasladados / Tasa;
                 }
 
-                // Requires a non-null Importe. For example, 200.00 + 32.00 = 232.00.
-                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.Value;
+                // A null Importe counts as 0. For example, 200.00 + 32.00 = 232.00.
+                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.GetValueOrDefault();
 
 
                 _workbookManager.setCellValueBorderNumber(fila, i, totalImpuestosTrasladados);
@@ -584,8 +584,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     ImpuestoAntecedente = totalImpuestosTrasladados / Tasa;
                 }
 
-                // Throws without Importe. For example, 30.00 + 4.80 = 34.80.
-                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.Value;
+                // A missing Importe counts as 0. For example, 30.00 + 4.80 = 34.80.
+                ImporteAntecedente = totalImpuestosTrasladados + importeTotalConcepto.GetValueOrDefault();
 
 
                 _workbookManager.setCellValueBorderNumber(fila, i, totalImpuestosTrasladados);
