@@ -263,9 +263,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     createBody90121502();
                 }
 
-                // sizeBody25110156 is counted from _body25101503, so when that collection has rows
-                // the 25101503 section is written here and again by the check on sizeBody25101503
-                // further down, giving two identical sections in the sheet.
+                // sizeBody25110156 is counted from _body25101503, so the check on sizeBody25101503
+                // further down skips the section when this block has written it; the 25101503
+                // section is written once in the sheet, after 90121502 as in the other versions.
                 if (sizeBody25110156 > 0)
                 {
                     createHeadersClave25101503();
@@ -365,7 +365,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     createHeadersClave81112501();
                     createBody81112501();
                 }
-                if (sizeBody25101503 > 0)
+                if (sizeBody25101503 > 0 && sizeBody25110156 == 0)
                 {
                     createHeadersClave25101503();
                     createBody25101503();
