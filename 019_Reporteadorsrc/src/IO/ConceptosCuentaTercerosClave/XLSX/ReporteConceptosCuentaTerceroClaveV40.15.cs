@@ -145,8 +145,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 double coti = 0.16;
                 double baseIva = 0;
                 double totalgen = 0;
-                // The precondition here is that Concepto and its Importe are present. imp.Value
-                // throws InvalidOperationException when either is null.
+                // imp is null when Concepto or its Importe is missing, and then counts as 0 in
+                // the total.
                 double? imp = column.Concepto?.Importe;
                 if (column.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -168,7 +168,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
                 // Grand total = tax + line amount. For example, 16 + 100 = 116. The total is not
                 // computed from baseIva.
-                totalgen = TotalIva + imp.Value;
+                totalgen = TotalIva + (imp ?? 0);
 
 
                 _workbookManager.setCellValueBorderNumber(fila, indexColumn, TotalIva);
@@ -323,7 +323,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 indexColumn++;
                 // Same derivation as above. Exempt taxes are skipped, the base is TotalIva / 0.16,
-                // and the total is TotalIva + Importe. Importe must be present or .Value throws.
+                // and the total is TotalIva + Importe. A missing Importe counts as 0.
                 double TotalIva = 0;
                 String im = "IVA";
                 double coti = 0.16;
@@ -346,7 +346,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // The base is only set when the tax list is not null. Otherwise it stays 0.
                     baseIva = TotalIva / coti;
                 }
-                totalgen = TotalIva + imp.Value;
+                totalgen = TotalIva + (imp ?? 0);
 
 
                 _workbookManager.setCellValueBorderNumber(fila, indexColumn, TotalIva);
@@ -509,8 +509,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     baseIva = TotalIva / coti;
                 }
-                // Importe must be present here, because .Value throws on null.
-                totalgen = TotalIva + imp.Value;
+                // A missing Importe counts as 0.
+                totalgen = TotalIva + (imp ?? 0);
 
 
                 _workbookManager.setCellValueBorderNumber(fila, indexColumn, TotalIva);
@@ -653,7 +653,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 indexColumn++;
                 // Exempt taxes are excluded. The base is TotalIva / 0.16, or 0 when there is no
-                // tax list. The total is TotalIva + Importe, and Importe must not be null.
+                // tax list. The total is TotalIva + Importe, a missing Importe counting as 0.
                 double TotalIva = 0;
                 String im = "IVA";
                 double coti = 0.16;
@@ -675,7 +675,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     baseIva = TotalIva / coti;
                 }
-                totalgen = TotalIva + imp.Value;
+                totalgen = TotalIva + (imp ?? 0);
 
 
                 _workbookManager.setCellValueBorderNumber(fila, indexColumn, TotalIva);
