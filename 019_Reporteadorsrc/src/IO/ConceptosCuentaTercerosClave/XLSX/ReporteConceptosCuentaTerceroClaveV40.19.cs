@@ -141,7 +141,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
                 // Grand total is the line amount plus the summed non-exempt taxes. For example,
                 // 100.00 + 16.00 = 116.00.
-                total = totalT + importe.Value;
+                total = totalT + (importe ?? 0);
                 _workbookManager.setCellValueBorderNumber(fila, columna, totalT);
                 columna++;
                 // The tax name is written with the number method, so it lands in a cell formatted
@@ -288,7 +288,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     nameTrans = totalT / tasa;
                 }
                 // Line amount plus the summed taxes. For example, 250.00 + 40.00 = 290.00.
-                total = totalT + importe.Value;
+                total = totalT + (importe ?? 0);
                 _workbookManager.setCellValueBorderNumber(fila, columna, totalT);
                 columna++;
                 _workbookManager.setCellValueBorderNumber(fila, columna, impuestoTrasladadoName);
@@ -426,7 +426,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     nameTrans = totalT / tasa;
                 }
                 // For example, 200.00 + 32.00 = 232.00.
-                total = totalT + importe.Value;
+                total = totalT + (importe ?? 0);
                 _workbookManager.setCellValueBorderNumber(fila, columna, totalT);
                 columna++;
                 _workbookManager.setCellValueBorderNumber(fila, columna, impuestoTrasladadoName);
@@ -561,7 +561,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     nameTrans = totalT / tasa;
                 }
                 // For example, 30.00 + 4.80 = 34.80.
-                total = totalT + importe.Value;
+                total = totalT + (importe ?? 0);
                 _workbookManager.setCellValueBorderNumber(fila, columna, totalT);
                 columna++;
                 _workbookManager.setCellValueBorderNumber(fila, columna, impuestoTrasladadoName);
