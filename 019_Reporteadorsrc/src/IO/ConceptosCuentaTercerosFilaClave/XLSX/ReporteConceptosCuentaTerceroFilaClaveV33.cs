@@ -99,13 +99,16 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                 _body90121502 = row.ParametrosConceptosClave90121502;
                 _bodyOtros = row.ParametrosConceptosClaveOtros;
                 
-                // _bodyConcepto is replaced only when the 80141628 list has at least one entry.
-                // When the list is empty, the ConceptoPadre taken from the previous invoice stays
-                // in the field and is written again at column 19.
+                // _bodyConcepto takes the ConceptoPadre of the first 80141628 entry.
+                // When the list is empty, the field is cleared so nothing is written at column 19.
                 ParametrosConceptosClave80141628 bodyConcepto = _body80141628.FirstOrDefault();
                 if (bodyConcepto != null)
                 {
                     _bodyConcepto = bodyConcepto.ConceptoPadre;
+                }
+                else
+                {
+                    _bodyConcepto = null;
                 }
 
                 // Column counter for this row. The first 18 columns are written in a fixed order
