@@ -27,16 +27,16 @@ namespace Reporteador.src.IO.Consultas.XLSX
         }
 
         /// <summary>
-        /// Errors are logged and swallowed, so the caller gets this instance back even if the sheet
-        /// is half built.
+        /// Errors are logged and rethrown, so the caller never gets this instance back with a
+        /// half-built sheet.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
             try
             {
               
-                // A null ParametrosConsultas makes createBody throw, which is caught below,
-                // leaving only the styled, empty header row.
+                // A null ParametrosConsultas makes createBody throw, which is logged and
+                // rethrown below.
                 _body = body.ParametrosConsultas;
                 _workbookManager.init("Historial Consulta CIEC");
 
@@ -58,7 +58,7 @@ namespace Reporteador.src.IO.Consultas.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte Clientes | " + e.Message);
-
+                throw;
             }
             return this;
         }
@@ -180,7 +180,7 @@ namespace Reporteador.src.IO.Consultas.XLSX
         public void Dispose() => _workbookManager.Dispose();
 
         /// <summary>
-        /// A failed save is only logged; callers can't tell it failed from the return value.
+        /// A failed save is logged and rethrown to the caller.
         /// </summary>
         public IReporter save(string path)
         {
@@ -192,6 +192,7 @@ namespace Reporteador.src.IO.Consultas.XLSX
             catch ( Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Clientes | " + e.Message);
+                throw;
             }
             return this;
         }
