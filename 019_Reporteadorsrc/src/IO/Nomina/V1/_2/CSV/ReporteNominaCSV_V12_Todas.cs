@@ -357,7 +357,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
         /// <summary>
         /// Writes a gravado column and an exento column for each perception header, then the total.
-        /// Every receipt item whose key starts with the header key counts toward that header. For
+        /// Every receipt item whose key equals the header key counts toward that header. For
         /// example, two matching items with gravado 100 and 50 write 150.
         /// </summary>
         private int bodyPercepciones(PercepcionesModel per, CsvWriter csvWriter, double TotalPercepciones)
@@ -367,8 +367,8 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
             try
             {
-                List<PercepcionReporteModel> list = per.PercepcionesReporte.AsParallel().ToList();
-                if (per != null)
+                List<PercepcionReporteModel> list = per?.PercepcionesReporte.AsParallel().ToList() ?? new List<PercepcionReporteModel>();
+                if (list != null)
                 {
                     int? countPercepciones = list?.Count();
                     if (countPercepciones > 0)
@@ -383,7 +383,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                                 // GroupBy on a constant puts all matches into one group, so the
                                 // Select yields a single summed model. When nothing matches,
                                 // FirstOrDefault gives null and the fields default to 0.
-                                percepcionReporteTemp = list.Where(cost => cost.Clave.StartsWith(percepcion.Clave))
+                                percepcionReporteTemp = list.Where(cost => cost.Clave.Equals(percepcion.Clave))
                                     .GroupBy(cost => 1)
                                     .Select(g => new PercepcionReporteModel()
                                     {
@@ -548,10 +548,10 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
                 int? countDeduc = 0;
                 //Se realiza una conversión a lista
-                List<DeduccionModel> list = ded.DeduccionModel.ToList();
+                List<DeduccionModel> list = ded?.DeduccionModel.ToList() ?? new List<DeduccionModel>();
 
 
-                if (ded != null)
+                if (list != null)
                 {
                     countDeduc = list?.Count();
 
@@ -565,9 +565,9 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                             //Comparar la lista con el encabezado
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                // All deductions whose key starts with the header key are summed
+                                // All deductions whose key equals the header key are summed
                                 // into one value. For example, 30 and 20 give 50.
-                                var resultDeduc = list.Where(cost => cost.Clave.StartsWith(deducion.Clave))
+                                var resultDeduc = list.Where(cost => cost.Clave.Equals(deducion.Clave))
                                    .GroupBy(cost => 1)
                                    .Select(g => new DeduccionReporteModel()
                                    {
