@@ -357,12 +357,12 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
                 // The row's perceptions are materialized once and then scanned for every header
                 // entry.
-                var percepcionModels = per.PercepcionesReporte.AsParallel().ToList();
-                if (per != null)
+                var percepcionModels = per?.PercepcionesReporte.AsParallel().ToList() ?? new List<PercepcionReporteModel>();
+                if (percepcionModels != null)
                 {
 
                     int? countPercepciones = percepcionModels.Count();
-                    if (per != null)
+                    if (percepcionModels != null)
                     {
                         if (countPercepciones > 0)
                         {
@@ -535,8 +535,8 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
             try
             {
 
-                var deduccionesModel = ded.DeduccionModel.ToList();
-                if (ded != null)
+                var deduccionesModel = ded?.DeduccionModel.ToList() ?? new List<DeduccionModel>();
+                if (deduccionesModel != null)
                 {
                     int? countDeducciones = deduccionesModel?.Count();
                     if (countDeducciones > 0)
@@ -545,9 +545,9 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                         {
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                // The sum of Importe for every deduction whose Clave starts with
+                                // The sum of Importe for every deduction whose Clave equals
                                 // the header Clave.
-                                var deduccionByClaveGrouped = deduccionesModel.Where(cost => cost.Clave.StartsWith(deducion.Clave)).GroupBy(cost => 1,
+                                var deduccionByClaveGrouped = deduccionesModel.Where(cost => cost.Clave.Equals(deducion.Clave)).GroupBy(cost => 1,
                                 (key, g) => new DeduccionReporteModel
                                 {
                                     //Aquí se puede  poner mas campos si aplica
