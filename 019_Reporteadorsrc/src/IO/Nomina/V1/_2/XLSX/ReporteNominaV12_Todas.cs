@@ -761,14 +761,13 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
         /// Writes the other-payments section of one row. It writes one cell per header concept.
         /// Then, when there are concepts, it adds subsidy, favourable balance, year and remaining
         /// balance. Last comes the other-payments total. Returns the next free column. When
-        /// OtrosPagos is null the whole section, including the total, is skipped, so that row ends
-        /// up with fewer cells.
+        /// OtrosPagos is null it is treated as an empty list, so the row keeps the same cells.
         /// </summary>
         private int bodyOtrosPagos(IEnumerable<OtroPagoModel> OtrosPagos, int columna, int fila, double TotalOtrosPagos, string uuid = null, IEnumerable<SubsidioAlEmpleoModel> subsidioAlEmpleoModels = null, IEnumerable<CompensacionSaldosFavorModel> compensacionSaldosFavorModels = null)
         {
             int count = 0;
             OtroPagoModel itemOtros = null;
-            IEnumerable<OtroPagoModel> listaOtrosPagos = null;
+            IEnumerable<OtroPagoModel> listaOtrosPagos = new List<OtroPagoModel>();
 
             SubsidioAlEmpleoModel itemSubsidioAlEmpleoModel = null;
             CompensacionSaldosFavorModel itemCompensacion = null;
