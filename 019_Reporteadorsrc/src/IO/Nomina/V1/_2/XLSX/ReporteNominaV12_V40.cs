@@ -65,7 +65,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 // same per-concept expansion, or values will sit under the wrong titles.
                 creteHeaders();
             }
-            catch (Exception ex) { LoggerService.LogError("Error en el reporte Nómina 1.2 Versión 4.0 | " + ex.Message); }
+            catch (Exception ex) { LoggerService.LogError("Error en el reporte Nómina 1.2 Versión 4.0 | " + ex.Message); throw; }
             return this;
         }
 
@@ -454,12 +454,11 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             {
                 // AsParallel followed by ToList still yields a plain list, and every lookup below
                 // runs sequentially over it.
-                var listsPas = per.PercepcionesReporte.AsParallel().ToList();
-                if (listsPas != null)
+                var listsPas = per?.PercepcionesReporte.AsParallel().ToList();
+                if (listsPas != null || per == null)
                 {
                     int? countElement = listsPas?.Count();
-                    // This test of per comes after per.PercepcionesReporte has already been read
-                    // above it.
+                    // A null per is written like a receipt without perceptions.
                     if (per != null && countElement > 0)
                     {
                         countMax = countElement;
@@ -467,11 +466,11 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                         {
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                // All entries whose Clave starts with the header Clave are summed
+                                // All entries whose Clave equals the header Clave are summed
                                 // together. A header key that is a prefix of another therefore
-                                // also collects the longer key's amounts. For example, entries 001
-                                // (100) and 0010 (50) both add into header 001, giving 150.
-                                var findValue = listsPas.Where(cost => cost.Clave.StartsWith(perecepcion.Clave)).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel
+                                // does not collect the longer key's amounts. For example, with entries 001
+                                // (100) and 0010 (50), header 001 gives 100.
+                                var findValue = listsPas.Where(cost => cost.Clave == perecepcion.Clave).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel
                                 {
                                     ImporteExento = g.Sum(x => x.ImporteExento),
                                     ImporteGravado = g.Sum(x => x.ImporteGravado)
@@ -633,7 +632,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                         {
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                var findValue = lisDeduciones.Where(cost => cost.Clave.StartsWith(deducion.Clave)).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.DeduccionReporteModel
+                                var findValue = lisDeduciones.Where(cost => cost.Clave == deducion.Clave).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.DeduccionReporteModel
                                 {
                                     Importe = g.Sum(x => x.Importe)
                                 });
