@@ -444,9 +444,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                     //Datos de la retención pago
                     if (item.Pago.ImpuestosPago.PagoImpuestosRetenidos.Count > 0)
                     {
-                        // This flag is a field and is never reset. Once any row has payment
-                        // withholdings, later rows without ImpuestosPago skip the withholding
-                        // blanks in the else branch below.
+                        // This flag is a field and is never reset. Rows without ImpuestosPago
+                        // still get the withholding blanks in the else branch below.
                         _retencionesP = true;
                         var countRetP = item.Pago.ImpuestosPago.PagoImpuestosRetenidos.Count();
                         foreach (var itemRetencionP in item.Pago.ImpuestosPago.PagoImpuestosRetenidos)
@@ -535,7 +534,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                 else
                 {
                     //cuando es el comprobante de ingreso regular
-                    if (_retencionesP == false)
+                    if (countMaxPagoRetencionesP > 0)
                     {
                         for (int i = 0; i < countMaxPagoRetencionesP; i++)
                         {
@@ -546,7 +545,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                         }
                     }
 
-                    if (_trasladosP == false)
+                    if (countMaxPagoTrasladosP > 0)
                     {
                         for (int i = 0; i < countMaxPagoTrasladosP; i++)
                         {
@@ -664,8 +663,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                             if (itemDoctoRel.PagoRetencionDR.Count() > 0)
                             {
                                 // This field stays true once any related document has had
-                                // withholdings. It changes the padding written for rows without
-                                // related documents.
+                                // withholdings. The padding written for rows without related
+                                // documents does not depend on it.
                                 _retenciones = true;
                                 var countRetDR = itemDoctoRel.PagoRetencionDR.Count();
                                 foreach (var itemRetenciones in itemDoctoRel.PagoRetencionDR)
@@ -720,7 +719,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                             {
                                 var countTrasDR = itemDoctoRel.PagoTrasladadoDR.Count();
                                 // This field stays true once any related document has had
-                                // transfers. It is read in the no-documents branch.
+                                // transfers.
                                 _traslados = true;
                                 foreach (var itemTraslados in itemDoctoRel.PagoTrasladadoDR)
                                 {
@@ -865,8 +864,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                             col++;
                             _workbookManager.setCellValueBorderNumber(rowExcel, col, 0);
                             col++;
-                            //el número varía dependiendo de si se encontraron traslados y retenciones
-                            if (_retenciones == false)
+                            //el número varía dependiendo del máximo de traslados y retenciones
+                            for (int j = 0; j < countMaxDocumentoRelacionadoRetenciones; j++)
                             {
                                 _workbookManager.setCellValueBorderNumber(rowExcel, col, 0);
                                 col++;
@@ -879,7 +878,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                                 _workbookManager.setCellValueBorderNumber(rowExcel, col, 0);
                                 col++;
                             }
-                            if (_traslados == false)
+                            for (int j = 0; j < countMaxDocumentoRelacionadoTraslados; j++)
                             {
                                 _workbookManager.setCellValueBorderNumber(rowExcel, col, 0);
                                 col++;
