@@ -480,10 +480,9 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                 col++;
                 _workbookManager.setCellValueBorder(row, col, CFDIUtil.convertMoneda(feed.Comprobante.Moneda));
                 col++;
-                // Receptor is dereferenced here without ?., unlike the RFC and Nombre lines above.
-                // A receipt with no Receptor throws at this point, and create's catch then logs
-                // the error and stops writing rows.
-                _workbookManager.setCellValueBorder(row, col, feed.Comprobante.Receptor.UsoCFDI);
+                // Receptor is read with ?., like the RFC and Nombre lines above, so a receipt
+                // with no Receptor gets a blank Uso CFDI cell.
+                _workbookManager.setCellValueBorder(row, col, feed.Comprobante.Receptor?.UsoCFDI);
                 col++;
                 _workbookManager.setCellValueBorder(row, col, feed.Comprobante.Descripcion);
                 col++;
@@ -707,8 +706,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                             if (feedDoc.PagoRetencionDR.Count() > 0)
                             {
                                 // These flags stay set for the rest of the report once any
-                                // document has withholdings or transfers. They are read later by
-                                // rows that have no related documents.
+                                // document has withholdings or transfers.
                                 _retenciones = true;
                                 int c = feedDoc.PagoRetencionDR.Count();
                                 foreach (PagoRetencionesDRModel r in feedDoc.PagoRetencionDR)
@@ -880,8 +878,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                 else
                 {
                     // Rows whose payment has no related-document list get placeholder groups. The
-                    // number of tax cells in each group depends on the _retenciones and _traslados
-                    // flags as set by earlier rows, not on the header slot counts.
+                    // number of tax cells in each group follows the header slot counts.
                     if (countMaxDocumentoRelacionado != 0)
                     {
                         for (int i = 0; i < countMaxDocumentoRelacionado; i++)
@@ -910,7 +907,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                             col++;
                             _workbookManager.setCellValueBorderNumber(row, col, 0);
                             col++;
-                            if (!_retenciones)
+                            for (int j = 0; j < countMaxDocumentoRelacionadoRetenciones; j++)
                             {
                                 _workbookManager.setCellValueBorderNumber(row, col, 0);
                                 col++;
@@ -924,7 +921,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                                 col++;
                             }
 
-                            if (!_traslados)
+                            for (int j = 0; j < countMaxDocumentoRelacionadoTraslados; j++)
                             {
                                 _workbookManager.setCellValueBorderNumber(row, col, 0);
                                 col++;
