@@ -347,7 +347,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
                 _workbookManager.setCellValueBorder(row, idRow, item.Comprobante.UUID);
                 //Doc. Rel - IdDocumentoRelacionado
                 idRow++;
-                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado.IdDocumento);
+                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado?.IdDocumento);
                 //Doc. Rel - MetodoPago
                 idRow++;
                 _workbookManager.setCellValueBorder(row, idRow, CFDIUtil.convertMetodoPago(item?.Pago?.DocumentoRelacionado?.MetodoPago));
@@ -537,10 +537,10 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
 
                 //Doc .Rel - Serie
                 idRow++;
-                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado.Serie);
+                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado?.Serie);
                 //Doc .Rel - Folio
                 idRow++;
-                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado.Folio);
+                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado?.Folio);
                 //Doc .Rel - Equivalenica
                 idRow++;
                 _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado?.EquivalenciaDR);
@@ -549,23 +549,24 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
                 _workbookManager.setCellValueBorder(row, idRow, CFDIUtil.convertObjetoImpuestoUtil(item.Pago?.DocumentoRelacionado?.ObjetoImpDR));
                 //Doc .Rel - Moneda
                 idRow++;
-                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado.Moneda);
+                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado?.Moneda);
                 //Doc .Rel - Tipo de Cambio
                 idRow++;
-                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado.TipoCambio);
+                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado?.TipoCambio);
                 //Doc .Rel - Número de parcialidad
                 idRow++;
-                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado.NumeroParcialidad);
+                _workbookManager.setCellValueBorder(row, idRow, item.Pago?.DocumentoRelacionado?.NumeroParcialidad);
                 //Doc .Rel - Importe saldo anterior
                 idRow++;
-                _workbookManager.setCellValueBorderNumber(row, idRow, item.Pago?.DocumentoRelacionado.ImporteSaldoAnterior);
+                _workbookManager.setCellValueBorderNumber(row, idRow, item.Pago?.DocumentoRelacionado?.ImporteSaldoAnterior);
                 //Doc .Rel - Importe Pagado
                 idRow++;
-                _workbookManager.setCellValueBorderNumber(row, idRow, item.Pago?.DocumentoRelacionado.ImportePagado);
+                _workbookManager.setCellValueBorderNumber(row, idRow, item.Pago?.DocumentoRelacionado?.ImportePagado);
                 //Doc .Rel - Importe saldo insoluto
                 idRow++;
-                _workbookManager.setCellValueBorderNumber(row, idRow, item.Pago?.DocumentoRelacionado.ImporteSaldoInsoluto);
+                _workbookManager.setCellValueBorderNumber(row, idRow, item.Pago?.DocumentoRelacionado?.ImporteSaldoInsoluto);
 
+                _total_BaseIVACero = _total_BaseIVAExento = _totalIVAOcho = _totalIVADieciseis = _total_BaseIVAOcho = _total_BaseIVADieciseis = _total_Retenidos_IVA_DR = _total_Retenidos_ISR_DR = 0;
                 if (item?.Pago?.DocumentoRelacionado is not null)
                 {
                     if (item?.Pago is not null)
@@ -748,11 +749,11 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
             {
                 // Zero rate matches only when the rate's text form is exactly "0", the tax code is
                 // "002" after trimming and lower-casing, and the factor is not exento. It returns
-                // the summed ImporteDR and adds each BaseDR into the _baseIVACero field.
+                // the summed BaseDR and also adds each BaseDR into the _baseIVACero field.
                 if ((item.TasaOCuotaDR.ToString() == "0" && item.ImpuestoDR?.Trim().ToLower() == "002") && (item.TipoFactorDR?.Trim().ToLower() != "exento"))
                 {
 
-                    _impuesto += item.ImporteDR;
+                    _impuesto += item.BaseDR;
                     _baseIVACero += item.BaseDR;
                 }
             }
@@ -825,8 +826,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
                 // out. The text also depends on the type of TasaOCuotaDR and the current culture.
                 if ((item.TasaOCuotaDR.ToString() == "0.000008" || item.TasaOCuotaDR.ToString() == "0.00008" || item.TasaOCuotaDR.ToString() == "0.0008" ||
                                 item.TasaOCuotaDR.ToString() == "0.008" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == "0.8" ||
-                                item.TasaOCuotaDR.ToString() == "0.80" || item.TasaOCuotaDR.ToString() == "0.800" || item.TasaOCuotaDR.ToString() == "0.8000" ||
-                                item.TasaOCuotaDR.ToString() == "0.80000" || item.TasaOCuotaDR.ToString() == "0.800000" || item.TasaOCuotaDR.ToString() == ".8"))
+                                item.TasaOCuotaDR.ToString() == "0.080" || item.TasaOCuotaDR.ToString() == "0.0800" || item.TasaOCuotaDR.ToString() == "0.08000" ||
+                                item.TasaOCuotaDR.ToString() == "0.080000" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == ".08"))
                 {
                     var _importado = item.ImpuestoDR?.Trim().ToLower();
 
@@ -852,8 +853,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
                 // two lists must be kept identical or the base and the tax will disagree.
                 if ((item.TasaOCuotaDR.ToString() == "0.000008" || item.TasaOCuotaDR.ToString() == "0.00008" || item.TasaOCuotaDR.ToString() == "0.0008" ||
                                 item.TasaOCuotaDR.ToString() == "0.008" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == "0.8" ||
-                                item.TasaOCuotaDR.ToString() == "0.80" || item.TasaOCuotaDR.ToString() == "0.800" || item.TasaOCuotaDR.ToString() == "0.8000" ||
-                                item.TasaOCuotaDR.ToString() == "0.80000" || item.TasaOCuotaDR.ToString() == "0.800000" || item.TasaOCuotaDR.ToString() == ".8"))
+                                item.TasaOCuotaDR.ToString() == "0.080" || item.TasaOCuotaDR.ToString() == "0.0800" || item.TasaOCuotaDR.ToString() == "0.08000" ||
+                                item.TasaOCuotaDR.ToString() == "0.080000" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == ".08"))
                 {
                     var _importado = item.ImpuestoDR?.Trim().ToLower();
 
