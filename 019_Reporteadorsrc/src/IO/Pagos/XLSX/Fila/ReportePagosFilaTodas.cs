@@ -44,8 +44,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
-            // Any exception during building is logged and swallowed, and the method still returns
-            // this. The caller can therefore go on to save a workbook that is only partly filled.
+            // Any exception during building is logged and then rethrown, so the caller does not
+            // go on to save a workbook that is only partly filled.
             try
             {
                 this._body = body;
@@ -74,6 +74,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte pagos | " + ex.Message);
+                throw;
             }
 
             return this;
@@ -447,8 +448,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 _workbookManager.setCellValueBorder(row, column, relation.Pago?.SelloPago);
                 column++;
                 // Pago and DocumentoRelacionado are dereferenced here without null checks. A row
-                // without them throws, and the catch in create ends the build with the rows
-                // written so far.
+                // without them throws, and the catch in create logs the error and rethrows it to
+                // the caller.
                 _workbookManager.setCellValueBorder(row, column, relation.Pago.DocumentoRelacionado.IdDocumento);
                 column++;
                 _workbookManager.setCellValueBorder(row, column, relation.Pago.DocumentoRelacionado.Serie);
