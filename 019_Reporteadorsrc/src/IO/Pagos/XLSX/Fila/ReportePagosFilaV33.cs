@@ -305,10 +305,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 col++;
                 _workbookManager.setCellValueBorder(row, col, CFDIUtil.convertMoneda(item.Comprobante.Moneda));
                 col++;
-                // Unlike the other Receptor columns, this line reads Receptor without a null
-                // check. A receipt with no Receptor throws here, and the catch in create stops the
-                // report at this row.
-                _workbookManager.setCellValueBorder(row, col, item.Comprobante.Receptor.UsoCFDI);
+                // Like the other Receptor columns, this line reads Receptor with a null check.
+                _workbookManager.setCellValueBorder(row, col, item.Comprobante.Receptor?.UsoCFDI);
                 col++;
                 _workbookManager.setCellValueBorder(row, col, item.Comprobante.Descripcion);
                 col++;
@@ -348,28 +346,28 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 col++;
                 _workbookManager.setCellValueBorder(row, col, item.Pago?.SelloPago);
                 col++;
-                // The related-document columns read Pago and DocumentoRelacionado without null
-                // checks. A row with no Pago throws here, even though the payment columns above it
-                // use null checks. Each row holds exactly one related document.
-                _workbookManager.setCellValueBorder(row, col, item.Pago.DocumentoRelacionado.IdDocumento);
+                // The related-document columns read Pago and DocumentoRelacionado with null
+                // checks, like the payment columns above them. Each row holds exactly one related
+                // document.
+                _workbookManager.setCellValueBorder(row, col, item.Pago?.DocumentoRelacionado?.IdDocumento);
                 col++;
-                _workbookManager.setCellValueBorder(row, col, item.Pago.DocumentoRelacionado.Serie);
+                _workbookManager.setCellValueBorder(row, col, item.Pago?.DocumentoRelacionado?.Serie);
                 col++;
-                _workbookManager.setCellValueBorder(row, col, item.Pago.DocumentoRelacionado.Folio);
+                _workbookManager.setCellValueBorder(row, col, item.Pago?.DocumentoRelacionado?.Folio);
                 col++;
-                _workbookManager.setCellValueBorder(row, col, item.Pago.DocumentoRelacionado.Moneda);
+                _workbookManager.setCellValueBorder(row, col, item.Pago?.DocumentoRelacionado?.Moneda);
                 col++;
-                _workbookManager.setCellValueBorder(row, col, item.Pago.DocumentoRelacionado.TipoCambio);
+                _workbookManager.setCellValueBorder(row, col, item.Pago?.DocumentoRelacionado?.TipoCambio);
                 col++;
-                _workbookManager.setCellValueBorder(row, col, item.Pago.DocumentoRelacionado.MetodoPago);
+                _workbookManager.setCellValueBorder(row, col, item.Pago?.DocumentoRelacionado?.MetodoPago);
                 col++;
-                _workbookManager.setCellValueBorder(row, col, item.Pago.DocumentoRelacionado.NumeroParcialidad);
+                _workbookManager.setCellValueBorder(row, col, item.Pago?.DocumentoRelacionado?.NumeroParcialidad);
                 col++;
-                _workbookManager.setCellValueBorderNumber(row, col, item.Pago.DocumentoRelacionado.ImporteSaldoAnterior);
+                _workbookManager.setCellValueBorderNumber(row, col, item.Pago?.DocumentoRelacionado?.ImporteSaldoAnterior);
                 col++;
-                _workbookManager.setCellValueBorderNumber(row, col, item.Pago.DocumentoRelacionado.ImportePagado);
+                _workbookManager.setCellValueBorderNumber(row, col, item.Pago?.DocumentoRelacionado?.ImportePagado);
                 col++;
-                _workbookManager.setCellValueBorderNumber(row, col, item.Pago.DocumentoRelacionado.ImporteSaldoInsoluto);
+                _workbookManager.setCellValueBorderNumber(row, col, item.Pago?.DocumentoRelacionado?.ImporteSaldoInsoluto);
                 col++;
                 row++;
                 filaNumero++;
