@@ -108,7 +108,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.CSV
             {
                 csvWriter.Configuration.Delimiter = ",";
                 csvWriter.Configuration.Quote = '\"';
-                csvWriter.Configuration.Escape = '\\';
+                csvWriter.Configuration.Escape = '\"';
                 // HasHeaderRecord does not matter for hand-written fields; the header is written
                 // explicitly just below.
                 csvWriter.Configuration.HasHeaderRecord = true;
