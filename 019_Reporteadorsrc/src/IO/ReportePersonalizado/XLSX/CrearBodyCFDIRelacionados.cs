@@ -118,9 +118,9 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                             LoggerService.LogInfo("Se iniciará  la escritura en el reporte personalizado: " + Total.ToString(), TipoLog.LOG_INFO);
                             LoggerService.LogInfo(string.Format("Generando el reporte personalizado | Total: {0}- {1}", Conteos, Total.ToString()), TipoLog.LOG_INFO);
                            
-                            // This value is computed for every row but never written. It also
-                            // reads TimbreFiscal without a null check.
-                            string FechaCancelacion = FechaCancelacionUtil.verifcarFechaCancelacionToString(newcfdiRelacionadosimpTraslados.Comprobante.TimbreFiscal.FechaTimbrado);
+                            // This value is computed for every row but never written. It is left
+                            // null when TimbreFiscal is missing.
+                            string FechaCancelacion = newcfdiRelacionadosimpTraslados.Comprobante.TimbreFiscal == null ? null : FechaCancelacionUtil.verifcarFechaCancelacionToString(newcfdiRelacionadosimpTraslados.Comprobante.TimbreFiscal.FechaTimbrado);
                             // Columna is reset to 1 for every row. Column 1 holds the running
                             // number, and each picked field goes to column 2 plus its position
                             // among the dictionary values. For example, with values [UUID, Folio],
