@@ -88,9 +88,11 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             // up in this report.
             DictListaColulumnas = dictListaColulumnas;
             _horasExtra = horasExtra;
-            // Stored by reference, like the dictionary; the other two list fields keep their own
-            // initial empty lists.
+            // Stored by reference, like the dictionary; the final list field keeps its own
+            // initial empty list.
             ListaColumnasNominaSeleccionadas = listaColumnasNominaSeleccionadas;
+            this.ListaColumnasTodasSeleccionadas = ListaColumnasTodasSeleccionadas;
+            this.ListaColumnasComprobanteSeleccionadas = ListaColumnasComprobanteSeleccionadas;
         }
     }
 }
