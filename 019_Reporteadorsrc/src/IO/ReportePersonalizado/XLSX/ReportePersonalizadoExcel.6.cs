@@ -44,8 +44,8 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
         }
         /// <summary>
         /// Writes the report to path, as CSV when the format is CSV and as a workbook otherwise.
-        /// Any exception is logged and swallowed, so the caller always gets this back and cannot
-        /// tell a failed save from a good one.
+        /// Any exception is logged and rethrown, so the caller only gets this back when the save
+        /// succeeded.
         /// </summary>
         public IReporter save(string path)
         {
@@ -76,6 +76,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message);
+                throw;
             }
             return this;
 
