@@ -70,7 +70,7 @@ namespace Reporteador.src.IO.Retenciones.CSV
                 _body = body.ParametrosRetenciones;
                 // A null list makes the comparison false rather than throwing, and then no
                 // optional group is added.
-                if (body?.ListaComplementosRetencion.Count > 0)
+                if (body?.ListaComplementosRetencion?.Count > 0)
                 {
 
                     // Matching is on the upper-cased name, so casing in the list does not matter
