@@ -474,7 +474,7 @@ namespace Reporteador.src.IO.Retenciones.XLSX
 
                 // Values are written in header order. Each COL++ moves to the next header column,
                 // and the comment after it names that column.
-                _workbookManager.setCellValueBorder(ROW, COL, item?.Retencion?.UUID.ToUpper());
+                _workbookManager.setCellValueBorder(ROW, COL, item?.Retencion?.UUID?.ToUpper());
                 COL++;//TIPO
 
                 _workbookManager.setCellValueBorder(ROW, COL, "Retención");
