@@ -43,13 +43,13 @@ namespace Reporteador.src.Impl.Adaptadores.Aerolineas
         }
 
         /// <summary>
-        /// Static cache shared by all instances. It stays null until some instance calls loadAll.
+        /// Cache of this instance. It stays null until this instance calls loadAll.
         /// </summary>
-        private static IEnumerable<AerolineaModel> _aerolineaModels = null;
+        private IEnumerable<AerolineaModel> _aerolineaModels = null;
 
         public void loadAll()
         {
-            // Replaces the shared cache for every instance with this procedencia and these
+            // Replaces this instance's cache with this procedencia and these
             // parameters.
             _aerolineaModels = _aerolineasService.getAllProcedenciaCFDIFull(_tipoProcedencia, _parametrosBusquedaSQL);
         }
