@@ -27,8 +27,8 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros
         public CuentaTercerosAdapter(IDbConnection connection, TipoProcedencia tipoProcedencia, Configuracion configuracion)
         {
             _conceptoPorCuentaTerceroService = new ConceptoPorCuentaTerceroService(connection, configuracion: configuracion);
-            // This runs with the procedencia field as declared. The field is never assigned in
-            // this class.
+            _tipoProcedencia = tipoProcedencia.parceTipoProcedenciaToStringnumero();
+            // This runs with the procedencia field assigned from the constructor parameter.
             _porCuentaTerceroModels = _conceptoPorCuentaTerceroService.getAllProcedenciaCFDI(_tipoProcedencia);
 
             this.configuracion = configuracion;
