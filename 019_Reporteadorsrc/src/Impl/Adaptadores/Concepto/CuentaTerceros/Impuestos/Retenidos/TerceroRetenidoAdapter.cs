@@ -24,10 +24,10 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros.Impuestos.Ret
         private readonly IConceptoPorCuentaTerceroRetenidoService _conceptoRetenidoService;
         private readonly Configuracion configuracion;
         /// <summary>
-        /// Static cache of third-party withheld taxes shared by all instances. It is replaced on
-        /// construction and cleared by any Dispose.
+        /// Cache of third-party withheld taxes for this instance. It is loaded on
+        /// construction and cleared by Dispose.
         /// </summary>
-        private static IEnumerable<PorCuentaTerceroRetenidoModel> _impuestosRetenidos;
+        private IEnumerable<PorCuentaTerceroRetenidoModel> _impuestosRetenidos;
 
         private string _tipoProcedencia;
 
@@ -70,7 +70,7 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros.Impuestos.Ret
             if (_impuestosRetenidos != null)
             {
                 _impuestosRetenidos.ToList().Clear();
-                // Nulls the shared cache for every instance.
+                // Nulls this instance's cache.
                 _impuestosRetenidos = null;
             }
         }
