@@ -26,10 +26,10 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros.Impuestos.Tra
         private readonly IConceptoPorCuentaTerceroTrasladadoService _conceptoTrasladadoService;
         private readonly Configuracion configuracion;
         /// <summary>
-        /// Static cache of third-party transferred taxes shared by all instances. Construction
-        /// replaces it, and Dispose clears it for all.
+        /// Per-instance cache of third-party transferred taxes. Construction
+        /// fills it, and Dispose clears it for this instance.
         /// </summary>
-        private static IEnumerable<PorCuentaTerceroTrasladadoModel> _conceptoImpuestosTrasladados;
+        private IEnumerable<PorCuentaTerceroTrasladadoModel> _conceptoImpuestosTrasladados;
 
         private string _tipoProcedencia;
 
@@ -71,7 +71,7 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.CuentaTerceros.Impuestos.Tra
             if (_conceptoImpuestosTrasladados != null)
             {
                 _conceptoImpuestosTrasladados.ToList().Clear();
-                // Releases the shared cache. Later extraer calls pass null to the service.
+                // Releases this adapter's cache. Later extraer calls pass null to the service.
                 _conceptoImpuestosTrasladados = null;
             }
         }
