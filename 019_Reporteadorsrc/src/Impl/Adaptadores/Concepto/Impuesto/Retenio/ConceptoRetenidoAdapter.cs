@@ -23,10 +23,9 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.Impuesto.Retenio
         private readonly IConceptoRetenidoService _conceptoRetenidoService;
         private readonly Configuracion configuracion;
         /// <summary>
-        /// Static cache shared by all instances. A new adapter reloads it, and any Dispose clears
-        /// it for all.
+        /// Per-instance cache. Each adapter loads its own, and its Dispose clears only this one.
         /// </summary>
-        private static IEnumerable<ConceptoImpuestoRetenidoModel> _impuestosRetenidos;
+        private IEnumerable<ConceptoImpuestoRetenidoModel> _impuestosRetenidos;
 
         private string _tipoProcedencia;
 
@@ -70,7 +69,7 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.Impuesto.Retenio
             if (_impuestosRetenidos != null)
             {
                 _impuestosRetenidos.ToList().Clear();
-                // Nulls the shared cache. Later extraer calls hand null to the service.
+                // Nulls this instance's cache. Later extraer calls hand null to the service.
                 _impuestosRetenidos = null;
             }
         }
