@@ -26,10 +26,9 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.Impuesto.Trasladado
         private readonly IConceptoTrasladadoService _conceptoTrasladadoService;
         private readonly Configuracion configuracion;
         /// <summary>
-        /// Static cache shared by all instances. Constructing another adapter replaces it, and
-        /// Dispose on any instance clears it.
+        /// Cache owned by this instance. Dispose on this instance clears it.
         /// </summary>
-        private static IEnumerable<ConceptoImpuestoTrasladadoModel> _conceptoImpuestosTrasladados;
+        private IEnumerable<ConceptoImpuestoTrasladadoModel> _conceptoImpuestosTrasladados;
 
         private string _tipoProcedencia;
 
