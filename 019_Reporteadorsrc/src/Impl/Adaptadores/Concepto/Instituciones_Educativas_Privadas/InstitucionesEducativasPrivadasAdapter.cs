@@ -23,10 +23,10 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.Instituciones_Educativas_Pri
 
         private readonly Configuracion configuracion;
         /// <summary>
-        /// Static, so every instance shares one cache. Each new adapter reloads it for its own
-        /// procedencia, and any instance's Dispose clears it for all.
+        /// Per instance, so each adapter keeps its own cache loaded for its own
+        /// procedencia, and only its own Dispose clears it.
         /// </summary>
-        private static IEnumerable<InstitucionesEducativasPrivadasModel> _institucionesEducativasPrivadasModel;
+        private IEnumerable<InstitucionesEducativasPrivadasModel> _institucionesEducativasPrivadasModel;
 
         private string _tipoProcedencia;
 
@@ -90,7 +90,7 @@ namespace Reporteador.src.Impl.Adaptadores.Concepto.Instituciones_Educativas_Pri
         {
             if (_institucionesEducativasPrivadasModel != null)
             {
-                // Setting the field to null is what releases the shared cache. Afterwards,
+                // Setting the field to null is what releases this adapter's cache. Afterwards,
                 // extraerComplemento returns null.
                 _institucionesEducativasPrivadasModel.ToList().Clear();
                 _institucionesEducativasPrivadasModel = null;
