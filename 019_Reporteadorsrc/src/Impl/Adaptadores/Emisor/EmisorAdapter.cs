@@ -13,7 +13,7 @@ using Common.src.Model.Parametros;
 namespace Reporteador.src.Impl.Adaptadores.Emisor
 {
     /// <summary>
-    /// Three loaders fill the same shared set with different scopes: search-limited, whole source,
+    /// Three loaders fill the same set with different scopes: search-limited, whole source,
     /// or every source. Call exactly one before the quick lookups.
     /// </summary>
     public class EmisorAdapter : IDisposable
@@ -22,9 +22,9 @@ namespace Reporteador.src.Impl.Adaptadores.Emisor
         private string? _tipoProcedencia;
         private ParametrosBusquedaSQL? _parametrosBusquedaSQL;
         /// <summary>
-        /// Static, so the scope chosen by the last loader of any instance applies to all.
+        /// Per instance, so the scope chosen by the last loader applies only to this adapter.
         /// </summary>
-        private static IEnumerable<EmisorModel>? _emisores = null;
+        private IEnumerable<EmisorModel>? _emisores = null;
 
         public EmisorAdapter(IDbConnection connection, Configuracion configuracion,
             Common.src.Enum.TipoProcedencia tipoProcedencia,
