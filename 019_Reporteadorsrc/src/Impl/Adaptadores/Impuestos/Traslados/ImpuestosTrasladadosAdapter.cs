@@ -38,7 +38,8 @@ namespace Reporteador.src.Impl.Adaptadores.Impuestos.Traslados
       {
                 // The result may be a deferred query over the shared set, so enumerating it after
                 // Dispose can fail or see other data.
-                r = _impuestoTrasladadoService.getListWhereUUIDAndTipoProcedencia(_impuestosTrasladados, uuid, _tipoProcedencia);
+                var impuestos = _impuestosTrasladados ?? (_impuestosTrasladados = _impuestoTrasladadoService.getAll());
+                r = _impuestoTrasladadoService.getListWhereUUIDAndTipoProcedencia(impuestos, uuid, _tipoProcedencia);
       }
       catch (Exception)
       {
