@@ -35,10 +35,10 @@ namespace Reporteador.src.Impl.Adaptadores.InformacionGlobal
             _globales = _informacionGlobalService.getAllProcedenciaCFDIFull(_tipoProcedencia, _parametrosBusquedaSQL);
         } 
         /// <summary>
-        /// Static, so the last loadAll from any instance decides what every instance searches, and
-        /// Dispose on one instance empties it for all.
+        /// Per instance, so only this instance's loadAll decides what it searches, and Dispose
+        /// empties it for this instance only.
         /// </summary>
-        private static IEnumerable<InformacionGlobalModel>? _globales = null;
+        private IEnumerable<InformacionGlobalModel>? _globales = null;
         public InformacionGlobalModel? extraerQuick(string uuid)
         {
             InformacionGlobalModel? r = null;
