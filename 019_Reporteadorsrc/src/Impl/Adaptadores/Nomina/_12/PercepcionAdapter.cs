@@ -136,14 +136,14 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
                     }
                     else
                     {
-                        // When grouping by type, the concept is taken from the key of the first
-                        // row, not from its stored concept.
+                        // When grouping by type, the concept is taken from the type code of the
+                        // first row, not from its stored concept.
                         response = percepcions
                             .GroupBy(l => l.TipoPercepcion)
                            .Select(s => new PercepcionReporteModel
                            {
                                TipoPercepcion = s.First().TipoPercepcion,
-                               Concepto = TipoPercecipciones.parse(s.First().Clave),
+                               Concepto = TipoPercecipciones.parse(s.First().TipoPercepcion),
                                Clave = s.First().Clave,
                                ImporteGravado = s.Sum(c => c.ImporteGravado),
                                ImporteExento = s.Sum(c => c.ImporteExento),
