@@ -26,6 +26,7 @@ namespace Reporteador.src.Impl.Adaptadores.Pagos.DocumentosRelacionados
         private IPagoTrasladosDRService _traladosDR;
 
         private string _tipoProcedencia;
+        private bool _reintentando;
 
         /// <summary>
         /// Constructor parametrisado
@@ -96,12 +97,20 @@ namespace Reporteador.src.Impl.Adaptadores.Pagos.DocumentosRelacionados
             }
             catch (Exception ex)
             {
-                // A failure whose message contains "database is locked" is not rethrown. The
-                // documents added before the failure are returned, possibly none. Any other error
-                // propagates.
-                if (ex.Message.Contains("database is locked"))
+                // A failure whose message contains "database is locked" is retried once after a
+                // short wait. If it fails again, or on any other error, the error propagates.
+                if (ex.Message.Contains("database is locked") && !_reintentando)
                 {
-                    Task.Delay(500);
+                    Task.Delay(500).Wait();
+                    _reintentando = true;
+                    try
+                    {
+                        return extraer(idPago, uuid);
+                    }
+                    finally
+                    {
+                        _reintentando = false;
+                    }
                 }
                 else
                 {
