@@ -13,8 +13,8 @@ using System.Linq;
 namespace Reporteador.src.Impl.Adaptadores.Parcial_Construccion
 {
     /// <summary>
-    /// Loads all partial construction rows and their property rows when constructed. Both lists are
-    /// static, so each new instance reloads them for every instance.
+    /// Loads all partial construction rows and their property rows when constructed. The construction
+    /// list belongs to each instance; the property list is static, so each new instance reloads it for every instance.
     /// </summary>
     public class ParcialConstruccionAdapter
     {
@@ -24,7 +24,7 @@ namespace Reporteador.src.Impl.Adaptadores.Parcial_Construccion
         private readonly Configuracion configuracion;
         private string _tipoProcedencia;
 
-        private static IEnumerable<ParcialConstruccionModel> _listaParcialContruccion = null;
+        private IEnumerable<ParcialConstruccionModel> _listaParcialContruccion = null;
         private static IEnumerable<ParcialConstruccionInmuebleModel> _listaInmueble = null;
         /// <summary>
         /// Constructor para inicializar el adaptador
