@@ -13,14 +13,14 @@ using System.Linq;
 namespace Reporteador.src.Impl.Adaptadores.Receptor
 {
     /// <summary>
-    /// Holds the invoice recipients. The list is static and shared by all instances, so the load
-    /// method called last decides which rows every instance searches.
+    /// Holds the invoice recipients. Each instance keeps its own list, so the load method it
+    /// called last decides which rows it searches.
     /// </summary>
     public class ReceptorAdapter : IDisposable
     {
 
         private readonly IReceptorService _receptorService;
-        private static IEnumerable<Common.src.Model.ReceptorModel> _receptores = null;
+        private IEnumerable<Common.src.Model.ReceptorModel> _receptores = null;
 
         private string _tipoProcedencia;
 
@@ -126,8 +126,7 @@ namespace Reporteador.src.Impl.Adaptadores.Receptor
         }
 
         /// <summary>
-        /// Clearing the shared list affects every other instance, whose cached lookups then return
-        /// null until a reload.
+        /// Clearing the list makes this instance's cached lookups return null until a reload.
         /// </summary>
         public void Dispose()
         {
