@@ -21,10 +21,10 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IOperacionesConDerivadosService _operacionesConDerivadosService;
         private String _tipoProcedencia;
         /// <summary>
-        /// Static, so every instance of this adapter shares one loaded set. A loadAll or Dispose on
-        /// any instance replaces or drops the data seen by all of them.
+        /// Per instance, so each adapter holds its own loaded set. A loadAll or Dispose on one
+        /// instance replaces or drops only that instance's data.
         /// </summary>
-        private static IEnumerable<OperacionesConDerivadosModel> _operacionesConDerivados = null;
+        private IEnumerable<OperacionesConDerivadosModel> _operacionesConDerivados = null;
         private ParametrosBusquedaSQL _parametrosBusquedaSQL;
 
         public OperacionesConDerivadosAdapter(
@@ -57,7 +57,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         /// </summary>
         public void loadAll()
         {
-            // Replaces the shared data with every record for this origin that matches the search
+            // Replaces this instance's data with every record for this origin that matches the search
             // filters.
             _operacionesConDerivados = _operacionesConDerivadosService.getAllProcedenciaCFDIFull(_tipoProcedencia, _parametrosBusquedaSQL);
         }
