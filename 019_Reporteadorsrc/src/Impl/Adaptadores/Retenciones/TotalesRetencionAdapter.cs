@@ -12,14 +12,14 @@ using System.Linq;
 namespace Reporteador.src.Impl.Adaptadores.Retenciones
 {
     /// <summary>
-    /// Holds the withholding totals for one source type. The cached list is static, so every
-    /// instance shares it, and a loadAll on any instance replaces what all the others see.
+    /// Holds the withholding totals for one source type. Each instance keeps its own cached
+    /// list, and a loadAll replaces only that instance's list.
     /// </summary>
     internal class TotalesRetencionAdapter
     {
         private readonly ITotalesRetencionService _totalesRetencionService;
         private string _tipoProcedencia;
-        private static IEnumerable<TotalesRetencionModel> _Totales = null;
+        private IEnumerable<TotalesRetencionModel> _Totales = null;
         private ParametrosBusquedaSQL _parametrosBusquedaSQL;
 
         public TotalesRetencionAdapter(IDbConnection connection, Configuracion configuracion, TipoProcedencia tipoProcedencia, ParametrosBusquedaSQL parametrosBusquedaSQL, ITotalesRetencionService totalesService = null)
@@ -86,7 +86,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         }
 
         /// <summary>
-        /// Setting the shared list to null affects every instance, and their lookups return null
+        /// Setting the list to null makes this instance's lookups return null
         /// until the next loadAll.
         /// </summary>
         public void Dispose()
