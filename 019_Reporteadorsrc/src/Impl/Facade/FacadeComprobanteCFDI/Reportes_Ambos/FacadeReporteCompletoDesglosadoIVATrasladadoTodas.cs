@@ -35,7 +35,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
         private IDbConnection _connection;
         private int _countConsecutivo = 0;
         private IProcedenciaFactory _listadoFactory;
-        private static List<ComprobanteModel> _comprobantes;
+        private List<ComprobanteModel> _comprobantes;
         private TipoProcedencia _TipoProcedencia;
         private ComprobanteAdapter _comprobanteAdapter;
         private EmisorAdapter _emisor;
@@ -64,8 +64,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
                                                                      IProcedenciaFactory comprobanteFactory = null)
         {
             // The input is copied into a list once, so the count checks and the parallel loop all
-            // see the same items. The field is static, so every instance of this class shares it,
-            // and constructing a new instance replaces the list for all of them.
+            // see the same items. Each instance of this class keeps its own list.
             _comprobantes = comprobantes.ToList();
             _connection = connection;
             _TipoProcedencia = TipoProcedencia;
@@ -430,8 +429,8 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
 
             if (_comprobantes != null)
             {
-                // Clear acts on a copy made by ToList. Setting the static field to null is what
-                // releases the list, and it also does so for every other instance.
+                // Clear acts on a copy made by ToList. Setting the field to null is what
+                // releases this instance's list.
                 _comprobantes.ToList().Clear();
                 _comprobantes = null;
             }
