@@ -185,10 +185,9 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
 
 
                     count = 1;
-                    // These group lists, and the concepto list below, are created once for the
-                    // whole run, not once per invoice. Every ParametrosConceptosClaveFila row is
-                    // given references to the same lists, so each row sees the lines of all
-                    // invoices processed so far, not only its own.
+                    // These group lists, and the concepto list below, are created here and
+                    // created again after each invoice, so each ParametrosConceptosClaveFila row
+                    // holds only the lines of its own invoice.
                     var parametrosConceptosClave78111502 = new List<ParametrosConceptosClave78111502>();
                     var parametrosConceptosClave80141628 = new List<ParametrosConceptosClave80141628>();
                     var parametrosConceptosClave90111501 = new List<ParametrosConceptosClave90111501>();
@@ -311,8 +310,8 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
                             concepto.Add(conceptononormal);
                         }
 
-                        // Assigned on every invoice, so each row points at the same shared list
-                        // objects, and the final state of those lists is what every row holds.
+                        // Assigned on every invoice, so each row points at the lists built for
+                        // its own invoice.
                         parametros.Conceptos = concepto;
                         parametros.ParametrosConceptosClave78111502 = parametrosConceptosClave78111502;
                         parametros.ParametrosConceptosClave80141628 = parametrosConceptosClave80141628;
@@ -333,6 +332,12 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
                         // This list is replaced on each invoice, so it only ever holds the
                         // exact-match 80141628 line of the current invoice.
                         concepto80141628 = new List<ConceptoModel>();
+                        concepto = new List<ConceptoModel>();
+                        parametrosConceptosClave78111502 = new List<ParametrosConceptosClave78111502>();
+                        parametrosConceptosClave80141628 = new List<ParametrosConceptosClave80141628>();
+                        parametrosConceptosClave90111501 = new List<ParametrosConceptosClave90111501>();
+                        parametrosConceptosClave90121502 = new List<ParametrosConceptosClave90121502>();
+                        parametrosConceptosClaveOtros = new List<ParametrosConceptosClaveOtros>();
                     }
                     builder.IsOtroConcepto = isOtro;
                     builder.ParametrosReporteConceptosTerceroFilaClaveEspecializados = parametrosReporteConceptosTerceroV33.ToList();
