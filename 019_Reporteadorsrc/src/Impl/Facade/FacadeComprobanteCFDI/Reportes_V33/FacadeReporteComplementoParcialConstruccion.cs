@@ -29,10 +29,9 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33
         private IDbConnection _connection;
         private IProcedenciaFactory _listadoFactory;
         /// <summary>
-        /// The invoice list is static, so it is shared by every instance of this class; a new
-        /// instance replaces it and Dispose sets it to null.
+        /// The invoice list belongs to this instance; Dispose sets it to null.
         /// </summary>
-        private static List<ComprobanteModel> _comprobantes;
+        private List<ComprobanteModel> _comprobantes;
         private static object _locker = new Object();
         private TipoProcedencia _TipoProcedencia;
 
@@ -385,7 +384,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33
             if (_comprobantes != null)
             {
                 _comprobantes.ToList().Clear();
-                // Setting the static list to null also affects other instances that share it.
+                // Setting the list to null affects only this instance.
                 _comprobantes = null;
             }
 
