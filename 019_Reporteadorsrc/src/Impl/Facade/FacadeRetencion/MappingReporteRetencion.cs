@@ -95,14 +95,14 @@ using Reporteador.src.Impl.Adaptadores.TimbreFiscal;
             List<ParametrosRetencionReporte> lParametrosRetencionReportes = new List<ParametrosRetencionReporte>();
 
             // Each loadAll runs before the loop so the extraerQuick calls below can answer from
-            // what was loaded. The enajenacion adapter is not loaded here, even though it is
-            // queried below.
+            // what was loaded.
             _periodoAdapter.loadAll();
             _totalesRetencionAdapter.loadAll();
             _dividendoAdapter.loadAll();
             _interesesAdapter.loadAll();
             _premiosAdapter.loadAll();
             _arrendamientoEnFideicomisoAdapter.loadAll();
+            _enajenacionAdapter.loadAll();
             _operacionesConDerivadosAdapter.loadAll();
             _serviciosPlataformasTecnologicasAdapter.loadAll();
             _interesesHipotecariosAdapter.loadAll();
