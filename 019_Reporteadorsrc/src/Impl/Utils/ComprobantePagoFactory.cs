@@ -86,7 +86,7 @@ namespace Reporteador.src.Impl.Utils
 
                 // The match ignores case. The filter is lazy, so it runs against pagosRelacionados
                 // every time the result is enumerated.
-                _listaCFDI = _listaCFDI.Where(comp => pagosRelacionados.Any(doc => doc.IdDocumento.ToUpper() == comp.UUID.ToUpper()));
+                _listaCFDI = _listaCFDI?.Where(comp => pagosRelacionados.Any(doc => doc.IdDocumento.ToUpper() == comp.UUID.ToUpper()));
             }
 
             if (_listaCFDI != null)
@@ -112,7 +112,7 @@ namespace Reporteador.src.Impl.Utils
                 var comprobantesPagosRelacionados = ((IMasterServiceTemp<DocumentoRelacionado, DocumentoRelacionadoModel>)_documentoRelacionadoService).getAll();
                 IEnumerable<DocumentoRelacionadoModel> pagosRelacionados = comprobantesPagosRelacionados.Where(x => x.FechaPago >= _ParametrosBusquedaSQL.FechaPagoDesde.Date.AddHours(0).AddMinutes(0).AddSeconds(0) && x.FechaPago <= _ParametrosBusquedaSQL.FechaPagoHasta.Date.AddHours(23).AddMinutes(59).AddSeconds(59));
 
-                _listaCFDI = _listaCFDI.Where(comp => pagosRelacionados.Any(doc => doc.IdDocumento.ToUpper() == comp.UUID.ToUpper()));
+                _listaCFDI = _listaCFDI?.Where(comp => pagosRelacionados.Any(doc => doc.IdDocumento.ToUpper() == comp.UUID.ToUpper()));
             }
 
             if (_listaCFDI != null)
