@@ -27,10 +27,9 @@ namespace Reporteador.src
     private IDbConnection _connection;
     private IProcedenciaFactory _listadoFactory;
     /// <summary>
-    /// Static, so every instance shares this one list: a second constructor call replaces the list
-    /// the first instance is reading, and Dispose on either instance nulls it for both.
+    /// Per instance, so each report reads and releases only its own list.
     /// </summary>
-    private static List<ComprobanteModel> _comprobantes;
+    private List<ComprobanteModel> _comprobantes;
     private TipoProcedencia _TipoProcedencia;
     private ComprobanteAdapter _comprobanteAdapter;
     private EmisorAdapter _emisor;
@@ -132,7 +131,7 @@ namespace Reporteador.src
           var leyendaFiscal = adapdarLeyendasFiscales (uuid);
 
           // The item from the input list is filled in place, so the caller's ComprobanteModel
-          // objects (and the static list) carry the merged data after this runs.
+          // objects (and this instance's list) carry the merged data after this runs.
           comprobante = comprobanteListado;
 
           // Each part is assigned only when found, so a missing part leaves whatever the input
@@ -344,8 +343,7 @@ namespace Reporteador.src
     }
 
     /// <summary>
-    /// Releases the adapters and drops the shared static list, which also affects any other live
-    /// instance of this class.
+    /// Releases the adapters and drops this instance's list.
     /// </summary>
     public void Dispose ()
     {
