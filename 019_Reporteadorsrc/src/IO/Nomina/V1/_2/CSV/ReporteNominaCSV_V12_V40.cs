@@ -373,12 +373,11 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
                                 if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 {
-                                    // Matching uses StartsWith, so a receipt key that begins with
-                                    // the header key is included. For example, a header key "01"
-                                    // also sums rows keyed "010". GroupBy on the constant 1 folds
+                                    // Matching uses Equals, so a header key "01" does not sum
+                                    // rows keyed "010". GroupBy on the constant 1 folds
                                     // every match into one summed model. It yields nothing when
                                     // there are no matches.
-                                    var perecpcionByClaveGrouped = percepcionModels.Where(cost => cost.Clave.StartsWith((perecepcion.Clave))).GroupBy(cost => 1, (key, g) => new PercepcionReporteModel()
+                                    var perecpcionByClaveGrouped = percepcionModels.Where(cost => cost.Clave.Equals(perecepcion.Clave)).GroupBy(cost => 1, (key, g) => new PercepcionReporteModel()
                                     {
 
                                         ImporteExento = g.Sum(x => x.ImporteExento),
