@@ -46,8 +46,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
         }
         /// <summary>
         /// Fills the worksheet and returns this report so the caller can chain save. Any exception
-        /// is logged here and not rethrown, so the caller still gets this instance back, possibly
-        /// with a partly written sheet.
+        /// is logged here and rethrown, so the caller never gets a partly written sheet back.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -97,6 +96,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en el reporte Nómina 1.2 Versión 3.3 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return this;
@@ -641,7 +641,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
         /// <summary>
         /// Writes the perception section of one row: taxed and exempt amounts per header concept,
         /// then the perception total. Returns the next free column. If PercepcionesReporte is null,
-        /// ToList throws. The exception is rethrown here and ends up logged by create.
+        /// ToList throws. The exception is rethrown here and logged and rethrown by create.
         /// </summary>
         private int bodyPercepciones(PercepcionesModel per, int columna, int fila, double TotalPercepciones)
         {
@@ -668,14 +668,14 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                             {
                                 if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 {
-                                    // Matching is by prefix. Every item whose Clave starts with
-                                    // the header's Clave is summed together. GroupBy on a constant
+                                    // Every item whose Clave equals the header's Clave is
+                                    // summed together. GroupBy on a constant
                                     // turns all matches into one group, and no matches means no
                                     // group at all, which leaves the cell values at zero. Example:
                                     // items with taxed amounts 100 and 50 under the same key give
                                     // 150 in the taxed cell.
                                     var itemPercepciones = List
-                                    .Where(cost => cost.Clave.StartsWith(perecepcion.Clave))
+                                    .Where(cost => cost.Clave.Equals(perecepcion.Clave))
                                     .GroupBy(cost => 1)
                                     .Select(g => new PercepcionReporteModel
                                     {
@@ -916,12 +916,12 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                         {
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                // Prefix match on Clave or TipoDeduccion, depending on
-                                // _tipoclaveNomina, with matching amounts summed.
+                                // Exact match on Clave, or prefix match on TipoDeduccion,
+                                // depending on _tipoclaveNomina, with matching amounts summed.
                                 // DeduccionReporteModel is a value type here, hence the nullable
                                 // wrapper and .Value.
                                 var itemDeducciones = deducciones
-                                   .Where(x => x.Clave.StartsWith(deducion.Clave))
+                                   .Where(x => x.Clave.Equals(deducion.Clave))
                                    .GroupBy(cost => 1)
                                    .Select(g => new DeduccionReporteModel
                                    {
