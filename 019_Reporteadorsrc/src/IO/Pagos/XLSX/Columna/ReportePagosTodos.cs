@@ -431,7 +431,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                 col++;
                 _workbookManager.setCellValueBorder(rowExcel, col, CFDIUtil.convertMoneda(item.Comprobante.Moneda));
                 col++;
-                _workbookManager.setCellValueBorder(rowExcel, col, item.Comprobante.Receptor.UsoCFDI);
+                _workbookManager.setCellValueBorder(rowExcel, col, item.Comprobante.Receptor?.UsoCFDI);
                 col++;
                 _workbookManager.setCellValueBorder(rowExcel, col, item.Comprobante.Descripcion);
                 col++;

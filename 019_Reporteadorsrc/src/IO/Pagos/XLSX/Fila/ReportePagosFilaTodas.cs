@@ -383,9 +383,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 column++;
                 _workbookManager.setCellValueBorder(row, column, CFDIUtil.convertMoneda(relation.Comprobante.Moneda));
                 column++;
-                // Receptor is dereferenced here without the null check used in the earlier
-                // Receptor columns, so a receipt without a receptor throws at this point.
-                _workbookManager.setCellValueBorder(row, column, relation.Comprobante.Receptor.UsoCFDI);
+                _workbookManager.setCellValueBorder(row, column, relation.Comprobante.Receptor?.UsoCFDI);
                 column++;
                 _workbookManager.setCellValueBorder(row, column, relation.Comprobante.Descripcion);
                 column++;

@@ -318,9 +318,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 				col++;
 				_workbookManager.setCellValueBorder(row, col, CFDIUtil.convertMoneda(ParametrosReportePago.Comprobante.Moneda));
 				col++;
-				// Receptor is dereferenced directly here although RFC and Nombre above use ?.; a
-				// record with no Receptor stops the loop at this cell.
-				_workbookManager.setCellValueBorder(row, col, ParametrosReportePago.Comprobante.Receptor.UsoCFDI);
+				_workbookManager.setCellValueBorder(row, col, ParametrosReportePago.Comprobante.Receptor?.UsoCFDI);
 				col++;
 				_workbookManager.setCellValueBorder(row, col, ParametrosReportePago.Comprobante.Descripcion);
 				col++;
