@@ -54,8 +54,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
         }
 
         /// <summary>
-        /// Any exception is logged and swallowed, and this instance is still returned. The caller
-        /// cannot tell a finished sheet from a partly written one.
+        /// Any exception is logged and rethrown, so the caller never gets a partly written sheet
+        /// back.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -88,6 +88,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
 

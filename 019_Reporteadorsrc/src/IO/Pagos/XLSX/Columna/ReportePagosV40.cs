@@ -41,8 +41,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
         }
         /// <summary>
         /// Takes the report input, sizes the dynamic columns, then writes headers and body. Any
-        /// exception is only logged and the same reporter is returned, so a failed build can still
-        /// be saved with whatever rows were written before the failure.
+        /// exception is logged and rethrown, so a failed build is never saved.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -73,6 +72,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte pagos | " + e.Message);
+                throw;
             }
             return this;
         }

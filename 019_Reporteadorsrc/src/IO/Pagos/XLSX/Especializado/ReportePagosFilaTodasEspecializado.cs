@@ -58,8 +58,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
         }
 
         /// <summary>
-        /// Any exception is logged and swallowed, and the reporter is still returned. Callers get a
-        /// possibly partial sheet with no error.
+        /// Any exception is logged and rethrown, so callers never get a partial sheet back.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -81,6 +80,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
             catch (Exception ex)
             {
                 LoggerService.LogError($"Error en el reporte pagos | {ex.Message}", TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

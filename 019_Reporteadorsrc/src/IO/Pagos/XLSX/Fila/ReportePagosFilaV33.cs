@@ -51,9 +51,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
         /// <returns></returns>
         public IReporter create(ParametrosReporteBuilder body)
         {
-            // Any exception in header or body writing is only logged, and create still returns
-            // this. A failed build therefore leaves a partly written sheet that can still be
-            // saved. The error is logged with TipoLog.LOG_INFO as its level.
+            // Any exception in header or body writing is logged with TipoLog.LOG_INFO as its
+            // level and rethrown, so a partly written sheet is never saved.
             try
             {
                 //propiedades
@@ -77,6 +76,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

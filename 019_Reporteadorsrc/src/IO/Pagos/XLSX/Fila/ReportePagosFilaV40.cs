@@ -34,8 +34,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 		}
 
 		/// <summary>
-		/// Builds headers and body into the workbook. Any exception is logged and swallowed, so the
-		/// returned reporter may hold a partial sheet and the caller gets no error.
+		/// Builds headers and body into the workbook. Any exception is logged and rethrown, so the
+		/// caller never gets a partial sheet back.
 		/// </summary>
 		public IReporter create (ParametrosReporteBuilder body)
 		{
@@ -61,6 +61,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 			catch (Exception ex)
 			{
 				LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
+				throw;
 			}
 			return this;
 		}
