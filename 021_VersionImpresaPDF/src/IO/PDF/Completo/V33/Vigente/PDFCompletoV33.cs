@@ -427,11 +427,11 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
                     tras.TasaCouta == "0.008" ||
                     tras.TasaCouta == "0.08" ||
                     tras.TasaCouta == "0.8" ||
-                    tras.TasaCouta == "0.80" ||
-                    tras.TasaCouta == "0.800" ||
-                    tras.TasaCouta == "0.8000" ||
-                    tras.TasaCouta == "0.80000" ||
-                    tras.TasaCouta == "0.800000" ||
+                    tras.TasaCouta == "0.080" ||
+                    tras.TasaCouta == "0.0800" ||
+                    tras.TasaCouta == "0.08000" ||
+                    tras.TasaCouta == "0.080000" ||
+                    tras.TasaCouta == "0.08" ||
                     tras.TasaCouta == ".8")
                 {
                     string impuesto = tras.Impuesto?.Trim().ToLower();

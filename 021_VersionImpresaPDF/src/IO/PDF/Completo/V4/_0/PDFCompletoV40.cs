@@ -551,7 +551,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Completo.V4._0
             foreach (ConceptoImpuestoTrasladadoModel item in impuestosTrasladados)
             {
                 // Rates are matched as exact strings, so every spelling listed counts as 8% and
-                // any other spelling, such as "0.0800", adds nothing. Only lines whose tax code is
+                // any other spelling adds nothing. Only lines whose tax code is
                 // "002" are summed.
                 if (item.TasaCouta == "0.000008" ||
                     item.TasaCouta == "0.00008" ||
@@ -559,11 +559,11 @@ namespace VersionImpresaPDF.src.IO.PDF.Completo.V4._0
                     item.TasaCouta == "0.008" ||
                     item.TasaCouta == "0.08" ||
                     item.TasaCouta == "0.8" ||
-                    item.TasaCouta == "0.80" ||
-                    item.TasaCouta == "0.800" ||
-                    item.TasaCouta == "0.8000" ||
-                    item.TasaCouta == "0.80000" ||
-                    item.TasaCouta == "0.800000" ||
+                    item.TasaCouta == "0.080" ||
+                    item.TasaCouta == "0.0800" ||
+                    item.TasaCouta == "0.08000" ||
+                    item.TasaCouta == "0.080000" ||
+                    item.TasaCouta == "0.08" ||
                    item.TasaCouta == ".8")
                 {
                     string iva = item.Impuesto?.Trim().ToLower();
@@ -588,11 +588,11 @@ namespace VersionImpresaPDF.src.IO.PDF.Completo.V4._0
                     item.TasaCouta == "0.008" ||
                     item.TasaCouta == "0.08" ||
                     item.TasaCouta == "0.8" ||
-                    item.TasaCouta == "0.80" ||
-                    item.TasaCouta == "0.800" ||
-                    item.TasaCouta == "0.8000" ||
-                    item.TasaCouta == "0.80000" ||
-                    item.TasaCouta == "0.800000" ||
+                    item.TasaCouta == "0.080" ||
+                    item.TasaCouta == "0.0800" ||
+                    item.TasaCouta == "0.08000" ||
+                    item.TasaCouta == "0.080000" ||
+                    item.TasaCouta == "0.08" ||
                    item.TasaCouta == ".8")
                 {
                     string iva = item.Impuesto?.Trim().ToLower();
