@@ -62,7 +62,7 @@ namespace Reporteador.src.IO.Retenciones.XLSX
 
                 // An empty complement list leaves every flag false, so the report has only the
                 // fixed columns.
-                if (body != null && body.ListaComplementosRetencion.Count > 0)
+                if (body != null && body.ListaComplementosRetencion?.Count > 0)
                 {
                     // Names are matched exactly after ToUpper, which depends on the current
                     // culture. Surrounding spaces or different wording will not match. Names that
