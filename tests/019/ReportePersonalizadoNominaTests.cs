@@ -6,6 +6,8 @@ using Common.src.Model;
 using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Nomina._1_2.Reportes;
 using OfficeOpenXml;
+using Reporteador.src;
+using Reporteador.src.Nomina.V12.XLSX;
 using Reporteador.src.IO.ReportePersonalizado.XLSX;
 using Reporteador.src.Parametros;
 using Xunit;
@@ -67,6 +69,58 @@ namespace Tests.Reporteador
                 Assert.Equal(new[] { "P001", "P019" }, new[] { hoja.Cells[2, clave].Text, hoja.Cells[3, clave].Text });
                 Assert.Equal(uuid, hoja.Cells[3, encabezados.IndexOf("UUID") + 1].Text);
                 Assert.Equal("O", hoja.Cells[3, encabezados.IndexOf("Nómina | Tipo Nomina") + 1].Text);
+            }
+        }
+
+        /// <summary>
+        /// The payroll 1.2 report (version 4.0 and all versions) by internal key: the keys "1" and
+        /// "10" each get only their own amounts, the shorter key's columns don't add the longer key's.
+        /// </summary>
+        [Theory]
+        [InlineData(TipoVersion.CUATRO_CERO)]
+        [InlineData(TipoVersion.AMBOS)]
+        public void Nomina12_ClavesConPrefijoComun_CadaColumnaSoloSuImporte(TipoVersion version)
+        {
+            const string uuid = "9C3D0000-0002-4000-8000-000000000002";
+            var nomina = new NominaModel { UUID = uuid, TipoNomina = "O", OtrosPagos = new List<OtroPagoModel>(), Incapacidades = new List<IncapacidadModel>() };
+            nomina.Percepciones.PercepcionesReporte = new List<PercepcionReporteModel>
+            {
+                new PercepcionReporteModel { UUID = uuid, TipoPercepcion = "001", Clave = "1", Concepto = "Sueldo", ImporteGravado = 5000 },
+                new PercepcionReporteModel { UUID = uuid, TipoPercepcion = "019", Clave = "10", Concepto = "Horas extra", ImporteGravado = 300 },
+            };
+            nomina.Deducciones.DeduccionModel = new List<DeduccionModel>
+            {
+                new DeduccionModel { TipoDeduccion = "002", Clave = "1", Concepto = "ISR", Importe = 700 },
+                new DeduccionModel { TipoDeduccion = "001", Clave = "10", Concepto = "IMSS", Importe = 120 },
+            };
+            var cuerpo = new ParametrosReporteBuilder
+            {
+                TipoclaveNomina = TipoclaveNomina.CLAVE_INTERNA,
+                ParametrosReporteNomina = new List<ParametrosReporteNomina>
+                {
+                    new ParametrosReporteNomina { Comprobante = new ComprobanteModel { UUID = uuid, Fecha = new DateTime(2024, 3, 15) }, Nomina12 = nomina }
+                },
+                PercepcionesEncabezados12 = new List<PercepcionReporteModel> { new PercepcionReporteModel { Clave = "1", Concepto = "Sueldo" }, new PercepcionReporteModel { Clave = "10", Concepto = "Horas extra" } },
+                DeduccionesEncabezados12 = new List<DeduccionModel> { new DeduccionModel { Clave = "1", Concepto = "ISR" }, new DeduccionModel { Clave = "10", Concepto = "IMSS" } },
+            };
+            var ruta = Path.Combine(Path.GetTempPath(), "test019nomina12_" + Guid.NewGuid().ToString("N") + ".xlsx");
+
+            using (IReporter reporte = new ReporteNominaXLSXFactory(version).build())
+            {
+                reporte.create(cuerpo).save(ruta);
+            }
+
+            using (var paquete = new ExcelPackage(new FileInfo(ruta)))
+            {
+                var hoja = paquete.Workbook.Worksheets[1];
+                var encabezados = new List<string>();
+                for (int columna = 1; columna <= hoja.Dimension.End.Column; columna++)
+                    encabezados.Add(hoja.Cells[1, columna].Text);
+                Func<string, object> valor = titulo => hoja.Cells[2, encabezados.IndexOf(titulo) + 1].Value;
+                Assert.Equal(5000d, Convert.ToDouble(valor("1 - Sueldo |  Gravado")));
+                Assert.Equal(300d, Convert.ToDouble(valor("10 - Horas extra |  Gravado")));
+                Assert.Equal(700d, Convert.ToDouble(valor("1 - ISR")));
+                Assert.Equal(120d, Convert.ToDouble(valor("10 - IMSS")));
             }
         }
     }
