@@ -96,14 +96,14 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
                                      break;
                         default:
                             // Other modes give one row per deduction type, with the concept taken
-                            // from the first record's key; for example two records of the same
+                            // from the first record's type code; for example two records of the same
                             // type with 100 and 50 give one row of 150.
                             result = from l in listados
                                      group l by l.TipoDeduccion into s
                                      select new DeduccionModel
                                      {
                                          TipoDeduccion = s.First().TipoDeduccion,
-                                         Concepto = Common.src.Enum.TipoDeduccion.parse(s.First().Clave),
+                                         Concepto = Common.src.Enum.TipoDeduccion.parse(s.First().TipoDeduccion),
                                          Clave = s.First().Clave,
                                          Importe = s.Sum(c => c.Importe),
                                      };
