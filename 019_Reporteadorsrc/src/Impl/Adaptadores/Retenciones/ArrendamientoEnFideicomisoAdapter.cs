@@ -19,7 +19,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IArrendamientoEnFideicomisoService _service;
         private String _tipoProcedencia;
         private Common.src.Model.Parametros.ParametrosBusquedaSQL _parametrosBusquedaSQL;
-        private static IEnumerable<ArrendamientoEnFideicomisoModel> _lista = null;
+        private IEnumerable<ArrendamientoEnFideicomisoModel> _lista = null;
 
         public ArrendamientoEnFideicomisoAdapter(
             IDbConnection connection,

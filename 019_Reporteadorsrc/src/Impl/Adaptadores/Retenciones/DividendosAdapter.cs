@@ -19,7 +19,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IDividendoService _service;
         private String _tipoProcedencia;
         private Common.src.Model.Parametros.ParametrosBusquedaSQL _parametrosBusquedaSQL;
-        private static IEnumerable<DividendoModel> _lista = null;
+        private IEnumerable<DividendoModel> _lista = null;
 
         public DividendosAdapter(
             IDbConnection connection,

@@ -19,7 +19,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IEnajenacionService _service;
         private String _tipoProcedencia;
         private Common.src.Model.Parametros.ParametrosBusquedaSQL _parametrosBusquedaSQL;
-        private static IEnumerable<EnajenacionModel> _lista = null;
+        private IEnumerable<EnajenacionModel> _lista = null;
 
         public EnajenacionAdapter(
             IDbConnection connection,

@@ -19,7 +19,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IInteresService _service;
         private String _tipoProcedencia;
         private Common.src.Model.Parametros.ParametrosBusquedaSQL _parametrosBusquedaSQL;
-        private static IEnumerable<InteresModel> _lista = null;
+        private IEnumerable<InteresModel> _lista = null;
 
         public InteresesAdapter(
             IDbConnection connection,

@@ -19,7 +19,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IInteresesHipotecariosService _service;
         private String _tipoProcedencia;
         private Common.src.Model.Parametros.ParametrosBusquedaSQL _parametrosBusquedaSQL;
-        private static IEnumerable<InteresesHipotecariosModel> _lista = null;
+        private IEnumerable<InteresesHipotecariosModel> _lista = null;
 
         public InteresesHipotecariosAdapter(
             IDbConnection connection,

@@ -20,10 +20,9 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IPeriodoService _periodoService;
         private String _tipoProcedencia;
         /// <summary>
-        /// Static and shared by all PeriodoAdapter instances, so loading or clearing from one
-        /// instance affects all of them.
+        /// Per instance, so loading or clearing from one instance affects only that instance.
         /// </summary>
-        private static IEnumerable<PeriodoModel> _Periodos = null;
+        private IEnumerable<PeriodoModel> _Periodos = null;
         private ParametrosBusquedaSQL _parametrosBusquedaSQL;
 
         public PeriodoAdapter(
@@ -54,7 +53,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         /// </summary>
         public void loadAll()
         {
-            // Overwrites the shared set with the records for this origin and these filters.
+            // Overwrites this instance's set with the records for this origin and these filters.
             _Periodos = _periodoService.getAllProcedenciaCFDIFull(_tipoProcedencia, _parametrosBusquedaSQL);
         }
 

@@ -22,9 +22,9 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private Common.src.Model.Parametros.ParametrosBusquedaSQL _parametrosBusquedaSQL;
 
         /// <summary>
-        /// Static field, so all PremiosAdapter instances read and replace the same loaded set.
+        /// Per instance, so each PremiosAdapter reads and replaces only its own loaded set.
         /// </summary>
-        private static IEnumerable<PremioModel> _premios = null;
+        private IEnumerable<PremioModel> _premios = null;
 
         public PremiosAdapter(
             IDbConnection connection,
@@ -55,7 +55,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         public void loadAll()
         {
             // Loads every prize record for this origin that matches the search filters into the
-            // shared field.
+            // field of this instance.
             _premios = _premioService.getAllProcedenciaCFDIFull(_tipoProcedencia, _parametrosBusquedaSQL);
         }
 

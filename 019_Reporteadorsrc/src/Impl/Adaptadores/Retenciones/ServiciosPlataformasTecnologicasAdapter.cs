@@ -20,10 +20,9 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         private readonly IServiciosPlataformasTecnologicasService _serviciosPlataformasTecnologicasService;
         private String _tipoProcedencia;
         /// <summary>
-        /// Static, so this one collection is shared by every instance of the adapter. Loading or
-        /// disposing through any instance changes what the others see.
+        /// Per instance, so loading or disposing through one instance changes only what it sees.
         /// </summary>
-        private static IEnumerable<ServiciosPlataformasTecnologicaModel> _serviciosPlataformas = null;
+        private IEnumerable<ServiciosPlataformasTecnologicaModel> _serviciosPlataformas = null;
         private ParametrosBusquedaSQL _parametrosBusquedaSQL;
 
         public ServiciosPlataformasTecnologicasAdapter(
@@ -55,7 +54,7 @@ namespace Reporteador.src.Impl.Adaptadores.Retenciones
         /// </summary>
         public void loadAll()
         {
-            // Replaces the shared collection with all records for this origin that match the given
+            // Replaces this instance's collection with all records for this origin that match the given
             // filters.
             _serviciosPlataformas = _serviciosPlataformasTecnologicasService.getAllProcedenciaCFDIFull(_tipoProcedencia, _parametrosBusquedaSQL);
         }
