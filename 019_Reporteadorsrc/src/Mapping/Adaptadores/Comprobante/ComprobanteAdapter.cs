@@ -19,10 +19,9 @@ namespace Reporteador.src.Mapping.Adaptadores.Comprobante
         #region Variables
         private readonly IComprobanteService _comprobanteService;
         /// <summary>
-        /// Static, so all adapters share one list and the last load call wins, even when it came
-        /// from another instance.
+        /// Per instance, so the last load call of this adapter decides what it searches.
         /// </summary>
-        private static IEnumerable<ComprobanteModel> comprobantes = null;
+        private IEnumerable<ComprobanteModel> comprobantes = null;
         private String _tipoProcedencia;
         private ParametrosBusquedaSQL _parametrosBusquedaSQL;
         #endregion
@@ -124,8 +123,7 @@ namespace Reporteador.src.Mapping.Adaptadores.Comprobante
         }
 
         /// <summary>
-        /// Setting the static list to null also empties it for every other adapter that is still in
-        /// use.
+        /// Setting the list to null empties it for this adapter only.
         /// </summary>
         public void Dispose()
         {
