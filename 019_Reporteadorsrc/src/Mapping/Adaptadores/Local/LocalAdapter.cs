@@ -23,20 +23,20 @@ namespace Reporteador.src.Mapping.Adaptadores.Local
         #region Variables
         private readonly IImpuestoLocalService _impuestoLocalService;
         /// <summary>
-        /// The loaded lists and the withheld service are static, so every instance shares them; a
-        /// loadAll() on one adapter replaces the data that all the others read.
+        /// The loaded lists and the withheld service belong to each instance; a loadAll() on one
+        /// adapter replaces only the data that it reads.
         /// </summary>
-        private static IEnumerable<ImpuestoLocalModel> _impuestoLocalModels = null;
+        private IEnumerable<ImpuestoLocalModel> _impuestoLocalModels = null;
         private String _tipoProcedencia;
 
         //lista traslados y retenidos
-        private static IEnumerable<ImpuestoLocalTrasladadoModel> _impuestoLocalTrasladado;
-        private static IEnumerable<ImpuestoLocalRetenidoModel> _impuestoLocalRetenidos;
+        private IEnumerable<ImpuestoLocalTrasladadoModel> _impuestoLocalTrasladado;
+        private IEnumerable<ImpuestoLocalRetenidoModel> _impuestoLocalRetenidos;
 
         //services
         private IImpuestoLocalTrasladadoService _trasladadosService;
 
-        private static IImpuestoLocalRetenidoService _retenidosService;
+        private IImpuestoLocalRetenidoService _retenidosService;
 
         private ParametrosBusquedaSQL _parametrosBusquedaSQL;
         #endregion
@@ -123,7 +123,7 @@ namespace Reporteador.src.Mapping.Adaptadores.Local
         }
 
         /// <summary>
-        /// Clears only the main list; the static transferred and withheld lists stay loaded.
+        /// Clears only the main list; the transferred and withheld lists stay loaded.
         /// ToList() builds a copy, so Clear() empties that copy and not the source.
         /// </summary>
         public void Dispose()
