@@ -16,10 +16,10 @@ namespace Reporteador.src.Impl.Adaptadores.Leyendas
         private readonly Configuracion configuracion;
 
         /// <summary>
-        /// These sets are static, so every instance shares them and constructing a new adapter
-        /// replaces the data seen by all existing ones.
+        /// The fiscal-legends set belongs to each instance; the legends set is static, so
+        /// constructing a new adapter reloads it for all existing ones.
         /// </summary>
-        private static IEnumerable<LeyendasFiscalesModel>? _leyendasFiscales;
+        private IEnumerable<LeyendasFiscalesModel>? _leyendasFiscales;
         private static IEnumerable<LeyendaModel>? _leyendas;
         private string _tipoProcedencia;
         public LeyendasFiscalesAdapter(IDbConnection connection, Configuracion configuracion, Common.src.Enum.TipoProcedencia tipoProcedencia, ILeyendasFiscalesService leyendasFiscalesService = null, ILeyendaService leyendaService = null)
@@ -69,8 +69,8 @@ namespace Reporteador.src.Impl.Adaptadores.Leyendas
             return r;
         }
         /// <summary>
-        /// Only the fiscal-legends set is released here; the static legends set stays loaded for
-        /// other instances.
+        /// Only this instance's fiscal-legends set is released here; the static legends set stays
+        /// loaded for other instances.
         /// </summary>
         public void Dispose()
         {
@@ -78,7 +78,7 @@ namespace Reporteador.src.Impl.Adaptadores.Leyendas
             {
                 _leyendasFiscales.ToList().Clear();
                 _leyendasFiscales = null;
-                // Forces a full collection after releasing the shared set, which pauses the whole
+                // Forces a full collection after releasing the set, which pauses the whole
                 // process and runs on every Dispose.
                 GC.WaitForPendingFinalizers();
                 GC.Collect(2);
