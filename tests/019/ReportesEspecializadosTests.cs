@@ -50,5 +50,74 @@ namespace Tests.Reporteador
                 Assert.Contains(RecepcionPagosTests.UuidFactura, hoja.Cells[hoja.Dimension.Address].Select(c => c.Text));
             }
         }
+
+        /// <summary>
+        /// "Conceptos terceros por clave en fila" of two stored CFDI 3.3, each with one line on
+        /// behalf of a third party: each invoice's row holds its own line only.
+        /// </summary>
+        [Fact]
+        public void ReporteConceptosTercerosClaveFila33_CadaRenglonLlevaSoloLosConceptosDeSuComprobante()
+        {
+            const string uuid1 = "5E4B2D3C-0001-4A4B-8C8D-111111111111";
+            const string uuid2 = "5E4B2D3C-0002-4A4B-8C8D-222222222222";
+            var startup = Importacion.Importar("rep_terceros_fila", new[] { "EKU9003173C9" },
+                (uuid1, XmlTerceros(uuid1, "Servicio uno")), (uuid2, XmlTerceros(uuid2, "Servicio dos")));
+            var conexion = startup.getConnection();
+            string carpeta = Path.Combine(Path.GetTempPath(), "rep_terceros_fila", "Reportes");
+            Directory.CreateDirectory(carpeta);
+            var busqueda = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.LISTADO_SAT };
+            var procedencia = new ProcedenciaFactory(busqueda, conexion, TipoVersion.TRES_TRES, global::Negocio.Startup.Configuracion).getAll();
+            var parametros = new ParametrosBuilder()
+                .addTipoVersion(TipoVersion.TRES_TRES)
+                .addTipoFormato(TipoFormatoReporte.XLSX)
+                .addTipoReportes(TipoReportes.ReporteConceptosTercerosClaveFila)
+                .addTipoProcedencia(TipoProcedencia.LISTADO_SAT)
+                .addPath(carpeta)
+                .addIDBConnection(conexion)
+                .addConfiguraciones(global::Negocio.Startup.Configuracion)
+                .addParametrosSQL(busqueda)
+                .addTotalCFDIs(procedencia.comprobantes.Count())
+                .addComprobantes(procedencia.comprobantes)
+                .Build();
+
+            var error = Record.Exception(() => new GeneraradorReporteImpl(parametros).generar());
+
+            Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
+            string archivo = Assert.Single(Directory.GetFiles(carpeta, "*.xlsx"));
+            using (var paquete = new ExcelPackage(new FileInfo(archivo)))
+            {
+                var hoja = paquete.Workbook.Worksheets[1];
+                var renglones = Enumerable.Range(2, hoja.Dimension.End.Row - 1)
+                    .Select(r => hoja.Cells[r, 1, r, hoja.Dimension.End.Column].Select(c => c.Text).ToList()).ToList();
+                var renglon1 = Assert.Single(renglones, r => r.Contains(uuid1));
+                var renglon2 = Assert.Single(renglones, r => r.Contains(uuid2));
+                Assert.Contains("Servicio uno", renglon1);
+                Assert.DoesNotContain("Servicio dos", renglon1);
+                Assert.Contains("Servicio dos", renglon2);
+                Assert.DoesNotContain("Servicio uno", renglon2);
+            }
+        }
+
+        private static string XmlTerceros(string uuid, string descripcion)
+        {
+            return
+$@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital"" xmlns:terceros=""http://www.sat.gob.mx/terceros""
+  Version=""3.3"" Serie=""T"" Folio=""1"" Fecha=""2024-03-01T10:00:00"" Sello=""c2VsbG8="" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA==""
+  SubTotal=""1000.00"" Moneda=""MXN"" Total=""1000.00"" TipoDeComprobante=""I"" MetodoPago=""PUE"" FormaPago=""03"" LugarExpedicion=""06600"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" UsoCFDI=""G03""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""84111506"" Cantidad=""1"" ClaveUnidad=""E48"" Descripcion=""{descripcion}"" ValorUnitario=""1000.00"" Importe=""1000.00"">
+      <cfdi:ComplementoConcepto>
+        <terceros:PorCuentadeTerceros version=""1.1"" rfc=""MAG041126GT8"" nombre=""TERCERO DE EJEMPLO""/>
+      </cfdi:ComplementoConcepto>
+    </cfdi:Concepto>
+  </cfdi:Conceptos>
+  <cfdi:Complemento>
+    <tfd:TimbreFiscalDigital Version=""1.1"" UUID=""{uuid}"" FechaTimbrado=""2024-03-01T10:00:00"" RfcProvCertif=""SAT970701NN3"" SelloCFD=""c2VsbG8="" NoCertificadoSAT=""00001000000500000002"" SelloSAT=""c2F0""/>
+  </cfdi:Complemento>
+</cfdi:Comprobante>";
+        }
     }
 }
