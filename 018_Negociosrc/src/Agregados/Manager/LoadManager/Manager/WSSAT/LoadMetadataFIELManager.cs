@@ -268,44 +268,42 @@ namespace Negocio.src.Agregados.Manager.LoadManager.Manager.WSSAT
                         if (comprobante != null)
                         {
                             estatus = "CANCELADO";
-                            // Not awaited, so these updates may finish, or fail unobserved, after
-                            // this method has returned.
-                            _comprobanteService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _comprobanteService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
                         if (cfdiTodos != null)
                         {
                             estatus = "CANCELADO";
-                            _cfdiTodosService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _cfdiTodosService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
                         if (cfdiLocal != null)
                         {
                             estatus = "CANCELADO";
-                            _cfdiLocalService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _cfdiLocalService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
                         estatus = "CANCELADO";
-                        _cfdiSATService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                        _cfdiSATService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                     }
                     else
                     {
                         if (comprobante != null)
                         {
                             estatus = "VIGENTE";
-                            _comprobanteService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _comprobanteService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
 
                         }
                         estatus = "VIGENTE";
-                        _cfdiSATService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                        _cfdiSATService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
 
                         if (cfdiTodos != null)
                         {
                             estatus = "VIGENTE";
-                            _cfdiTodosService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _cfdiTodosService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
 
                         if (cfdiLocal != null)
                         {
                             estatus = "VIGENTE";
-                            _cfdiLocalService.updateColumnasAsync(_uuid, estatus, pacCertificado, fechaCancelacion);
+                            _cfdiLocalService.updateColumnas(_uuid, estatus, pacCertificado, fechaCancelacion);
                         }
                     }
                 }
