@@ -80,7 +80,7 @@ namespace Negocio.src.Builder.ParametroSql
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaPrimeraFactura);
                     String hasta = String.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaPrimeraFactura);
                     // The range covers the whole day of the given date.
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaPrimeraFactura", desde, hasta);
+                    fecha = String.Format("(DATE({0}) BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaPrimeraFactura", desde, hasta);
                 }
                 return fecha;
             }
@@ -94,7 +94,7 @@ namespace Negocio.src.Builder.ParametroSql
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaUltimaFcatura);
                     String hasta = String.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaUltimaFcatura);
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaUltimaFactura", desde, hasta);
+                    fecha = String.Format("(DATE({0}) BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaUltimaFactura", desde, hasta);
                 }
                 return fecha;
             }

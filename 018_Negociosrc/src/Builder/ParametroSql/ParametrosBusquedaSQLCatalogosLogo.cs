@@ -59,7 +59,7 @@ namespace Negocio.src.Builder.ParametroSql
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaAcutalizacion);
                     String hasta = String.Format("{0:yyyy-MM-dd 23:59:59}", this.fechaAcutalizacion);
                     // The range covers the whole day of the given date.
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaActualizacion", desde, hasta);
+                    fecha = String.Format("(DATE({0}) BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaActualizacion", desde, hasta);
                 }
                 return fecha;
             }

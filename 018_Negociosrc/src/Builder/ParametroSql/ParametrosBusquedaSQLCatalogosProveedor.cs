@@ -79,7 +79,7 @@ namespace Negocio.src.Builder.ParametroSql
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaPrimeraFactura);
                     // Both bounds use the same day, so the filter matches that date.
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaPrimeraFactura", desde, desde);
+                    fecha = String.Format("(DATE({0}) BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaPrimeraFactura", desde, desde);
                 }
                 return fecha;
             }
@@ -92,7 +92,7 @@ namespace Negocio.src.Builder.ParametroSql
                 if (fechaUltimaFcatura != null)
                 {
                     String desde = String.Format("{0:yyyy-MM-dd 00:00:00}", this.fechaUltimaFcatura);
-                    fecha = String.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaUltimaFactura", desde, desde);
+                    fecha = String.Format("(DATE({0}) BETWEEN DATE('{1}') AND DATE('{2}'))", "FechaUltimaFactura", desde, desde);
                 }
                 return fecha;
             }

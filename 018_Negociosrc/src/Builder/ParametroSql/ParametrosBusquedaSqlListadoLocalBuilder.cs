@@ -283,7 +283,7 @@ namespace Negocio.src.Builder.ParametroSql
                 {
                     string dia_inicio = String.Format("{0:yyyy-MM-dd 00:00:00}", fechaDesde);
                     string dia_fin = String.Format("{0:yyyy-MM-dd 23:59:59}", fechaHasta);
-                    fechas = string.Format("({0} BETWEEN DATE('{1}') AND DATE('{2}'))", "local.Fecha", dia_inicio, dia_fin);
+                    fechas = string.Format("(DATE({0}) BETWEEN DATE('{1}') AND DATE('{2}'))", "local.Fecha", dia_inicio, dia_fin);
                 }
                 return fechas;
             }
