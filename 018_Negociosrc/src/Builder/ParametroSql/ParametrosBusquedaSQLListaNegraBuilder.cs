@@ -57,7 +57,7 @@ namespace Negocio.src.Builder.ParametroSql
                 string searchRazonsocial = "";
                 if (tipoPersona != null && tipoPersona.Length > 0)
                 {
-                    searchRfc = string.Format("{0} like ('%{1}%')", "Tipo Persona", EscaparValor(tipoPersona));
+                    searchRfc = string.Format("{0} like ('%{1}%')", "TipoPersona", EscaparValor(tipoPersona));
                     searchRazonsocial = string.Format("({0})", searchRfc);
                 }
                 return searchRazonsocial;
