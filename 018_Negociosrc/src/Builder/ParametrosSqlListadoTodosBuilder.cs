@@ -43,13 +43,13 @@ namespace Negocio.src.Builder
         }
 
         /// <summary>
-        /// Doubles single quotes so a value cannot end the SQL string literal early, for example
+        /// Doubles backslashes, then single quotes, so a value cannot end the SQL string literal early, for example
         /// O'Brien becomes O''Brien. Percent and underscore are not escaped, so they still act as
         /// LIKE wildcards inside the value. Callers must check for null first.
         /// </summary>
         private static string Escapar(string valor)
         {
-            return valor.Replace("'", "''");
+            return valor.Replace("\\", "\\\\").Replace("'", "''");
         }
 
         public string UUID

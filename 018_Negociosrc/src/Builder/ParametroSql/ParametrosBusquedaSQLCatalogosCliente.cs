@@ -33,7 +33,7 @@ namespace Negocio.src.Builder.ParametroSql
 
         private static string Escapar(string valor)
         {
-            return valor.Replace("'", "''");
+            return valor.Replace("\\", "\\\\").Replace("'", "''");
         }
 
         public string RFC

@@ -234,7 +234,7 @@ namespace Negocio.src.Builder.ParametroSql
         }
         private static string EscaparValor(string valor)
         {
-            return valor.Replace("'", "''");
+            return valor.Replace("\\", "\\\\").Replace("'", "''");
         }
     }
 }

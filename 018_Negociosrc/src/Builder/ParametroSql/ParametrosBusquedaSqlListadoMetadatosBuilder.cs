@@ -17,7 +17,7 @@ namespace Negocio.src.Builder.ParametroSql
 
         private static string EscaparValor(string valor)
         {
-            return valor == null ? null : valor.Replace("'", "''");
+            return valor == null ? null : valor.Replace("\\", "\\\\").Replace("'", "''");
         }
 
         public string BusquedaAvanzada
