@@ -93,6 +93,24 @@ namespace Tests.Consola016
         }
 
         /// <summary>
+        /// The import checks the amounts of each invoice against its concepts: one that adds up is
+        /// stored VALIDO, one whose total is not the sum of its parts is stored with an observation.
+        /// </summary>
+        [Fact]
+        public void StoresTheAmountsCheckOfEachInvoice()
+        {
+            const string uuidMal = "6A0C9E1B-2D3F-4A5B-8C7D-9E0F1A2B3C4D";
+            string totalMal = Cfdi40.Replace(Uuid, uuidMal).Replace("Total=\"1160.00\"", "Total=\"1200.00\"");
+            Importacion.Importar("nimport_016_importes", new[] { "EKU9003173C9" }, (Uuid, Cfdi40), (uuidMal, totalMal));
+            using (var conexion = new MySql.Data.MySqlClient.MySqlConnection($"Server={TestDatabase.Host};Database=nimport_016_importes;Uid={TestDatabase.User};Pwd={TestDatabase.Password};SslMode=None"))
+            {
+                conexion.Open();
+                Assert.Equal("VALIDO", Leer(conexion, "SELECT TipoValidez FROM cfdi_sat WHERE UUID = @uuid", Uuid));
+                Assert.Equal("OBSERVACIÓN", Leer(conexion, "SELECT TipoValidez FROM cfdi_sat WHERE UUID = @uuid", uuidMal));
+            }
+        }
+
+        /// <summary>
         /// Imports the XML for both companies and opens a connection to the database.
         /// </summary>
         internal static MySql.Data.MySqlClient.MySqlConnection Importar(string baseDatos, string uuid, string xml)
