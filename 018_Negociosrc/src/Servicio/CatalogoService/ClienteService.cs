@@ -58,14 +58,14 @@ namespace Negocio.src.Servicio.CatalogoService
             var cliente = get(rfc);
             if (cliente != null)
             {
-                // The two date checks form an else-if chain, so only one date is updated per call.
-                // If an invoice is both earlier than the stored first date and later than the
-                // stored last date, only the first date is written.
+                // Each date is widened independently: an earlier first invoice and a later last
+                // invoice in the same model are both applied.
                 if (value.FechaPrimeraFactura < cliente.FechaPrimeraFactura)
                 {
                     var entitie = ClienteMapping.MapingModelToEntities(value);
                     _clienteRepository.updatePrimeraFacturaUpdate(entitie);
-                }else if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
+                }
+                if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
                 {
                     var entitie = ClienteMapping.MapingModelToEntities(value);
                     _clienteRepository.updateUltimaFacturaUpdate(entitie);
@@ -118,7 +118,7 @@ namespace Negocio.src.Servicio.CatalogoService
                     var entitie = ClienteMapping.MapingModelToEntities(value);
                     await _clienteRepository.updatePrimeraFacturaUpdateAsync(entitie);
                 }
-                else if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
+                if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
                 {
                     var entitie = ClienteMapping.MapingModelToEntities(value);
                     await _clienteRepository.updateUltimaFacturaUpdateAsync(entitie);

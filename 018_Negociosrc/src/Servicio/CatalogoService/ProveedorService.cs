@@ -78,7 +78,7 @@ namespace Negocio.src.Servicio.CatalogoService
                     var proveedorModeltoEntitie = ProveedoresMapping.MapingModelToEntities(value);
                     _proveedorRepository.updatePrimeraFacturaUpdate(proveedorModeltoEntitie);
                 }
-                else if (value.FechaUltimaFactura > proveedor.FechaUltimaFactura)
+                if (value.FechaUltimaFactura > proveedor.FechaUltimaFactura)
                 {
                     var proveedorModeltoEntitie = ProveedoresMapping.MapingModelToEntities(value);
                     _proveedorRepository.updateUltimaFacturaUpdate(proveedorModeltoEntitie);
@@ -144,7 +144,7 @@ namespace Negocio.src.Servicio.CatalogoService
                     var proveedorModeltoEntitie = ProveedoresMapping.MapingModelToEntities(value);
                     await this._proveedorRepository.updatePrimeraFacturaUpdateAsync(proveedorModeltoEntitie);
                 }
-                else if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
+                if (value.FechaUltimaFactura > cliente.FechaUltimaFactura)
                 {
                     var proveedorModeltoEntitie = ProveedoresMapping.MapingModelToEntities(value);
                     await this._proveedorRepository.updateUltimaFacturaUpdateAsync(proveedorModeltoEntitie);
