@@ -405,7 +405,7 @@ namespace Negocio.src.Servicio.CatalogoService
         /// <summary>
         /// Removes an RFC from one list. An entry in both lists (1) is not deleted: listing 1
         /// leaves it with origin 4 and listing 2 with origin 3. Any other origin is deleted
-        /// outright whatever listing is given. Always returns false.
+        /// outright whatever listing is given. Returns true when a row was updated or deleted.
         /// </summary>
         public bool deleteRFC(string rfc, string procedenciaListado)
         {
@@ -419,16 +419,16 @@ namespace Negocio.src.Servicio.CatalogoService
                     {
                         if (procedenciaListado == "1")
                         {
-                            updateProcedencia(rfc, "4");
+                            result = updateProcedencia(rfc, "4");
                         }
                         else if (procedenciaListado == "2")
                         {
-                            updateProcedencia(rfc, "3");
+                            result = updateProcedencia(rfc, "3");
                         }
                     }
                     else
                     {
-                        _empleadoRepository.delete(rfc);
+                        result = _empleadoRepository.delete(rfc);
                     }
 
                 }

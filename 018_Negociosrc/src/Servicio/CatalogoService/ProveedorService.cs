@@ -456,10 +456,9 @@ namespace Negocio.src.Servicio.CatalogoService
         /// si el cliente no se encuentra en la lista de clientes definitivos, proceder a eliminar el registro del cliente
         /// </summary>
         /// <paramref name="rfc">RFC el cual se va a eliminar</paramref>
-        /// <returns>Siempre FALSE</returns>
+        /// <returns>TRUE si se actualizo o elimino el registro</returns>
         public bool deleteRFC(string rfc, string procedenciaListado)
         {
-            // Never set, so this method always returns false, whatever was updated or deleted.
             bool Actualizado = false;
 
             if (rfc != null)
@@ -474,18 +473,18 @@ namespace Negocio.src.Servicio.CatalogoService
                         if (procedenciaListado == "1")
                         {
                             //Actualizar contribuyente a clietnes cancelados
-                            this.updateProcedencia(rfc, "4");
+                            Actualizado = this.updateProcedencia(rfc, "4");
                         }
                         else if (procedenciaListado == "2")
                         {
                             //Actualizar contribuyente a clientes no localizados
-                            this.updateProcedencia(rfc, "3");
+                            Actualizado = this.updateProcedencia(rfc, "3");
                         }
                     }
                     else
                     {
                         //Eliminar contribuyente de lista de incumplimientos.
-                        _proveedorRepository.delete(rfc);
+                        Actualizado = _proveedorRepository.delete(rfc);
                     }
                 }
             }
