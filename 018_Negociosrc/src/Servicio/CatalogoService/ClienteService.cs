@@ -295,25 +295,26 @@ namespace Negocio.src.Servicio.CatalogoService
 
         /// <summary>
         /// Depends on a previous getAllWhere or getAllWhereAsync on this instance, and returns 0 if
-        /// none has run. It stacks the same filters on _clientes again and stores the result, so
-        /// repeated calls keep wrapping the query.
+        /// none has run. It filters a local copy, so _clientes is left as it was and each call
+        /// counts within that search only.
         /// </summary>
         public int count(ParametrosBusquedaSQL ParametrosBusquedaSQL)
         {
             int isOk = 0;
             if (_clientes != null)
             {
+                IEnumerable<Cliente> clientes = _clientes;
                 if ((ParametrosBusquedaSQL.BusquedaAvanzada?.Count() > 0) == true)
                 {
-                    _clientes = _clientes.Where(x => ((ParametrosBusquedaSQL.BusquedaAvanzada == null) ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(ParametrosBusquedaSQL.BusquedaAvanzada.ToUpper())) ||
+                    clientes = clientes.Where(x => ((ParametrosBusquedaSQL.BusquedaAvanzada == null) ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(ParametrosBusquedaSQL.BusquedaAvanzada.ToUpper())) ||
                                                      ((ParametrosBusquedaSQL.BusquedaAvanzada == null) ? x.RazonSocial.Contains("") : x.RazonSocial.ToUpper().Contains(ParametrosBusquedaSQL.BusquedaAvanzada.ToUpper())));
                 }
                 else
                 {
-                    _clientes = _clientes.Where(x => ((ParametrosBusquedaSQL.RFCCatalogo == null) ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(ParametrosBusquedaSQL.RFCCatalogo.ToUpper())) &&
+                    clientes = clientes.Where(x => ((ParametrosBusquedaSQL.RFCCatalogo == null) ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(ParametrosBusquedaSQL.RFCCatalogo.ToUpper())) &&
                                                      ((ParametrosBusquedaSQL.RazonSocialCatalogo == null) ? x.RazonSocial.ToUpper().Contains("") : x.RazonSocial.ToUpper().Contains(ParametrosBusquedaSQL.RazonSocialCatalogo.ToUpper())));
                 }
-                isOk = _clientes.Count();
+                isOk = clientes.Count();
             }
             return isOk;
         }

@@ -234,8 +234,8 @@ namespace Negocio.src.Servicio.CatalogoService
 
         /// <summary>
         /// Filters the set cached by the last getAllWhereAsync or countWhereAsync on this instance,
-        /// not a fresh query; returns 0 if neither has run. Each call narrows and reassigns that
-        /// cache, so calling it twice with different filters compounds them.
+        /// not a fresh query; returns 0 if neither has run. Each call filters a local copy, so
+        /// the cache is left as it was and each call counts within that search only.
         /// </summary>
         public int count(ParametrosBusquedaSQL Value)
         {
@@ -243,11 +243,10 @@ namespace Negocio.src.Servicio.CatalogoService
 
             if (_empleados != null)
             {
+                IEnumerable<Empleado> empleados = _empleados;
                 if (Value.BusquedaAvanzada?.Count() > 0)
                 {
-                    // Reassigns the cached set, so the narrowed result becomes the input of the
-                    // next count or later filtering on this instance.
-                    _empleados = _empleados
+                    empleados = empleados
                                     .Where(x =>
                                         (Value.BusquedaAvanzada == null ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(Value.BusquedaAvanzada.ToUpper()))
                                         ||
@@ -255,7 +254,7 @@ namespace Negocio.src.Servicio.CatalogoService
                 }
                 else
                 {
-                    _empleados = _empleados
+                    empleados = empleados
                                     .Where(x =>
                                         (Value.RFCCatalogo == null ? x.RFC.Contains("") : x.RFC.ToUpper().Contains(Value.RFCCatalogo.ToUpper()))
                                         &&
@@ -264,7 +263,7 @@ namespace Negocio.src.Servicio.CatalogoService
                 }
                 // The filter is deferred, so the predicate runs here against whatever sequence the
                 // cache held.
-                count = _empleados.Count();
+                count = empleados.Count();
             }
             return count;
         }
