@@ -713,8 +713,8 @@ namespace Negocio.src.Servicio
                         // Emitter and receiver are OR'd, so a row passes when either RFC contains
                         // its text.
                         local = local.Where(x
-                            => ((ParametrosBusquedaSQL.RFCEmisorRazonSocial == null ? x.RFC_Emisor.Contains("") : x.RFC_Emisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial))
-                        || (ParametrosBusquedaSQL.RFCReceptorRazonSocial == null ? x.RFC_Receptor.Contains("") : x.RFC_Receptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial))));
+                            => ((!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCEmisorRazonSocial) && x.RFC_Emisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial))
+                        || (!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCReceptorRazonSocial) && x.RFC_Receptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial))));
                     }
                 }
 

@@ -585,10 +585,9 @@ namespace Negocio.src.Servicio
                 if (!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCEmisorRazonSocial) || !string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCReceptorRazonSocial))
                 {
                     // When either RFC is given, an entry matches if its emitter or its receptor
-                    // contains it. If one side is the empty string, Contains("") matches every
-                    // entry.
-                    todos = todos.Where(x => (ParametrosBusquedaSQL.RFCEmisorRazonSocial == null ? x.RFC_Emisor.Contains("") : x.RFC_Emisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial)) ||
-                    (ParametrosBusquedaSQL.RFCReceptorRazonSocial == null ? x.RFC_Receptor.Contains("") : x.RFC_Receptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial))
+                    // contains it; an empty side matches nothing.
+                    todos = todos.Where(x => (!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCEmisorRazonSocial) && x.RFC_Emisor.Contains(ParametrosBusquedaSQL.RFCEmisorRazonSocial)) ||
+                    (!string.IsNullOrEmpty(ParametrosBusquedaSQL.RFCReceptorRazonSocial) && x.RFC_Receptor.Contains(ParametrosBusquedaSQL.RFCReceptorRazonSocial))
                     );
                 }
 
