@@ -54,10 +54,10 @@ namespace Negocio.src.Servicio.ZIP
                 throw new ArgumentNullException("El folio no declarado");
             }
             string uriZIP = pathZIP;
-            // Both base paths are overwritten with the folio appended, so a second call on the
-            // same instance nests again, e.g. "zips/A.zip" then "zips/A.zip/B.zip".
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            // Both paths are built from the constructor's folders, so a second call on the same
+            // instance does not nest under the first, e.g. "zips/A.zip" then "zips/B.zip".
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             // The download has to finish before decompress runs, because decompress reads the file
             // written here.
             dowloaderZIPProxy(uriZIP, _zipDirPath, host, port);
@@ -80,8 +80,8 @@ namespace Negocio.src.Servicio.ZIP
                 throw new ArgumentNullException("El folio no declarado");
             }
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             await dowloaderZIPProxyAsync(uriZIP, _zipDirPath, host, port);
             await _zipService.decompressAsync(_zipDirPath, _tempDirPath, "*.xml");
         }
@@ -107,8 +107,8 @@ namespace Negocio.src.Servicio.ZIP
                 throw new ArgumentNullException("");
             }
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             dowloaderZIPProxyToken(uriZIP, _zipDirPath, host, port, token);
             _zipService.decompress(_zipDirPath, _tempDirPath, "*.xml");
         }
@@ -131,8 +131,8 @@ namespace Negocio.src.Servicio.ZIP
             }
 
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             await dowloaderZIPProxyTokenAsync(uriZIP, _zipDirPath, host, port, token);
             await _zipService.decompressAsync(_zipDirPath, _tempDirPath, "*.xml");
         }
@@ -175,8 +175,8 @@ namespace Negocio.src.Servicio.ZIP
                 throw new ArgumentNullException("El folio no declarado");
             }
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             await dowloaderZIPAsync(uriZIP, _zipDirPath);
             await _zipService.decompressAsync(_zipDirPath, _tempDirPath, "*.xml");
         }
@@ -204,8 +204,8 @@ namespace Negocio.src.Servicio.ZIP
             }
 
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             dowloaderZIPToken(uriZIP, _zipDirPath, token);
             _zipService.decompress(_zipDirPath, _tempDirPath, "*.xml");
         }
@@ -229,8 +229,8 @@ namespace Negocio.src.Servicio.ZIP
             }
 
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             await dowloaderZIPTokenAsync(uriZIP, _zipDirPath, token);
             await _zipService.decompressAsync(_zipDirPath, _tempDirPath, "*.xml");
         }
@@ -254,8 +254,8 @@ namespace Negocio.src.Servicio.ZIP
 
             // uriZIP is assigned but never read in this method.
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             _zipService.decompress(_zipDirPath, _tempDirPath, "*.xml");
         }
 
@@ -273,8 +273,8 @@ namespace Negocio.src.Servicio.ZIP
             }
 
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             await _zipService.decompressAsync(_zipDirPath, _tempDirPath, "*.xml");
         }
 
@@ -294,8 +294,8 @@ namespace Negocio.src.Servicio.ZIP
             }
 
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             _zipService.decompress(_zipDirPath, _tempDirPath, "*.xml");
         }
 
@@ -310,8 +310,8 @@ namespace Negocio.src.Servicio.ZIP
                 throw new ArgumentNullException("El folio no declarado");
             }
             string uriZIP = pathZIP;
-            _zipDirPath = Path.Combine(_zipDirPath, folio + FORMAT_ZIP);
-            _tempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipDirPath = Path.Combine(_zipBaseDir, folio + FORMAT_ZIP);
+            _tempDirPath = Path.Combine(_tempBaseDir, folio);
             await _zipService.decompressAsync(_zipDirPath, _tempDirPath, "*.xml");
         }
 
