@@ -94,6 +94,26 @@ namespace Tests.Negocio
         }
 
         /// <summary>
+        /// Payments reception searched by payment date, one invoice a page: two PPD invoices, each
+        /// paid in February, give one invoice on the second page as on the first.
+        /// </summary>
+        [Fact]
+        public void BusquedaPorFechaDePago_LaSegundaPaginaMuestraLaSegundaFactura()
+        {
+            const string uuidFactura2 = "6C1A0000-0001-4000-8000-00000000F003", uuidPago2 = "6C1A0000-0002-4000-8000-00000000A004";
+            var startup = Importacion.Importar("fecha_pagos_paginas", new[] { "EKU9003173C9" }, (UuidFactura, FacturaPPD), (UuidPago, Pago20),
+                (uuidFactura2, FacturaPPD.Replace(UuidFactura, uuidFactura2).Replace(@"Folio=""10""", @"Folio=""11""")),
+                (uuidPago2, Pago20.Replace(UuidFactura, uuidFactura2).Replace(UuidPago, uuidPago2).Replace(@"Folio=""3""", @"Folio=""4""")));
+            var servicio = new ComprobantePagosService(startup.getConnection(), global::Negocio.Startup.Configuracion);
+            var parametros = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.ComprobantePagos, isFechaPago = true, FechaPagoDesde = new System.DateTime(2024, 2, 1), FechaPagoHasta = new System.DateTime(2024, 2, 29) };
+
+            var primera = Assert.Single(servicio.getAllWhereAsync(parametros, 0, 1, "DESC ").Result);
+            var segunda = Assert.Single(servicio.getAllWhereAsync(parametros, 1, 1, "DESC ").Result);
+
+            Assert.NotEqual(primera.UUID, segunda.UUID);
+        }
+
+        /// <summary>
         /// Payments reception of an invoice whose total has no cents (1160.00) paid with cents
         /// (1159.95): the 0.05 left is not rounded away, so the invoice is partly paid, not paid.
         /// </summary>
