@@ -47,7 +47,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
         }
 
         /// <summary>
-        /// Same as the synchronous version, awaiting each insert in order, except that a failure is only logged.
+        /// Same as the synchronous version, awaiting each insert in order.
         /// </summary>
         public async Task loadAsync(List<global::CFDI.src.Complementos.Pagos.DocumentoRelacionado> documentoRelacionadoCFDI, string IdGuidPago, TipoProcedencia TipoProcedencia, string UUID, DateTime fechaPago)
         {
@@ -63,6 +63,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             catch (Exception ex)
             {
                 Common.Loggin.LoggerService.LogError(ex.Message);
+                throw;
             }
         }
 
