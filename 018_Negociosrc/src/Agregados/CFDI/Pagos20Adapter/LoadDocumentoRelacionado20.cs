@@ -70,6 +70,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             catch (System.Exception ex)
             {
                 LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
 
@@ -107,6 +108,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             catch (System.Exception ex)
             {
                 LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
 

@@ -76,9 +76,10 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             }
             catch (Exception ex)
             {
-                // Any failure is logged and swallowed, so payments after the failing one are not
-                // stored and the caller is not told.
+                // Any failure is logged and passed on, so the caller learns that payments after
+                // the failing one are not stored.
                 LoggerService.LogError(ex.Message,TipoLog.LOG_INFO);
+                throw;
             }
         }
 
@@ -125,6 +126,7 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             catch (Exception ex)
             {
                 LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
     }

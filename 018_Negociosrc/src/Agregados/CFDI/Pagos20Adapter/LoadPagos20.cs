@@ -62,8 +62,8 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             catch (Exception)
             {
 
-                // Rethrown to the caller, though failures inside LoadPago20 are already logged
-                // there and never reach this point.
+                // Rethrown to the caller; failures inside LoadPago20 are logged there and reach
+                // this point too.
                 throw;
             }
         }
