@@ -122,8 +122,6 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             // run on this instance.
             _semaphore = new SemaphoreSlim(1000);
 
-            MetaStatus meta = null;
-
             _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
             Task? tareas = null;
@@ -164,9 +162,11 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                             try
                             {
                                 ///mandar a llamar al método
-                                meta = await PostSOAPRequestAsync(sat.RFCEmisor, sat.RFCReceptor, sat.UUID, sat.Total.ToString(), cancellationToken);
+                                StatusSATService statusSATService = new StatusSATService(_connection);
 
-                                await _statusSATService.saveTodosAsyncConcurrencia(_connection, sat.UUID, meta.Estado, meta.IsCancelable, meta.EstatusCancelacion, _configuracion, cancellationToken);
+                                MetaStatus? meta = await PostSOAPRequestAsync(sat.RFCEmisor, sat.RFCReceptor, sat.UUID, sat.Total.ToString(), cancellationToken);
+
+                                await statusSATService.saveTodosAsyncConcurrencia(_connection, sat.UUID, meta.Estado, meta.IsCancelable, meta.EstatusCancelacion, _configuracion, cancellationToken);
 
                                 LoggerService.LogInfo($" El comprobante con el UUID {sat.UUID} esta {meta.Estado} | Total: {_count} - {totalCollection}");
                             }
@@ -235,7 +235,6 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
 
             _semaphore = new SemaphoreSlim(100);
 
-            MetaStatus meta = null;
             _parametrosBusquedaSQL.TipoProcedencia = TipoProcedencia.LISTADO_TODOS;
 
             Task? tareas = null;
@@ -277,6 +276,8 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                                 // A new StatusSATService is made for each invoice, so no service
                                 // object is shared between tasks.
                                 StatusSATService statusSATService = new StatusSATService(_connection);
+
+                                MetaStatus? meta = null;
 
                                 // The request is made only when the row is not null.
                                 if (sat != null)
@@ -910,8 +911,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
 
                             try
                             {
-                                // The service is stored in a field. That field is the same one the
-                                // first parallel method uses for saving.
+                                // The service is stored in a field.
                                 _statusSATService = new StatusSATService(_connection);
 
                                 MetaStatus meta = await PostSOAPRequestAsync(sat.RFCEmisor, sat.RFCReceptor, sat.UUID, sat.Total.ToString(), cancellationToken);
