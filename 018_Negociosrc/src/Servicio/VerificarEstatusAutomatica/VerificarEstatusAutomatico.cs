@@ -373,7 +373,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
         /// <returns></returns>
         private async Task<MetaStatus?> PostSOAPRequestAsync(string emisor, string receptor, string uuid, string total, CancellationToken cancellationToken)
         {
-            var _httpClient = new HttpClient();
+            using var _httpClient = new HttpClient();
             // With an infinite timeout, a request can only end when the server answers, the
             // connection fails, or the token passed to the caller is cancelled. The token is not
             // passed to SendAsync here.
@@ -408,7 +408,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                 {
                     // ResponseHeadersRead returns as soon as the headers arrive. The body is then
                     // read in full by ReadAsStringAsync.
-                    var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead);
+                    using var response = await _httpClient.SendAsync(request, HttpCompletionOption.ResponseHeadersRead);
 
                     if (response != null)
                     {
