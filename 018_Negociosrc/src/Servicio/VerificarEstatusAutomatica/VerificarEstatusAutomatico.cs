@@ -182,7 +182,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                                 _semaphore.Release();
                             }
 
-                            _count++;
+                            Interlocked.Increment(ref _count);
 
                             // Cancellation is checked only after the work for an invoice is done,
                             // so a request already started always runs to the end.
@@ -301,7 +301,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                                 _semaphore.Release();
                             }
 
-                            _count++;
+                            Interlocked.Increment(ref _count);
 
                             if (cancellationToken.IsCancellationRequested)
                             {
@@ -649,15 +649,15 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                                     // as not found.
                                     if (meta.Estado == "Vigente")
                                     {
-                                        totalVigentes = totalVigentes + 1;
+                                        Interlocked.Increment(ref totalVigentes);
                                     }
                                     else if (meta.Estado == "Cancelado")
                                     {
-                                        totalCancelados = totalCancelados + 1;
+                                        Interlocked.Increment(ref totalCancelados);
                                     }
                                     else
                                     {
-                                        totalNoEncontrados = totalNoEncontrados + 1;
+                                        Interlocked.Increment(ref totalNoEncontrados);
                                     }
                                 }
                                 
@@ -672,7 +672,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                             }
 
                             ///Le sumamos uno al count
-                            _count++;
+                            Interlocked.Increment(ref _count);
 
                             if (cancellationToken.IsCancellationRequested)
                             {
@@ -787,15 +787,15 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                                     // else as not found.
                                     if (meta.Estado == "Vigente")
                                     {
-                                        totalVigentes = totalVigentes + 1;
+                                        Interlocked.Increment(ref totalVigentes);
                                     }
                                     else if (meta.Estado == "Cancelado")
                                     {
-                                        totalCancelados = totalCancelados + 1;
+                                        Interlocked.Increment(ref totalCancelados);
                                     }
                                     else
                                     {
-                                        totalNoEncontrados = totalNoEncontrados + 1;
+                                        Interlocked.Increment(ref totalNoEncontrados);
                                     }
 
                                     LoggerService.LogInfo($" El comprobante con el UUID {sat.UUID} esta {meta.Estado} | Total: {_count} - {totalCollection}");
@@ -813,7 +813,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                             }
 
                             ///Le sumamos uno al count
-                            _count++;
+                            Interlocked.Increment(ref _count);
 
                             if (cancellationToken.IsCancellationRequested)
                             {
@@ -926,15 +926,15 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                                     // Unknown or empty states count as not found.
                                     if(meta.Estado == "Vigente")
                                     {
-                                        totalVigentes = totalVigentes + 1;
+                                        Interlocked.Increment(ref totalVigentes);
                                     }
                                     else if(meta.Estado == "Cancelado")
                                     {
-                                        totalCancelados = totalCancelados + 1;
+                                        Interlocked.Increment(ref totalCancelados);
                                     }
                                     else
                                     {
-                                        totalNoEncontrados = totalNoEncontrados + 1;
+                                        Interlocked.Increment(ref totalNoEncontrados);
                                     }
 
 
@@ -953,7 +953,7 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
                             }
 
                             ///Le sumamos uno al count
-                            _count++;
+                            Interlocked.Increment(ref _count);
 
                             if (cancellationToken.IsCancellationRequested)
                             {
