@@ -690,6 +690,13 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             }
             catch (Exception ex)
             {
+                if (tareas == null)
+                {
+                    _stopWatch.Stop();
+                    LoggerService.LogError($" Error al consultar los estatus de todos los comprobantes ante el SAT | Consulta Estatus | " + ex.Message);
+                    return;
+                }
+
                 if (tareas?.Exception?.InnerExceptions != null && tareas.Exception.InnerExceptions.Any())
                 {
                     foreach (var innerEx in tareas.Exception.InnerExceptions)
@@ -701,8 +708,8 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
 
             _stopWatch.Stop();
 
-            // The totals are written to the settings even when the run fails early, so a failed
-            // run saves zeros or partial counts.
+            // The totals are written to the settings once the invoices have been read, so a run
+            // with failed invoices saves partial counts.
             _configuracion.VerificarEstatusAutomatico.TotalVigente = totalVigentes.ToString();
             _configuracion.VerificarEstatusAutomatico.TotalCancelado = totalCancelados.ToString();
             _configuracion.VerificarEstatusAutomatico.TotalNoEncontrado = totalNoEncontrados.ToString();
@@ -831,7 +838,13 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             }
             catch (Exception exEnd)
             {
-             
+                if (tareas == null)
+                {
+                    _stopWatch.Stop();
+                    LoggerService.LogError($" Error al consultar los estatus de todos los comprobantes ante el SAT | Consulta Estatus | " + exEnd.Message);
+                    return;
+                }
+
                 if (tareas?.Exception?.InnerExceptions != null && tareas.Exception.InnerExceptions.Any())
                 {
                     foreach (var innerEx in tareas.Exception.InnerExceptions)
@@ -972,7 +985,13 @@ namespace Negocio.src.Servicio.VerificarEstatusAutomatica
             }
             catch (Exception exEnd)
             {
-               
+                if (tareas == null)
+                {
+                    _stopWatch.Stop();
+                    LoggerService.LogError($" Error al consultar los estatus de todos los comprobantes ante el SAT | Consulta Estatus | " + exEnd.Message);
+                    return;
+                }
+
                 if (tareas?.Exception?.InnerExceptions != null && tareas.Exception.InnerExceptions.Any())
                 {
                     foreach (var innerEx in tareas.Exception.InnerExceptions)
