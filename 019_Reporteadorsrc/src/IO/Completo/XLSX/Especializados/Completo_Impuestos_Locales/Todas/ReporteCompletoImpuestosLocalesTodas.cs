@@ -546,9 +546,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             IEnumerable<ImpuestoLocalTrasladadoModel> importesTraslado = null;
             try
             {
-                if (comprobante.ImpuestoLocalModel is not null)
+                if (comprobante is not null)
                 {
-                    if (comprobante.ImpuestoLocalModel.ImpuestoLocalTraslados is not null)
+                    if (comprobante.ImpuestoLocalModel?.ImpuestoLocalTraslados is not null)
                     {
                         if (ImpuestoLocalTrasladadoModelEncabezados?.Count() > 0)
                         {
@@ -576,7 +576,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                     }
                     else
                     {
-                        // The invoice has a local tax model but no transferred list. It still
+                        // The invoice has no local tax model or no transferred list. It still
                         // takes one zero cell per header, filled green, so the following columns
                         // stay aligned.
                         if (countMaxTraslados != 0)
@@ -609,9 +609,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             try
             {
 
-                if (comprobante.ImpuestoLocalModel is not null)
+                if (comprobante is not null)
                 {
-                    if (comprobante.ImpuestoLocalModel.ImpuestoLocalRetenidos is not null)
+                    if (comprobante.ImpuestoLocalModel?.ImpuestoLocalRetenidos is not null)
                     {
                         if (ImpuestoLocalRetenidoModelEncabezados?.Count() > 0)
                         {
@@ -637,8 +637,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                     }
                     else
                     {
-                        // No withheld list: pads one green zero cell per withheld header to keep
-                        // the columns aligned.
+                        // No local tax model or no withheld list: pads one green zero cell per
+                        // withheld header to keep the columns aligned.
                         if (countMaxRetenidos != 0)
                         {
                             for (int i = 0; i < countMaxRetenidos; i++)
