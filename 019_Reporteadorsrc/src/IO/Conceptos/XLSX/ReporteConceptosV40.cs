@@ -471,8 +471,8 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 }
                 else
                 {
-                    // With no transferred tax list, every group is written as padding. When the
-                    // maximum is 0, nothing is written here.
+                    // With no transferred tax list, every group is written as padding, followed
+                    // by the two totals, which the header always has.
                     if (countMaxTrasladado != 0)
                     {
                         for (int i = 0; i < countMaxTrasladado; i++)
@@ -488,12 +488,12 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                             _workbookManager.setCellValueBorderNumber(row, col, 0);
                             col++;
                         }
-
-                        _workbookManager.setCellValueBorderNumber(row, col, item.Concepto?.TotalTrasladadoIVA);
-                        col++;
-                        _workbookManager.setCellValueBorderNumber(row, col, item.Concepto?.TotalTrasladoIEPS);
-                        col++;
                     }
+
+                    _workbookManager.setCellValueBorderNumber(row, col, item.Concepto?.TotalTrasladadoIVA);
+                    col++;
+                    _workbookManager.setCellValueBorderNumber(row, col, item.Concepto?.TotalTrasladoIEPS);
+                    col++;
                 }
                 #endregion
 
