@@ -263,8 +263,8 @@ namespace Reporteador.src.Conceptos.V33.XLSX
                 }
             }
 
-            // The two transferred totals are written even when no line item has transferred taxes.
-            // Body rows only write these totals when taxes exist or countMaxTrasladado is not 0.
+            // The two transferred totals are written even when no line item has transferred taxes,
+            // and so are their body cells.
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFormatNumber(rowExcel, 35, ExcelHorizontalAlignment.Right);
             rowExcel = _workbookManager.setCellValueHeader(rowExcel, "Total Trasladado IVA");
 
@@ -543,7 +543,7 @@ namespace Reporteador.src.Conceptos.V33.XLSX
                     {
                         // A line item without a transferred-tax list still fills all the tax
                         // columns, so its later columns line up with the other rows. When no item
-                        // has transferred taxes, nothing is written here.
+                        // has transferred taxes, only the two totals below are written.
                         for (var i = 0; i < countMaxTrasladado; i++)
                         {
                             _workbookManager.setCellValueBorderNumber(row, cel, 0); //Base Trasladado
@@ -557,11 +557,11 @@ namespace Reporteador.src.Conceptos.V33.XLSX
                             _workbookManager.setCellValueBorderNumber(row, cel, 0); //Importe Trasladado
                             cel++;
                         }
-                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto?.TotalTrasladadoIVA); //Total Traslado IVA
-                        cel++;
-                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto?.TotalTrasladoIEPS); //Total Traslado IEPS
-                        cel++;
                     }
+                    _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto?.TotalTrasladadoIVA); //Total Traslado IVA
+                    cel++;
+                    _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto?.TotalTrasladoIEPS); //Total Traslado IEPS
+                    cel++;
                 }
 
                 // Impuestos retenidos
@@ -635,11 +635,11 @@ namespace Reporteador.src.Conceptos.V33.XLSX
                             _workbookManager.setCellValueBorderNumber(row, cel, 0); //Importe Retenido
                             cel++;
                         }
-                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto.TotalRetenidoIVA); //Total Retenido IVA
+                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto?.TotalRetenidoIVA); //Total Retenido IVA
                         cel++;
-                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto.TotalRetenidoIEPS); //Total Retenido IEPS
+                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto?.TotalRetenidoIEPS); //Total Retenido IEPS
                         cel++;
-                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto.TotalRetenidoISR); //Total Retenido ISR
+                        _workbookManager.setCellValueBorderNumber(row, cel, item.Concepto?.TotalRetenidoISR); //Total Retenido ISR
                         cel++;
                     }
                 }
