@@ -326,7 +326,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
 
                 // Every transferred tax takes three columns: Impuesto, Tasa o Cuota and Importe.
                 // impTrasladados keeps the count so the padding and the header width can use it.
-                if (context.Concepto?.PorCuentaTerceroModel.porCuentaTerceroTrasladadoModels != null)
+                if (context.Concepto?.PorCuentaTerceroModel?.porCuentaTerceroTrasladadoModels != null)
                 {
 
                     IList<PorCuentaTerceroTrasladadoModel> impTrasladado1 = context.Concepto.PorCuentaTerceroModel.porCuentaTerceroTrasladadoModels;
@@ -369,8 +369,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 else
                 {
                     // With no transferred list, the row is padded to the full maximum. When that
-                    // maximum is 0, neither the padding nor the two totals are written, so the
-                    // withheld columns start right after the third-party name.
+                    // maximum is 0, the padding is skipped; the two totals are always written.
                     if (this.countMaxTrasladado != 0 ) 
                     {
                         for (int i = 0; i < countMaxTrasladado; i++)
@@ -382,19 +381,19 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                             _workbookManager.setCellValueBorderNumber(row, column, 0);
                             column++;
                         }
-
-                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto?.TotalTrasladadoIVA); // Total Trasladado Tercero IVA
-                        column++;
-
-                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto?.TotalTrasladoIEPS); //Total Trasladado Tercero IEPS
-                        column++;
                     }
+
+                    _workbookManager.setCellValueBorderNumber(row, column, context.Concepto?.TotalTrasladadoIVA); // Total Trasladado Tercero IVA
+                    column++;
+
+                    _workbookManager.setCellValueBorderNumber(row, column, context.Concepto?.TotalTrasladoIEPS); //Total Trasladado Tercero IEPS
+                    column++;
                 }
 
 
                 // Every withheld tax takes two columns: Impuesto and Importe. The filler pairs and
                 // the three totals (IVA, IEPS, ISR) follow.
-                if (context.Concepto?.PorCuentaTerceroModel.porCuentaTerceroRetenidoModels != null)
+                if (context.Concepto?.PorCuentaTerceroModel?.porCuentaTerceroRetenidoModels != null)
                 {
                     List<PorCuentaTerceroRetenidoModel> impRetenido = context.Concepto.PorCuentaTerceroModel.porCuentaTerceroRetenidoModels.AsParallel().ToList();
                     impRetenidos = impRetenido.Count();
@@ -445,11 +444,11 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                             column++;
                         }
 
-                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto.TotalRetenidoIVA); // Total Retenido IVA
+                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto?.TotalRetenidoIVA); // Total Retenido IVA
                         column++;
-                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto.TotalRetenidoIEPS); //Total Retenido IEPS
+                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto?.TotalRetenidoIEPS); //Total Retenido IEPS
                         column++;
-                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto.TotalRetenidoISR);
+                        _workbookManager.setCellValueBorderNumber(row, column, context.Concepto?.TotalRetenidoISR);
                         column++;
                     }
                 }
