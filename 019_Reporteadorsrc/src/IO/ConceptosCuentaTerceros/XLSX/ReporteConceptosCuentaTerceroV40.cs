@@ -324,7 +324,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 // then padded with empty groups up to countMaxTrasladado. For example, with a
                 // maximum of 3 and one tax on the row, two groups, six cells, are added: two
                 // blanks and a 0 each.
-                if (emp.Concepto?.PorCuentaTerceroModel.porCuentaTerceroTrasladadoModels != null)
+                if (emp.Concepto?.PorCuentaTerceroModel?.porCuentaTerceroTrasladadoModels != null)
                 {
                     var lstImpuestosTrasladados = emp.Concepto.PorCuentaTerceroModel.porCuentaTerceroTrasladadoModels;
 
@@ -369,9 +369,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 }
                 else
                 {
-                    // With no transferred list, the row gets only padding. When countMaxTrasladado
-                    // is zero, nothing is written, not even the two totals, and the withheld
-                    // columns start right after the third-party name.
+                    // With no transferred list, the row gets padding and then the two totals.
+                    // When countMaxTrasladado is zero, only the two totals are written.
                     if (countMaxTrasladado != 0)
                     {
                         for (int i = 0; i < countMaxTrasladado; i++)
@@ -383,15 +382,15 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                             _workbookManager.setCellValueBorderNumber(fila, colum, 0);
                             colum++;
                         }
-                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto?.TotalTrasladadoIVA);
-                        colum++;
-                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto?.TotalTrasladoIEPS);
-                        colum++;
                     }
+                    _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto?.TotalTrasladadoIVA);
+                    colum++;
+                    _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto?.TotalTrasladoIEPS);
+                    colum++;
                 }
                 // Withheld taxes follow the same pattern with two-cell groups (tax, amount) padded
                 // with a blank and a 0, then the IVA, IEPS and ISR totals.
-                if (emp.Concepto?.PorCuentaTerceroModel.porCuentaTerceroRetenidoModels != null)
+                if (emp.Concepto?.PorCuentaTerceroModel?.porCuentaTerceroRetenidoModels != null)
                 {
                     // The list is materialised so that it is counted and iterated once as the same
                     // snapshot.
@@ -440,11 +439,11 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                             _workbookManager.setCellValueBorderNumber(fila, colum, 0);
                             colum++;
                         }
-                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto.TotalRetenidoIVA);
+                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto?.TotalRetenidoIVA);
                         colum++;
-                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto.TotalRetenidoIEPS);
+                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto?.TotalRetenidoIEPS);
                         colum++;
-                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto.TotalRetenidoISR);
+                        _workbookManager.setCellValueBorderNumber(fila, colum, emp.Concepto?.TotalRetenidoISR);
                         colum++;
 
                     }
