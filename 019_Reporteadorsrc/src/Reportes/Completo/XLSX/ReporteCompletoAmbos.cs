@@ -51,8 +51,8 @@ namespace Reporteador.src.Reportes.Completo.XLSX
         }
 
         /// <summary>
-        /// Any exception is logged and swallowed, and the same instance is still returned. A caller
-        /// can therefore go on to save a workbook that was only partly written.
+        /// Any exception is logged and rethrown, so a caller does not go on to save a workbook that
+        /// was only partly written.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -80,6 +80,7 @@ namespace Reporteador.src.Reportes.Completo.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 3.2, 3.3 y 4.0 | " + e.Message);
+                throw;
             }
 
             return this;
@@ -539,7 +540,7 @@ namespace Reporteador.src.Reportes.Completo.XLSX
         }
 
         /// <summary>
-        /// Any save error is logged and not rethrown, and the instance is returned either way.
+        /// Any save error is logged and rethrown; on success the instance is returned.
         /// </summary>
         public IReporter save(string path)
         {
@@ -551,6 +552,7 @@ namespace Reporteador.src.Reportes.Completo.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + e.Message);
+                throw;
             }
 
             return this;

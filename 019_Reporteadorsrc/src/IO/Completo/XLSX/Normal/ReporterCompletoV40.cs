@@ -70,8 +70,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
 
         /// <summary>
         /// All worksheet writing happens inside one try block. Any exception is logged and
-        /// swallowed, and the same instance is returned, so a caller can go on to save() a partly
-        /// written sheet.
+        /// rethrown, so a partly written sheet is never returned as complete.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -102,6 +101,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte completo Versión  4.0 | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -778,8 +778,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
         }
 
         /// <summary>
-        /// Save failures are logged and not rethrown. The caller gets this instance back in either
-        /// case.
+        /// Save failures are logged and rethrown; on success the caller gets this instance back.
         /// </summary>
         public IReporter save(string path)
         {
@@ -792,6 +791,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión  4.0 | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
