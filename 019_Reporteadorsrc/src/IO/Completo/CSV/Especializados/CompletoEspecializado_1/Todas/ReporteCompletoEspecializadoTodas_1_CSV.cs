@@ -64,8 +64,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
         /// <returns></returns>
         public IReporter create(Parametros.ParametrosReporteBuilder body)
         {
-            // Any failure while writing is logged and swallowed, and this instance is returned
-            // either way. A failed or partial file shows up only in the log.
+            // Any failure while writing is logged and then rethrown to the caller.
             try
             {
                 this._body = body.ParametrosReporteCompleto;
@@ -78,6 +77,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo especializado 1 de todas las versiones | " + e.Message);
+                throw;
             }
             return this;
         }

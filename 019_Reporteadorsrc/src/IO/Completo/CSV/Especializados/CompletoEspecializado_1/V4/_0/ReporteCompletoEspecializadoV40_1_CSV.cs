@@ -42,8 +42,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
         #region Creación de los otros reportes
 
         /// <summary>
-        /// Like the other reporters, errors are logged and swallowed, and this instance is
-        /// returned.
+        /// Errors are logged and rethrown to the caller; on success this instance is returned.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -57,6 +56,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
             catch (Exception error)
             {
                 LogError("Error en el reporte completo especializado 1 Versión 4.0 | " + error.Message);
+                throw;
             }
             return this;
         }

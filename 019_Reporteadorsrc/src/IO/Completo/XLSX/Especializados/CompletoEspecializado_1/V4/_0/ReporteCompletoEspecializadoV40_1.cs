@@ -69,6 +69,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -493,8 +494,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         }
 
         /// <summary>
-        /// Save errors are logged and swallowed, just as in create(). Receiving this back does not
-        /// mean the file was written.
+        /// Save errors are logged and rethrown, just as in create(). Receiving this back means the
+        /// file was written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -506,6 +507,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             catch (Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
