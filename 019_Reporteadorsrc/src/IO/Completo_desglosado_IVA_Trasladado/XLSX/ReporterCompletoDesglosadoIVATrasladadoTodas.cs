@@ -75,8 +75,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         }
         /// <summary>
         /// Builds the whole sheet in one call and returns this so save can be chained. Any
-        /// exception is logged and swallowed. The caller still gets this, with whatever rows were
-        /// written before the failure.
+        /// exception is logged and rethrown, so a partly written sheet is not returned as
+        /// complete.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -103,6 +103,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 3.3 | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -516,8 +517,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
 
         }
         /// <summary>
-        /// Writes the workbook to path. Failures are logged and swallowed, so the caller still gets
-        /// this whether or not the file was written.
+        /// Writes the workbook to path. Failures are logged and rethrown, so the caller gets this
+        /// back only when the file was written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -529,6 +530,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

@@ -65,9 +65,8 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
     /// <summary>
     /// Order matters here. The body has to be written before the headers because the legend header
     /// columns depend on _isLeyendasFiscal, which only the body sets. The totals come last because
-    /// they need the final row and the running sums. Any exception is logged and swallowed, and
-    /// this is still returned, so a failure can leave a partly filled sheet that can still be
-    /// saved.
+    /// they need the final row and the running sums. Any exception is logged and rethrown, so a
+    /// partly filled sheet is not returned as complete.
     /// </summary>
     public IReporter create(ParametrosReporteBuilder body)
     {
@@ -90,6 +89,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
         catch (Exception e)
         {
             LoggerService.LogError("Error en el reporte completo Versión 3.3 | " + e.Message);
+            throw;
         }
 
         return this;
@@ -867,8 +867,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
     }
 
     /// <summary>
-    /// Save errors are logged and swallowed. The instance is returned either way, so the caller
-    /// cannot tell from the return value whether the file was written.
+    /// Save errors are logged and rethrown, so the caller knows when the file was not written.
     /// </summary>
     public IReporter save(string path)
     {
@@ -880,6 +879,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
         catch (Exception e)
         {
             LoggerService.LogError("Error en guardar el reporte Completo Versión 3.3 | " + e.Message);
+            throw;
         }
 
         return this;
