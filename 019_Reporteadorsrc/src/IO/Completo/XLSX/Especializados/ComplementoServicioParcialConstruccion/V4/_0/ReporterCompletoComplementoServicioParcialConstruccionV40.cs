@@ -65,9 +65,8 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
     }
 
     /// <summary>
-    /// Any exception is logged and swallowed, and this is still returned. A failure part-way leaves
-    /// a half-built sheet that save will still write. Only the message reaches the log, at
-    /// TipoLog.LOG_INFO, not the stack trace.
+    /// Any exception is logged and rethrown, so a half-built sheet is not returned as complete.
+    /// Only the message reaches the log, at TipoLog.LOG_INFO, not the stack trace.
     /// </summary>
     public IReporter create(ParametrosReporteBuilder body)
     {
@@ -99,6 +98,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
             LoggerService.LogError(
                 "Error en el reporte completo del complemento servicio parcial de construcción | " + e.Message,
                 TipoLog.LOG_INFO);
+            throw;
         }
 
         return this;
@@ -650,8 +650,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
     }
 
     /// <summary>
-    /// Save errors are logged and swallowed. Callers get this back either way, with no sign of
-    /// whether the file was written.
+    /// Save errors are logged and rethrown, so callers know when the file was not written.
     /// </summary>
     public IReporter save(string path)
     {
@@ -664,6 +663,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
         {
             LoggerService.LogError("Error en guardar el reporte Completo Versión 4.0 | " + e.Message,
                 TipoLog.LOG_INFO);
+            throw;
         }
 
         return this;
