@@ -163,9 +163,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // at that rate.
                     impuestocalculado = Impuesto / impuestopor;
                 }
-                // .Value throws InvalidOperationException when Concepto or its Importe is null, so
-                // every row needs a concept with an amount.
-                Importe = Impuesto + ImporteO.Value;
+                // A missing Concepto or Importe counts as 0.
+                Importe = Impuesto + ImporteO.GetValueOrDefault();
 
                 // Columns 19 to 25: tax sum, "IVA", rate, computed base, total with tax, the "TUA"
                 // label and the airport-use fee.
@@ -334,9 +333,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // tax gives a base of 200.
                     impuestocalculado = Impuesto / impuestopor;
                 }
-                // Throws if the concept or its Importe is null. Otherwise, for example, 200 + 32 =
-                // 232.
-                Importe = Impuesto + ImporteO.Value;
+                // A missing concept or Importe counts as 0. For example, 200 + 32 = 232.
+                Importe = Impuesto + ImporteO.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, column, Impuesto);
 
@@ -498,8 +496,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // Base from the fixed 16 percent. Example: 8 of tax gives 50.
                     impuestocalculado = Impuesto / impuestopor;
                 }
-                // .Value on a null amount throws and stops the whole report.
-                Importe = Impuesto + ImporteO.Value;
+                // A null amount counts as 0.
+                Importe = Impuesto + ImporteO.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, column, Impuesto);
 
@@ -664,8 +662,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // The result is the base at a fixed 0.16. Example: 1.60 of tax gives 10.
                     impuestocalculado = Impuesto / impuestopor;
                 }
-                // Needs a non-null concept amount or this throws. Example: 10 + 1.60 = 11.60.
-                Importe = Impuesto + ImporteO.Value;
+                // A null concept amount counts as 0. Example: 10 + 1.60 = 11.60.
+                Importe = Impuesto + ImporteO.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, column, Impuesto);
 

@@ -146,10 +146,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // initial 0.
                     baseIva = importeIva / tasaIvaporce;
                 }
-                // Requires a Concepto with an Importe; .Value throws InvalidOperationException
-                // when either is null. Example: Importe 100 with one "Tasa" tax of 16 gives
-                // totalMasIva 116.
-                totalMasIva = importeIva + importeConcepto_to.Value;
+                // A missing Concepto or Importe counts as 0. Example: Importe 100 with one "Tasa"
+                // tax of 16 gives totalMasIva 116.
+                totalMasIva = importeIva + importeConcepto_to.GetValueOrDefault();
                 // Columns 19 to 25 hold VAT, the "IVA" label, rate, base, total with VAT, the
                 // "TUA" label and the airline fee.
                 _workbookManager.setCellValueBorderNumber(fila, number, importeIva);
@@ -306,9 +305,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // tax list is missing or empty.
                     baseIva = importeIva / tasaIvaporce;
                 }
-                // Requires Concepto.Importe; .Value throws when it is null. Example: Importe 200
+                // A missing Concepto.Importe counts as 0. Example: Importe 200
                 // plus VAT 32 gives 232.
-                totalMasIva = importeIva + importeConcepto_to.Value;
+                totalMasIva = importeIva + importeConcepto_to.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, number, importeIva);
                 number++;
                 _workbookManager.setCellValueBorderNumber(fila, number, tasaIva);
@@ -458,8 +457,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // taxed lines.
                     baseIva = importeIva / tasaIvaporce;
                 }
-                // Requires Concepto.Importe; .Value throws when it is null. Example: 50 + 8 = 58.
-                totalMasIva = importeIva + importeConcepto_to.Value;
+                // A missing Concepto.Importe counts as 0. Example: 50 + 8 = 58.
+                totalMasIva = importeIva + importeConcepto_to.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, number, importeIva);
                 number++;
                 _workbookManager.setCellValueBorderNumber(fila, number, tasaIva);
@@ -609,8 +608,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // taxed lines.
                     baseIva = importeIva / tasaIvaporce;
                 }
-                // Requires Concepto.Importe; .Value throws when it is null. Example: 25 + 4 = 29.
-                totalMasIva = importeIva + importeConcepto_to.Value;
+                // A missing Concepto.Importe counts as 0. Example: 25 + 4 = 29.
+                totalMasIva = importeIva + importeConcepto_to.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, number, importeIva);
                 number++;
                 _workbookManager.setCellValueBorderNumber(fila, number, tasaIva);

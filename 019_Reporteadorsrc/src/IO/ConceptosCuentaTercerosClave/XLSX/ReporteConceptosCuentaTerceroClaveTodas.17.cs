@@ -94,7 +94,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 //Clave del Producto o Servicio
                 columna++;
 				// The ?. chains leave a cell empty when Concepto or PorCuentaTerceroModel is null.
-				// The TOTAL.Value below still needs Concepto.
+				// TOTAL below counts a missing Concepto as 0.
 				_workbookManager.setCellValueBorder(fila, columna, item.Concepto?.ClaveProductoServicio);
                 //Descripcion del Concepto
                 columna++;
@@ -129,8 +129,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 string IVAX = "IVA";
                 double TASA = 0.16;
                 double TASAIVA = 0, TOTALX = 0;
-				// TOTAL is null when Concepto is null, and TOTAL.Value then throws
-				// InvalidOperationException.
+				// TOTAL is null when Concepto is null, and then counts as 0.
 				double? TOTAL = item.Concepto?.Importe;
                 //IVA
                 if (item.Concepto?.ConceptoImpuestosTrasladados != null) {
@@ -156,7 +155,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
                 // Example: Importe 100.00 plus IVA 16.00 gives TOTALX 116.00. With no taxes,
                 // TOTALX equals Importe.
-                TOTALX = IVA + TOTAL.Value;
+                TOTALX = IVA + TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;
@@ -298,7 +297,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 string IVAX = "IVA";
                 double TASA = 0.16;
                 double TASAIVA = 0, TOTALX = 0;
-                // TOTAL.Value below throws when Concepto is null.
+                // TOTAL is null when Concepto is null, and then counts as 0.
                 double? TOTAL = item.Concepto?.Importe;
                 //IVA
                 if (item.Concepto?.ConceptoImpuestosTrasladados != null)
@@ -321,7 +320,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     TASAIVA = IVA / TASA;
                 }
                 // Importe 100.00 plus IVA 16.00 gives 116.00.
-                TOTALX = IVA + TOTAL.Value;
+                TOTALX = IVA + TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;
@@ -455,7 +454,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 string IVAX = "IVA";
                 double TASA = 0.16;
                 double TASAIVA = 0, TOTALX = 0;
-                // Concepto must be non-null, or TOTAL.Value below throws.
+                // TOTAL is null when Concepto is null, and then counts as 0.
                 double? TOTAL = item.Concepto?.Importe;
                 //IVA
                 if (item.Concepto?.ConceptoImpuestosTrasladados != null)
@@ -477,7 +476,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     TASAIVA = IVA / TASA;
                 }
                 // Importe 50.00 plus IVA 8.00 gives 58.00.
-                TOTALX = IVA + TOTAL.Value;
+                TOTALX = IVA + TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;
@@ -611,7 +610,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 string IVAX = "IVA";
                 double TASA = 0.16;
                 double TASAIVA = 0, TOTALX = 0;
-                // TOTAL.Value below throws when Concepto is null.
+                // TOTAL is null when Concepto is null, and then counts as 0.
                 double? TOTAL = item.Concepto?.Importe;
                 //IVA
                 if (item.Concepto?.ConceptoImpuestosTrasladados != null)
@@ -634,7 +633,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     TASAIVA = IVA / TASA;
                 }
                 // Importe 100.00 plus IVA 16.00 gives 116.00.
-                TOTALX = IVA + TOTAL.Value;
+                TOTALX = IVA + TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;

@@ -130,7 +130,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // The total is the line Importe plus the summed non-exempt VAT. Example: Importe
                 // 100.00 with one 16.00 transfer and one exempt transfer gives VAT 16.00, base
                 // 100.00 and total 116.00.
-                importeTotal = iva + importe.Value;
+                importeTotal = iva + importe.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, cell, iva);
                 cell++;
                 _workbookManager.setCellValueBorderNumber(fila, cell, impuesto);
@@ -264,7 +264,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     baseIva = iva / tasa;
                 }
                 // The total is Importe plus non-exempt VAT. Example: 50.00 + 8.00 = 58.00.
-                importeTotal = iva + importe.Value;
+                importeTotal = iva + importe.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, cell, iva);
                 cell++;
                 _workbookManager.setCellValueBorderNumber(fila, cell, impuesto);
@@ -390,7 +390,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     baseIva = iva / tasa;
                 }
                 // Example: Importe 200.00 + VAT 32.00 = total 232.00.
-                importeTotal = iva + importe.Value;
+                importeTotal = iva + importe.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, cell, iva);
                 cell++;
                 _workbookManager.setCellValueBorderNumber(fila, cell, impuesto);
@@ -518,7 +518,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     baseIva = iva / tasa;
                 }
                 // Example: Importe 10.00 + VAT 1.60 = total 11.60.
-                importeTotal = iva + importe.Value;
+                importeTotal = iva + importe.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, cell, iva);
                 cell++;
                 _workbookManager.setCellValueBorderNumber(fila, cell, impuesto);
