@@ -630,7 +630,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // This body totals tax plus the line amount, not the derived base. For example,
                 // 16.00 of tax on an Importe of 120.00 gives 136.00, while the base column still
                 // shows 100.00.
-                var total = sumaImportes + BaseComision.Value;
+                var total = sumaImportes + BaseComision.GetValueOrDefault();
 
                 // The computed cells start at column 19. The total is followed by the label and
                 // the airline charge, which end at column 25.

@@ -104,8 +104,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 var TrasladoTotalBase = 0.0;
                 var TrasladoTotalBase2 = 0.0;
 
-                // If Concepto is null, this is null, and the .Value below throws
-                // InvalidOperationException for the row.
+                // If Concepto is null, this is null, and counts as 0 below.
                 double? conceptoImporte = cfdi.Concepto?.Importe;
                 if (cfdi.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -131,7 +130,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
 
                 // Adds the summed tax to the concept Importe. Example: Importe 100.00 plus tax
                 // 16.00 gives 116.00. With no tax list, it equals Importe alone.
-                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.Value;
+                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col1, TrasladoTotalImporte); col1++;
                 // TrasladoTotalTasa is the text "IVA" and TrasladoTotalTasa1 is the fixed 0.16,
@@ -246,7 +245,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 var TrasladoTotalBase = 0.0;
                 var TrasladoTotalBase2 = 0.0;
 
-                // Null when Concepto is null, which makes .Value below throw.
+                // Null when Concepto is null, and then counted as 0 below.
                 double? conceptoImporte = cfdi.Concepto?.Importe;
                 if (cfdi.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -270,7 +269,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
 
                 // Summed tax plus Importe. Example: 50.00 + 8.00 = 58.00.
-                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.Value;
+                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col1, TrasladoTotalImporte); col1++;
                 _workbookManager.setCellValueBorderNumber(fila, col1, TrasladoTotalTasa); col1++;
@@ -375,7 +374,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 var TrasladoTotalBase = 0.0;
                 var TrasladoTotalBase2 = 0.0;
 
-                // Becomes null when Concepto is null. The later .Value then throws.
+                // Becomes null when Concepto is null, and then counts as 0 below.
                 double? conceptoImporte = cfdi.Concepto?.Importe;
                 if (cfdi.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -398,7 +397,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
 
                 // Tax plus Importe. Example: 10.00 + 1.60 = 11.60.
-                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.Value;
+                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col1, TrasladoTotalImporte); col1++;
                 _workbookManager.setCellValueBorderNumber(fila, col1, TrasladoTotalTasa); col1++;
@@ -504,7 +503,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 var TrasladoTotalBase = 0.0;
                 var TrasladoTotalBase2 = 0.0;
 
-                // Null Concepto gives null here, and .Value below then throws.
+                // Null Concepto gives null here, counted as 0 below.
                 double? conceptoImporte = cfdi.Concepto?.Importe;
                 if (cfdi.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -527,7 +526,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
 
                 // Tax plus Importe. Example: 200.00 + 32.00 = 232.00.
-                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.Value;
+                TrasladoTotalBase = TrasladoTotalImporte + conceptoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col1, TrasladoTotalImporte); col1++;
                 _workbookManager.setCellValueBorderNumber(fila, col1, TrasladoTotalTasa); col1++;

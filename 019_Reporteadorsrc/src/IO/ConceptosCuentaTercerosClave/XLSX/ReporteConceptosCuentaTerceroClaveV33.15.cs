@@ -83,8 +83,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 _workbookManager.setCellValueBorder(fila, i1, CFDIUtil.convertMoneda(row.Comprobante.TipoCambio)); i1++;
 
 
-                // A null Concepto leaves these cells empty, but the Total step below still needs
-                // Concepto.Importe.
+                // A null Concepto leaves these cells empty, and counts as 0 in the Total step below.
                 _workbookManager.setCellValueBorder(fila, i1, row.Concepto?.ClaveProductoServicio); i1++;
                 _workbookManager.setCellValueBorder(fila, i1, row.Concepto?.Descripcion); i1++;
                 _workbookManager.setCellValueBorder(fila, i1, row.Concepto?.PorCuentaTerceroModel?.RFC); i1++;
@@ -133,10 +132,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     iva = aux2basi / tasa;
                 }
 
-                // Throws InvalidOperationException when Concepto is null, because aux2imp is then
-                // a null double?. For example, Importe 100.00 with Base 16.00 gives a Total of
-                // 116.00.
-                aux2impi = aux2basi + aux2imp.Value;
+                // A null Concepto gives a null aux2imp, counted as 0. For example, Importe 100.00
+                // with Base 16.00 gives a Total of 116.00.
+                aux2impi = aux2basi + aux2imp.GetValueOrDefault();
 
 
 
@@ -278,9 +276,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     iva = aux2basi / tasa;
                 }
 
-                // Needs a non-null Concepto. For example, Importe 50.00 plus Base 8.00 gives a
+                // A null Concepto counts as 0. For example, Importe 50.00 plus Base 8.00 gives a
                 // Total of 58.00.
-                aux2impi = aux2basi + aux2imp.Value;
+                aux2impi = aux2basi + aux2imp.GetValueOrDefault();
 
 
 
@@ -415,7 +413,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     iva = aux2basi / tasa;
                 }
 
-                aux2impi = aux2basi + aux2imp.Value;
+                aux2impi = aux2basi + aux2imp.GetValueOrDefault();
 
 
 
@@ -546,7 +544,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     iva = aux2basi / tasa;
                 }
 
-                aux2impi = aux2basi + aux2imp.Value;
+                aux2impi = aux2basi + aux2imp.GetValueOrDefault();
 
 
 

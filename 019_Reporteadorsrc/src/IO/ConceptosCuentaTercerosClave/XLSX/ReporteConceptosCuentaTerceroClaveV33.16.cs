@@ -171,10 +171,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // exempt.
                     base1 = tax / tasa;
                 }
-                // importe.Value requires Concepto and its Importe to be present. A null here
-                // raises InvalidOperationException and stops the whole body. For example, tax
+                // A missing Concepto or Importe counts as 0. For example, tax
                 // 16.00 plus importe 100.00 gives subtotal 116.00.
-                subtotal = tax + importe.Value;
+                subtotal = tax + importe.GetValueOrDefault();
 
                 //IMPUESTOS
                 _workbookManager.setCellValueBorderNumber(fila, i_concepto, tax);
@@ -363,8 +362,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // base stays 0 without a transfer list or when all transfers are exempt.
                     base1 = tax / tasa;
                 }
-                // Needs a non-null Concepto and Importe. For example, 32.00 + 200.00 gives 232.00.
-                subtotal = tax + importe.Value;
+                // A missing Concepto or Importe counts as 0. For example, 32.00 + 200.00 gives 232.00.
+                subtotal = tax + importe.GetValueOrDefault();
 
                 //IMPUESTOS
                 _workbookManager.setCellValueBorderNumber(fila, i_concepto, tax);
@@ -550,9 +549,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // when there is no list or everything is exempt.
                     base1 = tax / tasa;
                 }
-                // Concepto and Importe must be present. For example, 8.00 + 50.00 gives a subtotal
+                // A missing Concepto or Importe counts as 0. For example, 8.00 + 50.00 gives a subtotal
                 // of 58.00.
-                subtotal = tax + importe.Value;
+                subtotal = tax + importe.GetValueOrDefault();
 
                 //IMPUESTOS
                 _workbookManager.setCellValueBorderNumber(fila, i_concepto, tax);
@@ -738,8 +737,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // without a list or when all transfers are exempt.
                     base1 = tax / tasa;
                 }
-                // Concepto and Importe must be non-null. For example, 4.80 + 30.00 gives 34.80.
-                subtotal = tax + importe.Value;
+                // A missing Concepto or Importe counts as 0. For example, 4.80 + 30.00 gives 34.80.
+                subtotal = tax + importe.GetValueOrDefault();
 
                 //IMPUESTOS
                 _workbookManager.setCellValueBorderNumber(fila, i_concepto, tax);

@@ -98,8 +98,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 col = ++col;
 
                 // The concept columns use null-conditional access, so a record without Concepto
-                // writes empty cells here. Later on, however, subTotal.Value still fails for such
-                // a record.
+                // writes empty cells here, and its subTotal counts as 0 further down.
                 _workbookManager.setCellValueBorder(fila, col, cr.Concepto?.ClaveProductoServicio);
                 col = ++col;
 
@@ -157,10 +156,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // When the line has no transferred-tax list, the base stays 0.00.
                     basegravable = importeiva / importecIVA;
                 }
-                // subTotal is null whenever Concepto is null, and .Value then throws
-                // InvalidOperationException, which stops the whole section. When it is present,
-                // the final amount is VAT plus line amount, e.g. 16.00 + 100.00 = 116.00.
-                importeFinal = importeiva + subTotal.Value;
+                // subTotal is null whenever Concepto is null, and then counts as 0. The final amount
+                // is VAT plus line amount, e.g. 16.00 + 100.00 = 116.00.
+                importeFinal = importeiva + subTotal.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col, importeiva);
                 col = ++col;
@@ -321,9 +319,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     basegravable = importeiva / importecIVA;
                 }
-                // A null Concepto makes .Value throw at this point. Otherwise the result is VAT
+                // A null Concepto counts as 0 at this point. Otherwise the result is VAT
                 // plus line amount, e.g. 32.00 + 200.00 = 232.00.
-                importeFinal = importeiva + subTotal.Value;
+                importeFinal = importeiva + subTotal.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col, importeiva);
                 col = ++col;
@@ -472,9 +470,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     basegravable = importeiva / importecIVA;
                 }
-                // This requires Concepto to be non-null. Otherwise the result is VAT plus line
+                // A null Concepto counts as 0 here. Otherwise the result is VAT plus line
                 // amount, e.g. 8.00 + 50.00 = 58.00.
-                importeFinal = importeiva + subTotal.Value;
+                importeFinal = importeiva + subTotal.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col, importeiva);
                 col = ++col;
@@ -623,8 +621,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     basegravable = importeiva / importecIVA;
                 }
-                // Throws when Concepto is null. For example, 4.80 + 30.00 = 34.80.
-                importeFinal = importeiva + subTotal.Value;
+                // A null Concepto counts as 0. For example, 4.80 + 30.00 = 34.80.
+                importeFinal = importeiva + subTotal.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, col, importeiva);
                 col = ++col;

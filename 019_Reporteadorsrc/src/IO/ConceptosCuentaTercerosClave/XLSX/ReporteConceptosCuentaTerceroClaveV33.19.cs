@@ -126,9 +126,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // and it stays 0 when the tax list is null.
                     subtotal = totalImpuesto / impuestoValue;
                 }
-                // Concepto must be non-null, because .Value on an empty Importe throws. For
+                // A missing Concepto counts as an Importe of 0. For
                 // example, an Importe of 100.00 with tax 16.00 gives 116.00.
-                total2 = totalImpuesto + _importe.Value;
+                total2 = totalImpuesto + _importe.GetValueOrDefault();
 
                 // These seven cells follow the 18 item columns, so each row spans 25 columns in a
                 // fixed order that the header must match.
@@ -271,8 +271,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // null or holds only exempt entries.
                     subtotal = totalImpuesto / impuestoValue;
                 }
-                // Concepto must be present, because .Value on a null Importe throws.
-                total2 = totalImpuesto + _importe.Value;
+                // A missing Concepto counts as an Importe of 0.
+                total2 = totalImpuesto + _importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, i, totalImpuesto);
                 i++;
@@ -404,8 +404,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // entries.
                     subtotal = totalImpuesto / impuestoValue;
                 }
-                // Concepto must be present, because .Value on a null Importe throws.
-                total2 = totalImpuesto + _importe.Value;
+                // A missing Concepto counts as an Importe of 0.
+                total2 = totalImpuesto + _importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, i, totalImpuesto);
                 i++;
@@ -535,8 +535,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // entries.
                     subtotal = totalImpuesto / impuestoValue;
                 }
-                // Concepto must be present, because .Value on a null Importe throws.
-                total2 = totalImpuesto + _importe.Value;
+                // A missing Concepto counts as an Importe of 0.
+                total2 = totalImpuesto + _importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, i, totalImpuesto);
                 i++;
