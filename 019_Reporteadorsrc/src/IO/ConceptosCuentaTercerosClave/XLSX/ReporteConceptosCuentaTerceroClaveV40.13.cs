@@ -621,9 +621,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 double decimalIVA = .16;// sirve para obtener el valor de imp sin IVA
                 double totalIVA = 0;
                 double SubTotal;
-                // Captured as a nullable value. Reading .Value below throws
-                // InvalidOperationException when Concepto is null, so every row here needs a
-                // Concepto.
+                // Captured as a nullable value, null when Concepto is null, and then counted as 0
+                // below.
                 var Importe = row.Concepto?.Importe;
 
                 #region Impuestos
@@ -648,7 +647,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // This code's SubTotal is the item amount plus transferred tax. Example: Importe
                 // 200 and Traslado 32 give 232. totalIVA is still written, but only as an
                 // informational column.
-                SubTotal = Traslado + Importe.Value;
+                SubTotal = Traslado + Importe.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, columna, Traslado);
                 columna++;

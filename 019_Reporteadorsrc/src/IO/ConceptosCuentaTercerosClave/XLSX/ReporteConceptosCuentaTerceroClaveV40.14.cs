@@ -119,10 +119,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // exempt.
                     subtotal = impuesto / porcentaje;
                 }
-                // The .Value call requires a non-null Concepto with a non-null Importe. Otherwise
-                // it throws InvalidOperationException. Example: Importe 100 + impuesto 16 = total
-                // 116.
-                total = impuesto + importeConcepto.Value;
+                // A missing Concepto or Importe counts as 0. Example: Importe 100 + impuesto 16 =
+                // total 116.
+                total = impuesto + importeConcepto.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, impuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, tipoImpuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, porcentaje); indexcoulmn++;
@@ -232,8 +231,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // Fixed-rate back-computation, e.g. 16.00 / 0.16 = 100.00.
                     subtotal = impuesto / porcentaje;
                 }
-                // Throws if Concepto or its Importe is null.
-                total = impuesto + importeConcepto.Value;
+                // A missing Concepto or Importe counts as 0.
+                total = impuesto + importeConcepto.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, impuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, tipoImpuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, porcentaje); indexcoulmn++;
@@ -336,8 +335,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // Example: 32.00 / 0.16 = 200.00.
                     subtotal = impuesto / porcentaje;
                 }
-                // Throws if Concepto or its Importe is null.
-                total = impuesto + importeConcepto.Value;
+                // A missing Concepto or Importe counts as 0.
+                total = impuesto + importeConcepto.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, impuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, tipoImpuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, porcentaje); indexcoulmn++;
@@ -441,8 +440,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     // Example: 8.00 / 0.16 = 50.00.
                     subtotal = impuesto / porcentaje;
                 }
-                // Throws if Concepto or its Importe is null.
-                total = impuesto + importeConcepto.Value;
+                // A missing Concepto or Importe counts as 0.
+                total = impuesto + importeConcepto.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, impuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, tipoImpuesto); indexcoulmn++;
                 _workbookManager.setCellValueBorderNumber(fila, indexcoulmn, porcentaje); indexcoulmn++;

@@ -121,9 +121,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 double impTrasladoTasaFindClaveAduanera = 0.16;
                 double impClaveFindClaveAduanera = 0;
                 double totalClaveFindClaveAduanera = 0;
-                // With no Concepto this is null, and the .Value used for the total throws
-                // InvalidOperationException. The cell writes above tolerate a missing Concepto,
-                // but this line does not.
+                // With no Concepto this is null, and the total counts it as 0.
                 double? subTotalClaveFindClaveAduanera = re.Concepto?.Importe;
                 if (re.Concepto?.ConceptoImpuestosTrasladados != null)
                 {
@@ -143,7 +141,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 }
                 // Line total = taxed sum + Importe. For example, Importe 1000.00 plus 160.00 of
                 // tax gives 1160.00. Withheld taxes are not subtracted.
-                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.Value;
+                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.GetValueOrDefault();
                 //Impuestos
                 this._workbookManager.setCellValueBorderNumber(fila, id,
                     impTrasladados); id++;
@@ -271,7 +269,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     impClaveFindClaveAduanera = impTrasladados / impTrasladoTasaFindClaveAduanera;
                 }
-                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.Value;
+                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.GetValueOrDefault();
                 //Impuestos
                 this._workbookManager.setCellValueBorderNumber(fila, id,
                     impTrasladados); id++;
@@ -394,7 +392,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     impClaveFindClaveAduanera = impTrasladados / impTrasladoTasaFindClaveAduanera;
                 }
-                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.Value;
+                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.GetValueOrDefault();
                 //Impuestos
                 this._workbookManager.setCellValueBorderNumber(fila, id,
                     impTrasladados); id++;
@@ -517,7 +515,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                     }
                     impClaveFindClaveAduanera = impTrasladados / impTrasladoTasaFindClaveAduanera;
                 }
-                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.Value;
+                totalClaveFindClaveAduanera = impTrasladados + subTotalClaveFindClaveAduanera.GetValueOrDefault();
                 //Impuestos
                 this._workbookManager.setCellValueBorderNumber(fila, id,
                     impTrasladados); id++;
