@@ -75,9 +75,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         //Siempre retorna la interfaz
         public IReporter create(ParametrosReporteBuilder body)
         {
-            // Any exception is only logged here, and this instance is still returned. A failure
-            // part way through leaves the rows written so far in the workbook, and save can still
-            // be chained.
+            // Any exception is logged here and rethrown, so a half-built sheet is not returned
+            // as complete.
             try
             {
                 this._body = body.ParametrosReporteCompleto;
@@ -104,6 +103,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             catch (Exception ex)
             {
                 LoggerService.LogError(("Error en el reporte completo del complemento servicio parcial de construcción | " + ex.Message), TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -273,8 +273,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
 
 
                 // TimbreFiscal is read without a null check, so every invoice must carry one.
-                // Otherwise the loop throws and create catches the exception, leaving a partial
-                // sheet.
+                // Otherwise the loop throws and create logs and rethrows the exception.
                 this._workbookManager.setCellValueBorder(fila, contadorCellXLS, FechaCancelacionUtil.verifcarFechaCancelacionToString(comprobante.Comprobante.TimbreFiscal.FechaTimbrado));
                 contadorCellXLS++;
 
@@ -578,6 +577,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             catch (Exception ex)
             {
                 LoggerService.LogError(("Error en guardar el reporte Completo Versión 3.3 | " + ex.Message), TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
