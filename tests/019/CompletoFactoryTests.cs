@@ -4,11 +4,16 @@ using System.IO;
 using System.Linq;
 using Common.src.Enum;
 using Common.src.Model;
+using Common.src.Model.Impuestos_locales;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Completo;
 using Reporteador.src.Impl;
+using Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Locales;
+using Reporteador.src.IO.Conceptos.XLSX;
+using Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX;
 using Reporteador.src.Parametros;
+using Reporteador.src.Parametros.Especializado.ConceptosClaves;
 using Xunit;
 
 namespace Tests.Reporteador
@@ -49,6 +54,52 @@ namespace Tests.Reporteador
             }
             Assert.Contains("6F1E2D3C-0001-4000-8000-000000000001", textos);
             Assert.Contains("6F1E2D3C-0002-4000-8000-000000000002", textos);
+        }
+
+        /// <summary>
+        /// Rows of a line without a tax, or of an invoice without a local tax node, keep the
+        /// header's columns, and the 25101503 section of the third-party by key report is written
+        /// once.
+        /// </summary>
+        [Fact]
+        public void Reportes_SinImpuesto_QuedanBajoSusEncabezados()
+        {
+            // Local taxes: the invoice without a node still gets its (zero) local tax cells.
+            var conLocal = Comprobante("6F1E2D3C-0011-4000-8000-000000000011", 1160);
+            conLocal.ImpuestoLocalModel = new ImpuestoLocalModel { TotalImpuestosTrasladados = 30 };
+            conLocal.ImpuestoLocalModel.ImpuestoLocalTraslados.Add(new ImpuestoLocalTrasladadoModel { Impuesto = "ISH", Tasa = "3", Importe = 30 });
+            var sinLocal = Comprobante("6F1E2D3C-0012-4000-8000-000000000012", 580);
+            var cuerpo = new ParametrosReporteBuilder();
+            cuerpo.ParametrosReporteCompleto.Add(new ParametrosReporteCompleto { Comprobante = conLocal });
+            cuerpo.ParametrosReporteCompleto.Add(new ParametrosReporteCompleto { Comprobante = sinLocal });
+            var libro = new ExcelPackageManager();
+            new ReporteCompletoImpuestosLocales(libro).create(cuerpo);
+            Assert.Equal<object>(sinLocal.SubTotal, Celda(libro.getWorksheet(), sinLocal.UUID, "Subtotal"));
+
+            // Concepts: a line without transferred taxes still writes the two transferred totals.
+            var retenido = new ConceptoImpuestoRetenidoModel { Base = 1000, Impuesto = "001", TipoFactor = "Tasa", TasaCouta = "0.100000", Importe = 100 };
+            cuerpo.ParametrosReporteConceptos = new[] { new ParametrosReporteConceptos { Comprobante = sinLocal, Concepto = new ConceptoModel { Importe = 1000, ConceptoImpuestosRetenidos = new List<ConceptoImpuestoRetenidoModel> { retenido } } } };
+            libro = new ExcelPackageManager();
+            new ReporteConceptosTodos(libro).create(cuerpo);
+            Assert.Equal<object>(1000.0, Celda(libro.getWorksheet(), sinLocal.UUID, "Retenido - Base 1"));
+
+            // Third party by key: one 25101503 line gives one 25101503 row.
+            var claves = cuerpo.ParametrosReporteConceptosTerceroClaveEspecializados;
+            foreach (var p in claves.GetType().GetProperties().Where(p => p.PropertyType.IsGenericType && p.PropertyType.GetGenericTypeDefinition() == typeof(IEnumerable<>)))
+                p.SetValue(claves, Array.CreateInstance(p.PropertyType.GetGenericArguments()[0], 0));
+            claves.ParametrosConceptosClave25101503 = new[] { new ParametrosConceptosClave25101503 { Comprobante = sinLocal, Concepto = new ConceptoModel { ClaveProductoServicio = "25101503", Importe = 500 } } };
+            libro = new ExcelPackageManager();
+            new ReporteConceptosCuentaTerceroClaveTodas(libro).create(cuerpo);
+            var hoja = libro.getWorksheet();
+            Assert.Single(hoja.Cells[hoja.Dimension.Address].Where(c => c.Text == sinLocal.UUID));
+        }
+
+        private static object Celda(ExcelWorksheet hoja, string uuid, string encabezado)
+        {
+            var celdas = hoja.Cells[hoja.Dimension.Address];
+            int columna = celdas.First(c => c.Start.Row == 1 && c.Text == encabezado).Start.Column;
+            int renglon = celdas.First(c => c.Text == uuid).Start.Row;
+            return hoja.Cells[renglon, columna].Value;
         }
 
         private static ComprobanteModel Comprobante(string uuid, double total)
