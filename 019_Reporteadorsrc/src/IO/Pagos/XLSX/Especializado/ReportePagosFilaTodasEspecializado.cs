@@ -827,7 +827,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
                 if ((item.TasaOCuotaDR.ToString() == "0.000008" || item.TasaOCuotaDR.ToString() == "0.00008" || item.TasaOCuotaDR.ToString() == "0.0008" ||
                                 item.TasaOCuotaDR.ToString() == "0.008" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == "0.8" ||
                                 item.TasaOCuotaDR.ToString() == "0.080" || item.TasaOCuotaDR.ToString() == "0.0800" || item.TasaOCuotaDR.ToString() == "0.08000" ||
-                                item.TasaOCuotaDR.ToString() == "0.080000" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == ".08"))
+                                item.TasaOCuotaDR.ToString() == "0.080000" || item.TasaOCuotaDR.ToString() == ".08"))
                 {
                     var _importado = item.ImpuestoDR?.Trim().ToLower();
 
@@ -854,7 +854,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Especializado
                 if ((item.TasaOCuotaDR.ToString() == "0.000008" || item.TasaOCuotaDR.ToString() == "0.00008" || item.TasaOCuotaDR.ToString() == "0.0008" ||
                                 item.TasaOCuotaDR.ToString() == "0.008" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == "0.8" ||
                                 item.TasaOCuotaDR.ToString() == "0.080" || item.TasaOCuotaDR.ToString() == "0.0800" || item.TasaOCuotaDR.ToString() == "0.08000" ||
-                                item.TasaOCuotaDR.ToString() == "0.080000" || item.TasaOCuotaDR.ToString() == "0.08" || item.TasaOCuotaDR.ToString() == ".08"))
+                                item.TasaOCuotaDR.ToString() == "0.080000" || item.TasaOCuotaDR.ToString() == ".08"))
                 {
                     var _importado = item.ImpuestoDR?.Trim().ToLower();
 

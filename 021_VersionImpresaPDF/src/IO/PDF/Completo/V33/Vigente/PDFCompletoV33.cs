@@ -431,7 +431,6 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
                     tras.TasaCouta == "0.0800" ||
                     tras.TasaCouta == "0.08000" ||
                     tras.TasaCouta == "0.080000" ||
-                    tras.TasaCouta == "0.08" ||
                     tras.TasaCouta == ".8")
                 {
                     string impuesto = tras.Impuesto?.Trim().ToLower();

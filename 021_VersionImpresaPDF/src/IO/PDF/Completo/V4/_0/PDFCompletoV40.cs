@@ -563,7 +563,6 @@ namespace VersionImpresaPDF.src.IO.PDF.Completo.V4._0
                     item.TasaCouta == "0.0800" ||
                     item.TasaCouta == "0.08000" ||
                     item.TasaCouta == "0.080000" ||
-                    item.TasaCouta == "0.08" ||
                    item.TasaCouta == ".8")
                 {
                     string iva = item.Impuesto?.Trim().ToLower();
@@ -592,7 +591,6 @@ namespace VersionImpresaPDF.src.IO.PDF.Completo.V4._0
                     item.TasaCouta == "0.0800" ||
                     item.TasaCouta == "0.08000" ||
                     item.TasaCouta == "0.080000" ||
-                    item.TasaCouta == "0.08" ||
                    item.TasaCouta == ".8")
                 {
                     string iva = item.Impuesto?.Trim().ToLower();
