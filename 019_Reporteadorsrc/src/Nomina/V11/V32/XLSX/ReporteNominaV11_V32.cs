@@ -462,10 +462,12 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
                 filaParcial = bodyDeducciones(parametrosReporteNomina.Nomina11, filaParcial, row);
                 filaParcial = bodyIncapacidad(parametrosReporteNomina.Nomina11, filaParcial, row);
 
-                // Nomina11 is dereferenced here without the null-conditional used on the earlier
-                // payroll fields. The body methods above also dereference the NominaModel they
-                // receive.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, filaParcial, parametrosReporteNomina.Nomina11.TotalNomina, Color.WhiteSmoke, Color.FromArgb(18, 7, 171));
+                // When Nomina11 is null, the body methods above and the NETO cell below are
+                // written as zeros so the row keeps its column positions.
+                if (parametrosReporteNomina.Nomina11 != null)
+                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, filaParcial, parametrosReporteNomina.Nomina11.TotalNomina, Color.WhiteSmoke, Color.FromArgb(18, 7, 171));
+                else
+                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, filaParcial, 0, Color.WhiteSmoke, Color.FromArgb(18, 7, 171));
                 filaParcial++;
                 row++;
                 col++;
@@ -492,8 +494,8 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
 
         /// <summary>
         /// This method writes the percepción columns for one receipt starting at columna and
-        /// returns the next free column. It writes nothing when the receipt's Percepciones node is
-        /// null.
+        /// returns the next free column. It writes zeros for each concept when the receipt has no
+        /// percepción items.
         /// </summary>
         private int bodyPercepciones(NominaModel comprobante, int columna, int fila)
         {
@@ -502,7 +504,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             try
             {
 
-                if (comprobante.Percepciones != null)
+                if (comprobante != null)
                 {
 
                     if (comprobante.Percepciones != null && comprobante.Percepciones?.Percepciones?.Count() > 0)
@@ -563,6 +565,18 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
                     columna++;
 
                 }
+                else
+                {
+                    for (int contPercepciones = 0; contPercepciones < countMaxPercepciones; contPercepciones++)
+                    {
+                        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, columna, 0, Color.Black, Color.FromArgb(133, 183, 124));
+                        columna++;
+                        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, columna, 0, Color.Black, Color.FromArgb(133, 183, 124));
+                        columna++;
+                    }
+                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, columna, 0, Color.Black, Color.FromArgb(133, 183, 124));
+                    columna++;
+                }
 
             }
             catch (Exception)
@@ -575,7 +589,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
 
         /// <summary>
         /// This method writes three cells per overtime concept starting at columna and returns the
-        /// next free column. It writes nothing when HorasExtras is null.
+        /// next free column. It writes zeros when HorasExtras is null or empty.
         /// </summary>
         private int bodyHorasExtras(NominaModel comprobante, int columna, int fila)
         {
@@ -587,10 +601,10 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             try
             {
 
-                if (comprobante.HorasExtras != null)
+                if (comprobante?.HorasExtras != null || countMaxHorasExtras != 0)
                 {
 
-                    if (comprobante.HorasExtras?.Count > 0)
+                    if (comprobante?.HorasExtras?.Count > 0)
                     {
 
                         totalColumnas = comprobante.HorasExtras.Count;
@@ -669,10 +683,10 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             IEnumerable<DeduccionModel> deducciones = null;
             try
             {
-                if (comprobante.Deducciones != null)
+                if (comprobante?.Deducciones != null || countMaxDeducciones != 0)
                 {
 
-                    if (comprobante.Deducciones.Deducciones?.Count > 0)
+                    if (comprobante?.Deducciones?.Deducciones?.Count > 0)
                     {
 
                         totalColumnas = comprobante.Deducciones.Deducciones.Count;
@@ -727,7 +741,10 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
 
                 // The deducciones total is written outside the null check on Deducciones, so it
                 // occupies its column whether or not the receipt has a deducciones node.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, columna, comprobante.TotalDeducciones, Color.Black, Color.FromArgb(238, 199, 197));
+                if (comprobante != null)
+                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, columna, comprobante.TotalDeducciones, Color.Black, Color.FromArgb(238, 199, 197));
+                else
+                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, columna, 0, Color.Black, Color.FromArgb(238, 199, 197));
                 columna++;
             }
             catch (Exception)
@@ -747,9 +764,9 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             IEnumerable<IncapacidadModel> incapacidades = null;
             try
             {
-                if (comprobante.Incapacidades != null)
+                if (comprobante?.Incapacidades != null || countMaxIncapacidades != 0)
                 {
-                    if (comprobante.Incapacidades?.Count > 0)
+                    if (comprobante?.Incapacidades?.Count > 0)
                     {
 
                         totalColumnas = comprobante.Incapacidades.Count;
