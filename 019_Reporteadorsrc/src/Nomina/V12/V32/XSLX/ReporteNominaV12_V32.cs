@@ -50,8 +50,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
         }
         /// <summary>
         /// Loads the receipts and the four header lists, then writes the body before the headers.
-        /// Any exception is logged and swallowed, so the caller gets this instance back even when
-        /// the sheet is incomplete.
+        /// Any exception is logged and rethrown to the caller.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -86,6 +85,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte Nómina 1.2 Versión 3.2 | " + ex.Message);
+                throw;
             }
 
             return this;
@@ -603,13 +603,13 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             List<PercepcionReporteModel> temp;
             try
             {
-                // PercepcionesReporte is read before the null check on per that follows.
-                temp = per.PercepcionesReporte.AsParallel().ToList();
-                if (per != null)
+                // A missing perceptions node is treated as an empty list so the row is padded.
+                temp = per?.PercepcionesReporte?.AsParallel().ToList() ?? new List<PercepcionReporteModel>();
+                if (temp != null)
                 {
                     var count = temp?.Count();
 
-                    if (per != null)
+                    if (temp != null)
                     {
 
                         // With no perceptions, two zero cells are written per header concept, so
@@ -621,10 +621,9 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
 
                                 if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                                 {
-                                    // Matching uses StartsWith, not equality, so a header key also
-                                    // collects entries whose key begins with it. For example,
-                                    // header "01" sums both "01" and "010".
-                                    percepcionModels = temp.Where(cost => cost.Clave.StartsWith(perecepcion.Clave)).Select(cost => new Common.src.Model.Nomina._1_2.PercepcionModel
+                                    // Matching uses equality, so a header key collects only
+                                    // entries with that exact key.
+                                    percepcionModels = temp.Where(cost => cost.Clave == perecepcion.Clave).Select(cost => new Common.src.Model.Nomina._1_2.PercepcionModel
                                     {
                                         ImporteExento = cost.ImporteExento,
                                         ImporteGravado = cost.ImporteGravado
@@ -632,7 +631,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
                                 }
                                 else
                                 {
-                                    percepcionModels = temp.Where(cost => cost.TipoPercepcion.StartsWith(perecepcion.TipoPercepcion)).Select(cost => new Common.src.Model.Nomina._1_2.PercepcionModel
+                                    percepcionModels = temp.Where(cost => cost.TipoPercepcion == perecepcion.TipoPercepcion).Select(cost => new Common.src.Model.Nomina._1_2.PercepcionModel
                                     {
                                         ImporteExento = cost.ImporteExento,
                                         ImporteGravado = cost.ImporteGravado
@@ -696,16 +695,15 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
 
         /// <summary>
         /// Same layout as perceptions, but with one cell per other-payment header, always matched
-        /// by TipoOtroPago with StartsWith.
+        /// by TipoOtroPago with equality.
         /// </summary>
         private int bodyOtrosPagos(IEnumerable<Common.src.Model.Nomina._1_2.OtroPagoModel> OtrosPagos, int columna, int fila, double TotalOtrosPagos)
         {
             IEnumerable<Common.src.Model.Nomina._1_2.OtroPagoModel> percepcionModels = null;
-            List<Common.src.Model.Nomina._1_2.OtroPagoModel> temp = OtrosPagos?.AsParallel().ToList();
+            List<Common.src.Model.Nomina._1_2.OtroPagoModel> temp = OtrosPagos?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.OtroPagoModel>();
             try
             {
-                // A null list writes no concept cells, not even zeros; only the total is written,
-                // so later columns shift left for that row. An empty list is padded with zeros.
+                // A null list is treated as empty, and an empty list is padded with zeros.
                 if (temp != null)
                 {
                     var count = temp?.Count();
@@ -715,7 +713,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
                         foreach (var otros in OtrosPagosEncabezados)
                         {
 
-                            percepcionModels = temp.Where(cost => cost.TipoOtroPago.StartsWith(otros.TipoOtroPago)).Select(cost => new Common.src.Model.Nomina._1_2.OtroPagoModel
+                            percepcionModels = temp.Where(cost => cost.TipoOtroPago == otros.TipoOtroPago).Select(cost => new Common.src.Model.Nomina._1_2.OtroPagoModel
                             {
                                 Importe = cost.Importe,
                             });
@@ -766,7 +764,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
         }
 
         /// <summary>
-        /// One cell per deduction header, summed by Clave or TipoDeduccion with prefix matching,
+        /// One cell per deduction header, summed by Clave or TipoDeduccion with exact matching,
         /// then the section total.
         /// </summary>
         private int bodyDeducciones(Common.src.Model.Nomina._1_2.DeduccionesModel ded, int columna, int fila, double TotalDeducciones)
@@ -776,9 +774,9 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             List<Common.src.Model.Nomina._1_2.DeduccionModel> temp;
             try
             {
-                // DeduccionModel is read before the null check on ded that follows.
-                temp = ded.DeduccionModel.AsParallel().ToList();
-                if (ded != null)
+                // A missing deductions node is treated as an empty list so the row is padded.
+                temp = ded?.DeduccionModel?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.DeduccionModel>();
+                if (temp != null)
                 {
                     var count = temp?.Count();
 
@@ -789,14 +787,14 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
 
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                percepcionModels = temp.Where(cost => cost.Clave.StartsWith(deducion.Clave)).Select(cost => new Common.src.Model.Nomina._1_2.DeduccionModel
+                                percepcionModels = temp.Where(cost => cost.Clave == deducion.Clave).Select(cost => new Common.src.Model.Nomina._1_2.DeduccionModel
                                 {
                                     Importe = cost.Importe,
                                 });
                             }
                             else
                             {
-                                percepcionModels = temp.Where(cost => cost.TipoDeduccion.StartsWith(deducion.TipoDeduccion)).Select(cost => new Common.src.Model.Nomina._1_2.DeduccionModel
+                                percepcionModels = temp.Where(cost => cost.TipoDeduccion == deducion.TipoDeduccion).Select(cost => new Common.src.Model.Nomina._1_2.DeduccionModel
                                 {
                                     Importe = cost.Importe,
                                 });
@@ -843,7 +841,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
 
         /// <summary>
         /// One cell per incapacity type, summing ImporteMonetario, then the section total. A null
-        /// list writes only the total, which shifts the columns that follow.
+        /// list is padded with zeros like an empty one.
         /// </summary>
         private int bodyIncapacidad(IEnumerable<Common.src.Model.Nomina._1_2.IncapacidadModel> Incapacidades, int columna, int fila, double TotalIncapacidades)
         {
@@ -851,7 +849,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             List<Common.src.Model.Nomina._1_2.IncapacidadModel> temp;
             try
             {
-                temp = Incapacidades?.AsParallel().ToList();
+                temp = Incapacidades?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.IncapacidadModel>();
                 if (temp != null)
                 {
                     var count = temp?.Count();
