@@ -373,17 +373,17 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
             try
             {
                 PercepcionReporteModel? percepcion = null;
-                // per.PercepcionesReporte is read before the per != null check, so a null per
-                // throws here instead of being skipped.
-                var Percepciones = per.PercepcionesReporte.AsParallel().ToList();
-                if (per != null)
+                // A null per leaves Percepciones null, and the row then gets zero filler and the
+                // total.
+                var Percepciones = per?.PercepcionesReporte.AsParallel().ToList();
+                if (Percepciones != null || per == null)
                 {
                     countPercepcion = Percepciones?.Count();
                     if (per != null && countPercepcion > 0)
                     {
-                        // Writes one taxed/exempt pair per heading. It sums every item whose key
-                        // starts with the heading key. For example, with heading "001" and items
-                        // "001" = 100 and "0010" = 50, the column shows 150.
+                        // Writes one taxed/exempt pair per heading. It sums every item whose Clave
+                        // equals the heading Clave, or whose TipoPercepcion starts with the
+                        // heading's TipoPercepcion.
                         foreach (PercepcionReporteModel perecepcion in PercepcionesEncabezados)
                         {
                             
@@ -394,7 +394,7 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
                                 // group. When nothing matches, the query yields no element and the
                                 // column gets 0.
                                 var percepcionEnumerable = (from cost in Percepciones
-                                                            where cost.Clave.StartsWith(perecepcion.Clave)
+                                                            where cost.Clave == perecepcion.Clave
                                                             group cost by 1 into g
                                                             select new PercepcionReporteModel()
                                                             {
@@ -460,8 +460,8 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
                         }
                     }
 
-                    // Written inside the per != null block. The total column would be absent if
-                    // that branch were skipped.
+                    // Written inside the outer block, which a null per also enters. The total
+                    // column would be absent if that branch were skipped.
                     csvWriter.WriteField(TotalPercepciones);
                     Percepciones = null;
                     per = null;
@@ -536,8 +536,7 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
                         }
                     }
                 }
-                // This total field is written even when the list is null-checked out, unlike the
-                // total in bodyPercepciones.
+                // This total field is written even when the list is null-checked out.
                 csvWriter.WriteField(TotalOtrosPagos);
                 OtrosPagosParallel = null;
             }
@@ -559,22 +558,22 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
             int? countPercepcion = 0;
             try
             {
-                // ded.DeduccionModel is read before the null check on ded.
-                List<DeduccionModel> deducciones = ded.DeduccionModel.ToList();
-                if (ded != null)
+                // A null ded leaves deducciones null, so the row gets zero filler.
+                List<DeduccionModel> deducciones = ded?.DeduccionModel.ToList();
+                if (deducciones != null || ded == null)
                 {
                     countPercepcion = deducciones?.Count();
                     if (ded != null && countPercepcion > 0)
                     {
-                        // Each deduction heading gets the summed Importe of the items matched by
-                        // prefix, on Clave or on TipoDeduccion according to _tipoclaveNomina,
-                        // mirroring the header.
+                        // Each deduction heading gets the summed Importe of the items matched on
+                        // Clave (exactly) or on TipoDeduccion (by prefix) according to
+                        // _tipoclaveNomina, mirroring the header.
                         foreach (DeduccionModel deducion in DeduccionesEncabezados)
                         {                            
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
                                 var deduccionEnumerable = (from cost in deducciones
-                                                           where cost.Clave.StartsWith(deducion.Clave)
+                                                           where cost.Clave == deducion.Clave
                                                            group cost by 1 into g
                                                            select new DeduccionReporteModel()
                                                            {
