@@ -926,8 +926,8 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
                 // The extra increment moves past the ClaveEntFed cell. Each section method then
                 // returns the column after its own total.
                 numberColumn++;
-                // The section methods read Percepciones, OtrosPagos, Deducciones and Incapacidades
-                // from Nomina12 without null checks.
+                // The section methods treat a missing Percepciones, OtrosPagos, Deducciones or
+                // Incapacidades node as an empty list and write zero cells.
                 numberColumn = bodyPercepciones(
                     item.Nomina12.Percepciones,
                     numberColumn,
@@ -983,6 +983,13 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             _workbookManager.getWorksheet().Row(row).Style.Fill.BackgroundColor.SetColor(rgbColor);
         }
         /// <summary>
+        /// Materializes the sequence, or returns an empty list when it is null.
+        /// </summary>
+        private static List<T> listOrEmpty<T>(IEnumerable<T> source)
+        {
+            return source == null ? new List<T>() : source.AsParallel().ToList();
+        }
+        /// <summary>
         /// Writes one receipt's perception columns starting at columna, two per header, then
         /// TotalPercepciones. It returns the next free column.
         /// </summary>
@@ -995,10 +1002,8 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel? row = null;
             try
             {
-                // per.PercepcionesReporte is dereferenced here, before the later per != null test.
-                var _data = per.PercepcionesReporte
-                            .AsParallel()
-                            .ToList();
+                // A missing per or PercepcionesReporte gives an empty list.
+                var _data = listOrEmpty(per?.PercepcionesReporte);
                 if (_data != null)
                 {
                     count = _data?.Count();
@@ -1012,12 +1017,12 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
                         {
                             if(_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                // Matching is by prefix. Every entry whose Clave starts with the
+                                // Matching is by equal Clave. Every entry whose Clave equals the
                                 // header's Clave is included. GroupBy on a constant key folds all
                                 // matches into one summed model. Example: matching entries with
                                 // taxed 100.50 and 50 give 150.50. No matches means FirstOrDefault
                                 // returns null.
-                                row =  _data?.Where(cost => cost.Clave.StartsWith(_item.Clave))
+                                row =  _data?.Where(cost => cost.Clave == _item.Clave)
                                     .GroupBy(x => 1, (k, g) =>
                                         new Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel
                                         {
@@ -1122,7 +1127,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             int? count=0;
             Common.src.Model.Nomina._1_2.OtroPagoModel row = null;
             // OtrosPagos is enumerated here, outside the try block.
-            var _data = OtrosPagos.AsParallel().ToList();
+            var _data = listOrEmpty(OtrosPagos);
             try
             {
                 if (_data != null)
@@ -1207,9 +1212,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             Common.src.Model.Nomina._1_2.Reportes.DeduccionReporteModel? row = null;
             try
             {
-                var _data = ded.DeduccionModel
-                    .AsParallel()
-                    .ToList();
+                var _data = listOrEmpty(ded?.DeduccionModel);
                 if (_data != null)
                 {
                     count = _data?.Count();
@@ -1220,9 +1223,9 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
                         {
                             if (_tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
                             {
-                                // Prefix match on Clave or TipoDeduccion, following the same rule
-                                // as creteHeaders. Matching amounts are summed.
-                                row = _data?.Where(cost => cost.Clave.StartsWith(_item.Clave))
+                                // Exact match on Clave, or prefix match on TipoDeduccion, following
+                                // the same field as creteHeaders. Matching amounts are summed.
+                                row = _data?.Where(cost => cost.Clave == _item.Clave)
                                     .GroupBy(x => 1, (k, g) =>
                                         new Common.src.Model.Nomina._1_2.Reportes.DeduccionReporteModel
                                         {
@@ -1305,7 +1308,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             Common.src.Model.Nomina._1_2.IncapacidadModel row = null;
             try
             {
-                var _data = Incapacidades.AsParallel().ToList();
+                var _data = listOrEmpty(Incapacidades);
                 if (_data != null)
                 {
                     count = _data?.Count();
