@@ -267,8 +267,9 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
         private void createBodyCreditos(List<Common.src.Model.BlackList.BlackCreditosModel> Creditos)
         {
             int count_credito = 0;
-            // When Creditos is null nothing is written and _columna does not advance, so the
-            // location group starts directly after the LCO column.
+            // A null Creditos is treated as an empty list, so the row is padded the same way as
+            // a taxpayer with no credits.
+            Creditos = Creditos ?? new List<Common.src.Model.BlackList.BlackCreditosModel>();
             if (Creditos != null)
             {
                 if (Creditos.Count > 0)
@@ -340,8 +341,9 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
         private void createBodyLocalizacion(List<Common.src.Model.BlackList.BlackLocalizacionesModel> Localizaciones)
         {
             int count_localizacion = 0;
-            // When Localizaciones is null no cells are written and _columna stays where the
-            // credits left it.
+            // A null Localizaciones is treated as an empty list, so the row is padded the same
+            // way as a taxpayer with no locations.
+            Localizaciones = Localizaciones ?? new List<Common.src.Model.BlackList.BlackLocalizacionesModel>();
             if (Localizaciones != null)
             {
                 if (Localizaciones.Count > 0)
