@@ -18,7 +18,7 @@ namespace Reporteador.src.Utils
             // OrderByDescending is a stable sort, so when receipts tie on the highest earnings
             // count, the first of them in list order is returned. An empty list gives null through
             // FirstOrDefault, and so does a null list.
-            var encabezadoMaxCount = lista == null ? null : lista.OrderByDescending(x => x.Nomina11.Percepciones.Percepciones == null ? 0 : x.Nomina11.Percepciones.Percepciones.Count).FirstOrDefault();
+            var encabezadoMaxCount = lista == null ? null : lista.OrderByDescending(x => x.Nomina11.Percepciones?.Percepciones == null ? 0 : x.Nomina11.Percepciones.Percepciones.Count).FirstOrDefault();
 
             return encabezadoMaxCount;
         }
@@ -94,7 +94,7 @@ namespace Reporteador.src.Utils
         {
             var HorasExtra = new List<HorasExtraModel>();
 
-            var horasExtra = lista == null ? null : lista.SelectMany(x => x.Nomina11.HorasExtras);
+            var horasExtra = lista == null ? null : lista.SelectMany(x => x.Nomina11.HorasExtras ?? Enumerable.Empty<HorasExtraModel>());
             if (horasExtra != null)
             {
                 var horasExtraGroup = horasExtra.GroupBy(x => x.TipoHoras).Select(y => new { Concepto = y.First(), detalles = y.First() });
@@ -103,6 +103,7 @@ namespace Reporteador.src.Utils
                     foreach (var grupo in horasExtraGroup)
                     {
                         HorasExtraModel horasExtraModel = new HorasExtraModel();
+                        horasExtraModel.TipoHoras = grupo.Concepto.TipoHoras;
                         horasExtraModel.Dias = grupo.Concepto.Dias;
                         horasExtraModel.HoraExtra = grupo.Concepto.HoraExtra;
                         horasExtraModel.ImportePagado = grupo.Concepto.ImportePagado;
@@ -129,7 +130,7 @@ namespace Reporteador.src.Utils
         {
             var Incapacidad = new List<IncapacidadModel>();
 
-            var incapacidades = lista == null ? null : lista.SelectMany(x => x.Nomina11.Incapacidades);
+            var incapacidades = lista == null ? null : lista.SelectMany(x => x.Nomina11.Incapacidades ?? Enumerable.Empty<IncapacidadModel>());
             if (incapacidades != null)
             {
                 var incapacidadesGroup = incapacidades.GroupBy(x => x.TipoIncapacidad).Select(y => new { Concepto = y.First(), detalles = y.First() });
@@ -164,7 +165,7 @@ namespace Reporteador.src.Utils
         {
             List<DeduccionModel> listEncabezadoDeduccionGroupBy = new List<DeduccionModel>();
 
-            var deducciones = lista == null ? null : lista.SelectMany(x => x.Nomina11.Deducciones.Deducciones);
+            var deducciones = lista == null ? null : lista.SelectMany(x => x.Nomina11.Deducciones?.Deducciones ?? Enumerable.Empty<DeduccionModel>());
             if (deducciones != null)
             {
                 if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
