@@ -114,7 +114,7 @@ namespace Reporteador.src.Utils
                 // Distinct relies on the model's own equality. GroupBy then yields one header per
                 // TipoOtroPago, in the order each type first appears across the receipts, with
                 // Concepto taken from that first occurrence.
-                var orderedEnumerable = lista.SelectMany(c => c.Nomina12.OtrosPagos).Distinct().GroupBy(x => x.TipoOtroPago).Select(y => new
+                var orderedEnumerable = lista.Where(c => c.Nomina12.OtrosPagos != null).SelectMany(c => c.Nomina12.OtrosPagos).Distinct().GroupBy(x => x.TipoOtroPago).Select(y => new
                 {
                     Concepto = y.First(),
                     Registro = y.First(),
@@ -154,7 +154,7 @@ namespace Reporteador.src.Utils
             {
                 // Groups by TipoIncapacidad in first-appearance order. Only the type and the days
                 // of the first entry of each group are copied.
-                var orderedEnumerable = lista.SelectMany(c => c.Nomina12.Incapacidades).Distinct().GroupBy(x => x.TipoIncapacidad).Select(y => new
+                var orderedEnumerable = lista.Where(c => c.Nomina12.Incapacidades != null).SelectMany(c => c.Nomina12.Incapacidades).Distinct().GroupBy(x => x.TipoIncapacidad).Select(y => new
                 {
                     Concepto = y.First(),
                     Registro = y.First(),
