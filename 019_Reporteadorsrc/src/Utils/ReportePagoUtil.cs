@@ -46,11 +46,10 @@ namespace Reporteador.src.Utils
                 ParametrosReportePagos data = lista.OrderByDescending(x => x?.Pago?.DocumentoRelacionados == null ? 0 : x?.Pago?.DocumentoRelacionados?.Count).FirstOrDefault();
                 // Flattens the related documents of every payment into one sequence, so the
                 // maximum is taken over documents rather than over payments.
-                var datosDRF = lista.SelectMany((ParametrosReportePagos b) => b?.Pago?.DocumentoRelacionados, (ParametrosReportePagos b, DocumentoRelacionadoModel a) => a).Distinct();
+                var datosDRF = lista.SelectMany((ParametrosReportePagos b) => b?.Pago?.DocumentoRelacionados ?? Enumerable.Empty<DocumentoRelacionadoModel>(), (ParametrosReportePagos b, DocumentoRelacionadoModel a) => a).Distinct();
 
-                // The list is not null-checked before this, so an empty list gives a null data
-                // here and this line throws instead of returning 0.
-                if (data.Pago != null)
+                // An empty list gives a null data here, and then 0 is returned.
+                if (data?.Pago != null)
                 {
                     DocumentoRelacionadoModel documentoDrs = datosDRF.OrderByDescending(x => x?.PagoRetencionDR == null ? 0 : x?.PagoRetencionDR?.Count).FirstOrDefault();
                     if (documentoDrs?.PagoRetencionDR != null)
@@ -72,9 +71,9 @@ namespace Reporteador.src.Utils
             if (lista != null)
             {
                 ParametrosReportePagos data = lista.OrderByDescending(x => x?.Pago?.DocumentoRelacionados == null ? 0 : x?.Pago?.DocumentoRelacionados?.Count).FirstOrDefault();
-                var datosDRF = lista.SelectMany((ParametrosReportePagos b) => b?.Pago?.DocumentoRelacionados, (ParametrosReportePagos b, DocumentoRelacionadoModel a) => a).Distinct();
+                var datosDRF = lista.SelectMany((ParametrosReportePagos b) => b?.Pago?.DocumentoRelacionados ?? Enumerable.Empty<DocumentoRelacionadoModel>(), (ParametrosReportePagos b, DocumentoRelacionadoModel a) => a).Distinct();
 
-                if (data.Pago != null)
+                if (data?.Pago != null)
                 {
                     DocumentoRelacionadoModel documentoDrs = datosDRF.OrderByDescending(x => x?.PagoTrasladadoDR == null ? 0 : x?.PagoTrasladadoDR?.Count).FirstOrDefault();
                     if (documentoDrs?.PagoTrasladadoDR != null)
@@ -127,8 +126,8 @@ namespace Reporteador.src.Utils
             int cantidad = 0;
             if (lista != null)
             {
-                ParametrosReportePagos data = lista.OrderByDescending(x => x.Pago.ImpuestosPago.PagoImpuestosRetenidos == null ? 0 : x.Pago.ImpuestosPago.PagoImpuestosRetenidos.Count).FirstOrDefault();
-                if (data.Pago.ImpuestosPago.PagoImpuestosRetenidos != null)
+                ParametrosReportePagos data = lista.OrderByDescending(x => x?.Pago?.ImpuestosPago?.PagoImpuestosRetenidos == null ? 0 : x.Pago.ImpuestosPago.PagoImpuestosRetenidos.Count).FirstOrDefault();
+                if (data?.Pago?.ImpuestosPago?.PagoImpuestosRetenidos != null)
                 {
                     cantidad = data.Pago.ImpuestosPago.PagoImpuestosRetenidos.Count();
                 }
@@ -138,16 +137,16 @@ namespace Reporteador.src.Utils
         }
 
         /// <summary>
-        /// Same as the retained-tax count but for transferred taxes at payment level, and it has
-        /// the same null requirements.
+        /// Same as the retained-tax count but for transferred taxes at payment level; a null list,
+        /// payment or tax section counts as 0 there too.
         /// </summary>
         public static int selectMaxCountPagoTrasladadsP(List<ParametrosReportePagos> lista)
         {
             int cantidad = 0;
             if (lista != null)
             {
-                ParametrosReportePagos data = lista.OrderByDescending(x => x.Pago.ImpuestosPago.PagoImpuestosTrasladados == null ? 0 : x.Pago.ImpuestosPago.PagoImpuestosTrasladados.Count).FirstOrDefault();
-                if (data.Pago.ImpuestosPago.PagoImpuestosTrasladados != null)
+                ParametrosReportePagos data = lista.OrderByDescending(x => x?.Pago?.ImpuestosPago?.PagoImpuestosTrasladados == null ? 0 : x.Pago.ImpuestosPago.PagoImpuestosTrasladados.Count).FirstOrDefault();
+                if (data?.Pago?.ImpuestosPago?.PagoImpuestosTrasladados != null)
                 {
                     cantidad = data.Pago.ImpuestosPago.PagoImpuestosTrasladados.Count();
                 }
