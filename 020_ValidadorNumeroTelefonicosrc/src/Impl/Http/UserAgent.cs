@@ -75,8 +75,12 @@ namespace ValidadorNumeroTelefonico.src.Impl.Http
                 {
                     // Error statuses such as 4xx and 5xx arrive as WebException. Their response is
                     // kept so the real status code is returned. On a transport failure e.Response
-                    // is null and the next line throws.
+                    // is null and the original exception is rethrown.
                     httpWebResponse = (HttpWebResponse)e.Response;
+                    if (httpWebResponse == null)
+                    {
+                        throw;
+                    }
                 }
 
                 // code is numeric, such as 200. responseCode is the enum name, such as "OK".
@@ -99,8 +103,11 @@ namespace ValidadorNumeroTelefonico.src.Impl.Http
             finally
             {
                 // Closing the response releases the connection. If no response was obtained, this
-                // throws NullReferenceException.
-                httpWebResponse.Close();
+                // is skipped.
+                if (httpWebResponse != null)
+                {
+                    httpWebResponse.Close();
+                }
             }
 
             return rawResponse;
