@@ -103,6 +103,7 @@ namespace VersionImpresaPDF.src.Adaptador
                 {
                     // Each pass replaces the model built on the previous pass.
                     cfdiRelacionadosModel = src.Mappers.CFDIApi.CFDIRelacionadosExtension.MapingCFDIToModel(relacionados);
+                    relacionadoModels = new List<CFDIRelacionadoModel>();
                     List<CFDI.src.CFDIRelacionado> relacionado = relacionados.getCFDIRelacionado();
                     if (relacionado != null)
                     {
@@ -114,8 +115,7 @@ namespace VersionImpresaPDF.src.Adaptador
                             {
                                 relacionadoModels.Add(src.Mappers.CFDIApi.CFDIRelacionadoExtension.MapingCFDIToModel(cFDIRelacionado));
                             }
-                            // Attaches the list that gathers the related documents from every
-                            // group processed so far, not only from this group.
+                            // Attaches the list of the related documents from this group only.
                             cfdiRelacionadosModel.CFDIRelacionado = relacionadoModels;
 
                         }
