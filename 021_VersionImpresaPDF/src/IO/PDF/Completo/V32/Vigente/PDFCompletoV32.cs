@@ -117,10 +117,11 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V32.Vigente
                 });
             }catch(Exception ex)
             {
-                // The error is shown and logged but not rethrown. generar goes on to add the data
-                // sources, so the report can render with its parameters unset.
+                // The error is shown and logged, then rethrown so generar stops and the caller is
+                // informed.
                 System.Windows.Forms.MessageBox.Show("Error en generar el PDF completo 3.2 | Mensaje: " + ex.Message);
                 LoggerService.LogError("Error en generar el PDF completo 3.2 | Mensaje: " + ex.Message);
+                throw;
             }
             
         }
