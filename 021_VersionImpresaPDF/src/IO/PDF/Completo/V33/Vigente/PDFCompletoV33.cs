@@ -134,9 +134,8 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
                 parameters[10] = new ReportParameter("tipo", _comprobante.TipoComprobante + "-" + CFDIUtil.convertTipoComprobante(_comprobante.TipoComprobante));
                 parameters[11] = new ReportParameter("serie", NullUtil.selectStringNull(_comprobante.Serie));
                 parameters[12] = new ReportParameter("folioFiscal", NullUtil.selectStringNull(_comprobante.UUID));
-                // Status is dereferenced directly here, so a null Status throws. The rethrow below
-                // lets that escape generar.
-                parameters[13] = new ReportParameter("validezSello", NullUtil.selectStringNull(_comprobante.Status.ToUpper()));
+                // A null Status is passed on as null to selectStringNull.
+                parameters[13] = new ReportParameter("validezSello", NullUtil.selectStringNull(_comprobante.Status?.ToUpper()));
                 parameters[14] = new ReportParameter("folio", NullUtil.selectStringNull(_comprobante.Folio));
                 parameters[15] = new ReportParameter("cerNO", NullUtil.selectStringNull(_comprobante.NumeroCertificado));
                 parameters[16] = new ReportParameter("cerSAT", NullUtil.selectStringNull(_comprobante.TimbreFiscal?.NumeroCertificadoSAT));
