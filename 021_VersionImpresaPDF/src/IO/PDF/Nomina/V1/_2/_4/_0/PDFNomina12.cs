@@ -121,7 +121,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
                         CFDIUtil.convertTipoComprobante(_comprobante.TipoComprobante)),
                     new ReportParameter("serie", _comprobante.Serie),
                     new ReportParameter("folioFiscal", _comprobante.UUID),
-                    new ReportParameter("validezSello", _comprobante.Status.ToUpper()),
+                    new ReportParameter("validezSello", _comprobante.Status?.ToUpper()),
                     new ReportParameter("folio", _comprobante.Folio),
                     new ReportParameter("cerNo", _comprobante.NumeroCertificado),
                     new ReportParameter("cerSAT", _comprobante.TimbreFiscal?.NumeroCertificadoSAT),
@@ -291,13 +291,13 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             var list = new List<Common.src.Model.Nomina._1_2.HorasExtraModel>();
             try
             {
-                if (_comprobante?.Nomina12 != null)
+                if (_comprobante?.Nomina12?.Percepciones?.Percepciones != null)
                 {
-                    // A Nomina12 whose Percepciones is null, or a percepción whose HorasExtras is
-                    // null, throws here. The error is logged, DSetHorasExtras is never added, and
-                    // the overtime rows gathered so far are dropped.
+                    // A Nomina12 without Percepciones, or a percepción without HorasExtras,
+                    // contributes no overtime rows.
                     foreach (var item in _comprobante?.Nomina12?.Percepciones.Percepciones)
                     {
+                        if (item?.HorasExtras == null) continue;
                         foreach (var horaExtra in item.HorasExtras)
                         {
                             list.Add(horaExtra);
@@ -374,9 +374,9 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
             var list = new List<Common.src.Model.Nomina._1_2.DeduccionModel>();
             try
             {
-                // Deducciones itself is dereferenced without a null check. A missing Deducciones
-                // throws, gets logged, and leaves DSetDeduccion unregistered.
-                if (_comprobante?.Nomina12?.Deducciones.DeduccionModel != null)
+                // A missing Deducciones leaves the list empty, and DSetDeduccion is still
+                // registered.
+                if (_comprobante?.Nomina12?.Deducciones?.DeduccionModel != null)
                 {
                     foreach (var item in _comprobante?.Nomina12?.Deducciones?.DeduccionModel)
                     {
