@@ -94,7 +94,6 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
                     new ReportParameter("selloEmisor",_comprobante.Sello),
                     new ReportParameter("selloSAT",_comprobante?.TimbreFiscal?.SelloSAT),
                     new ReportParameter("clabe",_comprobante?.Nomina11?.Clabe),
-                    new ReportParameter("cerSAT",_comprobante.NumeroCertificado),
                     new ReportParameter("tipoJornada",CFDIUtil.convertTipoJornadaUtil(_comprobante?.Nomina11?.TipoJornada)),
                     new ReportParameter("tipoDocumento",_comprobante.TipoComprobante),
                     new ReportParameter("serie",_comprobante.Serie),
@@ -102,7 +101,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
                     new ReportParameter("validezSello",_comprobante.Status == null ? "" : _comprobante.Status.ToUpper()),
                     new ReportParameter("folio",_comprobante.Folio),
                     new ReportParameter("cerNo",_comprobante.NumeroCertificado),
-                    new ReportParameter("cerSAT",_comprobante.TimbreFiscal.NumeroCertificadoSAT),
+                    new ReportParameter("cerSAT",_comprobante.TimbreFiscal?.NumeroCertificadoSAT),
                     new ReportParameter("fechaCertificacion",_comprobante.TimbreFiscal?.FechaTimbrado.ToString("dd/MM/yyyy HH:mm:ss")),
                     new ReportParameter("fechaComprobante",_comprobante.Fecha.ToString("dd/MM/yyyy HH:mm:ss")),
                     new ReportParameter("rfcReceptor",_comprobante?.Receptor?.RFC),
@@ -126,7 +125,6 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
                     new ReportParameter("numDiasPagados",_comprobante?.Nomina11?.NumeroDiasPagados),
                     new ReportParameter("fechaPago",_comprobante?.Nomina11?.FechaPago.ToString("dd/MM/yyyy HH:mm:ss")),
                     new ReportParameter("fechaInicialPago",_comprobante?.Nomina11?.FechaInicialPago.ToString("dd/MM/yyyy HH:mm:ss")),
-                    new ReportParameter("fechaFinalPago",_comprobante?.Nomina11?.FechaFinalPago.ToString("dd/MM/yyyy HH:mm:ss")),
                     new ReportParameter("salarioDiario",_comprobante?.Nomina11?.SalarioDiarioIntegreso.ToString()),
                     new ReportParameter("periodicidadPago",_comprobante?.Nomina11?.PeriodicidadPago)
                 });
