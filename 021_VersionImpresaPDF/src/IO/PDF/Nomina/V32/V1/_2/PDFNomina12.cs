@@ -111,7 +111,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
                     new ReportParameter("tipoDocumento", CFDIUtil.convertTipoComprobante(_comprobante.TipoComprobante)),
                     new ReportParameter("serie", _comprobante.Serie),
                     new ReportParameter("folioFiscal", _comprobante.UUID),
-                    new ReportParameter("validezSello",_comprobante.Status.ToUpper()),
+                    new ReportParameter("validezSello",_comprobante.Status?.ToUpper()),
                     new ReportParameter("folio", _comprobante.Folio),
 
                     new ReportParameter("cerNo", _comprobante.NumeroCertificado),
@@ -133,10 +133,10 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
 
                     new ReportParameter("image",_comprobante.URILogoPDF),
                     new ReportParameter("imageQR", addQr()),
-                    new ReportParameter("totalSueldo", _comprobante?.Nomina12?.Percepciones.TotalSueldos.ToString("#,0.00")),
+                    new ReportParameter("totalSueldo", _comprobante?.Nomina12?.Percepciones?.TotalSueldos.ToString("#,0.00")),
 
-                    new ReportParameter("totalGravado",_comprobante?.Nomina12?.Percepciones.TotalGravado.ToString("#,0.00")),
-                    new ReportParameter("totalExento", _comprobante?.Nomina12?.Percepciones.TotalExento.ToString("#,0.00")),
+                    new ReportParameter("totalGravado",_comprobante?.Nomina12?.Percepciones?.TotalGravado.ToString("#,0.00")),
+                    new ReportParameter("totalExento", _comprobante?.Nomina12?.Percepciones?.TotalExento.ToString("#,0.00")),
                     new ReportParameter("totalPercepcion", _comprobante?.Nomina12?.TotalPercepciones.ToString("#,0.00")),
                     new ReportParameter("totalDeduccion", _comprobante?.Nomina12?.TotalDeducciones.ToString("#,0.00")),
                     new ReportParameter("totalOtrosGastos",_comprobante?.Nomina12?.TotalOtrosPagos.ToString("#,0.00")),
@@ -320,7 +320,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
             {
                 // An empty deduction list leaves isDeducciones false even though DSetDeduccion is
                 // still registered.
-                if (_comprobante?.Nomina12?.Deducciones.DeduccionModel != null)
+                if (_comprobante?.Nomina12?.Deducciones?.DeduccionModel != null)
                 {
                     foreach (var d in _comprobante?.Nomina12?.Deducciones?.DeduccionModel)
                     {
