@@ -101,7 +101,7 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
                     new ReportParameter("tipo",  CFDIUtil.convertTipoComprobante(_comprobante.TipoComprobante)),
                     new ReportParameter("serie", _comprobante.Serie),
                     new ReportParameter("folioFiscal",  _comprobante.UUID),
-                    new ReportParameter("validezSello", _comprobante.Status.ToUpper()),
+                    new ReportParameter("validezSello", _comprobante.Status?.ToUpper()),
                     new ReportParameter("folio",  _comprobante.Folio),
                     new ReportParameter("cerNO",  _comprobante.NumeroCertificado),
                     new ReportParameter("cerSAT",  _comprobante.TimbreFiscal?.NumeroCertificadoSAT),
