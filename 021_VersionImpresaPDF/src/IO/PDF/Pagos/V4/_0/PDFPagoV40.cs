@@ -547,12 +547,13 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
                             idDocumento = idDocumento + Environment.NewLine + idDocumentoP + saltoImpuestoP;
                             serieDocumento = serieDocumento + Environment.NewLine + serieDocumentoP + saltoImpuestoP;
                             monedaDocumento = monedaDocumento + Environment.NewLine + monedaDocumentoP + saltoImpuestoP;
+                            tipoCambioDocumento = tipoCambioDocumento + Environment.NewLine + tipoCambioDocumentoP + saltoImpuestoP;
                             metodoPagoDocumento = metodoPagoDocumento + Environment.NewLine + metodoPagoDocumentoP + saltoImpuestoP;
                             numeroParcialidadDocumento = numeroParcialidadDocumento + Environment.NewLine + numeroParcialidadDocumentoP + saltoImpuestoP;
                             importeSaldoInsolutoDocumento = importeSaldoInsolutoDocumento + Environment.NewLine + "$" + importeSaldoInsolutoDocumentoP.ToString() + saltoImpuestoP;
                             importeSaldoAnteriorDocumento = importeSaldoAnteriorDocumento + Environment.NewLine + "$" + importeSaldoAnteriorDocumentoP.ToString() + saltoImpuestoP;
                             importePagadoDocumento = importePagadoDocumento + Environment.NewLine + "$" + importePagadoDocumentoP.ToString() + saltoImpuestoP;
-                            objetoImpostoDR = objetoImpostoDR + objetoImpostoDRP.ToString() + saltoImpuestoP;
+                            objetoImpostoDR = objetoImpostoDR + Environment.NewLine + objetoImpostoDRP.ToString() + saltoImpuestoP;
                             // The tax description gets two trailing newlines per document, while
                             // the other columns get a leading newline plus the padding. Change
                             // both sides together so that the rows still line up.
