@@ -147,9 +147,8 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 reportParameters[10] = new ReportParameter("tipo", "Retención");
                 reportParameters[11] = new ReportParameter("curp", _retencion.Receptor?.CurpR?.ToString());
                 reportParameters[12] = new ReportParameter("folioFiscal", _retencion.UUID?.ToString());
-                // Estatus is read without a null check here. A null status throws, even though the
-                // checks above tolerate it.
-                reportParameters[13] = new ReportParameter("validezSello", _retencion.Estatus.ToString().ToUpper());
+                // Estatus is read with a null check here, as in the checks above.
+                reportParameters[13] = new ReportParameter("validezSello", _retencion.Estatus?.ToString().ToUpper());
                 reportParameters[14] = new ReportParameter("folio", _retencion.Folio?.ToString());
                 reportParameters[15] = new ReportParameter("numeroCertificacion", _retencion.NoCertificado?.ToString());
                 reportParameters[16] = new ReportParameter("cerSAT", _retencion.TimbreFiscal?.NumeroCertificadoSAT?.ToString());
