@@ -101,7 +101,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 parametros[10] = new ReportParameter("tipo", "Retención");
                 parametros[11] = new ReportParameter("curp", (_retencion.Receptor?.CurpR).selectStringNull());
                 parametros[12] = new ReportParameter("folioFiscal", _retencion.UUID.selectStringNull());
-                parametros[13] = new ReportParameter("validezSello", _retencion.Estatus.ToUpper().selectStringNull());
+                parametros[13] = new ReportParameter("validezSello", (_retencion.Estatus?.ToUpper()).selectStringNull());
                 parametros[14] = new ReportParameter("folio", _retencion.Folio.selectStringNull());
                 parametros[15] = new ReportParameter("numeroCertificacion", _retencion.NoCertificado.selectStringNull());
                 parametros[16] = new ReportParameter("cerSAT", (_retencion.TimbreFiscal?.NumeroCertificadoSAT).selectStringNull());
@@ -109,9 +109,9 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 parametros[18] = new ReportParameter("fechaEmision", _retencion.FechaEmision.ToString("dd/MM/yyyy HH:mm:ss").selectStringNull());
                 parametros[19] = new ReportParameter("rfcReceptor", _retencion.RFC_Receptor.selectStringNull());
                 parametros[20] = new ReportParameter("nombreReceptor", _retencion.RazonSocialReceptor.selectStringNull());
-                parametros[21] = new ReportParameter("nacionalidad", (_retencion.Receptor?.NacionalidadR).convertMetodoPago());
+                parametros[21] = new ReportParameter("nacionalidad", (_retencion.Receptor?.NacionalidadR).selectStringNull());
                 parametros[22] = new ReportParameter("mesInicial", (_retencion.Periodo?.MesIni).convertMesesUtil().selectStringNull());
-                parametros[23] = new ReportParameter("mesFinal", (_retencion.Periodo?.MesFin).convertMesesUtil().convertUsoCFDIUtil());
+                parametros[23] = new ReportParameter("mesFinal", (_retencion.Periodo?.MesFin).convertMesesUtil().selectStringNull());
                 parametros[24] = new ReportParameter("ejercicio", (_retencion.Periodo?.Ejercicio).selectStringNull());
                 parametros[25] = new ReportParameter("domicilioFiscalReceptor", (_retencion.Receptor?.DomicilioFiscalReceptor).selectStringNull());
                 parametros[26] = new ReportParameter("imagen", _retencion.URILogoPDF.selectStringNull());
