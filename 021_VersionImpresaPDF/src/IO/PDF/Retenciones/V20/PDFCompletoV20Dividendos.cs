@@ -110,7 +110,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     new ReportParameter("tipo", "Retención"),                                                     //15
                     new ReportParameter("curp", NullUtil.selectStringNull(_retencion.Receptor?.CurpR)),                //17
                     new ReportParameter("folioFiscal", NullUtil.selectStringNull(_retencion.UUID)),                    //18
-                    new ReportParameter("validezSello", NullUtil.selectStringNull(_retencion.Estatus.ToUpper())),                 //19
+                    new ReportParameter("validezSello", NullUtil.selectStringNull(_retencion.Estatus?.ToUpper())),                 //19
                     new ReportParameter("folio", NullUtil.selectStringNull(_retencion.Folio)),                            //20
                     new ReportParameter("numeroCertificacion", NullUtil.selectStringNull(_retencion.NoCertificado)),      //21
                     new ReportParameter("cerSAT", NullUtil.selectStringNull(_retencion.TimbreFiscal?.NumeroCertificadoSAT)),//24
@@ -123,7 +123,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     new ReportParameter("nacionalidad", CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)),        //32
 
                     new ReportParameter("mesInicial", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni))),                       //33
-                    new ReportParameter("mesFinal", CFDIUtil.convertUsoCFDIUtil(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin))),                      //34
+                    new ReportParameter("mesFinal", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin))),                      //34
                     new ReportParameter("ejercicio", NullUtil.selectStringNull(_retencion.Periodo?.Ejercicio)),                       //45
 
                     new ReportParameter("domicilioFiscalReceptor", NullUtil.selectStringNull(_retencion.Receptor?.DomicilioFiscalReceptor)),       //52
