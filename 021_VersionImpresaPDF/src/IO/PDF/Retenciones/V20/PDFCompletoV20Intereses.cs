@@ -129,7 +129,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     new ReportParameter("nombreReceptor", NullUtil.selectStringNull(_retencion.RazonSocialReceptor)), // 21
                     new ReportParameter("nacionalidad", CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)), // 22
                     new ReportParameter("mesInicial", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni))), // 23
-                    new ReportParameter("mesFinal", CFDIUtil.convertUsoCFDIUtil(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin))), // 24
+                    new ReportParameter("mesFinal", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin))), // 24
                     new ReportParameter("ejercicio", NullUtil.selectStringNull(_retencion.Periodo?.Ejercicio)), // 25
                     new ReportParameter("domicilioFiscalReceptor", NullUtil.selectStringNull(_retencion.Receptor?.DomicilioFiscalReceptor)), // 26
                     new ReportParameter("imagen", NullUtil.selectStringNull(_retencion.URILogoPDF)), // 27
