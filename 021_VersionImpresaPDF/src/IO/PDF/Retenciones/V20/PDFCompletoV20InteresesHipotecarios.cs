@@ -117,9 +117,9 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 parameters[10] = new ReportParameter("tipo", "Retención");
                 parameters[11] = new ReportParameter("curp", (_retencion.Receptor?.CurpR).selectStringNull());
                 parameters[12] = new ReportParameter("folioFiscal", _retencion.UUID.selectStringNull());
-                // Estatus is dereferenced without a null check here, so a null status throws even
-                // though template selection tolerated it.
-                parameters[13] = new ReportParameter("validezSello", _retencion.Estatus.ToUpper().selectStringNull());
+                // A null Estatus is passed through selectStringNull, as template selection also
+                // tolerates it.
+                parameters[13] = new ReportParameter("validezSello", (_retencion.Estatus?.ToUpper()).selectStringNull());
                 parameters[14] = new ReportParameter("folio", _retencion.Folio.selectStringNull());
                 parameters[15] = new ReportParameter("numeroCertificacion", _retencion.NoCertificado.selectStringNull());
                 parameters[16] = new ReportParameter("cerSAT", (_retencion.TimbreFiscal?.NumeroCertificadoSAT).selectStringNull());
