@@ -120,9 +120,8 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 reportParameters[10] = new ReportParameter("tipo", "Retención");
                 reportParameters[11] = new ReportParameter("curp", _retencion.Receptor?.CurpR.selectStringNull());
                 reportParameters[12] = new ReportParameter("folioFiscal", _retencion.UUID.selectStringNull());
-                // Estatus is not null-checked here. A null status throws, and the exception is
-                // rethrown to the caller.
-                reportParameters[13] = new ReportParameter("validezSello", _retencion.Estatus.ToUpper().selectStringNull());
+                // A null status gives an empty validezSello value.
+                reportParameters[13] = new ReportParameter("validezSello", (_retencion.Estatus?.ToUpper()).selectStringNull());
                 reportParameters[14] = new ReportParameter("folio", _retencion.Folio.selectStringNull());
                 reportParameters[15] = new ReportParameter("numeroCertificacion", _retencion.NoCertificado.selectStringNull());
                 reportParameters[16] = new ReportParameter("cerSAT", _retencion.TimbreFiscal?.NumeroCertificadoSAT.selectStringNull());
@@ -132,7 +131,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 reportParameters[20] = new ReportParameter("nombreReceptor", _retencion.RazonSocialReceptor.selectStringNull());
                 reportParameters[21] = new ReportParameter("nacionalidad", _retencion.Receptor?.NacionalidadR.convertMetodoPago());
                 reportParameters[22] = new ReportParameter("mesInicial", CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni).selectStringNull());
-                reportParameters[23] = new ReportParameter("mesFinal", CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin).convertUsoCFDIUtil());
+                reportParameters[23] = new ReportParameter("mesFinal", CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin).selectStringNull());
                 reportParameters[24] = new ReportParameter("ejercicio", _retencion.Periodo?.Ejercicio.selectStringNull());
                 reportParameters[25] = new ReportParameter("domicilioFiscalReceptor", _retencion.Receptor?.DomicilioFiscalReceptor.selectStringNull());
                 reportParameters[26] = new ReportParameter("imagen", _retencion.URILogoPDF.selectStringNull());
