@@ -138,9 +138,9 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 reportParameters[10] = new ReportParameter("tipo", "Retención");
                 reportParameters[11] = new ReportParameter("curp", NullUtil.selectStringNull(_retencion.Receptor?.CurpR));
                 reportParameters[12] = new ReportParameter("folioFiscal", NullUtil.selectStringNull(_retencion.UUID));
-                // Unlike the checks above, this call has no null-conditional, so a null Estatus
-                // throws here and the exception is rethrown to the caller.
-                reportParameters[13] = new ReportParameter("validezSello", NullUtil.selectStringNull(_retencion.Estatus.ToUpper()));
+                // Like the checks above, this call uses a null-conditional, so a null Estatus
+                // gives an empty value.
+                reportParameters[13] = new ReportParameter("validezSello", NullUtil.selectStringNull(_retencion.Estatus?.ToUpper()));
                 reportParameters[14] = new ReportParameter("folio", NullUtil.selectStringNull(_retencion.Folio));
 
                 reportParameters[15] = new ReportParameter("numeroCertificacion", NullUtil.selectStringNull(_retencion.NoCertificado));
@@ -151,13 +151,12 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
 
                 reportParameters[19] = new ReportParameter("rfcReceptor", NullUtil.selectStringNull(_retencion.RFC_Receptor));
                 reportParameters[20] = new ReportParameter("nombreReceptor", NullUtil.selectStringNull(_retencion.RazonSocialReceptor));
-                reportParameters[21] = new ReportParameter("nacionalidad", CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR));
+                reportParameters[21] = new ReportParameter("nacionalidad", NullUtil.selectStringNull(_retencion.Receptor?.NacionalidadR));
 
 
                 reportParameters[22] = new ReportParameter("mesInicial", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni)));
-                // The month name goes through convertUsoCFDIUtil instead of selectStringNull,
-                // unlike mesInicial above.
-                reportParameters[23] = new ReportParameter("mesFinal", CFDIUtil.convertUsoCFDIUtil(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin)));
+                // The month name goes through selectStringNull, like mesInicial above.
+                reportParameters[23] = new ReportParameter("mesFinal", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin)));
                 reportParameters[24] = new ReportParameter("ejercicio", NullUtil.selectStringNull(_retencion.Periodo?.Ejercicio));
 
                 reportParameters[25] = new ReportParameter("domicilioFiscalReceptor", NullUtil.selectStringNull(_retencion.Receptor?.DomicilioFiscalReceptor));
