@@ -141,9 +141,9 @@ public class PDFCompletoV20ServiciosPlataformasTecnologicas : IPDF, IDisposable
             parametros[18] = new("fechaEmision", NullUtil.selectStringNull(_retencion.FechaEmision.ToString("dd/MM/yyyy HH:mm:ss")));
             parametros[19] = new("rfcReceptor", NullUtil.selectStringNull(_retencion.RFC_Receptor));
             parametros[20] = new("nombreReceptor", NullUtil.selectStringNull(_retencion.RazonSocialReceptor));
-            parametros[21] = new("nacionalidad", NullUtil.selectStringNull(CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)));
+            parametros[21] = new("nacionalidad", NullUtil.selectStringNull(_retencion.Receptor?.NacionalidadR));
             parametros[22] = new("mesInicial", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni)));
-            parametros[23] = new("mesFinal", CFDIUtil.convertUsoCFDIUtil(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin)));
+            parametros[23] = new("mesFinal", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin)));
             parametros[24] = new("ejercicio", NullUtil.selectStringNull(_retencion.Periodo?.Ejercicio));
             parametros[25] = new("domicilioFiscalReceptor", NullUtil.selectStringNull(_retencion.Receptor?.DomicilioFiscalReceptor));
             parametros[26] = new("imagen", NullUtil.selectStringNull(_retencion.URILogoPDF));
