@@ -77,8 +77,8 @@ namespace VersionImpresaPDF.Impl
             
 
             // Both routes leave comprobanteModel non-null, so in practice the branch is chosen by
-            // whether MetadataModels was supplied.
-            if (comprobanteModel != null && this._parametros.MetadataModels == null)
+            // whether a SQL search or MetadataModels was supplied.
+            if (comprobanteModel != null && this._parametros.parametrosBusquedaSQL == null && this._parametros.MetadataModels == null)
             {
                 comprobanteModel.Status = ParseStatus
                     .parseEnumToString(this._parametros.TipoStatus);
@@ -105,9 +105,9 @@ namespace VersionImpresaPDF.Impl
             }
             else
             {
-                // Reachable only when a SQL search is given without metadata, since the else
-                // branch above always creates a model.
-                if (comprobanteModel == null && this._parametros.MetadataModels == null)
+                // Without metadata there is nothing to summarise, whether a SQL search was given
+                // or the CFDI extraction returned no model.
+                if (this._parametros.MetadataModels == null)
                     throw new Exception("Datos del comprobante vacíos");
                 //selecciona el tipo de PDF dependiendo el tipo de comprobante de entrada
                 this._parametros.TipoPDF = this.selectTipoPDF();
