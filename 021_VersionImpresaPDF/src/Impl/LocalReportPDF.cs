@@ -99,6 +99,7 @@ namespace VersionImpresaPDF.src.Impl
                     // The old file is deleted before rendering, so a failed render leaves no PDF
                     // at that path.
                     File.Delete(pathFull);
+                    if (pathFull == this._pathPDF) this._pathPDF = null;
                 }
 
                 var pdf = this.render();
@@ -108,7 +109,7 @@ namespace VersionImpresaPDF.src.Impl
 
                 pdf = null;
                 // Set only after a full write, so it keeps the previous successful path when this
-                // call fails.
+                // call fails, unless that file was deleted above.
                 this._pathPDF = pathFull;
             }
             catch (UnauthorizedAccessException e)
@@ -146,6 +147,7 @@ namespace VersionImpresaPDF.src.Impl
                 if (File.Exists(pathFull))
                 {
                     File.Delete(pathFull);
+                    if (pathFull == this._pathPDF) this._pathPDF = null;
                 }
 
                 var pdf = this.render();
@@ -197,6 +199,7 @@ namespace VersionImpresaPDF.src.Impl
                 if (File.Exists(pathFull))
                 {
                     File.Delete(pathFull);
+                    if (pathFull == this._pathPDF) this._pathPDF = null;
                 }
 
                 var pdf = this.render();
@@ -239,6 +242,7 @@ namespace VersionImpresaPDF.src.Impl
                 if (File.Exists(pathFull))
                 {
                     File.Delete(pathFull);
+                    if (pathFull == this._pathPDF) this._pathPDF = null;
                 }
 
                 var pdf = this.render();
@@ -265,7 +269,7 @@ namespace VersionImpresaPDF.src.Impl
         }
         /// <summary>
         /// Renders the loaded report as PDF bytes. Returns null on any rendering error, since every
-        /// exception is swallowed here; the out values are discarded.
+        /// exception is logged and swallowed here; the out values are discarded.
         /// </summary>
         public byte[] render(Warning[] warnings = null,
            string[] streamids = null,
@@ -283,11 +287,13 @@ namespace VersionImpresaPDF.src.Impl
                 pdf = this._localReport.Render("PDF", null, out mimeType, out encoding, out filenameExtension, out streamids, out warnings);
 
             }
-            catch (LocalProcessingException)
+            catch (LocalProcessingException e)
             {
+                Loggin.LogError($"Error en renderizar el reporte {_path} | Error: {e.GetBaseException().Message}");
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Loggin.LogError($"Error en renderizar el reporte {_path} | Error: {e.Message}");
             }
             return pdf;
         }
@@ -305,7 +311,8 @@ namespace VersionImpresaPDF.src.Impl
         }
 
         /// <summary>
-        /// Full path of the last PDF written successfully, or null if none was.
+        /// Full path of the last PDF written successfully, or null if none was or a later save to
+        /// that path deleted it.
         /// </summary>
         public string getURLpdf()
         {
