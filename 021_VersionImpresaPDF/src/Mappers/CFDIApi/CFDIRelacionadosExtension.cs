@@ -2,6 +2,7 @@ using Common.src.Model;
 using Common.src.Entidades;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace VersionImpresaPDF.src.Mappers.CFDIApi
 {
@@ -61,11 +62,13 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             try
             {
                 var lista = cfdiRelacionadosCFDI.getCFDIRelacionado();
-                // An empty list throws here. The exception is logged, and the model is returned
-                // without TipoRelacion, UUID or children.
-                var uuid = lista[0].getUUIDRelacionado();
                 relacionados.TipoRelacion = cfdiRelacionadosCFDI.getTipoRelacion();
-                relacionados.UUID = uuid.getUUIDMayusculas();
+                // An empty list leaves UUID unset; TipoRelacion and children are still mapped.
+                if (lista.Any())
+                {
+                    var uuid = lista[0].getUUIDRelacionado();
+                    relacionados.UUID = uuid.getUUIDMayusculas();
+                }
                 // This reads listCFDIRelacionado while the first UUID came from
                 // getCFDIRelacionado. The children therefore depend on that field being filled.
                 relacionados.CFDIRelacionado = CFDIRelacionadoExtension.MapingIEnumerableCFDIToModel(cfdiRelacionadosCFDI.listCFDIRelacionado);
