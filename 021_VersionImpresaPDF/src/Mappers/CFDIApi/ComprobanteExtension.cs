@@ -234,11 +234,10 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             {
 
                 // AutoMapper accepts only a top-level member in ForMember, so a nested destination
-                // such as Emisor.RFC makes the configuration throw here. The call then ends up
-                // logging and returning null.
+                // such as Emisor.RFC is configured with ForPath instead.
                 IMapper mapper = new MapperConfiguration(cfg => cfg.CreateMap<CFDISatModel, ComprobanteModel>()
-                    .ForMember(dest => dest.Emisor.RFC, opt => opt.MapFrom(source => source.RFCEmisor))
-                    .ForMember(dest => dest.Emisor.Nombre, opt => opt.MapFrom(source => source.RazonSocialEmisor))
+                    .ForPath(dest => dest.Emisor.RFC, opt => opt.MapFrom(source => source.RFCEmisor))
+                    .ForPath(dest => dest.Emisor.Nombre, opt => opt.MapFrom(source => source.RazonSocialEmisor))
                 ).CreateMapper();
 
                 comprobanteModel = mapper.Map<IEnumerable<ComprobanteModel>>(cfdiSatModel);
