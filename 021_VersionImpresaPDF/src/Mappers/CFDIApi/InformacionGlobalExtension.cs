@@ -13,9 +13,8 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
     public class InformacionGlobalExtension
     {
         /// <summary>
-        /// The ?. on the first getter does not protect the later ones. A null globalCFDI throws on
-        /// getMeses, is logged, and leaves Meses, Ano, Procedencia, UUID and IdGuidComprobante
-        /// unset.
+        /// A null globalCFDI leaves Periodicidad, Meses and Ano unset; Procedencia, UUID and
+        /// IdGuidComprobante are still filled.
         /// </summary>
         public static InformacionGlobal MapingCFDIToModel(CFDI.InformacionGlobal globalCFDI, TipoProcedencia TipoProcedencia, string uuid, string idGuidComprobante)
         {
@@ -23,8 +22,11 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             try
             {
                 informacionGlobal.Periodicidad = globalCFDI?.getPeriodicidad();
-                informacionGlobal.Meses = globalCFDI.getMeses();
-                informacionGlobal.Ano = globalCFDI.getAño();
+                if (globalCFDI != null)
+                {
+                    informacionGlobal.Meses = globalCFDI.getMeses();
+                    informacionGlobal.Ano = globalCFDI.getAño();
+                }
                 informacionGlobal.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 informacionGlobal.UUID = uuid;
                 // This record is linked by the invoice's idGuidComprobante, not by a tax or
