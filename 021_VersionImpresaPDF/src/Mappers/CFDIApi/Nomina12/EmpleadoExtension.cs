@@ -26,27 +26,25 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
                 // Throws when the CURP object is absent.
                 empleado.CURP = empleadoCFDI.getCurp().getCurp();
                 empleado.NumeroSeguridadSocial = empleadoCFDI.getNumeroSeguroSocial();
-                // Only this contract read is null-guarded. If there is no contract, the start date
-                // becomes null, but the unguarded contract read two lines down throws. The result
-                // keeps only the CURP, the social security number, the start date and Antiguedad.
+                // Contract reads are null-guarded. If there is no contract, the start date becomes
+                // null and the other contract fields keep their defaults.
                 empleado.FechaInicioRelacionLaboral = empleadoCFDI.getContrato()?.getFechaInicioRelacionLaboral() ;
                 empleado.Antiguedad = empleadoCFDI.getAntiguidad();
-                empleado.TipoContracto = empleadoCFDI.getContrato().getTipoContrato();
+                if (empleadoCFDI.getContrato() != null) empleado.TipoContracto = empleadoCFDI.getContrato().getTipoContrato();
                 empleado.Sindicalizado = empleadoCFDI.getSindicalizado();
                 empleado.TipoJornada = empleadoCFDI.getTipoJornada();
-                empleado.TipoRegimen = empleadoCFDI.getContrato().getTipoRegimen();
+                if (empleadoCFDI.getContrato() != null) empleado.TipoRegimen = empleadoCFDI.getContrato().getTipoRegimen();
                 empleado.NumeroEmpleado = empleadoCFDI.getNumeroEmpleado();
                 empleado.Departamento = empleadoCFDI.getDepartamento();
-                // The job-position and salary-payment groups are read without null checks. A
-                // missing group ends mapping at this point, and the bank, salary and state fields
-                // stay empty.
-                empleado.Puesto = empleadoCFDI.getActividadPuesto().getPuesto();
-                empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto().getRiesgoPuesto();
-                empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario().getPeriodicidadPago();
-                empleado.Banco = empleadoCFDI.getPagoSalario().getBanco();
-                empleado.CuentaBancario = empleadoCFDI.getPagoSalario().getCuentaBancaria();
-                empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario().getSalarioBaseCoutaAportaciones();
-                empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario().getSalarioDiarioIntegredo();
+                // The job-position and salary-payment groups are read only when present. A
+                // missing group leaves its own fields at their defaults.
+                if (empleadoCFDI.getActividadPuesto() != null) empleado.Puesto = empleadoCFDI.getActividadPuesto().getPuesto();
+                if (empleadoCFDI.getActividadPuesto() != null) empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto().getRiesgoPuesto();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario().getPeriodicidadPago();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.Banco = empleadoCFDI.getPagoSalario().getBanco();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.CuentaBancario = empleadoCFDI.getPagoSalario().getCuentaBancaria();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario().getSalarioBaseCoutaAportaciones();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario().getSalarioDiarioIntegredo();
                 empleado.ClaveEntidadFederativa = empleadoCFDI.getClaveEntiedadFederativa();
                 empleado.Procedencia = Common.src.Enum.ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 empleado.UUID = uuid;
@@ -70,25 +68,25 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             Common.src.Model.Nomina._1_2.EmpleadoModel empleado = new Common.src.Model.Nomina._1_2.EmpleadoModel();
             try
             {
-                // Fields are assigned in the same order as the entity overload, so a missing group
-                // cuts the result off at the same point.
+                // Fields are assigned in the same order as the entity overload, and a missing group
+                // leaves only its own fields at their defaults.
                 empleado.CURP = empleadoCFDI.getCurp().getCurp();
                 empleado.NumeroSeguridadSocial = empleadoCFDI.getNumeroSeguroSocial();
                 empleado.FechaInicioRelacionLaboral = empleadoCFDI.getContrato()?.getFechaInicioRelacionLaboral();
                 empleado.Antiguedad = empleadoCFDI.getAntiguidad();
-                empleado.TipoContracto = empleadoCFDI.getContrato().getTipoContrato();
+                if (empleadoCFDI.getContrato() != null) empleado.TipoContracto = empleadoCFDI.getContrato().getTipoContrato();
                 empleado.Sindicalizado = empleadoCFDI.getSindicalizado();
                 empleado.TipoJornada = empleadoCFDI.getTipoJornada();
-                empleado.TipoRegimen = empleadoCFDI.getContrato().getTipoRegimen();
+                if (empleadoCFDI.getContrato() != null) empleado.TipoRegimen = empleadoCFDI.getContrato().getTipoRegimen();
                 empleado.NumeroEmpleado = empleadoCFDI.getNumeroEmpleado();
                 empleado.Departamento = empleadoCFDI.getDepartamento();
-                empleado.Puesto = empleadoCFDI.getActividadPuesto().getPuesto();
-                empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto().getRiesgoPuesto();
-                empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario().getPeriodicidadPago();
-                empleado.Banco = empleadoCFDI.getPagoSalario().getBanco();
-                empleado.CuentaBancario = empleadoCFDI.getPagoSalario().getCuentaBancaria();
-                empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario().getSalarioBaseCoutaAportaciones();
-                empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario().getSalarioDiarioIntegredo();
+                if (empleadoCFDI.getActividadPuesto() != null) empleado.Puesto = empleadoCFDI.getActividadPuesto().getPuesto();
+                if (empleadoCFDI.getActividadPuesto() != null) empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto().getRiesgoPuesto();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario().getPeriodicidadPago();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.Banco = empleadoCFDI.getPagoSalario().getBanco();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.CuentaBancario = empleadoCFDI.getPagoSalario().getCuentaBancaria();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario().getSalarioBaseCoutaAportaciones();
+                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario().getSalarioDiarioIntegredo();
                 empleado.ClaveEntidadFederativa = empleadoCFDI.getClaveEntiedadFederativa();
             }
             catch (Exception ex)
