@@ -31,11 +31,11 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             try
             {
 
-                // CURP and origin RFC are read through nested nodes; if either is missing, the
-                // call throws and the remaining fields, keys included, stay at their defaults.
-                patron.Curp = patronCFDI.getCurp().getCurp();
+                // CURP and origin RFC are read through nested nodes; if either is missing, that
+                // field is left null and the remaining fields, keys included, are still set.
+                patron.Curp = patronCFDI.getCurp()?.getCurp();
                 patron.RegistroPatronal = patronCFDI.getRegistroPatronal();
-                patron.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen().getRFC();
+                patron.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen()?.getRFC();
                 patron.Procedencia = PE.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 patron.UUID = uuid;
                 patron.IdGuidNomina = IdGuidNomina;
@@ -51,8 +51,8 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
         }
 
         /// <summary>
-        /// Copies the employer fields without storage keys; a missing CURP node leaves all three
-        /// fields empty since it is read first.
+        /// Copies the employer fields without storage keys; a missing CURP or origin RFC node
+        /// leaves only that field empty.
         /// </summary>
         public static PatronModel MapingCFDIToModel(PatronCFDI patronCFDI)
         {
@@ -62,9 +62,9 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
             try
             {
 
-                patron.Curp = patronCFDI.getCurp().getCurp();
+                patron.Curp = patronCFDI.getCurp()?.getCurp();
                 patron.RegistroPatronal = patronCFDI.getRegistroPatronal();
-                patron.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen().getRFC();
+                patron.RFCPatronOrigen = patronCFDI.getRfcPatronOrigen()?.getRFC();
             }
             catch (Exception ex)
             {
