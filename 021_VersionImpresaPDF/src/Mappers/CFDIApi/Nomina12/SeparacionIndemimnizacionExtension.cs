@@ -24,11 +24,14 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
                 model.TotalPagado = seperaacionCFDI.getTotalPagado();
                 model.NumeroAnoServicio = seperaacionCFDI.getNumeroAnosServicio();
                 model.UltimoSueldoMensualOrdinario = seperaacionCFDI.getUltimoSueldoMensualOrdinario();
-                // getIngreso() is called twice. If it returns null, the exception is logged, both
-                // income fields stay at their defaults, and the fields assigned before them are
-                // kept.
-                model.IngresoAcomulable = seperaacionCFDI.getIngreso().getIngresosAcomulable();
-                model.IngresoNoAcoumulable = seperaacionCFDI.getIngreso().getIngresosNoAcomulable();
+                // If getIngreso() returns null, both income fields stay at their defaults and the
+                // remaining fields are still assigned.
+                var ingreso = seperaacionCFDI.getIngreso();
+                if (ingreso != null)
+                {
+                    model.IngresoAcomulable = ingreso.getIngresosAcomulable();
+                    model.IngresoNoAcoumulable = ingreso.getIngresosNoAcomulable();
+                }
                 // Stored as the same string code that the other payroll records use.
                 model.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 model.UUID = uuid;
