@@ -32,14 +32,13 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
                 Pago.TipoCambio = Convert.ToString(pagoCFDI.getTipoCambio());
                 Pago.Monto = pagoCFDI.getMonto();
                 Pago.NumeroOperacion = pagoCFDI.getNumeroOperacion();
-                // The payer, beneficiary and bank details are read without null checks, so a
-                // payment without them throws here and all later fields, including the keys, stay
-                // unset.
-                Pago.RFCEmisorCuentaOrdinaria = pagoCFDI.getOrdenante().getRFC().getRFC();
-                Pago.NombreBancoOrdinarioExterior = pagoCFDI.getOrdenante().getResidenciaFiscal().getNombreBanco();
-                Pago.CuentaOrdenante = pagoCFDI.getOrdenante().getCuenta();
-                Pago.RFCEmisorCuentaBeneficiaria = pagoCFDI.getBeneficiario().getRFC().getRFC();
-                Pago.CuentaBeneficiaria = pagoCFDI.getBeneficiario().getCuenta();
+                // The payer, beneficiary and bank details are optional; when absent the fields
+                // are left null.
+                Pago.RFCEmisorCuentaOrdinaria = pagoCFDI.getOrdenante()?.getRFC()?.getRFC();
+                Pago.NombreBancoOrdinarioExterior = pagoCFDI.getOrdenante()?.getResidenciaFiscal()?.getNombreBanco();
+                Pago.CuentaOrdenante = pagoCFDI.getOrdenante()?.getCuenta();
+                Pago.RFCEmisorCuentaBeneficiaria = pagoCFDI.getBeneficiario()?.getRFC()?.getRFC();
+                Pago.CuentaBeneficiaria = pagoCFDI.getBeneficiario()?.getCuenta();
                 Pago.TipoCadenaPago = pagoCFDI.getTipoCadenaPago();
                 Pago.CertificadoPago = pagoCFDI.getCertificadoPago();
                 Pago.CadenaPago = pagoCFDI.getCadenaPago();
