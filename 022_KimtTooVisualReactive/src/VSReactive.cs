@@ -206,10 +206,10 @@ namespace KimtToo.VisualReactive
                 methods.Remove(stateName.ToString());
             }
 
-            if (timers.ContainsKey(stateName.ToString()))
+            if (VSReactive<int>.timers.ContainsKey(stateName.ToString()))
             {
-                timers[stateName.ToString()].Dispose();
-                timers.Remove(stateName.ToString());
+                VSReactive<int>.timers[stateName.ToString()].Dispose();
+                VSReactive<int>.timers.Remove(stateName.ToString());
             }
         }
 
