@@ -380,7 +380,7 @@ namespace SolsaRen.src.Impl
 
             // The state is returned as the enum name text, which is what the string comparisons in
             // isFallo and isCompletado rely on.
-            string estado = jsonResponse.estado.ToString();
+            estado = jsonResponse.estado.ToString();
 
             //Cantidad encontrado del web service
             encontrado = jsonResponse.encontrados;
@@ -415,7 +415,7 @@ namespace SolsaRen.src.Impl
             if (jsonResponse.estado.ToString().Equals(EstadoConsulta.REPETIR.ToString()))
                 throw new Exception("Por el momento no podemos repetir la consulta " + folio);
 
-            string estado = jsonResponse.estado.ToString();
+            estado = jsonResponse.estado.ToString();
 
             //Cantidad encontrado del web service
             encontrado = jsonResponse.encontrados;
