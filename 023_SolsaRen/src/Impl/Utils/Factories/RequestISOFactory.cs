@@ -120,7 +120,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
                 if(!parametros.getTipoPeticion().ToString().Equals("FORM_URLENCODED"))
                 {
                     this.isWSQuanoMex = false;
-                    buildURI.Port = wsPort;
+                    buildURI.Port = (wsPort == 0) ? -1 : wsPort;
 
                 }
 
