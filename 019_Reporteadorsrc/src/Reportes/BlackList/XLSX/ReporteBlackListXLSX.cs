@@ -75,9 +75,10 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
             }
             catch (Exception ex)
             {
-                // Any exception is logged and swallowed, and the method still returns this. A
-                // later save can therefore write a workbook that is only partly built.
+                // Any exception is logged and rethrown, so no later save writes a workbook that
+                // is only partly built.
                 LoggerService.LogError("Error en el reporte de la BlackList" + " | " + ex.Message, TipoLog.LOG_REPORTE);
+                throw;
             }
 
             return this;
@@ -571,8 +572,8 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
         }
 
         /// <summary>
-        /// Save failures are logged and not rethrown, so the caller gets this back either way and
-        /// cannot tell whether the file was written.
+        /// Save failures are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -587,6 +588,7 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
             catch (Exception esx)
             {
                 LoggerService.LogError("Error en generar el reporte de la BlackList" + " | " + esx.Message, TipoLog.LOG_REPORTE);
+                throw;
             }
             return this;
 

@@ -70,6 +70,7 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
             catch(Exception e)
             {
                 LoggerService.LogError("Error en el reporte ComprobantePagos | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return this;
@@ -404,8 +405,8 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
         }
 
         /// <summary>
-        /// A save failure is logged and swallowed; the method always returns this, so callers
-        /// cannot tell from the result whether the file was written.
+        /// A save failure is logged and rethrown, so callers learn that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -418,6 +419,7 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
             {
 
                 LoggerService.LogError("Error en generar el reporte de comprobantePago | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

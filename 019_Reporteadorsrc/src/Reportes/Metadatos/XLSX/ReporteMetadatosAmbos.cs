@@ -41,8 +41,8 @@ namespace Reporteador.src.Reportes.Metadatos.XLSX
         }
 
         /// <summary>
-        /// Exceptions are logged and swallowed, so the caller always gets this back, even with a
-        /// partial or empty sheet.
+        /// Exceptions are logged and rethrown, so the caller does not go on to save a partial or
+        /// empty sheet.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -66,6 +66,7 @@ namespace Reporteador.src.Reportes.Metadatos.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError($"Error en el reporte de metadatos | {e.Message}");
+                throw;
             }
             return this;
         }
@@ -299,7 +300,7 @@ namespace Reporteador.src.Reportes.Metadatos.XLSX
         }
 
         /// <summary>
-        /// Save errors are logged and not rethrown; the caller cannot tell whether the file was
+        /// Save errors are logged and rethrown, so the caller learns that the file was not
         /// written.
         /// </summary>
         public IReporter save(string path)
@@ -312,6 +313,7 @@ namespace Reporteador.src.Reportes.Metadatos.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError($"Error en guardar el reporte metadatos| {e.Message}");
+                throw;
             }
             return this;
         }

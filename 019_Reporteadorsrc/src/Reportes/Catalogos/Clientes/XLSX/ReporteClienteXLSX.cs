@@ -29,8 +29,8 @@ namespace Reporteador.src.Reportes.Catalogos.Clientes.XLSX
         }
 
         /// <summary>
-        /// Failures are logged and swallowed, so the caller always gets this instance back even if
-        /// the sheet is incomplete.
+        /// Failures are logged and rethrown, so the caller does not go on to save an incomplete
+        /// sheet.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -54,6 +54,7 @@ namespace Reporteador.src.Reportes.Catalogos.Clientes.XLSX
             catch (Exception ex)
             {
                 LogError("Error en el reporte Clientes | " + ex.Message);
+                throw;
             }
             return this;
         }
@@ -133,7 +134,7 @@ namespace Reporteador.src.Reportes.Catalogos.Clientes.XLSX
         }
 
         /// <summary>
-        /// Save errors are logged, not thrown, so a failed write is visible only in the log.
+        /// Save errors are logged and rethrown, so a failed write reaches the caller.
         /// </summary>
         public IReporter save(string path)
         {
@@ -145,6 +146,7 @@ namespace Reporteador.src.Reportes.Catalogos.Clientes.XLSX
             catch (Exception ex)
             {
                 LogError("Error en guardar el reporte Clientes | " + ex.Message);
+                throw;
             }
             return this;
         }
