@@ -50,6 +50,24 @@ namespace Tests.Reporteador
             Assert.Contains("2 - PAGADO", textos);
         }
 
+        /// <summary>
+        /// Saving into a folder that does not exist reaches the caller as an error instead of
+        /// passing for a written report.
+        /// </summary>
+        [Fact]
+        public void ReporteComprobantesPagos_CarpetaInexistente_FallaAlGuardar()
+        {
+            var ruta = Path.Combine(Path.GetTempPath(), "test019pagos_" + Guid.NewGuid().ToString("N"), "pagos.xlsx");
+            var parametros = new ParametrosBuilder().addTipoReportes(TipoReportes.ComplementoPago).addTipoFormato(TipoFormatoReporte.XLSX).Build();
+            var cuerpo = new ParametrosReporteBuilder();
+            cuerpo.ParametrosReporteComprobantePagos.Add(Pago("7A000000-0003-4000-8000-000000000003", "2", new DateTime(2024, 3, 2)));
+
+            using (var reporte = new ReporteComprobantesPagosFactory().build(parametros))
+            {
+                Assert.ThrowsAny<Exception>(() => reporte.create(cuerpo).save(ruta));
+            }
+        }
+
         private static ParametrosComprobanteModel Pago(string uuid, string tipoComprobantePago, DateTime fecha)
         {
             return new ParametrosComprobanteModel

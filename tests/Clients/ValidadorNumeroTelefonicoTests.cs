@@ -24,5 +24,22 @@ namespace Tests.Clients
                 Assert.Equal("mobile", consulta.getTipoLinea());
             }
         }
+
+        /// <summary>
+        /// With the service unreachable the caller gets the network error, not a null reference.
+        /// </summary>
+        [Fact]
+        public void ConsultaWithTheServiceDownRaisesTheNetworkError()
+        {
+            System.Environment.SetEnvironmentVariable("TELEFONO_URL", "http://127.0.0.1:1");
+            try
+            {
+                Assert.Throws<System.Net.WebException>(() => new ConsultaTelefono().consulta(new Parametro { telefono = new Telefono("5512345678"), tipoPais = TipoPais.MX }));
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("TELEFONO_URL", null);
+            }
+        }
     }
 }
