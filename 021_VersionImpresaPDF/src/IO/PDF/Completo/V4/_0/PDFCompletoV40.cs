@@ -130,9 +130,8 @@ namespace VersionImpresaPDF.src.IO.PDF.Completo.V4._0
                 reportParameters[10] = new ReportParameter("tipo", _comprobante.TipoComprobante + "-" + CFDIUtil.convertTipoComprobante(_comprobante.TipoComprobante));
                 reportParameters[11] = new ReportParameter("serie", NullUtil.selectStringNull(_comprobante.Serie));
                 reportParameters[12] = new ReportParameter("folioFiscal", NullUtil.selectStringNull(_comprobante.UUID));
-                // Unlike the other fields, Status is dereferenced without a null check. The catch
-                // below rethrows, so a null status stops generar here.
-                reportParameters[13] = new ReportParameter("validezSello", NullUtil.selectStringNull(_comprobante.Status.ToUpper()));
+                // A null Status is passed on as null to selectStringNull.
+                reportParameters[13] = new ReportParameter("validezSello", NullUtil.selectStringNull(_comprobante.Status?.ToUpper()));
                 reportParameters[14] = new ReportParameter("folio", NullUtil.selectStringNull(_comprobante.Folio));
                 reportParameters[15] = new ReportParameter("cerNO", NullUtil.selectStringNull(_comprobante.NumeroCertificado));
                 reportParameters[16] = new ReportParameter("cerSAT", NullUtil.selectStringNull(_comprobante.TimbreFiscal?.NumeroCertificadoSAT));

@@ -90,7 +90,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
         /// <summary>
         /// The parameter names must match those declared in the RDLC template. Unlike the
         /// data-source steps, any error here is rethrown, so a missing Emisor, TimbreFiscal or
-        /// Receptor, or a null Status, stops the whole generation.
+        /// Receptor stops the whole generation.
         /// </summary>
         private void addParametros()
         {
@@ -133,7 +133,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
                 parametros[11] = new ReportParameter("serie", _comprobante.Serie);
                 parametros[12] = new ReportParameter("folioFiscal", _comprobante.UUID);
                 // This value is shown in upper case, such as "VIGENTE" or "CANCELADO".
-                parametros[13] = new ReportParameter("validezSello", _comprobante.Status.ToUpper());
+                parametros[13] = new ReportParameter("validezSello", _comprobante.Status?.ToUpper());
                 parametros[14] = new ReportParameter("folio", _comprobante.Folio);
                 parametros[15] = new ReportParameter("cerNO", _comprobante.NumeroCertificado);
                 parametros[16] = new ReportParameter("cerSAT", _comprobante.TimbreFiscal?.NumeroCertificadoSAT);
