@@ -113,6 +113,31 @@ namespace Tests.VersionImpresaPDF
             Assert.Contains("montoTotalTexto: Doscientos Cincuenta Pesos 50/100", Texto(pdf.getUrlpdf()));
         }
 
+        /// <summary>
+        /// A CFDI 4.0 with two groups of related documents: the relation-type table lists only the
+        /// documents of the group whose type it shows, not those of the other group.
+        /// </summary>
+        [Fact]
+        public void LosRelacionadosDeUnGrupoNoSeMezclanConLosDeOtro()
+        {
+            string dir = Carpeta();
+            string xml = Path.Combine(dir, Uuid + ".xml");
+            File.WriteAllText(xml, Cfdi40.Replace("{0}", Uuid).Replace("  <cfdi:Emisor ",
+                @"  <cfdi:CfdiRelacionados TipoRelacion=""01""><cfdi:CfdiRelacionado UUID=""11111111-1111-4111-8111-111111111111""/></cfdi:CfdiRelacionados>
+  <cfdi:CfdiRelacionados TipoRelacion=""04""><cfdi:CfdiRelacionado UUID=""44444444-4444-4444-8444-444444444444""/></cfdi:CfdiRelacionados>
+  <cfdi:Emisor "));
+            var comprobante = new DeserializaCFDIFactory().selectTypeOfCFDI(xml);
+            comprobante.PathFull = xml;
+            var parametros = new Parametros { TipoStatus = Status.VIGENTE, ComprobanteCFDI = comprobante, URLPDF = Path.Combine(dir, "pdf") };
+
+            var pdf = new ImplPDF(parametros, Configuracion(dir));
+            pdf.generar();
+
+            string texto = Texto(pdf.getUrlpdf());
+            Assert.Contains("UUIDRelacionado: 44444444-4444-4444-8444-444444444444", texto);
+            Assert.DoesNotContain("UUIDRelacionado: 11111111-1111-4111-8111-111111111111", texto);
+        }
+
         [Fact]
         public void UnaRetencionConPremiosTomaSuPropiaVersionImpresa()
         {
