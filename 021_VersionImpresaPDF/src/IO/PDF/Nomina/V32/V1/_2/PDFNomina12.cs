@@ -263,13 +263,13 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
 
             try
             {
-                if (_comprobante?.Nomina12 != null)
+                if (_comprobante?.Nomina12?.Percepciones?.Percepciones != null)
                 {
-                    // This loop needs Percepciones, its list and each HorasExtras to be non-null.
-                    // Otherwise the exception is logged, DSetHorasExtras is not added and the flag
-                    // keeps whatever value it had reached.
+                    // A Nomina12 without Percepciones, or a percepción without HorasExtras,
+                    // contributes no overtime rows.
                     foreach (var h in _comprobante?.Nomina12?.Percepciones.Percepciones)
                     {
+                        if (h?.HorasExtras == null) continue;
                         foreach (var percepcionH in h.HorasExtras)
                         {
                             horasExtraModel.Add(percepcionH);
