@@ -120,7 +120,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     //-----------------------Datos del reseptor-----------------------
                     new ReportParameter("rfcReceptor", NullUtil.selectStringNull(_retencion.RFC_Receptor)),                 //27
                     new ReportParameter("nombreReceptor", NullUtil.selectStringNull(_retencion.RazonSocialReceptor)),       //28
-                    new ReportParameter("nacionalidad", CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)),        //32
+                    new ReportParameter("nacionalidad", NullUtil.selectStringNull(_retencion.Receptor?.NacionalidadR)),        //32
 
                     new ReportParameter("mesInicial", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni))),                       //33
                     new ReportParameter("mesFinal", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin))),                      //34

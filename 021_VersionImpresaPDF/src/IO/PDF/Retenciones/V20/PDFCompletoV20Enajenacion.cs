@@ -118,7 +118,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     new ReportParameter("fechaEmision",NullUtil.selectStringNull(_retencion.FechaEmision.ToString("dd/MM/yyyy HH:mm:ss"))),
                     new ReportParameter("rfcReceptor",NullUtil.selectStringNull(_retencion.RFC_Receptor)),
                     new ReportParameter("nombreReceptor",NullUtil.selectStringNull(_retencion.RazonSocialReceptor)),
-                    new ReportParameter("nacionalidad",CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)),
+                    new ReportParameter("nacionalidad",NullUtil.selectStringNull(_retencion.Receptor?.NacionalidadR)),
                     new ReportParameter("mesInicial",NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni))),
                     new ReportParameter("mesFinal",NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin))),
                     new ReportParameter("ejercicio",NullUtil.selectStringNull(_retencion.Periodo?.Ejercicio)),
@@ -138,7 +138,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     new ReportParameter("montoRet",0.ToString()),
                     new ReportParameter("impuestoRet", ""),
                     new ReportParameter("uuid", _retencion?.UUID),
-                    new ReportParameter("nacionalidadReceptor", CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)),
+                    new ReportParameter("nacionalidadReceptor", NullUtil.selectStringNull(_retencion.Receptor?.NacionalidadR)),
                 };
 
                 // Parameter names must match the parameters declared in the .rdlc template.

@@ -127,7 +127,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     new ReportParameter("fechaEmision", NullUtil.selectStringNull(_retencion.FechaEmision.ToString("dd/MM/yyyy HH:mm:ss"))), // 19
                     new ReportParameter("rfcReceptor", NullUtil.selectStringNull(_retencion.RFC_Receptor)), // 20
                     new ReportParameter("nombreReceptor", NullUtil.selectStringNull(_retencion.RazonSocialReceptor)), // 21
-                    new ReportParameter("nacionalidad", CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)), // 22
+                    new ReportParameter("nacionalidad", NullUtil.selectStringNull(_retencion.Receptor?.NacionalidadR)), // 22
                     new ReportParameter("mesInicial", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni))), // 23
                     new ReportParameter("mesFinal", NullUtil.selectStringNull(CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin))), // 24
                     new ReportParameter("ejercicio", NullUtil.selectStringNull(_retencion.Periodo?.Ejercicio)), // 25
@@ -149,7 +149,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                     new ReportParameter("montoRet", "0"), // 39
                     new ReportParameter("impuestoRet", ""), // 40
                     new ReportParameter("uuid", _retencion?.UUID), // 41
-                    new ReportParameter("nacionalidadReceptor", CFDIUtil.convertMetodoPago(_retencion.Receptor?.NacionalidadR)), // 42
+                    new ReportParameter("nacionalidadReceptor", NullUtil.selectStringNull(_retencion.Receptor?.NacionalidadR)), // 42
 
                 };
                 _localReportPDF.addParameters(reporteParams);

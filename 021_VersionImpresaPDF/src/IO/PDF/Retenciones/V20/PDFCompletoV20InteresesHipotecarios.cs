@@ -127,7 +127,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 parameters[18] = new ReportParameter("fechaEmision", _retencion.FechaEmision.ToString("dd/MM/yyyy HH:mm:ss").selectStringNull());
                 parameters[19] = new ReportParameter("rfcReceptor", _retencion.RFC_Receptor.selectStringNull());
                 parameters[20] = new ReportParameter("nombreReceptor", _retencion.RazonSocialReceptor.selectStringNull());
-                parameters[21] = new ReportParameter("nacionalidad", (_retencion.Receptor?.NacionalidadR).convertMetodoPago());
+                parameters[21] = new ReportParameter("nacionalidad", (_retencion.Receptor?.NacionalidadR).selectStringNull());
                 parameters[22] = new ReportParameter("mesInicial", (_retencion.Periodo?.MesIni).convertMesesUtil().selectStringNull());
                 parameters[23] = new ReportParameter("mesFinal", (_retencion.Periodo?.MesFin).convertMesesUtil().convertUsoCFDIUtil());
                 parameters[24] = new ReportParameter("ejercicio", (_retencion.Periodo?.Ejercicio).selectStringNull());
@@ -149,7 +149,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 parameters[38] = new ReportParameter("montoRet", "0");
                 parameters[39] = new ReportParameter("impuestoRet");
                 parameters[40] = new ReportParameter("uuid", _retencion?.UUID);
-                parameters[41] = new ReportParameter("nacionalidadReceptor", (_retencion.Receptor?.NacionalidadR).convertMetodoPago());
+                parameters[41] = new ReportParameter("nacionalidadReceptor", (_retencion.Receptor?.NacionalidadR).selectStringNull());
 
                 _localReportPDF.addParameters(parameters);
             }

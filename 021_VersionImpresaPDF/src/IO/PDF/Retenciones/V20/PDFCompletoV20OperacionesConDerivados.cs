@@ -129,7 +129,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 reportParameters[18] = new ReportParameter("fechaEmision", _retencion.FechaEmision.ToString("dd/MM/yyyy HH:mm:ss").selectStringNull());
                 reportParameters[19] = new ReportParameter("rfcReceptor", _retencion.RFC_Receptor.selectStringNull());
                 reportParameters[20] = new ReportParameter("nombreReceptor", _retencion.RazonSocialReceptor.selectStringNull());
-                reportParameters[21] = new ReportParameter("nacionalidad", _retencion.Receptor?.NacionalidadR.convertMetodoPago());
+                reportParameters[21] = new ReportParameter("nacionalidad", _retencion.Receptor?.NacionalidadR.selectStringNull());
                 reportParameters[22] = new ReportParameter("mesInicial", CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesIni).selectStringNull());
                 reportParameters[23] = new ReportParameter("mesFinal", CFDIUtil.convertMesesUtil(_retencion.Periodo?.MesFin).selectStringNull());
                 reportParameters[24] = new ReportParameter("ejercicio", _retencion.Periodo?.Ejercicio.selectStringNull());
