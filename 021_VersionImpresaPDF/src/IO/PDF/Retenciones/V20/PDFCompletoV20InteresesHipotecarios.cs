@@ -129,7 +129,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
                 parameters[20] = new ReportParameter("nombreReceptor", _retencion.RazonSocialReceptor.selectStringNull());
                 parameters[21] = new ReportParameter("nacionalidad", (_retencion.Receptor?.NacionalidadR).selectStringNull());
                 parameters[22] = new ReportParameter("mesInicial", (_retencion.Periodo?.MesIni).convertMesesUtil().selectStringNull());
-                parameters[23] = new ReportParameter("mesFinal", (_retencion.Periodo?.MesFin).convertMesesUtil().convertUsoCFDIUtil());
+                parameters[23] = new ReportParameter("mesFinal", (_retencion.Periodo?.MesFin).convertMesesUtil().selectStringNull());
                 parameters[24] = new ReportParameter("ejercicio", (_retencion.Periodo?.Ejercicio).selectStringNull());
                 parameters[25] = new ReportParameter("domicilioFiscalReceptor", (_retencion.Receptor?.DomicilioFiscalReceptor).selectStringNull());
                 parameters[26] = new ReportParameter("imagen", _retencion.URILogoPDF.selectStringNull());
