@@ -70,11 +70,11 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
                 Pago.TipoCambio = Convert.ToString(pagoCFDI.getTipoCambio());
                 Pago.Monto = pagoCFDI.getMonto();
                 Pago.NumeroOperacion = pagoCFDI.getNumeroOperacion();
-                Pago.RFCEmisorCuentaOrdinaria = pagoCFDI.getOrdenante().getRFC().getRFC();
-                Pago.NombreBancoOrdinarioExterior = pagoCFDI.getOrdenante().getResidenciaFiscal().getNombreBanco();
-                Pago.CuentaOrdenante = pagoCFDI.getOrdenante().getCuenta();
-                Pago.RFCEmisorCuentaBeneficiaria = pagoCFDI.getBeneficiario().getRFC().getRFC();
-                Pago.CuentaBeneficiaria = pagoCFDI.getBeneficiario().getCuenta();
+                Pago.RFCEmisorCuentaOrdinaria = pagoCFDI.getOrdenante()?.getRFC()?.getRFC();
+                Pago.NombreBancoOrdinarioExterior = pagoCFDI.getOrdenante()?.getResidenciaFiscal()?.getNombreBanco();
+                Pago.CuentaOrdenante = pagoCFDI.getOrdenante()?.getCuenta();
+                Pago.RFCEmisorCuentaBeneficiaria = pagoCFDI.getBeneficiario()?.getRFC()?.getRFC();
+                Pago.CuentaBeneficiaria = pagoCFDI.getBeneficiario()?.getCuenta();
                 Pago.TipoCadenaPago = pagoCFDI.getTipoCadenaPago();
                 Pago.CertificadoPago = pagoCFDI.getCertificadoPago();
                 Pago.CadenaPago = pagoCFDI.getCadenaPago();
