@@ -33,7 +33,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
                 // Throws if the receptor has no CURP object; the catch then skips every field
                 // after this one.
                 NominaModel.CURP = nominaComprobante.getReceptor().getCurp().getCurp();
-                NominaModel.TipoRegimen = nominaComprobante.getReceptor().getContrato().getTipoRegimen();
+                NominaModel.TipoRegimen = nominaComprobante.getReceptor().getContrato()?.getTipoRegimen();
                 NominaModel.NumeroSeguridadSocial = nominaComprobante.getReceptor().getNumeroSeguroSocial();
                 NominaModel.FechaPago = nominaComprobante.getPFechaPago().getFecha();
                 NominaModel.FechaInicialPago = nominaComprobante.getPFechaPago().getFechaInicial();
@@ -43,19 +43,18 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
                 NominaModel.NumeroDiasPagados = nominaComprobante.getNumeroDiasPagados() > 0 ? nominaComprobante.getNumeroDiasPagados().ToString() : "";
                 NominaModel.Departamento = nominaComprobante.getReceptor().getDepartamento();
                 NominaModel.Clabe = nominaComprobante.getClabe();
-                NominaModel.Banco = nominaComprobante.getReceptor().getPagoSalario().getBanco();
-                // Only this line guards against a missing receptor or contract with
-                // null-conditional access. The other receptor lines still throw, so this guard
-                // helps only when the failure is here alone.
+                NominaModel.Banco = nominaComprobante.getReceptor().getPagoSalario()?.getBanco();
+                // The contract, job-position and salary-payment groups are read with
+                // null-conditional access, so a missing group leaves only its own fields empty.
                 NominaModel.FechaInicialRelacionLaboral = nominaComprobante.getReceptor()?.getContrato()?.getFechaInicioRelacionLaboral();
                 NominaModel.Antiguedad = nominaComprobante.getReceptor().getAntiguidad();
-                NominaModel.Puesto = nominaComprobante.getReceptor().getActividadPuesto().getPuesto();
-                NominaModel.TipoContracto = nominaComprobante.getReceptor().getContrato().getTipoContrato();
+                NominaModel.Puesto = nominaComprobante.getReceptor().getActividadPuesto()?.getPuesto();
+                NominaModel.TipoContracto = nominaComprobante.getReceptor().getContrato()?.getTipoContrato();
                 NominaModel.TipoJornada = nominaComprobante.getReceptor().getTipoJornada();
-                NominaModel.PeriodicidadPago = nominaComprobante.getReceptor().getPagoSalario().getPeriodicidadPago();
-                NominaModel.SalarioBaseCoutaAportacion = nominaComprobante.getReceptor().getPagoSalario().getSalarioBaseCoutaAportaciones();
-                NominaModel.RiesgoPuesto = nominaComprobante.getReceptor().getActividadPuesto().getRiesgoPuesto();
-                NominaModel.SalarioDiarioIntegreso = nominaComprobante.getReceptor().getPagoSalario().getSalarioDiarioIntegredo();
+                NominaModel.PeriodicidadPago = nominaComprobante.getReceptor().getPagoSalario()?.getPeriodicidadPago();
+                NominaModel.SalarioBaseCoutaAportacion = nominaComprobante.getReceptor().getPagoSalario()?.getSalarioBaseCoutaAportaciones() ?? 0;
+                NominaModel.RiesgoPuesto = nominaComprobante.getReceptor().getActividadPuesto()?.getRiesgoPuesto();
+                NominaModel.SalarioDiarioIntegreso = nominaComprobante.getReceptor().getPagoSalario()?.getSalarioDiarioIntegredo() ?? 0;
                 // Stored as the numeric string form of the enum, produced by ParseTipoProcedencia.
                 NominaModel.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 // UUID is assigned last, so any earlier failure leaves the entity without it.
@@ -80,7 +79,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
                 NominaModel.RegistroPatronal = nominaComprobante.getEmisor().getRegistroPatronal();
                 NominaModel.NumeroEmpleado = nominaComprobante.getReceptor().getNumeroEmpleado();
                 NominaModel.CURP = nominaComprobante.getReceptor().getCurp().getCurp();
-                NominaModel.TipoRegimen = nominaComprobante.getReceptor().getContrato().getTipoRegimen();
+                NominaModel.TipoRegimen = nominaComprobante.getReceptor().getContrato()?.getTipoRegimen();
                 NominaModel.NumeroSeguridadSocial = nominaComprobante.getReceptor().getNumeroSeguroSocial();
                 NominaModel.FechaPago = nominaComprobante.getPFechaPago().getFecha();
                 NominaModel.FechaInicialPago = nominaComprobante.getPFechaPago().getFechaInicial();
@@ -88,16 +87,16 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
                 NominaModel.NumeroDiasPagados = nominaComprobante.getNumeroDiasPagados() > 0 ? nominaComprobante.getNumeroDiasPagados().ToString() : "";
                 NominaModel.Departamento = nominaComprobante.getReceptor().getDepartamento();
                 NominaModel.Clabe = nominaComprobante.getClabe();
-                NominaModel.Banco = nominaComprobante.getReceptor().getPagoSalario().getBanco();
+                NominaModel.Banco = nominaComprobante.getReceptor().getPagoSalario()?.getBanco();
                 NominaModel.FechaInicialRelacionLaboral = nominaComprobante.getReceptor()?.getContrato()?.getFechaInicioRelacionLaboral();
                 NominaModel.Antiguedad = nominaComprobante.getReceptor().getAntiguidad();
-                NominaModel.Puesto = nominaComprobante.getReceptor().getActividadPuesto().getPuesto();
-                NominaModel.TipoContracto = nominaComprobante.getReceptor().getContrato().getTipoContrato();
+                NominaModel.Puesto = nominaComprobante.getReceptor().getActividadPuesto()?.getPuesto();
+                NominaModel.TipoContracto = nominaComprobante.getReceptor().getContrato()?.getTipoContrato();
                 NominaModel.TipoJornada = nominaComprobante.getReceptor().getTipoJornada();
-                NominaModel.PeriodicidadPago = nominaComprobante.getReceptor().getPagoSalario().getPeriodicidadPago();
-                NominaModel.SalarioBaseCoutaAportacion = nominaComprobante.getReceptor().getPagoSalario().getSalarioBaseCoutaAportaciones();
-                NominaModel.RiesgoPuesto = nominaComprobante.getReceptor().getActividadPuesto().getRiesgoPuesto();
-                NominaModel.SalarioDiarioIntegreso = nominaComprobante.getReceptor().getPagoSalario().getSalarioDiarioIntegredo();
+                NominaModel.PeriodicidadPago = nominaComprobante.getReceptor().getPagoSalario()?.getPeriodicidadPago();
+                NominaModel.SalarioBaseCoutaAportacion = nominaComprobante.getReceptor().getPagoSalario()?.getSalarioBaseCoutaAportaciones() ?? 0;
+                NominaModel.RiesgoPuesto = nominaComprobante.getReceptor().getActividadPuesto()?.getRiesgoPuesto();
+                NominaModel.SalarioDiarioIntegreso = nominaComprobante.getReceptor().getPagoSalario()?.getSalarioDiarioIntegredo() ?? 0;
 
             }
             catch (Exception ex)
