@@ -78,6 +78,9 @@ namespace BelvaRo.src.Impl.Http
                 catch (WebException e)
                 {
                     _httpWebResponse = (HttpWebResponse)e.Response;
+                    // Without a response (a network failure) the original error is passed on.
+                    if (_httpWebResponse == null)
+                        throw;
                 }
 
                 /* 
