@@ -227,7 +227,7 @@ namespace DrariVex.Impl.Http
             return response;
         }
         /// <summary>
-        /// Async twin of openRaw, except that ex.Response is cast without a null check.
+        /// Async twin of openRaw, except that a WebException without a response is rethrown.
         /// </summary>
         private async Task<RawResponse> openRawAsync(HttpWebRequest httpWebRequest)
         {
@@ -245,6 +245,8 @@ namespace DrariVex.Impl.Http
             }
             catch (WebException ex)
             {
+                if (ex.Response == null)
+                    throw;
                 HttpStatusCode code = ((HttpWebResponse)ex.Response).StatusCode;
 
                 if (code == HttpStatusCode.BadRequest)
