@@ -51,8 +51,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
         /// <param name="body">Parametros del reporte de nomima 1.1 de la version 3.2</param>
         public IReporter create(ParametrosReporteBuilder body)
         {
-            // Errors are logged and swallowed so that create still returns this for chaining. A
-            // failed build can leave a partly written sheet, which save will still write.
+            // Errors are logged and rethrown, so a partly written sheet is not saved.
             try
             {
                 // The receipts and the key mode are kept in fields, because createBody,
@@ -72,7 +71,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
                 // The body is written before the headers because createBody fills the four concept
                 // header lists that creteHeaders iterates over. If the two calls are swapped,
                 // those lists are still null when the header loops run, and the resulting
-                // exception is only logged by the catch below.
+                // exception is logged and rethrown by the catch below.
                 createBody();
                 creteHeaders();
 
@@ -80,6 +79,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             catch (Exception ex)
             {
                 Common.Loggin.LoggerService.LogError("Error en el reporte Nómina 1.1 Versión 3.2 | " + ex.Message);
+                throw;
             }
             // Returning this allows create and save to be chained on the same reporter.
             return this;

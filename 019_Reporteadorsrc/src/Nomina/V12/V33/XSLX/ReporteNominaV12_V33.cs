@@ -63,8 +63,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
 
         /// <summary>
         /// Builds the whole sheet in memory and returns this so save can be chained. Any exception
-        /// is logged and swallowed, and this is still returned. A later save may therefore write a
-        /// partial sheet.
+        /// is logged and rethrown to the caller.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -103,6 +102,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte Nómina 1.2 Versión 3.3 | " + e.Message);
+                throw;
             }
 
             return this;
