@@ -31,9 +31,9 @@ namespace Reporteador.src.Utils
         {
             List<PercepcionModel> listEncabezadoPercepcionGroupBy = new List<PercepcionModel>();
 
-            // Receipts with no earnings block or no inner list add nothing, so the flattened
-            // sequence holds only real earnings lines.
-            var percepciones = lista == null ? null : lista.SelectMany(x => x.Nomina11.Percepciones?.Percepciones ?? Enumerable.Empty<PercepcionModel>());
+            // Receipts with no payroll complement, no earnings block or no inner list add nothing,
+            // so the flattened sequence holds only real earnings lines.
+            var percepciones = lista == null ? null : lista.SelectMany(x => x.Nomina11?.Percepciones?.Percepciones ?? Enumerable.Empty<PercepcionModel>());
 
             if (percepciones != null)
             {
@@ -94,7 +94,7 @@ namespace Reporteador.src.Utils
         {
             var HorasExtra = new List<HorasExtraModel>();
 
-            var horasExtra = lista == null ? null : lista.SelectMany(x => x.Nomina11.HorasExtras ?? Enumerable.Empty<HorasExtraModel>());
+            var horasExtra = lista == null ? null : lista.SelectMany(x => x.Nomina11?.HorasExtras ?? Enumerable.Empty<HorasExtraModel>());
             if (horasExtra != null)
             {
                 var horasExtraGroup = horasExtra.GroupBy(x => x.TipoHoras).Select(y => new { Concepto = y.First(), detalles = y.First() });
@@ -130,7 +130,7 @@ namespace Reporteador.src.Utils
         {
             var Incapacidad = new List<IncapacidadModel>();
 
-            var incapacidades = lista == null ? null : lista.SelectMany(x => x.Nomina11.Incapacidades ?? Enumerable.Empty<IncapacidadModel>());
+            var incapacidades = lista == null ? null : lista.SelectMany(x => x.Nomina11?.Incapacidades ?? Enumerable.Empty<IncapacidadModel>());
             if (incapacidades != null)
             {
                 var incapacidadesGroup = incapacidades.GroupBy(x => x.TipoIncapacidad).Select(y => new { Concepto = y.First(), detalles = y.First() });
@@ -165,7 +165,7 @@ namespace Reporteador.src.Utils
         {
             List<DeduccionModel> listEncabezadoDeduccionGroupBy = new List<DeduccionModel>();
 
-            var deducciones = lista == null ? null : lista.SelectMany(x => x.Nomina11.Deducciones?.Deducciones ?? Enumerable.Empty<DeduccionModel>());
+            var deducciones = lista == null ? null : lista.SelectMany(x => x.Nomina11?.Deducciones?.Deducciones ?? Enumerable.Empty<DeduccionModel>());
             if (deducciones != null)
             {
                 if (tipoclaveNomina == TipoclaveNomina.CLAVE_INTERNA)
