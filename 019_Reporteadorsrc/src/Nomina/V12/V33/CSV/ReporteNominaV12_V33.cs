@@ -482,8 +482,8 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
         private int bodyOtrosPagos(IEnumerable<OtroPagoModel> OtrosPagos, CsvWriter csvWriter, double TotalOtrosPagos)
         {
             OtroPagoModel OtroPago = null;
-            // ToList runs before the try block. A null OtrosPagos throws here.
-            List<OtroPagoModel> OtrosPagosParallel = OtrosPagos.ToList();
+            // ToList runs before the try block. A null OtrosPagos is treated as an empty list.
+            List<OtroPagoModel> OtrosPagosParallel = OtrosPagos?.ToList() ?? new List<OtroPagoModel>();
             try
             {
 
@@ -653,9 +653,8 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
 
             try
             {
-                // A null Incapacidades throws here. The exception is rethrown and aborts the whole
-                // file.
-                var IncapacidadesParallel = Incapacidades.AsParallel().ToList();
+                // A null Incapacidades is treated as an empty list, so the row is padded.
+                var IncapacidadesParallel = Incapacidades?.AsParallel().ToList() ?? new List<IncapacidadModel>();
 
 
                 if (IncapacidadesParallel != null)

@@ -469,7 +469,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
             try
             {
                 //Se realiza una conversión a lista
-                List<OtroPagoModel> list = OtrosPagos.ToList();
+                List<OtroPagoModel> list = OtrosPagos?.ToList() ?? new List<OtroPagoModel>();
 
                 if (list != null)
                 {
@@ -649,7 +649,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
 
             try
             {
-                List<IncapacidadModel> list = Incapacidades.AsParallel().ToList();
+                List<IncapacidadModel> list = Incapacidades?.AsParallel().ToList() ?? new List<IncapacidadModel>();
                 if (list != null)
                 {
                     countIncapa = list?.Count();

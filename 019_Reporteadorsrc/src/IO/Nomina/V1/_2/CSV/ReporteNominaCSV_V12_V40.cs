@@ -460,7 +460,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
         private int bodyOtrosPagos(IEnumerable<OtroPagoModel> OtrosPagos, CsvWriter csvWriter, double TotalOtrosPagos)
         {
             OtroPagoModel otrosPagosLista = null;
-            List<OtroPagoModel> list = OtrosPagos.ToList();
+            List<OtroPagoModel> list = OtrosPagos?.ToList() ?? new List<OtroPagoModel>();
             try
             {
 
@@ -624,7 +624,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
             try
             {
 
-                var incapacidadModels = Incapacidades.AsParallel().ToList();
+                var incapacidadModels = Incapacidades?.AsParallel().ToList() ?? new List<IncapacidadModel>();
                 if (incapacidadModels != null)
                 {
 

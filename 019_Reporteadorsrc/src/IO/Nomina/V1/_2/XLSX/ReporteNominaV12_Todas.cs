@@ -640,8 +640,9 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
         }
         /// <summary>
         /// Writes the perception section of one row: taxed and exempt amounts per header concept,
-        /// then the perception total. Returns the next free column. If PercepcionesReporte is null,
-        /// ToList throws. The exception is rethrown here and logged and rethrown by create.
+        /// then the perception total. Returns the next free column. A null per is written like a
+        /// receipt without perceptions. If PercepcionesReporte is null, ToList throws. The exception
+        /// is rethrown here and logged and rethrown by create.
         /// </summary>
         private int bodyPercepciones(PercepcionesModel per, int columna, int fila, double TotalPercepciones)
         {
@@ -649,14 +650,14 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             PercepcionReporteModel? itemPercepcion = null;
             try
             {
-                var List = per.PercepcionesReporte
+                var List = per?.PercepcionesReporte
                     .AsParallel()
-                    .ToList();
+                    .ToList() ?? new List<PercepcionReporteModel>();
 
                 if (List != null)
                 {
                     int? PercepcionesReporte = List?.Count();
-                    if (per != null)
+                    if (List != null)
                     {
                         if (PercepcionesReporte > 0)
                         {
@@ -900,9 +901,9 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             DeduccionReporteModel? itemDeduccion = null;
             try
             {
-                var deducciones = ded.DeduccionModel
+                var deducciones = ded?.DeduccionModel
                     .AsParallel()
-                    .ToList();
+                    .ToList() ?? new List<DeduccionModel>();
                 if (deducciones != null)
                 {
                     int? DeduccionesReporte = deducciones?.Count();
@@ -996,8 +997,8 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
 
         /// <summary>
         /// Writes the disability section of one row: summed ImporteMonetario per header type, then
-        /// TotalIncapacidades. Returns the next free column. A null Incapacidades makes ToList
-        /// throw, and the exception propagates to create.
+        /// TotalIncapacidades. Returns the next free column. A null Incapacidades is written like an
+        /// empty one.
         /// </summary>
         private int bodyIncapacidad(IEnumerable<IncapacidadModel> Incapacidades, int columna, int fila, double TotalIncapacidades)
         {
@@ -1005,9 +1006,9 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             IncapacidadModel itemIncapacidad = null;
             try
             {
-                var incapacidades = Incapacidades
+                var incapacidades = Incapacidades?
                    .AsParallel()
-                   .ToList();
+                   .ToList() ?? new List<IncapacidadModel>();
                 if (incapacidades != null)
                 {
                     int? IncapacidadesReporte = incapacidades?.Count();

@@ -552,7 +552,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
         {
             int? countMax = 0;
             Common.src.Model.Nomina._1_2.OtroPagoModel otro = null;
-            var listOtrosPagos = OtrosPagos.AsParallel().ToList();
+            var listOtrosPagos = OtrosPagos?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.OtroPagoModel>();
             
             try
             {
@@ -621,7 +621,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             Common.src.Model.Nomina._1_2.Reportes.DeduccionReporteModel? findDeduccion = null;
             try
             {
-                var lisDeduciones = ded.DeduccionModel.AsParallel().ToList();
+                var lisDeduciones = ded?.DeduccionModel.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.DeduccionModel>();
                 if (lisDeduciones != null)
                 {
                     int? countElement = lisDeduciones?.Count();
@@ -698,7 +698,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
         {
             int? countMax = 0;
             Common.src.Model.Nomina._1_2.IncapacidadModel incap = null;
-            var listIncapacidades = Incapacidades.AsParallel().ToList();
+            var listIncapacidades = Incapacidades?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.IncapacidadModel>();
             
             try
             {
