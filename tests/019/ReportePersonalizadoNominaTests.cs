@@ -7,10 +7,12 @@ using Common.src.Model.Nomina._1_2;
 using Common.src.Model.Nomina._1_2.Reportes;
 using OfficeOpenXml;
 using Reporteador.src;
+using Reporteador.src.Nomina.V11.V32.XLSX;
 using Reporteador.src.Nomina.V12.XLSX;
 using Reporteador.src.IO.ReportePersonalizado.XLSX;
 using Reporteador.src.Parametros;
 using Xunit;
+using Nom11 = Common.src.Model.Nomina._1_1;
 
 namespace Tests.Reporteador
 {
@@ -73,12 +75,15 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
-        /// The payroll 1.2 report (version 4.0 and all versions) by internal key: the keys "1" and
-        /// "10" each get only their own amounts, the shorter key's columns don't add the longer key's.
+        /// The payroll 1.2 report (versions 3.2, 3.3, 4.0 and all versions) by internal key: the keys
+        /// "1" and "10" each get only their own amounts, the shorter key's columns don't add the longer
+        /// key's.
         /// </summary>
         [Theory]
         [InlineData(TipoVersion.CUATRO_CERO)]
         [InlineData(TipoVersion.AMBOS)]
+        [InlineData(TipoVersion.TRES_TRES)]
+        [InlineData(TipoVersion.TRES_DOS)]
         public void Nomina12_ClavesConPrefijoComun_CadaColumnaSoloSuImporte(TipoVersion version)
         {
             const string uuid = "9C3D0000-0002-4000-8000-000000000002";
@@ -121,6 +126,37 @@ namespace Tests.Reporteador
                 Assert.Equal(300d, Convert.ToDouble(valor("10 - Horas extra |  Gravado")));
                 Assert.Equal(700d, Convert.ToDouble(valor("1 - ISR")));
                 Assert.Equal(120d, Convert.ToDouble(valor("10 - IMSS")));
+            }
+        }
+
+        /// <summary>
+        /// The payroll 1.1 report: a receipt's overtime amount lands under its overtime column, and
+        /// a receipt without overtime (null list) still writes its net under NETO.
+        /// </summary>
+        [Fact]
+        public void Nomina11_HorasExtras_ImporteBajoSuColumnaYNetoAlineado()
+        {
+            Func<string, ParametrosReporteNomina> recibo = uuid => new ParametrosReporteNomina { Comprobante = new ComprobanteModel { UUID = uuid, Fecha = new DateTime(2015, 3, 15) }, Nomina11 = new Nom11.NominaModel { UUID = uuid } };
+            var conHoras = recibo("9C3D0000-0003-4000-8000-000000000003");
+            conHoras.Nomina11.HorasExtras = new List<Nom11.HorasExtraModel> { new Nom11.HorasExtraModel { TipoHoras = "Dobles", Dias = "1", HoraExtra = "2", ImportePagado = 300 } };
+            var sinHoras = recibo("9C3D0000-0004-4000-8000-000000000004");
+            sinHoras.Nomina11.Percepciones.Percepciones = new List<Nom11.PercepcionModel> { new Nom11.PercepcionModel { Clave = "1", Concepto = "Sueldo", ImporteGravado = 1000 } };
+            var cuerpo = new ParametrosReporteBuilder { TipoclaveNomina = TipoclaveNomina.CLAVE_INTERNA, ParametrosReporteNomina = new List<ParametrosReporteNomina> { conHoras, sinHoras } };
+            var ruta = Path.Combine(Path.GetTempPath(), "test019nomina11_" + Guid.NewGuid().ToString("N") + ".xlsx");
+
+            using (IReporter reporte = new ReporteNominaV11_V32())
+            {
+                reporte.create(cuerpo).save(ruta);
+            }
+
+            using (var paquete = new ExcelPackage(new FileInfo(ruta)))
+            {
+                var hoja = paquete.Workbook.Worksheets[1];
+                var encabezados = new List<string>();
+                for (int columna = 1; columna <= hoja.Dimension.End.Column; columna++)
+                    encabezados.Add(hoja.Cells[1, columna].Text);
+                Assert.Equal(300d, Convert.ToDouble(hoja.Cells[2, encabezados.IndexOf("Importe Pagado") + 1].Value));
+                Assert.Equal(1000d, Convert.ToDouble(hoja.Cells[3, encabezados.IndexOf("NETO") + 1].Value));
             }
         }
     }
