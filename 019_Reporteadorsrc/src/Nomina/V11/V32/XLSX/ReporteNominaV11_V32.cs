@@ -878,8 +878,8 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
         public IReporter save(string path)
         {
 
-            // Save errors are logged and not rethrown. The caller receives this either way and
-            // cannot tell from the return value whether the file was written.
+            // Save errors are logged and rethrown, so the caller learns that the file was not
+            // written.
             try
             {
                 _workbookManager.save(path);
@@ -889,6 +889,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             catch (Exception ex)
             {
                 Common.Loggin.LoggerService.LogError("Error en generar el reporte de Nómina 1.1 3.2 | " + ex.Message);
+                throw;
             }
             return this;
         }

@@ -906,8 +906,8 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
         }
 
         /// <summary>
-        /// Save failures are logged and swallowed, so the caller cannot tell from the return value
-        /// whether the file was written.
+        /// Save failures are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -919,6 +919,7 @@ namespace Reporteador.src.Nomina.V12.V32.XSLX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en generar el reporte de Nómina 1.2 3.2 | " + ex.Message);
+                throw;
             }
             return this;
 

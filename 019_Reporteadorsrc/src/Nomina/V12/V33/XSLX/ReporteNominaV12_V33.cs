@@ -1377,8 +1377,8 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             return columna;
         }
         /// <summary>
-        /// Saves the workbook to the given path. A failure is logged and not rethrown, so callers
-        /// cannot tell from the return value whether the file was written.
+        /// Saves the workbook to the given path. A failure is logged and rethrown, so callers
+        /// learn that the file was not written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -1391,6 +1391,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             catch(Exception e)
             {
                 LoggerService.LogError("Error en generar el reporte de Nómina 1.2 3.3 | " + e.Message);
+                throw;
             }
             return this;
         }

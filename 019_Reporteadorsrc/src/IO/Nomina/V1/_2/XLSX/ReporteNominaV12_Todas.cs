@@ -1074,8 +1074,8 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             return columna;
         }
         /// <summary>
-        /// Writes the workbook to path and returns this. Failures are logged, not rethrown, so a
-        /// failed save is visible only in the log.
+        /// Writes the workbook to path and returns this. Failures are logged and rethrown, so a
+        /// failed save reaches the caller.
         /// </summary>
         public IReporter save(string path)
         {
@@ -1087,6 +1087,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en generar el reporte de Nómina 1.2 de todas las versiones | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return this;

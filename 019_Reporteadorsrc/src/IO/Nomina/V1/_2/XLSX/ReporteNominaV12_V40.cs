@@ -757,8 +757,8 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
 
 
         /// <summary>
-        /// A failure to save is logged and swallowed, so the caller cannot tell from the return
-        /// value whether the file was written.
+        /// A failure to save is logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -767,7 +767,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 _workbookManager.save(path);
                 LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_INFO);
             }
-            catch (Exception ex) { LoggerService.LogError($"Error en generar el reporte de Nómina 1.2 4.0 | " + ex.Message); }
+            catch (Exception ex) { LoggerService.LogError($"Error en generar el reporte de Nómina 1.2 4.0 | " + ex.Message); throw; }
             return this;
         }
 
