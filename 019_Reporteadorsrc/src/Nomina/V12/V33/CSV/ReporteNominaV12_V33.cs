@@ -373,10 +373,10 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
             try
             {
                 PercepcionReporteModel? percepcion = null;
-                // A null per leaves Percepciones null, and the row then gets zero filler and the
+                // A null per gives an empty list, and the row then gets zero filler and the
                 // total.
-                var Percepciones = per?.PercepcionesReporte.AsParallel().ToList();
-                if (Percepciones != null || per == null)
+                var Percepciones = per?.PercepcionesReporte.AsParallel().ToList() ?? new List<PercepcionReporteModel>();
+                if (Percepciones != null)
                 {
                     countPercepcion = Percepciones?.Count();
                     if (per != null && countPercepcion > 0)
@@ -558,9 +558,9 @@ namespace Reporteador.src.Nomina.V12.V33.CSV
             int? countPercepcion = 0;
             try
             {
-                // A null ded leaves deducciones null, so the row gets zero filler.
-                List<DeduccionModel> deducciones = ded?.DeduccionModel.ToList();
-                if (deducciones != null || ded == null)
+                // A null ded gives an empty list, so the row gets zero filler.
+                List<DeduccionModel> deducciones = ded?.DeduccionModel.ToList() ?? new List<DeduccionModel>();
+                if (deducciones != null)
                 {
                     countPercepcion = deducciones?.Count();
                     if (ded != null && countPercepcion > 0)

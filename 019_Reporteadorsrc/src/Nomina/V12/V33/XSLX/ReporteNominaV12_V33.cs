@@ -983,13 +983,6 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             _workbookManager.getWorksheet().Row(row).Style.Fill.BackgroundColor.SetColor(rgbColor);
         }
         /// <summary>
-        /// Materializes the sequence, or returns an empty list when it is null.
-        /// </summary>
-        private static List<T> listOrEmpty<T>(IEnumerable<T> source)
-        {
-            return source == null ? new List<T>() : source.AsParallel().ToList();
-        }
-        /// <summary>
         /// Writes one receipt's perception columns starting at columna, two per header, then
         /// TotalPercepciones. It returns the next free column.
         /// </summary>
@@ -1003,7 +996,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             try
             {
                 // A missing per or PercepcionesReporte gives an empty list.
-                var _data = listOrEmpty(per?.PercepcionesReporte);
+                var _data = per?.PercepcionesReporte?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel>();
                 if (_data != null)
                 {
                     count = _data?.Count();
@@ -1127,7 +1120,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             int? count=0;
             Common.src.Model.Nomina._1_2.OtroPagoModel row = null;
             // OtrosPagos is enumerated here, outside the try block.
-            var _data = listOrEmpty(OtrosPagos);
+            var _data = OtrosPagos?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.OtroPagoModel>();
             try
             {
                 if (_data != null)
@@ -1212,7 +1205,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             Common.src.Model.Nomina._1_2.Reportes.DeduccionReporteModel? row = null;
             try
             {
-                var _data = listOrEmpty(ded?.DeduccionModel);
+                var _data = ded?.DeduccionModel?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.DeduccionModel>();
                 if (_data != null)
                 {
                     count = _data?.Count();
@@ -1308,7 +1301,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
             Common.src.Model.Nomina._1_2.IncapacidadModel row = null;
             try
             {
-                var _data = listOrEmpty(Incapacidades);
+                var _data = Incapacidades?.AsParallel().ToList() ?? new List<Common.src.Model.Nomina._1_2.IncapacidadModel>();
                 if (_data != null)
                 {
                     count = _data?.Count();
