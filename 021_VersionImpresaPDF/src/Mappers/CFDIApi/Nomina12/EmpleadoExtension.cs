@@ -30,21 +30,21 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
                 // null and the other contract fields keep their defaults.
                 empleado.FechaInicioRelacionLaboral = empleadoCFDI.getContrato()?.getFechaInicioRelacionLaboral() ;
                 empleado.Antiguedad = empleadoCFDI.getAntiguidad();
-                if (empleadoCFDI.getContrato() != null) empleado.TipoContracto = empleadoCFDI.getContrato().getTipoContrato();
+                empleado.TipoContracto = empleadoCFDI.getContrato()?.getTipoContrato();
                 empleado.Sindicalizado = empleadoCFDI.getSindicalizado();
                 empleado.TipoJornada = empleadoCFDI.getTipoJornada();
-                if (empleadoCFDI.getContrato() != null) empleado.TipoRegimen = empleadoCFDI.getContrato().getTipoRegimen();
+                empleado.TipoRegimen = empleadoCFDI.getContrato()?.getTipoRegimen();
                 empleado.NumeroEmpleado = empleadoCFDI.getNumeroEmpleado();
                 empleado.Departamento = empleadoCFDI.getDepartamento();
                 // The job-position and salary-payment groups are read only when present. A
                 // missing group leaves its own fields at their defaults.
-                if (empleadoCFDI.getActividadPuesto() != null) empleado.Puesto = empleadoCFDI.getActividadPuesto().getPuesto();
-                if (empleadoCFDI.getActividadPuesto() != null) empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto().getRiesgoPuesto();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario().getPeriodicidadPago();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.Banco = empleadoCFDI.getPagoSalario().getBanco();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.CuentaBancario = empleadoCFDI.getPagoSalario().getCuentaBancaria();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario().getSalarioBaseCoutaAportaciones();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario().getSalarioDiarioIntegredo();
+                empleado.Puesto = empleadoCFDI.getActividadPuesto()?.getPuesto();
+                empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto()?.getRiesgoPuesto();
+                empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario()?.getPeriodicidadPago();
+                empleado.Banco = empleadoCFDI.getPagoSalario()?.getBanco();
+                empleado.CuentaBancario = empleadoCFDI.getPagoSalario()?.getCuentaBancaria();
+                empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario()?.getSalarioBaseCoutaAportaciones() ?? 0;
+                empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario()?.getSalarioDiarioIntegredo() ?? 0;
                 empleado.ClaveEntidadFederativa = empleadoCFDI.getClaveEntiedadFederativa();
                 empleado.Procedencia = Common.src.Enum.ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 empleado.UUID = uuid;
@@ -74,19 +74,19 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina12
                 empleado.NumeroSeguridadSocial = empleadoCFDI.getNumeroSeguroSocial();
                 empleado.FechaInicioRelacionLaboral = empleadoCFDI.getContrato()?.getFechaInicioRelacionLaboral();
                 empleado.Antiguedad = empleadoCFDI.getAntiguidad();
-                if (empleadoCFDI.getContrato() != null) empleado.TipoContracto = empleadoCFDI.getContrato().getTipoContrato();
+                empleado.TipoContracto = empleadoCFDI.getContrato()?.getTipoContrato();
                 empleado.Sindicalizado = empleadoCFDI.getSindicalizado();
                 empleado.TipoJornada = empleadoCFDI.getTipoJornada();
-                if (empleadoCFDI.getContrato() != null) empleado.TipoRegimen = empleadoCFDI.getContrato().getTipoRegimen();
+                empleado.TipoRegimen = empleadoCFDI.getContrato()?.getTipoRegimen();
                 empleado.NumeroEmpleado = empleadoCFDI.getNumeroEmpleado();
                 empleado.Departamento = empleadoCFDI.getDepartamento();
-                if (empleadoCFDI.getActividadPuesto() != null) empleado.Puesto = empleadoCFDI.getActividadPuesto().getPuesto();
-                if (empleadoCFDI.getActividadPuesto() != null) empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto().getRiesgoPuesto();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario().getPeriodicidadPago();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.Banco = empleadoCFDI.getPagoSalario().getBanco();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.CuentaBancario = empleadoCFDI.getPagoSalario().getCuentaBancaria();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario().getSalarioBaseCoutaAportaciones();
-                if (empleadoCFDI.getPagoSalario() != null) empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario().getSalarioDiarioIntegredo();
+                empleado.Puesto = empleadoCFDI.getActividadPuesto()?.getPuesto();
+                empleado.RiesgoPuesto = empleadoCFDI.getActividadPuesto()?.getRiesgoPuesto();
+                empleado.PeriodicidadPago = empleadoCFDI.getPagoSalario()?.getPeriodicidadPago();
+                empleado.Banco = empleadoCFDI.getPagoSalario()?.getBanco();
+                empleado.CuentaBancario = empleadoCFDI.getPagoSalario()?.getCuentaBancaria();
+                empleado.SalarioBaseCoutaAportacion = empleadoCFDI.getPagoSalario()?.getSalarioBaseCoutaAportaciones() ?? 0;
+                empleado.SalarioDiarioIntegrado = empleadoCFDI.getPagoSalario()?.getSalarioDiarioIntegredo() ?? 0;
                 empleado.ClaveEntidadFederativa = empleadoCFDI.getClaveEntiedadFederativa();
             }
             catch (Exception ex)
