@@ -51,9 +51,9 @@ namespace CFDI.src.Complementos.Nomina
         public double calcularTotalImporteExento()
         {
             var total = 0.00;
-            foreach (var detalleNomina1 in perceciones)
+            foreach (var detalleNomina in perceciones)
             {
-                total += detalleNomina1.getImporteExento();
+                total += detalleNomina.getImporteExento();
             }
             return CFDIUtils.convertDoubleGlobalizationUSD(total);
         }

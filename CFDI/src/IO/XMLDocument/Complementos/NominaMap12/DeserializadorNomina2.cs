@@ -53,7 +53,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12
                 // ends the loop for all remaining nodes.
                 foreach (XmlElement elemento in xNomina)
                 {
-                    CFDI.src.Complementos.Nomina.NominaComprobante nominact1 = null;
+                    CFDI.src.Complementos.Nomina.NominaComprobante nomina = null;
 
                     string Version = "";
                     string TipoNomina = "";
@@ -83,20 +83,20 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12
                     fPago.setFechaInicial(FechaInicialPago);
                     fPago.setFechaFinal(FechaFinalPago);
 
-                    nominact1 = new CFDI.src.Complementos.Nomina.NominaComprobante();
-                    nominact1.setVersion(Version);
-                    nominact1.setTipoNomina(TipoNomina);
-                    nominact1.setFechaPago(fPago);
-                    nominact1.setNumeroDiasPagados(NumDiasPagados);
-                    nominact1.setTotalPercepciones(TotalPercepciones);
-                    nominact1.setTotalDeducciones(TotalDeducciones);
-                    nominact1.setTotalOtrosPagos(TotalOtrosPagos);
+                    nomina = new CFDI.src.Complementos.Nomina.NominaComprobante();
+                    nomina.setVersion(Version);
+                    nomina.setTipoNomina(TipoNomina);
+                    nomina.setFechaPago(fPago);
+                    nomina.setNumeroDiasPagados(NumDiasPagados);
+                    nomina.setTotalPercepciones(TotalPercepciones);
+                    nomina.setTotalDeducciones(TotalDeducciones);
+                    nomina.setTotalOtrosPagos(TotalOtrosPagos);
 
                     // Errors inside the child sections are caught there. The comprobante is still
                     // added, carrying whichever sections were set before the failure.
-                    deserializarElementosNomina(elemento, nominact1);
+                    deserializarElementosNomina(elemento, nomina);
 
-                    nominact.Add(nominact1);
+                    nominact.Add(nomina);
                 }
             }
             catch (Exception ex)

@@ -32,7 +32,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
 
         private XmlNodeList _nodoPartes;
 
-        private XmlNodeList _nodoImpuestos1;
+        private XmlNodeList _nodoImpuestos;
 
         private XmlNodeList _nodoComplementoConcepto;
 
@@ -168,12 +168,12 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
 
                 // GetElementsByTagName matches descendants at any depth, in document order, and
                 // only in the CFDI 4.0 namespace; elements in another namespace are not found.
-                _nodoImpuestos1 = ((XmlElement)xmlNodoConcepto[0]).GetElementsByTagName(
+                _nodoImpuestos = ((XmlElement)xmlNodoConcepto[0]).GetElementsByTagName(
                     "Impuestos", "http://www.sat.gob.mx/cfd/4");
-                if (_nodoImpuestos1.Count > 0)
+                if (_nodoImpuestos.Count > 0)
                 {
                     _conceptoImpuesto = new DeserializadorConceptoImpuesto40();
-                    _conceptoImpuesto.deserializarConceptoImpuesto(_nodoImpuestos1, concepto);
+                    _conceptoImpuesto.deserializarConceptoImpuesto(_nodoImpuestos, concepto);
                 }
             }
             catch (Exception error)
@@ -353,9 +353,9 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
                     ((IDisposable)_nodoPartes).Dispose();
                 }
 
-                if (_nodoImpuestos1 != null)
+                if (_nodoImpuestos != null)
                 {
-                    ((IDisposable)this._nodoImpuestos1).Dispose();
+                    ((IDisposable)this._nodoImpuestos).Dispose();
                 }
 
                 if (_conceptoImpuesto != null)

@@ -29,10 +29,10 @@ namespace CFDI.src.IO.XMLDocument.V40.ReceptorMap
                     string rfc = "";
                     string nombre = "";
                     string residenciaFiscal = "";
-                    string regimenFiscalEmisor = "";
+                    string regimenFiscalReceptor = "";
                     string domicilioFiscalReceptor = "";
                     string registroIDTributario = "";
-                    string usoCFD1 = "";
+                    string usoCFDI = "";
 
                     Direccion direccionFiscal = null;
                     ResidenciaFiscal residenciaFisc = null;
@@ -40,9 +40,9 @@ namespace CFDI.src.IO.XMLDocument.V40.ReceptorMap
                     // Nodo Receptor
                     rfc = Utils.XMLDocumentUtil.isAttributeRequired(nodo, "Rfc");
                     nombre = Utils.XMLDocumentUtil.isAttributeRequired(nodo, "Nombre");
-                    usoCFD1 = Utils.XMLDocumentUtil.isAttributeRequired(nodo, "UsoCFDI");
+                    usoCFDI = Utils.XMLDocumentUtil.isAttributeRequired(nodo, "UsoCFDI");
                     domicilioFiscalReceptor = Utils.XMLDocumentUtil.isAttributeRequired(nodo, "DomicilioFiscalReceptor");
-                    regimenFiscalEmisor = Utils.XMLDocumentUtil.isAttributeRequired(nodo, "RegimenFiscalReceptor");
+                    regimenFiscalReceptor = Utils.XMLDocumentUtil.isAttributeRequired(nodo, "RegimenFiscalReceptor");
                     // The optional attributes are read after the required ones, so the same
                     // ResidenciaFiscal and tax ID values feed both the residence object and the
                     // entity.
@@ -67,9 +67,9 @@ namespace CFDI.src.IO.XMLDocument.V40.ReceptorMap
                     entidadReceptor.setNombre(nombre);
                     entidadReceptor.setResidenciaFiscal(residenciaFisc);
                     entidadReceptor.setNumeroRegistroTributario(registroIDTributario);
-                    entidadReceptor.setUsoCFDI(usoCFD1);
+                    entidadReceptor.setUsoCFDI(usoCFDI);
                     entidadReceptor.setDomicilioFiscal(direccionFiscal);
-                    entidadReceptor.setRegimenFiscal(regimenFiscalEmisor);
+                    entidadReceptor.setRegimenFiscal(regimenFiscalReceptor);
 
                     LoggerService.LogDebug("Deserializando el nodo Receptores de la versión 4.0", TipoLog.LOG_INFO);
                 }

@@ -25,7 +25,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
         private XmlNodeList _nodoInformacionAduanera;
         private XmlNodeList _nodoCuentaPredial;
         private XmlNodeList _nodoPartes;
-        private XmlNodeList _nodoImpuestos1;
+        private XmlNodeList _nodoImpuestos;
         private XmlNodeList _nodoComplementoConcepto;
 
         private DeserializadorConceptoImpuesto _conceptoImpuesto;
@@ -168,13 +168,13 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
                 // GetElementsByTagName matches descendants at any depth, not only direct children,
                 // and only in the CFDI 3.3 namespace. Elements with the same local name in another
                 // namespace are not matched.
-                _nodoImpuestos1 = ((XmlElement)xmlNodoConcepto[0]).GetElementsByTagName("Impuestos", "http://www.sat.gob.mx/cfd/3");
-                if (_nodoImpuestos1.Count > 0)
+                _nodoImpuestos = ((XmlElement)xmlNodoConcepto[0]).GetElementsByTagName("Impuestos", "http://www.sat.gob.mx/cfd/3");
+                if (_nodoImpuestos.Count > 0)
                 {
                     _conceptoImpuesto = new DeserializadorConceptoImpuesto();
                     // The whole list is passed on, but the impuesto reader only looks under its
                     // first element.
-                    _conceptoImpuesto.deserializarConceptoImpuesto(_nodoImpuestos1, concepto);
+                    _conceptoImpuesto.deserializarConceptoImpuesto(_nodoImpuestos, concepto);
                 }
             }
             catch (Exception e)
@@ -319,9 +319,9 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
                 {
                     ((IDisposable)_nodoPartes).Dispose();
                 }
-                if (_nodoImpuestos1 != null)
+                if (_nodoImpuestos != null)
                 {
-                    ((IDisposable)_nodoImpuestos1).Dispose();
+                    ((IDisposable)_nodoImpuestos).Dispose();
                 }
                 if (_conceptoImpuesto != null)
                 {

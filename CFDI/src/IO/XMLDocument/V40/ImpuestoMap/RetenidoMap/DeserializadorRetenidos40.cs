@@ -42,7 +42,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap.RetenidoMap
                 {
                     string tipoFactor = "";
                     double importe = 0;
-                    double basege = 0;
+                    double baseImpuesto = 0;
                     // Impuesto requires a Concepto. It is built from fixed values because these
                     // withheld taxes are document-level rather than tied to a line item.
                     Concepto concepto = new Concepto(0, 0, "", "N/A");
@@ -50,18 +50,18 @@ namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap.RetenidoMap
                     string impuestoNombre = XRetenid.GetAttribute("Impuesto");
 
                     importe = XMLDocumentUtil.isAttributeOptionalDouble(XRetenid, "Importe");
-                    basege = XMLDocumentUtil.isAttributeOptionalDouble(XRetenid, "Base");
+                    baseImpuesto = XMLDocumentUtil.isAttributeOptionalDouble(XRetenid, "Base");
                     tipoFactor = XMLDocumentUtil.isAttributeOptional(XRetenid, "TipoFactor");
 
 
                     // Only Importe, TipoFactor and Base are set here. setTasaCouta is never called
                     // for withheld taxes.
-                    Impuesto impuesto1 = new Impuesto(impuestoNombre, concepto);
-                    impuesto1.setImporte(importe);
-                    impuesto1.setTipoFactor(tipoFactor);
-                    impuesto1.setBase(basege);
+                    Impuesto retenido = new Impuesto(impuestoNombre, concepto);
+                    retenido.setImporte(importe);
+                    retenido.setTipoFactor(tipoFactor);
+                    retenido.setBase(baseImpuesto);
 
-                    impuesto.addRetenido(impuesto1);
+                    impuesto.addRetenido(retenido);
                 }
             }
             catch (Exception e)

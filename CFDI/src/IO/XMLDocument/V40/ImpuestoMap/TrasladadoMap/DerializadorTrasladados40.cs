@@ -41,7 +41,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap.TrasladadoMap
                 {
                     double tasacouta = 0;
                     double importe = 0;
-                    double basege = 0;
+                    double baseImpuesto = 0;
                     string tipoFactor = "";
                     // Impuesto requires a Concepto. These entries come from the document-level
                     // Impuestos rather than from a line item, so one is built from fixed values
@@ -51,17 +51,17 @@ namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap.TrasladadoMap
                     string impuestoNombre = XTras.GetAttribute("Impuesto");
                     tasacouta = XMLDocumentUtil.isAttributeOptionalDouble(XTras, "TasaOCuota");
                     importe = XMLDocumentUtil.isAttributeOptionalDouble(XTras, "Importe");
-                    basege = XMLDocumentUtil.isAttributeOptionalDouble(XTras, "Base");
+                    baseImpuesto = XMLDocumentUtil.isAttributeOptionalDouble(XTras, "Base");
                     tipoFactor = XMLDocumentUtil.isAttributeOptional(XTras, "TipoFactor");
 
 
-                    Impuesto impuesto1 = new Impuesto(impuestoNombre, concepto);
-                    impuesto1.setTasaCouta(tasacouta);
-                    impuesto1.setImporte(importe);
-                    impuesto1.setTipoFactor(tipoFactor);
-                    impuesto1.setBase(basege);
+                    Impuesto trasladado = new Impuesto(impuestoNombre, concepto);
+                    trasladado.setTasaCouta(tasacouta);
+                    trasladado.setImporte(importe);
+                    trasladado.setTipoFactor(tipoFactor);
+                    trasladado.setBase(baseImpuesto);
 
-                    impuesto.addTrasladado(impuesto1);
+                    impuesto.addTrasladado(trasladado);
                 }
             }
             catch (Exception e)
