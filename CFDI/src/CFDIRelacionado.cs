@@ -29,8 +29,8 @@ namespace CFDI.src
 
         public void setIDRelacionados(String idCFDIRelacionados) {
 
-            // The value is stored only after validCaracterVacio returns.
-            CFDIUtils.validCaracterVacio(idCFDIRelacionados);
+            // The value is stored only after validSinLetrasNiEspacios returns.
+            CFDIUtils.validSinLetrasNiEspacios(idCFDIRelacionados);
             this.idCFDIRelacionados = idCFDIRelacionados;
         }
         public String getIDCFDIRelacionados() {

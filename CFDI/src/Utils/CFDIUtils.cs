@@ -275,9 +275,9 @@ namespace CFDI.src.Utils
         }
 
         /// <summary>
-        /// Throws if the string contains any letter or whitespace, despite the name.
+        /// Throws if the string contains any letter or whitespace.
         /// </summary>
-        public static void validCaracterVacio(String cadena)
+        public static void validSinLetrasNiEspacios(String cadena)
         {
             if (Regex.IsMatch(cadena, @"[\p{L}\s]"))
             {

@@ -116,9 +116,9 @@ namespace CFDI.src.Complementos.Carta_Porte
         }
 
         /// <summary>
-        /// Despite its name this appends; repeated calls keep every stop, including duplicates.
+        /// Repeated calls keep every stop, including duplicates.
         /// </summary>
-        public void setUbicacion(CartaPorteUbicacionCFDI ubicacionCFDI) {
+        public void addUbicacion(CartaPorteUbicacionCFDI ubicacionCFDI) {
             this.ListaUbicacion.Add(ubicacionCFDI);
         }
 

@@ -27,12 +27,9 @@ namespace CFDI.src.Complementos.FideicomisoNoEmpresarial
             return this.IntegracIngresos;
         }
 
-        /// <summary>
-        /// The parameter name is for inflows, but the value is stored as the outflow period total.
-        /// </summary>
-        public double setMontTotEgresPeriodo(double MontTotEntradasPeriodo)
+        public double setMontTotEgresPeriodo(double MontTotEgresPeriodo)
         {
-            return this.MontTotEgresPeriodo = MontTotEntradasPeriodo;
+            return this.MontTotEgresPeriodo = MontTotEgresPeriodo;
         }
 
         public double getMontTotEgresPeriodo()
@@ -40,9 +37,9 @@ namespace CFDI.src.Complementos.FideicomisoNoEmpresarial
             return this.MontTotEgresPeriodo;
         }
 
-        public double setPartPropDelFideicom(double PartPropAcumDelFideicom)
+        public double setPartPropDelFideicom(double PartPropDelFideicom)
         {
-            return this.PartPropDelFideicom = PartPropAcumDelFideicom;
+            return this.PartPropDelFideicom = PartPropDelFideicom;
         }
 
         public double getPartPropDelFideicom()

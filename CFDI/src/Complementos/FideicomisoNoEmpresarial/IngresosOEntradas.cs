@@ -18,10 +18,7 @@ namespace CFDI.src.Complementos.FideicomisoNoEmpresarial
             return this.IntegracIngresos = IntegracIngresos;
         }
 
-        /// <summary>
-        /// Despite the name, this getter returns the inflow breakdown.
-        /// </summary>
-        public IntegracIngresos getIntegracEgresos()
+        public IntegracIngresos getIntegracIngresos()
         {
             return this.IntegracIngresos;
         }
