@@ -49,8 +49,7 @@ namespace CFDI.src
         /// </summary>
         public double getTotal()
         {
-            double sd = CFDIUtils.convertDoubleGlobalizationUSD(total);
-            return sd;
+            return CFDIUtils.convertDoubleGlobalizationUSD(total);
         }
 
         /// <summary>

@@ -54,9 +54,7 @@ namespace CFDI.src
         public double calcularImporte()
         {
             
-            double tmp = getTasaCouta() * getBase();
-                        
-            return CFDIUtils.convertDoubleGlobalizationUSD(tmp);
+            return CFDIUtils.convertDoubleGlobalizationUSD(getTasaCouta() * getBase());
         }
 		
 		/// <summary>
@@ -65,8 +63,7 @@ namespace CFDI.src
 		/// </summary>
 		public double calcularImporteBase()
         {            
-            double iimporte = concepto.calcularImporte() - concepto.getDescuento();
-            return iimporte;
+            return concepto.calcularImporte() - concepto.getDescuento();
         }
 
         public string setTipoImpuestos(string tipoImpuesto)

@@ -64,8 +64,7 @@ namespace CFDI.src.Utils
         /// </summary>
         public static String convertFechaYYYMMDDHMMSStoStringReplacePMandAM(DateTime fecha)
         {
-            String cadenaFecha = fecha.ToString("yyyy-MM-dd HH:mm:ss").Replace(" p. m.", "").Replace(" a. m.", "");
-            return cadenaFecha;
+            return fecha.ToString("yyyy-MM-dd HH:mm:ss").Replace(" p. m.", "").Replace(" a. m.", "");
         }
 
         /// <summary>

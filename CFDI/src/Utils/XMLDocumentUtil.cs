@@ -132,9 +132,7 @@ namespace CFDI.src.Utils
 
             v = node.Attributes[cadena].Value;
 
-            DateTime result = Convert.ToDateTime(v); 
-
-            return result;
+            return Convert.ToDateTime(v);
         }
 
         /// <summary>
@@ -150,9 +148,7 @@ namespace CFDI.src.Utils
 
             v = node.Attributes[cadena].Value;
 
-            int atributoInt16 = Convert.ToInt32(v);
-
-            return atributoInt16;
+            return Convert.ToInt32(v);
         }
     }
 }
