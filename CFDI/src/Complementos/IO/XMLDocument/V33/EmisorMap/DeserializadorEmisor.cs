@@ -14,7 +14,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.EmisorMap
 
         public EmpresaFiscal deserializarEmisor(XmlNodeList XEmisor)
         {
-            EmpresaFiscal objEdc = null;
+            EmpresaFiscal entidadEmisor = null;
             try {
                 // Only the last element's record survives; an empty list yields null.
                 foreach (XmlElement item in XEmisor)
@@ -27,9 +27,9 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.EmisorMap
                     Regimen = item.isAttributeRequired("RegimenFiscal");
                     Nombre = item.isAttributeOptional("Nombre"); 
                         
-                    objEdc = new EmpresaFiscal(new RFC(RFC));
-                    objEdc.setNombre(Nombre);
-                    objEdc.setRegimen(Regimen);
+                    entidadEmisor = new EmpresaFiscal(new RFC(RFC));
+                    entidadEmisor.setNombre(Nombre);
+                    entidadEmisor.setRegimen(Regimen);
                 }
                 // Logged once after the loop, even when the list is empty.
                 LoggerService.LogDebug("Deserializando el nodo Emisores de la versión 3.3",TipoLog.LOG_INFO);
@@ -41,7 +41,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.EmisorMap
                 // record.
                 LoggerService.LogError("Error en Deserializar Emisor  | V33 | " + ex.Message, TipoLog.LOG_INFO);
             }
-            return objEdc;
+            return entidadEmisor;
         }
     }
 }

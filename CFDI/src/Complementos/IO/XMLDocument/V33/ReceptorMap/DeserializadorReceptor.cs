@@ -14,11 +14,11 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ReceptorMap
     {
         public EmpresaFiscal deserializarReceptor(XmlNodeList XReceptor)
         {
-            EmpresaFiscal objEdc = null;
+            EmpresaFiscal entidadReceptor = null;
             
             try
             {
-                // Each element replaces objEdc, so with several nodes only the last is returned;
+                // Each element replaces entidadReceptor, so with several nodes only the last is returned;
                 // an empty list returns null.
                 foreach (XmlElement item in XReceptor)
                 {
@@ -28,7 +28,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ReceptorMap
                     var Residencia = "";
                     var NumRegId = "";
                     var UsoCFDI = "";
-                    ResidenciaFiscal objRes = null;
+                    ResidenciaFiscal residenciaFisc = null;
 
                     RFC = item.isAttributeRequired("Rfc");
                     Nombre = item.isAttributeOptional("Nombre");
@@ -38,15 +38,15 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ReceptorMap
 
                     // NumRegId is stored both inside the residence object and directly on the
                     // company record.
-                    objRes = new ResidenciaFiscal();
-                    objRes.setNumeroRegistroID(NumRegId);
-                    objRes.setResidenciaFiscal(Residencia);
+                    residenciaFisc = new ResidenciaFiscal();
+                    residenciaFisc.setNumeroRegistroID(NumRegId);
+                    residenciaFisc.setResidenciaFiscal(Residencia);
 
-                    objEdc = new EmpresaFiscal(new RFC(RFC));
-                    objEdc.setNombre(Nombre);
-                    objEdc.setResidenciaFiscal(objRes);
-                    objEdc.setNumeroRegistroTributario(NumRegId);
-                    objEdc.setUsoCFDI(UsoCFDI);
+                    entidadReceptor = new EmpresaFiscal(new RFC(RFC));
+                    entidadReceptor.setNombre(Nombre);
+                    entidadReceptor.setResidenciaFiscal(residenciaFisc);
+                    entidadReceptor.setNumeroRegistroTributario(NumRegId);
+                    entidadReceptor.setUsoCFDI(UsoCFDI);
                     LoggerService.LogDebug("Deserializando el nodo Receptores de la versión 3.3", TipoLog.LOG_INFO);
                 }                
             }
@@ -56,7 +56,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ReceptorMap
                 // built before the failure.
                 LoggerService.LogError("Error en Deserializar Receptor  | V33 | " + ex.Message, TipoLog.LOG_INFO);
             }
-            return objEdc;
+            return entidadReceptor;
         }
     }
 }
