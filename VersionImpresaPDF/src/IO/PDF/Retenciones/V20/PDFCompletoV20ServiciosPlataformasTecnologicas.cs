@@ -181,7 +181,7 @@ public class PDFCompletoV20ServiciosPlataformasTecnologicas : IPDF, IDisposable
     /// </summary>
     private string addQr()
     {
-        var url = "";
+        var qrImage = "";
 
         ParametrosQr parametrosQr = new()
         {
@@ -195,9 +195,9 @@ public class PDFCompletoV20ServiciosPlataformasTecnologicas : IPDF, IDisposable
             NumeroRegistroTributario = _retencion?.Receptor?.NumeroRegistroTributario
         };
 
-        url = QRUtil.QRCadena(parametrosQr);
+        qrImage = QRUtil.QRCadena(parametrosQr);
 
-        return url;
+        return qrImage;
     }
 
     /// <summary>

@@ -139,7 +139,7 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
         /// </summary>
         private string addQr()
         {
-            string rutaLogo = "";
+            string qrImage = "";
             ParametrosQr parametrosQr = new ParametrosQr()
             {
                 RFCEmisor = _comprobante?.Emisor?.RFC,
@@ -150,8 +150,8 @@ namespace VersionImpresaPDF.IO.PDF.Pagos.V33.Vigente
                 Version = _comprobante.Version
             };
 
-            rutaLogo = QRUtil.QRCadena(parametrosQr);
-            return rutaLogo;
+            qrImage = QRUtil.QRCadena(parametrosQr);
+            return qrImage;
         }
 
         /// <summary>

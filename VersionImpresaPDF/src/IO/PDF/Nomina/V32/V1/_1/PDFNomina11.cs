@@ -139,11 +139,11 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
 
         private string addQr()
         {
-            string shortUrlQr = "";
+            string qrImage = "";
 
             // The QR payload is built from the issuer and receiver RFC, seal, UUID, total and
             // version. The ?. operators only cover Emisor and Receptor.
-            ParametrosQr p = new ParametrosQr()
+            ParametrosQr parametrosQr = new ParametrosQr()
             {
                 RFCEmisor = _comprobante?.Emisor?.RFC,
                 RFCReceptor = _comprobante?.Receptor?.RFC,
@@ -154,9 +154,9 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._1
             };
 
             // The returned string is passed as the imageQR report parameter.
-            shortUrlQr = QRUtil.QRCadena(p);
+            qrImage = QRUtil.QRCadena(parametrosQr);
 
-            return shortUrlQr;
+            return qrImage;
         }
 
         public void addDataSourceTotalModel()

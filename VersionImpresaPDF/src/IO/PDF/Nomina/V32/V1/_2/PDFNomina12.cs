@@ -212,7 +212,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
         {
             string imagen = "";
 
-            var qr = new ParametrosQr
+            var parametrosQr = new ParametrosQr
             {
                 RFCEmisor = _comprobante?.Emisor?.RFC,
                 RFCReceptor = _comprobante?.Receptor?.RFC,
@@ -222,7 +222,7 @@ namespace VersionImpresaPDF.IO.PDF.Nomina.V32.V1._2
                 Version = _comprobante.Version
             };
 
-            imagen = QRUtil.QRCadena(qr);
+            imagen = QRUtil.QRCadena(parametrosQr);
 
             return imagen;
         }

@@ -240,7 +240,7 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
 
         private string addQr()
         {
-            string qrprinter = "";
+            string qrImage = "";
             // The QR payload comes only from the issuer and receiver RFC, seal, UUID, total and
             // version.
             var parametros = new ParametrosQr()
@@ -252,8 +252,8 @@ namespace VersionImpresaPDF.src.IO.PDF.Nomina.V1._2._4._0
                 Total = _comprobante.Total,
                 Version = _comprobante.Version
             };
-            qrprinter = QRUtil.QRCadena(parametros);
-            return qrprinter;
+            qrImage = QRUtil.QRCadena(parametros);
+            return qrImage;
         }
 
 
