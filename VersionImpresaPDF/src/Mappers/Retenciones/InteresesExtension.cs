@@ -11,25 +11,25 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
         /// </summary>
         public static InteresModel MapingCFDIToModel(CFDI.src.Complementos.Intereses.Intereses intereses)
         {
-            InteresModel pres = new InteresModel();
+            InteresModel interesModel = new InteresModel();
             try
             {
-                pres.Version = intereses?.getVersion();
-                pres.SistFinanciero = intereses?.getSistFinanciero();
-                pres.RetiroAORESRetInt = intereses?.getRetiroAORESRetInt();
-                pres.OperFinancDerivad = intereses?.getOperFinancDerivad();
-                pres.MontIntNominal = intereses.getMontIntNominal();
-                pres.MontIntReal = intereses.getMontIntReal();
-                pres.Perdida = intereses.getPerdida();
+                interesModel.Version = intereses?.getVersion();
+                interesModel.SistFinanciero = intereses?.getSistFinanciero();
+                interesModel.RetiroAORESRetInt = intereses?.getRetiroAORESRetInt();
+                interesModel.OperFinancDerivad = intereses?.getOperFinancDerivad();
+                interesModel.MontIntNominal = intereses.getMontIntNominal();
+                interesModel.MontIntReal = intereses.getMontIntReal();
+                interesModel.Perdida = intereses.getPerdida();
                 // Procedencia and UUID are left empty here. This mapper has no origin or UUID to
                 // assign.
-                pres.Procedencia = "";
-                pres.UUID = "";
+                interesModel.Procedencia = "";
+                interesModel.UUID = "";
             }catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en mapear los Intereses | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
-            return pres;
+            return interesModel;
         }
     }
 }

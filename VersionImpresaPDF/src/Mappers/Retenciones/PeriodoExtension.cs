@@ -11,20 +11,20 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
         /// </summary>
         public static PeriodoModel MapingCFDIToModel(CFDI.Periodo periodo)
         {
-            PeriodoModel pres = new PeriodoModel();
+            PeriodoModel periodoModel = new PeriodoModel();
             try
             {
-                pres.MesIni = periodo.getMesIni();
-                pres.MesFin = periodo.getMesFin();
-                pres.Ejercicio = periodo.getEjercicio();
-                pres.Procedencia = "";
-                pres.UUID = "";
+                periodoModel.MesIni = periodo.getMesIni();
+                periodoModel.MesFin = periodo.getMesFin();
+                periodoModel.Ejercicio = periodo.getEjercicio();
+                periodoModel.Procedencia = "";
+                periodoModel.UUID = "";
             }
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en mapear el Periodo | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
-            return pres;
+            return periodoModel;
         }
     }
 }

@@ -11,22 +11,22 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
         /// </summary>
         public static PremioModel MapingCFDIToModel(CFDI.src.Complementos.Premios.Premios premios)
         {
-            PremioModel predMod = new PremioModel();
+            PremioModel premioModel = new PremioModel();
             try
             {
-                predMod.Version = premios.getVersion();
-                predMod.EntidadFederativa = premios?.getEntidadFederativa();
-                predMod.MontTotPago = premios.getMontTotPago();
-                predMod.MontTotPagoGrav = premios.getMontTotPagoGrav();
-                predMod.MontTotPagoExent = premios.getMontTotPagoExent();
-                predMod.Procedencia = "";
-                predMod.UUID = "";
+                premioModel.Version = premios.getVersion();
+                premioModel.EntidadFederativa = premios?.getEntidadFederativa();
+                premioModel.MontTotPago = premios.getMontTotPago();
+                premioModel.MontTotPagoGrav = premios.getMontTotPagoGrav();
+                premioModel.MontTotPagoExent = premios.getMontTotPagoExent();
+                premioModel.Procedencia = "";
+                premioModel.UUID = "";
             }
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en mapear los Premios | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
-            return predMod;
+            return premioModel;
         }
     }
 }
