@@ -311,10 +311,10 @@ namespace VersionImpresaPDF.src.Adaptador
         /// </summary>
         private PagosModel extraerPagos(CFDI.src.Comprobante comprobante)
         {
-            PagosModel pagoModel = null;
+            PagosModel pagosModel = null;
             if (comprobante.getPagos() != null)
             {
-                pagoModel = PagosExtension.MapingCFDIToModel(comprobante.getPagos());
+                pagosModel = PagosExtension.MapingCFDIToModel(comprobante.getPagos());
                 List<CFDI.src.Complementos.Pago_.Pago> pagoList = comprobante.getPagos().getPagos();
                 TotalesModel totalesModel = null;
                 if (comprobante.getPagos().getTotales() != null)
@@ -323,13 +323,13 @@ namespace VersionImpresaPDF.src.Adaptador
                 }
                 // Set even when null, so any totals the PagosExtension mapper filled are replaced
                 // by the TotalesExtension result or by null.
-                pagoModel.Totales = totalesModel;
+                pagosModel.Totales = totalesModel;
                 if (pagoList != null)
                 { 
                     List<PagoModel> pagoModelList = new List<PagoModel>();
                     foreach (CFDI.src.Complementos.Pago_.Pago item in pagoList)
                     {
-                        PagoModel pagoModel1 = PagoExtension.MapingCFDIToModel(item);
+                        PagoModel pagoModel = PagoExtension.MapingCFDIToModel(item);
                         List<CFDI.src.Complementos.Pagos.DocumentoRelacionado> documentoRelacionadoList = item.getDocumentosRelacionados();
                         List<CFDI.src.Complementos.Pagos.ImpuestosP> impuestosPs = item.getImpuestoP();
                         // A payment can carry taxes in two shapes, read from getImporteImpuesto()
@@ -340,13 +340,13 @@ namespace VersionImpresaPDF.src.Adaptador
                         if (documentoRelacionadoList != null)
                         {
                             List<DocumentoRelacionadoModel> documentoRelacionadoModels = new List<DocumentoRelacionadoModel>();
-                            foreach (CFDI.src.Complementos.Pagos.DocumentoRelacionado item1 in documentoRelacionadoList)
+                            foreach (CFDI.src.Complementos.Pagos.DocumentoRelacionado documentoRelacionado in documentoRelacionadoList)
                             {
-                                DocumentoRelacionadoModel documentoRelacionadoModel = DocumentoRelacionadosExtension.MapingCFDIToModel(item1);
+                                DocumentoRelacionadoModel documentoRelacionadoModel = DocumentoRelacionadosExtension.MapingCFDIToModel(documentoRelacionado);
 
                                 // Withholdings and transfers per related document are kept as two
                                 // separate lists on the document model.
-                                List<CFDI.src.Complementos.Pagos.ImpuestosDR> impuestosDRs = item1.getRetencionesDR();
+                                List<CFDI.src.Complementos.Pagos.ImpuestosDR> impuestosDRs = documentoRelacionado.getRetencionesDR();
                                 if (impuestosDRs != null)
                                 {
                                     List<PagoRetencionesDRModel> pagoRetencionesDRModels = new List<PagoRetencionesDRModel>();
@@ -356,7 +356,7 @@ namespace VersionImpresaPDF.src.Adaptador
                                     }
                                     documentoRelacionadoModel.PagoRetencionDR = pagoRetencionesDRModels;
                                 }
-                                List<CFDI.src.Complementos.Pagos.ImpuestosDR> impuestosDRsT = item1.getTrasladosDR();
+                                List<CFDI.src.Complementos.Pagos.ImpuestosDR> impuestosDRsT = documentoRelacionado.getTrasladosDR();
                                 if (impuestosDRsT != null)
                                 {
                                     List<PagoTrasladosDRModel> pagoTrasladosDRModels = new List<PagoTrasladosDRModel>();
@@ -373,7 +373,7 @@ namespace VersionImpresaPDF.src.Adaptador
                                 documentoRelacionadoModels.Add(documentoRelacionadoModel);
                             }
 
-                            pagoModel1.DocumentoRelacionados = documentoRelacionadoModels;
+                            pagoModel.DocumentoRelacionados = documentoRelacionadoModels;
                         }
 
                         // Builds the ImporteImpuesto form first.
@@ -409,7 +409,7 @@ namespace VersionImpresaPDF.src.Adaptador
                                 pagoImpuestos.Add(pagoImpuestoModel);
                             }
 
-                            pagoModel1.Impuestos = pagoImpuestos;
+                            pagoModel.Impuestos = pagoImpuestos;
                         }
 
                         // If both tax forms are present, this assignment replaces the list set
@@ -428,9 +428,9 @@ namespace VersionImpresaPDF.src.Adaptador
                                 if (trasladoPs != null)
                                 {
                                     List<PagoImpuestoTrasladadoModel> impuestosTrasladadosP = new List<PagoImpuestoTrasladadoModel>();
-                                    foreach (CFDI.src.Complementos.Pagos.TrasladoP item2 in trasladoPs)
+                                    foreach (CFDI.src.Complementos.Pagos.TrasladoP trasladoP in trasladoPs)
                                     {
-                                        impuestosTrasladadosP.Add(TrasladosPExtension.MapingCFDIToModel(item2));
+                                        impuestosTrasladadosP.Add(TrasladosPExtension.MapingCFDIToModel(trasladoP));
                                     }
                                     pagoImpuestoModel.PagoImpuestosTrasladados = impuestosTrasladadosP;
                                 }
@@ -439,9 +439,9 @@ namespace VersionImpresaPDF.src.Adaptador
                                 if (retencionPs != null)
                                 {
                                     List<PagoImpuestoRetenidoModel> impuestosRetenidosP = new List<PagoImpuestoRetenidoModel>();
-                                    foreach (CFDI.src.Complementos.Pagos.RetencionP item2 in retencionPs)
+                                    foreach (CFDI.src.Complementos.Pagos.RetencionP retencionP in retencionPs)
                                     {
-                                        impuestosRetenidosP.Add(RetencionPExtension.MapingCFDIToModel(item2));
+                                        impuestosRetenidosP.Add(RetencionPExtension.MapingCFDIToModel(retencionP));
                                     }
                                     pagoImpuestoModel.PagoImpuestosRetenidos = impuestosRetenidosP;
                                 }
@@ -449,14 +449,14 @@ namespace VersionImpresaPDF.src.Adaptador
                                 impuestosP.Add(pagoImpuestoModel);
                             }
 
-                            pagoModel1.Impuestos = impuestosP;
+                            pagoModel.Impuestos = impuestosP;
                         }
-                        pagoModelList.Add(pagoModel1);
+                        pagoModelList.Add(pagoModel);
                     }
-                    pagoModel.Pagos = pagoModelList;
+                    pagosModel.Pagos = pagoModelList;
                 }
             }
-            return pagoModel;
+            return pagosModel;
         }
 
         /// <summary>

@@ -191,11 +191,11 @@ namespace VersionImpresaPDF.src.IO.PDF.Retenciones.V20
         {
             // The report dataset expects a list, so the single receipt is wrapped as a one-row
             // source.
-            List<RetencionModel> scr = new List<RetencionModel> { };
+            List<RetencionModel> listRetencion = new List<RetencionModel> { };
             try
             {
-                scr.Add(_retencion);
-                _localReportPDF.addDataSource(new ReportDataSource("DSetRetencion", scr));
+                listRetencion.Add(_retencion);
+                _localReportPDF.addDataSource(new ReportDataSource("DSetRetencion", listRetencion));
             }
             catch (Exception e)
             {

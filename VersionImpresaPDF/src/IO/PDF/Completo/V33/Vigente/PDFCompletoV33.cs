@@ -66,23 +66,23 @@ namespace VersionImpresaPDF.IO.PDF.Completo.V33.Vigente
         /// </summary>
         private ILocalReportPDF selectPlantilla(ILocalReportPDF localReportPDF)
         {
-            string dir = "";
+            string pathPlantilla = "";
             if (localReportPDF == null)
             {
                 if (_comprobante.Status?.ToLower() == "vigente")
                 {
-                    dir = Path.Combine(_configuracion.Storage.PathPlantillas, @"3.3\Vigente\VersionImpresaCompleta33.rdlc");
+                    pathPlantilla = Path.Combine(_configuracion.Storage.PathPlantillas, @"3.3\Vigente\VersionImpresaCompleta33.rdlc");
                 }
                 else if (_comprobante.Status?.ToLower() == "cancelado")
                 {
-                    dir = Path.Combine(_configuracion.Storage.PathPlantillas, @"3.3\Cancelado\VersionImpresaCompleta33Cancelado.rdlc");
+                    pathPlantilla = Path.Combine(_configuracion.Storage.PathPlantillas, @"3.3\Cancelado\VersionImpresaCompleta33Cancelado.rdlc");
                 }
                 else
                 {
-                    dir = Path.Combine(_configuracion.Storage.PathPlantillas, @"3.3\Vigente\VersionImpresaCompleta33.rdlc");
+                    pathPlantilla = Path.Combine(_configuracion.Storage.PathPlantillas, @"3.3\Vigente\VersionImpresaCompleta33.rdlc");
                 }
 
-                localReportPDF = new LocalReportPDF(dir);
+                localReportPDF = new LocalReportPDF(pathPlantilla);
             }
 
             return localReportPDF;

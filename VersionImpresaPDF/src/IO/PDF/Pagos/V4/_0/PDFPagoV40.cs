@@ -290,11 +290,11 @@ namespace VersionImpresaPDF.src.IO.PDF.Pagos.V4._0
                         {
                             foreach (var cfdiRelacionado in cfdisRelacionados.CFDIRelacionado)
                             {
-                                CFDIRelacionadosModel  cfdiRelacionado1 = new CFDIRelacionadosModel();
-                                cfdiRelacionado1.TipoRelacion = tipoRelacion;
-                                cfdiRelacionado1.UUID = cfdiRelacionado.UUIDRelacionado;
+                                CFDIRelacionadosModel  relacionadoModel = new CFDIRelacionadosModel();
+                                relacionadoModel.TipoRelacion = tipoRelacion;
+                                relacionadoModel.UUID = cfdiRelacionado.UUIDRelacionado;
 
-                                listaCFDIRelacionado.Add(cfdiRelacionado1);
+                                listaCFDIRelacionado.Add(relacionadoModel);
                             }
                             
                         }
