@@ -69,8 +69,7 @@ namespace VersionImpresaPDF.src.Adaptador
         /// </summary>
         private ComprobanteModel extraerComprobante(CFDI.src.Comprobante comprobante)
         {
-            ComprobanteModel comprobanteModel = src.Mappers.CFDIApi.ComprobanteExtension.MapingCFDIToModel(comprobante);
-            return comprobanteModel;
+            return src.Mappers.CFDIApi.ComprobanteExtension.MapingCFDIToModel(comprobante);
         }
 
         /// <summary>
@@ -568,8 +567,7 @@ namespace VersionImpresaPDF.src.Adaptador
                                 // created and the source has the entity node.
                                 if (patron.getEntidad() != null)
                                 {
-                                    Common.src.Model.Nomina._1_2.EntidadSNCFModel model = src.Mappers.CFDIApi.Nomina12.EntidadSNCFExtension.MapingCFDIToModel(patron.getEntidad());
-                                    patronModel.EntidadSNCFModel = model;
+                                    patronModel.EntidadSNCFModel = src.Mappers.CFDIApi.Nomina12.EntidadSNCFExtension.MapingCFDIToModel(patron.getEntidad());
                                 }
                             }
                             nominaModel.Emisor = patronModel;
@@ -618,8 +616,7 @@ namespace VersionImpresaPDF.src.Adaptador
                                         CFDI.src.Complementos.Nomina.AccionesTitulo accionesTitulo = detalle.getAccionesTitulo();
                                         if (accionesTitulo != null)
                                         {
-                                            Common.src.Model.Nomina._1_2.AccionTituloModel accionTituloModel = src.Mappers.CFDIApi.Nomina12.AccionesOTitulosExtension.MapingCFDIToModel(accionesTitulo);
-                                            percepcionModel.AccionTitulo = accionTituloModel;
+                                            percepcionModel.AccionTitulo = src.Mappers.CFDIApi.Nomina12.AccionesOTitulosExtension.MapingCFDIToModel(accionesTitulo);
                                         }
 
                                         List<CFDI.src.Complementos.Nomina.HoraExtra> horaExtras = detalle.getHoraExtra();
@@ -644,15 +641,13 @@ namespace VersionImpresaPDF.src.Adaptador
                                 CFDI.src.Complementos.Nomina.JubilacionPensionRetiro jubilacion = percepciones.getJubilacionPensionRetiro();
                                 if (jubilacion!=null)
                                 {
-                                    Common.src.Model.Nomina._1_2.JubilacionPensionRetiroModel jubilacionPensionRetiroModel = src.Mappers.CFDIApi.Nomina12.JubilacionPensionRetiroExtension.MapingCFDIToModel(jubilacion);
-                                    percepcionesModel.JubilacionPensionRetiro = jubilacionPensionRetiroModel;
+                                    percepcionesModel.JubilacionPensionRetiro = src.Mappers.CFDIApi.Nomina12.JubilacionPensionRetiroExtension.MapingCFDIToModel(jubilacion);
                                 }
 
                                 CFDI.src.Complementos.Nomina.SeparacionIndemimnizacion separacion = percepciones.getSeparacionIndemnizacion();
                                 if (separacion!=null)
                                 {
-                                    Common.src.Model.Nomina._1_2.SeparacionIndemnizacionModel separacionIndemnizacionModel = src.Mappers.CFDIApi.Nomina12.SeparacionIndemimnizacionExtension.MapingCFDIToModel(separacion);
-                                    percepcionesModel.SeparacionIndemnizacion = separacionIndemnizacionModel;
+                                    percepcionesModel.SeparacionIndemnizacion = src.Mappers.CFDIApi.Nomina12.SeparacionIndemimnizacionExtension.MapingCFDIToModel(separacion);
                                 }
                             }
                             // Assigned even when null, which replaces anything the payroll mapper
@@ -699,14 +694,12 @@ namespace VersionImpresaPDF.src.Adaptador
 
                                 if (subsidioEmpleo!=null)
                                 {
-                                    Common.src.Model.Nomina._1_2.SubsidioAlEmpleoModel subsidioAlEmpleoModel = src.Mappers.CFDIApi.Nomina12.SubsidioEmpleoExtension.MapingCFDIToModel(subsidioEmpleo);
-                                    otroPagoModel.SubsidioAlEmpleo = subsidioAlEmpleoModel;
+                                    otroPagoModel.SubsidioAlEmpleo = src.Mappers.CFDIApi.Nomina12.SubsidioEmpleoExtension.MapingCFDIToModel(subsidioEmpleo);
                                 }
                                 CFDI.src.Complementos.Nomina.CompensacionSaldo compensacionSaldo = item.getCompensacionSaldosAFavor();
                                 if (compensacionSaldo != null)
                                 {
-                                    Common.src.Model.Nomina._1_2.CompensacionSaldosFavorModel compensacionSaldosFavorModel = src.Mappers.CFDIApi.Nomina12.CompensacionSaldosFavorExtension.MapingCFDIToModel(compensacionSaldo);
-                                    otroPagoModel.CompensacionSaldosFavor = compensacionSaldosFavorModel;
+                                    otroPagoModel.CompensacionSaldosFavor = src.Mappers.CFDIApi.Nomina12.CompensacionSaldosFavorExtension.MapingCFDIToModel(compensacionSaldo);
                                 }
                                 otroPagoModels.Add(otroPagoModel);
                             }

@@ -61,9 +61,7 @@ namespace VersionImpresaPDF.src.Extractor
         private RetencionModel extraerRetencion(Retencion retencion)
         {
 
-            RetencionModel model = RetencionExtension.MapingModel(retencion);
-
-            return model;
+            return RetencionExtension.MapingModel(retencion);
         }
 
         private TotalesRetencionModel extrarTotales(Retencion retencion)

@@ -15,9 +15,7 @@ namespace VersionImpresaPDF.src.Helpers
                 Directory.CreateDirectory(pathPdf);
             }
 
-            string pathFull = Path.Combine(pathPdf, nombrePDF);
-
-            return pathFull;
+            return Path.Combine(pathPdf, nombrePDF);
         }
 
 

@@ -228,9 +228,7 @@ namespace VersionImpresaPDF.src.Helpers.Qr
             // A seal shorter than eight characters gives a negative start index and Substring
             // throws.
             int lenth = this._parametros.Sello.Count();
-            string sello = this._parametros.Sello.Substring(lenth - 8, 8);
-           
-            return sello;
+            return this._parametros.Sello.Substring(lenth - 8, 8);
         }
 
         private static string URI_QR_SAT = "https://verificacfdi.facturaelectronica.sat.gob.mx/default.aspx";
