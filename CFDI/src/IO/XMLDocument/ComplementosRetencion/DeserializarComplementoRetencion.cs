@@ -517,9 +517,9 @@ namespace CFDI.src.IO.XMLDocument.ComplementosRetencion
                     // stays on the instance except the node list.
                     DeserializadorTimbreFiscal dTimbreFiscal = new DeserializadorTimbreFiscal();
 
-                    TimbreFiscal r = dTimbreFiscal.mapTimbreFiscal(this._nodoTimbreFiscal);
+                    TimbreFiscal timbreFiscal = dTimbreFiscal.mapTimbreFiscal(this._nodoTimbreFiscal);
 
-                    retencion.setTimbreFiscal(r);
+                    retencion.setTimbreFiscal(timbreFiscal);
                 }
             }
             catch (Exception ex)

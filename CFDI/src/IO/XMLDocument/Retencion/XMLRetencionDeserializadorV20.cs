@@ -142,9 +142,9 @@ namespace CFDI.src.IO.XMLDocument.Retencion
                     Common.Loggin.LoggerService.LogError("Nodo Periodo es Requerido para retencion", Common.src.Enum.TipoLog.LOG_INFO);
 
                 CFDI.src.IO.XMLDocument.Retencion.PeriodoMap.DeserializadorPeriodo periodoD = new CFDI.src.IO.XMLDocument.Retencion.PeriodoMap.DeserializadorPeriodo();
-                Periodo p = periodoD.deserializarPrerido(_nodoPeriodo);
+                Periodo periodo = periodoD.deserializarPrerido(_nodoPeriodo);
 
-                retencion.setPeriodo(p);
+                retencion.setPeriodo(periodo);
             }
             catch (Exception e)
             {
@@ -226,9 +226,9 @@ namespace CFDI.src.IO.XMLDocument.Retencion
 
                     // Summary amounts are read first. The per-tax elements are then added to this
                     // same object before it is set on the comprobante.
-                    ImporteImpuesto iip = _dImpuesto.deserializarImpuesto(_nodoImpuestos, comprobante);
-                    _dImpuesto.deserializarImpuestosElemets(_nodoImpuestos, comprobante, iip);
-                    comprobante.setImporteImpuesto(iip);
+                    ImporteImpuesto importeImpuesto = _dImpuesto.deserializarImpuesto(_nodoImpuestos, comprobante);
+                    _dImpuesto.deserializarImpuestosElemets(_nodoImpuestos, comprobante, importeImpuesto);
+                    comprobante.setImporteImpuesto(importeImpuesto);
                 }
             }
             catch (Exception e)

@@ -108,8 +108,8 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador
         }
         private void deserializarCuentaPredial(XmlNodeList nodoCuentaPredial, Concepto concepto)
         {
-            CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.CuentaPredialDeserializador.ConversorCuentaPredialDeserializador cuentaPredialx = new CuentaPredialDeserializador.ConversorCuentaPredialDeserializador();
-            CuentaPredial cuenta = cuentaPredialx.deserializadorr(nodoCuentaPredial);
+            CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.CuentaPredialDeserializador.ConversorCuentaPredialDeserializador conversorCuenta = new CuentaPredialDeserializador.ConversorCuentaPredialDeserializador();
+            CuentaPredial cuenta = conversorCuenta.deserializadorr(nodoCuentaPredial);
         }
         private void deserializarParte(XmlNodeList nodoParte, Concepto concepto)
         {

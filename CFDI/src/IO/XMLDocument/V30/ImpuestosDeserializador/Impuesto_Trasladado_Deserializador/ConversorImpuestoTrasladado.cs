@@ -19,8 +19,8 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador.Impuesto_Trasladad
             // One transferred tax is added per node; a node that fails adds null to the list.
             foreach (XmlNode nodo in NodoImpuestosTrasladado)
             {
-                Impuesto it = deserializador(nodo);
-                impuesto.addTrasladado(it);
+                Impuesto trasladado = deserializador(nodo);
+                impuesto.addTrasladado(trasladado);
             }
         }
         /// <summary>

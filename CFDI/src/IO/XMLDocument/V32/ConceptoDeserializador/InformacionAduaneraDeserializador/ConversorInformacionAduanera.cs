@@ -20,9 +20,9 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.InformacionAduanera
             // skipped.
             foreach (XmlNode nodo in NodoInformacionAduanera)
             {
-                InformacionAduanera s = deserializador(nodo);
-                if (s != null)
-                    concepto.addInformacionAduanera(s);
+                InformacionAduanera informacionAduanera = deserializador(nodo);
+                if (informacionAduanera != null)
+                    concepto.addInformacionAduanera(informacionAduanera);
             }
 
         }

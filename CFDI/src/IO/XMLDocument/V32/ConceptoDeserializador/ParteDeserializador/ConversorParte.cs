@@ -22,8 +22,8 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.ParteDeserializador
             // yields a call to addParte, with null.
             foreach (XmlNode nodo in NodoConcepto)
             {
-                Concepto p = deserializador(nodo);
-                concepto.addParte(p);
+                Concepto parte = deserializador(nodo);
+                concepto.addParte(parte);
             }
         }
         /// <summary>
