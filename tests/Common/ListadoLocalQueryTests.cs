@@ -41,7 +41,7 @@ namespace Tests.Common
 
                 var query = new Query("cfdi_local as cfdi_local");
                 query = BusquedaLocalUtil.busquedaSlow(query, new CFDI_LOCAL(), new ParametrosBusquedaSQL { Folio = "12" });
-                query = OrdenarLocalUtil.orderFechaProcesadoDESC(query, new CFDI_LOCAL());
+                query = OrdenarLocalUtil.orderFechaDESC(query, new CFDI_LOCAL());
                 query = SelectLocalUtil.selectColumnasListado(query, new CFDI_LOCAL(), new Configuracion());
 
                 var db = new QueryFactory(connection, KataCompilerFactory.selectDB(TypeDB.Mysql));

@@ -726,7 +726,7 @@ namespace AccesoDatos.src.Repositorios
 
                     else
                     {
-                        queryResult = OrdenarLocalUtil.orderFechaProcesadoDESC(queryResult, new CFDI_LOCAL());
+                        queryResult = OrdenarLocalUtil.orderFechaDESC(queryResult, new CFDI_LOCAL());
                     }
 
                     queryResult = LimiteLocalUtil.limite(queryResult, skip, take);
@@ -828,7 +828,7 @@ namespace AccesoDatos.src.Repositorios
                     }
                     else
                     {
-                        queryResult = OrdenarLocalUtil.orderFechaProcesadoDESC(queryResult, new CFDI_LOCAL());
+                        queryResult = OrdenarLocalUtil.orderFechaDESC(queryResult, new CFDI_LOCAL());
                     }
 
                     //-----     Select
@@ -927,7 +927,7 @@ namespace AccesoDatos.src.Repositorios
                     }
                     else
                     {
-                        queryResult = OrdenarLocalUtil.orderFechaProcesadoDESC(queryResult, new CFDI_LOCAL());
+                        queryResult = OrdenarLocalUtil.orderFechaDESC(queryResult, new CFDI_LOCAL());
                     }
 
                   
@@ -1025,7 +1025,7 @@ namespace AccesoDatos.src.Repositorios
                     }
                     else
                     {
-                        queryResult = OrdenarLocalUtil.orderFechaProcesadoDESC(queryResult, new CFDI_LOCAL());
+                        queryResult = OrdenarLocalUtil.orderFechaDESC(queryResult, new CFDI_LOCAL());
                     }
 
                     #endregion

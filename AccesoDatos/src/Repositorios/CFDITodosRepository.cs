@@ -601,7 +601,7 @@ namespace AccesoDatos.src.Repositorios
                     }
                     else
                     {
-                        query = OrdenarTodosUtil.orderFechaProcesadoDESC(query, new CFDI_TODOS());
+                        query = OrdenarTodosUtil.orderFechaDESC(query, new CFDI_TODOS());
                     }
 
                     query = LimiteTodosUtil.limite(query, skip, take);
@@ -672,7 +672,7 @@ namespace AccesoDatos.src.Repositorios
                         query = OrdenarTodosUtil.orderColumnas(query, new CFDI_TODOS(), parametrosBusquedaSQL.TipoOrderByListados, orderBy);
                     }
                     else{
-                        query = OrdenarTodosUtil.orderFechaProcesadoDESC(query, new CFDI_TODOS());
+                        query = OrdenarTodosUtil.orderFechaDESC(query, new CFDI_TODOS());
                     }
                     query = SelectTodosUtil.selectColumnasListado(query, new CFDI_TODOS(), _configuracion);
 
@@ -741,7 +741,7 @@ namespace AccesoDatos.src.Repositorios
                     }
                     else
                     {
-                        query = OrdenarTodosUtil.orderFechaProcesadoDESC(query, new CFDI_TODOS());
+                        query = OrdenarTodosUtil.orderFechaDESC(query, new CFDI_TODOS());
                     }
                     query = SelectTodosUtil.selectColumnasListado(query, new CFDI_TODOS(), _configuracion);
 

@@ -693,7 +693,7 @@ namespace AccesoDatos.src.Repositorios
 
                     else
                     {
-                        queryResult = OrdernarSATUtil.orderFechaProcesadoDESC(queryResult, new CFDI_SAT());
+                        queryResult = OrdernarSATUtil.orderFechaDESC(queryResult, new CFDI_SAT());
                     }
 
                     queryResult = LimiteSATUtil.limite(queryResult, skip, take);
@@ -792,7 +792,7 @@ namespace AccesoDatos.src.Repositorios
                     }
                     else
                     {
-                        queryResult = OrdernarSATUtil.orderFechaProcesadoDESC(queryResult, new CFDI_SAT());
+                        queryResult = OrdernarSATUtil.orderFechaDESC(queryResult, new CFDI_SAT());
                     }
 
                     #endregion
@@ -886,7 +886,7 @@ namespace AccesoDatos.src.Repositorios
                     }
                     else
                     {
-                        queryResult = OrdernarSATUtil.orderFechaProcesadoDESC(queryResult, new CFDI_SAT());
+                        queryResult = OrdernarSATUtil.orderFechaDESC(queryResult, new CFDI_SAT());
                     }
 
                     #endregion

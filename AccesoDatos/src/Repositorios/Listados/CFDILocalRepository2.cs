@@ -178,7 +178,7 @@ namespace AccesoDatos.src.Repositorios.Listados
                 {
                     // Without a requested column, rows are sorted newest processing date first, so
                     // paging stays stable between calls.
-                    result = OrdenarLocalUtil.orderFechaProcesadoDESC(result, new CFDI_LOCAL());
+                    result = OrdenarLocalUtil.orderFechaDESC(result, new CFDI_LOCAL());
                 }
 
                 //Limite

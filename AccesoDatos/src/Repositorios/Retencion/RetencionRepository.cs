@@ -337,7 +337,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
                     }
                     else
                     {
-                        result = OrdenarRetencionUtil.orderFechaProcesadoDESC(result, new Retencion());
+                        result = OrdenarRetencionUtil.orderFechaDESC(result, new Retencion());
                     }
                     #endregion
 
@@ -578,7 +578,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
                     }
                     else
                     {
-                        result = OrdenarRetencionUtil.orderFechaProcesadoDESC(result, new Retencion());
+                        result = OrdenarRetencionUtil.orderFechaDESC(result, new Retencion());
                     }
                     #endregion
 

@@ -99,10 +99,9 @@ namespace Common.src.Utilerias.Consultas.Local.Ordernar
         }
 
         /// <summary>
-        /// Despite the name, this sorts by the issue date column Fecha, newest first, not by
-        /// FechaProcesado.
+        /// Sorts by the issue date column Fecha, newest first.
         /// </summary>
-        public static Query orderFechaProcesadoDESC(Query queryFactory, CFDI_LOCAL cfdiLocal)
+        public static Query orderFechaDESC(Query queryFactory, CFDI_LOCAL cfdiLocal)
         {
 
             queryFactory.OrderByDesc(AliasTabla.convertAliasLocal(BuscarUtil.Fecha));

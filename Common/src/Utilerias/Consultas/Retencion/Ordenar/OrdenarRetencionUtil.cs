@@ -90,7 +90,7 @@ namespace Common.src.Utilerias.Consultas.Retencion.Ordenar
         /// <summary>
         /// Newest issue date first, as the local listing does.
         /// </summary>
-        public static Query orderFechaProcesadoDESC(Query queryFactory, Common.src.Entidades.Retencion retencion)
+        public static Query orderFechaDESC(Query queryFactory, Common.src.Entidades.Retencion retencion)
         {
             queryFactory.OrderByDesc("FechaEmision");
             return queryFactory;

@@ -138,9 +138,9 @@ namespace Common.src.Utilerias.Consultas.SAT.Ordernar
         }
 
         /// <summary>
-        /// Despite the name, this sorts by "Fecha", newest first. cfdiSAT is not read.
+        /// Sorts by "Fecha", newest first. cfdiSAT is not read.
         /// </summary>
-        public static Query orderFechaProcesadoDESC(Query queryFactory, CFDI_SAT cfdiSAT)
+        public static Query orderFechaDESC(Query queryFactory, CFDI_SAT cfdiSAT)
         {
             queryFactory.OrderByDesc(AliasTabla.convertAliasSAT("Fecha"));
             return queryFactory;

@@ -96,10 +96,9 @@ namespace Common.src.Utilerias.Consultas.Todos.Ordernar
         }
 
         /// <summary>
-        /// Despite the name, this sorts by the issue date column Fecha, newest first, not by
-        /// FechaProcesado.
+        /// Sorts by the issue date column Fecha, newest first.
         /// </summary>
-        public static Query orderFechaProcesadoDESC(Query queryFactory, CFDI_TODOS cfdiTodos)
+        public static Query orderFechaDESC(Query queryFactory, CFDI_TODOS cfdiTodos)
         {
 
             queryFactory.OrderByDesc(AliasTabla.convertAliasTodos(BuscarUtil.Fecha));
