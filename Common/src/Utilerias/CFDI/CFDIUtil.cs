@@ -791,7 +791,7 @@ namespace Common.src.Utilerias.CFDI
                     case "03": a = TipoRelacionUtil._DEVOLUCION_MERCANCIA().ToString(); break;
                     case "04": a = TipoRelacionUtil._SUSTITUCION_CFDI().ToString(); break;
                     case "05": a = TipoRelacionUtil._TRASLADADOS_MERCANCIAS().ToString(); break;
-                    case "06": a = TipoRelacionUtil._FACTURA_GENERADA_TRASLADADOS().ToString(); break;
+                    case "06": a = TipoRelacionUtil._FACTURA_GENERADA_TRASLADOS().ToString(); break;
                     case "07": a = TipoRelacionUtil._CFDI_APLICACION_ANTICIPO().ToString(); break;
                     case "08": a = TipoRelacionUtil._FACTURA_GENERADA_PAGOS_PARCIALIDADES().ToString(); break;
                     case "09": a = TipoRelacionUtil._FACTURA_GENERADA_PAGOS_DIFERIDOS().ToString(); break;

@@ -59,11 +59,7 @@ namespace Common.src.Utilerias.CFDI
             return new TipoRelacionUtil("05", TRASLADADOS_MERCANCIAS);
         }
 
-        /// <summary>
-        /// The factory name says TRASLADADOS but the field it reads is FACTURA_GENERADA_TRASLADOS.
-        /// Both belong to key "06".
-        /// </summary>
-        public static TipoRelacionUtil _FACTURA_GENERADA_TRASLADADOS()
+        public static TipoRelacionUtil _FACTURA_GENERADA_TRASLADOS()
         {
             return new TipoRelacionUtil("06", FACTURA_GENERADA_TRASLADOS);
         }
