@@ -74,7 +74,7 @@ namespace Common.src.IO
                 relativePath = generatePathRelativa();
                 folderPath = Path.Combine(getRootPath(), relativePath);
 
-                newFile(folderPath);
+                createDirectory(folderPath);
 
                 // Plain concatenation relies on relativePath ending in a backslash; Path.Combine
                 // would drop the root if name were rooted.
@@ -103,7 +103,7 @@ namespace Common.src.IO
                     folderPath = Path.Combine(getRootPath(), relativePath);
 
                     uri = folderPath + name;
-                    newFile(folderPath);
+                    createDirectory(folderPath);
                    
                 }
 
@@ -133,7 +133,7 @@ namespace Common.src.IO
                 folderPath = Path.Combine(getRootPath(), relativePath);
 
                 // The folder must exist before the file is created inside it.
-                await  Task.Run(()=> newFile(folderPath));
+                await  Task.Run(()=> createDirectory(folderPath));
 
                 uri = folderPath + name;
 
@@ -157,7 +157,7 @@ namespace Common.src.IO
                     folderPath = Path.Combine(getRootPath(), relativePath);
 
                     uri = folderPath + name;
-                    await Task.Run(() => newFile(folderPath));
+                    await Task.Run(() => createDirectory(folderPath));
 
                 }
 
@@ -271,10 +271,9 @@ namespace Common.src.IO
         }
 
         /// <summary>
-        /// Despite the name, this creates a directory; it returns true if the directory already
-        /// existed.
+        /// Creates the directory if missing; returns true if the directory already existed.
         /// </summary>
-        private bool newFile(String uri)
+        private bool createDirectory(String uri)
         {
             bool exist = true;
            
