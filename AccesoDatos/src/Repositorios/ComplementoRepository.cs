@@ -27,10 +27,7 @@ namespace AccesoDatos.src.Repositorios
 
         private static string SQL_SELECT_All = $"SELECT * From {OPERACION_ACTUAL}";
 
-        /// <summary>
-        /// Matches on the Clave column despite the constant's name.
-        /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDs = $"SELECT * FROM {OPERACION_ACTUAL} WHERE {nameof(Complemento.Clave)} = @{nameof(Complemento.Clave)}";
+        private static string SQL_SELECT_WHERE_CLAVE = $"SELECT * FROM {OPERACION_ACTUAL} WHERE {nameof(Complemento.Clave)} = @{nameof(Complemento.Clave)}";
 
         private IDbConnection _Connection;
         public ComplementoRepository(IDbConnection Connection)
@@ -137,7 +134,7 @@ namespace AccesoDatos.src.Repositorios
             Complemento resultado = null;
             try
             {
-                resultado = _Connection.Query<Complemento>(SQL_SELECT_WHERE_UUIDs, new { Clave = Clave }).FirstOrDefault();
+                resultado = _Connection.Query<Complemento>(SQL_SELECT_WHERE_CLAVE, new { Clave = Clave }).FirstOrDefault();
                 LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException ex)

@@ -26,10 +26,9 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
     {
         private static string SQL_SELECT_All = "Select * From comercioDestinatarioDomicilio ";
         /// <summary>
-        /// Filters on the UUID column, whatever the constant name says. findOne therefore takes a
-        /// UUID value.
+        /// findOne takes a UUID value.
         /// </summary>
-        private static string SQL_SELECT_WHERE_idGuidComercioDestinatarios = "SELECT * FROM comercioDestinatarioDomicilio  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM comercioDestinatarioDomicilio  WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM comercioDestinatarioDomicilio  WHERE Procedencia = @Procedencia";
         private static string SQL_SELECT_WHERE_idGuidComercioDestinatarioAndProcedencia = "SELECT * FROM comercioDestinatarioDomicilio   WHERE UUID = @UUID";
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM comercioDestinatarioDomicilio  WHERE  Procedencia = @Procedencia ";
@@ -374,7 +373,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
                     {
                         // FirstOrDefault gives null when no row has this UUID, and only the first
                         // row when several do. Null is also returned after a logged error.
-                        result = connection.Query<ComercioDestinatarioDomicilio>(SQL_SELECT_WHERE_idGuidComercioDestinatarios, new { UUID = UUID }, transaction).FirstOrDefault();
+                        result = connection.Query<ComercioDestinatarioDomicilio>(SQL_SELECT_WHERE_UUID, new { UUID = UUID }, transaction).FirstOrDefault();
                         transaction.Commit();
                     }
                 }
