@@ -23,7 +23,7 @@ namespace AccesoDatos.src.Repositorios
         private static string SQL_SELECT_All = "Select * From leyenda";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM leyenda WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM leyenda WHERE Procedencia = @Procedencia";
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM leyenda  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM leyenda  WHERE UUID = @UUID";
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM leyenda WHERE  Procedencia = @Procedencia ";
         private static string SQL_DELETE_All = "DELETE FROM leyenda";
 
@@ -453,7 +453,7 @@ namespace AccesoDatos.src.Repositorios
                 using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
                 {
                     connection.Open();
-                    resultado = connection.Query<Leyenda>(SQL_SELECT_WHERE_UUIDAndProcedencia, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia }).FirstOrDefault(x => x.Procedencia == procedencia);
+                    resultado = connection.Query<Leyenda>(SQL_SELECT_WHERE_UUID, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia }).FirstOrDefault(x => x.Procedencia == procedencia);
                 }
             }
             catch (Exception ex)

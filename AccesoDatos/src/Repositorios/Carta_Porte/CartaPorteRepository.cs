@@ -30,7 +30,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM CartaPorte" +
                                                              " WHERE Procedencia = @Procedencia";
 
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorte" +
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorte" +
                                                       "  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorte" +

@@ -407,7 +407,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
 
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM comercioEmisores WHERE Procedencia = @Procedencia";
 
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM comercioEmisores  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM comercioEmisores  WHERE UUID = @UUID";
         #endregion
 
         #region DELETE

@@ -30,7 +30,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         private static string SQL_SELECT_All = "Select * From comercioExterior";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM comercioExterior WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM comercioExterior WHERE Procedencia = @Procedencia";
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM comercioExterior  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM comercioExterior  WHERE UUID = @UUID";
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM comercioExterior WHERE  Procedencia = @Procedencia ";
         private static string SQL_DELETE_All = "DELETE FROM comercioExterior";
         private static string SQL_DELETE_WHERE = "DELETE FROM comercioExterior WHERE UUID = @UUID ";

@@ -32,11 +32,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         private static string SQL_SELECT_All = "Select * From comercioMercancia";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM comercioMercancia WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM comercioMercancia WHERE Procedencia = @Procedencia";
-        /// <summary>
-        /// Filters on UUID only, so the text does not narrow by Procedencia despite the constant's
-        /// name.
-        /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM comercioMercancia  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM comercioMercancia  WHERE UUID = @UUID";
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM comercioMercancia WHERE  Procedencia = @Procedencia ";
         private static string SQL_DELETE_All = "DELETE FROM comercioMercancia";
         private static string SQL_DELETE_WHERE = "DELETE FROM comercioMercancia WHERE UUID = @UUID ";

@@ -33,7 +33,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
 
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM comercioPropietarios WHERE Procedencia = @Procedencia";
 
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM comercioPropietarios  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM comercioPropietarios  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM comercioPropietarios WHERE  Procedencia = @Procedencia ";
 

@@ -28,7 +28,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         private static string SQL_SELECT_All = "Select * From comercioReceptores";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM comercioReceptores WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM comercioReceptores WHERE Procedencia = @Procedencia";
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM comercioReceptores  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM comercioReceptores  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM comercioReceptores WHERE  Procedencia = @Procedencia ";
         private static string SQL_DELETE_All = "DELETE FROM comercioReceptores";

@@ -49,9 +49,9 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
                                         "WHERE Procedencia = @Procedencia";
 
         /// <summary>
-        /// SQL query to select a record from the parcialConstruccionInmueble table based on the UUIDAndProcedencia.
+        /// SQL query to select a record from the parcialConstruccionInmueble table based on the UUID.
         /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia =
+        private static string SQL_SELECT_WHERE_UUID =
                                         "SELECT * " +
                                         "FROM parcialConstruccionInmueble " +
                                         " WHERE UUID = @UUID";
@@ -564,7 +564,7 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
                 using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
                 {
                     connection.Open();
-                    resultado = connection.Query<ParcialConstruccionInmueble>(SQL_SELECT_WHERE_UUIDAndProcedencia, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia }).FirstOrDefault(x => x.Procedencia == procedencia);
+                    resultado = connection.Query<ParcialConstruccionInmueble>(SQL_SELECT_WHERE_UUID, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia }).FirstOrDefault(x => x.Procedencia == procedencia);
                 }
             }
             catch (Exception ex)

@@ -52,7 +52,7 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
         /// <summary>
         /// Sin implementar
         /// </summary>
-        static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM parcialConstruccion  WHERE UUID = @UUID";
+        static string SQL_SELECT_WHERE_UUID = "SELECT * FROM parcialConstruccion  WHERE UUID = @UUID";
 
         /// <summary>
         /// Eliminar dado Procedencia
@@ -628,7 +628,7 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
                 using (var connection = Common.DataBases.DBConnection.GetConnection(_configuracion, _TypeDB))
                 {
                     connection.Open();
-                    resultado = connection.Query<ParcialConstruccion>(SQL_SELECT_WHERE_UUIDAndProcedencia, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia }).FirstOrDefault(x => x.Procedencia == procedencia);
+                    resultado = connection.Query<ParcialConstruccion>(SQL_SELECT_WHERE_UUID, new { UUID = Common.src.Utilerias.ConvertToLower.UUID(UUIDs), Procedencia = procedencia }).FirstOrDefault(x => x.Procedencia == procedencia);
                 }
             }
             catch (Exception ex)

@@ -271,7 +271,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
 
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM CartaPorteTiposFiguraDomicilio WHERE Procedencia = @Procedencia";
 
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorteTiposFiguraDomicilio  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorteTiposFiguraDomicilio  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorteTiposFiguraDomicilio WHERE  Procedencia = @Procedencia ";
 

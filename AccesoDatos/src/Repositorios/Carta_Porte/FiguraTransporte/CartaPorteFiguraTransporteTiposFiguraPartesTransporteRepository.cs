@@ -269,7 +269,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
 
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM CartaPorteTiposFiguraPartesTransporte WHERE Procedencia = @Procedencia";
 
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorteTiposFiguraPartesTransporte  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorteTiposFiguraPartesTransporte  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorteTiposFiguraPartesTransporte WHERE  Procedencia = @Procedencia ";
 

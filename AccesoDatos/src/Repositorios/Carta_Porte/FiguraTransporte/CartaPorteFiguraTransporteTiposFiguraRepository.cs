@@ -23,10 +23,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
         private static string SQL_SELECT_All = "Select * From CartaPorteFiguraTransporteTiposFigura";
         private static string SQL_SELECT_WHERE_UUIDs = @"SELECT * FROM CartaPorteFiguraTransporteTiposFigura WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = @"SELECT * FROM CartaPorteFiguraTransporteTiposFigura WHERE Procedencia = @Procedencia";
-        /// <summary>
-        /// Despite its name this filters by UUID only, not by Procedencia.
-        /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = @"SELECT * FROM CartaPorteFiguraTransporteTiposFigura  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = @"SELECT * FROM CartaPorteFiguraTransporteTiposFigura  WHERE UUID = @UUID";
 
         //DELETE
         private static string SQL_DELETE_WHERE_PROCEDENCIA = @"DELETE FROM CartaPorteFiguraTransporteTiposFigura WHERE  Procedencia = @Procedencia ";

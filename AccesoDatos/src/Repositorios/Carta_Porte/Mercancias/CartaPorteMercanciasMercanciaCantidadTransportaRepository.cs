@@ -34,7 +34,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
 
         private static string SQL_SELECT_WHERE_PROCEDENCIA = $@"SELECT * FROM CartaPorteMercanciaCantidadTransporta WHERE Procedencia = @Procedencia";
 
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = $@"SELECT * FROM CartaPorteMercanciaCantidadTransporta  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = $@"SELECT * FROM CartaPorteMercanciaCantidadTransporta  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = $@"DELETE FROM CartaPorteMercanciaCantidadTransporta WHERE  Procedencia = @Procedencia ";
 

@@ -34,7 +34,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
 
         private static string SQL_SELECT_WHERE_PROCEDENCIA = $@"SELECT * FROM CartaPorteMercanciaDetalleMercancia WHERE Procedencia = @Procedencia";
 
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = $@"SELECT * FROM CartaPorteMercanciaDetalleMercancia  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = $@"SELECT * FROM CartaPorteMercanciaDetalleMercancia  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = $@"DELETE FROM CartaPorteMercanciaDetalleMercancia WHERE  Procedencia = @Procedencia ";
 

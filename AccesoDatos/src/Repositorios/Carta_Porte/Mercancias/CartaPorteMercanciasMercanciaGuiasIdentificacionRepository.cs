@@ -41,11 +41,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         private static string SQL_SELECT_WHERE_PROCEDENCIA =
            "SELECT * FROM CartaPorteMercanciaGuiasIdentificacion WHERE Procedencia = @Procedencia";
 
-        /// <summary>
-        /// Despite the name, this filters only by UUID. Procedencia takes no part in the WHERE
-        /// clause.
-        /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia =
+        private static string SQL_SELECT_WHERE_UUID =
             "SELECT * FROM CartaPorteMercanciaGuiasIdentificacion " +
             " WHERE UUID = @UUID";
 

@@ -39,10 +39,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         private static string SQL_SELECT_WHERE_PROCEDENCIA =
            "SELECT * FROM CartaPorteMercanciaPedimentos WHERE Procedencia = @Procedencia";
 
-        /// <summary>
-        /// Despite the name, only UUID is filtered.
-        /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia =
+        private static string SQL_SELECT_WHERE_UUID =
             "SELECT * FROM CartaPorteMercanciaPedimentos " +
             " WHERE UUID = @UUID";
 

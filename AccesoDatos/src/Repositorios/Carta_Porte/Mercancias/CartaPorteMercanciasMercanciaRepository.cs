@@ -53,10 +53,9 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM CartaPorteMercanciasMercancia WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM CartaPorteMercanciasMercancia WHERE Procedencia = @Procedencia";
         /// <summary>
-        /// This query has the same text as SQL_SELECT_WHERE_UUIDs and filters only by UUID, not by
-        /// Procedencia.
+        /// This query has the same text as SQL_SELECT_WHERE_UUIDs.
         /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorteMercanciasMercancia  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorteMercanciasMercancia  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorteMercanciasMercancia WHERE  Procedencia = @Procedencia ";
 

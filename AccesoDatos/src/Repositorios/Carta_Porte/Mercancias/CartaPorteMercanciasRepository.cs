@@ -51,7 +51,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         /// Unlike the other queries in this class, this one reads the goods-line table
         /// CartaPorteMercanciasMercancia rather than CartaPorteMercancias.
         /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorteMercanciasMercancia  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorteMercanciasMercancia  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorteMercancias WHERE  Procedencia = @Procedencia ";
 

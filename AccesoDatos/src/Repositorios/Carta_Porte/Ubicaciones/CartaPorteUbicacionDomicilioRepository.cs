@@ -23,11 +23,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
         private static string SQL_SELECT_All = "Select * From CartaPorteUbicacionDomicilio";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM CartaPorteUbicacionDomicilio WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM CartaPorteUbicacionDomicilio WHERE Procedencia = @Procedencia";
-        /// <summary>
-        /// Despite its name this query filters on UUID alone; Procedencia is not part of the WHERE
-        /// clause.
-        /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorteUbicacionDomicilio  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorteUbicacionDomicilio  WHERE UUID = @UUID";
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorteUbicacionDomicilio WHERE  Procedencia = @Procedencia ";
         private static string SQL_DELETE_All = "DELETE FROM CartaPorteUbicacionDomicilio";
         /// <summary>

@@ -24,11 +24,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
         private static string SQL_SELECT_All = "Select * From CartaPorteUbicacion";
         private static string SQL_SELECT_WHERE_UUIDs = "SELECT * FROM CartaPorteUbicacion WHERE UUID = @UUID";
         private static string SQL_SELECT_WHERE_PROCEDENCIA = "SELECT * FROM CartaPorteUbicacion WHERE Procedencia = @Procedencia";
-        /// <summary>
-        /// Despite its name this query filters on UUID alone; Procedencia is not part of the WHERE
-        /// clause.
-        /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorteUbicacion  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorteUbicacion  WHERE UUID = @UUID";
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorteUbicacion WHERE  Procedencia = @Procedencia ";
         private static string SQL_DELETE_All = "DELETE FROM CartaPorteUbicacion";
         /// <summary>

@@ -47,7 +47,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias.Autotrasnporte
         /// This query reads CartaPorteMercanciasMercancia, not CartaPorteMercancias like the other
         /// statements in this class.
         /// </summary>
-        private static string SQL_SELECT_WHERE_UUIDAndProcedencia = "SELECT * FROM CartaPorteMercanciasMercancia  WHERE UUID = @UUID";
+        private static string SQL_SELECT_WHERE_UUID = "SELECT * FROM CartaPorteMercanciasMercancia  WHERE UUID = @UUID";
 
         private static string SQL_DELETE_WHERE_PROCEDENCIA = "DELETE FROM CartaPorteMercancias WHERE  Procedencia = @Procedencia ";
 
