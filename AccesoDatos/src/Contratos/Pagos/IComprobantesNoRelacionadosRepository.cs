@@ -12,9 +12,9 @@ namespace AccesoDatos.src.Contratos.Pagos
     public interface IComprobantesNoRelacionadosRepository : ICRUD<ComprobantesNoRelacionado>, IAddAsync<ComprobantesNoRelacionado>
     {
         /// <summary>
-        /// Despite the findOne name, this returns a sequence filtered by document type.
+        /// Returns the receipts of the given document type.
         /// </summary>
-        IEnumerable<ComprobantesNoRelacionado> findOneTipoDocumento(string TipoDocumento);
+        IEnumerable<ComprobantesNoRelacionado> findListTipoDocumento(string TipoDocumento);
 
         /// <summary>
         /// Deletes by a single UUID string.

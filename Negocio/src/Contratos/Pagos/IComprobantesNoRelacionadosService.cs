@@ -13,7 +13,7 @@ namespace Negocio.src.Contratos.Pagos
     /// </summary>
     public interface IComprobantesNoRelacionadosService : IMasterServiceTemp<ComprobantesNoRelacionado, ComprobantesNoRelacionadoModel>, IAddAsync<ComprobantesNoRelacionado>
     {
-        IEnumerable<ComprobantesNoRelacionadoModel> findOneTipoDocumento(string TipoDocumento);
+        IEnumerable<ComprobantesNoRelacionadoModel> findListTipoDocumento(string TipoDocumento);
         /// <summary>
         /// Only deletion by UUID is offered here, and only as async.
         /// </summary>

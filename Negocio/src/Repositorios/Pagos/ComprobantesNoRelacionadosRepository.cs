@@ -305,7 +305,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
             return resultado;
         }
 
-        public IEnumerable<ComprobantesNoRelacionado> findOneTipoDocumento(string TipoDocumento)
+        public IEnumerable<ComprobantesNoRelacionado> findListTipoDocumento(string TipoDocumento)
         {
             IEnumerable<ComprobantesNoRelacionado> resultado = null;
             try

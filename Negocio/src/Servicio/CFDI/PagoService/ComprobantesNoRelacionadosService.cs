@@ -87,9 +87,9 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         /// Despite the name, returns every voucher of the given document type as a sequence, not a
         /// single item.
         /// </summary>
-        public IEnumerable<ComprobantesNoRelacionadoModel> findOneTipoDocumento(string TipoDocumento)
+        public IEnumerable<ComprobantesNoRelacionadoModel> findListTipoDocumento(string TipoDocumento)
         {
-            var comprobantes = _comprobantesNoRelacionadosRepository.findOneTipoDocumento(TipoDocumento);
+            var comprobantes = _comprobantesNoRelacionadosRepository.findListTipoDocumento(TipoDocumento);
             return comprobantes.MapingIEnumerableEntitiesToModel();
         }
 
