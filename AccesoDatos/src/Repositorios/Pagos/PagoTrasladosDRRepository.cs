@@ -103,7 +103,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
         #endregion
         public int add(PagoTrasladosDR value)
         {
-            int tryOut = 0;
+            int rows = 0;
             try
             {
                 using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -113,7 +113,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
                     {
                         // The commit is needed. Disposing an uncommitted transaction rolls the
                         // insert back, though Execute has already returned the row count.
-                        tryOut = connection.Execute(SQL_INSERT, value, transaction);
+                        rows = connection.Execute(SQL_INSERT, value, transaction);
                         transaction.Commit();
                     }
                 }
@@ -142,7 +142,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
             }
             // This is the number of inserted rows, 1 for a single entity. It stays 0 when Execute
             // throws.
-            return tryOut;
+            return rows;
         }
 
         public async Task<int> addAsync(PagoTrasladosDR value)

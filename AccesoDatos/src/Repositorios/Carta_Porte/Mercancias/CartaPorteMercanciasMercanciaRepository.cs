@@ -162,10 +162,10 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         /// </summary>
         public bool delete(string instance)
         {
-            int answt = 0;
+            int rows = 0;
             try
             {
-                answt = _Connection.Execute(AccesoDatos.src.Repositorios.Carta_Porte.Mercancias.CartaPorteMercanciasMercanciaRepository.SQL_DELETE_WHERE, param: new { UUID = instance });
+                rows = _Connection.Execute(AccesoDatos.src.Repositorios.Carta_Porte.Mercancias.CartaPorteMercanciasMercanciaRepository.SQL_DELETE_WHERE, param: new { UUID = instance });
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (TimeoutException e)
@@ -185,7 +185,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                 _Connection.Close();
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE(), TipoLog.LOG_INFO);
             }
-            return answt >= 1;
+            return rows >= 1;
         }
 
         /// <summary>

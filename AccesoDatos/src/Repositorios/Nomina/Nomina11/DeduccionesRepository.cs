@@ -101,17 +101,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
 
                 LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -151,17 +151,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
 
                 LoggerService.LogDebug(Messages.add(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -196,17 +196,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -240,17 +240,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
                 LoggerService.LogDebug(Messages.DELETE_ALL(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -282,13 +282,13 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -324,13 +324,13 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -354,17 +354,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 resultado = _Connection.Query<Deducciones>(sql: SQL_SELECT_All).ToList();
                 LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -399,17 +399,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 }
                 LoggerService.LogDebug(Messages.SELECT_ALL(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -438,17 +438,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         .FirstOrDefault<Deducciones>();
                 LoggerService.LogDebug(Messages.FIND_ONE(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -474,17 +474,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                                                                UUID = ConvertToLower.UUID(UUIDs)
                                                            }).FirstOrDefault<Deducciones>();
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
@@ -506,17 +506,17 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 resultado = _Connection.Execute(SQL_UPDATE_SET_UUIDs, instance);
                 LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL));
             }
-            catch (TimeoutException value2)
+            catch (TimeoutException ex)
             {
-                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (SqlException value2)
+            catch (SqlException ex)
             {
-                LoggerService.LogError(Messages.SQL_EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
-            catch (Exception value2)
+            catch (Exception ex)
             {
-                LoggerService.LogError(Messages.EXCEPTION(value2, OPERACION_ACTUAL));
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
