@@ -22,10 +22,9 @@ namespace Common.Utilerias
 
             TextReader tr = null;
 
-            string auxglipSalida = pathXml;
             try
             {
-                if (!File.Exists(auxglipSalida))
+                if (!File.Exists(pathXml))
                 {
                     throw new Exception("Error en encontrar la ruta del XML");
                 }
@@ -37,7 +36,7 @@ namespace Common.Utilerias
 
                 XmlDocument xmlDocument = new XmlDocument();
 
-                xmlDocument.Load(auxglipSalida);
+                xmlDocument.Load(pathXml);
 
                 // If the XML has no such element, indexing returns null and the next line throws,
                 // which ends up wrapped as a chain error.
