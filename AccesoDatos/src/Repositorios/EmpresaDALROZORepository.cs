@@ -435,9 +435,7 @@ namespace AccesoDatos.src.Repositorios
             int resultado = 0;
             try
             {
-                // The cast to object selects Dapper's overload that binds parameters from the
-                // instance's properties.
-                resultado = _Connection.Execute(SQL_UPDATE_SET_RFC, (object)instance);
+                resultado = _Connection.Execute(SQL_UPDATE_SET_RFC, instance);
                 LoggerService.LogDebug(Messages.UPDATE(OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             catch (System.TimeoutException ex)

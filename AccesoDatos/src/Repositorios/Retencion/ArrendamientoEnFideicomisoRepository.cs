@@ -81,7 +81,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
             if (Connection == null)
                 throw new ArgumentNullException("A valid database connection is required");
 
-            _Connection = (IDbConnection)Connection;
+            _Connection = Connection;
             _configuracion = configuracion;
             // The same configuration also supplies the connection settings used by
             // DBConnection.GetConnection in every method.

@@ -103,7 +103,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                     connection.Open();
                     using (var transaction = connection.BeginTransaction())
                     {
-                        resultado = connection.Execute(CartaPorteMercanciasMercanciaGuiasIdentificacionRepository.SQL_INSERT, (object)value, transaction);
+                        resultado = connection.Execute(CartaPorteMercanciasMercanciaGuiasIdentificacionRepository.SQL_INSERT, value, transaction);
                         // If Execute throws, Commit is skipped and disposing the transaction rolls
                         // the insert back.
                         transaction.Commit();
@@ -140,7 +140,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                     await connection.OpenAsync();
                     using (var transaction = connection.BeginTransaction())
                     {
-                        resultado = await connection.ExecuteAsync(CartaPorteMercanciasMercanciaGuiasIdentificacionRepository.SQL_INSERT, (object)value, transaction);
+                        resultado = await connection.ExecuteAsync(CartaPorteMercanciasMercanciaGuiasIdentificacionRepository.SQL_INSERT, value, transaction);
                         // Commit stays synchronous. Only opening and executing are awaited.
                         transaction.Commit();
                     }

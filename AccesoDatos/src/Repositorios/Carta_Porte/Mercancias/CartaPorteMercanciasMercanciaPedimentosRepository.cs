@@ -93,7 +93,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                     connection.Open();
                     using (var transaction = connection.BeginTransaction())
                     {
-                        resultado = connection.Execute(CartaPorteMercanciasMercanciaPedimentosRepository.SQL_INSERT, (object)value, transaction);
+                        resultado = connection.Execute(CartaPorteMercanciasMercanciaPedimentosRepository.SQL_INSERT, value, transaction);
                         // Until Commit runs, an exception leaves the transaction to roll back on
                         // disposal.
                         transaction.Commit();
@@ -127,7 +127,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                     await connection.OpenAsync();
                     using (var transaction = connection.BeginTransaction())
                     {
-                        resultado = await connection.ExecuteAsync(CartaPorteMercanciasMercanciaPedimentosRepository.SQL_INSERT, (object)value, transaction);
+                        resultado = await connection.ExecuteAsync(CartaPorteMercanciasMercanciaPedimentosRepository.SQL_INSERT, value, transaction);
                         transaction.Commit();
                     }
                 }

@@ -367,7 +367,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
                     // Column is table-qualified because the joined table may also have a
                     // Procedencia column.
-                    query = (Query)query.Where($"{TabID.V12Incapacidades}.Procedencia", procedencia);
+                    query = query.Where($"{TabID.V12Incapacidades}.Procedencia", procedencia);
 
                     connection.Open();
                     // The transaction is never committed. It only wraps a read, so disposing it
@@ -419,7 +419,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                     query = JoinUtil.joinUUIDCFDISATOrCFDILocal(query,
                     parametrosBusquedaSQL, procedencia, TabID.V12Incapacidades.ToString(), orderBy);
 
-                    query = (Query)query.Where($"{TabID.V12Incapacidades}.Procedencia", procedencia);
+                    query = query.Where($"{TabID.V12Incapacidades}.Procedencia", procedencia);
 
                     connection.Open();
                     using (var transaction = connection.BeginTransaction())
