@@ -29,7 +29,7 @@ namespace Tests.AccesoDatos
                 using (var cmd = connection.CreateCommand())
                 {
                     // The columns of the local listing that the search reads, and V12Deducciones
-                    // as the part 014 migration creates it.
+                    // as the DataMigrations migration creates it.
                     cmd.CommandText =
                         "CREATE TABLE cfdi_local (UUID VARCHAR(36) NOT NULL, Folio VARCHAR(40), Fecha DATETIME); " +
                         "CREATE TABLE V12Deducciones (IdGuidDeducciones VARCHAR(37) NOT NULL PRIMARY KEY, TotalOtrasDeducciones DECIMAL(15,6), " +

@@ -27,7 +27,7 @@ namespace Tests.AccesoDatos
                 connection.Open();
                 using (var cmd = connection.CreateCommand())
                 {
-                    // Columns as the part 014 migration "Impuestos" creates them.
+                    // Columns as the DataMigrations migration "Impuestos" creates them.
                     cmd.CommandText = "CREATE TABLE Impuestos (IdGuidImpuesto VARCHAR(37) NOT NULL PRIMARY KEY, " +
                         "TotalImpuestosRetenidos DECIMAL(15,6) NOT NULL, TotalImpuestosTrasladados DECIMAL(15,6) NOT NULL, " +
                         "UUID VARCHAR(36) NOT NULL, Procedencia VARCHAR(2) NULL, IdGuidComprobante VARCHAR(36) NOT NULL)";

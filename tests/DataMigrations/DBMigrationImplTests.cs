@@ -14,7 +14,7 @@ namespace Tests.DataMigrations
     {
         /// <summary>
         /// The program's migration entry builds the schema on an empty MariaDB database: the
-        /// tables that the part 001 repositories query are there afterwards.
+        /// tables that the AccesoDatos repositories query are there afterwards.
         /// </summary>
         [Fact]
         public void Migration_EmptyMariaDb_CreatesTheTablesTheRepositoriesQuery()

@@ -1,7 +1,7 @@
 namespace AccesoDatos.Utilerias
 {
     /// <summary>
-    /// Table names of the part 014 migrations, written through ToString().
+    /// Table names of the DataMigrations migrations, written through ToString().
     /// </summary>
     public enum TabID
     {

@@ -2,7 +2,7 @@ namespace Common.src.Enum
 {
     /// <summary>
     /// Column a listing is ordered by (see OrdenarLocalUtil, OrdernarSATUtil, OrdernarPagoUtil and the
-    /// catalogue, black-list, metadata and combined listing builders of 018).
+    /// catalogue, black-list, metadata and combined listing builders of Negocio).
     /// </summary>
     public enum TipoOrderByListados
     {

@@ -1,7 +1,7 @@
 namespace AccesoDatos.Repositorios.Base
 {
     /// <summary>
-    /// Table and column names of V12Percepciones (part 014 migration) and the Dapper parameter
+    /// Table and column names of V12Percepciones (DataMigrations migration) and the Dapper parameter
     /// names that bind them; insert parameters carry the entity property names.
     /// </summary>
     public static class V12Percepciones
