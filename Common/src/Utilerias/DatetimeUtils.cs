@@ -13,14 +13,12 @@ namespace Common.src.Utilerias
         /// </summary>
         public static String convertDateTimeToStringFormat_yyyy_MM_ddT23_59_59(DateTime fecha)
         {
-            String fechareturn = Convert.ToDateTime(fecha).ToString("yyyy-MM-ddT23:59:59");
-            return fechareturn;
+            return fecha.ToString("yyyy-MM-ddT23:59:59");
         }
 
         public static String convertDateTimeToStringFormat_yyyy_MM_ddT00_00_00(DateTime fecha)
         {
-            String fechareturn = Convert.ToDateTime(fecha).ToString("yyyy-MM-ddT00:00:00");
-            return fechareturn;
+            return fecha.ToString("yyyy-MM-ddT00:00:00");
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Common.src.Utilerias
                 decimalesStr = "000000";
             }
 
-            return Convert.ToString(enteros + Convert.ToString(".") + decimalesStr);
+            return enteros + "." + decimalesStr;
         }
     }
 
