@@ -19,8 +19,7 @@ namespace AccesoDatosJson
             }
             // Null is rejected above because JsonConvert would throw its own exception; a JSON
             // literal "null" or empty text still gets through and yields a null result.
-            Configuracion conf = JsonConvert.DeserializeObject<Configuracion>(jsonInput);
-            return conf;
+            return JsonConvert.DeserializeObject<Configuracion>(jsonInput);
         }
 
         public String serializar(Configuracion value)
@@ -29,8 +28,7 @@ namespace AccesoDatosJson
             {
                 throw new ArgumentNullException("value");
             }
-            String jsonOutput = JsonConvert.SerializeObject(value);
-            return jsonOutput;
+            return JsonConvert.SerializeObject(value);
         }
 
     }

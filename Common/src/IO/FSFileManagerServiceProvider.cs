@@ -201,8 +201,7 @@ namespace Common.src.IO
         private string generatePathRelativa()
         {
             // generateRandomInteger(1, 3) yields 1 to 3 inclusive.
-            var key = randomFolderStructure(generateRandomInteger(1, 3));
-            return key;
+            return randomFolderStructure(generateRandomInteger(1, 3));
         }
 
       

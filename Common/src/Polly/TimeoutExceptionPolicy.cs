@@ -16,8 +16,7 @@ namespace Common.src.Polly
         /// </summary>
         public global::Polly.Policy GetCircuitBreakerPolicy(ConfiguracionPolly option)
         {
-            var circuitBreakerPolicy = Policy.Handle<TimeoutException>().CircuitBreaker(option.HandledEventsAllowedBeforeBreaking, TimeSpan.FromSeconds(option.DurationOfBreakSeconds));
-            return circuitBreakerPolicy;
+            return Policy.Handle<TimeoutException>().CircuitBreaker(option.HandledEventsAllowedBeforeBreaking, TimeSpan.FromSeconds(option.DurationOfBreakSeconds));
         }
 
         public PolicyWrap GetPolicies(ConfiguracionPolly option)
@@ -25,8 +24,7 @@ namespace Common.src.Polly
             // Retry is the outer policy, so every attempt passes through the breaker and each
             // timeout counts toward opening it. Once the breaker is open it throws a non-timeout
             // exception, which the retry does not handle.
-            var policy =  GetRetryPolicy(option).Wrap(GetCircuitBreakerPolicy(option));
-            return policy;
+            return GetRetryPolicy(option).Wrap(GetCircuitBreakerPolicy(option));
                              
         }
 

@@ -10,8 +10,7 @@ namespace Common.src.Utilerias
         /// </summary>
         public static string sanitize(string rfc)
         {
-            string rfcEncode = rfc.Replace("&", "%26");
-            return rfcEncode;
+            return rfc.Replace("&", "%26");
         }
     }
 }
