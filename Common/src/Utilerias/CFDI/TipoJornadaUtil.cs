@@ -14,11 +14,7 @@ namespace Common.src.Utilerias.CFDI
         public static string CONTINUADA = "Continuada";
         public static string PARTIDA = "Partida";
         public static string POR_TURNOS = "Por turnos";
-        /// <summary>
-        /// This field's name uses OTRO while its factory is named _OTRA_JORNADA. Both refer to key
-        /// "99".
-        /// </summary>
-        public static string OTRO_JORNADA = "Otra Jornada";
+        public static string OTRA_JORNADA = "Otra Jornada";
 
         private string clave;
         private string descripcion;
@@ -76,7 +72,7 @@ namespace Common.src.Utilerias.CFDI
         public static TipoJornadaUtil _OTRA_JORNADA()
         {
             // Key "99" follows "08" with no values between them.
-            return new TipoJornadaUtil("99", OTRO_JORNADA);
+            return new TipoJornadaUtil("99", OTRA_JORNADA);
         }
 
         public string getDescripcion()
