@@ -6,8 +6,7 @@ using Common.src.Utilerias;
 namespace Common.src.Entidades
 {
     /// <summary>
-    /// Customs record for one line item. The file is named InformacionAduana, but the class and
-    /// table use InformacionAduanera(s).
+    /// Customs record for one line item, kept in table InformacionAduaneras.
     /// </summary>
     [Table("InformacionAduaneras")]
     public class InformacionAduanera

@@ -4,7 +4,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace Common.src.Entidades.Certificados
 {
     /// <summary>
-    /// Maps to table EmpresaFIEL; the class name differs from the file name.
+    /// Maps to table EmpresaFIEL.
     /// </summary>
     [Table("EmpresaFIEL")]
     public class EmpresaFIEL
