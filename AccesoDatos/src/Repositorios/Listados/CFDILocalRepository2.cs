@@ -176,7 +176,7 @@ namespace AccesoDatos.src.Repositorios.Listados
                 }
                 else
                 {
-                    // Without a requested column, rows are sorted newest processing date first, so
+                    // Without a requested column, rows are sorted newest issue date first, so
                     // paging stays stable between calls.
                     result = OrdenarLocalUtil.orderFechaDESC(result, new CFDI_LOCAL());
                 }
