@@ -24,29 +24,28 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
         private readonly Configuracion configuracion;
         private ICargosService _cargosService;
 
-        public LoadCargos(IDbConnection connection, Configuracion configuracion, ICargosService leyendaService = null)
+        public LoadCargos(IDbConnection connection, Configuracion configuracion, ICargosService cargosService = null)
         {
             _conection = connection;
             this.configuracion = configuracion;
-            _cargosService = leyendaService ?? new CargosService(_conection, configuracion);
+            _cargosService = cargosService ?? new CargosService(_conection, configuracion);
         }
 
         /// <summary>
-        /// The parameter name is misleading; the list holds charges, and idOtrosCargos is the
-        /// parent row's identifier.
+        /// idOtrosCargos is the parent row's identifier.
         /// </summary>
-        internal void load(IList<Cargo> aerolineaCFDI, string UUID, TipoProcedencia TipoProcedencia,
+        internal void load(IList<Cargo> cargos, string UUID, TipoProcedencia TipoProcedencia,
             string idOtrosCargos)
         {
             try
             {
-                foreach (var cargo in aerolineaCFDI)
+                foreach (var cargo in cargos)
                 {
                     Guid guid = Guid.NewGuid();
-                    var leyenda_ = CargosExtension.MapingCFDIToModel(cargo, idOtrosCargos, UUID, TipoProcedencia, guid);
+                    var cargoEntidad = CargosExtension.MapingCFDIToModel(cargo, idOtrosCargos, UUID, TipoProcedencia, guid);
                     // A service passed to the constructor is kept.
                     _cargosService = _cargosService ?? new CargosService(_conection, configuracion);
-                    _cargosService.add(leyenda_);
+                    _cargosService.add(cargoEntidad);
                 }
             }
             catch (Exception ex)
@@ -55,17 +54,17 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
             }
         }
 
-        internal async Task loadAsync(IList<Cargo> aerolineaCFDI, string UUID, TipoProcedencia TipoProcedencia,
+        internal async Task loadAsync(IList<Cargo> cargos, string UUID, TipoProcedencia TipoProcedencia,
             string idOtrosCargos)
         {
             try
             {
-                foreach (var cargo in aerolineaCFDI)
+                foreach (var cargo in cargos)
                 {
                     Guid guid = Guid.NewGuid();
-                    var leyenda_ = CargosExtension.MapingCFDIToModel(cargo, idOtrosCargos, UUID, TipoProcedencia, guid);
+                    var cargoEntidad = CargosExtension.MapingCFDIToModel(cargo, idOtrosCargos, UUID, TipoProcedencia, guid);
                     _cargosService = _cargosService ?? new CargosService(_conection, configuracion);
-                    await _cargosService.addAsync(leyenda_);
+                    await _cargosService.addAsync(cargoEntidad);
                 }
             }
             catch (Exception ex)
