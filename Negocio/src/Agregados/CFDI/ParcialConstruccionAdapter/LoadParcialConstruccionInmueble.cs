@@ -32,11 +32,11 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
         /// The optional argument sets a repository field; inserts go through a service created in
         /// each call.
         /// </summary>
-        public LoadParcialConstruccionInmueble(IDbConnection connection, Configuracion configuracion, IParcialConstruccionInmuebleRepository parcialConstruccionInmuebleService = null)
+        public LoadParcialConstruccionInmueble(IDbConnection connection, Configuracion configuracion, IParcialConstruccionInmuebleRepository parcialConstruccionInmuebleRepository = null)
         {
             _conection = connection;
             this.configuracion = configuracion;
-            _parcialConstruccionInmuebleRepository = parcialConstruccionInmuebleService ?? new ParcialConstruccionInmuebleRepository(_conection, configuracion);
+            _parcialConstruccionInmuebleRepository = parcialConstruccionInmuebleRepository ?? new ParcialConstruccionInmuebleRepository(_conection, configuracion);
         }
 
 
@@ -47,10 +47,10 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
             // any exception is logged here with the bare message and no context.
             try
             {
-                var entityInpuesto = inmuebleCFDI.MapingCFDIToModel(idGuidPacialConstruccion, UUID, TipoProcedencia);
+                var inmueble = inmuebleCFDI.MapingCFDIToModel(idGuidPacialConstruccion, UUID, TipoProcedencia);
                 _parcialConstruccionInmuebleService = new ParcialConstruccionInmuebleService(_conection, configuracion);
 
-                _parcialConstruccionInmuebleService.add(entityInpuesto);
+                _parcialConstruccionInmuebleService.add(inmueble);
 
             }
             catch (Exception ex)
@@ -61,14 +61,11 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
            
         }
 
-        /// <summary>
-        /// The second parameter is the parent construction identifier despite its name.
-        /// </summary>
-        internal async Task loadAsync(global::CFDI.src.Complementos.Servicio_Parciales_Construccion.Inmueble inmuebleCFDI, string idGuidLeyendasFiscales, string UUID, TipoProcedencia TipoProcedencia)
+        internal async Task loadAsync(global::CFDI.src.Complementos.Servicio_Parciales_Construccion.Inmueble inmuebleCFDI, string idGuidPacialConstruccion, string UUID, TipoProcedencia TipoProcedencia)
         {
             try
             {
-                var inmueble = inmuebleCFDI.MapingCFDIToModel(idGuidLeyendasFiscales, UUID, TipoProcedencia);
+                var inmueble = inmuebleCFDI.MapingCFDIToModel(idGuidPacialConstruccion, UUID, TipoProcedencia);
                 _parcialConstruccionInmuebleService = new ParcialConstruccionInmuebleService(_conection, configuracion);
                 await _parcialConstruccionInmuebleService.addAsync(inmueble);
 
