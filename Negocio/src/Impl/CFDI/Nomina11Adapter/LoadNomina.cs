@@ -18,10 +18,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
     {
         private System.Data.IDbConnection _conection;
         private readonly Configuracion configuracion;
-        /// <summary>
-        /// Despite the name, this holds the 1.1 payroll service used for the parent insert.
-        /// </summary>
-        private INominaService _nomina12;
+        private INominaService _nominaService;
 
 
         public LoadNomina(System.Data.IDbConnection connection, Configuracion configuracion, INominaService nominaService = null)
@@ -31,7 +28,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             this.configuracion = configuracion;
 
             // Without an injected service, one is built on the shared connection.
-            _nomina12 = nominaService ?? new NominaService(_conection, configuracion, null,null,null, null, null); 
+            _nominaService = nominaService ?? new NominaService(_conection, configuracion, null,null,null, null, null); 
         }
 
         /// <summary>
@@ -53,7 +50,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
                     var nomina = NominaExtension.MapingCFDIToModel(nominaCFDI, TipoProcedencia, UUID, IdGuidNomina.ToString(), idGuidComprobante);
                     // The parent row is added first; the child loaders below reference its
                     // identifier.
-                    _nomina12.add(nomina);
+                    _nominaService.add(nomina);
 
                     // Perceptions, deductions and overtime are skipped when null; disabilities are
                     // skipped only when the list is empty.
@@ -71,8 +68,8 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
 
                     if (nominaCFDI.getHorasExtra() != null)
                     {
-                        var deducciones = new LoadHorasExtras(_conection, configuracion);
-                        deducciones.load(nominaCFDI.getHorasExtra(), IdGuidNomina.ToString(), TipoProcedencia, UUID);
+                        var horasExtras = new LoadHorasExtras(_conection, configuracion);
+                        horasExtras.load(nominaCFDI.getHorasExtra(), IdGuidNomina.ToString(), TipoProcedencia, UUID);
                     }
 
                     // getIncapacidades is assumed non-null; a null list throws and ends the load
@@ -113,7 +110,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
                     AccesoDatos.Entities.Nomina.Nomina11.Nomina nomina = NominaExtension.MapingCFDIToModel(nominaCFDI, TipoProcedencia, UUID, IdGuidNomina.ToString(), idGuidComprobante);
                     // Awaited before any child so the parent row exists when the children are
                     // stored.
-                    await _nomina12.addAsync(nomina);
+                    await _nominaService.addAsync(nomina);
 
                     if (nominaCFDI.getPercepciones() != null)
                     {
@@ -129,8 +126,8 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
 
                     if (nominaCFDI.getHorasExtra() != null)
                     {
-                        var deducciones = new LoadHorasExtras(_conection, configuracion);
-                        await deducciones.loadAsync(nominaCFDI.getHorasExtra(), IdGuidNomina.ToString(), TipoProcedencia, UUID);
+                        var horasExtras = new LoadHorasExtras(_conection, configuracion);
+                        await horasExtras.loadAsync(nominaCFDI.getHorasExtra(), IdGuidNomina.ToString(), TipoProcedencia, UUID);
                     }
 
                     // As in load, a null disabilities list throws here and is only logged.
