@@ -18,9 +18,8 @@ namespace Negocio.src.Contratos.AerolineasS
     {
         IEnumerable<AerolineaModel> getAllProcedenciaCFDIFull(string procedencia, Common.src.Model.Parametros.ParametrosBusquedaSQL ParametrosBusquedaSQL);
         /// <summary>
-        /// Searches the supplied list in memory. The parameter name is reused from the receiver
-        /// service.
+        /// Searches the supplied list in memory.
         /// </summary>
-        AerolineaModel getListWhereFirstOrDefault(IEnumerable<AerolineaModel> receptores, string uuid, string TipoProcedencia);
+        AerolineaModel getListWhereFirstOrDefault(IEnumerable<AerolineaModel> aerolineas, string uuid, string TipoProcedencia);
     }
 }

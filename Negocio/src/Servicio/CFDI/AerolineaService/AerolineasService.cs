@@ -149,18 +149,18 @@ namespace Negocio.src.Servicio.CFDI.AerolineaService
         /// Picks the first model from an in-memory list that matches both UUID and origin. Returns
         /// null when the list is null or nothing matches; duplicates beyond the first are ignored.
         /// </summary>
-        public AerolineaModel getListWhereFirstOrDefault(IEnumerable<AerolineaModel> receptores, string uuid, string TipoProcedencia)
+        public AerolineaModel getListWhereFirstOrDefault(IEnumerable<AerolineaModel> aerolineas, string uuid, string TipoProcedencia)
         {
             AerolineaModel aerolinea = null;
-            if (receptores != null)
+            if (aerolineas != null)
             {
-                IEnumerable<AerolineaModel> receptoresTemp = receptores.Where(receptorCFDI => (receptorCFDI.UUID == uuid) && (TipoProcedencia == receptorCFDI.Procedencia));
-                if (receptoresTemp != null)
+                IEnumerable<AerolineaModel> aerolineasTemp = aerolineas.Where(aerolineaCFDI => (aerolineaCFDI.UUID == uuid) && (TipoProcedencia == aerolineaCFDI.Procedencia));
+                if (aerolineasTemp != null)
                 {
-                    aerolinea = receptoresTemp.FirstOrDefault();
+                    aerolinea = aerolineasTemp.FirstOrDefault();
 
-                    receptoresTemp = Enumerable.Empty<AerolineaModel>();
-                    receptoresTemp = null;
+                    aerolineasTemp = Enumerable.Empty<AerolineaModel>();
+                    aerolineasTemp = null;
                 }
             }
 
