@@ -18,9 +18,8 @@ namespace Negocio.src.Contratos
              , IAddAsync<PorCuentaTerceroTrasladado> //Add: devuelve el Id con InserID
     {
         /// <summary>
-        /// Filters the supplied list in memory. The parameter name is shared with the withheld
-        /// variant.
+        /// Filters the supplied list in memory.
         /// </summary>
-        IEnumerable<PorCuentaTerceroTrasladadoModel> getListWhereUUIDAndIdConceptoAndTipoProcedencia(IEnumerable<PorCuentaTerceroTrasladadoModel> impuetosRetenidos, string uuid, string IdPorCuentaTercero, string TipoProcedencia);
+        IEnumerable<PorCuentaTerceroTrasladadoModel> getListWhereUUIDAndIdConceptoAndTipoProcedencia(IEnumerable<PorCuentaTerceroTrasladadoModel> trasladados, string uuid, string IdPorCuentaTercero, string TipoProcedencia);
     }
 }

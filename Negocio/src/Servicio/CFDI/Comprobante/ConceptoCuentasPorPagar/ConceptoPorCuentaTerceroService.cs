@@ -261,12 +261,12 @@ namespace Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar
         /// id and source must match exactly. The result is deferred, so it is evaluated each time
         /// it is enumerated, and a null list only fails at that point.
         /// </summary>
-        public IEnumerable<PorCuentaTerceroTrasladadoModel> getListWhereUUIDAndIdConceptoAndTipoProcedencia(IEnumerable<PorCuentaTerceroTrasladadoModel> impuetosRetenidos, string uuid, string IdPorCuentaTercero, string TipoProcedencia)
+        public IEnumerable<PorCuentaTerceroTrasladadoModel> getListWhereUUIDAndIdConceptoAndTipoProcedencia(IEnumerable<PorCuentaTerceroTrasladadoModel> trasladados, string uuid, string IdPorCuentaTercero, string TipoProcedencia)
         {
             IEnumerable<PorCuentaTerceroTrasladadoModel> respuesta = null;
-            respuesta = impuetosRetenidos.Where(retenidoCFDI => retenidoCFDI.UUID == uuid && 
-                                                                retenidoCFDI.IdPorCuentaTercero == IdPorCuentaTercero &&
-                                                                retenidoCFDI.Procedencia == TipoProcedencia);
+            respuesta = trasladados.Where(trasladadoCFDI => trasladadoCFDI.UUID == uuid && 
+                                                                trasladadoCFDI.IdPorCuentaTercero == IdPorCuentaTercero &&
+                                                                trasladadoCFDI.Procedencia == TipoProcedencia);
             return respuesta;
         } //getListWhereUUIDAndIdConceptoAndTipoProcedencia
         #endregion
