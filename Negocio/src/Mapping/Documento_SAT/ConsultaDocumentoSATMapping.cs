@@ -68,13 +68,13 @@ namespace Negocio.src.Mapping.Documento_SAT
         public static IEnumerable<ConsultaDocumentoSATModel> MapingIEnumerableEntitiesToModel(this IEnumerable<ConsultaDocumentoSAT> entities)
         {
 
-            IEnumerable <ConsultaDocumentoSATModel> logosModelo = null;
+            IEnumerable <ConsultaDocumentoSATModel> models = null;
 
             try
             {
                 var config = new MapperConfiguration(cfg => cfg.CreateMap<ConsultaDocumentoSAT, ConsultaDocumentoSATModel>());
                 var mapper = config.CreateMapper();
-                logosModelo = mapper.Map<IEnumerable<ConsultaDocumentoSATModel>>(entities);
+                models = mapper.Map<IEnumerable<ConsultaDocumentoSATModel>>(entities);
 
             }
             catch (Exception ex)
@@ -82,24 +82,23 @@ namespace Negocio.src.Mapping.Documento_SAT
                 LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
-            return logosModelo;
+            return models;
 
         }
 
         /// <summary>
-        /// Despite the parameter name, the input is models and the output is entities. Like the
-        /// other list maps, it returns null on failure.
+        /// Like the other list maps, it returns null on failure.
         /// </summary>
-        public static IEnumerable<ConsultaDocumentoSAT> MapingIEnumerableModelToEntities(this IEnumerable<ConsultaDocumentoSATModel> entities)
+        public static IEnumerable<ConsultaDocumentoSAT> MapingIEnumerableModelToEntities(this IEnumerable<ConsultaDocumentoSATModel> models)
         {
 
-            IEnumerable<ConsultaDocumentoSAT> logosModelo = null;
+            IEnumerable<ConsultaDocumentoSAT> entities = null;
 
             try
             {
                 var config = new MapperConfiguration(cfg => cfg.CreateMap<ConsultaDocumentoSATModel, ConsultaDocumentoSAT>());
                 var mapper = config.CreateMapper();
-                logosModelo = mapper.Map<IEnumerable<ConsultaDocumentoSAT>>(entities);
+                entities = mapper.Map<IEnumerable<ConsultaDocumentoSAT>>(models);
 
             }
             catch (Exception ex)
@@ -107,7 +106,7 @@ namespace Negocio.src.Mapping.Documento_SAT
                 LoggerService.LogError("Error en mapear Logos | " + ex.Message, TipoLog.LOG_INFO);
             }
 
-            return logosModelo;
+            return entities;
 
 
         }

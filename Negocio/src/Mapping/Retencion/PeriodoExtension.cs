@@ -123,10 +123,10 @@ namespace Negocio.src.Mapping.Retencion
         }
 
         /// <summary>
-        /// Returns null on failure. The parameter name is kept as it is.
+        /// Returns null on failure.
         /// </summary>
         public static PeriodoModel
-            MapingEntitiesToModel(this Common.src.Entidades.Retenciones.Periodo inmueble)
+            MapingEntitiesToModel(this Common.src.Entidades.Retenciones.Periodo periodo)
         {
             PeriodoModel periodoModel = null;
 
@@ -136,7 +136,7 @@ namespace Negocio.src.Mapping.Retencion
             {
                 var config = new MapperConfiguration(cfg => cfg.CreateMap<Common.src.Entidades.Retenciones.Periodo, PeriodoModel>());
                 mapper = config.CreateMapper();
-                periodoModel = mapper.Map<Common.src.Entidades.Retenciones.Periodo, PeriodoModel>(inmueble);
+                periodoModel = mapper.Map<Common.src.Entidades.Retenciones.Periodo, PeriodoModel>(periodo);
             }
             catch (Exception Ex)
             {
