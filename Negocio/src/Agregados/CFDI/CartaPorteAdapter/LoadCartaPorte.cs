@@ -49,14 +49,14 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
         {
             try
             {
-                // Despite its name, this holds the identifier of the freight-transport complement,
-                // which its children use as their parent key.
-                string idGuidComercioExterior = "";
+                // The identifier of the freight-transport complement, which its children use as
+                // their parent key.
+                string idGuidCartaPorte = "";
                 if (cartaPorte != null)
                 {
                     Guid guid = Guid.NewGuid();
-                    idGuidComercioExterior = guid.ToString();
-                    CartaPorte cartaPorteModel = CartaPorteExtension.MapingCFDIToModel(cartaPorte, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    idGuidCartaPorte = guid.ToString();
+                    CartaPorte cartaPorteModel = CartaPorteExtension.MapingCFDIToModel(cartaPorte, TipoProcedencia, UUID, idGuidComprobante, idGuidCartaPorte);
                     // Keeps a service given to the constructor.
                     this._cartaPorteService = this._cartaPorteService ?? new CartaPorteService(this._conection, this._configuracion);
                     _cartaPorteService.add(cartaPorteModel);
@@ -66,21 +66,21 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                     if (cartaPorte.getMercancias() != null)
                     {
                         this._loadMercancias = new LoadMercancias(this._conection, this._configuracion);
-                        _loadMercancias.Load(cartaPorte.getMercancias(), idGuidComercioExterior, TipoProcedencia, UUID);
+                        _loadMercancias.Load(cartaPorte.getMercancias(), idGuidCartaPorte, TipoProcedencia, UUID);
                     }
 
                     //Carga de ubicaciones
                     if (cartaPorte.ListaUbicacion != null && cartaPorte.ListaUbicacion.Count > 0)
                     {
                         var loadUbicaciones = new Ubicaciones.LoadUbicaciones(this._conection, this._configuracion);
-                        System.Threading.Tasks.Task.Run(() => loadUbicaciones.LoadAsync(cartaPorte.ListaUbicacion, idGuidComercioExterior, TipoProcedencia, UUID)).GetAwaiter().GetResult();
+                        System.Threading.Tasks.Task.Run(() => loadUbicaciones.LoadAsync(cartaPorte.ListaUbicacion, idGuidCartaPorte, TipoProcedencia, UUID)).GetAwaiter().GetResult();
                     }
 
                     //Carga de figuras de transporte
                     if (cartaPorte.ListaTiposFigura != null && cartaPorte.ListaTiposFigura.Count > 0)
                     {
                         var loadFiguras = new FiguraTransporte.LoadFiguraTransporteTiposFigura(this._conection, this._configuracion);
-                        System.Threading.Tasks.Task.Run(() => loadFiguras.LoadAsync(cartaPorte.ListaTiposFigura, idGuidComercioExterior, TipoProcedencia, UUID)).GetAwaiter().GetResult();
+                        System.Threading.Tasks.Task.Run(() => loadFiguras.LoadAsync(cartaPorte.ListaTiposFigura, idGuidCartaPorte, TipoProcedencia, UUID)).GetAwaiter().GetResult();
                     }
 
                 }
@@ -100,12 +100,12 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
         {
             try
             {
-                string idGuidComercioExterior = "";
+                string idGuidCartaPorte = "";
                 if (cartaPorteCFDI != null)
                 {
                     Guid guid = Guid.NewGuid();
-                    idGuidComercioExterior = guid.ToString();
-                    CartaPorte cartaPorte = CartaPorteExtension.MapingCFDIToModel(cartaPorteCFDI, TipoProcedencia, UUID, idGuidComprobante, idGuidComercioExterior);
+                    idGuidCartaPorte = guid.ToString();
+                    CartaPorte cartaPorte = CartaPorteExtension.MapingCFDIToModel(cartaPorteCFDI, TipoProcedencia, UUID, idGuidComprobante, idGuidCartaPorte);
                     this._cartaPorteService = this._cartaPorteService ?? new CartaPorteService(this._conection, this._configuracion);
                     await _cartaPorteService.addAsync(cartaPorte);
 
@@ -114,23 +114,21 @@ namespace Negocio.src.Agregados.CFDI.CartaPorteAdapter
                     if (cartaPorteCFDI.ListaMercancias != null && cartaPorteCFDI.ListaMercancias.Count > 0)
                     {
                         var loadMercancias = new LoadMercancias(this._conection, this._configuracion);
-                        await loadMercancias.LoadAsync(cartaPorteCFDI.ListaMercancias, idGuidComercioExterior, TipoProcedencia, UUID);
+                        await loadMercancias.LoadAsync(cartaPorteCFDI.ListaMercancias, idGuidCartaPorte, TipoProcedencia, UUID);
                     }
 
                     //Load Ubicaciones
                     if (cartaPorteCFDI.ListaUbicacion != null && cartaPorteCFDI.ListaUbicacion.Count > 0)
                     {
                         var loadUbicaciones = new Ubicaciones.LoadUbicaciones(this._conection, this._configuracion);
-                        await loadUbicaciones.LoadAsync(cartaPorteCFDI.ListaUbicacion, idGuidComercioExterior, TipoProcedencia, UUID);
+                        await loadUbicaciones.LoadAsync(cartaPorteCFDI.ListaUbicacion, idGuidCartaPorte, TipoProcedencia, UUID);
                     }
 
                     //Load FigurasTransportes
                     if (cartaPorteCFDI.ListaTiposFigura != null && cartaPorteCFDI.ListaTiposFigura.Count > 0)
                     {
-                        // The variable name is reused, but this loader stores the transport
-                        // figures, not the locations.
-                        var loadUbicaciones = new FiguraTransporte.LoadFiguraTransporteTiposFigura(this._conection, this._configuracion);
-                        await loadUbicaciones.LoadAsync(cartaPorteCFDI.ListaTiposFigura, idGuidComercioExterior, TipoProcedencia, UUID);
+                        var loadFiguras = new FiguraTransporte.LoadFiguraTransporteTiposFigura(this._conection, this._configuracion);
+                        await loadFiguras.LoadAsync(cartaPorteCFDI.ListaTiposFigura, idGuidCartaPorte, TipoProcedencia, UUID);
                     }
                 }
             }catch(Exception ex)
