@@ -24,9 +24,9 @@ namespace Negocio.src.Servicio.CFDI.Comprobante
         /// The repository argument is optional; when it is null a repository is built on the
         /// connection after ConexionDbUtils.validarConexion checks it.
         /// </summary>
-        public ACuentaTercercosService(IDbConnection connection, Configuracion configuracion, IACuentaTercerosRepository ParcialesConstruccionRepository = null)
+        public ACuentaTercercosService(IDbConnection connection, Configuracion configuracion, IACuentaTercerosRepository conceptoPorCuentaTerceroRepository = null)
         {
-            _conceptoPorCuentaTerceroRepository = (ParcialesConstruccionRepository!= null) ? ParcialesConstruccionRepository :
+            _conceptoPorCuentaTerceroRepository = (conceptoPorCuentaTerceroRepository!= null) ? conceptoPorCuentaTerceroRepository :
                 new ACuentaTercerosRepository(ConexionDbUtils.validarConexion(connection), configuracion);
             ;
         }

@@ -26,11 +26,10 @@ namespace Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar
         private IConceptoPorCuentaTerceroRetenidoRepository _conceptoPorCuentaTerceroRetenidoRepository;
         #endregion
         #region Constructor 
-        public ConceptoPorCuentaTerceroRetenidoService(IDbConnection connection, Configuracion configuracion, IConceptoPorCuentaTerceroRetenidoRepository ParcialesConstruccionRepository = null)
+        public ConceptoPorCuentaTerceroRetenidoService(IDbConnection connection, Configuracion configuracion, IConceptoPorCuentaTerceroRetenidoRepository conceptoPorCuentaTerceroRetenidoRepository = null)
         {
-            // Despite its parameter name, the optional argument is the withheld tax repository;
-            // when it is absent a default one is built on the validated connection.
-            _conceptoPorCuentaTerceroRetenidoRepository = ParcialesConstruccionRepository ?? new ConceptoPorCuentaTerceroRetenidoRepository(ConexionDbUtils.validarConexion(connection), configuracion);
+            // Without the optional repository a default one is built on the validated connection.
+            _conceptoPorCuentaTerceroRetenidoRepository = conceptoPorCuentaTerceroRetenidoRepository ?? new ConceptoPorCuentaTerceroRetenidoRepository(ConexionDbUtils.validarConexion(connection), configuracion);
         }
         #endregion
 

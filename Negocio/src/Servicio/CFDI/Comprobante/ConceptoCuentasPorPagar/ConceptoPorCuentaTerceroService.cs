@@ -28,9 +28,9 @@ namespace Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar
         /// services are always built here from the same connection and configuration, so they
         /// cannot be injected.
         /// </summary>
-        public ConceptoPorCuentaTerceroService(IDbConnection connection, Configuracion configuracion, IConceptoPorCuentaTerceroRepository ParcialesConstruccionRepository = null)
+        public ConceptoPorCuentaTerceroService(IDbConnection connection, Configuracion configuracion, IConceptoPorCuentaTerceroRepository conceptoPorCuentaTerceroRepository = null)
         {
-            _conceptoPorCuentaTerceroRepository = ParcialesConstruccionRepository ?? new ConceptoPorCuentaTerceroRepository(ConexionDbUtils.validarConexion(connection), configuracion);
+            _conceptoPorCuentaTerceroRepository = conceptoPorCuentaTerceroRepository ?? new ConceptoPorCuentaTerceroRepository(ConexionDbUtils.validarConexion(connection), configuracion);
             _conceptoPorCuentaTerceroRetenidoService = new ConceptoPorCuentaTerceroRetenidoService(connection, configuracion);
             _conceptoPorCuentaTerceroTrasladadoService = new ConceptoPorCuentaTerceroTrasladadoService(connection, configuracion);
         } //Constructor
@@ -164,9 +164,9 @@ namespace Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar
     {
         private IConceptoPorCuentaTerceroTrasladadoRepository _conceptoPorCuentaTerceroTrasladadoRepository;
 
-        public ConceptoPorCuentaTerceroTrasladadoService(IDbConnection connection, Configuracion configuracion, IConceptoPorCuentaTerceroTrasladadoRepository ParcialesConstruccionRepository = null)
+        public ConceptoPorCuentaTerceroTrasladadoService(IDbConnection connection, Configuracion configuracion, IConceptoPorCuentaTerceroTrasladadoRepository conceptoPorCuentaTerceroTrasladadoRepository = null)
         {
-            _conceptoPorCuentaTerceroTrasladadoRepository = ParcialesConstruccionRepository ?? new ConceptoPorCuentaTerceroTrasladadoRepository(ConexionDbUtils.validarConexion(connection), configuracion);
+            _conceptoPorCuentaTerceroTrasladadoRepository = conceptoPorCuentaTerceroTrasladadoRepository ?? new ConceptoPorCuentaTerceroTrasladadoRepository(ConexionDbUtils.validarConexion(connection), configuracion);
         } //Constructor
 
         #region Metodos_CFDI
