@@ -159,13 +159,13 @@ namespace Negocio.src.Servicio.CFDI.Comprobante
         /*
        * Obtiene el registro filtrado por su identificador unico
        *
-       * @Param UUIDs identificador unico
+       * @Param id identificador unico
        * @Return Registro de la entidad LeyendasFiscales en la base de Datos
        */
-        public LeyendasFiscalesModel findOne(string UUIDs)
+        public LeyendasFiscalesModel findOne(string id)
         {
-            // Despite the parameter name, this is a lookup by record id and does the same as get.
-            LeyendasFiscales instance = _leyendasFiscalesRepository.findOne(UUIDs);
+            // A lookup by record id; does the same as get.
+            LeyendasFiscales instance = _leyendasFiscalesRepository.findOne(id);
             return instance.MapingEntitiesToModel();
         }
 
