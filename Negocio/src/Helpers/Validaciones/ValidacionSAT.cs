@@ -28,10 +28,9 @@ namespace Negocio.src.Helpers.Validaciones
         private readonly Comprobante comprobanteCFDI;
         private string mensaje;
         /// <summary>
-        /// Despite the name, true means an observation was recorded; getValidacionComprobante
-        /// treats false as valid.
+        /// True once an observation was recorded; getValidacionComprobante treats false as valid.
         /// </summary>
-        private bool isValido;
+        private bool conObservacion;
         private CFDIValidacionesImportes CFDIValidacionesImportes;
         #endregion
 
@@ -67,7 +66,7 @@ namespace Negocio.src.Helpers.Validaciones
             // The importes message is appended only when that check fails.
             if (!CFDIValidacionesImportes.isValido)
             {
-                isValido = true;
+                conObservacion = true;
                 mensaje += CFDIValidacionesImportes.getMensaje;
             }
         }
@@ -78,7 +77,7 @@ namespace Negocio.src.Helpers.Validaciones
             validarRFCListaNegra.validar();
             if (validarRFCListaNegra.IsValido)
             {
-                isValido = true;
+                conObservacion = true;
                 // Uses the importes validator, so validarImportes must run first or this throws a
                 // NullReferenceException.
                 mensaje += CFDIValidacionesImportes.getMensaje;
@@ -120,7 +119,7 @@ namespace Negocio.src.Helpers.Validaciones
         public ParametrosValidaciones getValidacionComprobante()
         {
             // A default-state instance is reported as valid, with image index "1".
-            if (!isValido)
+            if (!conObservacion)
             {
                 mensaje = MENSAJE_CORRECTO;
                 _validacionesAPICFDI.TipoValidez = "VALIDO";
