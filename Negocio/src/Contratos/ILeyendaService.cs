@@ -16,8 +16,8 @@ namespace Negocio.src.Contratos
            , IAddAsync<Leyenda> //Add: devuelve el Id con InserID
     {
         /// <summary>
-        /// Despite the name, returns every legend that matches the block Guid, uuid and origin.
+        /// Returns every legend that matches the block Guid, uuid and origin.
         /// </summary>
-        IEnumerable<LeyendaModel> getListWhereFirstOrDefault(IEnumerable<LeyendaModel> ListaLeyenda,string uuid, string idGuidLeyendasFiscales, string TipoProcedencia);
+        IEnumerable<LeyendaModel> getListWhereUUIDAndIdLeyendasFiscalesAndTipoProcedencia(IEnumerable<LeyendaModel> ListaLeyenda,string uuid, string idGuidLeyendasFiscales, string TipoProcedencia);
     }
 }

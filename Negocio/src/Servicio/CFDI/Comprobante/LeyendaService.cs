@@ -247,7 +247,7 @@ namespace Negocio.src.Servicio.CFDI.Comprobante
         * @Param  UUID (Unique Universal ID)
         * @Return Listado de la entidad Leyenda filtrado  
         */
-        public IEnumerable<LeyendaModel> getListWhereFirstOrDefault(IEnumerable<LeyendaModel> ListaLeyenda, string uuid, string idGuidLeyendasFiscales, string TipoProcedencia)
+        public IEnumerable<LeyendaModel> getListWhereUUIDAndIdLeyendasFiscalesAndTipoProcedencia(IEnumerable<LeyendaModel> ListaLeyenda, string uuid, string idGuidLeyendasFiscales, string TipoProcedencia)
         {
             IEnumerable<LeyendaModel> leyenda = null;
             // All three keys must match exactly, with ordinal string equality, so a null key only

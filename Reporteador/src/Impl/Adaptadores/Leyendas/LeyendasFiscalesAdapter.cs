@@ -48,7 +48,7 @@ namespace Reporteador.src.Impl.Adaptadores.Leyendas
                         string? idGuiUuid = r.IdGuidLeyendasFiscales;
                         // Legends are matched by UUID, source and the header's
                         // IdGuidLeyendasFiscales, linking each legend to its own header.
-                        l = _leyendaService.getListWhereFirstOrDefault(_leyendas, uuid, idGuiUuid, _tipoProcedencia);
+                        l = _leyendaService.getListWhereUUIDAndIdLeyendasFiscalesAndTipoProcedencia(_leyendas, uuid, idGuiUuid, _tipoProcedencia);
                         r._leyendas = l;
                     }
                     if (l != null)
