@@ -85,32 +85,32 @@ namespace Negocio.src.Servicio.Listados
         }
 
         /// <summary>
-        /// Empties every listing regardless of source. Each call's result overwrites c, so the
+        /// Empties every listing regardless of source. Each call's result overwrites the previous one, so the
         /// return value reflects only the last call (withholdings). Earlier calls still run even if
         /// one reports failure.
         /// </summary>
         public bool vaciarTodosLosListados() {
-            bool c = false;
+            bool resultado = false;
 
-            c = this._empleadoService.deleteAll();
+            resultado = this._empleadoService.deleteAll();
 
-            c = this._clienteService.deleteAll();
+            resultado = this._clienteService.deleteAll();
 
-            c = this._proveedorService.deleteAll();
+            resultado = this._proveedorService.deleteAll();
 
-            c = this._blackContribuyenteService.deleteAll();
+            resultado = this._blackContribuyenteService.deleteAll();
 
-            c = this._comprobanteService.deleteAll();
+            resultado = this._comprobanteService.deleteAll();
 
-            c = this._CFDILocalService.deleteAll();
-            c = this._CFDITodosService.deleteAll();
-            c = this._CFDISATService.deleteAll();
+            resultado = this._CFDILocalService.deleteAll();
+            resultado = this._CFDITodosService.deleteAll();
+            resultado = this._CFDISATService.deleteAll();
 
-            c = this._metadataService.deleteAll();
-            c = this._comprobantePagoService.deleteAll();
-            c = this._retencionService.deleteAll();
+            resultado = this._metadataService.deleteAll();
+            resultado = this._comprobantePagoService.deleteAll();
+            resultado = this._retencionService.deleteAll();
 
-            return c;
+            return resultado;
         }
 
 
@@ -120,34 +120,34 @@ namespace Negocio.src.Servicio.Listados
         /// </summary>
         public bool eliminarLocalTodos()
         {
-            bool c = false;
+            bool resultado = false;
 
-            c = _comprobanteService.deleteByProcedencia(PROCEDENCIA_LOCAL);
-            c = _metadataService.deleteByProcedencia(PROCEDENCIA_LOCAL);
+            resultado = _comprobanteService.deleteByProcedencia(PROCEDENCIA_LOCAL);
+            resultado = _metadataService.deleteByProcedencia(PROCEDENCIA_LOCAL);
 
-            c = _clienteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
-            c = _proveedorService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
-            c = _empleadoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
-            c = _blackContribuyenteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
+            resultado = _clienteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
+            resultado = _proveedorService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
+            resultado = _empleadoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
+            resultado = _blackContribuyenteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
 
-            c = _CFDITodosService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
+            resultado = _CFDITodosService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
             // The local-only table holds nothing but local records, so it is emptied completely
             // rather than filtered by origin.
-            c = _CFDILocalService.deleteAll();
+            resultado = _CFDILocalService.deleteAll();
 
-            c = _comprobantePagoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
+            resultado = _comprobantePagoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL);
 
             // The deletes above remove only records tagged as local-only, so records shared by
             // both sources survive; these updates re-tag them as belonging to the tax authority,
             // the one source that remains.
-            c = _clienteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _proveedorService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _empleadoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _blackContribuyenteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _CFDITodosService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _comprobantePagoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _clienteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _proveedorService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _empleadoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _blackContribuyenteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _CFDITodosService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _comprobantePagoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT, ORIGEN_PROCEDENCIA_SAT_LOCAL);
 
-            return c;
+            return resultado;
         }
 
 
@@ -157,33 +157,33 @@ namespace Negocio.src.Servicio.Listados
         /// not touched here or in eliminarLocalTodos; only vaciarTodosLosListados clears them.
         /// </summary>
         public bool eliminarSATTodos() {
-            bool c = false;
+            bool resultado = false;
 
-            c = _comprobanteService.deleteByProcedencia(PROCEDENCIA_SAT);
-            c = _metadataService.deleteByProcedencia(PROCEDENCIA_SAT);
+            resultado = _comprobanteService.deleteByProcedencia(PROCEDENCIA_SAT);
+            resultado = _metadataService.deleteByProcedencia(PROCEDENCIA_SAT);
 
-            c = _clienteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
-            c = _proveedorService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
-            c = _empleadoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
+            resultado = _clienteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
+            resultado = _proveedorService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
+            resultado = _empleadoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
 
-            c = _blackContribuyenteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
-            c = _CFDITodosService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
+            resultado = _blackContribuyenteService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
+            resultado = _CFDITodosService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
 
             // The tax-authority-only table holds nothing but downloaded records, so it is emptied
             // completely.
-            c = _CFDISATService.deleteAll();
-            c = _comprobantePagoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
+            resultado = _CFDISATService.deleteAll();
+            resultado = _comprobantePagoService.deleteByOrigenProcedencia(ORIGEN_PROCEDENCIA_SAT);
 
             // Shared records survived the deletes above; these updates re-tag them as local, the
             // one source that remains.
-            c = _clienteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _proveedorService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _empleadoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _blackContribuyenteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _CFDITodosService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
-            c = _comprobantePagoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _clienteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _proveedorService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _empleadoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _blackContribuyenteService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _CFDITodosService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
+            resultado = _comprobantePagoService.updateByOrigenProcedencia(ORIGEN_PROCEDENCIA_LOCAL, ORIGEN_PROCEDENCIA_SAT_LOCAL);
 
-            return c;
+            return resultado;
         }
     }
 }

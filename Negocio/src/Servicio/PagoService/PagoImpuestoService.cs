@@ -120,17 +120,17 @@ namespace Negocio.src.Servicio.PagoService
         /// <returns>Retorna un valor booleano si se logro eliminar los registros, retorna false si no se logro eliminar los registros</returns>
         public bool deleteByProcedencia(string procedencia)
         {
-            // Children are deleted before the parent. Each assignment overwrites sw, so only the
+            // Children are deleted before the parent. Each assignment overwrites the previous result, so only the
             // parent delete decides the result; a failed child delete is not reported.
-            bool sw = false;
+            bool resultado = false;
 
-            sw = this._pagoImpuestoRetenidoService.deleteByProcedencia(procedencia);
+            resultado = this._pagoImpuestoRetenidoService.deleteByProcedencia(procedencia);
 
-            sw = this._pagoImpuestoTralasladadoService.deleteByProcedencia(procedencia);
+            resultado = this._pagoImpuestoTralasladadoService.deleteByProcedencia(procedencia);
 
-            sw = this._pagoImpuestoRepository.deleteWhereProcedencia(procedencia);
+            resultado = this._pagoImpuestoRepository.deleteWhereProcedencia(procedencia);
 
-            return sw;
+            return resultado;
         }
 
         /// <summary>

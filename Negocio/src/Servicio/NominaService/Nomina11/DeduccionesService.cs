@@ -113,15 +113,15 @@ namespace Negocio.src.Servicio.NominaService.Nomina11
         /// <returns>Retorna un valor booleano si se logro eliminar los registros, retorna false si no se logro eliminar los registros</returns>
         public bool deleteByProcedencia(string procedencia)
         {
-            // Children are deleted before the header. sw is overwritten, so only the header delete
+            // Children are deleted before the header. The result is overwritten, so only the header delete
             // decides the result.
-            bool sw = false;
+            bool resultado = false;
 
-            sw = this._deduccionService.deleteByProcedencia(procedencia);
+            resultado = this._deduccionService.deleteByProcedencia(procedencia);
 
-            sw = this._deduccionesRepository.deleteWhereProcedencia(procedencia);
+            resultado = this._deduccionesRepository.deleteWhereProcedencia(procedencia);
 
-            return sw;
+            return resultado;
         }
 
         /// <summary>
@@ -130,14 +130,14 @@ namespace Negocio.src.Servicio.NominaService.Nomina11
         /// <returns>Retorna un valor booleano si se logro eliminar los registros, retorna false si no se logro eliminar los registros</returns>
         public bool deleteAll()
         {
-            bool sw = false;
+            bool resultado = false;
 
             // The child result is overwritten; only the header's deleteAll result is returned.
-            sw = this._deduccionService.deleteAll();
+            resultado = this._deduccionService.deleteAll();
 
-            sw = this._deduccionesRepository.deleteAll();
+            resultado = this._deduccionesRepository.deleteAll();
 
-            return sw;
+            return resultado;
         }
 
 

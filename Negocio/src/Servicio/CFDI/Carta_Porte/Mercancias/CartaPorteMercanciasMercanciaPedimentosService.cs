@@ -75,9 +75,9 @@ namespace Negocio.src.Servicio.CFDI.Carta_Porte.Mercancias
         /// </summary>
         public bool deleteAll()
         {
-            bool aux = false;
-            aux = _cartaPortaMercanciaPedimentosRepository.deleteAll();
-            return aux;
+            bool resultado = false;
+            resultado = _cartaPortaMercanciaPedimentosRepository.deleteAll();
+            return resultado;
         }
 
         /// <summary>
@@ -86,9 +86,9 @@ namespace Negocio.src.Servicio.CFDI.Carta_Porte.Mercancias
         /// </summary>
         public bool deleteByProcedencia(string procedencia)
         {
-            bool aux = false;
-            aux = _cartaPortaMercanciaPedimentosRepository.deleteWhereProcedencia(procedencia);
-            return aux;
+            bool resultado = false;
+            resultado = _cartaPortaMercanciaPedimentosRepository.deleteWhereProcedencia(procedencia);
+            return resultado;
         }
     }
 }

@@ -109,19 +109,19 @@ namespace Negocio.src.Servicio.CFDI.Carta_Porte.Mercancias
 
         /// <summary>
         /// Children are cleared first and the goods table last, so no child rows are left pointing
-        /// at deleted goods. Each step's result overwrites aux, so the return reflects only the
+        /// at deleted goods. Each step's result overwrites the previous one, so the return reflects only the
         /// final goods delete. A false from an earlier step is lost, and an exception stops the
         /// sequence with earlier steps already applied.
         /// </summary>
         public bool deleteAll()
         {
-            bool aux = false;
-            aux = _cartaPorteMercanciaPedimentosService.deleteAll();
-            aux = _cartaPorteMercanciaGuiasIdentificacionService.deleteAll();
-            aux = _cartaPorteMercanciaDetalleService.deleteAll();
-            aux = _cartaPorteMercanciaCantidadTransportaService.deleteAll();
-            aux = _cartaPortaMercanciaRepository.deleteAll();
-            return aux;
+            bool resultado = false;
+            resultado = _cartaPorteMercanciaPedimentosService.deleteAll();
+            resultado = _cartaPorteMercanciaGuiasIdentificacionService.deleteAll();
+            resultado = _cartaPorteMercanciaDetalleService.deleteAll();
+            resultado = _cartaPorteMercanciaCantidadTransportaService.deleteAll();
+            resultado = _cartaPortaMercanciaRepository.deleteAll();
+            return resultado;
         }
 
         /// <summary>
@@ -131,13 +131,13 @@ namespace Negocio.src.Servicio.CFDI.Carta_Porte.Mercancias
         /// </summary>
         public bool deleteByProcedencia(string procedencia)
         {
-            bool aux = false;
-            aux = _cartaPorteMercanciaPedimentosService.deleteByProcedencia(procedencia);
-            aux = _cartaPorteMercanciaCantidadTransportaService.deleteByProcedencia(procedencia);
-            aux = _cartaPorteMercanciaDetalleService.deleteByProcedencia(procedencia);
-            aux = _cartaPorteMercanciaGuiasIdentificacionService.deleteByProcedencia(procedencia);
-            aux = _cartaPortaMercanciaRepository.deleteWhereProcedencia(procedencia);
-            return aux;
+            bool resultado = false;
+            resultado = _cartaPorteMercanciaPedimentosService.deleteByProcedencia(procedencia);
+            resultado = _cartaPorteMercanciaCantidadTransportaService.deleteByProcedencia(procedencia);
+            resultado = _cartaPorteMercanciaDetalleService.deleteByProcedencia(procedencia);
+            resultado = _cartaPorteMercanciaGuiasIdentificacionService.deleteByProcedencia(procedencia);
+            resultado = _cartaPortaMercanciaRepository.deleteWhereProcedencia(procedencia);
+            return resultado;
         }
 
     }
