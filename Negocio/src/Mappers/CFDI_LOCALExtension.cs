@@ -204,14 +204,14 @@ namespace Negocio.src.Mappers
         /// </summary>
         public static IEnumerable<CFDILocalModel> MapingIEnumerableEntitiesToModel(this IEnumerable<CFDI_LOCAL> cfdiLocal)
         {
-            IEnumerable<CFDILocalModel> localModelIenumerable = (IEnumerable<CFDILocalModel>)null;
+            IEnumerable<CFDILocalModel> localModelIenumerable = null;
             try
             {
-                localModelIenumerable = new MapperConfiguration(cfg => cfg.CreateMap<CFDI_LOCAL, CFDILocalModel>().ForMember<string>(rfcEmisor => rfcEmisor.RFCEmisor, opts => opts.MapFrom<string>(rfc_emisor => rfc_emisor.RFC_Emisor)).ForMember<string>(rfcReceptor => rfcReceptor.RFCReceptor, opts => opts.MapFrom<string>(rfc_receptor => rfc_receptor.RFC_Receptor))).CreateMapper().Map<IEnumerable<CFDILocalModel>>((object)cfdiLocal);
+                localModelIenumerable = new MapperConfiguration(cfg => cfg.CreateMap<CFDI_LOCAL, CFDILocalModel>().ForMember<string>(rfcEmisor => rfcEmisor.RFCEmisor, opts => opts.MapFrom<string>(rfc_emisor => rfc_emisor.RFC_Emisor)).ForMember<string>(rfcReceptor => rfcReceptor.RFCReceptor, opts => opts.MapFrom<string>(rfc_receptor => rfc_receptor.RFC_Receptor))).CreateMapper().Map<IEnumerable<CFDILocalModel>>(cfdiLocal);
                 // Setting the parameter to null only clears this method's local copy. The caller's
                 // reference and the source records are not affected.
                 if (cfdiLocal != null)
-                    cfdiLocal = (IEnumerable<CFDI_LOCAL>)null;
+                    cfdiLocal = null;
             }
             catch (Exception ex)
             {
@@ -227,15 +227,15 @@ namespace Negocio.src.Mappers
         /// </summary>
         public static IEnumerable<ComprobanteModel> MapingIEnumerableLocalModelToComprobanteModel(this IEnumerable<CFDILocalModel> cfdiLocalModel)
         {
-            IEnumerable<ComprobanteModel> comprobanteModels = (IEnumerable<ComprobanteModel>)null;
+            IEnumerable<ComprobanteModel> comprobanteModels = null;
             try
             {
                 // The invoice date Fecha, not the certification date, is what ends up in
                 // TimbreFiscal.FechaTimbrado.
-                comprobanteModels = new MapperConfiguration(cfg => cfg.CreateMap<CFDILocalModel, ComprobanteModel>().ForPath<string>(dest => dest.Emisor.RFC, opt => opt.MapFrom<string>(source => source.RFCEmisor)).ForPath<string>(dest => dest.Emisor.Nombre, opt => opt.MapFrom<string>(source => source.RazonSocialEmisor)).ForPath<string>(dest => dest.Receptor.RFC, opt => opt.MapFrom<string>(source => source.RFCReceptor)).ForPath<string>(dest => dest.Receptor.Nombre, opt => opt.MapFrom<string>(source => source.RazonSocialReceptor)).ForPath<DateTime>(dest => dest.TimbreFiscal.FechaTimbrado, opt => opt.MapFrom<DateTime>(source => source.Fecha))).CreateMapper().Map<IEnumerable<ComprobanteModel>>((object)cfdiLocalModel);
+                comprobanteModels = new MapperConfiguration(cfg => cfg.CreateMap<CFDILocalModel, ComprobanteModel>().ForPath<string>(dest => dest.Emisor.RFC, opt => opt.MapFrom<string>(source => source.RFCEmisor)).ForPath<string>(dest => dest.Emisor.Nombre, opt => opt.MapFrom<string>(source => source.RazonSocialEmisor)).ForPath<string>(dest => dest.Receptor.RFC, opt => opt.MapFrom<string>(source => source.RFCReceptor)).ForPath<string>(dest => dest.Receptor.Nombre, opt => opt.MapFrom<string>(source => source.RazonSocialReceptor)).ForPath<DateTime>(dest => dest.TimbreFiscal.FechaTimbrado, opt => opt.MapFrom<DateTime>(source => source.Fecha))).CreateMapper().Map<IEnumerable<ComprobanteModel>>(cfdiLocalModel);
                 if (cfdiLocalModel != null)
                 {
-                    cfdiLocalModel = (IEnumerable<CFDILocalModel>)null;
+                    cfdiLocalModel = null;
                     // After every call with a non-null input, this waits for pending finalizers
                     // and then forces a full collection of every generation. That blocking cost is
                     // paid on each call.

@@ -73,9 +73,7 @@ namespace Negocio.src.Servicio.Certificados
         }
         public IEnumerable<ZIPWSSATModel> getAll()
         {
-            // The cast assumes findAll already yields ZIPWSSAT items; any other sequence type
-            // fails here at run time.
-            IEnumerable<ZIPWSSAT> zips = (IEnumerable<ZIPWSSAT>)this._iZIPWSSAT.findAll();
+            IEnumerable<ZIPWSSAT> zips = this._iZIPWSSAT.findAll();
             return zips.MapingIEnumerableEntitiesToModel();
         }
         public async Task<IEnumerable<ZIPWSSATModel>> getAllAsync()
@@ -85,7 +83,7 @@ namespace Negocio.src.Servicio.Certificados
         }
         public IEnumerable<ZIPWSSATModel> getAll(string UUID)
         {
-            IEnumerable<ZIPWSSAT> zips = (IEnumerable<ZIPWSSAT>)this._iZIPWSSAT.findAll(UUID);
+            IEnumerable<ZIPWSSAT> zips = this._iZIPWSSAT.findAll(UUID);
             return zips.MapingIEnumerableEntitiesToModel();
         }
 

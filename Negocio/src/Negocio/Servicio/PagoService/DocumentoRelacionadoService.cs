@@ -117,7 +117,7 @@ namespace Negocio.Servicio.PagoService
 
         public IEnumerable<DocumentoRelacionadoModel> getAll()
         {
-            var documentoRelacionadoEntity = (IEnumerable<DocumentoRelacionado>)_documentosRelacionadosRepository.findAll();
+            var documentoRelacionadoEntity = _documentosRelacionadosRepository.findAll();
             return documentoRelacionadoEntity.MapingIEnumerableEntitiesToModel();
         }
 
