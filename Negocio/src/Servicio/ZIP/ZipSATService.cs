@@ -23,7 +23,7 @@ namespace Negocio.src.Servicio.ZIP
         /// Holds the folio-specific extraction folder of the last call; _tempDirPath keeps the base
         /// folder so repeated calls do not nest.
         /// </summary>
-        private string _tempDirPath2;
+        private string _folioTempDirPath;
 
         public ZipSATService(string pathXMLDir, string pathZIPDir, string pathTempDir, IZIPServiceProvider zIPService = null)
         {
@@ -41,7 +41,7 @@ namespace Negocio.src.Servicio.ZIP
         {
             // Cleared first so a failed validation does not leave the previous folio's folder in
             // place.
-            _tempDirPath2 = "";
+            _folioTempDirPath = "";
             if (pathZIP == null)
             {
                 throw new ArgumentNullException("Path del ZIP no declarado");
@@ -53,8 +53,8 @@ namespace Negocio.src.Servicio.ZIP
             // getZIPDir returns this value, so afterwards it reports the last ZIP file handled
             // rather than the configured directory.
             _ZIPpath = pathZIP;
-            _tempDirPath2 = Path.Combine(_tempDirPath, folio);
-            _zipService.decompress(pathZIP, _tempDirPath2, "*.xml");
+            _folioTempDirPath = Path.Combine(_tempDirPath, folio);
+            _zipService.decompress(pathZIP, _folioTempDirPath, "*.xml");
         }
 
 
@@ -64,7 +64,7 @@ namespace Negocio.src.Servicio.ZIP
         /// </summary>
         public async Task descomprimirAsync(string pathZIP, string folio, string tipoSolicitud = null)
         {
-            _tempDirPath2 = "";
+            _folioTempDirPath = "";
             if (pathZIP == null)
             {
                 throw new ArgumentNullException("Path del ZIP no declarado");
@@ -74,14 +74,14 @@ namespace Negocio.src.Servicio.ZIP
                 throw new ArgumentNullException("El folio no declarado");
             }
             _ZIPpath = pathZIP;
-            _tempDirPath2 = Path.Combine(_tempDirPath, folio);
+            _folioTempDirPath = Path.Combine(_tempDirPath, folio);
             if(tipoSolicitud == "Metadata")
             {
-                await _zipService.decompressAsync(pathZIP, _tempDirPath2, "*.txt");
+                await _zipService.decompressAsync(pathZIP, _folioTempDirPath, "*.txt");
             }
             else
             {
-                await _zipService.decompressAsync(pathZIP, _tempDirPath2, "*.xml");
+                await _zipService.decompressAsync(pathZIP, _folioTempDirPath, "*.xml");
             }
 
 
