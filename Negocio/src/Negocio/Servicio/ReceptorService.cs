@@ -153,8 +153,8 @@ namespace Negocio.Servicio
 
         public ReceptorModel getListByUUIDAndProcedenciaCFDI(string uuid, string procedencia)
         {
-            var _resector = _receptorRepository.findAnByUUIDAndProcedencia(uuid, procedencia);
-            return ReceptorExtension.MapingEntitiesToModel(_resector);
+            var receptor = _receptorRepository.findAnByUUIDAndProcedencia(uuid, procedencia);
+            return ReceptorExtension.MapingEntitiesToModel(receptor);
         }
 
         /// <summary>

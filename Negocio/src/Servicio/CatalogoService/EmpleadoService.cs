@@ -319,8 +319,8 @@ namespace Negocio.src.Servicio.CatalogoService
 
         public async Task<bool> updateBlackListUpdateAsync(EmpleadoModel instance)
         {
-            var entitie1 = EmpleadoMapping.MapingModelToEntities(instance);
-            return await _empleadoRepository.updateBlackListUpdateAsync(entitie1);
+            var entitie = EmpleadoMapping.MapingModelToEntities(instance);
+            return await _empleadoRepository.updateBlackListUpdateAsync(entitie);
         }
 
         /// <summary>

@@ -761,8 +761,8 @@ namespace Negocio.src.Servicio.CFDI.PagoService
             if (value == null)
                 throw new ArgumentNullException("value");
 
-            var practica = value.MapingModelToEntities();
-            return _comprobantePagoRepository.update(practica);
+            var entidad = value.MapingModelToEntities();
+            return _comprobantePagoRepository.update(entidad);
         }
 
         /// <summary>

@@ -225,7 +225,7 @@ namespace Negocio.Servicio.NominaService.Nomina12
             // UUID that appears in two listings yields the entry twice. Before joining, the
             // entries are copied into a list once, so each entry object is shared with the query
             // below.
-            var resultado2 = getAllProcedenciaCFDIFull(ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(tipoProcedencia), parametrosBusquedaSQL).ToList()
+            var resultado = getAllProcedenciaCFDIFull(ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(tipoProcedencia), parametrosBusquedaSQL).ToList()
                 .Join(comprobanteModel,
                 nomina => nomina.UUID,
                 comprobanteListaddo => comprobanteListaddo.UUID,
@@ -233,13 +233,13 @@ namespace Negocio.Servicio.NominaService.Nomina12
                 .Where(c => c.nomina.Procedencia == ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(tipoProcedencia))
                 .Select(c => new { nominaModel = c.nomina, comprobanteListado = c.comprobanteListaddo });
 
-            if (resultado2 != null)
+            if (resultado != null)
             {
                 // This sets Listado on the shared entry objects, and the next line reads those
                 // same objects back. If the ToList above were removed, the repository would be
                 // queried again and would return fresh objects without Listado set.
-                resultado2.ToList().ForEach(i => i.nominaModel.Listado = i.comprobanteListado);
-                NominaModel = resultado2.Select(i => i.nominaModel).ToList();
+                resultado.ToList().ForEach(i => i.nominaModel.Listado = i.comprobanteListado);
+                NominaModel = resultado.Select(i => i.nominaModel).ToList();
 
             }
 

@@ -150,8 +150,8 @@ namespace Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar
         /// </summary>
         public bool update(PorCuentaTerceroModel value)
         {
-            var TasaOCuota = value.MapingModelToEntities();
-            return _conceptoPorCuentaTerceroRepository.update(TasaOCuota);
+            var entidad = value.MapingModelToEntities();
+            return _conceptoPorCuentaTerceroRepository.update(entidad);
         } //update
         #endregion
     } //ConceptoPorCuentaTerceroService
@@ -252,8 +252,8 @@ namespace Negocio.src.Servicio.CFDI.Comprobante.ConceptoCuentasPorPagar
 
         public bool update(PorCuentaTerceroTrasladadoModel value)
         {
-            var TasaOCuota = value.MapingModelToEntities();
-            return _conceptoPorCuentaTerceroTrasladadoRepository.update(TasaOCuota);
+            var entidad = value.MapingModelToEntities();
+            return _conceptoPorCuentaTerceroTrasladadoRepository.update(entidad);
         } //update
 
         /// <summary>
