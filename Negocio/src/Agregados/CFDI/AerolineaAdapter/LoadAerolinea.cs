@@ -24,11 +24,11 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
         private readonly Configuracion configuracion;
         private IAerolineasService _aerolineaService;
 
-        public LoadAerolinea(System.Data.IDbConnection connection, Configuracion configuracion, IAerolineasService leyendaService = null)
+        public LoadAerolinea(System.Data.IDbConnection connection, Configuracion configuracion, IAerolineasService aerolineaService = null)
         {
             _conection = connection;
             this.configuracion = configuracion;
-            _aerolineaService = leyendaService ?? new AerolineasService(_conection, configuracion);
+            _aerolineaService = aerolineaService ?? new AerolineasService(_conection, configuracion);
         }
 
         /// <summary>
@@ -42,11 +42,11 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
                 {
                     // This identifier is passed down as the parent key of the other-charges row.
                     Guid guid = Guid.NewGuid();
-                    var leyenda_ = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
+                    var aerolineaEntidad = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
                     // Falls back to a default service only when none is set, so an injected
                     // service is the one used here.
                     _aerolineaService = _aerolineaService ?? new AerolineasService(_conection, configuracion);
-                    _aerolineaService.add(leyenda_);
+                    _aerolineaService.add(aerolineaEntidad);
                     var otroCargo = aerolineaCFDI?.OtrosCargos;
                     if (otroCargo != null)
                     {
@@ -71,9 +71,9 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
                 if (aerolineaCFDI != null)
                 {
                     Guid guid = Guid.NewGuid();
-                    var leyenda_ = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
+                    var aerolineaEntidad = AerolineaExtension.MapingCFDIToModel(aerolineaCFDI, UUID, TipoProcedencia, guid);
                     _aerolineaService = _aerolineaService ?? new AerolineasService(_conection, configuracion);
-                    await _aerolineaService.addAsync(leyenda_);
+                    await _aerolineaService.addAsync(aerolineaEntidad);
                     var otroCargo = aerolineaCFDI?.OtrosCargos;
                     if (otroCargo != null)
                     {

@@ -22,11 +22,11 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
         private readonly Configuracion configuracion;
         private IOtrosCargosService _otrosCargosService;
 
-        public LoadOtrosCargos(IDbConnection connection, Configuracion configuracion, IOtrosCargosService leyendaService = null)
+        public LoadOtrosCargos(IDbConnection connection, Configuracion configuracion, IOtrosCargosService otrosCargosService = null)
         {
             _conection = connection;
             this.configuracion = configuracion;
-            _otrosCargosService = leyendaService ?? new OtrosCargosService(_conection, configuracion);
+            _otrosCargosService = otrosCargosService ?? new OtrosCargosService(_conection, configuracion);
         }
         /// <summary>
         /// idAerolinea is the identifier of the airline row this block belongs to.
@@ -36,11 +36,11 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
             try
             {
                 Guid guid = Guid.NewGuid();
-                var leyenda_ = OtrosCargosExtension.MapingCFDIToModel(otroCargo, idAerolinea, UUID, TipoProcedencia, guid);
+                var otroCargoEntidad = OtrosCargosExtension.MapingCFDIToModel(otroCargo, idAerolinea, UUID, TipoProcedencia, guid);
                 // A service passed to the constructor is kept.
                 _otrosCargosService = _otrosCargosService ?? new OtrosCargosService(_conection, configuracion);
             
-                _otrosCargosService.add(leyenda_);
+                _otrosCargosService.add(otroCargoEntidad);
                 var cargos = otroCargo?.Cargos;
                 // The block's own identifier becomes the parent key of each charge.
                 if (cargos != null)
@@ -60,10 +60,10 @@ namespace Negocio.src.Agregados.CFDI.AerolineaAdapter
             try
             {
                 Guid guid = Guid.NewGuid();
-                var leyenda_ = OtrosCargosExtension.MapingCFDIToModel(otroCargo, idAerolinea, UUID, TipoProcedencia, guid);
+                var otroCargoEntidad = OtrosCargosExtension.MapingCFDIToModel(otroCargo, idAerolinea, UUID, TipoProcedencia, guid);
                 _otrosCargosService = _otrosCargosService ?? new OtrosCargosService(_conection, configuracion);
             
-                await _otrosCargosService.addAsync(leyenda_);
+                await _otrosCargosService.addAsync(otroCargoEntidad);
                 var cargos = otroCargo?.Cargos;
                 if (cargos != null)
                 {

@@ -94,8 +94,8 @@ namespace Negocio.src.Agregados.CFDI.ParcialConstruccionAdapter
 
                     await _parcialConstruccionService.addAsync(parcial);
 
-                    LoadParcialConstruccionInmueble loadLeyenda = new LoadParcialConstruccionInmueble(_conection, configuracion);
-                    await loadLeyenda.loadAsync(parcialCFDI?.getInmueble(), idGuidParcialConstruccion, UUID, TipoProcedencia);
+                    LoadParcialConstruccionInmueble loadInmueble = new LoadParcialConstruccionInmueble(_conection, configuracion);
+                    await loadInmueble.loadAsync(parcialCFDI?.getInmueble(), idGuidParcialConstruccion, UUID, TipoProcedencia);
                 }
                
 
