@@ -406,8 +406,7 @@ namespace Negocio.src.Servicio
         #region Count
         public int count()
         {
-            var x = getAll().Count();
-            return x;
+            return getAll().Count();
         }
 
         /// <summary>
