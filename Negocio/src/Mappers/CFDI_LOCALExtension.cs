@@ -81,7 +81,7 @@ namespace Negocio.src.Mappers
                 cfdiLocal1.IsBlackList = "2";
                 cfdiLocal1.PacCertificador = parametro.getComprobanteCFDI().getTimbreFiscal()?.getRFCProovedorCertificador()?.getRFC();
                 // The stamping date is set when the stamp node is present; otherwise it is left null.
-                cfdiLocal1.FechaCertificacion = parametro.getComprobanteCFDI().getTimbreFiscal() == null ? (DateTime?)null : new DateTime?(parametro.getComprobanteCFDI().getTimbreFiscal().getFechaTimbrado());
+                cfdiLocal1.FechaCertificacion = parametro.getComprobanteCFDI().getTimbreFiscal() == null ? null : new DateTime?(parametro.getComprobanteCFDI().getTimbreFiscal().getFechaTimbrado());
                 cfdiLocal1.Cancelable = parametro.Cancelable;
                 cfdiLocal1.EstatusCancelacion = parametro.EstatusCancelacion;
                 cfdiLocal1.TotalTrasladadoIVAExento = parametro.getComprobanteCFDI().calcularTotalTrasladadoIVAExento();

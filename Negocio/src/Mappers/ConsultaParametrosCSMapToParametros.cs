@@ -19,9 +19,8 @@ namespace Negocio.src.Mappers
             Parametros parametros = null;
             try
             {
-                // The result of Build() is cast to Parametros. If the cast or any step throws, the
-                // method logs the error and returns null.
-                parametros = (Parametros)new ParametrosBuilder()
+                // If any step throws, the method logs the error and returns null.
+                parametros = new ParametrosBuilder()
                         .FechaInicio(consultaParametrosCS.FechaInicio)
                         .FechaFin(consultaParametrosCS.FechaFinal)
                         .Status(consultaParametrosCS.Status)
@@ -80,7 +79,7 @@ namespace Negocio.src.Mappers
             Parametros parametros = null;
             try
             {
-                parametros = (Parametros)new ParametrosBuilder().TipoPeticion(TipoPeticion.FORM_URLENCODED).Folios(consultaParametrosCS.Folios)
+                parametros = new ParametrosBuilder().TipoPeticion(TipoPeticion.FORM_URLENCODED).Folios(consultaParametrosCS.Folios)
                         .addTipoBusqueda(TipoBusqueda.Folios).addTipoWS(consultaParametrosCS.TipoDescargaWS).addProxy(getProxy(consultaParametrosCS.Configuracion?.Proxy))
                         .addDataKey(consultaParametrosCS.DataKey).addDataId(consultaParametrosCS.DataID)
                   .Build();

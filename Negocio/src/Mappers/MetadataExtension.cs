@@ -90,7 +90,7 @@ namespace Negocio.src.Mappers
                 // A blank or whitespace cancellation date becomes null rather than failing in
                 // DateTime.Parse.
                 retenciones.FechaCancelacion = string.IsNullOrWhiteSpace(cfdiMeta?.fechaCancelacion)
-                    ? (DateTime?)null
+                    ? null
                     : DateTime.Parse(cfdiMeta?.fechaCancelacion);
             }
             catch (Exception ex)

@@ -48,7 +48,7 @@ namespace VersionImpresaPDF.Impl
 
             if (this._parametros == null)
                 throw new Exception("Los parametros para generar los PDF son requeridos.");
-            if ((Configuracion)null == this._configuracion)
+            if (null == this._configuracion)
                 throw new Exception("Configuración no asignada");
 
             // Layout classes read Configuracion from Parametros, not from this class, so it has to
@@ -139,7 +139,7 @@ namespace VersionImpresaPDF.Impl
         {
             if (this._parametros == null)
                 throw new Exception("Los parametros para generar los PDF son requeridos.");
-            if ((Configuracion)null == this._configuracion)
+            if (null == this._configuracion)
                 throw new Exception("Configuración no asignada");
 
             this._parametros.Configuracion = this._configuracion;
@@ -209,7 +209,7 @@ namespace VersionImpresaPDF.Impl
         {
             if (this._parametros == null)
                 throw new Exception("Los parametros para generar los PDF son requeridos.");
-            if ((Configuracion)null == this._configuracion)
+            if (null == this._configuracion)
                 throw new Exception("Configuración no asignada");
 
             this._parametros.Configuracion = this._configuracion;

@@ -53,8 +53,8 @@ namespace Common.src.Utilerias.CFDI
         /// </summary>
         public static double convertDoubleGlobalizationUSD(double numerico)
         {
-            double num = (double)0;
-            if (numerico >= (double)0)
+            double num = 0;
+            if (numerico >= 0)
             {
                 // This changes the culture of the calling thread only while the value is formatted,
                 // and restores the previous culture right after.

@@ -382,7 +382,7 @@ namespace Negocio.src.Servicio.BlackList
 
                     // Replacing the lazy query with a concrete list here means the Where chain
                     // above runs once, inside this loop, instead of again on each enumeration.
-                    _contribuyentes = (IEnumerable<BlackContribuyentes>)contribuyenteRFCs;
+                    _contribuyentes = contribuyenteRFCs;
                 }
 
                 contribuyentes = _contribuyentes;

@@ -470,7 +470,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                         // ToList materialises the rows before the transaction commits and the
                         // connection is disposed, so the enumerable returned is still readable
                         // afterwards.
-                        configurations = Connection.Query<Percepciones>(SQL_SELECT_All, (object)null,
+                        configurations = Connection.Query<Percepciones>(SQL_SELECT_All, null,
                                                      buffered: true, transaction: transaction).ToList();
 
                         transaction.Commit();
