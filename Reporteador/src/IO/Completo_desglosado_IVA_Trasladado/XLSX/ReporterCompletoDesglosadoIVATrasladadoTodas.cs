@@ -535,51 +535,38 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             return this;
         }
         /// <summary>
-        /// Writes the global subtotal into column 32 of row filaa. Despite the name, col holds the
-        /// row number. The importeGlobal* helpers below follow the same pattern for columns 33 to
-        /// 39.
+        /// Writes the global subtotal into column 32 of row filaa. The importeGlobal* helpers below
+        /// follow the same pattern for columns 33 to 39.
         /// </summary>
         void importeGlobalSubTotal(int filaa)
         {
             Color _colorBackGround = Color.FromArgb(226, 219, 218);
-            var col = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            col++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
         }
         void importeGlobalDescuento(int filaa)
         {
             Color _colorBackGround = Color.FromArgb(226, 219, 218);
-            var col = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            col++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
         }
         void importeGlobalImporte(int filaa)
         {
             Color _colorBackGround = Color.FromArgb(226, 219, 218);
-            var col = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            col++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
         }
         void importeGlobalSubTotalPesos(int filaa)
         {
             Color _colorBackGround = Color.FromArgb(226, 219, 218);
-            var col = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            col++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
         }
         void importeGlobalDescuentoPesos(int filaa)
         {
             Color _colorBackGround = Color.FromArgb(226, 219, 218);
-            var col = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            col++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
         }
         void importeGlobalImportePesos(int filaa)
         {
             Color _colorBackGround = Color.FromArgb(226, 219, 218);
-            var col = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            col++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
         }
         /// <summary>
         /// The list is set to null and the workbook manager is disposed. After this, neither create

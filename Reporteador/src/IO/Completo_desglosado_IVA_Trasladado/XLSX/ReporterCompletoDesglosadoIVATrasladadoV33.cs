@@ -893,55 +893,37 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
     private void importeGlobalSubTotal(int filaa)
     {
         Color bgcolor = Color.FromArgb(226, 219, 218);
-        var col = filaa;
-
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
-        col++;
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
     }
 
     private void importeGlobalDescuento(int filaa)
     {
         Color bgcolor = Color.FromArgb(226, 219, 218);
-        var col = filaa;
-
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
-        col++;
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
     }
 
     private void importeGlobalImporte(int filaa)
     {
         Color bgcolor = Color.FromArgb(226, 219, 218);
-        var col = filaa;
-
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
-        col++;
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
     }
 
     private void importeGlobalSubTotalPesos(int filaa)
     {
         Color bgcolor = Color.FromArgb(226, 219, 218);
-        var col = filaa;
-
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
-        col++;
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
     }
 
     private void importeGlobalDescuentoPesos(int filaa)
     {
         Color bgcolor = Color.FromArgb(226, 219, 218);
-        var col = filaa;
-
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
-        col++;
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
     }
 
     private void importeGlobalImportePesos(int filaa)
     {
         Color bgcolor = Color.FromArgb(226, 219, 218);
-        var col = filaa;
-
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(col, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
-        col++;
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
     }
 
     /// <summary>
