@@ -281,9 +281,9 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
         private void createBody()
         {
             // Row 1 holds the headers, so data starts at row 2. col is the running number shown in
-            // the N° column and starts at 1. filaParcial is the column index within the current
-            // row, despite its name.
-            int row = 2, col = 1, filaParcial = 1;
+            // the N° column and starts at 1. columnaParcial is the column index within the current
+            // row.
+            int row = 2, col = 1, columnaParcial = 1;
 
             // Header lists are derived from all receipts together. Every row therefore gets the
             // same concept columns, even where a receipt lacks some concepts. The grouping key
@@ -311,164 +311,164 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
             foreach (var parametrosReporteNomina in _body)
             { 
             
-                filaParcial = 1;
+                columnaParcial = 1;
                 // The row background is applied before the cells are written. Cells that set their
                 // own background then override it, and columns past the last cell keep the row
                 // fill.
                 BGColor(row);
 
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, filaParcial, col.ToString(), Color.White, RGB_COLOR_HEADER);
-                filaParcial++;
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.UUID);
-                filaParcial++;
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, columnaParcial, col.ToString(), Color.White, RGB_COLOR_HEADER);
+                columnaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.UUID);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, Common.src.Utilerias.DatetimeUtils.dateFormatMX(parametrosReporteNomina.Comprobante.Fecha));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, Common.src.Utilerias.DatetimeUtils.dateFormatMX(parametrosReporteNomina.Comprobante.Fecha));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, Common.src.Utilerias.DatetimeUtils.dateFormatMX(parametrosReporteNomina.Comprobante.TimbreFiscal.FechaTimbrado));
-                filaParcial++;
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Movimiento);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, Common.src.Utilerias.DatetimeUtils.dateFormatMX(parametrosReporteNomina.Comprobante.TimbreFiscal.FechaTimbrado));
+                columnaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Movimiento);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Version);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Version);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Receptor?.RFC);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Receptor?.RFC);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Receptor?.Nombre);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Receptor?.Nombre);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Emisor?.RFC);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Emisor?.RFC);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Emisor?.Nombre);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Emisor?.Nombre);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Emisor?.RegimenFiscal);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Emisor?.RegimenFiscal);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.PacCertificador);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.PacCertificador);
+                columnaParcial++;
 
                 // Both the status cell and the comprobante type cell take their background from
                 // the status value. A change to the status coloring therefore affects both
                 // columns.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, filaParcial, parametrosReporteNomina.Comprobante.Status, Color.White, XColorExcelPackageUtils.BGColorStatus(parametrosReporteNomina.Comprobante.Status, true));
-                filaParcial++;
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, columnaParcial, parametrosReporteNomina.Comprobante.Status, Color.White, XColorExcelPackageUtils.BGColorStatus(parametrosReporteNomina.Comprobante.Status, true));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, filaParcial, CFDIUtil.convertTipoComprobante(parametrosReporteNomina.Comprobante.TipoComprobante), Color.White, XColorExcelPackageUtils.BGColorStatus(parametrosReporteNomina.Comprobante.Status, true));
-                filaParcial++;
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, columnaParcial, CFDIUtil.convertTipoComprobante(parametrosReporteNomina.Comprobante.TipoComprobante), Color.White, XColorExcelPackageUtils.BGColorStatus(parametrosReporteNomina.Comprobante.Status, true));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Serie);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Serie);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.Folio);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.Folio);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.LugarExpedicion);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.LugarExpedicion);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertMetodoPago(parametrosReporteNomina.Comprobante.MetodoPago));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertMetodoPago(parametrosReporteNomina.Comprobante.MetodoPago));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertFormaPagoUtil(parametrosReporteNomina.Comprobante.FormaPago));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertFormaPagoUtil(parametrosReporteNomina.Comprobante.FormaPago));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.CondicionesPago);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.CondicionesPago);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Comprobante.TipoCambio);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Comprobante.TipoCambio);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertMoneda(parametrosReporteNomina.Comprobante.Moneda));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertMoneda(parametrosReporteNomina.Comprobante.Moneda));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertUsoCFDIUtil(parametrosReporteNomina.Comprobante.UsoCFDI));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertUsoCFDIUtil(parametrosReporteNomina.Comprobante.UsoCFDI));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.NumeroEmpleado);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.NumeroEmpleado);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.RegistroPatronal);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.RegistroPatronal);
+                columnaParcial++;
 
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.CURP);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.CURP);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertRegimenFiscalUtil(parametrosReporteNomina.Nomina11?.TipoRegimen));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertRegimenFiscalUtil(parametrosReporteNomina.Nomina11?.TipoRegimen));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.NumeroSeguridadSocial);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.NumeroSeguridadSocial);
+                columnaParcial++;
 
                 // FechaPago goes through the numeric cell writer, while the other payroll dates
                 // are written as plain values.
-                _workbookManager.setCellValueBorderNumber(row, filaParcial, parametrosReporteNomina.Nomina11?.FechaPago);
-                filaParcial++;
+                _workbookManager.setCellValueBorderNumber(row, columnaParcial, parametrosReporteNomina.Nomina11?.FechaPago);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.FechaInicialPago);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.FechaInicialPago);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.FechaFinalPago);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.FechaFinalPago);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.NumeroDiasPagados);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.NumeroDiasPagados);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.Departamento);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.Departamento);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.Clabe);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.Clabe);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.Banco);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.Banco);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.FechaInicialRelacionLaboral);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.FechaInicialRelacionLaboral);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.Antiguedad);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.Antiguedad);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.Puesto);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.Puesto);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertTipoContratoUtil(parametrosReporteNomina.Nomina11?.TipoContracto));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertTipoContratoUtil(parametrosReporteNomina.Nomina11?.TipoContracto));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertTipoJornadaUtil(parametrosReporteNomina.Nomina11?.TipoJornada));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertTipoJornadaUtil(parametrosReporteNomina.Nomina11?.TipoJornada));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertPeriodicidadPagoUtil(parametrosReporteNomina.Nomina11?.PeriodicidadPago));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertPeriodicidadPagoUtil(parametrosReporteNomina.Nomina11?.PeriodicidadPago));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.SalarioBaseCoutaAportacion);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.SalarioBaseCoutaAportacion);
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, CFDIUtil.convertRiesgoPuestoUtil(parametrosReporteNomina.Nomina11?.RiesgoPuesto));
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, CFDIUtil.convertRiesgoPuestoUtil(parametrosReporteNomina.Nomina11?.RiesgoPuesto));
+                columnaParcial++;
 
-                _workbookManager.setCellValueBorder(row, filaParcial, parametrosReporteNomina.Nomina11?.SalarioDiarioIntegreso);
-                filaParcial++;
+                _workbookManager.setCellValueBorder(row, columnaParcial, parametrosReporteNomina.Nomina11?.SalarioDiarioIntegreso);
+                columnaParcial++;
 
                 // Each body method receives the next free column and returns the column after its
                 // last cell. This chaining keeps every later group aligned under its headers. A
                 // method that writes fewer cells than its header count shifts every column to its
                 // right.
-                filaParcial = bodyPercepciones(parametrosReporteNomina.Nomina11, filaParcial, row);
-                filaParcial = bodyHorasExtras(parametrosReporteNomina.Nomina11, filaParcial, row);
-                filaParcial = bodyDeducciones(parametrosReporteNomina.Nomina11, filaParcial, row);
-                filaParcial = bodyIncapacidad(parametrosReporteNomina.Nomina11, filaParcial, row);
+                columnaParcial = bodyPercepciones(parametrosReporteNomina.Nomina11, columnaParcial, row);
+                columnaParcial = bodyHorasExtras(parametrosReporteNomina.Nomina11, columnaParcial, row);
+                columnaParcial = bodyDeducciones(parametrosReporteNomina.Nomina11, columnaParcial, row);
+                columnaParcial = bodyIncapacidad(parametrosReporteNomina.Nomina11, columnaParcial, row);
 
                 // When Nomina11 is null, the body methods above and the NETO cell below are
                 // written as zeros so the row keeps its column positions.
                 if (parametrosReporteNomina.Nomina11 != null)
-                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, filaParcial, parametrosReporteNomina.Nomina11.TotalNomina, Color.WhiteSmoke, Color.FromArgb(18, 7, 171));
+                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaParcial, parametrosReporteNomina.Nomina11.TotalNomina, Color.WhiteSmoke, Color.FromArgb(18, 7, 171));
                 else
-                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, filaParcial, 0, Color.WhiteSmoke, Color.FromArgb(18, 7, 171));
-                filaParcial++;
+                    _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaParcial, 0, Color.WhiteSmoke, Color.FromArgb(18, 7, 171));
+                columnaParcial++;
                 row++;
                 col++;
 
