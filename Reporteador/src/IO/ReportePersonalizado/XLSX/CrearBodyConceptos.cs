@@ -939,8 +939,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         // same item. Both loops share the same fila.
                         if(comprobanteView?.Concepto?.ConceptoImpuestosRetenidos.ToList().Count > 0) 
                         {
-                            // The loop variable is named impuestoT but holds a withheld tax here.
-                            foreach (var impuestoT in comprobanteView.Concepto.ConceptoImpuestosRetenidos)
+                            foreach (var impuestoR in comprobanteView.Concepto.ConceptoImpuestosRetenidos)
                             {
                                 num = 1;
                                 BGColor(fila, comprobanteView.Comprobante.Status, comprobanteView.Comprobante.Tipo);
@@ -1200,28 +1199,28 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                                 if (DictListaColulumnas.ContainsValue("Concepto | Impuesto Retenido"))
                                 {
                                     indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Concepto | Impuesto Retenido");
-                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoT.Impuesto + "-" + TipoImpuestoUtil.parseValueImpuestoToDescription(impuestoT.Impuesto));
+                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoR.Impuesto + "-" + TipoImpuestoUtil.parseValueImpuestoToDescription(impuestoR.Impuesto));
                                 }
                                 if (DictListaColulumnas.ContainsValue("Concepto | Impuesto Retenido Base"))
                                 {
                                     indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Concepto | Impuesto Retenido Base");
-                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoT.Base);
+                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoR.Base);
                                     _workbookManager.getWorksheet().Cells[fila, num + indice].Style.Numberformat.Format = NUMBER_FORMAT;
                                 }
                                 if (DictListaColulumnas.ContainsValue("Concepto | Impuesto Retenido Tipo o Factor"))
                                 {
                                     indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Concepto | Impuesto Retenido Tipo o Factor");
-                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoT.TipoFactor);
+                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoR.TipoFactor);
                                 }
                                 if (DictListaColulumnas.ContainsValue("Concepto | Impuesto Retenido Tasa o Cuota"))
                                 {
                                     indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Concepto | Impuesto Retenido Tasa o Cuota");
-                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoT.TasaCouta);
+                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoR.TasaCouta);
                                 }
                                 if (DictListaColulumnas.ContainsValue("Concepto | Impuesto Retenido Importe"))
                                 {
                                     indice = System.Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Concepto | Impuesto Retenido Importe");
-                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoT.Importe);
+                                    _workbookManager.setCellValueBorderNumber(fila, num + indice, impuestoR.Importe);
                                     _workbookManager.getWorksheet().Cells[fila, num + indice].Style.Numberformat.Format = NUMBER_FORMAT;
                                 }
                                 if (DictListaColulumnas.ContainsValue("Concepto | Impuesto Traslado"))
