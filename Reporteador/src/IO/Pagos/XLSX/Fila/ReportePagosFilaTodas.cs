@@ -281,13 +281,13 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             int row = 2;
             int column = 1;
             int index = 1;
-            int rged = 0;
+            int noComprobante = 0;
             string UUID = "";
             int x = 0;
             int y = 0;
-            int nermo = 0;
-            nermo = this._body.ParametrosReportePagos.Count();
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de pagos V33 y V40 total: " + nermo.ToString());
+            int countTotal = 0;
+            countTotal = this._body.ParametrosReportePagos.Count();
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte de pagos V33 y V40 total: " + countTotal.ToString());
             // Rows are sorted newest first by receipt date. OrderByDescending is a stable sort, so
             // rows that share a date keep their incoming order. Rows of one receipt stay together
             // as long as they arrive together and share the receipt's date, and the colour banding
@@ -304,11 +304,11 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 if (UUID != relation.Comprobante.UUID)
                 {
                     UUID = relation.Comprobante.UUID;
-                    // rged is the receipt group number written in the second column, while index
+                    // noComprobante is the receipt group number written in the second column, while index
                     // is the running row number in the first. For example, three related documents
-                    // of one receipt followed by one of another give index 1, 2, 3, 4 and rged 1,
+                    // of one receipt followed by one of another give index 1, 2, 3, 4 and noComprobante 1,
                     // 1, 1, 2.
-                    rged++;
+                    noComprobante++;
                     // The fill colour swaps between blue and peach for each new receipt. BGcOLOR
                     // starts as Color.Empty, so the first receipt always gets blue (192, 211,
                     // 255), the second peach (255, 237, 215), the third blue again, and so on.
@@ -332,7 +332,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 // from the band fill of the row.
                 _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, column, index.ToString(), Color.White, RGB_COLOR_HEADER);
                 column++;
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, column, rged.ToString(), Color.White, RGB_COLOR_HEADER);
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, column, noComprobante.ToString(), Color.White, RGB_COLOR_HEADER);
                 column++;
                 _workbookManager.setCellValueBorder(row, column, relation.Comprobante.UUID);
                 column++;
@@ -479,9 +479,9 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 if (countMaxDocumentoRelacionadoRetencion > 0)
                 {
                     _retenciones = true;
-                    // x1 is this row's own number of retention entries. The padding below uses it
+                    // countRetencionesDR is this row's own number of retention entries. The padding below uses it
                     // to fill up to the maximum width.
-                    var x1 = relation.Pago.DocumentoRelacionado.PagoRetencionDR.Count();
+                    var countRetencionesDR = relation.Pago.DocumentoRelacionado.PagoRetencionDR.Count();
                     foreach (var retractiones in relation.Pago.DocumentoRelacionado.PagoRetencionDR)
                     {
                         _workbookManager.setCellValueBorderNumber(row, column, retractiones.BaseDR);
@@ -499,8 +499,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                     // ends its retention block at the same column and the transfer block starts
                     // under its headers. For example, with a maximum of 3 retentions and a row
                     // that has 1, 3 - 1 = 2 empty groups are written, which is 10 empty cells.
-                    int results1 = countMaxDocumentoRelacionadoRetencion - x1;
-                    for (int xc = 0; xc < results1; xc++)
+                    int faltantesRetencionesDR = countMaxDocumentoRelacionadoRetencion - countRetencionesDR;
+                    for (int xc = 0; xc < faltantesRetencionesDR; xc++)
                     {
                         _workbookManager.setCellValueBorderNumber(row, column, "");
                         column++;
@@ -522,7 +522,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 // retention block having been padded to its full width.
                 if (countMaxDocumentoRelacionadoTraslado > 0)
                 {
-                    var x12 = relation.Pago.DocumentoRelacionado.PagoTrasladadoDR.Count();
+                    var countTrasladosDR = relation.Pago.DocumentoRelacionado.PagoTrasladadoDR.Count();
                     _traslados = true;
                     foreach (var traslados in relation.Pago.DocumentoRelacionado.PagoTrasladadoDR)
                     {
@@ -540,8 +540,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                     // Each missing transfer entry is filled with five empty cells. For example,
                     // with a maximum of 2 transfers and a row that has 0, 10 empty cells are
                     // written, so every row has the same total width.
-                    int results12 = countMaxDocumentoRelacionadoTraslado - x12;
-                    for (int xc = 0; xc < results12; xc++)
+                    int faltantesTrasladosDR = countMaxDocumentoRelacionadoTraslado - countTrasladosDR;
+                    for (int xc = 0; xc < faltantesTrasladosDR; xc++)
                     {
                         _workbookManager.setCellValueBorderNumber(row, column, "");
                         column++;
@@ -562,7 +562,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             // written.
             if (x > 50)
             {
-                Common.Loggin.LoggerService.LogInfo("total: " + y.ToString() + " - " + nermo.ToString());
+                Common.Loggin.LoggerService.LogInfo("total: " + y.ToString() + " - " + countTotal.ToString());
                 x = 0;
             }
             x++;

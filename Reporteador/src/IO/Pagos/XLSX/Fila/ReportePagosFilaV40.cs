@@ -223,7 +223,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 			int row = 2;
 			int col = 1;
 			int counter = 1;
-			int ct_na = 0;
+			int noComprobante = 0;
 			string uuid_ant = "";
 			int page = 0;
 			int total = 0;
@@ -244,10 +244,10 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 				if (uuid_ant != ParametrosReportePago.Comprobante.UUID)
 				{
 					uuid_ant = ParametrosReportePago.Comprobante.UUID;
-					// ct_na counts receipts, not rows: three related documents of one UUID share
+					// noComprobante counts receipts, not rows: three related documents of one UUID share
 					// the same value in column 2, while counter in column 1 goes up by one on
 					// every row.
-					ct_na++;
+					noComprobante++;
 					// The fill alternates between two colours on each change of UUID. BGcOLOR
 					// starts as the default Color, which never equals the blue, so the first
 					// receipt is always blue, the second peach, the third blue again.
@@ -269,7 +269,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 				// receipt numbers read like a header column.
 				_workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, counter.ToString(), Color.White, RGB_COLOR_HEADER);
 				col++;
-				_workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, ct_na.ToString(), Color.White, RGB_COLOR_HEADER);
+				_workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, noComprobante.ToString(), Color.White, RGB_COLOR_HEADER);
 				col++;
 				_workbookManager.setCellValueBorder(row, col, ParametrosReportePago.Comprobante.UUID);
 				col++;
