@@ -207,9 +207,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
             countMaxRetenido = ReporteConceptosUtil.selectMaxCountConceptosImpuestoRetenidos(_body);
             countMaxTrasladado = ReporteConceptosUtil.selectMaxCountConceptosImpuestoTrasladados(_body);
             int count = 0;
-            // c12 counts rows since the last progress message. count counts all rows written so
+            // countLog counts rows since the last progress message. count counts all rows written so
             // far.
-            int c12 = 0;
+            int countLog = 0;
             int total = 0;
             total = _body.Count();
             LoggerService.LogInfo("Se iniciará  la escritura en el reporte conceptos terceros v33 total: " + total.ToString(), TipoLog.LOG_INFO);
@@ -465,16 +465,16 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 // Progress is logged about every 51 rows. The first message appears while the 52nd
                 // row is processed and reports 51 rows done. The count is written to both log
                 // targets.
-                if (c12 > 50)
+                if (countLog > 50)
                 {
                     
 
                     LoggerService.LogInfo("Generando el reporte - total: " + count.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
                     LoggerService.LogInfo("Generando el reporte" + Environment.NewLine + "total: " + count.ToString() + " - " + total.ToString(), TipoLog.LOG_INFO);
-                    c12 = 0;
+                    countLog = 0;
                 }
                 
-                c12++;
+                countLog++;
                 count++;
             }
 

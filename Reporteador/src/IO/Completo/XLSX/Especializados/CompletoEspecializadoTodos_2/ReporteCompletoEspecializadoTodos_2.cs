@@ -265,14 +265,14 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
         {
             int row = 1;
             int noFila = 1;
-            int vuelta = 0;
-            int fin = 0;
-            int ss;
+            int countLog = 0;
+            int procesados = 0;
+            int countTotal;
 
-            ss = _body.Count();
+            countTotal = _body.Count();
 
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + ss, TipoLog.LOG_INFO);
-            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + ss, TipoLog.LOG_CONSOLE);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + countTotal, TipoLog.LOG_INFO);
+            LoggerService.LogInfo("Se iniciará  la escritura en el reporte completo todas total: " + countTotal, TipoLog.LOG_CONSOLE);
             // Sorting happens after the count is logged and replaces _body, so later passes see
             // the sorted list.
             _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
@@ -431,17 +431,17 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
                 fila++;
                 noFila++;
 
-                // Progress is logged about every fifty invoices. Because vuelta is checked before
+                // Progress is logged about every fifty invoices. Because countLog is checked before
                 // it is incremented, the first log comes at the 52nd invoice, then every 51 after
                 // that.
-                if (vuelta > 50)
+                if (countLog > 50)
                 {
-                    LoggerService.LogInfo("Total: " + fin + " - " + ss, TipoLog.LOG_INFO);
-                    LoggerService.LogInfo("Total: " + fin + " - " + ss, TipoLog.LOG_CONSOLE);
-                    vuelta = 0;
+                    LoggerService.LogInfo("Total: " + procesados + " - " + countTotal, TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("Total: " + procesados + " - " + countTotal, TipoLog.LOG_CONSOLE);
+                    countLog = 0;
                 }
-                vuelta++;
-                fin++;
+                countLog++;
+                procesados++;
             }
 
         }

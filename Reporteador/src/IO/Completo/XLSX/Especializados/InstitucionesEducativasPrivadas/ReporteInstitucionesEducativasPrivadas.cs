@@ -270,7 +270,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
             int cell = 1;
             int indexBody = 1;
             int total = 0;
-            int exits = 0;
+            int countLog = 0;
             int procesados = 0;
 
             // This count is taken before the sort below. The sort replaces _body with a new list
@@ -501,17 +501,17 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
                 fila++;
                 indexBody++;
 
-                // The check comes before exits is incremented, so the first progress line is
+                // The check comes before countLog is incremented, so the first progress line is
                 // written on the 52nd row and reports 51 processed. After the reset, a line comes
                 // every 51 rows.
-                if (exits > 50)
+                if (countLog > 50)
                 {
                     LoggerService.LogInfo("Total: " + procesados + " - " + total, TipoLog.LOG_INFO);
                     LoggerService.LogInfo("Total: " + procesados + " - " + total, TipoLog.LOG_INFO);
-                    exits = 0;
+                    countLog = 0;
                 }
 
-                exits++;
+                countLog++;
                 procesados++;
             }
         }

@@ -170,7 +170,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
         {
             // This local hides the fila field. Only the local is incremented in the loop.
             int fila = 1;
-            int random = 0;
+            int countLog = 0;
             int total_count = 0;
             int total = 0;
 
@@ -254,15 +254,15 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
 
                     csvWriter.WriteField(fac.Comprobante.Total.ToString());
 
-                    // Progress is logged once random reaches 51, which happens after 51 rows, and
+                    // Progress is logged once countLog reaches 51, which happens after 51 rows, and
                     // again after every further 51 rows. The first line shows "total: 51 - n".
-                    if (random > 50)
+                    if (countLog > 50)
                     {
                         LoggerService.LogInfo("total: " + total_count + " - " + total);
                         LoggerService.LogInfo("total: " + total_count + " - " + total, TipoLog.LOG_CONSOLE);
-                        random = 0;
+                        countLog = 0;
                     }
-                    random++;
+                    countLog++;
                     total_count++;
 
                     // NextRecord ends the row. Every row must have exactly as many fields as the

@@ -318,7 +318,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             int columna = 1;
             int index = 1;
             // Number of rows written so far, used only in the progress log.
-            int pendejo = 0;
+            int filasEscritas = 0;
             int countLog = 0;
             int totalLog = 0;
 
@@ -524,12 +524,12 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 // it is incremented, so the first message comes on the 52nd row.
                 if (countLog > 50)
                 {
-                    LoggerService.LogInfo("total: " + pendejo.ToString() + " - " + totalLog.ToString(), TipoLog.LOG_INFO);
-                    LoggerService.LogInfo("total: " + pendejo.ToString() + " - " + totalLog.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + filasEscritas.ToString() + " - " + totalLog.ToString(), TipoLog.LOG_INFO);
+                    LoggerService.LogInfo("total: " + filasEscritas.ToString() + " - " + totalLog.ToString(), TipoLog.LOG_INFO);
                     countLog = 0;
                 }
                 countLog++;
-                pendejo++;
+                filasEscritas++;
             }
 
             LoggerService.LogInfo("Se termino de generar el reporte completo de todas las versiones", TipoLog.LOG_INFO);

@@ -203,10 +203,10 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         {
             int headerIndex = 1;
             int cellIndex = 1;
-            // optimizar counts rows between progress log entries. It is checked before it is
+            // countLog counts rows between progress log entries. It is checked before it is
             // incremented, so the first entry is logged after 52 rows and each later one after 51,
             // because it resets to 0 and then goes up by one.
-            int optimizar = 0;
+            int countLog = 0;
             // totalOriginal is the number of rows written so far, and total is the input count.
             // Together they make the "done - total" pair in the progress log.
             int totalOriginal = 0;
@@ -364,13 +364,13 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
 
                 fila++;
                 cellIndex++;
-                if (optimizar > 50)
+                if (countLog > 50)
                 {
                     LoggerService.LogInfo("total: " + totalOriginal + " - " + total, TipoLog.LOG_INFO);
                     LoggerService.LogInfo("total: " + totalOriginal + " - " + total, TipoLog.LOG_INFO);
-                    optimizar = 0;
+                    countLog = 0;
                 }
-                optimizar++;
+                countLog++;
                 totalOriginal++;
             }
             LoggerService.LogInfo("Se termino de generar el reporte completo de la versión 4.0", TipoLog.LOG_INFO);
