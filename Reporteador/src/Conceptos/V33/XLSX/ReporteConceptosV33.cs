@@ -324,7 +324,7 @@ namespace Reporteador.src.Conceptos.V33.XLSX
             int countTrasladados = 0;
             int countRetenidos = 0;
             int countNumRows = 0;
-            string komparable = "";
+            string uuidAnterior = "";
 
             // These maxima are taken over the whole input before any row is written. Every row can
             // then be padded to the same number of five-column tax blocks, and later columns stay
@@ -346,9 +346,9 @@ namespace Reporteador.src.Conceptos.V33.XLSX
                 // A new UUID marks the start of another invoice. The invoice counter goes up and
                 // the background switches between the two fixed colours. This only happens at
                 // invoice boundaries, so all lines of one invoice share a shade.
-                if (komparable != item.Comprobante.UUID)
+                if (uuidAnterior != item.Comprobante.UUID)
                 {
-                    komparable = item.Comprobante.UUID;
+                    uuidAnterior = item.Comprobante.UUID;
                     countNumRows++;
 
                     // The current colour is compared with the blue value to choose the next one.

@@ -209,7 +209,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
         {
             int row = 2, column = 1, noComprobante = 1;
             int impTrasladados = 0, impRetenidos = 0, contaIguales = 0;
-            string guarda = "";
+            string uuidAnterior = "";
 
             // These maxima set how many tax slots each row fills. A row with fewer taxes is padded
             // up to the maximum so the totals stay aligned across rows.
@@ -235,9 +235,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 // BGcOLOR flips between the two shades. For example, UUIDs A, A, B give shades 2,
                 // 2, 1 and numbers 1, 1, 2 (the field starts on shade 1, so the first flip picks
                 // shade 2).
-                if (guarda != context.Comprobante.UUID)
+                if (uuidAnterior != context.Comprobante.UUID)
                 {
-                    guarda = context.Comprobante.UUID;
+                    uuidAnterior = context.Comprobante.UUID;
                     contaIguales ++;
                     if (this.BGcOLOR == Color.FromArgb(192, 211, 255))
                     {

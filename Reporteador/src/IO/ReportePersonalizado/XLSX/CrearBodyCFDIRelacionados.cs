@@ -79,7 +79,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             int index = 1;
             int percent = 0;
             var Total = 0;
-            var Conteo_ = 0;
+            var procesados = 0;
             int Conteos = 0;
             // A null or empty body writes nothing and leaves the sheet with whatever rows it
             // already had.
@@ -89,7 +89,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                 // they share a date. The running number below depends on this adjacency, because
                 // it only changes when the UUID differs from the previous item's.
                 _body = _body.OrderByDescending(x => x.Comprobante.Fecha).ToList();
-                var Var = "";
+                var uuidAnterior = "";
                 // Each pass calls Count() and ToList() on the body, so every item costs a full
                 // copy of the list. For n items that is about n squared element copies.
                 for (int i = 0; i < _body.Count(); i++)
@@ -100,9 +100,9 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // from the previous item. For example, items with UUIDs A, A, B get numbers 1,
                     // 1, 2. If the same UUID shows up again after another one, it gets a new
                     // number.
-                    if (Var != newcfdiRelacionadosimpTraslados.Comprobante.UUID)
+                    if (uuidAnterior != newcfdiRelacionadosimpTraslados.Comprobante.UUID)
                     {
-                        Var = newcfdiRelacionadosimpTraslados.Comprobante.UUID;
+                        uuidAnterior = newcfdiRelacionadosimpTraslados.Comprobante.UUID;
                         Conteos = Conteos + 1;
                     }
                     // An invoice with no related-document list writes no row at all. Its running
@@ -498,11 +498,11 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // invoices, not in written rows.
                     if (percent > 5000)
                     {
-                        LoggerService.LogInfo("Total: " + Conteo_ + " - " + Total, TipoLog.LOG_INFO);
+                        LoggerService.LogInfo("Total: " + procesados + " - " + Total, TipoLog.LOG_INFO);
                         percent = 0;
                     }
                     percent++;
-                    Conteo_++;
+                    procesados++;
                 }
             }
         }
