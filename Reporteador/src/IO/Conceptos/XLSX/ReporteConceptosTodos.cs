@@ -438,10 +438,10 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                     // empty groups. The padding keeps the total columns and the withheld block in
                     // the same columns on every row. For example, with countMaxTrasladado 3 and an
                     // item with 1 tax, 2 filler groups of 5 cells are written, which is 10 cells.
-                    int cellData1_ = 0;
-                    cellData1_ = this.countMaxTrasladado - totalImpuestoTrasladado_;
+                    int distancia = 0;
+                    distancia = this.countMaxTrasladado - totalImpuestoTrasladado_;
 
-                    for (int i = 0; i < cellData1_; i++)
+                    for (int i = 0; i < distancia; i++)
                     {
                         _workbookManager.setCellValueBorderNumber(startRow, startColumn1, 0);
                         startColumn1++;
@@ -525,10 +525,10 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                     // Withheld-tax padding works the same way as the transferred padding. It
                     // writes countMaxRetenido minus this item's count as five-cell groups, with
                     // zeros for Base and Importe and blanks for the rest.
-                    int cellData1_ = 0;
-                    cellData1_ = this.countMaxRetenido - totalImpuestoRetenido_;
+                    int distancia = 0;
+                    distancia = this.countMaxRetenido - totalImpuestoRetenido_;
 
-                    for (int i = 0; i < cellData1_; i++)
+                    for (int i = 0; i < distancia; i++)
                     {
                         _workbookManager.setCellValueBorderNumber(startRow, startColumn1, 0);
                         startColumn1++;

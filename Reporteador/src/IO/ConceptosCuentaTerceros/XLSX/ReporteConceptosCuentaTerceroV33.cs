@@ -347,8 +347,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                     // Padding example: countMaxTrasladado 3 and this item 1 give 2 filler groups
                     // of "", "" and 0. That puts both transferred totals in the same column as
                     // rows that have all 3 taxes.
-                    int totalBuclesInteres1 = this.countMaxTrasladado - impTrasladados;
-                    for (int i = 0; i < totalBuclesInteres1; i++)
+                    int faltantesTrasladados = this.countMaxTrasladado - impTrasladados;
+                    for (int i = 0; i < faltantesTrasladados; i++)
                     {
                         _workbookManager.setCellValueBorder(row, column, "");
                         column++;
@@ -413,9 +413,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
 
                     // Example: countMaxRetenido 2 and this item 0 give 2 filler pairs before the
                     // totals.
-                    int totalBuclesInteres2 = countMaxRetenido - impRetenidos;
+                    int faltantesRetenidos = countMaxRetenido - impRetenidos;
 
-                    for (int i = 0; i < totalBuclesInteres2; i++)
+                    for (int i = 0; i < faltantesRetenidos; i++)
                     {
                         _workbookManager.setCellValueBorder(row, column, "");
                         column++;

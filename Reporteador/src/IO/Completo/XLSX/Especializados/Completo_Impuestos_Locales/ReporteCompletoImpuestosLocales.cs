@@ -334,7 +334,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         {
 
             int col = 1;
-            int itr = 1;
+            int index = 1;
             int counteTemporal = 0;
 
             int totalExel = 0;
@@ -374,7 +374,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 this.BGColor(this.fila, item.Comprobante?.Status, item.Comprobante?.TipoComprobante);
                 // The N° cell keeps the header colors so the row counter stands out from the
                 // status color.
-                this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(this.fila, col, itr.ToString(), Color.White, this.RGB_COLOR_HEADER);
+                this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(this.fila, col, index.ToString(), Color.White, this.RGB_COLOR_HEADER);
                 col++;
 
                 this._workbookManager.setCellValueBorder(this.fila, col, item.Comprobante?.UUID);
@@ -540,7 +540,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 // fila is the class-level row cursor, not a local variable, so after the loop it
                 // marks the row below the data.
                 this.fila++;
-                itr++;
+                index++;
 
 
 

@@ -454,10 +454,10 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
             {
                 // AsParallel followed by ToList still yields a plain list, and every lookup below
                 // runs sequentially over it.
-                var listsPas = per?.PercepcionesReporte.AsParallel().ToList();
-                if (listsPas != null || per == null)
+                var percepciones = per?.PercepcionesReporte.AsParallel().ToList();
+                if (percepciones != null || per == null)
                 {
-                    int? countElement = listsPas?.Count();
+                    int? countElement = percepciones?.Count();
                     // A null per is written like a receipt without perceptions.
                     if (per != null && countElement > 0)
                     {
@@ -470,7 +470,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                                 // together. A header key that is a prefix of another therefore
                                 // does not collect the longer key's amounts. For example, with entries 001
                                 // (100) and 0010 (50), header 001 gives 100.
-                                var findValue = listsPas.Where(cost => cost.Clave == perecepcion.Clave).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel
+                                var findValue = percepciones.Where(cost => cost.Clave == perecepcion.Clave).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel
                                 {
                                     ImporteExento = g.Sum(x => x.ImporteExento),
                                     ImporteGravado = g.Sum(x => x.ImporteGravado)
@@ -484,7 +484,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                             }
                             else
                             {
-                                var findValue = listsPas.Where(cost => cost.TipoPercepcion.StartsWith(perecepcion.TipoPercepcion)).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel
+                                var findValue = percepciones.Where(cost => cost.TipoPercepcion.StartsWith(perecepcion.TipoPercepcion)).GroupBy(cost => 1).Select(g => new Common.src.Model.Nomina._1_2.Reportes.PercepcionReporteModel
                                 {
                                     ImporteExento = g.Sum(x => x.ImporteExento),
                                     ImporteGravado = g.Sum(x => x.ImporteGravado)
@@ -532,7 +532,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                     columna++;
                 }
 
-                listsPas = null;
+                percepciones = null;
                 per = null;
             }
             catch(Exception)

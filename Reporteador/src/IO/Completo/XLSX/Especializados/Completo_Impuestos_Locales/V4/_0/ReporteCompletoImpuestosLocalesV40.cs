@@ -220,7 +220,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         private void createBody()
         {
             var col = 1;
-            int inte = 1;
+            int index = 1;
             int contarCantidadRegistros = 0;
             int registrosProcesados = 0;
             int total = 0;
@@ -247,7 +247,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 // number cell does.
                 BGColor(fila, item.Comprobante?.Status,item.Comprobante?.TipoComprobante);
 
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, col, inte.ToString(), Color.White, RGB_COLOR_HEADER);
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, col, index.ToString(), Color.White, RGB_COLOR_HEADER);
 
                 col++;
                 _workbookManager.setCellValueBorder(fila, col, item.Comprobante?.UUID);
@@ -363,7 +363,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 totales(item.Comprobante.Status, item.Comprobante.TipoComprobante, item.Comprobante.Total);
                 totalesPesos(item.Comprobante.Status, item.Comprobante.TipoComprobante, totalPesos);
                 fila++;
-                inte++;
+                index++;
                 // The check runs before the increment, so a progress line is logged roughly every
                 // 51 rows. It goes both to the normal log and to the database log.
                 if (contarCantidadRegistros > 50)
