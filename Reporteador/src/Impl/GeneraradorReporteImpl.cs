@@ -96,9 +96,9 @@ namespace Reporteador.src.Impl
                 _parametrosReporteBuilder.FechaPagoDesde = _parametros.FechaPagoDesde;
                 _parametrosReporteBuilder.FechaPagoHasta = _parametros.FechaPagoHasta;
 
-                var facacde = ReporteadorSAT.InitializeFactories();
-                var etlc =  facacde.ExecuteCreation(_parametros.TipoReportes, _parametros);
-                etlc.create(_parametrosReporteBuilder).save(FullPath);
+                var reporteadorSAT = ReporteadorSAT.InitializeFactories();
+                var reporter =  reporteadorSAT.ExecuteCreation(_parametros.TipoReportes, _parametros);
+                reporter.create(_parametrosReporteBuilder).save(FullPath);
 
                 // Process.Start opens the file with whatever program the OS assigns to its
                 // extension.
@@ -147,9 +147,9 @@ namespace Reporteador.src.Impl
                 _parametrosReporteBuilder.PathFull = FullPath;
                 _parametrosReporteBuilder.TipoFormatoReporte = _parametros.TipoFormato;
 
-                var facacde = ReporteadorSAT.InitializeFactories();
-                var etlc = facacde.ExecuteCreation(_parametros.TipoReportes, _parametros);
-                etlc.create(_parametrosReporteBuilder).save(FullPath);
+                var reporteadorSAT = ReporteadorSAT.InitializeFactories();
+                var reporter = reporteadorSAT.ExecuteCreation(_parametros.TipoReportes, _parametros);
+                reporter.create(_parametrosReporteBuilder).save(FullPath);
 
                 if (File.Exists(FullPath))
                 {
