@@ -28,7 +28,7 @@ namespace Reporteador.src.Utils
         /// </summary>
         public static XLColor BGColorStatusOrTipoReport(string status, string tipo)
         { //para pasar color si en CFDIS, Nomina o Complementos de Pagos 
-            XLColor rtr = XLColor.White;
+            XLColor color = XLColor.White;
 
             if (status != null && tipo != null)
             {
@@ -36,7 +36,7 @@ namespace Reporteador.src.Utils
                 // "CANCELADO" both match.
                 if (status.ToLower() == "cancelado")
                 {
-                    rtr = XLCOLOR_CANCELADO;
+                    color = XLCOLOR_CANCELADO;
                 }
                 else
                 {
@@ -45,32 +45,32 @@ namespace Reporteador.src.Utils
                     tipo = tipo.ToLower();
                     if (tipo == "ingreso")
                     {
-                        rtr = XLCOLOR_INGRESO;
+                        color = XLCOLOR_INGRESO;
                     }
                     else if (tipo == "egreso")
                     {
-                        rtr = XLColor_EGRESO;
+                        color = XLColor_EGRESO;
                     }
                     else if (tipo == "trasladado")
                     {
-                        rtr = XLCOLOR_TRASLADADO;
+                        color = XLCOLOR_TRASLADADO;
                     }
                     else if (tipo == "nomina")
                     {
-                        rtr = XLCOLOR_NOMINA;
+                        color = XLCOLOR_NOMINA;
                     }
                     else if (tipo == "pago")
                     {
-                        rtr = XLCOLOR_PAGO;
+                        color = XLCOLOR_PAGO;
                     }
                     else
                     {
-                        rtr = XLColor.White;
+                        color = XLColor.White;
                     }
                 }
 
             }
-            return rtr;
+            return color;
         }
 
         /// <summary>
@@ -78,37 +78,37 @@ namespace Reporteador.src.Utils
         /// </summary>
         public static XLColor BGColorTipoReport(string tipo)
         { //para pasar color si en CFDIS, Nomina o Complementos de Pagos 
-            XLColor rtr = XLColor.White;
+            XLColor color = XLColor.White;
 
             if (tipo != null)
             {
                 tipo = tipo.ToLower();
                 if (tipo == "ingreso")
                 {
-                    rtr = XLCOLOR_INGRESO;
+                    color = XLCOLOR_INGRESO;
                 }
                 else if (tipo == "egreso")
                 {
-                    rtr = XLColor_EGRESO;
+                    color = XLColor_EGRESO;
                 }
                 else if (tipo == "trasladado")
                 {
-                    rtr = XLCOLOR_TRASLADADO;
+                    color = XLCOLOR_TRASLADADO;
                 }
                 else if (tipo == "nomina")
                 {
-                    rtr = XLCOLOR_NOMINA;
+                    color = XLCOLOR_NOMINA;
                 }
                 else if (tipo == "pago")
                 {
-                    rtr = XLCOLOR_PAGO;
+                    color = XLCOLOR_PAGO;
                 }
                 else
                 {
-                    rtr = XLColor.White;
+                    color = XLColor.White;
                 }
             }
-            return rtr;
+            return color;
         }
 
         /// <summary>
@@ -117,29 +117,29 @@ namespace Reporteador.src.Utils
         /// </summary>
         public static XLColor BGColorStatus(string status, bool isColorVigente = true)
         {
-            XLColor rtr = XLColor.White;
+            XLColor color = XLColor.White;
 
             if (status != null)
             {
                 status = status.ToLower();
                 if (status == "cancelado")
                 {
-                    rtr = XLCOLOR_CANCELADO;
+                    color = XLCOLOR_CANCELADO;
                 }
                 else
                 {
                     if (isColorVigente)
                     {
-                        rtr = XLCOLOR_VIGENTE;
+                        color = XLCOLOR_VIGENTE;
                     }
                     else
                     {
-                        rtr = XLCOLOR_WHITE;
+                        color = XLCOLOR_WHITE;
                     }
 
                 }
             }
-            return rtr;
+            return color;
         }
 
     }

@@ -21,7 +21,7 @@ namespace Reporteador.src.Utils
 
         public static Color BGColorStatusOrTipoReport(string status, string tipo)
         { //para pasar color si en CFDIS, Nomina o Complementos de Pagos 
-            Color rtr = Color.White;
+            Color color = Color.White;
 
             if (status != null && tipo != null)
             {
@@ -30,79 +30,79 @@ namespace Reporteador.src.Utils
                 tipo = CFDIUtil.convertTipoComprobante(tipo);
                 if (status.ToLower() == "cancelado")
                 {
-                    rtr = XLCOLOR_CANCELADO;
+                    color = XLCOLOR_CANCELADO;
                 }
                 else
                 {
                     tipo = tipo.ToLower();
                     if (tipo == "ingreso")
                     {
-                        rtr = XLCOLOR_INGRESO;
+                        color = XLCOLOR_INGRESO;
                     }
                     else if (tipo == "egreso")
                     {
-                        rtr = XLColor_EGRESO;
+                        color = XLColor_EGRESO;
                     }
                     else if (tipo == "trasladado")
                     {
-                        rtr = XLCOLOR_TRASLADADO;
+                        color = XLCOLOR_TRASLADADO;
                     }
                     else if (tipo == "nomina")
                     {
-                        rtr = XLCOLOR_NOMINA;
+                        color = XLCOLOR_NOMINA;
                     }
                     else if (tipo == "pago")
                     {
-                        rtr = XLCOLOR_PAGO;
+                        color = XLCOLOR_PAGO;
                     }
                     else
                     {
-                        rtr = Color.White;
+                        color = Color.White;
                     }
                 }
 
             }
-            return rtr;
+            return color;
         }
 
         public static Color BGColorTipoReport(string tipo)
         { //para pasar color si en CFDIS, Nomina o Complementos de Pagos 
-            Color rtr = Color.White;
+            Color color = Color.White;
 
             if (tipo != null)
             {
                 tipo = tipo.ToLower();
                 if (tipo == "ingreso")
                 {
-                    rtr = XLCOLOR_INGRESO;
+                    color = XLCOLOR_INGRESO;
                 }
                 else if (tipo == "egreso")
                 {
-                    rtr = XLColor_EGRESO;
+                    color = XLColor_EGRESO;
                 }
                 else if (tipo == "trasladado")
                 {
-                    rtr = XLCOLOR_TRASLADADO;
+                    color = XLCOLOR_TRASLADADO;
                 }
                 else if (tipo == "nomina")
                 {
-                    rtr = XLCOLOR_NOMINA;
+                    color = XLCOLOR_NOMINA;
                 }
                 else if (tipo == "pago")
                 {
-                    rtr = XLCOLOR_PAGO;
+                    color = XLCOLOR_PAGO;
                 }
                 else
                 {
-                    rtr = Color.White;
+                    color = Color.White;
                 }
             }
-            return rtr;
+            return color;
         }
 
         public static Color BGColorStatus(string status, bool isColorVigente = true)
         {
-            Color rtr = Color.White;
+            Color color = Color.White;
 
             // Blank or whitespace-only statuses stay white here, while the ClosedXML version
             // treats them as current.
@@ -111,22 +111,22 @@ namespace Reporteador.src.Utils
                 status = status.ToLower();
                 if (status == "cancelado")
                 {
-                    rtr = XLCOLOR_CANCELADO;
+                    color = XLCOLOR_CANCELADO;
                 }
                 else
                 {
                     if (isColorVigente)
                     {
-                        rtr = XLCOLOR_VIGENTE;
+                        color = XLCOLOR_VIGENTE;
                     }
                     else
                     {
-                        rtr = XLCOLOR_WHITE;
+                        color = XLCOLOR_WHITE;
                     }
 
                 }
             }
-            return rtr;
+            return color;
         }
 
         /// <summary>
@@ -164,24 +164,24 @@ namespace Reporteador.src.Utils
         /// </summary>
         public static Color BGColorStatusSinIsColorVigente(string status)
         {
-            Color rtr = Color.White;
+            Color color = Color.White;
             if (status != null)
             {
                 status = status.ToLower();
                 if (status == "cancelado")
                 {
-                    rtr = XLCOLOR_CANCELADO;
+                    color = XLCOLOR_CANCELADO;
                 }
                 else if (status == "vigente")
                 {
-                    rtr = XLCOLOR_VIGENTE;
+                    color = XLCOLOR_VIGENTE;
                 }
                 else
                 {
-                    rtr = XLCOLOR_WHITE;
+                    color = XLCOLOR_WHITE;
                 }
             }
-            return rtr;
+            return color;
         }
 
     }
