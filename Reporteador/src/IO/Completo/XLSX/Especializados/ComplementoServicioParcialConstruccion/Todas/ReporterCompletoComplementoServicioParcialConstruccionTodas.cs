@@ -488,51 +488,45 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         {
             var bg = Color.FromArgb(226, 219, 218);
 
-            var fil = filaa;
             // Column 25 is the Subtotal column in createBody.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 25, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 25, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalDescuento(int filaa)
         {
             var bg = Color.FromArgb(226, 219, 218);
 
-            var fil = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 40, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 40, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalImporte(int filaa)
         {
             var bg = Color.FromArgb(226, 219, 218);
 
-            var fil = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 30, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 30, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
         {
             var bg = Color.FromArgb(226, 219, 218);
 
-            var fil = filaa;
             // Columns 41, 42 and 43 are Subtotal Pesos, Descuento Pesos and Total Pesos, matching
             // the last three cells of each row.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 41, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 41, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalDescuentoPesos(int filaa)
         {
             var bg = Color.FromArgb(226, 219, 218);
 
-            var fil = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 42, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 42, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalImportePesos(int filaa)
         {
             var bg = Color.FromArgb(226, 219, 218);
 
-            var fil = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, 43, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null); fil++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 43, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
         }
 
         /// <summary>

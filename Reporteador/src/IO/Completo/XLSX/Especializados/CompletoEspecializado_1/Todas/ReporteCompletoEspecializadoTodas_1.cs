@@ -414,50 +414,38 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private void importeGlobalSubTotal(int filaa)
         {
             var c = Color.FromArgb(226, 219, 218);
-            var f = filaa;
             // The cell is written with white text on a black fill, whatever the local c holds.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(f, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            f++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalDescuento(int filaa)
         {
             var c = Color.FromArgb(226, 219, 218);
-            var f = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(f, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            f++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalImporte(int filaa)
         {
             var c = Color.FromArgb(226, 219, 218);
-            var f = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(f, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            f++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
         {
             var c = Color.FromArgb(226, 219, 218);
-            var f = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(f, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            f++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalDescuentoPesos(int filaa)
         {
             var c = Color.FromArgb(226, 219, 218);
-            var f = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(f, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            f++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalImportePesos(int filaa)
         {
             var c = Color.FromArgb(226, 219, 218);
-            var f = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(f, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            f++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
         }
 
         /// <summary>

@@ -717,32 +717,26 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private void importeGlobalSubTotal(int filaa)
         {
             Color background = Color.FromArgb(226, 219, 218);
-            int fila_zm = filaa;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber
-                (fila_zm, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
+                (filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
 
-            fila_zm++;
         }
         private void importeGlobalDescuento(int filaa)
         {
             Color background = Color.FromArgb(226, 219, 218);
-            int fila_zm = filaa;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber
-                (fila_zm, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
+                (filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
 
-            fila_zm++;
         }
         private void importeGlobalImporte(int filaa)
         {
             Color background = Color.FromArgb(226, 219, 218);
-            int fila_zm = filaa;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber
-                (fila_zm, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
+                (filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
 
-            fila_zm++;
         }
 
 
@@ -750,32 +744,26 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private void importeGlobalSubTotalPesos(int filaa)
         {
             Color background = Color.FromArgb(226, 219, 218);
-            int fila_zm = filaa;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber
-                (fila_zm, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
+                (filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
 
-            fila_zm++;
         }
         private void importeGlobalDescuentoPesos(int filaa)
         {
             Color background = Color.FromArgb(226, 219, 218);
-            int fila_zm = filaa;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber
-                (fila_zm, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
+                (filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
 
-            fila_zm++;
         }
         private void importeGlobalImportePesos(int filaa)
         {
             Color background = Color.FromArgb(226, 219, 218);
-            int fila_zm = filaa;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber
-                (fila_zm, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
+                (filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
 
-            fila_zm++;
         }
 
         /// <summary>

@@ -686,60 +686,48 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
     private void importeGlobalSubTotal(int filaa)
     {
         var RGB_TOTAL = Color.FromArgb(226,219,218);
-        var rol = filaa;
         // Column 25 is "Subtotal" in the header order.
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rol, 25,
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 25,
             _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-        rol++;
     }
 
     private void importeGlobalDescuento(int filaa)
     {
         var RGB_TOTAL = Color.FromArgb(226,219,218);
-        var rol = filaa;
         // The fixed column here is 40, and the header at column 40 is "Descuento".
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rol, 40,
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 40,
             _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-        rol++;
     }
 
     private void importeGlobalImporte(int filaa)
     {
         var RGB_TOTAL = Color.FromArgb(226,219,218);
-        var rol = filaa;
         // Column 30 is "Importe", which holds the invoice Total.
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rol, 30,
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 30,
             _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-        rol++;
     }
 
     private void importeGlobalSubTotalPesos(int filaa)
     {
         var RGB_TOTAL = Color.FromArgb(226,219,218);
-        var rol = filaa;
         // Columns 41 to 43 are the three peso columns, so they stay correct only while Descuento
         // Pesos and Total Pesos remain the last headers.
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rol, 41,
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 41,
             _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-        rol++;
     }
 
     private void importeGlobalDescuentoPesos(int filaa)
     {
         var RGB_TOTAL = Color.FromArgb(226,219,218);
-        var rol = filaa;
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rol, 42,
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 42,
             _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-        rol++;
     }
 
     private void importeGlobalImportePesos(int filaa)
     {
         var RGB_TOTAL = Color.FromArgb(226,219,218);
-        var rol = filaa;
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rol, 43,
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 43,
             _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-        rol++;
     }
     /// <summary>
     /// Releases the workbook manager and forces a full collection. ToList().Clear() empties only a

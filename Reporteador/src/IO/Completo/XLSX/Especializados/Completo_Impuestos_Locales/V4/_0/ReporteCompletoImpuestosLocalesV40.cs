@@ -539,42 +539,36 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
         private void importeGlobalSubTotal(int filaa)
         {
-            var fi_1 = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi_1, 34, this._operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, this._operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalDescuento(int filaa)
         {
-            var fi_1 = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi_1, 35, this._operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 35, this._operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalImporte(int filaa)
         {
-            var fi_1 = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi_1, 36, this._operacionesFinal.ImporteGlobal, Color.White, Color.Black);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 36, this._operacionesFinal.ImporteGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
         {
-            var fi_1 = filaa;
             // Columns 34 to 36 and 39 to 41 must match the header order in creteHeaders: 34
             // Subtotal, 35 Descuento, 36 Importe, 39 Subtotal Pesos, 40 Descuento Pesos, 41 Total
             // Pesos. Inserting or removing a header column before these shifts every grand total
             // into the wrong column.
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi_1, 39, this._operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, this._operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalDescuentoPesos(int filaa)
         {
-            var fi_1 = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi_1, 40, this._operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 40, this._operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
         }
 
         private void importeGlobalImportePesos(int filaa)
         {
-            var fi_1 = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi_1, 41, this._operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 41, this._operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
