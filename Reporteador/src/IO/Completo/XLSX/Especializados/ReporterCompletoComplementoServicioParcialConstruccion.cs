@@ -545,11 +545,11 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             indiceFila++;
 
             // TOTAL FINAL EN DOLARES
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(indiceFila, indiceColumna, "TOTAL FINAL :", Color.Black, Color.FromArgb((int)209, (int)104, (int)226));
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indiceFila, (indiceColumna + 1), _totalFinal, Color.Black, Color.FromArgb((int)209, (int)104, (int)226), null);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(indiceFila, indiceColumna, "TOTAL FINAL :", Color.Black, Color.FromArgb(209, 104, 226));
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indiceFila, (indiceColumna + 1), _totalFinal, Color.Black, Color.FromArgb(209, 104, 226), null);
             // TOTAL FINAL EN PESOS
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(indiceFila, columna, "TOTAL FINAL PESOS:", Color.Black, Color.FromArgb((int)209, (int)104, (int)226));
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indiceFila, (columna + 1), _totalPesosFinal, Color.Black, Color.FromArgb((int)209, (int)104, (int)226), null);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(indiceFila, columna, "TOTAL FINAL PESOS:", Color.Black, Color.FromArgb(209, 104, 226));
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indiceFila, (columna + 1), _totalPesosFinal, Color.Black, Color.FromArgb(209, 104, 226), null);
             indiceFila++;
         }
 
@@ -605,7 +605,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         private void importeGlobalSubTotal(int filaa)
         {
 
-            Color color = Color.FromArgb((int)226, (int)219, (int)218);
+            Color color = Color.FromArgb(226, 219, 218);
 
             int indice = filaa;
 
@@ -616,7 +616,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         private void importeGlobalDescuento(int filaa)
         {
 
-            Color color = Color.FromArgb((int)226, (int)219, (int)218);
+            Color color = Color.FromArgb(226, 219, 218);
 
             int indice = filaa;
 
@@ -628,7 +628,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         private void importeGlobalImporte(int filaa)
         {
 
-            Color color = Color.FromArgb((int)226, (int)219, (int)218);
+            Color color = Color.FromArgb(226, 219, 218);
 
             int indice = filaa;
 
@@ -640,7 +640,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         private void importeGlobalSubTotalPesos(int filaa)
         {
 
-            Color color = Color.FromArgb((int)226, (int)219, (int)218);
+            Color color = Color.FromArgb(226, 219, 218);
 
             int indice = filaa;
 
@@ -652,7 +652,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         private void importeGlobalDescuentoPesos(int filaa)
         {
 
-            Color color = Color.FromArgb((int)226, (int)219, (int)218);
+            Color color = Color.FromArgb(226, 219, 218);
 
             int indice = filaa;
 
@@ -664,7 +664,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         private void importeGlobalImportePesos(int filaa)
         {
 
-            Color color = Color.FromArgb((int)226, (int)219, (int)218);
+            Color color = Color.FromArgb(226, 219, 218);
 
             int indice = filaa;
 

@@ -273,9 +273,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
                 // Subtotal, discount and total are converted to pesos using the invoice's currency
                 // and exchange rate. The UUID is passed alongside them.
-                subTotalePesos = OperacionMonedaPesos.convertirSubTotalPesos(body?.Comprobante?.UUID, body?.Comprobante?.Moneda, body?.Comprobante?.TipoCambio, (double)body.Comprobante.SubTotal);
-                descuentoPesos = OperacionMonedaPesos.convertirSubTotalPesos(body?.Comprobante?.UUID, body?.Comprobante?.Moneda, body?.Comprobante?.TipoCambio, (double)body.Comprobante.Descuento);
-                importe = OperacionMonedaPesos.convertirSubTotalPesos(body?.Comprobante?.UUID, body?.Comprobante?.Moneda, body?.Comprobante?.TipoCambio, (double)body.Comprobante.Total);
+                subTotalePesos = OperacionMonedaPesos.convertirSubTotalPesos(body?.Comprobante?.UUID, body?.Comprobante?.Moneda, body?.Comprobante?.TipoCambio, body.Comprobante.SubTotal);
+                descuentoPesos = OperacionMonedaPesos.convertirSubTotalPesos(body?.Comprobante?.UUID, body?.Comprobante?.Moneda, body?.Comprobante?.TipoCambio, body.Comprobante.Descuento);
+                importe = OperacionMonedaPesos.convertirSubTotalPesos(body?.Comprobante?.UUID, body?.Comprobante?.Moneda, body?.Comprobante?.TipoCambio, body.Comprobante.Total);
 
 
 
