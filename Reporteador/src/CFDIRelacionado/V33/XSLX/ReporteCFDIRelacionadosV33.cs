@@ -47,7 +47,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
                 // The header fill colour matches RGB_COLOR_HEADER, which also paints the
                 // row-number cell of every data row.
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 // Must stay ahead of creteHeaders; reversing them would leave

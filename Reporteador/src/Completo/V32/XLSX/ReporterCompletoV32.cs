@@ -69,7 +69,7 @@ namespace Reporteador.src.Completo.V32.XLSX
                 // The row 1 fill and font are set before the header cells are written, so the
                 // per-column formats applied in creteHeaders come on top of this row style.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 creteHeaders();

@@ -54,7 +54,7 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
                 // Styles the entire first row so the header cells written later pick up the dark
                 // fill, white font and size 12.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

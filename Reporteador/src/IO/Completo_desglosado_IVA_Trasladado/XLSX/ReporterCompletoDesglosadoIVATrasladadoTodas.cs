@@ -88,7 +88,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
                 // Row 1 gets a dark fill with white 12-point text, matching RGB_COLOR_HEADER,
                 // before any header text exists.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 // The body must run before the headers. creteHeaders only adds the legend columns

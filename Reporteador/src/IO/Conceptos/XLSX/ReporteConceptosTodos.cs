@@ -47,7 +47,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
                 // Row 1 is styled here as the header row, and the data starts at row 2 in
                 // createBody.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(System.Drawing.Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(System.Drawing.Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 createBody();

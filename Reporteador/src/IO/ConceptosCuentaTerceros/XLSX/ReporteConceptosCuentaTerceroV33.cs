@@ -52,7 +52,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.LOG_INFO);
                 // Row 1 gets the dark fill and white 12-point font that match RGB_COLOR_HEADER.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

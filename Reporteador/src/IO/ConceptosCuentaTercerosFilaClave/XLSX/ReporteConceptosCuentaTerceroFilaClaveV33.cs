@@ -56,7 +56,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
             // Row 1 is the header row. It gets its fill and font style here, before any data row
             // exists, because data rows start at fila = 2.
             _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-            _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+            _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
             _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
             _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12f;
             // The body is written before the headers. createBody leaves _columna and the running

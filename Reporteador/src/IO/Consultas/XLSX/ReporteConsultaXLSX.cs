@@ -46,7 +46,7 @@ namespace Reporteador.src.IO.Consultas.XLSX
                 // Row 1 styling is set before any header cell is written; the per-column formats
                 // in creteHeaders are applied afterwards on top of it.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White); 
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

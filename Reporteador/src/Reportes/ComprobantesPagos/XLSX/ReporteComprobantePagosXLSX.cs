@@ -56,7 +56,7 @@ namespace Reporteador.src.Reportes.ComprobantesPagos.XLSX
                 // Row 1 gets a solid dark fill, white font and size 12 so the header cells written
                 // later by creteHeaders inherit that style.
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
-                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

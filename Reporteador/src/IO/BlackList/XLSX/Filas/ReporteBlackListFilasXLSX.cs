@@ -75,7 +75,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
                 // the solid pattern type, the background color set on the next line is not shown
                 // by Excel.
                 _workbookManager.getWorksheet().Row( 1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row( 1).Style.Fill.BackgroundColor.SetColor( Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row( 1).Style.Fill.BackgroundColor.SetColor( RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row( 1).Style.Font.Color.SetColor( Color.White);
                 _workbookManager.getWorksheet().Row( 1).Style.Font.Size = 12.0F;
 

@@ -47,7 +47,7 @@ namespace Reporteador.src.IO.Catalogos.Empresas.XLSX
                 // Row 1 is styled as a whole before any text goes in, so every header cell picks
                 // up the dark fill, white font and size 12.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 // The body runs before the headers, but each one only writes its own cells, so the

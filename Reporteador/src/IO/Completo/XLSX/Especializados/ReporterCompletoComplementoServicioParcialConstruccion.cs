@@ -86,7 +86,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
                 // Row 1 is styled before any cell is written, so header cells inherit the dark
                 // fill and white 12pt font.
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

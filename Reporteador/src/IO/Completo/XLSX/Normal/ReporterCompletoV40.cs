@@ -84,7 +84,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
                 // Row 1 is the header row. Its styling is applied before body rows start at row 2,
                 // which is fila's initial value.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 // Body rows are written before the headers because creteHeaders() emits the three

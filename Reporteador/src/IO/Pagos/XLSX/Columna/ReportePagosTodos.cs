@@ -68,7 +68,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                 // Styles the whole first row, not only the cells that get headers. Body rows start
                 // at row 2.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(System.Drawing.Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

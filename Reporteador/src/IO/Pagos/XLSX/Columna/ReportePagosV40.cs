@@ -53,7 +53,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
                 // Row 1 styling is applied to the whole row, so header cells beyond the last
                 // column also get the dark fill.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 // The maximum counts are taken over the whole data set before any header is

@@ -63,7 +63,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 // Row 1 holds the headers and is given a solid dark fill with white 12-point text.
                 // Body rows start at row 2 so they never overwrite this styling.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 //Obtendremos el máximo número de elementos que hay en los pagosdocumentorelaconados

@@ -65,7 +65,7 @@ namespace Reporteador.src.Nomina.V11.V32.XLSX
                 // Row 1 is styled as the header band before any header text is written. The header
                 // cell calls later add their own formatting on top.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12f;
                 // The body is written before the headers because createBody fills the four concept

@@ -43,7 +43,7 @@ namespace Reporteador.src.Reportes.Catalogos.Clientes.XLSX
                 // Row 1 is styled before any data is written so the header band keeps its dark
                 // fill and white 12-point font.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 // Body rows are written before headers; both touch different rows, so the order

@@ -45,7 +45,7 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
                 // Row 1 is styled as the header band with a dark fill, white 12-point text, before
                 // the header cells are written.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 createBody();

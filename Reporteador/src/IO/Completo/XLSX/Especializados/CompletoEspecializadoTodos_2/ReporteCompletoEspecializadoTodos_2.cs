@@ -64,7 +64,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
                 // Row 1 is styled as a whole here so the header cells written later by
                 // creteHeaders pick up the dark fill and white text.
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

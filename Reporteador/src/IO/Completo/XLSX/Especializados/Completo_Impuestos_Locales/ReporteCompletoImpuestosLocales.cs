@@ -112,7 +112,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
                 // Row 1 is styled as a whole before any header cell exists. Header cells written
                 // later inherit the dark fill, white font and size 12.
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
-                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

@@ -54,7 +54,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                 // Row 1 is styled as a whole here, and per-cell header styles are applied later by
                 // creteHeaders.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
                 // The body is written before the headers because createBody may replace the header

@@ -80,7 +80,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
                 Common.Loggin.LoggerService.LogInfo("Iniciando el reporte servicio parcial construcción");
                 //Encabezado
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

@@ -49,7 +49,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
                 Common.Loggin.LoggerService.LogInfo("Iniciando el reporte completo Especializado Conversion Dolar Peso", TipoLog.LOG_INFO);
                 // Obtén la fila de encabezado y establece el estilo
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
 
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White); // Establece el color de fuente en blanco
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
