@@ -585,9 +585,9 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                 LoggerService.LogInfo($"Guardando el reporte: {path}", TipoLog.LOG_REPORTE);
 
             }
-            catch (Exception esx)
+            catch (Exception ex)
             {
-                LoggerService.LogError("Error en generar el reporte de la BlackList" + " | " + esx.Message, TipoLog.LOG_REPORTE);
+                LoggerService.LogError("Error en generar el reporte de la BlackList" + " | " + ex.Message, TipoLog.LOG_REPORTE);
                 throw;
             }
             return this;

@@ -450,7 +450,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                     per = null;
                 }
             }
-            catch (Exception ecx)
+            catch (Exception ex)
             {
                 throw;
             }
@@ -528,7 +528,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                 csvWriter.WriteField(TotalOtrosPagos);
                 list = null;
             }
-            catch (Exception ecx)
+            catch (Exception ex)
             {
                 throw;
             }
@@ -630,7 +630,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                 //Agrega Total de Deducciones
                 csvWriter.WriteField(TotalDeducciones);
             }
-            catch (Exception ecx)
+            catch (Exception ex)
             {
                 throw;
             }
@@ -708,7 +708,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.CSV
                 //Agrega Total de Incapacidades
                 csvWriter.WriteField(TotalIncapacidades);
             }
-            catch (Exception ecx)
+            catch (Exception ex)
             {
                 throw;
             }
