@@ -265,8 +265,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
             // invoices and origin type act as the filter, so an empty invoice list makes get()
             // either return empty or throw.
             IConceptoService conceptoService = new ConceptoService(_connection, configuracion);
-            IEnumerable<ConceptoModel> conceptos = conceptoService.getAllWhereListUUIDAndTipoProcedencia(this._comprobantes, this._TipoProcedencia);
-            return conceptos;
+            return conceptoService.getAllWhereListUUIDAndTipoProcedencia(this._comprobantes, this._TipoProcedencia);
         }
 
         /// <summary>

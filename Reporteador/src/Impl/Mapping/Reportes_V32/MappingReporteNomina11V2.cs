@@ -340,8 +340,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V32
             // the shared connection. Any records it returns come back filtered by the received
             // invoices and origin type.
             Negocio.src.Contratos.Nomina.Nomina11.INominaService nominaService = new Negocio.src.Servicio.NominaService.Nomina11.NominaService(_connection,this.configuracion, nominaRepository, percepcionesService, deduccionesService, horasExtraService, incapacidadesService);
-            IEnumerable<NominaModel> listaNominas = nominaService.getAllWhereListUUIDAndTipoProcedencia(this._comprobantes, this._TipoProcedencia);
-            return listaNominas;
+            return nominaService.getAllWhereListUUIDAndTipoProcedencia(this._comprobantes, this._TipoProcedencia);
         }
 
         /// <summary>

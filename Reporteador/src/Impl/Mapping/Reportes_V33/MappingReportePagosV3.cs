@@ -423,8 +423,7 @@ namespace Reporteador.src.Impl.Mapping.Reportes_V33
         private IEnumerable<PagosModel> extraerPagos()
         {
             IPagosService pagosService = new PagosService(_connection, configuracion, null, null, null);
-            IEnumerable<PagosModel> pagos = pagosService.getAllWhereListUUIDAndTipoProcedencia(_comprobantes, _TipoProcedencia);
-            return pagos;
+            return pagosService.getAllWhereListUUIDAndTipoProcedencia(_comprobantes, _TipoProcedencia);
         }
         /// <summary>
         /// The receipt's payments-group id and its UUID together select the individual payments.

@@ -96,8 +96,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
             }
             // Headers come back in ascending order, so report columns line up with the rows built
             // by extraer.
-            IEnumerable<PercepcionReporteModel> response = _percepcionService.findAllProcedenciaReporteClaveFull(_tipoProcedencia, operacion, parametrosBusquedaSQL, "ASC");
-            return response;
+            return _percepcionService.findAllProcedenciaReporteClaveFull(_tipoProcedencia, operacion, parametrosBusquedaSQL, "ASC");
         }
 
         /// <summary>

@@ -66,8 +66,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
             }
             // Headers come from the service in ascending order and do not depend on loadAll having
             // run.
-            var result = _deduccionService.findAllProcedenciaClaveFull(_tipoProcedencia, cleanClave, parametrosBusquedaSQL, "ASC");
-            return result;
+            return _deduccionService.findAllProcedenciaClaveFull(_tipoProcedencia, cleanClave, parametrosBusquedaSQL, "ASC");
         }
 
         public IEnumerable<DeduccionModel> extraer(string idNomina, string uuid, TipoclaveNomina tipoclaveNomina)

@@ -53,8 +53,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
             }
             // Headers are queried in ascending order directly from the service and do not need
             // loadAll.
-            var result = _incapacidadService.findAllProcedenciaClaveFull(_tipoProcedencia, cleanClave, parametrosBusquedaSQL, "ASC");
-            return result;
+            return _incapacidadService.findAllProcedenciaClaveFull(_tipoProcedencia, cleanClave, parametrosBusquedaSQL, "ASC");
         }
 
         public IEnumerable<IncapacidadModel> extraer(string idNomina, string uuid)

@@ -64,8 +64,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._12
                 default:
                     break;
             }
-            var result = _otrosPagosService.findAllProcedenciaClaveFull(_tipoProcedencia, cleanClave, parametrosBusquedaSQL,"ASC");
-            return result;
+            return _otrosPagosService.findAllProcedenciaClaveFull(_tipoProcedencia, cleanClave, parametrosBusquedaSQL,"ASC");
         }
 
         public IEnumerable<CompensacionSaldosFavorModel> extraerCompensacion(string idNomina, string uuid)

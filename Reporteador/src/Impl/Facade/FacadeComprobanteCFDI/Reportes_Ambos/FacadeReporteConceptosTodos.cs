@@ -414,8 +414,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
         /// <returns>Colección de ConceptoImpuestoTrasladadoModel</returns>
         private IEnumerable<ConceptoImpuestoTrasladadoModel> adapterConceptoTrasladado(string uuid, string IdGuidConcepto, ComprobanteModel comprobante)
         {
-            var trasladados = _trasladadoAdapter.extraer(IdGuidConcepto, uuid);
-            return trasladados;
+            return _trasladadoAdapter.extraer(IdGuidConcepto, uuid);
         }
         /// <summary>
         /// Obtiene los impuestos retenidos del concepto
@@ -423,8 +422,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_Ambos
         /// <returns>Colección de ConceptoImpuestoRetenidoModel</returns>
         private IEnumerable<ConceptoImpuestoRetenidoModel> adapterConceptoRetenido(string uuid, string IdGuidConcepto, ComprobanteModel comprobante)
         {
-            var retenidos = _retenido.extraer(IdGuidConcepto, uuid);
-            return retenidos;
+            return _retenido.extraer(IdGuidConcepto, uuid);
         }
 
         /// <summary>

@@ -481,8 +481,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V40
         {
             IPagosService pagoService = new PagosService(_connection, configuracion);
             // This filters by the receipts' UUIDs and the source type given to the constructor.
-            var pagos = pagoService.getAllWhereListUUIDAndTipoProcedencia(_comprobantes, _TipoProcedencia);
-            return pagos;
+            return pagoService.getAllWhereListUUIDAndTipoProcedencia(_comprobantes, _TipoProcedencia);
         }
 
         private IEnumerable<PagoModel> adaptarPago(string idPagos, string uuid)
