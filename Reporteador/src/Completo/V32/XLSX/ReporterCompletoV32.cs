@@ -38,7 +38,7 @@ namespace Reporteador.src.Completo.V32.XLSX
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosFinal = 0;
 
         private readonly Color RGB_COLOR_HEADER = Color.FromArgb(65, 71, 72);
@@ -395,7 +395,7 @@ namespace Reporteador.src.Completo.V32.XLSX
             }
             else if (status.ToLower() == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             // Recomputed after every row, so after the loop it reflects all invoices. Here too,
             // transfers and cancellations are not subtracted.
@@ -439,7 +439,7 @@ namespace Reporteador.src.Completo.V32.XLSX
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, columna, "TOTAL CANCELADOS :", Color.Black, _BgColor);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, (columna + 1), _totalCancelados, Color.Black, _BgColor);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, columna2, "TOTAL CANCELADOS PESOS:", Color.Black, _BgColor);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, (columna2 + 1),__totalPesosCancelados, Color.Black, _BgColor);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, (columna2 + 1),_totalPesosCancelados, Color.Black, _BgColor);
             fila++;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, columna, "TOTAL FINAL :", Color.Black, Color.FromArgb(209, 104, 226));

@@ -41,7 +41,7 @@ namespace Reporteador.src.Completo.V33.XLSX
         double _totalPesosIngresos = 0;
         double _totalPesosEgresos = 0;
         double _totalPesosTraslados = 0;
-        double __totalPesosCancelados = 0;
+        double _totalPesosCancelados = 0;
         double _totalPesosNominas = 0;
         double _totalPesosFinal = 0;
 
@@ -426,7 +426,7 @@ namespace Reporteador.src.Completo.V33.XLSX
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados = __totalPesosCancelados + importe;
+                _totalPesosCancelados = _totalPesosCancelados + importe;
             }
 
             // The final pesos figure leaves out _totalPesosTraslados, since that field is never
@@ -465,7 +465,7 @@ namespace Reporteador.src.Completo.V33.XLSX
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(counter, 4, _totalCancelados, Color.Black, color);
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(counter, columnsPesos, "TOTAL CANCELADOS PESOS:", Color.Black, color);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(counter, columnsPesos + 1, __totalPesosCancelados, Color.Black, color);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(counter, columnsPesos + 1, _totalPesosCancelados, Color.Black, color);
             counter++;
             // The final balance row uses a separate fill colour so it stands out from the grey
             // rows above it.

@@ -43,7 +43,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
         /// <summary>
@@ -461,7 +461,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             _totalPesosFinal = _totalPesosIngresos - _totalPesosEgresos - _totalPesosNominas;
         }
@@ -496,7 +496,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(TOTAL_INGRESOS_VALUE, TOTAL_INGRESOS_BASE_IVA_SCA_1, "TOTAL CANCELADOS :", Color.Black, _colorBackGround);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(TOTAL_INGRESOS_VALUE, TOTAL_INGRESOS_BASE_IVA_SCA_2, _totalCancelados, Color.Black, _colorBackGround);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(TOTAL_INGRESOS_VALUE, TOTAL_INGRESOS_BASE_IVA_SCA_1 + 3, "TOTAL CANCELADOS PESOS:", Color.Black, _colorBackGround);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(TOTAL_INGRESOS_VALUE, TOTAL_INGRESOS_BASE_IVA_SCA_2 + 3, __totalPesosCancelados, Color.Black, _colorBackGround);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(TOTAL_INGRESOS_VALUE, TOTAL_INGRESOS_BASE_IVA_SCA_2 + 3, _totalPesosCancelados, Color.Black, _colorBackGround);
             TOTAL_INGRESOS_VALUE++;
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(TOTAL_INGRESOS_VALUE, TOTAL_INGRESOS_BASE_IVA_SCA_1, "TOTAL FINAL :", Color.Black, Color.FromArgb(209, 104, 226));
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(TOTAL_INGRESOS_VALUE, TOTAL_INGRESOS_BASE_IVA_SCA_2, _totalFinal, Color.Black, Color.FromArgb(209, 104, 226));

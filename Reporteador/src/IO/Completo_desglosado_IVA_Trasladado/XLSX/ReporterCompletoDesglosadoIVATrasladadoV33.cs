@@ -31,7 +31,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
     private double _totalPesosIngresos = 0;
     private double _totalPesosEgresos = 0;
     private double _totalPesosTraslados = 0;
-    private double __totalPesosCancelados = 0;
+    private double _totalPesosCancelados = 0;
     private double _totalPesosNominas = 0;
     private double _totalPesosFinal = 0;
     /// <summary>
@@ -806,7 +806,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
         }
         else if (status == "cancelado")
         {
-            __totalPesosCancelados += importe;
+            _totalPesosCancelados += importe;
         }
 
         // Example: peso income 5000, peso expenses 1000, peso payroll 1500 gives a final peso
@@ -844,7 +844,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
         _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, "TOTAL CANCELADOS :", Color.Black, bgcolor);
         _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, 4, _totalCancelados, Color.Black, bgcolor, null);
         _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, colPesos, "TOTAL CANCELADOS PESOS:", Color.Black, bgcolor);
-        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, colPesos + 1, __totalPesosCancelados, Color.Black, bgcolor, null);
+        _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, colPesos + 1, _totalPesosCancelados, Color.Black, bgcolor, null);
         row++;
         // Only the final row uses a distinct fill colour, so it stands out from the other totals.
         _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, col, "TOTAL FINAL :", Color.Black, Color.FromArgb(209, 104, 226));

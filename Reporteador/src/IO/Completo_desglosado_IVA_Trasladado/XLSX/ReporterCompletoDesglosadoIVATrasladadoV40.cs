@@ -96,7 +96,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         /// <summary>
         /// Operaciones para reporte Total de Cancelados PESOS
         /// </summary>
-        private double __totalPesosCancelados = 0.00;
+        private double _totalPesosCancelados = 0.00;
 
         /// <summary>
         /// Operaciones para reporte Total del Total Final PESOS.
@@ -559,7 +559,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados = __totalPesosCancelados + importe;
+                _totalPesosCancelados = _totalPesosCancelados + importe;
             }
             // For example, peso income 2000, expenses 500 and payroll 0 give a peso final of 1500.
             _totalPesosFinal = _totalPesosIngresos - _totalPesosEgresos - _totalPesosNominas;
@@ -602,7 +602,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
 
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(indece, colPesos, "TOTAL CANCELADOS PESOS:", Color.Black, colorTotal);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indece, colPesos + 1, __totalPesosCancelados, Color.Black, colorTotal);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indece, colPesos + 1, _totalPesosCancelados, Color.Black, colorTotal);
             indece++;
 
             // The final row uses a different background from the other totals so it stands out.

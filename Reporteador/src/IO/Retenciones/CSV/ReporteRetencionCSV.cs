@@ -31,7 +31,7 @@ namespace Reporteador.src.IO.Retenciones.CSV
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
         private bool _serviciosPlataformasTecnologicas = false;

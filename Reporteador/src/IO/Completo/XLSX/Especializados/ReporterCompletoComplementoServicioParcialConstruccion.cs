@@ -47,7 +47,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
         /// <summary>
@@ -492,7 +492,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             _totalPesosFinal = _totalPesosIngresos - (_totalPesosEgresos) - (_totalPesosNominas);
         }
@@ -541,7 +541,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
             this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(indiceFila, indiceColumna, "TOTAL CANCELADOS :", Color.Black, color);
             this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indiceFila, (indiceColumna + 1), _totalCancelados, Color.Black, color, null);
             this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(indiceFila, columna, "TOTAL CANCELADOS PESOS:", Color.Black, color);
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indiceFila, (columna + 1), __totalPesosCancelados, Color.Black, color, null);
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indiceFila, (columna + 1), _totalPesosCancelados, Color.Black, color, null);
             indiceFila++;
 
             // TOTAL FINAL EN DOLARES

@@ -37,10 +37,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
         private double _totalPesosTraslados = 0;
 
         /// <summary>
-        /// This is the cancelled-invoice total in pesos. The double underscore in the name is used
-        /// consistently by totalesPesos and importesTotalesFinal.
+        /// This is the cancelled-invoice total in pesos.
         /// </summary>
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
 
         private double _totalPesosNominas = 0;
 
@@ -688,7 +687,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados = __totalPesosCancelados + importe;
+                _totalPesosCancelados = _totalPesosCancelados + importe;
             }
             // This is recomputed like _totalFinal, using the peso totals. Cancelled peso amounts
             // never reduce it.
@@ -746,7 +745,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
             //pesos
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fil, col2, "TOTAL CANCELADOS PESOS:", Color.Black, colorToLeftSide);
             _workbookManager
-                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, col2 + 1, __totalPesosCancelados, Color.Black, colorToLeftSide);
+                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fil, col2 + 1, _totalPesosCancelados, Color.Black, colorToLeftSide);
 
             fil++;
 

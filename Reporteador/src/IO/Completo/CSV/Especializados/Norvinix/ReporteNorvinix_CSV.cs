@@ -35,7 +35,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.Norvinix
         double _totalPesosIngresos = 0;
         double _totalPesosEgresos = 0;
         double _totalPesosTraslados = 0;
-        double __totalPesosCancelados = 0;
+        double _totalPesosCancelados = 0;
         double _totalPesosNominas = 0;
         double _totalPesosFinal = 0;
         private int fila = 2;

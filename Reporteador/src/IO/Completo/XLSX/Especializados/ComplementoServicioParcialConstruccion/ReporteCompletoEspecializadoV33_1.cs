@@ -29,7 +29,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
         /// <summary>
@@ -319,7 +319,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
 
             if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
 
             }
             // Same rule as totales, applied to peso amounts: income minus expense minus payroll,
@@ -374,7 +374,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, start + 1, _totalCancelados, Color.Black, RGB_COLOR_TOTAL);
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, start2, "TOTAL CANCELADOS PESOS:", Color.Black, RGB_COLOR_TOTAL);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, start2 + 1, __totalPesosCancelados, Color.Black, RGB_COLOR_TOTAL);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, start2 + 1, _totalPesosCancelados, Color.Black, RGB_COLOR_TOTAL);
             fila++;
 
 

@@ -46,7 +46,7 @@ namespace Reporteador.src.IO.Completo.CSV.Especializados.CompletoEspecializado_1
         double _totalPesosIngresos = 0.0;
         double _totalPesosEgresos = 0.0;
         double _totalPesosTraslados = 0.0;
-        double __totalPesosCancelados = 0.0;
+        double _totalPesosCancelados = 0.0;
         double _totalPesosNominas = 0.0;
         double _totalPesosFinal = 0.0;
 

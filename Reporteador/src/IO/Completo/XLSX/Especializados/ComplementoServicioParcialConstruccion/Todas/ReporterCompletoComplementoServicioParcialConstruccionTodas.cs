@@ -39,7 +39,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private double _totalPesosIngresos = 0.0;
         private double _totalPesosEgresos = 0.0;
         private double _totalPesosTraslados = 0.0;
-        private double __totalPesosCancelados = 0.0;
+        private double _totalPesosCancelados = 0.0;
         private double _totalPesosNominas = 0.0;
         private double _totalPesosFinal = 0.0;
         /// <summary>
@@ -393,7 +393,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             _totalPesosFinal = _totalPesosIngresos - _totalPesosEgresos - _totalPesosNominas;
         }
@@ -428,7 +428,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(initFilaaa, col, "TOTAL CANCELADOS :", Color.Black, bgRisaFinalRow);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(initFilaaa, col + 1, _totalCancelados, Color.Black, bgRisaFinalRow, null);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(initFilaaa, secondcol, "TOTAL CANCELADOS PESOS:", Color.Black, bgRisaFinalRow);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(initFilaaa, secondcol + 1, __totalPesosCancelados, Color.Black, bgRisaFinalRow, null);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(initFilaaa, secondcol + 1, _totalPesosCancelados, Color.Black, bgRisaFinalRow, null);
             initFilaaa++;
             // The net row uses its own highlight colour to separate it from the four component
             // rows above.

@@ -35,7 +35,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
 
@@ -324,7 +324,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                 if (tipoComprobante == "E") _totalPesosEgresos += importe;
                 if (tipoComprobante == "N") _totalPesosNominas += importe;
             } else if (status == "cancelado") {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             _totalPesosFinal = _totalPesosIngresos - _totalPesosEgresos - _totalPesosNominas;
         }
@@ -360,7 +360,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(filaa, column, "TOTAL CANCELADOS :", Color.Black, bgColor);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 4, _totalCancelados, Color.Black, bgColor);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(filaa, column2, "TOTAL CANCELADOS PESOS:", Color.Black, bgColor);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, column2 + 1, __totalPesosCancelados, Color.Black, bgColor);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, column2 + 1, _totalPesosCancelados, Color.Black, bgColor);
             filaa++;
             // The final-total row uses its own fill so it stands apart from the four rows above
             // it.

@@ -52,7 +52,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         /// Never added to here.
         /// </summary>
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
 
@@ -598,7 +598,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             // Net in pesos, worked out the same way as _totalFinal.
             _totalPesosFinal = _totalPesosIngresos - _totalPesosEgresos - _totalPesosNominas;
@@ -655,7 +655,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi, ingreso_col + 1, _totalCancelados, Color.Black, background);
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fi, ingreso_col_pesos, "TOTAL CANCELADOS PESOS:", Color.Black, background);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi, ingreso_col_pesos + 1, __totalPesosCancelados, Color.Black, background);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fi, ingreso_col_pesos + 1, _totalPesosCancelados, Color.Black, background);
 
             fi++;
             // The net row uses its own purple fill to set it apart from the grey bucket rows.

@@ -37,7 +37,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
 
@@ -615,7 +615,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             //Verificamos que sea status Cancelado
             if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
 
             // Example: income 1000, expenses 200 and payroll 300 in pesos give 500. Cancelled peso
@@ -664,7 +664,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaGlobal, col + 1, _totalCancelados, Color.Black, BG_COLOR_TOTAL);
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(filaGlobal, col2, "TOTAL CANCELADOS PESOS:", Color.Black, BG_COLOR_TOTAL);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaGlobal, col2 + 1, __totalPesosCancelados, Color.Black, BG_COLOR_TOTAL);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaGlobal, col2 + 1, _totalPesosCancelados, Color.Black, BG_COLOR_TOTAL);
 
             filaGlobal++;
 

@@ -35,7 +35,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
         /// <summary>
@@ -720,7 +720,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             _totalPesosFinal = (_totalPesosIngresos - _totalPesosEgresos) - _totalPesosNominas;
 
@@ -756,7 +756,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(rowEndLine, columna, "TOTAL CANCELADOS :", System.Drawing.Color.Black, colorND);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rowEndLine, 4, _totalCancelados, System.Drawing.Color.Black, colorND);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(rowEndLine, columnaValor, "TOTAL CANCELADOS PESOS:", System.Drawing.Color.Black, colorND);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rowEndLine, columnaValor + 1, __totalPesosCancelados, System.Drawing.Color.Black, colorND);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(rowEndLine, columnaValor + 1, _totalPesosCancelados, System.Drawing.Color.Black, colorND);
 
             rowEndLine++;
             // The final row uses a purple fill instead of the grey used by the other summary rows.

@@ -52,7 +52,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
         /// <summary>
@@ -635,7 +635,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             }
             else if (status == "cancelado")
             {
-                __totalPesosCancelados += importe;
+                _totalPesosCancelados += importe;
             }
             // The final peso total is likewise income minus expenses minus payroll in pesos, and
             // it excludes cancelled amounts.
@@ -676,7 +676,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila1, columna, "TOTAL CANCELADOS :", Color.Black, color);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila1, 4, _totalCancelados, Color.Black, color);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila1, columnaPesos, "TOTAL CANCELADOS PESOS:", Color.Black, color);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila1, columnaPesos + 1, __totalPesosCancelados, Color.Black, color);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila1, columnaPesos + 1, _totalPesosCancelados, Color.Black, color);
             fila1 = fila1 + 1;
 
             // The final row gets its own background color so it stands apart from the partial

@@ -39,7 +39,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
     private double _totalPesosIngresos = 0;
     private double _totalPesosEgresos = 0;
     private double _totalPesosTraslados = 0;
-    private double __totalPesosCancelados = 0;
+    private double _totalPesosCancelados = 0;
     private double _totalPesosNominas = 0;
     private double _totalPesosFinal = 0;
     /// <summary>
@@ -567,7 +567,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
         }
         else if (status == "cancelado")
         {
-            __totalPesosCancelados = __totalPesosCancelados + importe;
+            _totalPesosCancelados = _totalPesosCancelados + importe;
         }
 
         _totalPesosFinal = (this._totalPesosIngresos - this._totalPesosEgresos) - this._totalPesosNominas;
@@ -622,7 +622,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
 
         _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, rowColPesos, "TOTAL CANCELADOS PESOS:", Color.Black, RGB_TOTAL);
         _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, rowColPesos + 1,
-            __totalPesosCancelados, Color.Black, RGB_TOTAL);
+            _totalPesosCancelados, Color.Black, RGB_TOTAL);
         row++;
         
         // The final row uses a different fill so the net balance stands out from the component

@@ -26,7 +26,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private double _totalPesosIngresos = 0;
         private double _totalPesosEgresos = 0;
         private double _totalPesosTraslados = 0;
-        private double __totalPesosCancelados = 0;
+        private double _totalPesosCancelados = 0;
         private double _totalPesosNominas = 0;
         private double _totalPesosFinal = 0;
         private int fila = 2;
@@ -421,7 +421,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
                     this._totalPesosNominas = this._totalPesosNominas + importe;
             }
             else if (status == "cancelado")
-                this.__totalPesosCancelados = this.__totalPesosCancelados + importe;
+                this._totalPesosCancelados = this._totalPesosCancelados + importe;
 
             // This is the pesos version of TOTAL FINAL, for example 2000-150-0 = 1850. Cancelled
             // pesos are kept apart and not subtracted.
@@ -470,7 +470,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, headerIndex + 1, _totalCancelados, Color.Black, backGroundColor, null);
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, headerIndex2, "TOTAL CANCELADOS PESOS:", Color.Black, backGroundColor);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, headerIndex2 + 1, __totalPesosCancelados, Color.Black, backGroundColor, null);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, headerIndex2 + 1, _totalPesosCancelados, Color.Black, backGroundColor, null);
             fila = fila + 1;
 
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, headerIndex, "TOTAL FINAL :", Color.Black, Color.FromArgb(209, 104, 226));

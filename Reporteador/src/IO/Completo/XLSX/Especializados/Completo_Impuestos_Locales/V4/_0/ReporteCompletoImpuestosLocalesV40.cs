@@ -28,7 +28,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         private double _totalPesosIngresos = 0.00;
         private double _totalPesosEgresos = 0.00;
         private double _totalPesosTraslados = 0.00;
-        private double __totalPesosCancelados = 0.00;
+        private double _totalPesosCancelados = 0.00;
         private double _totalPesosNominas = 0.00;
         private double _totalPesosFinal = 0.00;
         /// <summary>
@@ -441,7 +441,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             }
             else if (status == "cancelado")
             {
-                this.__totalPesosCancelados += importe;
+                this._totalPesosCancelados += importe;
             }
             this._totalPesosFinal = this._totalPesosIngresos - this._totalPesosEgresos - this._totalPesosNominas;
 
@@ -483,7 +483,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(totalFila, totalColumna, "TOTAL CANCELADOS :", Color.Black, backgroundColor);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(totalFila, 4, _totalCancelados, Color.Black, backgroundColor);
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(totalFila, totalColumnaPesos, "TOTAL CANCELADOS PESOS:", Color.Black, backgroundColor);
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(totalFila, totalColumnaPesos + 1, __totalPesosCancelados, Color.Black, backgroundColor);
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(totalFila, totalColumnaPesos + 1, _totalPesosCancelados, Color.Black, backgroundColor);
 
             totalFila = totalFila + 1;
             _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(totalFila, totalColumna, "TOTAL FINAL :", Color.Black, backGroundColorFinal);
