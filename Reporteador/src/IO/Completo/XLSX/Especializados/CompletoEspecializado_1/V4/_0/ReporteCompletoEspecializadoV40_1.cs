@@ -529,49 +529,35 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private void importeGlobalSubTotal(int filaa)
         {
             Color backGroundColor = Color.FromArgb(226, 219, 218);
-            // In these helpers the variable named headerIndex actually holds the row, while the
-            // column is the literal passed in. The later increment of headerIndex has no effect.
-            int headerIndex = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(headerIndex, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
-            headerIndex = headerIndex + 1;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalDescuento(int filaa)
         {
             Color backGroundColor = Color.FromArgb(226, 219, 218);
-            int headerIndex = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(headerIndex, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
-            headerIndex = headerIndex + 1;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
         }
         private void importeGlobalImporte(int filaa)
         {
             Color backGroundColor = Color.FromArgb(226, 219, 218);
-            int headerIndex = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(headerIndex, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
-            headerIndex = headerIndex + 1;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
         {
             Color backGroundColor = Color.FromArgb(226, 219, 218);
-            int headerIndex = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(headerIndex, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
-            headerIndex = headerIndex + 1;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalDescuentoPesos(int filaa)
         {
             Color backGroundColor = Color.FromArgb(226, 219, 218);
-            int headerIndex = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(headerIndex, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
-            headerIndex = headerIndex + 1;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
         }
         private void importeGlobalImportePesos(int filaa)
         {
             Color backGroundColor = Color.FromArgb(226, 219, 218);
-            int headerIndex = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(headerIndex, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
-            headerIndex = headerIndex + 1;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
         }
 
         /// <summary>
