@@ -220,7 +220,7 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
         private void createBody()
         {
             int row = 2;
-            int fila = 1;
+            int columna = 1;
             int conteo = 1;
             int countTypeRelacion = 0;
             int conteoMaximo = 0;
@@ -245,55 +245,54 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
 
             foreach (ParametrosReporteCFDIRelacionados data in _body)
             {
-                // fila is the column index and row is the sheet row. The names are swapped
-                // compared with their usual meaning. Column 1 holds the running row number.
-                fila = 1;
+                // Column 1 holds the running row number.
+                columna = 1;
                 // Fills the whole row with the status colour first. The cell-level colours written
                 // after this, on the number cell and the invoice-type cell, then show on top of
                 // that row fill.
                 BGColor(row, data.Comprobante.Status, data.Comprobante.Tipo);
                 // conteo starts at 1 and is the displayed row number. It is one less than the
                 // sheet row, because row 1 is the header.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, fila, conteo.ToString(), Color.White, RGB_COLOR_HEADER);
-                fila++;
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.UUID);
-                _workbookManager.setCellValueBorder(row, fila++, DatetimeUtils.dateFormatMXNullToDateTime(data.Comprobante.Fecha));
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.TimbreFiscal?.FechaTimbrado);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Movimiento);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Version);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Receptor?.RFC);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Receptor?.Nombre);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Emisor?.RFC);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Emisor?.Nombre);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Emisor?.RegimenFiscal);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.PacCertificador);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Status);
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, columna, conteo.ToString(), Color.White, RGB_COLOR_HEADER);
+                columna++;
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.UUID);
+                _workbookManager.setCellValueBorder(row, columna++, DatetimeUtils.dateFormatMXNullToDateTime(data.Comprobante.Fecha));
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.TimbreFiscal?.FechaTimbrado);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Movimiento);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Version);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Receptor?.RFC);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Receptor?.Nombre);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Emisor?.RFC);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Emisor?.Nombre);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Emisor?.RegimenFiscal);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.PacCertificador);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Status);
                 // This cell takes its own background from the invoice type, which sets it apart
                 // from the status colour used for the rest of the row.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, fila++, data.Comprobante.TipoComprobante, Color.Black, XColorExcelPackageUtils.BGColorTipoReport(data.Comprobante.Tipo));
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Serie);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Folio);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.LugarExpedicion);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.MetodoPago);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.FormaPago);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.CondicionesPago);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.TipoCambio);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Moneda);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante?.Receptor?.UsoCFDI);
-                _workbookManager.setCellValueBorder(row, fila++, data.Comprobante.Descripcion);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.TotalTrasladadoIVA);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.TotalTrasladadoIEPS);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.TotalRetenidoIVA);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.TotalRetenidoIEPS);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.TotalRetenidoISR);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.TotalTrasladado);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.TotalRetenidos);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.SubTotal);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.Descuento);
-                _workbookManager.setCellValueBorderNumber(row, fila++, data.Comprobante.Total);
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(row, columna++, data.Comprobante.TipoComprobante, Color.Black, XColorExcelPackageUtils.BGColorTipoReport(data.Comprobante.Tipo));
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Serie);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Folio);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.LugarExpedicion);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.MetodoPago);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.FormaPago);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.CondicionesPago);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.TipoCambio);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Moneda);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante?.Receptor?.UsoCFDI);
+                _workbookManager.setCellValueBorder(row, columna++, data.Comprobante.Descripcion);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.TotalTrasladadoIVA);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.TotalTrasladadoIEPS);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.TotalRetenidoIVA);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.TotalRetenidoIEPS);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.TotalRetenidoISR);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.TotalTrasladado);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.TotalRetenidos);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.SubTotal);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.Descuento);
+                _workbookManager.setCellValueBorderNumber(row, columna++, data.Comprobante.Total);
                 // TipoRelacion is written even when CFDIRelacionados is null. The null-conditional
                 // passes null to the cell writer in that case.
-                _workbookManager.setCellValueBorder(row, fila++, data.CFDIRelacionados?.TipoRelacion);
+                _workbookManager.setCellValueBorder(row, columna++, data.CFDIRelacionados?.TipoRelacion);
 
                 if (data.CFDIRelacionados?.CFDIRelacionado != null)
                 {
@@ -303,8 +302,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
 
                         foreach (CFDIRelacionadoModel item in data.CFDIRelacionados.CFDIRelacionado)
                         {
-                            _workbookManager.setCellValueBorder(row, fila, item.UUIDRelacionado);
-                            fila++;
+                            _workbookManager.setCellValueBorder(row, columna, item.UUIDRelacionado);
+                            columna++;
                         }
 
                         // Pads the rest of the reserved related-UUID columns with empty strings.
@@ -314,8 +313,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
 
                         for (int i = 0; i < typesMissing; i++)
                         {
-                            _workbookManager.setCellValueBorder(row, fila, "");
-                            fila++;
+                            _workbookManager.setCellValueBorder(row, columna, "");
+                            columna++;
                         }
                     }
                 }
@@ -327,8 +326,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
                     {
                         for (int i = 0; i < countMaxCFDIRelacionado; i++)
                         {
-                            _workbookManager.setCellValueBorder(row, fila, 0);
-                            fila++;
+                            _workbookManager.setCellValueBorder(row, columna, 0);
+                            columna++;
                         }
                     }
                 }
