@@ -292,7 +292,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private void createBody()
         {
             var indice = 1;
-            var realesNumReportHash = 1;
+            var noFila = 1;
             var itemsCount = 0;
             var length = 0;
             var numeroFilasTotales = 0;
@@ -319,7 +319,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
                 // can override it, as the N° cell does with the header color.
                 BGColor(fila, item.Comprobante?.Status, item.Comprobante?.TipoComprobante);
                 // The N° cell shows the running row number in white on the header color.
-                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, indice, realesNumReportHash.ToString(), Color.White, RGB_COLOR_HEADER);
+                _workbookManager.setCellValueBorderAndFontColorAndBackgroundColor(fila, indice, noFila.ToString(), Color.White, RGB_COLOR_HEADER);
                 indice++;
                 _workbookManager.setCellValueBorder(fila, indice, item.Comprobante?.UUID);
                 indice++;
@@ -472,7 +472,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
                 //variable para wrreitear las filas del excel en el tamaño correcto
                 fila++;
                 //contador para en en N° del reporte
-                realesNumReportHash++;
+                noFila++;
                 // Progress is logged about every 51 rows. The counter is checked before it is
                 // incremented, so the first log fires on the 52nd invoice. numeroFilasTotales then
                 // counts the rows already finished.
