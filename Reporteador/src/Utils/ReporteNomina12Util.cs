@@ -22,7 +22,7 @@ namespace Reporteador.src.Utils
                 // OrderByDescending is a stable sort, so when counts tie, the earliest receipt in
                 // the list wins. A missing Percepciones block counts as 0. An empty list gives
                 // null.
-                parametrosReporte = lista.OrderByDescending(x => x.Nomina12.Percepciones?.Percepciones == null ? (int?)0 : x.Nomina12?.Percepciones?.Percepciones?.Count()).FirstOrDefault();
+                parametrosReporte = lista.OrderByDescending(x => x.Nomina12.Percepciones?.Percepciones == null ? 0 : x.Nomina12?.Percepciones?.Percepciones?.Count()).FirstOrDefault();
             }
 
             return parametrosReporte;

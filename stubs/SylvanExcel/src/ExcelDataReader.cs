@@ -42,7 +42,7 @@ namespace Sylvan.Data.Excel
                             var values = new object[columns];
                             for (var col = 1; col <= columns; col++)
                             {
-                                values[col - 1] = sheet.Cells[row, col].Value == null ? (object)DBNull.Value : sheet.Cells[row, col].Text;
+                                values[col - 1] = sheet.Cells[row, col].Value == null ? DBNull.Value : sheet.Cells[row, col].Text;
                             }
                             table.Rows.Add(values);
                         }

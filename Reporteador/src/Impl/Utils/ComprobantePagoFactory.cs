@@ -79,7 +79,7 @@ namespace Reporteador.src.Impl.Utils
             {
                 // All related documents are loaded and the date filter is applied in memory, so
                 // cost grows with the whole table and not with the date range.
-                var comprobantesPagosRelacionados = ((IMasterServiceTemp<DocumentoRelacionado, DocumentoRelacionadoModel>)_documentoRelacionadoService).getAll();
+                var comprobantesPagosRelacionados = _documentoRelacionadoService.getAll();
                 // The range covers the whole of both days. For example, 2024-03-01 to 2024-03-31
                 // becomes 00:00:00 on the 1st through 23:59:59 on the 31st.
                 IEnumerable<DocumentoRelacionadoModel> pagosRelacionados = comprobantesPagosRelacionados.Where(x => x.FechaPago >= _ParametrosBusquedaSQL.FechaPagoDesde.Date.AddHours(0).AddMinutes(0).AddSeconds(0) && x.FechaPago <= _ParametrosBusquedaSQL.FechaPagoHasta.Date.AddHours(23).AddMinutes(59).AddSeconds(59));
@@ -109,7 +109,7 @@ namespace Reporteador.src.Impl.Utils
 
             if (_ParametrosBusquedaSQL.isFechaPago)
             {
-                var comprobantesPagosRelacionados = ((IMasterServiceTemp<DocumentoRelacionado, DocumentoRelacionadoModel>)_documentoRelacionadoService).getAll();
+                var comprobantesPagosRelacionados = _documentoRelacionadoService.getAll();
                 IEnumerable<DocumentoRelacionadoModel> pagosRelacionados = comprobantesPagosRelacionados.Where(x => x.FechaPago >= _ParametrosBusquedaSQL.FechaPagoDesde.Date.AddHours(0).AddMinutes(0).AddSeconds(0) && x.FechaPago <= _ParametrosBusquedaSQL.FechaPagoHasta.Date.AddHours(23).AddMinutes(59).AddSeconds(59));
 
                 _listaCFDI = _listaCFDI?.Where(comp => pagosRelacionados.Any(doc => doc.IdDocumento.ToUpper() == comp.UUID.ToUpper()));

@@ -40,7 +40,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._11
             // The casts assume each service also implements IGetListWhereProcedencia. If not, an
             // InvalidCastException is thrown here.
             _deducciones = ((IGetListWhereProcedencia<DeduccionesModel>)_deduccionesService).getAllProcedenciaCFDI(_tipoProcedencia);
-            _deduccion = ((IGetListWhereProcedencia<DeduccionModel>)_deduccionService).getAllProcedenciaCFDI(_tipoProcedencia);
+            _deduccion = _deduccionService.getAllProcedenciaCFDI(_tipoProcedencia);
 
         }
 

@@ -33,7 +33,7 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._11
 
             // The cast assumes the service implements IGetListWhereProcedencia. If not,
             // construction throws.
-            _horasExtras = ((IGetListWhereProcedencia<HorasExtraModel>)_horasExtraService).getAllProcedenciaCFDI(_tipoProcedencia);
+            _horasExtras = _horasExtraService.getAllProcedenciaCFDI(_tipoProcedencia);
         }
 
         public List<HorasExtraModel> extraer(string idNomina, string uuid)

@@ -398,7 +398,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
             //SUBTOTAL
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.SubTotal);
+                complementoServicio.Comprobante.SubTotal);
             // The next column is advanced before the accumulator call, and the cell after it is
             // written without a further increment. Keep these pairs together or every later column
             // shifts by one.
@@ -408,23 +408,23 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
             _operacionesFinal.addSubtotal(complementoServicio.Comprobante.SubTotal);
             //TOTAL_TRASLADO_IVA
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.TotalTrasladadoIVA);
+                complementoServicio.Comprobante.TotalTrasladadoIVA);
             //TOTAL_TRASLADO_IEPS
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.TotalTrasladadoIEPS);
+                complementoServicio.Comprobante.TotalTrasladadoIEPS);
             //TOTAL_RETENIDO_ISR
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.TotalRetenidoISR);
+                complementoServicio.Comprobante.TotalRetenidoISR);
             //TOTAL_RETENIDO_IVA
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.TotalRetenidoIVA);
+                complementoServicio.Comprobante.TotalRetenidoIVA);
             //TOTAL
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.Total);
+                complementoServicio.Comprobante.Total);
             rowColumn++;
             //MONEDA
             _operacionesFinal.addImporteTotal(complementoServicio.Comprobante.Total);
@@ -450,31 +450,31 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
             //TotalesCabecera
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.TotalTrasladado);
+                complementoServicio.Comprobante.TotalTrasladado);
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.TotalRetenidos);
+                complementoServicio.Comprobante.TotalRetenidos);
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante.TotalRetenidoIEPS);
+                complementoServicio.Comprobante.TotalRetenidoIEPS);
             //Descuento
             rowColumn++;
             _workbookManager.setCellValueBorderNumber(fila, rowColumn,
-                (object)complementoServicio.Comprobante?.ComprobanteModell?.Descuento);
+                complementoServicio.Comprobante?.ComprobanteModell?.Descuento);
             rowColumn++;
             _operacionesFinal.addDescuento(complementoServicio.Comprobante?.ComprobanteModell?.Descuento);
             //**Campos Pesos
             //subTotal
-            _workbookManager.setCellValueBorderNumber(fila, rowColumn, (object)subTotalPesos);
+            _workbookManager.setCellValueBorderNumber(fila, rowColumn, subTotalPesos);
             
             rowColumn++;
             _operacionesFinal.addSubtotalPesos(subTotalPesos);
             //descuento
-            _workbookManager.setCellValueBorderNumber(fila, rowColumn, (object)descuentoPesos);
+            _workbookManager.setCellValueBorderNumber(fila, rowColumn, descuentoPesos);
             rowColumn++;
             _operacionesFinal.addDescuentoPesos(descuentoPesos);
             //importe
-            _workbookManager.setCellValueBorderNumber(fila, rowColumn, (object)importePesos);
+            _workbookManager.setCellValueBorderNumber(fila, rowColumn, importePesos);
             rowColumn++;
             _operacionesFinal.addImporteTotalPesos(importePesos);
 
