@@ -130,7 +130,7 @@ namespace Tests.TalleVex
             new src.Negocio.Servicio.EmpresaDalrozoService(conexion, Startup.Configuracion).add(new EmpresaDALROZOModel { RFC = "EKU9003173C9", Password = "ciec", RazonSocial = "ESCUELA KEMPER URGATE" });
             string carpeta = Path.Combine(Path.GetTempPath(), "tareas_oc", "Documentos");
             Startup.Configuracion.Storage.PathDocumentoSAT = carpeta;
-            // The month folder exists: DirectoryService's access rule has no Mono form (issue 19, item 9).
+            // The month folder exists: DirectoryService's access rule has no Mono form.
             Directory.CreateDirectory(Path.Combine(carpeta, "EKU9003173C9", DateTime.Now.ToString("MMMM", new System.Globalization.CultureInfo("es-MX")).ToUpper() + " " + DateTime.Now.Year));
             Func<LocalServer.Seen, Tuple<int, string>> buzon = r =>
             {
