@@ -46,10 +46,10 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         private  int NPag_SAT = 1;
         private  int NDesdeSAT = 0;
         /// <summary>
-        /// NHastaSAT is passed as the row count for a page, while NReg_SAT drives the page count
+        /// NFilasPaginaSAT is passed as the row count for a page, while NReg_SAT drives the page count
         /// and label. Both are 100, and the page math assumes they match.
         /// </summary>
-        private  int NHastaSAT = 100;
+        private  int NFilasPaginaSAT = 100;
         private  int NReg_SAT = 100;
         private int inMemoryRisazeTodos = 0;
         private bool primero = false;
@@ -209,8 +209,8 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         {
             _parametros.TipoProcedencia = Common.src.Enum.TipoProcedencia.CFDIRelacionado;
 
-            IEnumerable<CFDITodosModel> todos = await _CFDITodosService.getAllWhereAsync(_parametros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
-            // The filter runs after the page of NHastaSAT rows comes back, so a page can show
+            IEnumerable<CFDITodosModel> todos = await _CFDITodosService.getAllWhereAsync(_parametros, NDesdeSAT, NFilasPaginaSAT, SqlDescAscTodos);
+            // The filter runs after the page of NFilasPaginaSAT rows comes back, so a page can show
             // fewer than 100 rows.
             this._cfdiTodos = todos.Where(x => x.IsCFDI_Relacionado == 1);
         }
@@ -660,11 +660,11 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             try
             {
                 NPag_SAT = 1;
-                // The offset for page n is n * 100 - 100, so page 3 starts at row 200. NHastaSAT
+                // The offset for page n is n * 100 - 100, so page 3 starts at row 200. NFilasPaginaSAT
                 // stays 100, the same page size as NReg_SAT, and all four navigation handlers
                 // hard-code it.
                 NDesdeSAT = NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }
@@ -682,7 +682,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                     return;
                 --NPag_SAT;
                 NDesdeSAT = NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }
@@ -702,7 +702,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                     return;
                 ++NPag_SAT;
                 NDesdeSAT = NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }
@@ -718,7 +718,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             {
                 NPag_SAT = System.Convert.ToInt16(NumericUpDown2SAT.Maximum);
                 NDesdeSAT = NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }

@@ -57,7 +57,7 @@ namespace TalleVex.src.Formularios.Catalogos
         private ParametrosBusquedaSQL _paremetros;
 
         //variables temporales
-        private int NPag_SAT = 1, NDesdeSAT = 0, NHastaSAT = 100, NReg_SAT = 100;
+        private int NPag_SAT = 1, NDesdeSAT = 0, NFilasPaginaSAT = 100, NReg_SAT = 100;
         /// <summary>
         /// 0 means the advanced search is hidden; see button19_Click.
         /// </summary>
@@ -135,7 +135,7 @@ namespace TalleVex.src.Formularios.Catalogos
             _paremetros.TipoProcedencia = TipoProcedencia.CatalogoEmpleados;
             
             //Usamos la variable ya inicializada,
-            _empleadosModel = await _empleadoService.getAllWhereAsync(_paremetros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
+            _empleadosModel = await _empleadoService.getAllWhereAsync(_paremetros, NDesdeSAT, NFilasPaginaSAT, SqlDescAscTodos);
 
         }
 
@@ -624,7 +624,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 // Offset of the first record: page 1 gives 0 and page 3 gives 200. The 100 here
                 // must match NReg_SAT, which the page count divides by.
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -653,7 +653,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 }
                 this.NPag_SAT--;
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
                 if (!this.bwEmpleados.IsBusy)
                 {
                     this.bwEmpleados.RunWorkerAsync();
@@ -684,7 +684,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 }
                 this.NPag_SAT++;
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -705,7 +705,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 // Jumps to the page count from the last load, not a fresh count.
                 this.NPag_SAT = Convert.ToInt16(this.NumericUpDown2SAT.Maximum);
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -792,7 +792,7 @@ namespace TalleVex.src.Formularios.Catalogos
             {
                 this.NPag_SAT = 1;
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -816,7 +816,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 }
                 this.NPag_SAT--;
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
                 if (!this.bwEmpleados.IsBusy)
                 {
                     this.bwEmpleados.RunWorkerAsync();
@@ -840,7 +840,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 }
                 this.NPag_SAT++;
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -860,7 +860,7 @@ namespace TalleVex.src.Formularios.Catalogos
             {
                 this.NPag_SAT = Convert.ToInt16(this.NumericUpDown2SAT.Maximum);
                 this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NHastaSAT = 100;
+                this.NFilasPaginaSAT = 100;
 
                 if (!this.bwEmpleados.IsBusy)
                 {

@@ -82,11 +82,11 @@ namespace TalleVex.src.Formularios.Catalogos
         private int NPag_SAT = 1;
 
         /// <summary>
-        /// Row offset passed to the query. Despite the paired name, NHastaSAT is the page size, not
-        /// an end index. Page 3 gives offset (3 * 10) - 10 = 20 and fetches 10 rows.
+        /// Row offset and page size passed to the query.
+        /// Page 3 gives offset (3 * 10) - 10 = 20 and fetches 10 rows.
         /// </summary>
         private int NDesdeSAT = 0;
-        private int NHastaSAT = 10;
+        private int NFilasPaginaSAT = 10;
 
         private int NReg_SAT = 10;
 
@@ -139,7 +139,7 @@ namespace TalleVex.src.Formularios.Catalogos
         {
             _paremetros.TipoProcedencia = TipoProcedencia.CatalogoLogos;
             
-            _logos = await _logoService.getAllWhereAsync(_paremetros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
+            _logos = await _logoService.getAllWhereAsync(_paremetros, NDesdeSAT, NFilasPaginaSAT, SqlDescAscTodos);
 
             return;
         }
@@ -332,7 +332,7 @@ namespace TalleVex.src.Formularios.Catalogos
 
                 NPag_SAT = NPag_SAT + 1;
                 NDesdeSAT = (NPag_SAT * 10) - 10;
-                NHastaSAT = 10;
+                NFilasPaginaSAT = 10;
 
                 if (!bwLogo.IsBusy)
                 {
@@ -359,7 +359,7 @@ namespace TalleVex.src.Formularios.Catalogos
 
                 NPag_SAT = NPag_SAT - 1;
                 NDesdeSAT = (NPag_SAT * 10) - 10;
-                NHastaSAT = 10;
+                NFilasPaginaSAT = 10;
 
                 if (!bwLogo.IsBusy)
                 {
@@ -432,7 +432,7 @@ namespace TalleVex.src.Formularios.Catalogos
                 // Jumps to the last page using the page limit stored by SetearNumericUpDown_Logos.
                 NPag_SAT = Convert.ToInt16(NumericUpDown2SAT.Maximum);
                 NDesdeSAT = (NPag_SAT * 10) - 10;
-                NHastaSAT = 10;
+                NFilasPaginaSAT = 10;
 
                 if (!bwLogo.IsBusy)
                 {
@@ -453,7 +453,7 @@ namespace TalleVex.src.Formularios.Catalogos
             {
                 NPag_SAT = 1;
                 NDesdeSAT = (NPag_SAT * 10) - 10;
-                NHastaSAT = 10;
+                NFilasPaginaSAT = 10;
 
                 if (!bwLogo.IsBusy)
                 {

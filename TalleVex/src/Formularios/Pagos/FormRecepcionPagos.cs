@@ -31,10 +31,10 @@ namespace TalleVex.src.Formularios.Pagos
         {
             // TipoProcedencia is set on the shared _parametros before the page query. The later
             // countAsync in SetearNumericUpDown_Todos reuses the same object, so the count and the
-            // page agree. NDesdeSAT is the row offset and NHastaSAT is the 100 that the paging
+            // page agree. NDesdeSAT is the row offset and NFilasPaginaSAT is the 100 that the paging
             // handlers assign.
             this._parametros.TipoProcedencia = TipoProcedencia.ComprobantePagos;
-            _comprobantesPagosModel = await this._comprobantePagosService.getAllWhereAsync(_parametros, NDesdeSAT, NHastaSAT, SqlDescAscTodos);
+            _comprobantesPagosModel = await this._comprobantePagosService.getAllWhereAsync(_parametros, NDesdeSAT, NFilasPaginaSAT, SqlDescAscTodos);
         }
 
         public async System.Threading.Tasks.Task SetearNumericUpDown_Todos()
@@ -290,7 +290,7 @@ namespace TalleVex.src.Formularios.Pagos
                 // 3 gives 3 * 100 - 100 = 200, so rows start at 201. This 100 must match NReg_SAT,
                 // which is used for the page count.
                 NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 countListadoPagos = NDesdeSAT + 1;
 
                 // If a load is already running, the new page values are kept but no reload starts
@@ -314,7 +314,7 @@ namespace TalleVex.src.Formularios.Pagos
             {
                 NPag_SAT = Convert.ToInt16(this.NumericUpDown2SAT.Maximum);
                 NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 countListadoPagos = NDesdeSAT + 1;
 
                 if (!this.bwComprobantePagos.IsBusy)
@@ -340,7 +340,7 @@ namespace TalleVex.src.Formularios.Pagos
 
                 NPag_SAT = this.NPag_SAT - 1;
                 NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
 
                 // At offset zero, the first row number shown is forced to 1.
                 if (NDesdeSAT == 0)
@@ -370,7 +370,7 @@ namespace TalleVex.src.Formularios.Pagos
             {
                 NPag_SAT = 1;
                 NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 if (NDesdeSAT == 0)
                 {
                     countListadoPagos = 1;

@@ -21,12 +21,12 @@ namespace TalleVex.src.Formularios.Pagos
         private int _ancho;
         private int _alto;
         /// <summary>
-        /// Paging starts on page 1 with 100 records per page. NDesdeSAT and NHastaSAT start at 0
+        /// Paging starts on page 1 with 100 records per page. NDesdeSAT and NFilasPaginaSAT start at 0
         /// and 100, one page apart.
         /// </summary>
         private int NPag_SAT = 1;
         private int NDesdeSAT = 0;
-        private int NHastaSAT = 100;
+        private int NFilasPaginaSAT = 100;
         private int NReg_SAT = 100;
 
         private Common.src.Enum.TipoReportes _TipoReporte = Common.src.Enum.TipoReportes.All;

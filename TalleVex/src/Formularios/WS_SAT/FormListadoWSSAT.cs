@@ -54,13 +54,13 @@ namespace TalleVex.src.Formularios.WS_SAT
         private static string zipWsSAT = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.ZIPWSSAT);
         /// <summary>
         /// This is the paging state. NPag_SAT is the 1-based page, NDesdeSAT the row offset, and
-        /// NHastaSAT the page size passed to getAllWhereAsync. The offset is (page * 100) - 100, so
+        /// NFilasPaginaSAT the page size passed to getAllWhereAsync. The offset is (page * 100) - 100, so
         /// page 3 starts at row 200. The button handlers use the literal 100, so NReg_SAT must stay
         /// at 100 for offsets and page counts to agree.
         /// </summary>
         private int NPag_SAT = 1;
         private int NDesdeSAT = 0;
-        private int NHastaSAT = 100;
+        private int NFilasPaginaSAT = 100;
         private int NReg_SAT = 100;
         private IConsultaSATImpl _impl;
         private IContratacionLoginService _contratacionLoginService;
@@ -178,12 +178,12 @@ namespace TalleVex.src.Formularios.WS_SAT
         #endregion
         #region métodos del procesar
         /// <summary>
-        /// This loads one page into _consultasWSSAT: NHastaSAT rows from offset NDesdeSAT, using
+        /// This loads one page into _consultasWSSAT: NFilasPaginaSAT rows from offset NDesdeSAT, using
         /// the current _paremetros. When called from DoWork it runs on the worker thread.
         /// </summary>
         public async Task findAllWSSAT()
         {
-            _consultasWSSAT = await _consultaService.getAllWhereAsync(_paremetros, NDesdeSAT, NHastaSAT);
+            _consultasWSSAT = await _consultaService.getAllWhereAsync(_paremetros, NDesdeSAT, NFilasPaginaSAT);
         }
         private void loadDatagrid()
         {
@@ -1724,7 +1724,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 // The first page has offset 0.
                 NPag_SAT = 1;
                 NDesdeSAT = ((NPag_SAT * 100) - 100);
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
 
                 if (!bwWSSAT.IsBusy)
                 {
@@ -1750,7 +1750,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 {
                     NPag_SAT--;
                     NDesdeSAT = ((NPag_SAT * 100) - 100);
-                    NHastaSAT = 100;
+                    NFilasPaginaSAT = 100;
 
                     if (!bwWSSAT.IsBusy)
                     {
@@ -1779,7 +1779,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 {
                     NPag_SAT++;
                     NDesdeSAT = ((NPag_SAT * 100) - 100);
-                    NHastaSAT = 100;
+                    NFilasPaginaSAT = 100;
                     if (!bwWSSAT.IsBusy)
                     {
                         bwWSSAT.RunWorkerAsync();
@@ -1801,7 +1801,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 // becomes 200.
                 NPag_SAT = Convert.ToInt16(NumericUpDown2SAT.Maximum);
                 NDesdeSAT = ((NPag_SAT * 100) - 100);
-                NHastaSAT = 100;
+                NFilasPaginaSAT = 100;
                 if (!bwWSSAT.IsBusy)
                 {
                     bwWSSAT.RunWorkerAsync();
@@ -1819,7 +1819,7 @@ namespace TalleVex.src.Formularios.WS_SAT
             try
             {
                 // NumericUpDown2Todos is bounded 1 to 9999 in the designer, not by the page count.
-                // NHastaSAT keeps its current value here.
+                // NFilasPaginaSAT keeps its current value here.
                 NPag_SAT = Convert.ToInt16(NumericUpDown2Todos.Value);
                 NDesdeSAT = ((NPag_SAT * 100) - 100);
                 if (!bwWSSAT.IsBusy)
