@@ -79,12 +79,12 @@ namespace TalleVex.src.Formularios.Documento_SAT
 
         #region Variables Csf 
         /// <summary>
-        /// NDesdeCSF is the row offset, and NHastaCSF and NReg_CSF are the page size. The paging
+        /// NDesdeCSF is the row offset, and NFilasPaginaCSF and NReg_CSF are the page size. The paging
         /// handlers use the literal 12 instead of NReg_CSF.
         /// </summary>
         private int NPag_CSF = 1;
         private int NDesdeCSF = 0;
-        private int NHastaCSF = 12;
+        private int NFilasPaginaCSF = 12;
         private int NReg_CSF = 12;
         #endregion
 
@@ -515,7 +515,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
         {
 
             this._listaConsultaCSF = await this._consultaDocumentoSATService
-                            .getAllCsfAsync(this._parametrosCSF, this.NDesdeCSF, this.NHastaCSF, this.SqlDescAscTodos);
+                            .getAllCsfAsync(this._parametrosCSF, this.NDesdeCSF, this.NFilasPaginaCSF, this.SqlDescAscTodos);
         }
 
         /// <summary>
@@ -577,10 +577,10 @@ namespace TalleVex.src.Formularios.Documento_SAT
             try
             {
                 NPag_CSF = 1;
-                // The offset is (page × 12) − 12, and NHastaCSF is the page size, not an end
-                // index. Page 3 gives offset 24 and 12 rows, which are rows 25–36.
+                // The offset is (page × 12) − 12, and NFilasPaginaCSF is the page size.
+                // Page 3 gives offset 24 and 12 rows, which are rows 25–36.
                 NDesdeCSF = (NPag_CSF * 12) - 12;
-                NHastaCSF = 12;
+                NFilasPaginaCSF = 12;
 
                 if (!this.bwCSF.IsBusy)
                 {
@@ -604,7 +604,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                 {
                     NPag_CSF--;
                     NDesdeCSF = (NPag_CSF * 12) - 12;
-                    NHastaCSF = 12;
+                    NFilasPaginaCSF = 12;
 
                     if (!this.bwCSF.IsBusy)
                     {
@@ -631,7 +631,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                 {
                     NPag_CSF++;
                     NDesdeCSF = (NPag_CSF * 12) - 12;
-                    NHastaCSF = 12;
+                    NFilasPaginaCSF = 12;
 
                     if (!this.bwCSF.IsBusy)
                     {
@@ -657,7 +657,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                 // reports it.
                 NPag_CSF = Convert.ToInt16(numericUpDownCSF.Maximum);
                 NDesdeCSF = (NPag_CSF * 12) - 12;
-                NHastaCSF = 12;
+                NFilasPaginaCSF = 12;
 
                 if (!this.bwCSF.IsBusy)
                 {
@@ -697,7 +697,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
             try
             {
 
-                int countConsulta = await this._consultaDocumentoSATService.countCsf(this._parametrosCSF, NDesdeCSF, NHastaCSF);
+                int countConsulta = await this._consultaDocumentoSATService.countCsf(this._parametrosCSF, NDesdeCSF, NFilasPaginaCSF);
 
                 //Para que ajustar la paginacion
                 int auxConsultaCount = countConsulta;
@@ -877,7 +877,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
                     {
                         // The count uses the active filter and decides between the confirmation
                         // and the no-data message. deleteAllCSF receives no filter.
-                        var total = await this._consultaDocumentoSATService.countCsf(this._parametrosCSF, this.NDesdeCSF, this.NHastaCSF);
+                        var total = await this._consultaDocumentoSATService.countCsf(this._parametrosCSF, this.NDesdeCSF, this.NFilasPaginaCSF);
 
                         if (total != 0)
                         {

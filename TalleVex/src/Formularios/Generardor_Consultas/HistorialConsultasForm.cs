@@ -46,12 +46,12 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
         private int _conteoColumna = 1;
         /// <summary>
         /// NPag_OC is the 1-based page. NDesdeOC is the row offset sent to the query, always
-        /// (NPag_OC * NReg_OC) - NReg_OC. NHastaOC is the page size, not an end index. Page 3 gives
+        /// (NPag_OC * NReg_OC) - NReg_OC. NFilasPaginaOC is the page size. Page 3 gives
         /// offset 24 and size 12.
         /// </summary>
         private int NPag_OC = 1;
         private int NDesdeOC = 0;
-        private int NHastaOC = 12;
+        private int NFilasPaginaOC = 12;
         private int NReg_OC = 12;
         private ParametrosBusquedaSQL _paremetros;
         private EmpresaDalrozoService _empresaDalrozoService;
@@ -123,7 +123,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
 
         public async Task findAllWSSAT()
         {
-            _ListaConsultas = await _consultaService.findAllCIECAsync(_paremetros,NDesdeOC, NHastaOC);
+            _ListaConsultas = await _consultaService.findAllCIECAsync(_paremetros,NDesdeOC, NFilasPaginaOC);
         }
         private async Task findAllEmpresasAsync()
         {
@@ -441,7 +441,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
 
                 this.NPag_OC = 1;
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NHastaOC = 12;
+                this.NFilasPaginaOC = 12;
 
                 if (!this.bwConsultaCIEC.IsBusy)
                 {
@@ -468,7 +468,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
 
                 this.NPag_OC = this.NPag_OC - 1;
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NHastaOC = 12;
+                this.NFilasPaginaOC = 12;
                 // Page 2 gives offset 12, so numbering starts at 13.
                 this._conteoColumna = (this.NDesdeOC + 1);
                 if (!this.bwConsultaCIEC.IsBusy)
@@ -498,7 +498,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 }
                 this.NPag_OC = this.NPag_OC + 1;
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NHastaOC = 12;
+                this.NFilasPaginaOC = 12;
 
                 if (!this.bwConsultaCIEC.IsBusy)
                 {
@@ -523,7 +523,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 // reports it.
                 this.NPag_OC = Convert.ToInt16(numericUpDownOC.Maximum);
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NHastaOC = 12;
+                this.NFilasPaginaOC = 12;
                 this._conteoColumna = (this.NDesdeOC + 1);
 
                 if (!this.bwConsultaCIEC.IsBusy)
@@ -551,7 +551,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
             int maxPagina = 0;
             try
             {
-                int countConsulta = await _consultaService.countCIEC(_paremetros,NDesdeOC , NHastaOC);
+                int countConsulta = await _consultaService.countCIEC(_paremetros,NDesdeOC , NFilasPaginaOC);
                 int auxConsultaCount = countConsulta;
 
 
