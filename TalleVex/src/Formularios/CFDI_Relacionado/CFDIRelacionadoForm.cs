@@ -477,7 +477,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             // flags set above.
             if (_uuidBusqueda != null)
             {
-                _parametros.BusquedaAvanzada = (string)null;
+                _parametros.BusquedaAvanzada = null;
                 _parametros.RFCEmisorRazonSocial = "";
                 _parametros.RFCReceptorRazonSocial = "";
                 _parametros.RFC_Emisor = "";
@@ -516,7 +516,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         private void txBusquedaSAT_OnValueChanged(object sender, EventArgs e)
         {
             this.clearTodos();
-            _parametros.BusquedaAvanzada = (string)null;
+            _parametros.BusquedaAvanzada = null;
 
             // Single quotes are removed from the typed text before it goes into the parameters;
             // btnBuscar does the same for every field.
@@ -821,7 +821,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
         {
             clearTodos();
 
-            _parametros.BusquedaAvanzada = (string)null;
+            _parametros.BusquedaAvanzada = null;
             _parametros.isBusquedaAvanzadaPanelListado = false;
 
             string RFCEmisor = txtRFCEmisor.Text.Replace("'", "").Trim().ToUpper();

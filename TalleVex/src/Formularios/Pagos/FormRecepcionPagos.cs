@@ -726,7 +726,7 @@ namespace TalleVex.src.Formularios.Pagos
                 {
 
                     IProcessPDF process = new ProcessPDF(null, null, null);
-                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, (List<LogoModel>)null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : (string)null,
+                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : null,
                         comprobanteModel?.Motivo, comprobanteModel?.UUIDSutitucion);
                 }
 
@@ -805,7 +805,7 @@ namespace TalleVex.src.Formularios.Pagos
                 {
 
                     IProcessPDF process = new ProcessPDF(null, null, null);
-                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, (List<LogoModel>)null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : (string)null,
+                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : null,
                         comprobanteModel?.Motivo, comprobanteModel?.UUIDSutitucion);
                 }
             }
@@ -1011,7 +1011,7 @@ namespace TalleVex.src.Formularios.Pagos
                 {
 
                     IProcessPDF process = new ProcessPDF(null, null, null);
-                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, (List<LogoModel>)null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : (string)null,
+                    process.open(comprobanteModel.PathFull, comprobanteModel.UUID, comprobanteModel.Status, false, null, comprobanteModel != null ? comprobanteModel.FechaCancelacion.ToString() : null,
                         comprobanteModel?.Motivo, comprobanteModel?.UUIDSutitucion);
                 }
 

@@ -152,7 +152,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
             var uri = new Uri(buildURI.ToString());
             Request request = new Request(uri, m_medoto);
             request.setParametro(parametros);
-            request.setConsulta((object)consulta);
+            request.setConsulta(consulta);
             request.setMediaType(m_mediaType);
             request.Token = tokenBasic;
             request.TipoDescargaWS = Common.Enum.TipoDescargaWS.WS_Gateway_CS;
@@ -274,7 +274,7 @@ namespace SolsaRen.src.Impl.Utils.Factories
 
             var uri = new Uri(buildURI.ToString());
             Request request = new Request(uri, Request.HttpMethod.POST);
-            request.setConsulta((object)consulta);
+            request.setConsulta(consulta);
             request.setMediaType(m_mediaType);
             if (proxy != null)
             {
