@@ -336,8 +336,7 @@ namespace SolsaRen.src.Impl
         private ConsultaImpl newConsultaWithChecker(Parametros parametros, string folio, string Idcontratacion = "", int totalRegistroNuevos=0, bool isAutenticado=true)
         {
             // Both the checked and async builders delegate directly to newConsulta.
-            var consulta = newConsulta(parametros, folio, Idcontratacion, totalRegistroNuevos, isAutenticado);
-            return consulta;
+            return newConsulta(parametros, folio, Idcontratacion, totalRegistroNuevos, isAutenticado);
         }
 
         /// <summary>
@@ -351,8 +350,7 @@ namespace SolsaRen.src.Impl
         /// <returns></returns>
         private async Task<ConsultaImpl> newConsultaWithCheckerAsync(Parametros parametros, string folio, string Idcontratacion = "", int totalRegistroNuevos = 0, bool isAutenticado = true)
         {
-            var consulta = newConsulta(parametros, folio, Idcontratacion, totalRegistroNuevos, isAutenticado);
-            return consulta;
+            return newConsulta(parametros, folio, Idcontratacion, totalRegistroNuevos, isAutenticado);
         }
 
         /// <summary>

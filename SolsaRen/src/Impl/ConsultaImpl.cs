@@ -132,8 +132,7 @@ namespace SolsaRen.src.Impl
         private Response getResumen()
         {
             var request = requestFactory.newResumenRequest(folio, parametros);
-            var response = userAgent.open(request);
-            return response;
+            return userAgent.open(request);
         }
 
         /// <summary>
@@ -143,8 +142,7 @@ namespace SolsaRen.src.Impl
         private async Task<Response> getResumenAsync()
         {
             var request = requestFactory.newResumenRequest(folio, parametros);
-            var response = await userAgent.openAsync(request);
-            return response;
+            return await userAgent.openAsync(request);
         }
 
         /// <summary>
@@ -249,8 +247,7 @@ namespace SolsaRen.src.Impl
             var request = requestFactory.newResultadosRequest(folio, pagina, parametros);
             var response = userAgent.open(request);
             // Deserialization errors propagate to the caller after being logged.
-            List<CFDIMeta> cfdisList = newResultadosList(response);
-            return cfdisList;
+            return newResultadosList(response);
         }
 
         /// <summary>
@@ -265,8 +262,7 @@ namespace SolsaRen.src.Impl
 
             var request = requestFactory.newResultadosRequest(folio, pagina, parametros);
             var response = this.userAgent.open(request);
-            List<CFDIMeta> resultados = newResultadosList(response);
-            return resultados;
+            return newResultadosList(response);
         }
 
         /// <summary>
@@ -554,8 +550,7 @@ namespace SolsaRen.src.Impl
                     throw new Exception("Se obtuvieron más de 500 resultados con la misma fecha y horario (minuto exacto).");
 
                 default:
-                    bool falloResult = false;
-                    return falloResult;
+                    return false;
             }
         }
 

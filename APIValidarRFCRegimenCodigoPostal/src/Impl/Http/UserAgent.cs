@@ -94,8 +94,7 @@ namespace APIValidarRFCRegimenCodigoPostal.src.Impl.Http
         /// <returns></returns>
         private IWebProxy getProxy(String host, int port)
         {
-            IWebProxy webProxy = new WebProxy(host, port);
-            return webProxy;
+            return new WebProxy(host, port);
         }
 
         /// <summary>

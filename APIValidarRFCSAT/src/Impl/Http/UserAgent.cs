@@ -66,8 +66,7 @@ namespace APIValidarRFCSAT.src.Impl.Http
 
         private IWebProxy getProxy(string host, int port)
         {
-            IWebProxy proxy = new WebProxy(host, port);
-            return proxy;
+            return new WebProxy(host, port);
         }
 
         private RawResponse openRaw(HttpWebRequest httpWebRequest)

@@ -170,8 +170,7 @@ namespace SolsaRen.src.Impl.Http
 
         private IWebProxy getProxy(string host, int port)
         {
-            IWebProxy proxy = new WebProxy(host, port);
-            return proxy;
+            return new WebProxy(host, port);
         }
         
 

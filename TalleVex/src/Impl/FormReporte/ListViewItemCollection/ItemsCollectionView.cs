@@ -8,15 +8,13 @@ namespace TalleVex.src.Impl.FormReporte.ListViewItemCollection
         public static void copiarListViewItemSubItem(ListView.SelectedListViewItemCollection items, int columna)
         {
 
-            var itd = items;
-
             var clipboard = "";
 
-            if (itd != null)
+            if (items != null)
             {
 
 
-                foreach (ListViewItem item in itd)
+                foreach (ListViewItem item in items)
                 {
 
                     clipboard = clipboard + (clipboard.Length > 0 ? System.Environment.NewLine : "") + item.SubItems[columna].Text;

@@ -376,8 +376,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
         private async Task<IEnumerable<CFDILocalModel>> findAllCFDISATAsyncSinEnpaginado()
         {
             _parametrosBusquedaSQLLocal.TipoProcedencia = TipoProcedencia.LISTADO_LOCAL;
-            IEnumerable<CFDILocalModel> cfdiSAT = await _CFDILocalService.getAllWhereAsync(_parametrosBusquedaSQLLocal);
-            return cfdiSAT;
+            return await _CFDILocalService.getAllWhereAsync(_parametrosBusquedaSQLLocal);
         }
 
         public bool isOk()

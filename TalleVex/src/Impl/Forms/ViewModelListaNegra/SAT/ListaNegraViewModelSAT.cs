@@ -383,9 +383,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
             // for later use.
             this._parametrosBusquedaSQLSAT.TipoProcedencia = Common.src.Enum.TipoProcedencia.LISTADO_SAT;
 
-            IEnumerable<CFDISatModel> cfdiSAT = await this._CFDISATService.getAllWhereAsync(this._parametrosBusquedaSQLSAT);
-
-            return cfdiSAT;
+            return await this._CFDISATService.getAllWhereAsync(this._parametrosBusquedaSQLSAT);
         }
 
         /// <summary>

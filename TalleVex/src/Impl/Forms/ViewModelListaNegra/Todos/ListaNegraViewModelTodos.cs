@@ -373,10 +373,7 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
             // caller sees the SAT value afterwards.
             _parametrosBusquedaSQLTodos.TipoProcedencia = TipoProcedencia.LISTADO_SAT;
 
-            IEnumerable<CFDITodosModel> cfdiSAT = await _CFDITodosService.getAllWhereAsync(_parametrosBusquedaSQLTodos);
-
-               
-            return cfdiSAT;
+            return await _CFDITodosService.getAllWhereAsync(_parametrosBusquedaSQLTodos);
         }
 
         /// <summary>
