@@ -209,15 +209,15 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Local
                         // Grouping only yields the distinct keys in sorted order, and Grupo is
                         // never read. For example, emitters A, B, A and receivers B, C give the
                         // list A, B, C, so an ID that appears on both sides is queried once.
-                        var listEmisor = cfdi.GroupBy(stu => stu.RFCEmisor)
-                                .OrderBy(stu => stu.Key)
+                        var listEmisor = cfdi.GroupBy(comprobante => comprobante.RFCEmisor)
+                                .OrderBy(grupo => grupo.Key)
                                 .Select(g => new {
                                         Key = g.Key,
                                         Grupo = g.OrderBy(y => y.RFCEmisor)
                                 });
 
-                        var listReceptor = cfdi.GroupBy(stu => stu.RFCReceptor)
-                                .OrderBy(stu => stu.Key)
+                        var listReceptor = cfdi.GroupBy(comprobante => comprobante.RFCReceptor)
+                                .OrderBy(grupo => grupo.Key)
                                 .Select(g => new {
                                         Key = g.Key,
                                         Grupo = g.OrderBy(y => y.RFCReceptor)

@@ -191,14 +191,14 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Retencion
           {
             // emisores
             var listEmisor =
-              from stu in retenciones.GroupBy(stu => stu.RFC_Emisor)
-              orderby stu.Key
-              select new { Key = stu.Key, Values = from y in stu orderby y.RFC_Emisor select y };
+              from grupo in retenciones.GroupBy(retencion => retencion.RFC_Emisor)
+              orderby grupo.Key
+              select new { Key = grupo.Key, Values = from y in grupo orderby y.RFC_Emisor select y };
             // receptores
             var listReceptor =
-              from stu in retenciones.GroupBy(stu => stu.RFC_Receptor)
-              orderby stu.Key
-              select new { Key = stu.Key, Values = from y in stu orderby y.RFC_Receptor select y };
+              from grupo in retenciones.GroupBy(retencion => retencion.RFC_Receptor)
+              orderby grupo.Key
+              select new { Key = grupo.Key, Values = from y in grupo orderby y.RFC_Receptor select y };
 
             // agregar a la lista de RFCs
             foreach (var item in listEmisor)

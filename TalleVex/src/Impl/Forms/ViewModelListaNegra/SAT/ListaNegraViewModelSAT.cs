@@ -195,24 +195,24 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                     // shown.
                     if(cfdi.Count() > 0)
                     {
-                        var listEmisor = from stu in cfdi
-                                         group stu by stu.RFCEmisor into g
+                        var listEmisor = from comprobante in cfdi
+                                         group comprobante by comprobante.RFCEmisor into g
                                          orderby g.Key
                                          select new
                                          {
-                                             stu = g.Key,
-                                             stu_details = from y in g
+                                             rfc = g.Key,
+                                             comprobantes = from y in g
                                                            orderby y.RFCEmisor
                                                            select y
                                          };
 
-                        var listReceptor = from stu in cfdi
-                                           group stu by stu.RFCReceptor into g
+                        var listReceptor = from comprobante in cfdi
+                                           group comprobante by comprobante.RFCReceptor into g
                                            orderby g.Key
                                            select new
                                            {
-                                               stu = g.Key,
-                                               stu_details = from y in g
+                                               rfc = g.Key,
+                                               comprobantes = from y in g
                                                              orderby y.RFCReceptor
                                                              select y
                                            };
@@ -221,12 +221,12 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.SAT
                         // appears as both issuer and receiver is queried once.
                         foreach (var item in listEmisor)
                         {
-                            listRFC.Add(item.stu);
+                            listRFC.Add(item.rfc);
                         }
                         foreach (var item in listReceptor)
                         {
-                            if (!listRFC.Contains(item.stu))
-                                listRFC.Add(item.stu);
+                            if (!listRFC.Contains(item.rfc))
+                                listRFC.Add(item.rfc);
                         }
 
 

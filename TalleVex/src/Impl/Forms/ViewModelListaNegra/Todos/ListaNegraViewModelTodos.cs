@@ -202,16 +202,16 @@ namespace TalleVex.src.Impl.Forms.ViewModelListaNegra.Todos
                         // Only each group's Key is used, so this gives the distinct issuer RFCs in
                         // sorted order. For example, invoices A→B and A→C give A here and B, C
                         // from the recipient query. Issuers go first in listRFC.
-                        var listEmisor = from stu in cfdi
-                                                group stu by stu.RFCEmisor
+                        var listEmisor = from comprobante in cfdi
+                                                group comprobante by comprobante.RFCEmisor
                             into g
                              orderby g.Key
                              select new { g.Key, cfdiSat = from y in g orderby y.RFCEmisor select y };
 
                         
 
-                        var listReceptor = from stu in cfdi
-                                         group stu by stu.RFCReceptor
+                        var listReceptor = from comprobante in cfdi
+                                         group comprobante by comprobante.RFCReceptor
                                          into g
                                          orderby g.Key
                                          select new { g.Key, cfdiSat = from y in g orderby y.RFCReceptor select y };
