@@ -433,7 +433,7 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             // item text below uses the current thread culture.
             int countMonth = fechas.GetMonthsBetween(DateTime.ParseExact("2011-01", "yyyy-MM", provider), DateTime.Now);
             List<DateTime> lsMeses = fechas.calcularListaMeses(countMonth);
-            var datosOrdenadoDesc = lsMeses.OrderByDescending(percepcion1 => percepcion1);
+            var datosOrdenadoDesc = lsMeses.OrderByDescending(mes => mes);
             cbMesTodos.SelectedItem = "Todos";
 
             cbMesTodos.Items.Add("Todos");

@@ -607,8 +607,8 @@ namespace TalleVex.src.Formularios.Pagos
             System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("es-MX");
             int numMeses = GetMonthsBetween.GetMonthsBetween(DateTime.ParseExact("2011-01", "yyyy-MM", culture), DateTime.Now);
             List<DateTime> Meses = GetMonthsBetween.calcularListaMeses(numMeses);
-            IEnumerable<DateTime> MesesOrdenados = Meses.OrderByDescending(percepcion1 =>
-            percepcion1);
+            IEnumerable<DateTime> MesesOrdenados = Meses.OrderByDescending(mes =>
+            mes);
             this.cbMesTodos.SelectedItem = "Todos";
             DateTime date = DateTime.Today;
             this.cbMesTodos.Items.Add("Todos");
