@@ -411,8 +411,8 @@ namespace TalleVex.src.Formularios.Configuraciones
         /// </summary>
         public void guardar(Common.src.Model.Configuraciones.Monitor monitor)
         {
-            string respuesta = null;
-            string respuesta2 = null;
+            string carpetasNoUsadas = null;
+            string carpetasUsadas = null;
             int i = 1;
             int j = 1;
             foreach (var item in ListBoxCarpetasNoUsadas.Items)
@@ -422,11 +422,11 @@ namespace TalleVex.src.Formularios.Configuraciones
                 // becomes "A,B,C".
                 if (i == 1)
                 {
-                    respuesta = item.ToString();
+                    carpetasNoUsadas = item.ToString();
                 }
                 else
                 {
-                    respuesta = respuesta + "," + item.ToString();
+                    carpetasNoUsadas = carpetasNoUsadas + "," + item.ToString();
                 }
                 i++;
             }
@@ -436,16 +436,16 @@ namespace TalleVex.src.Formularios.Configuraciones
 
                 if (j == 1)
                 {
-                    respuesta2 = item.ToString();
+                    carpetasUsadas = item.ToString();
                 }
                 else
                 {
-                    respuesta2 = respuesta2 + "," + item.ToString();
+                    carpetasUsadas = carpetasUsadas + "," + item.ToString();
                 }
                 j++;
             }
-            monitor.CarpetasNoUsadas = respuesta;
-            monitor.CarpetasUsadas = respuesta2;
+            monitor.CarpetasNoUsadas = carpetasNoUsadas;
+            monitor.CarpetasUsadas = carpetasUsadas;
             // The paths are saved exactly as the text boxes show them.
             monitor.rutaCarpeta = txtPath.Text;
             monitor.PathFull = textPathExportar.Text;
