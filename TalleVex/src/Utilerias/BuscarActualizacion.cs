@@ -78,7 +78,7 @@ namespace TalleVex.src.Utilerias
         {
             List<string> list = new List<string>();
             list = ListarDirectorioHttp(direccionActualizacion, configuracion);
-            string[] array = version_.Split('.');
+            string[] versionMasAlta = version_.Split('.');
             foreach (string item in list)
             {
                 try
@@ -88,15 +88,15 @@ namespace TalleVex.src.Utilerias
                     // checked.
                     string text = item.Substring("CSReporter".Length);
                     text = text.Remove(text.Length - 4, 4);
-                    string[] array2 = text.Split('.');
+                    string[] versionInstalador = text.Split('.');
                     // Compares major, then minor, then patch as integers, so 3.10.0 beats 3.9.0.
-                    // Copying into array keeps the running maximum, and names that fail to parse
+                    // Copying into versionMasAlta keeps the running maximum, and names that fail to parse
                     // are skipped by the catch.
-                    if (array2.Length == 3 && (int.Parse(array[0]) < int.Parse(array2[0]) || (int.Parse(array[0]) == int.Parse(array2[0]) && int.Parse(array[1]) < int.Parse(array2[1])) || (int.Parse(array[0]) == int.Parse(array2[0]) && int.Parse(array[1]) == int.Parse(array2[1]) && int.Parse(array[2]) < int.Parse(array2[2]))))
+                    if (versionInstalador.Length == 3 && (int.Parse(versionMasAlta[0]) < int.Parse(versionInstalador[0]) || (int.Parse(versionMasAlta[0]) == int.Parse(versionInstalador[0]) && int.Parse(versionMasAlta[1]) < int.Parse(versionInstalador[1])) || (int.Parse(versionMasAlta[0]) == int.Parse(versionInstalador[0]) && int.Parse(versionMasAlta[1]) == int.Parse(versionInstalador[1]) && int.Parse(versionMasAlta[2]) < int.Parse(versionInstalador[2]))))
                     {
-                        array[0] = array2[0];
-                        array[1] = array2[1];
-                        array[2] = array2[2];
+                        versionMasAlta[0] = versionInstalador[0];
+                        versionMasAlta[1] = versionInstalador[1];
+                        versionMasAlta[2] = versionInstalador[2];
                     }
                 }
                 catch (Exception)
@@ -104,11 +104,11 @@ namespace TalleVex.src.Utilerias
                 }
             }
             string[] original = version_.Split('.');
-            if (original[0] == array[0] && original[1] == array[1] && original[2] == array[2])
+            if (original[0] == versionMasAlta[0] && original[1] == versionMasAlta[1] && original[2] == versionMasAlta[2])
             {
                 return "";
             }
-            return "CSReporter" + array[0] + "." + array[1] + "." + array[2] + ".msi";
+            return "CSReporter" + versionMasAlta[0] + "." + versionMasAlta[1] + "." + versionMasAlta[2] + ".msi";
         }
     }
 }
