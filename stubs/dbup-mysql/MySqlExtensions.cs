@@ -1,5 +1,5 @@
 // Stand-in for the dbup-mysql package (not served by any registry): the DeployChanges.To.MySqlDatabase
-// entry that part 014 calls, built on dbup-core and the MySql.Data client.
+// entry that DataMigrations calls, built on dbup-core and the MySql.Data client.
 using DbUp.Builder;
 using DbUp.MySql;
 

@@ -1,5 +1,5 @@
 // Stand-in for the dbup-oracle package (not served by any registry): the DeployChanges.To.OracleDatabase
-// entry that part 014 calls, built on dbup-core. No Oracle client is served for net48, so the connection
+// entry that DataMigrations calls, built on dbup-core. No Oracle client is served for net48, so the connection
 // comes from the ADO.NET provider "Oracle.ManagedDataAccess.Client" registered on the machine; where none
 // is registered, opening the connection fails and the upgrade reports that error.
 using DbUp.Builder;

@@ -1,4 +1,4 @@
-// Stand-in for the dbup-sqlite package: the DeployChanges.To.SQLiteDatabase entry that part 014 calls,
+// Stand-in for the dbup-sqlite package: the DeployChanges.To.SQLiteDatabase entry that DataMigrations calls,
 // built on dbup-core and System.Data.SQLite. The served dbup-sqlite 6.x runs on Microsoft.Data.Sqlite,
 // which cannot open a database on net48 without a native bundle and which FluentMigrator's SQLite runner
 // then picks before System.Data.SQLite; dbup-sqlite 5.x needs a package that is not served.

@@ -14,7 +14,7 @@ namespace Tests.Negocio
     public class EmpleadoRepositoryTests
     {
         /// <summary>
-        /// The employees catalogue on the schema of the part 014 migrations: an employee written
+        /// The employees catalogue on the schema of the DataMigrations migrations: an employee written
         /// by RFC is read back, and the black-list mark set afterwards is what the next read sees.
         /// </summary>
         [Fact]

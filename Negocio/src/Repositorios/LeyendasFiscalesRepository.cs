@@ -18,7 +18,7 @@ using Dapper;
 namespace AccesoDatos.src.Repositorios
 {
     /// <summary>
-    /// Fiscal legends header of an invoice, table leyendasFiscales (part 014 migration); its
+    /// Fiscal legends header of an invoice, table leyendasFiscales (DataMigrations migration); its
     /// legends stand in the leyenda table under IdGuidLeyendasFiscales.
     /// </summary>
     public class LeyendasFiscalesRepository : ILeyendasFiscalesRepository

@@ -17,7 +17,7 @@ using Dapper;
 namespace AccesoDatos.src.Contratos.Catalogos
 {
     /// <summary>
-    /// Catalogue of Clientes (part 014 migration), one row per RFC with the dates of its first and
+    /// Catalogue of Clientes (DataMigrations migration), one row per RFC with the dates of its first and
     /// last invoice, its black-list mark and the listing it came from (OrigenProcedencia).
     /// </summary>
     public class ClienteRepository : IClienteRepository

@@ -18,7 +18,7 @@ using Dapper;
 namespace AccesoDatos.src.Repositorios.Certificados
 {
     /// <summary>
-    /// ZIP packages downloaded from the SAT bulk download service (table ZIPWSSAT, part 014
+    /// ZIP packages downloaded from the SAT bulk download service (table ZIPWSSAT, DataMigrations
     /// migration): UUID is the request they belong to and UUIDZIP the package itself.
     /// </summary>
     public class ZIPWSSATRepository : IZIPWSSAT

@@ -19,7 +19,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
 {
     /// <summary>
     /// Specific descriptions (brand, model, serial number) of the goods of the foreign trade
-    /// complement, table comercioMercanciaDescripcionesEspecificas (part 014 migration).
+    /// complement, table comercioMercanciaDescripcionesEspecificas (DataMigrations migration).
     /// </summary>
     public class ComercioMercanciaDescripcionesEspecificasRepository : IDescripcionesEspecificasRepository
     {

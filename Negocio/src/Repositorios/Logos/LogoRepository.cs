@@ -16,7 +16,7 @@ using Dapper;
 namespace AccesoDatos.src.Contratos.Logos
 {
     /// <summary>
-    /// Company logos in the Logos table (part 014 migration), one row per company RFC.
+    /// Company logos in the Logos table (DataMigrations migration), one row per company RFC.
     /// </summary>
     public class LogoRepository : ILogosRepository
     {

@@ -27,7 +27,7 @@ using SqlKata.Execution;
 namespace AccesoDatos.src.Repositorios.Pagos
 {
     /// <summary>
-    /// Invoices paid in parts (PPD) and their payment state, table ComprobantesPagos (part 014
+    /// Invoices paid in parts (PPD) and their payment state, table ComprobantesPagos (DataMigrations
     /// migrations), one row per invoice UUID. The related payments come from
     /// PagoDocumentosRelacionados and the related CFDIs from CFDIRelacionado, each joined with the
     /// stored receipt that holds them (Comprobantes, Emisores, Receptores).

@@ -18,7 +18,7 @@ using Dapper;
 namespace AccesoDatos.src.Repositorios.Pagos
 {
     /// <summary>
-    /// Receipts that no payment relates to yet, table ComprobantesNoRelacionados (part 014
+    /// Receipts that no payment relates to yet, table ComprobantesNoRelacionados (DataMigrations
     /// migration).
     /// </summary>
     public class ComprobantesNoRelacionadosRepository : IComprobantesNoRelacionadosRepository

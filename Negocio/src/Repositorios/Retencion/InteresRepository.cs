@@ -21,7 +21,7 @@ using SqlKata.Execution;
 namespace AccesoDatos.src.Repositorios.Retencion
 {
     /// <summary>
-    /// The interest complement of withholding certificates, table Intereses (part 014 migration),
+    /// The interest complement of withholding certificates, table Intereses (DataMigrations migration),
     /// one row per certificate UUID and origin (Procedencia).
     /// </summary>
     public class InteresRepository : IInteresRepository

@@ -21,7 +21,7 @@ using SqlKata.Execution;
 namespace AccesoDatos.src.Repositorios.Retencion
 {
     /// <summary>
-    /// The prizes complement of withholding certificates, table Premios (part 014 migration), one
+    /// The prizes complement of withholding certificates, table Premios (DataMigrations migration), one
     /// row per certificate UUID and origin (Procedencia).
     /// </summary>
     public class PremioRepository : IPremioRepository

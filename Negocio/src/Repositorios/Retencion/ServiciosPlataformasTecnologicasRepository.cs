@@ -22,7 +22,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
 {
     /// <summary>
     /// The digital platform services complement of withholding certificates, table
-    /// ServiciosPlataformasTecnologicas (part 014 migration), one row per certificate UUID and
+    /// ServiciosPlataformasTecnologicas (DataMigrations migration), one row per certificate UUID and
     /// origin (Procedencia).
     /// </summary>
     public class ServiciosPlataformasTecnologicasRepository : IServiciosPlataformasTecnologicasRepository
