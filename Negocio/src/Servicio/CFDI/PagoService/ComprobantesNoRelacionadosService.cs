@@ -84,8 +84,7 @@ namespace Negocio.src.Servicio.CFDI.PagoService
         }
 
         /// <summary>
-        /// Despite the name, returns every voucher of the given document type as a sequence, not a
-        /// single item.
+        /// Returns every voucher of the given document type as a sequence.
         /// </summary>
         public IEnumerable<ComprobantesNoRelacionadoModel> findListTipoDocumento(string TipoDocumento)
         {
