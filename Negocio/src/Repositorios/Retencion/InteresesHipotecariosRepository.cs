@@ -21,8 +21,8 @@ using SqlKata.Execution;
 namespace AccesoDatos.src.Repositorios.Retencion
 {
     /// <summary>
-    /// The mortgage interest complement of withholding certificates, table InteresHipotecario (part
-    /// 014 migration), one row per certificate UUID and origin (Procedencia).
+    /// The mortgage interest complement of withholding certificates, table InteresHipotecario
+    /// (DataMigrations migration), one row per certificate UUID and origin (Procedencia).
     /// </summary>
     public class InteresesHipotecariosRepository : IInteresesHipotecariosRepository
     {
