@@ -45,7 +45,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
 
                 // Creamos el encabezado de la tabla en el reporte
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                // The header fill colour matches RGB_COLOR_HEADER, which also paints the
+                // The header fill colour is RGB_COLOR_HEADER, which also paints the
                 // row-number cell of every data row.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);

@@ -85,7 +85,7 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
                 this._body = body.ParametrosReporteCompletoDesglosadoIVATrasladado;
                 _workbookManager.init("Reporte completo todas las versiones");
                 LoggerService.LogInfo("Iniciando el reporte completo todas las versiones", TipoLog.LOG_INFO);
-                // Row 1 gets a dark fill with white 12-point text, matching RGB_COLOR_HEADER,
+                // Row 1 gets the dark RGB_COLOR_HEADER fill with white 12-point text,
                 // before any header text exists.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
                 _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);

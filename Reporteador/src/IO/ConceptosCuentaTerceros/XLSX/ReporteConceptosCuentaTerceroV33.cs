@@ -50,7 +50,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTerceros.XLSX
                 _workbookManager.init("Reporte conceptos Versión 3.3");
                 LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3");
                 LoggerService.LogInfo("Iniciando el reporte conceptos Versión 3.3", TipoLog.LOG_INFO);
-                // Row 1 gets the dark fill and white 12-point font that match RGB_COLOR_HEADER.
+                // Row 1 gets the dark RGB_COLOR_HEADER fill and a white 12-point font.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
                 _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);

@@ -58,8 +58,8 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
 
                 //HEADER GENERAL
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
-                // This is the same color as RGB_COLOR_HEADER. The number cells in the body reuse
-                // it so the N° column matches the header band.
+                // The number cells in the body reuse RGB_COLOR_HEADER so the N° column matches
+                // the header band.
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER); //#414748
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(System.Drawing.Color.White);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
