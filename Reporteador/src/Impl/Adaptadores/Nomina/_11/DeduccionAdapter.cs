@@ -37,8 +37,8 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._11
             _deduccionesService = deduccionesService != null ? deduccionesService : new DeduccionesService(connection, configuracion);
             _deduccionService = deduccionService != null ? deduccionService : new DeduccionService(connection, configuracion);
 
-            // The casts assume each service also implements IGetListWhereProcedencia. If not, an
-            // InvalidCastException is thrown here.
+            // The cast assumes the deducciones service also implements IGetListWhereProcedencia.
+            // If not, an InvalidCastException is thrown here.
             _deducciones = ((IGetListWhereProcedencia<DeduccionesModel>)_deduccionesService).getAllProcedenciaCFDI(_tipoProcedencia);
             _deduccion = _deduccionService.getAllProcedenciaCFDI(_tipoProcedencia);
 

@@ -31,8 +31,6 @@ namespace Reporteador.src.Impl.Adaptadores.Nomina._11
             _tipoProcedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(tipoProcedencia);
             _horasExtraService = horasExtraModel != null ? horasExtraModel : new HorasExtraService(connection, configuracion);
 
-            // The cast assumes the service implements IGetListWhereProcedencia. If not,
-            // construction throws.
             _horasExtras = _horasExtraService.getAllProcedenciaCFDI(_tipoProcedencia);
         }
 
