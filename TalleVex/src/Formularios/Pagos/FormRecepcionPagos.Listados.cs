@@ -21,8 +21,8 @@ namespace TalleVex.src.Formularios.Pagos
         private int _ancho;
         private int _alto;
         /// <summary>
-        /// Paging starts on page 1 with 100 records per page. NDesdeSAT and NFilasPaginaSAT start at 0
-        /// and 100, one page apart.
+        /// Paging starts on page 1 with 100 records per page: NDesdeSAT is the row offset (0) and
+        /// NFilasPaginaSAT the page size (100).
         /// </summary>
         private int NPag_SAT = 1;
         private int NDesdeSAT = 0;
