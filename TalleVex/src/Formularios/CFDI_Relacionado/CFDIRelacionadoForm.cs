@@ -660,11 +660,10 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             try
             {
                 NPag_SAT = 1;
-                // The offset for page n is n * 100 - 100, so page 3 starts at row 200. NFilasPaginaSAT
-                // stays 100, the same page size as NReg_SAT, and all four navigation handlers
-                // hard-code it.
-                NDesdeSAT = NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                // The offset for page n is n * NReg_SAT - NReg_SAT, so page 3 starts at row 200, and all
+                // four navigation handlers fetch NReg_SAT rows.
+                NDesdeSAT = NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }
@@ -681,8 +680,8 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                 if (NPag_SAT == 1)
                     return;
                 --NPag_SAT;
-                NDesdeSAT = NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }
@@ -701,8 +700,8 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
                 if (NPag_SAT == System.Convert.ToInt16(NumericUpDown2SAT.Maximum))
                     return;
                 ++NPag_SAT;
-                NDesdeSAT = NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }
@@ -717,8 +716,8 @@ namespace TalleVex.src.Formularios.CFDI_Relacionado
             try
             {
                 NPag_SAT = System.Convert.ToInt16(NumericUpDown2SAT.Maximum);
-                NDesdeSAT = NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
                 if (!bwComprobante.IsBusy)
                     bwComprobante.RunWorkerAsync();
             }

@@ -621,10 +621,10 @@ namespace TalleVex.src.Formularios.Catalogos
             try
             {
                 this.NPag_SAT = 1;
-                // Offset of the first record: page 1 gives 0 and page 3 gives 200. The 100 here
-                // must match NReg_SAT, which the page count divides by.
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                // Offset of the first record: page 1 gives 0 and page 3 gives 200, in pages of NReg_SAT,
+                // which the page count divides by.
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -652,8 +652,8 @@ namespace TalleVex.src.Formularios.Catalogos
                     return;
                 }
                 this.NPag_SAT--;
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
                 if (!this.bwEmpleados.IsBusy)
                 {
                     this.bwEmpleados.RunWorkerAsync();
@@ -669,7 +669,7 @@ namespace TalleVex.src.Formularios.Catalogos
 
         private void FormClientesCatalogos_VisibleChanged(object sender, EventArgs e)
         {
-            this.NDesdeSAT = this.NPag_SAT * 100 - 100;
+            this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
         }
 
         private void button4_Click(object sender, EventArgs e)
@@ -683,8 +683,8 @@ namespace TalleVex.src.Formularios.Catalogos
                     return;
                 }
                 this.NPag_SAT++;
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -704,8 +704,8 @@ namespace TalleVex.src.Formularios.Catalogos
             {
                 // Jumps to the page count from the last load, not a fresh count.
                 this.NPag_SAT = Convert.ToInt16(this.NumericUpDown2SAT.Maximum);
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -721,7 +721,7 @@ namespace TalleVex.src.Formularios.Catalogos
 
         private void FormEmpleadosCatalogos_VisibleChanged(object sender, EventArgs e)
         {
-            this.NDesdeSAT = this.NPag_SAT * 100 - 100;
+            this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
         }
 
         private void FormEmpleadosCatalogos_Load(object sender, EventArgs e)
@@ -791,8 +791,8 @@ namespace TalleVex.src.Formularios.Catalogos
             try
             {
                 this.NPag_SAT = 1;
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -815,8 +815,8 @@ namespace TalleVex.src.Formularios.Catalogos
                     return;
                 }
                 this.NPag_SAT--;
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
                 if (!this.bwEmpleados.IsBusy)
                 {
                     this.bwEmpleados.RunWorkerAsync();
@@ -839,8 +839,8 @@ namespace TalleVex.src.Formularios.Catalogos
                     return;
                 }
                 this.NPag_SAT++;
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -859,8 +859,8 @@ namespace TalleVex.src.Formularios.Catalogos
             try
             {
                 this.NPag_SAT = Convert.ToInt16(this.NumericUpDown2SAT.Maximum);
-                this.NDesdeSAT = this.NPag_SAT * 100 - 100;
-                this.NFilasPaginaSAT = 100;
+                this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
+                this.NFilasPaginaSAT = this.NReg_SAT;
 
                 if (!this.bwEmpleados.IsBusy)
                 {
@@ -876,7 +876,7 @@ namespace TalleVex.src.Formularios.Catalogos
 
         private void FormEmpleadoCatalogos_VisibleChanged(object sender, EventArgs e)
         {
-            this.NDesdeSAT = this.NPag_SAT * 100 - 100;
+            this.NDesdeSAT = this.NPag_SAT * this.NReg_SAT - this.NReg_SAT;
         }
 
         private void FormClientesCatalogos_Load(object sender, EventArgs e)

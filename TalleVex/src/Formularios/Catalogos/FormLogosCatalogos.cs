@@ -331,8 +331,8 @@ namespace TalleVex.src.Formularios.Catalogos
                 }
 
                 NPag_SAT = NPag_SAT + 1;
-                NDesdeSAT = (NPag_SAT * 10) - 10;
-                NFilasPaginaSAT = 10;
+                NDesdeSAT = (NPag_SAT * NReg_SAT) - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
 
                 if (!bwLogo.IsBusy)
                 {
@@ -358,8 +358,8 @@ namespace TalleVex.src.Formularios.Catalogos
                 }
 
                 NPag_SAT = NPag_SAT - 1;
-                NDesdeSAT = (NPag_SAT * 10) - 10;
-                NFilasPaginaSAT = 10;
+                NDesdeSAT = (NPag_SAT * NReg_SAT) - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
 
                 if (!bwLogo.IsBusy)
                 {
@@ -431,8 +431,8 @@ namespace TalleVex.src.Formularios.Catalogos
             {
                 // Jumps to the last page using the page limit stored by SetearNumericUpDown_Logos.
                 NPag_SAT = Convert.ToInt16(NumericUpDown2SAT.Maximum);
-                NDesdeSAT = (NPag_SAT * 10) - 10;
-                NFilasPaginaSAT = 10;
+                NDesdeSAT = (NPag_SAT * NReg_SAT) - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
 
                 if (!bwLogo.IsBusy)
                 {
@@ -452,8 +452,8 @@ namespace TalleVex.src.Formularios.Catalogos
             try
             {
                 NPag_SAT = 1;
-                NDesdeSAT = (NPag_SAT * 10) - 10;
-                NFilasPaginaSAT = 10;
+                NDesdeSAT = (NPag_SAT * NReg_SAT) - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
 
                 if (!bwLogo.IsBusy)
                 {

@@ -79,8 +79,7 @@ namespace TalleVex.src.Formularios.Documento_SAT
 
         #region Variables Csf 
         /// <summary>
-        /// NDesdeCSF is the row offset, and NFilasPaginaCSF and NReg_CSF are the page size. The paging
-        /// handlers use the literal 12 instead of NReg_CSF.
+        /// NDesdeCSF is the row offset, and NFilasPaginaCSF and NReg_CSF are the page size.
         /// </summary>
         private int NPag_CSF = 1;
         private int NDesdeCSF = 0;
@@ -577,10 +576,10 @@ namespace TalleVex.src.Formularios.Documento_SAT
             try
             {
                 NPag_CSF = 1;
-                // The offset is (page × 12) − 12, and NFilasPaginaCSF is the page size.
+                // The offset is (page × NReg_CSF) − NReg_CSF, and NFilasPaginaCSF is the page size.
                 // Page 3 gives offset 24 and 12 rows, which are rows 25–36.
-                NDesdeCSF = (NPag_CSF * 12) - 12;
-                NFilasPaginaCSF = 12;
+                NDesdeCSF = (NPag_CSF * NReg_CSF) - NReg_CSF;
+                NFilasPaginaCSF = NReg_CSF;
 
                 if (!this.bwCSF.IsBusy)
                 {
@@ -603,8 +602,8 @@ namespace TalleVex.src.Formularios.Documento_SAT
                 if (NPag_CSF != 1)
                 {
                     NPag_CSF--;
-                    NDesdeCSF = (NPag_CSF * 12) - 12;
-                    NFilasPaginaCSF = 12;
+                    NDesdeCSF = (NPag_CSF * NReg_CSF) - NReg_CSF;
+                    NFilasPaginaCSF = NReg_CSF;
 
                     if (!this.bwCSF.IsBusy)
                     {
@@ -630,8 +629,8 @@ namespace TalleVex.src.Formularios.Documento_SAT
                 if (NPag_CSF != Convert.ToInt64(numericUpDownCSF.Maximum))
                 {
                     NPag_CSF++;
-                    NDesdeCSF = (NPag_CSF * 12) - 12;
-                    NFilasPaginaCSF = 12;
+                    NDesdeCSF = (NPag_CSF * NReg_CSF) - NReg_CSF;
+                    NFilasPaginaCSF = NReg_CSF;
 
                     if (!this.bwCSF.IsBusy)
                     {
@@ -656,8 +655,8 @@ namespace TalleVex.src.Formularios.Documento_SAT
                 // Convert.ToInt16 throws OverflowException above 32767 pages. The catch below
                 // reports it.
                 NPag_CSF = Convert.ToInt16(numericUpDownCSF.Maximum);
-                NDesdeCSF = (NPag_CSF * 12) - 12;
-                NFilasPaginaCSF = 12;
+                NDesdeCSF = (NPag_CSF * NReg_CSF) - NReg_CSF;
+                NFilasPaginaCSF = NReg_CSF;
 
                 if (!this.bwCSF.IsBusy)
                 {

@@ -441,7 +441,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
 
                 this.NPag_OC = 1;
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NFilasPaginaOC = 12;
+                this.NFilasPaginaOC = NReg_OC;
 
                 if (!this.bwConsultaCIEC.IsBusy)
                 {
@@ -468,7 +468,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
 
                 this.NPag_OC = this.NPag_OC - 1;
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NFilasPaginaOC = 12;
+                this.NFilasPaginaOC = NReg_OC;
                 // Page 2 gives offset 12, so numbering starts at 13.
                 this._conteoColumna = (this.NDesdeOC + 1);
                 if (!this.bwConsultaCIEC.IsBusy)
@@ -498,7 +498,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 }
                 this.NPag_OC = this.NPag_OC + 1;
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NFilasPaginaOC = 12;
+                this.NFilasPaginaOC = NReg_OC;
 
                 if (!this.bwConsultaCIEC.IsBusy)
                 {
@@ -523,7 +523,7 @@ namespace TalleVex.src.Formularios.Generardor_Consultas
                 // reports it.
                 this.NPag_OC = Convert.ToInt16(numericUpDownOC.Maximum);
                 this.NDesdeOC = (NPag_OC * NReg_OC) - NReg_OC;
-                this.NFilasPaginaOC = 12;
+                this.NFilasPaginaOC = NReg_OC;
                 this._conteoColumna = (this.NDesdeOC + 1);
 
                 if (!this.bwConsultaCIEC.IsBusy)

@@ -31,7 +31,7 @@ namespace TalleVex.src.Formularios.Pagos
         {
             // TipoProcedencia is set on the shared _parametros before the page query. The later
             // countAsync in SetearNumericUpDown_Todos reuses the same object, so the count and the
-            // page agree. NDesdeSAT is the row offset and NFilasPaginaSAT is the 100 that the paging
+            // page agree. NDesdeSAT is the row offset and NFilasPaginaSAT is the NReg_SAT that the paging
             // handlers assign.
             this._parametros.TipoProcedencia = TipoProcedencia.ComprobantePagos;
             _comprobantesPagosModel = await this._comprobantePagosService.getAllWhereAsync(_parametros, NDesdeSAT, NFilasPaginaSAT, SqlDescAscTodos);
@@ -286,11 +286,10 @@ namespace TalleVex.src.Formularios.Pagos
                 }
 
                 NPag_SAT = this.NPag_SAT + 1;
-                // The page number becomes a row offset with a fixed page of 100. For example, page
-                // 3 gives 3 * 100 - 100 = 200, so rows start at 201. This 100 must match NReg_SAT,
-                // which is used for the page count.
-                NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                // The page number becomes a row offset with a page of NReg_SAT (100). For example, page
+                // 3 gives 3 * 100 - 100 = 200, so rows start at 201.
+                NDesdeSAT = this.NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
                 countListadoPagos = NDesdeSAT + 1;
 
                 // If a load is already running, the new page values are kept but no reload starts
@@ -313,8 +312,8 @@ namespace TalleVex.src.Formularios.Pagos
             try
             {
                 NPag_SAT = Convert.ToInt16(this.NumericUpDown2SAT.Maximum);
-                NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = this.NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
                 countListadoPagos = NDesdeSAT + 1;
 
                 if (!this.bwComprobantePagos.IsBusy)
@@ -339,8 +338,8 @@ namespace TalleVex.src.Formularios.Pagos
                 }
 
                 NPag_SAT = this.NPag_SAT - 1;
-                NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = this.NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
 
                 // At offset zero, the first row number shown is forced to 1.
                 if (NDesdeSAT == 0)
@@ -369,8 +368,8 @@ namespace TalleVex.src.Formularios.Pagos
             try
             {
                 NPag_SAT = 1;
-                NDesdeSAT = this.NPag_SAT * 100 - 100;
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = this.NPag_SAT * NReg_SAT - NReg_SAT;
+                NFilasPaginaSAT = NReg_SAT;
                 if (NDesdeSAT == 0)
                 {
                     countListadoPagos = 1;
@@ -399,7 +398,7 @@ namespace TalleVex.src.Formularios.Pagos
                 // The page number comes from the spinner, whose range SetearNumericUpDown_Todos
                 // keeps at 1..page count.
                 NPag_SAT = Convert.ToInt16(this.NumericUpDown2SAT.Value);
-                NDesdeSAT = this.NPag_SAT * 100 - 100;
+                NDesdeSAT = this.NPag_SAT * NReg_SAT - NReg_SAT;
 
                 if (!this.bwComprobantePagos.IsBusy)
                 {
@@ -1036,7 +1035,7 @@ namespace TalleVex.src.Formularios.Pagos
             this.cbEstadoPago.SelectedItem = "Todos";
             // The offset is recomputed from the current page whenever visibility changes. Page 1
             // gives 0.
-            this.NDesdeSAT = NPag_SAT * 100 - 100;
+            this.NDesdeSAT = NPag_SAT * this.NReg_SAT - this.NReg_SAT;
         }
     }
 }

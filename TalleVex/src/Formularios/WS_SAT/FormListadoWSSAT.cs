@@ -54,9 +54,8 @@ namespace TalleVex.src.Formularios.WS_SAT
         private static string zipWsSAT = PathBashLocalCSReporterUtils.AppPathCSReporter(TipoCarpeta.ZIPWSSAT);
         /// <summary>
         /// This is the paging state. NPag_SAT is the 1-based page, NDesdeSAT the row offset, and
-        /// NFilasPaginaSAT the page size passed to getAllWhereAsync. The offset is (page * 100) - 100, so
-        /// page 3 starts at row 200. The button handlers use the literal 100, so NReg_SAT must stay
-        /// at 100 for offsets and page counts to agree.
+        /// NFilasPaginaSAT the page size passed to getAllWhereAsync. The offset is (page * NReg_SAT) - NReg_SAT,
+        /// so page 3 starts at row 200.
         /// </summary>
         private int NPag_SAT = 1;
         private int NDesdeSAT = 0;
@@ -1723,8 +1722,8 @@ namespace TalleVex.src.Formularios.WS_SAT
             {
                 // The first page has offset 0.
                 NPag_SAT = 1;
-                NDesdeSAT = ((NPag_SAT * 100) - 100);
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = ((NPag_SAT * NReg_SAT) - NReg_SAT);
+                NFilasPaginaSAT = NReg_SAT;
 
                 if (!bwWSSAT.IsBusy)
                 {
@@ -1749,8 +1748,8 @@ namespace TalleVex.src.Formularios.WS_SAT
                 else
                 {
                     NPag_SAT--;
-                    NDesdeSAT = ((NPag_SAT * 100) - 100);
-                    NFilasPaginaSAT = 100;
+                    NDesdeSAT = ((NPag_SAT * NReg_SAT) - NReg_SAT);
+                    NFilasPaginaSAT = NReg_SAT;
 
                     if (!bwWSSAT.IsBusy)
                     {
@@ -1778,8 +1777,8 @@ namespace TalleVex.src.Formularios.WS_SAT
                 else
                 {
                     NPag_SAT++;
-                    NDesdeSAT = ((NPag_SAT * 100) - 100);
-                    NFilasPaginaSAT = 100;
+                    NDesdeSAT = ((NPag_SAT * NReg_SAT) - NReg_SAT);
+                    NFilasPaginaSAT = NReg_SAT;
                     if (!bwWSSAT.IsBusy)
                     {
                         bwWSSAT.RunWorkerAsync();
@@ -1800,8 +1799,8 @@ namespace TalleVex.src.Formularios.WS_SAT
                 // This goes to the last page. With 250 rows the Maximum is 3, so the offset
                 // becomes 200.
                 NPag_SAT = Convert.ToInt16(NumericUpDown2SAT.Maximum);
-                NDesdeSAT = ((NPag_SAT * 100) - 100);
-                NFilasPaginaSAT = 100;
+                NDesdeSAT = ((NPag_SAT * NReg_SAT) - NReg_SAT);
+                NFilasPaginaSAT = NReg_SAT;
                 if (!bwWSSAT.IsBusy)
                 {
                     bwWSSAT.RunWorkerAsync();
@@ -1821,7 +1820,7 @@ namespace TalleVex.src.Formularios.WS_SAT
                 // NumericUpDown2Todos is bounded 1 to 9999 in the designer, not by the page count.
                 // NFilasPaginaSAT keeps its current value here.
                 NPag_SAT = Convert.ToInt16(NumericUpDown2Todos.Value);
-                NDesdeSAT = ((NPag_SAT * 100) - 100);
+                NDesdeSAT = ((NPag_SAT * NReg_SAT) - NReg_SAT);
                 if (!bwWSSAT.IsBusy)
                 {
                     bwWSSAT.RunWorkerAsync();
@@ -1845,7 +1844,7 @@ namespace TalleVex.src.Formularios.WS_SAT
         {
             // The offset is recomputed from the page number whenever visibility changes, so page 2
             // gives offset 100.
-            NDesdeSAT = ((NPag_SAT * 100) - 100);
+            NDesdeSAT = ((NPag_SAT * NReg_SAT) - NReg_SAT);
         }
 
         private void bwWSSAT_ProgressChanged(object sender, ProgressChangedEventArgs e)
