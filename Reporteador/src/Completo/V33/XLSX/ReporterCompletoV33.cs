@@ -522,44 +522,32 @@ namespace Reporteador.src.Completo.V33.XLSX
         private void importeGlobalSubTotal(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
         }
         private void importeGlobalDescuento(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
         }
         private void importeGlobalImporte(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
         }
         private void importeGlobalSubTotalPesos(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
         }
         private void importeGlobalDescuentoPesos(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
         }
         private void importeGlobalImportePesos(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
         }
 
         /// <summary>

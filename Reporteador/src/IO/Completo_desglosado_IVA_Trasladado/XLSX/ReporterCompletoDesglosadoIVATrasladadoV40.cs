@@ -656,10 +656,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private void importeGlobalSubTotal(int filaa)
         {
             var bgColorResult = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
             var indice = 32;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, indice, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, indice, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
@@ -669,10 +667,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private void importeGlobalDescuento(int filaa)
         {
             var bgColorResult = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
             var indice = 33;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, indice, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, indice, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
@@ -682,10 +678,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private void importeGlobalImporte(int filaa)
         {
             var bgColorResult = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
             var indice = 34;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, indice, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, indice, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
@@ -695,10 +689,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private void importeGlobalSubTotalPesos(int filaa)
         {
             var bgColorResult = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
             var indice = 37;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, indice, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, indice, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
@@ -708,10 +700,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private void importeGlobalDescuentoPesos(int filaa)
         {
             var bgColorResult = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
             var indice = 38;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, indice, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, indice, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
@@ -721,10 +711,8 @@ namespace Reporteador.src.IO.Completo_desglosado_IVA_Trasladado.XLSX
         private void importeGlobalImportePesos(int filaa)
         {
             var bgColorResult = Color.FromArgb(226, 219, 218);
-            var fila = filaa;
             var indice = 39;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, indice, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, indice, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
         }
 
         bool _isLeyendasFiscal = false;

@@ -599,30 +599,23 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
         }
 
         /// <summary>
-        /// Each of these helpers writes a single cell. The local color and the increment of indice
-        /// have no effect on the result.
+        /// Each of these helpers writes a single cell. The local color has no effect on the result.
         /// </summary>
         private void importeGlobalSubTotal(int filaa)
         {
 
             Color color = Color.FromArgb(226, 219, 218);
 
-            int indice = filaa;
-
             // SUBTOTAL IMPORTE GLOBAL
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indice, 25, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
-            indice++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 25, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
         }
         private void importeGlobalDescuento(int filaa)
         {
 
             Color color = Color.FromArgb(226, 219, 218);
 
-            int indice = filaa;
-
             // DESCUENTO GLOBAL
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indice, 40, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
-            indice++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 40, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalImporte(int filaa)
@@ -630,11 +623,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
 
             Color color = Color.FromArgb(226, 219, 218);
 
-            int indice = filaa;
-
             // IMPORTE GLOBAL
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indice, 30, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
-            indice++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 30, _operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
@@ -642,11 +632,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
 
             Color color = Color.FromArgb(226, 219, 218);
 
-            int indice = filaa;
-
             // SUBTOTAL IMPORTE GLOBAL PESOS
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indice, 41, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
-            indice++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 41, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalDescuentoPesos(int filaa)
@@ -654,11 +641,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
 
             Color color = Color.FromArgb(226, 219, 218);
 
-            int indice = filaa;
-
             // DESCUENTO GLOBAL PESOS
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indice, 42, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
-            indice++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 42, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
         }
 
         private void importeGlobalImportePesos(int filaa)
@@ -666,11 +650,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados
 
             Color color = Color.FromArgb(226, 219, 218);
 
-            int indice = filaa;
-
             // IMPORTE GLOBAL PESOS
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(indice, 43, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
-            indice++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 43, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
         }
 
 

@@ -812,27 +812,21 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
         }
 
         /// <summary>
-        /// Only the cell at the given row is written. Incrementing the local copy afterwards has no
-        /// effect outside the method.
+        /// Only the cell at the given row is written.
         /// </summary>
         private void importeGlobalSubTotal(int filaa)
         {
             Color colorToLeftSide = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
             _workbookManager
-                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            fila++;
+                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
 
 
         }
         private void importeGlobalDescuento(int filaa)
         {
             Color colorToLeftSide = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-
             _workbookManager
-                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            fila++;
+                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
 
 
         }
@@ -840,11 +834,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
         private void importeGlobalImporte(int filaa)
         {
             Color colorToLeftSide = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-
             _workbookManager
-                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            fila++;
+                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
 
 
         }
@@ -853,21 +844,16 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
         private void importeGlobalSubTotalPesos(int filaa)
         {
             Color colorToLeftSide = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
             _workbookManager
-                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            fila++;
+                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
 
 
         }
         private void importeGlobalDescuentoPesos(int filaa)
         {
             Color colorToLeftSide = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-
             _workbookManager
-                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            fila++;
+                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
 
 
         }
@@ -875,12 +861,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Normal
         private void importeGlobalImportePesos(int filaa)
         {
             Color colorToLeftSide = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-
 
             _workbookManager
-                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            fila++;
+                .setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
 
 
         }

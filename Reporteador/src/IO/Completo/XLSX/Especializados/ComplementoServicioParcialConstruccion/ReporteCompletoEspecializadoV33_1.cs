@@ -440,10 +440,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private void importeGlobalSubTotal(int filaa)
         {
             Color RGB_COLOR_TOTAL = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
             // Fixed column 32 for the global subtotal, in white text on black.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
@@ -452,9 +450,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private void importeGlobalDescuento(int filaa)
         {
             Color RGB_COLOR_TOTAL = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
 
         }
         /// <summary>
@@ -463,9 +459,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private void importeGlobalImporte(int filaa)
         {
             Color RGB_COLOR_TOTAL = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
 
         }
         /// <summary>
@@ -474,11 +468,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private void importeGlobalSubTotalPesos(int filaa)
         {
             Color RGB_COLOR_TOTAL = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
             // The peso globals sit in columns 37 to 39, apart from the invoice-currency globals in
             // 32 to 34.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
 
         }
         /// <summary>
@@ -487,9 +479,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private void importeGlobalDescuentoPesos(int filaa)
         {
             Color RGB_COLOR_TOTAL = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
 
         }
         /// <summary>
@@ -498,9 +488,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         private void importeGlobalImportePesos(int filaa)
         {
             Color RGB_COLOR_TOTAL = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
 
         }
 

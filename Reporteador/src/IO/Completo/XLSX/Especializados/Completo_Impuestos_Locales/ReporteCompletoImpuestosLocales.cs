@@ -871,10 +871,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         private void importeGlobalSubTotal(int filaa)
         {
             System.Drawing.Color bgColor = Color.FromArgb(226, 219, 218);
-            int filaTemp = filaa;
-
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaTemp, this.columnaSubTotal, this._operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
-            filaTemp++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, this.columnaSubTotal, this._operacionesFinal.SubtotalGlobal, Color.White, Color.Black, null);
             // This advance is what puts Descuento and Importe in the next two columns.
             this.columnaSubTotal++;
         }
@@ -882,42 +879,32 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         private void importeGlobalDescuento(int filaa)
         {
             System.Drawing.Color bgColor = Color.FromArgb(226, 219, 218);
-            int filaTemp = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaTemp, this.columnaSubTotal, this._operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
-            filaTemp++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, this.columnaSubTotal, this._operacionesFinal.DescuentoGlobal, Color.White, Color.Black, null);
             this.columnaSubTotal++;
         }
         private void importeGlobalImporte(int filaa)
         {
             System.Drawing.Color bgColor = Color.FromArgb(226, 219, 218);
-            int filaTemp = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaTemp, this.columnaSubTotal, this._operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
-            filaTemp++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, this.columnaSubTotal, this._operacionesFinal.ImporteGlobal, Color.White, Color.Black, null);
             this.columnaSubTotal++;
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
         {
             System.Drawing.Color bgColor = Color.FromArgb(226, 219, 218);
-            int filaTemp = filaa;
             // By now columnaSubTotal is three past Subtotal, so +2 reaches the Subtotal Pesos
             // column.
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaTemp, this.columnaSubTotal + 2, this._operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
-            filaTemp++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, this.columnaSubTotal + 2, this._operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black, null);
         }
         private void importeGlobalDescuentoPesos(int filaa)
         {
             System.Drawing.Color bgColor = Color.FromArgb(226, 219, 218);
-            int filaTemp = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaTemp, this.columnaSubTotal + 3, this._operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
-            filaTemp++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, this.columnaSubTotal + 3, this._operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black, null);
         }
         private void importeGlobalImportePesos(int filaa)
         {
             System.Drawing.Color bgColor = Color.FromArgb(226, 219, 218);
-            int filaTemp = filaa;
-            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaTemp, this.columnaSubTotal + 4, this._operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
-            filaTemp++;
+            this._workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, this.columnaSubTotal + 4, this._operacionesFinal.ImportePesosGlobal, Color.White, Color.Black, null);
         }
         #endregion
         /// <summary>

@@ -725,59 +725,41 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         private void importeGlobalSubTotal(int filaa)
         {
             System.Drawing.Color BG_COLOR = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
 
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 32, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-
-            fila++;
         }
         private void importeGlobalDescuento(int filaa)
         {
             System.Drawing.Color BG_COLOR = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
 
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 33, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-
-            fila++;
         }
         private void importeGlobalImporte(int filaa)
         {
             System.Drawing.Color BG_COLOR = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
 
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 34, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-
-            fila++;
         }
 
         private void importeGlobalSubTotalPesos(int filaa)
         {
             System.Drawing.Color BG_COLOR = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
 
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 37, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-
-            fila++;
         }
 
         private void importeGlobalDescuentoPesos(int filaa)
         {
             System.Drawing.Color BG_COLOR = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
 
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 38, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-
-            fila++;
         }
 
         private void importeGlobalImportePesos(int filaa)
         {
             System.Drawing.Color BG_COLOR = Color.FromArgb(226, 219, 218);
-            int fila = filaa;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
 
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, 39, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-
-            fila++;
         }
  
 

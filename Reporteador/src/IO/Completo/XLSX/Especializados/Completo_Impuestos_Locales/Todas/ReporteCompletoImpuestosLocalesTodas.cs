@@ -815,50 +815,38 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         private void importeGlobalSubTotal(int filaa)
         {
             var colorND = Color.FromArgb(226, 219, 218);
-            int row = filaa;
             // White text on black marks this as a column total.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaSubTotal, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            row++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, columnaSubTotal, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
             columnaSubTotal++;
         }
         private void importeGlobalDescuento(int filaa)
         {
             var colorND = Color.FromArgb(226, 219, 218);
-            int row = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaSubTotal, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            row++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, columnaSubTotal, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
             columnaSubTotal++;
         }
         private void importeGlobalImporte(int filaa)
         {
             var colorND = Color.FromArgb(226, 219, 218);
-            int row = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaSubTotal, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            row++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, columnaSubTotal, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
             columnaSubTotal++;
         }
         private void importeGlobalSubTotalPesos(int filaa)
         {
             var colorND = Color.FromArgb(226, 219, 218);
-            int row = filaa;
             // columnaSubTotal already sits three past Subtotal here, so +2 reaches Subtotal Pesos.
             // This offset does not advance the column, and the next two methods rely on that.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaSubTotal + 2, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            row++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, columnaSubTotal + 2, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
         }
         private void importeGlobalDescuentoPesos(int filaa)
         {
             var colorND = Color.FromArgb(226, 219, 218);
-            int row = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaSubTotal + 3, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            row++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, columnaSubTotal + 3, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
         }
         private void importeGlobalImportePesos(int filaa)
         {
             var colorND = Color.FromArgb(226, 219, 218);
-            int row = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(row, columnaSubTotal + 4, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            row++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, columnaSubTotal + 4, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
         }
 
         /// <summary>

@@ -740,27 +740,21 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         {
             Color color = Color.FromArgb(226, 219, 218);
 
-            int fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, _columnaSubTotal, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, _columnaSubTotal, _operacionesFinal.SubtotalGlobal, Color.White, Color.Black);
             _columnaSubTotal = _columnaSubTotal + 1;
         }
         private void importeGlobalDescuento(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
 
-            int fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, _columnaSubTotal, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, _columnaSubTotal, _operacionesFinal.DescuentoGlobal, Color.White, Color.Black);
             _columnaSubTotal = _columnaSubTotal + 1;
         }
         private void importeGlobalImporte(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
 
-            int fila = filaa;
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, _columnaSubTotal, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, _columnaSubTotal, _operacionesFinal.ImporteGlobal, Color.White, Color.Black);
             _columnaSubTotal = _columnaSubTotal + 1;
         }
 
@@ -768,33 +762,27 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         {
             Color color = Color.FromArgb(226, 219, 218);
 
-            int fila = filaa;
             // After the three earlier calls, _columnaSubTotal points at the second Moneda column.
             // Adding 2 skips Moneda and Tipo de Cambio. For example, with Subtotal in column 38,
             // Moneda is in 41 and Subtotal Pesos in 43.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, _columnaSubTotal + 2, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, _columnaSubTotal + 2, _operacionesFinal.SubtotalPesosGlobal, Color.White, Color.Black);
         }
         private void importeGlobalDescuentoPesos(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
 
-            int fila = filaa;
             // Descuento Pesos is one column after Subtotal Pesos, so the offset is 3 from the
             // Moneda column.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, _columnaSubTotal + 3, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, _columnaSubTotal + 3, _operacionesFinal.DescuentoPesosGlobal, Color.White, Color.Black);
 
         }
         private void importeGlobalImportePesos(int filaa)
         {
             Color color = Color.FromArgb(226, 219, 218);
 
-            int fila = filaa;
             // Total Pesos is one column after Descuento Pesos, so the offset is 4 from the Moneda
             // column.
-            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(fila, _columnaSubTotal + 4, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
-            fila++;
+            _workbookManager.setCellValueBorderAndFontColorAndBackgroundColorAndFormatNumber(filaa, _columnaSubTotal + 4, _operacionesFinal.ImportePesosGlobal, Color.White, Color.Black);
         }
 
         /// <summary>
