@@ -56,7 +56,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
                 // before any header text is written into it.
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
                 this._workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor
-                    .SetColor(Color.FromArgb(65, 71, 72));
+                    .SetColor(RGB_COLOR_HEADER);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 this._workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

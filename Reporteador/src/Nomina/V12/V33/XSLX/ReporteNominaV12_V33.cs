@@ -88,7 +88,7 @@ namespace Reporteador.src.Nomina.V12.V33.XSLX
                 // the headers.
                 _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
                 _workbookManager.getWorksheet().Row(1).Style.Fill.BackgroundColor.SetColor(
-                    Color.FromArgb(65, 71, 72));
+                    RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
                 _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 

@@ -77,7 +77,7 @@ namespace Reporteador.src.IO.Nomina.V1._2.XLSX
                     .Style.Fill.PatternType = OfficeOpenXml.Style.ExcelFillStyle.Solid;
                 _workbookManager.getWorksheet()
                     .Row(1)
-                    .Style.Fill.BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                    .Style.Fill.BackgroundColor.SetColor(RGB_COLOR_HEADER);
                 _workbookManager.getWorksheet()
                     .Row(1)
                     .Style.Font.Color.SetColor(Color.White);

@@ -79,7 +79,7 @@ public class ReporterCompletoComplementoServicioParcialConstruccionV40 : IReport
             // font, including columns past the last header.
             _workbookManager.getWorksheet().Row(1).Style.Fill.PatternType = ExcelFillStyle.Solid;
             _workbookManager.getWorksheet().Row(1).Style.Fill
-                .BackgroundColor.SetColor(Color.FromArgb(65, 71, 72));
+                .BackgroundColor.SetColor(RGB_COLOR_HEADER);
             _workbookManager.getWorksheet().Row(1).Style.Font.Color.SetColor(Color.White);
             _workbookManager.getWorksheet().Row(1).Style.Font.Size = 12;
 
