@@ -17,6 +17,6 @@ namespace Negocio.src.Contratos.Impuesto_locales
         /// <summary>
         /// Returns a List filtered by uuid, idGuid and origin.
         /// </summary>
-        List<ImpuestoLocalRetenidoModel> getListWhereFirstOrDefault(IEnumerable<ImpuestoLocalRetenidoModel> ImpuestoLocales, string uuid, string idGuidImpuestosLocal, string TipoProcedencia);
+        List<ImpuestoLocalRetenidoModel> getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(IEnumerable<ImpuestoLocalRetenidoModel> ImpuestoLocales, string uuid, string idGuidImpuestosLocal, string TipoProcedencia);
     }
 }

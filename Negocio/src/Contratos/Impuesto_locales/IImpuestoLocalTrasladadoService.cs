@@ -17,6 +17,6 @@ namespace Negocio.src.Contratos.Impuesto_locales
         /// <summary>
         /// Filters the loaded sequence by uuid, idGuid and TipoProcedencia.
         /// </summary>
-        List<ImpuestoLocalTrasladadoModel> getListWhereFirstOrDefault(IEnumerable<ImpuestoLocalTrasladadoModel> ImpuestoLocales, string uuid, string idGuidImpuestosLocal, string TipoProcedencia);
+        List<ImpuestoLocalTrasladadoModel> getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(IEnumerable<ImpuestoLocalTrasladadoModel> ImpuestoLocales, string uuid, string idGuidImpuestosLocal, string TipoProcedencia);
     }
 }

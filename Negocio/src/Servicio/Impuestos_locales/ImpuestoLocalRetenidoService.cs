@@ -111,7 +111,7 @@ namespace Negocio.src.Servicio.Impuestos_locales
         /// Filters an in-memory sequence by invoice id, parent tax guid and source, all by exact
         /// string equality, so a null argument only matches null fields.
         /// </summary>
-        public List<ImpuestoLocalRetenidoModel> getListWhereFirstOrDefault(IEnumerable<ImpuestoLocalRetenidoModel> ImpuestoLocalesRetenidos, string uuid, string idGuidImpuestoLocal, string TipoProcedencia)
+        public List<ImpuestoLocalRetenidoModel> getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(IEnumerable<ImpuestoLocalRetenidoModel> ImpuestoLocalesRetenidos, string uuid, string idGuidImpuestoLocal, string TipoProcedencia)
         {
             List<ImpuestoLocalRetenidoModel> lstOut = null;
             var impuestoLocalRetenido = ImpuestoLocalesRetenidos.Where(ImpuestosLocal => ImpuestosLocal.UUID == uuid && ImpuestosLocal.IdGuidImpuestoLocal == idGuidImpuestoLocal

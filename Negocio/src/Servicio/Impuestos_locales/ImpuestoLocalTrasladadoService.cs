@@ -102,7 +102,7 @@ namespace Negocio.src.Servicio.Impuestos_locales
         /// Exact match on invoice id, parent tax guid and source; returns a materialised list,
         /// empty when nothing matches.
         /// </summary>
-        public List<ImpuestoLocalTrasladadoModel> getListWhereFirstOrDefault(IEnumerable<ImpuestoLocalTrasladadoModel> ImpuestoLocalesTraslados, string uuid, string idGuidImpuestoLocal, string TipoProcedencia)
+        public List<ImpuestoLocalTrasladadoModel> getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(IEnumerable<ImpuestoLocalTrasladadoModel> ImpuestoLocalesTraslados, string uuid, string idGuidImpuestoLocal, string TipoProcedencia)
         {
 
             List<ImpuestoLocalTrasladadoModel> lstOut = null;

@@ -98,7 +98,7 @@ namespace Reporteador.src.Mapping.Adaptadores.Local
                                 // Children are matched by both the UUID and the parent's
                                 // IdGuidImpuestoLocal.
                                 impuestos_locales.ImpuestoLocalTraslados = _trasladadosService
-                                            .getListWhereFirstOrDefault(_impuestoLocalTrasladado, uuid, impuestos_locales?.IdGuidImpuestoLocal, _tipoProcedencia);
+                                            .getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(_impuestoLocalTrasladado, uuid, impuestos_locales?.IdGuidImpuestoLocal, _tipoProcedencia);
                             }
                                 
                         }
@@ -107,7 +107,7 @@ namespace Reporteador.src.Mapping.Adaptadores.Local
                             if(_impuestoLocalRetenidos.Count()  > 0)
                             {
                                 impuestos_locales.ImpuestoLocalRetenidos = _retenidosService
-                                            .getListWhereFirstOrDefault(_impuestoLocalRetenidos, uuid, impuestos_locales?.IdGuidImpuestoLocal, _tipoProcedencia);
+                                            .getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(_impuestoLocalRetenidos, uuid, impuestos_locales?.IdGuidImpuestoLocal, _tipoProcedencia);
                             }
                                 
                         }

@@ -51,8 +51,8 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33
                     var impuestoLocal = _impuestoLocalService.getListWhereFirstOrDefault(impuestosLocales, comprobante.UUID, _tipoProcedencia);
                     if (impuestoLocal != null)
                     {
-                        impuestoLocal.ImpuestoLocalTraslados = _trasladadoService.getListWhereFirstOrDefault(trasladados, comprobante.UUID, impuestoLocal.IdGuidImpuestoLocal, _tipoProcedencia);
-                        impuestoLocal.ImpuestoLocalRetenidos = _retenidoService.getListWhereFirstOrDefault(retenidos, comprobante.UUID, impuestoLocal.IdGuidImpuestoLocal, _tipoProcedencia);
+                        impuestoLocal.ImpuestoLocalTraslados = _trasladadoService.getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(trasladados, comprobante.UUID, impuestoLocal.IdGuidImpuestoLocal, _tipoProcedencia);
+                        impuestoLocal.ImpuestoLocalRetenidos = _retenidoService.getListWhereUUIDAndIdGuidImpuestosLocalAndTipoProcedencia(retenidos, comprobante.UUID, impuestoLocal.IdGuidImpuestoLocal, _tipoProcedencia);
                         comprobante.ImpuestoLocalModel = impuestoLocal;
                     }
                 }
