@@ -14,7 +14,9 @@ namespace Tests.DataMigrations
     {
         /// <summary>
         /// The program's migration entry builds the schema on an empty MariaDB database: the
-        /// tables that the AccesoDatos repositories query are there afterwards.
+        /// tables that the AccesoDatos repositories query are there afterwards, the waybill and
+        /// withholding tables whose migrations need their version attribute and a foreign key name
+        /// of their own among them.
         /// </summary>
         [Fact]
         public void Migration_EmptyMariaDb_CreatesTheTablesTheRepositoriesQuery()
@@ -26,14 +28,17 @@ namespace Tests.DataMigrations
 
             Assert.True(migracion.isCorrect());
             var tablas = Tablas(connectionString);
-            foreach (var tabla in new[] { "cfdi_sat", "Comprobantes", "Conceptos", "cfdi_local", "cfdi_todos", "CartaPorteMercancias", "Premios", "comercioDestinatarios", "comercioDestinatarioDomicilio", "PagoTrasladosDR", "PagosTotales" })
+            foreach (var tabla in new[] { "cfdi_sat", "Comprobantes", "Conceptos", "cfdi_local", "cfdi_todos", "CartaPorteMercancias", "Premios", "comercioDestinatarios", "comercioDestinatarioDomicilio", "PagoTrasladosDR", "PagosTotales",
+                "CartaPorteUbicacion", "CartaPorteMercanciasTransporteAereo", "CartaPorteMercanciasMercancia", "CartaPorteAutotransporteRemolque", "Enajenaciones" })
                 Assert.Contains(tabla, tablas, System.StringComparer.OrdinalIgnoreCase);
         }
 
         /// <summary>
         /// Rolling the schema back to version 84 undoes the later migrations that only added or
         /// widened columns or dropped a foreign key without dropping their tables: a stored SAT
-        /// listing row stays. The rollback then goes on to version 0.
+        /// listing row stays, and so do comercioReceptores and ConsultasWSSAT, of which 89 and 124
+        /// alter only columns. The rollback then goes on to version 0, through 86, whose table 94
+        /// leaves in place.
         /// </summary>
         [Fact]
         public void Rollback_MigrationsThatOnlyAlterTables_KeepTheRowsAndReachVersionZero()
@@ -62,6 +67,8 @@ namespace Tests.DataMigrations
                     connection.Open();
                     Assert.Equal(1L, new MySqlCommand("SELECT COUNT(*) FROM cfdi_sat", connection).ExecuteScalar());
                 }
+                Assert.Contains("comercioReceptores", Tablas(connectionString), System.StringComparer.OrdinalIgnoreCase);
+                Assert.Contains("ConsultasWSSAT", Tablas(connectionString), System.StringComparer.OrdinalIgnoreCase);
 
                 runner.MigrateDown(0);
             }
