@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Timers;
 using System.Windows.Forms;
@@ -331,6 +332,7 @@ namespace KimtToo.VisualReactive
 
         /// <summary>
         /// Transfrom a string with a Binary to object
+        /// <para>Only string, a primitive type, decimal or DateTime is read back; any other type throws SerializationException</para>
         /// </summary>
         /// <param name="base64String"></param>
         /// <returns></returns>
@@ -341,7 +343,26 @@ namespace KimtToo.VisualReactive
             {
                 ms.Write(bytes, 0, bytes.Length);
                 ms.Position = 0;
-                return new BinaryFormatter().Deserialize(ms);
+                return new BinaryFormatter() { Binder = new StateBinder() }.Deserialize(ms);
+            }
+        }
+
+        /// <summary>
+        /// Binds only string, the primitive types, decimal and DateTime (the values Broadcast turns a control's text into)
+        /// </summary>
+        internal class StateBinder : SerializationBinder
+        {
+            private static readonly Type[] types = { typeof(bool), typeof(char), typeof(sbyte), typeof(byte), typeof(short), typeof(ushort), typeof(int), typeof(uint),
+                typeof(long), typeof(ulong), typeof(float), typeof(double), typeof(decimal), typeof(DateTime), typeof(string) };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                foreach (Type type in types)
+                {
+                    if (type.FullName == typeName)
+                        return type;
+                }
+                throw new SerializationException("Type not allowed: " + typeName);
             }
         }
     }

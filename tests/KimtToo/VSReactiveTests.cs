@@ -1,4 +1,6 @@
 using KimtToo.VisualReactive;
+using System;
+using System.Runtime.Serialization;
 using Xunit;
 
 namespace Tests.KimtToo
@@ -13,6 +15,16 @@ namespace Tests.KimtToo
             VSReactive<string>.SetState("estado-prueba", "nuevo");
             Assert.Equal("nuevo", seen);
             Assert.Equal("nuevo", VSReactive<string>.GetState("estado-prueba"));
+        }
+
+        [Fact]
+        public void StringToObjectReadsBackStateValuesAndNoOtherType()
+        {
+            DateTime fecha = new DateTime(2024, 5, 1);
+            Assert.Equal("nuevo", VSReactive.StringToObject(VSReactive.ObjectToString("nuevo")));
+            Assert.Equal(42, VSReactive.StringToObject(VSReactive.ObjectToString(42)));
+            Assert.Equal(fecha, VSReactive.StringToObject(VSReactive.ObjectToString(fecha)));
+            Assert.Throws<SerializationException>(() => VSReactive.StringToObject(VSReactive.ObjectToString(new Version(1, 2))));
         }
     }
 }
