@@ -1,5 +1,8 @@
 using DrariVex;
 using DrariVex.Impl;
+using DrariVex.Impl.Http;
+using DrariVex.Impl.Utils;
+using GarvoTra;
 using System;
 using Xunit;
 
@@ -18,6 +21,22 @@ namespace Tests.Clients
                 Assert.Equal("/drarivex/v2/login", server.Requests[0].Url.AbsolutePath);
                 Assert.Contains("rfc=AAA010101AAA", server.Requests[0].Body);
                 Assert.Contains("servicio=CSRN", server.Requests[0].Body);
+            }
+        }
+
+        [Fact]
+        public void PostThroughAProxySendsItsForm()
+        {
+            using (var server = new LocalServer("DRARIVEX_URL", r => LocalServer.Answer(200, "{\"token\":\"t\"}")))
+            {
+                var proxy = new Proxy { IsProxy = true, Host = "127.0.0.1", Port = new Uri(server.Url).Port };
+                Request request = new RequestFactory().newLoginRequest(new Credenciales { UserName = "AAA010101AAA", Password = "secreto" });
+                request.setProxy(proxy);
+                Assert.Equal(200, new UserAgent().open(request).Code);
+                request = new RequestFactory().newLoginRequest(new Credenciales { UserName = "AAA010101AAA", Password = "secreto" });
+                request.setProxy(proxy);
+                Assert.Equal(200, new UserAgent().openAsync(request).GetAwaiter().GetResult().Code);
+                Assert.Contains("rfc=AAA010101AAA", server.Requests[1].Body);
             }
         }
     }

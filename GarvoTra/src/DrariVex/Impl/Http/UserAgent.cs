@@ -33,8 +33,8 @@ namespace DrariVex.Impl.Http
             _streamReader = null;
         }
         /// <summary>
-        /// Sends the request synchronously and wraps the raw result in a Response; the body is
-        /// written before the proxy is set.
+        /// Sends the request synchronously and wraps the raw result in a Response; the proxy is
+        /// set before the body is written.
         /// </summary>
         public Response open(Request request)
         {
@@ -49,6 +49,14 @@ namespace DrariVex.Impl.Http
                 _httpWebRequest.PreAuthenticate = true;
                 _httpWebRequest.Headers["Authorization"] = "Bearer " + request.Token;
                 _httpWebRequest.Headers["cache-control"] = "no-cache";
+                // The proxy is applied only when a Proxy object is given and its IsProxy flag is true.
+                if (request.getProxy() != null)
+                {
+                    if (request.getProxy().IsProxy)
+                    {
+                        _httpWebRequest.Proxy = getProxy(request.getProxy().Host, request.getProxy().Port);
+                    }
+                }
             }
             else
             {
@@ -64,10 +72,16 @@ namespace DrariVex.Impl.Http
                 // MediaType follows the request.
                 _httpWebRequest.ContentType = "application/x-www-form-urlencoded; charset=utf-8 ";
                 _httpWebRequest.MediaType = request.Media.ToString();
-                
+                if (request.getProxy() != null)
+                {
+                    if (request.getProxy().IsProxy)
+                    {
+                        _httpWebRequest.Proxy = getProxy(request.getProxy().Host, request.getProxy().Port);
+                    }
+                }
 
-                // Writing the body opens the request stream, so every header must be set before
-                // this switch.
+                // Writing the body opens the request stream, so every header and the proxy must be
+                // set before this switch.
                 switch (request.Media)
                 {
                     case Request.MediaType.JSON:
@@ -84,15 +98,6 @@ namespace DrariVex.Impl.Http
                 }
             }
 
-            // The proxy is applied only when a Proxy object is given and its IsProxy flag is true.
-            if (request.getProxy() != null)
-            {
-                if (request.getProxy().IsProxy)
-                {
-                    _httpWebRequest.Proxy = getProxy(request.getProxy().Host, request.getProxy().Port);
-                }
-            }
-
             _httpWebRequest.AllowAutoRedirect = true;
             _httpWebResponse = null;
 
@@ -103,7 +108,7 @@ namespace DrariVex.Impl.Http
 
         }
         /// <summary>
-        /// Async twin of open with the same header, body and proxy order.
+        /// Async twin of open with the same header, proxy and body order.
         /// </summary>
         public async Task<Response> openAsync(Request request)
         {
@@ -117,6 +122,13 @@ namespace DrariVex.Impl.Http
                 _httpWebRequest.PreAuthenticate = true;
                 _httpWebRequest.Headers["Authorization"] = "Bearer " + request.Token;
                 _httpWebRequest.Headers["cache-control"] = "no-cache";
+                if (request.getProxy() != null)
+                {
+                    if (request.getProxy().IsProxy)
+                    {
+                        _httpWebRequest.Proxy = getProxy(request.getProxy().Host, request.getProxy().Port);
+                    }
+                }
             }
             else
             {
@@ -130,6 +142,13 @@ namespace DrariVex.Impl.Http
                 _httpWebRequest.Headers["cache-control"] = "no-cache";
                 _httpWebRequest.ContentType = "application/x-www-form-urlencoded; charset=utf-8 ";
                 _httpWebRequest.MediaType = request.Media.ToString();
+                if (request.getProxy() != null)
+                {
+                    if (request.getProxy().IsProxy)
+                    {
+                        _httpWebRequest.Proxy = getProxy(request.getProxy().Host, request.getProxy().Port);
+                    }
+                }
 
 
                 switch (request.Media)
@@ -143,14 +162,6 @@ namespace DrariVex.Impl.Http
 
                     default:
                         throw new InvalidOperationException("method not handled");
-                }
-            }
-
-            if (request.getProxy() != null)
-            {
-                if (request.getProxy().IsProxy)
-                {
-                    _httpWebRequest.Proxy = getProxy(request.getProxy().Host, request.getProxy().Port);
                 }
             }
 
