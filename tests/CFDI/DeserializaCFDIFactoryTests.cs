@@ -185,6 +185,36 @@ namespace Tests.CFDI
             }
         }
 
+        /// <summary>
+        /// A 3.x concept with its property account: the account reaches the list that the storing and
+        /// printing code read, whatever the version.
+        /// </summary>
+        [Theory]
+        [InlineData("3.0")]
+        public void ThePropertyAccountOfAConceptIsKept(string version)
+        {
+            string path = Escribir(
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" version=""" + version + @""" serie=""A"" folio=""1"" fecha=""2014-01-05T10:00:00"" sello=""c2VsbG8="" formaDePago=""Pago en una sola exhibicion"" noCertificado=""00001000000500000001"" certificado=""Y2VydA=="" subTotal=""1000.00"" total=""1000.00"" tipoDeComprobante=""ingreso"" metodoDePago=""Transferencia"" LugarExpedicion=""Mexico"">
+  <cfdi:Emisor rfc=""EKU9003173C9"" nombre=""ESCUELA KEMPER URGATE""><cfdi:RegimenFiscal Regimen=""601""/></cfdi:Emisor>
+  <cfdi:Receptor rfc=""XIA190128J61"" nombre=""XENON INDUSTRIAL ARTICLES""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto cantidad=""1"" unidad=""No aplica"" descripcion=""Renta"" valorUnitario=""1000.00"" importe=""1000.00""><cfdi:CuentaPredial numero=""12345""/></cfdi:Concepto>
+  </cfdi:Conceptos>
+  <cfdi:Impuestos/>
+</cfdi:Comprobante>");
+            try
+            {
+                var concepto = Assert.Single(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getConceptos());
+
+                Assert.Equal("12345", Assert.Single(concepto.getListaCuentaPredial()).getNumero());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void APagos20PagoMissingItsAmountDoesNotLoseTheNextPago()
         {

@@ -113,6 +113,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador
         {
             ConversorCuentaPredialDeserializador conversorCuenta = new ConversorCuentaPredialDeserializador();
             CuentaPredial cuenta = conversorCuenta.deserializadorr(nodoCuentaPredial);
+            concepto.addCuentaPredial(cuenta);
         }
         private void deserializarParte(XmlNodeList nodoParte, Concepto concepto)
         {
