@@ -191,6 +191,7 @@ namespace Tests.CFDI
         /// </summary>
         [Theory]
         [InlineData("3.0")]
+        [InlineData("3.2")]
         public void ThePropertyAccountOfAConceptIsKept(string version)
         {
             string path = Escribir(

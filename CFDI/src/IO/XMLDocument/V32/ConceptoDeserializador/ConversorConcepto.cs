@@ -110,6 +110,7 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador
         {
             CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.CuentaPredialDeserializador.ConversorCuentaPredialDeserializador conversorCuenta = new CuentaPredialDeserializador.ConversorCuentaPredialDeserializador();
             CuentaPredial cuenta = conversorCuenta.deserializadorr(nodoCuentaPredial);
+            concepto.addCuentaPredial(cuenta);
         }
         private void deserializarParte(XmlNodeList nodoParte, Concepto concepto)
         {
