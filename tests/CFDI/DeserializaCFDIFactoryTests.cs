@@ -192,9 +192,18 @@ namespace Tests.CFDI
         [Theory]
         [InlineData("3.0")]
         [InlineData("3.2")]
+        [InlineData("3.3")]
         public void ThePropertyAccountOfAConceptIsKept(string version)
         {
-            string path = Escribir(
+            string path = Escribir(version == "3.3" ?
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" Version=""3.3"" Serie=""A"" Folio=""1"" Fecha=""2019-01-05T10:00:00"" Sello=""c2VsbG8="" FormaPago=""03"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" SubTotal=""1000.00"" Moneda=""MXN"" Total=""1000.00"" TipoDeComprobante=""I"" MetodoPago=""PUE"" LugarExpedicion=""06600"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" UsoCFDI=""G03""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""80131500"" Cantidad=""1"" ClaveUnidad=""E48"" Descripcion=""Renta"" ValorUnitario=""1000.00"" Importe=""1000.00""><cfdi:CuentaPredial Numero=""12345""/></cfdi:Concepto>
+  </cfdi:Conceptos>
+</cfdi:Comprobante>" :
 @"<?xml version=""1.0"" encoding=""UTF-8""?>
 <cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" version=""" + version + @""" serie=""A"" folio=""1"" fecha=""2014-01-05T10:00:00"" sello=""c2VsbG8="" formaDePago=""Pago en una sola exhibicion"" noCertificado=""00001000000500000001"" certificado=""Y2VydA=="" subTotal=""1000.00"" total=""1000.00"" tipoDeComprobante=""ingreso"" metodoDePago=""Transferencia"" LugarExpedicion=""Mexico"">
   <cfdi:Emisor rfc=""EKU9003173C9"" nombre=""ESCUELA KEMPER URGATE""><cfdi:RegimenFiscal Regimen=""601""/></cfdi:Emisor>

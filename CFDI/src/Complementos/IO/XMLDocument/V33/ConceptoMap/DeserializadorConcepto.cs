@@ -233,6 +233,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
                     DeserializadorCuentaPredial DCuentaPredial = new DeserializadorCuentaPredial();
                     CuentaPredial cuentaPredial = DCuentaPredial.deserializarCuentaPredial(_nodoCuentaPredial);
                     concepto.setCuentaPredial(cuentaPredial);
+                    concepto.addCuentaPredial(cuentaPredial);
                 }
             }
             catch (Exception)
