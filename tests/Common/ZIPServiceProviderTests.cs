@@ -1,6 +1,10 @@
+using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Reflection;
+using System.Text;
+using Common.src.IO;
 using Common.src.IO.FileStream;
 using Xunit;
 
@@ -40,6 +44,29 @@ namespace Tests.Common
             var provider = new ZIPServiceProvider(Path.Combine(raiz, "XMLs"));
 
             Assert.ThrowsAny<System.Exception>(() => provider.decompress(zip, Path.Combine(raiz, "unzip")));
+        }
+
+        /// <summary>
+        /// The store behind the extraction: a name already taken in the folder drawn is written to the
+        /// new folder whose path is returned, and a copy whose source is missing returns no path.
+        /// </summary>
+        [Fact]
+        public void AStoredPathNamesTheWrittenFileOrNothing()
+        {
+            string raiz = Path.Combine(Path.GetTempPath(), "fs045");
+            if (Directory.Exists(raiz))
+                Directory.Delete(raiz, true);
+            // Two stores drawing the same folders, so the second finds A.xml already there.
+            var primero = new FSFileManagerServiceProvider(raiz);
+            var segundo = new FSFileManagerServiceProvider(raiz);
+            foreach (var store in new[] { primero, segundo })
+                typeof(FSFileManagerServiceProvider).GetField("random", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(store, new Random(45));
+
+            primero.storeFile("A.xml", null, false, Encoding.ASCII.GetBytes("<a/>"));
+            string uri = segundo.storeFile("A.xml", null, false, Encoding.ASCII.GetBytes("<b/>"));
+
+            Assert.Equal("<b/>", File.ReadAllText(uri).Trim());
+            Assert.Equal("", segundo.storeFile("B.xml", Path.Combine(raiz, "no-existe.xml"), true));
         }
 
         /// <summary>A fresh folder holding paquete.zip, a package with one XML, ABC.xml; returns the package's path.</summary>

@@ -56,8 +56,8 @@ namespace Common.src.IO
         }
 
         /// <summary>
-        /// Returns the stored path, or a partial or empty path if an exception was caught, since
-        /// failures are only logged.
+        /// Returns the stored path, an empty path when nothing could be written, or a partial or
+        /// empty path if an exception was caught, since failures are only logged.
         /// </summary>
         public string storeFile(string name, string pathFile, bool isCopyToDirectory, byte[] data = null)
         {
@@ -94,8 +94,8 @@ namespace Common.src.IO
                 }
 
                 // True means the target already existed (createFile) or the source was missing
-                // (copy). A new random folder is then made and its path returned, but nothing is
-                // written there.
+                // (copy). A new random folder is then made and the file written there; when that
+                // fails too (a missing source), no path is returned.
                 if (isExists)
                 {
 
@@ -104,6 +104,10 @@ namespace Common.src.IO
 
                     uri = folderPath + name;
                     createDirectory(folderPath);
+                    if (isCopyToDirectory ? createFileCopyToDirectory(pathFile, uri) : createFile(uri, data))
+                    {
+                        uri = "";
+                    }
                    
                 }
 
@@ -158,6 +162,10 @@ namespace Common.src.IO
 
                     uri = folderPath + name;
                     await Task.Run(() => createDirectory(folderPath));
+                    if (isCopyToDirectory ? await Task.Run(() => createFileCopyToDirectory(pathFile, uri)) : await createFileAsync(uri, data))
+                    {
+                        uri = "";
+                    }
 
                 }
 
