@@ -43,13 +43,9 @@ namespace Common.src.Utilerias.CFDI
             return new RiesgoPuestoUtil("4", CLASE_IV);
         }
 
-        /// <summary>
-        /// The key passed here is "05", two characters, while the other classes use single digits.
-        /// Comparisons against a stored key must use this exact string.
-        /// </summary>
         public static RiesgoPuestoUtil _CLASE_V()
         {
-            return new RiesgoPuestoUtil("05", CLASE_V);
+            return new RiesgoPuestoUtil("5", CLASE_V);
         }
 
         public static RiesgoPuestoUtil _NO_APLICA()
