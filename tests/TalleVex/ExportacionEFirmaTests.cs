@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Common.src.Model.Certificados;
 using Common.src.Utilerias.Security;
@@ -97,6 +98,65 @@ namespace Tests.TalleVex
             Assert.True(File.Exists(destino + @"\" + ProcesarAutomaticoTests.Uuid + ".pdf"));
         }
 
+        /// <summary>
+        /// e.firma download screen, "update every request" with two pending requests whose
+        /// refreshes overlap (the first verification answers after the second request has
+        /// started): each request keeps its own status and CFDI count.
+        /// </summary>
+        [Fact]
+        public void ActualizarTodas_ConConsultasQueSeCruzan_GuardaCadaEstatusEnSuConsulta()
+        {
+            var conexion = Importacion.Importar("efirma_actualizar", new[] { "EKU9003173C9" }).getConnection();
+            var configuracion = global::Negocio.Startup.Configuracion;
+            string firmas = Path.Combine(Path.GetTempPath(), "efirma_actualizar", "Firma");
+            Directory.CreateDirectory(firmas);
+            SatListener.EFirmaDePrueba(Path.Combine(firmas, "firma.cer"), Path.Combine(firmas, "firma.key"), "EKU9003173C9", "clave");
+            var firma = new EFirma(Path.Combine(firmas, "firma.cer"), Path.Combine(firmas, "firma.key"), EncryptAESHelp.EncryptKey("clave"), firmas).load();
+            firma.RazonSocial = "ESCUELA KEMPER URGATE";
+            new FirmaService(conexion, configuracion).add(firma);
+            var consultas = new ConsultasWSSATService(conexion, configuracion);
+            const string terminada = "11111111-1111-1111-1111-111111111111", enProceso = "22222222-2222-2222-2222-222222222222";
+            foreach (string solicitud in new[] { terminada, enProceso })
+                consultas.add(new ConsultaWSSATModel
+                {
+                    UUID = solicitud, RFCSolicitante = "EKU9003173C9", FechaInicio = new DateTime(2024, 1, 1), FechaFinal = new DateTime(2024, 1, 31),
+                    TipoSolicitud = "CFDI", Tipo = "1", Estatus = "1", Descripcion = "5000", TotalCFDIS = 0,
+                });
+            int verificaciones = 0;
+            const string verifica = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><VerificaSolicitudDescargaResponse xmlns=\"http://DescargaMasivaTerceros.sat.gob.mx\"><VerificaSolicitudDescargaResult CodEstatus=\"5000\" EstadoSolicitud=\"{0}\" CodigoEstadoSolicitud=\"5000\" NumeroCFDIs=\"{1}\" Mensaje=\"Solicitud Aceptada\"></VerificaSolicitudDescargaResult></VerificaSolicitudDescargaResponse></s:Body></s:Envelope>";
+            using (SatListener sat = new SatListener((accion, cuerpo) =>
+            {
+                if (!accion.EndsWith("/VerificaSolicitudDescarga"))
+                    return Responder(accion, "");
+                // The first verification answers after the next request has begun its own (10 s apart, each after a 5 s pause).
+                if (Interlocked.Increment(ref verificaciones) == 1)
+                    Thread.Sleep(12000);
+                return cuerpo.Contains(terminada) ? string.Format(verifica, "3", "7") : string.Format(verifica, "2", "0");
+            }))
+            using (var pantalla = new FormListadoWSSAT(conexion, uuidProcesandos: new System.Collections.Generic.List<string>()))
+            {
+                Environment.SetEnvironmentVariable(WSDescargaMasivaSAT.src.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    pantalla.Show();
+                    // The button pauses the automatic refresh for the batch and starts it again at its end.
+                    ReportesMenuTests.Atender(() =>
+                    {
+                        ReportesMenuTests.Boton(pantalla, "button1");
+                        Esperar(() => pantalla.timerWSSAT.Enabled, 600);
+                    });
+                }
+                finally
+                {
+                    Environment.SetEnvironmentVariable(WSDescargaMasivaSAT.src.ConfiguracionWS.URL_SETTING, null);
+                }
+            }
+
+            Assert.Equal(2, verificaciones);
+            Assert.Equal(("3", 7), (consultas.get(terminada).Estatus, consultas.get(terminada).TotalCFDIS));
+            Assert.Equal(("2", 0), (consultas.get(enProceso).Estatus, consultas.get(enProceso).TotalCFDIS));
+        }
+
         /// <summary>The SAT's bulk download (sign-in, a finished request of one package, the package) and its CFDI status.</summary>
         private static string Responder(string accion, string paquete)
         {
@@ -110,9 +170,9 @@ namespace Tests.TalleVex
             return Importacion.Vigente;
         }
 
-        private static void Esperar(Func<bool> listo)
+        private static void Esperar(Func<bool> listo, int veces = 300)
         {
-            for (int i = 0; i < 300 && !listo(); i++)
+            for (int i = 0; i < veces && !listo(); i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(100);

@@ -670,32 +670,32 @@ namespace TalleVex.src.Formularios.WS_SAT
                 Thread.Sleep(5000);
             }
             _doWorkerFormInfoCarga.Mensaje = "Actualizando la consulta: " + uuid;
-            _impl = new ConsultaSATImpl(configuracion);
-            await _impl.consultaAutenticaciónAndVerificarImplAsync(parametrosBusqueda, uuid);
+            IConsultaSATImpl impl = new ConsultaSATImpl(configuracion);
+            await impl.consultaAutenticaciónAndVerificarImplAsync(parametrosBusqueda, uuid);
             ConsultaWSSATModel consultaModel = null;
             try
             {
                 consultaModel = new ConsultaWSSATModel();
-                _status = _impl.getVerificarService().getEstadoSolicitud();
+                _status = impl.getVerificarService().getEstadoSolicitud();
                 _uuidConsulta = uuid;
-                _totalXml = Convert.ToInt32(_impl.getVerificarService().getNumeroCFDI());
+                _totalXml = Convert.ToInt32(impl.getVerificarService().getNumeroCFDI());
                 consultaModel.UUID = uuid;
-                consultaModel.RFCSolicitante = _impl.getParametrosSAT().RFCSolicitane.getValor();
-                consultaModel.FechaInicio = Convert.ToDateTime(_impl.getParametrosSAT().FechaInicial);
-                consultaModel.FechaFinal = Convert.ToDateTime(_impl.getParametrosSAT().FechaFinal);
-                consultaModel.TipoSolicitud = _impl.getParametrosSAT().TipoSolicitud.ToString();
-                consultaModel.RFCEmisor = _impl.getParametrosSAT().RFCEmisor != null ? _impl.getParametrosSAT().RFCEmisor.getValor() : "";
-                consultaModel.RFCReceptor = _impl.getParametrosSAT().RFCReceptor != null ? _impl.getParametrosSAT().RFCReceptor.getValor() : "";
-                consultaModel.Estatus = _status;
-                consultaModel.Descripcion = _impl.getVerificarService().getCodigoEstadoSolicitud();
+                consultaModel.RFCSolicitante = impl.getParametrosSAT().RFCSolicitane.getValor();
+                consultaModel.FechaInicio = Convert.ToDateTime(impl.getParametrosSAT().FechaInicial);
+                consultaModel.FechaFinal = Convert.ToDateTime(impl.getParametrosSAT().FechaFinal);
+                consultaModel.TipoSolicitud = impl.getParametrosSAT().TipoSolicitud.ToString();
+                consultaModel.RFCEmisor = impl.getParametrosSAT().RFCEmisor != null ? impl.getParametrosSAT().RFCEmisor.getValor() : "";
+                consultaModel.RFCReceptor = impl.getParametrosSAT().RFCReceptor != null ? impl.getParametrosSAT().RFCReceptor.getValor() : "";
+                consultaModel.Estatus = impl.getVerificarService().getEstadoSolicitud();
+                consultaModel.Descripcion = impl.getVerificarService().getCodigoEstadoSolicitud();
                 consultaModel.PathPfxFull = parametrosBusqueda.FirmaModel.PathPxfFull;
                 consultaModel.Password = parametrosBusqueda.FirmaModel.Password;
                 consultaModel.Tipo = consultaWSSAT.Tipo;
-                consultaModel.TotalCFDIS = _totalXml;
+                consultaModel.TotalCFDIS = Convert.ToInt32(impl.getVerificarService().getNumeroCFDI());
                 // The model is built anew, so any field not copied here is saved at its default.
                 // FechaProcesado is carried over from the stored row for that reason.
                 consultaModel.FechaProcesado = consultaWSSAT.FechaProcesado;
-                consultaModel.RFCReceptores = _impl.getParametrosSAT().RFCReceptores;
+                consultaModel.RFCReceptores = impl.getParametrosSAT().RFCReceptores;
 
                 if (consultaModel.UUID != null || consultaModel.Estatus != "0")
                 {
@@ -760,31 +760,31 @@ namespace TalleVex.src.Formularios.WS_SAT
                     Thread.Sleep(5000);
                 }
 
-                _impl = new ConsultaSATImpl(configuracion);
-                await _impl.consultaAutenticaciónAndVerificarImplAsync(parametrosBusqueda, uuid);
+                IConsultaSATImpl impl = new ConsultaSATImpl(configuracion);
+                await impl.consultaAutenticaciónAndVerificarImplAsync(parametrosBusqueda, uuid);
                 ConsultaWSSATModel consultaModel = null;
                 try
                 {
                     consultaModel = new ConsultaWSSATModel();
-                    _status = _impl.getVerificarService().getEstadoSolicitud();
+                    _status = impl.getVerificarService().getEstadoSolicitud();
                     _uuidConsulta = uuid;
-                    _totalXml = Convert.ToInt32(_impl.getVerificarService().getNumeroCFDI());
+                    _totalXml = Convert.ToInt32(impl.getVerificarService().getNumeroCFDI());
 
                     consultaModel.UUID = uuid;
-                    consultaModel.RFCSolicitante = _impl.getParametrosSAT().RFCSolicitane.getValor();
-                    consultaModel.FechaInicio = Convert.ToDateTime(_impl.getParametrosSAT().FechaInicial);
-                    consultaModel.FechaFinal = Convert.ToDateTime(_impl.getParametrosSAT().FechaFinal);
-                    consultaModel.TipoSolicitud = _impl.getParametrosSAT().TipoSolicitud.ToString();
-                    consultaModel.RFCEmisor = _impl.getParametrosSAT().RFCEmisor != null ? _impl.getParametrosSAT().RFCEmisor.getValor() : "";
-                    consultaModel.RFCReceptor = _impl.getParametrosSAT().RFCReceptor != null ? _impl.getParametrosSAT().RFCReceptor.getValor() : "";
-                    consultaModel.Estatus = _status;
-                    consultaModel.Descripcion = _impl.getVerificarService().getCodigoEstadoSolicitud();
+                    consultaModel.RFCSolicitante = impl.getParametrosSAT().RFCSolicitane.getValor();
+                    consultaModel.FechaInicio = Convert.ToDateTime(impl.getParametrosSAT().FechaInicial);
+                    consultaModel.FechaFinal = Convert.ToDateTime(impl.getParametrosSAT().FechaFinal);
+                    consultaModel.TipoSolicitud = impl.getParametrosSAT().TipoSolicitud.ToString();
+                    consultaModel.RFCEmisor = impl.getParametrosSAT().RFCEmisor != null ? impl.getParametrosSAT().RFCEmisor.getValor() : "";
+                    consultaModel.RFCReceptor = impl.getParametrosSAT().RFCReceptor != null ? impl.getParametrosSAT().RFCReceptor.getValor() : "";
+                    consultaModel.Estatus = impl.getVerificarService().getEstadoSolicitud();
+                    consultaModel.Descripcion = impl.getVerificarService().getCodigoEstadoSolicitud();
                     consultaModel.PathPfxFull = parametrosBusqueda.FirmaModel.PathPxfFull;
                     consultaModel.Password = parametrosBusqueda.FirmaModel.Password;
                     consultaModel.Tipo = consultaWSSAT.Tipo;
-                    consultaModel.TotalCFDIS = _totalXml;
+                    consultaModel.TotalCFDIS = Convert.ToInt32(impl.getVerificarService().getNumeroCFDI());
                     consultaModel.FechaProcesado = consultaWSSAT.FechaProcesado;
-                    consultaModel.RFCReceptores = _impl.getParametrosSAT().RFCReceptores;
+                    consultaModel.RFCReceptores = impl.getParametrosSAT().RFCReceptores;
                 }
                 catch (Exception e)
                 {
