@@ -61,8 +61,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                                     " ");
 
         /// <summary>
-        /// The row is located by UUID, so this statement can never change a UUID. Every row sharing
-        /// that UUID gets the same values.
+        /// The row is located by UUID, IdGuidDeducciones, TipoDeduccion and Clave, so this statement
+        /// can never change a UUID, and only the matching deduction of that receipt gets the values.
         /// </summary>
         private static string SQL_UPDATE_SET_UUIDs = ("UPDATE V11Deduccion SET " +
                                                     "TipoDeduccion = @TipoDeduccion, " +
@@ -73,7 +73,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                                                     " IdGuidDeducciones = @IdGuidDeducciones, " +
                                                     " Procedencia = @Procedencia " +
                                                     "WHERE " +
-                                                    " UUID = @UUID");
+                                                    " UUID = @UUID" +
+                                                    " AND IdGuidDeducciones = @IdGuidDeducciones" +
+                                                    " AND TipoDeduccion = @TipoDeduccion" +
+                                                    " AND Clave = @Clave");
 
         //--------------------- IMPLENTACION CONSTRUCTOR ---------------------------------------
         public DeduccionRepository(IDbConnection Connection, Configuracion configuracion)
@@ -481,8 +484,9 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             int Resutado = 0;
             try
             {
-                // Runs on the injected connection without a transaction. The instance's UUID
-                // selects the rows to change, so a UUID that does not exist updates nothing.
+                // Runs on the injected connection without a transaction. The instance's UUID,
+                // IdGuidDeducciones, TipoDeduccion and Clave select the row to change, so a
+                // deduction that does not exist updates nothing.
                 Resutado = this._Connection.Execute(sql: SQL_UPDATE_SET_UUIDs, instance);
                 LoggerService.LogDebug(Utilerias.Messages.UPDATE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
@@ -503,8 +507,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
                 this._Connection.Close();
                 LoggerService.LogDebug(Utilerias.Messages.CONEXION_CLOSE(OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
-            // true when at least one row was updated. If several rows share the UUID, all of them
-            // are overwritten with the same values.
+            // true when at least one row was updated. If several deductions of the receipt share
+            // the type and key, all of them are overwritten with the same values.
             return Resutado >= 1;
         }
     }

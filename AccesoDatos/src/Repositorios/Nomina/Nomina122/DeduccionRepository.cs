@@ -60,10 +60,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina122
         private static string SQL_INSERT = @"INSERT INTO V12Deduccion (TipoDeduccion,Clave,Concepto,Importe,Procedencia,IdGuidDeducciones,UUID) VALUES (@TipoDeduccion,@Clave,@Concepto,@Importe,@Procedencia,@IdGuidDeducciones,@UUID);  ";
        
         /// <summary>
-        /// UUID is the only key in the WHERE clause, so the update changes every row that has this
-        /// UUID.
+        /// Filters on UUID, IdGuidDeducciones, TipoDeduccion and Clave, so only the matching
+        /// deduction of that receipt is changed; all its deductions share IdGuidDeducciones.
         /// </summary>
-        private static string SQL_UPDATE_SET_UUIDs = @"UPDATE V12Deduccion SET TipoDeduccion = @TipoDeduccion, Clave = @Clave,  Concepto = @Concepto,  Importe = @Importe,  Procedencia = @Procedencia, IdGuidDeducciones = @IdGuidDeducciones  WHERE  UUID = @UUID";
+        private static string SQL_UPDATE_SET_UUIDs = @"UPDATE V12Deduccion SET TipoDeduccion = @TipoDeduccion, Clave = @Clave,  Concepto = @Concepto,  Importe = @Importe,  Procedencia = @Procedencia, IdGuidDeducciones = @IdGuidDeducciones  WHERE  UUID = @UUID AND IdGuidDeducciones = @IdGuidDeducciones AND TipoDeduccion = @TipoDeduccion AND Clave = @Clave";
       
         /// <summary>
         /// The configuration is dereferenced right away, so a null configuration fails with a
@@ -748,7 +748,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina122
             }
 
             // False when no row matched or when an error was logged. A count above one means
-            // several deductions shared the UUID.
+            // several deductions of that receipt shared the type and key.
             return resultado >= 1;
         }
     }
