@@ -1,4 +1,7 @@
+using System.Linq;
 using AccesoDatos.Repositorios;
+using AccesoDatos.Repositorios.Pagos;
+using Common.src.Entidades.Pago;
 using Common.src.Entidades;
 using Common.src.Model.Configuraciones;
 using MySql.Data.MySqlClient;
@@ -56,6 +59,53 @@ namespace Tests.AccesoDatos
                 Assert.Equal(1.25, leido.TotalImpuestosRetenidos);
                 Assert.Equal("6f1d2c3b-4a59-4e8d-b7c6-a5f4e3d2c1b0", leido.IdGuidComprobante);
                 Assert.Equal("L", leido.Procedencia);
+            }
+        }
+
+        [Fact]
+        public void UpdatingOneTaxRowOfAPaymentLeavesItsOtherTaxRowsAsTheyWere()
+        {
+            const string database = "t001_pagoimpuestos";
+            var cadena = TestDatabase.Fresh(database);
+            var configuracion = new Configuracion();
+            configuracion.Server.GestorBd = "Mysql";
+            configuracion.Server.Host = TestDatabase.Host;
+            configuracion.Server.Port = "3306";
+            configuracion.Server.Database = database;
+            configuracion.Server.User = TestDatabase.User;
+            configuracion.Server.Password2 = TestDatabase.Password;
+            const string uuid = "cccccccc-0000-0000-0000-000000000001";
+
+            using (var connection = new MySqlConnection(cadena))
+            {
+                connection.Open();
+                using (var cmd = connection.CreateCommand())
+                {
+                    // Columns as the DataMigrations migrations of the payment taxes create them
+                    // (with Base from migration 118), without the foreign keys to PagoImpuesto.
+                    cmd.CommandText =
+                        "CREATE TABLE PagoImpuestosTrasladados (IdPagoImpuestoTraslado INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Impuesto VARCHAR(10) NOT NULL, " +
+                        "TipoFactor VARCHAR(10) NOT NULL, TasaCouta VARCHAR(30) NOT NULL, Importe DECIMAL(15,6) NOT NULL, UUID VARCHAR(36) NOT NULL, " +
+                        "Procedencia VARCHAR(2), IdGuidPagoImpuesto VARCHAR(37) NOT NULL, Base DECIMAL(15,6)); " +
+                        "CREATE TABLE PagoImpuestosRetenidos (IdPagoImpuestoRetenido INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Impuesto VARCHAR(10) NOT NULL, " +
+                        "Importe DECIMAL(15,6) NOT NULL, UUID VARCHAR(36) NOT NULL, Procedencia VARCHAR(2), IdGuidPagoImpuesto VARCHAR(37) NOT NULL)";
+                    cmd.ExecuteNonQuery();
+                }
+
+                // One payment with IVA at 16 % and IEPS at 8 % transferred, and ISR and IVA withheld.
+                var trasladados = new PagoImpuestoTrasladadoRepository(connection, configuracion);
+                trasladados.add(new PagoImpuestoTrasladado { Impuesto = "002", TipoFactor = "Tasa", TasaCouta = "0.160000", Importe = 16, Base = 100, Procedencia = "2", IdGuidPagoImpuesto = "p1", UUID = uuid });
+                trasladados.add(new PagoImpuestoTrasladado { Impuesto = "003", TipoFactor = "Tasa", TasaCouta = "0.080000", Importe = 8, Base = 100, Procedencia = "2", IdGuidPagoImpuesto = "p1", UUID = uuid });
+                Assert.True(trasladados.update(new PagoImpuestoTrasladado { Impuesto = "002", TipoFactor = "Tasa", TasaCouta = "0.160000", Importe = 32, Base = 200, Procedencia = "2", IdGuidPagoImpuesto = "p1", UUID = uuid }));
+                Assert.Equal(new[] { "002 32", "003 8" },
+                    trasladados.findAnyByUUIRelacionAndUUIDAndProcedencia("p1", uuid, "2").Select(t => t.Impuesto + " " + t.Importe).OrderBy(t => t).ToArray());
+
+                var retenidos = new PagoImpuestoRetenidoRepository(connection, configuracion);
+                retenidos.add(new PagoImpuestoRetenido { Impuesto = "001", Importe = 10, Procedencia = "2", IdGuidPagoImpuesto = "p1", UUID = uuid });
+                retenidos.add(new PagoImpuestoRetenido { Impuesto = "002", Importe = 11, Procedencia = "2", IdGuidPagoImpuesto = "p1", UUID = uuid });
+                Assert.True(retenidos.update(new PagoImpuestoRetenido { Impuesto = "001", Importe = 20, Procedencia = "2", IdGuidPagoImpuesto = "p1", UUID = uuid }));
+                Assert.Equal(new[] { "001 20", "002 11" },
+                    retenidos.findAnyByUUIRelacionAndUUIDAndProcedencia("p1", uuid, "2").Select(t => t.Impuesto + " " + t.Importe).OrderBy(t => t).ToArray());
             }
         }
     }

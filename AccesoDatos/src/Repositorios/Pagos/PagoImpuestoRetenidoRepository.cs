@@ -68,7 +68,7 @@ namespace AccesoDatos.Repositorios.Pagos
                   Importe = @Importe, 
                   Procedencia = @Procedencia, 
                   IdGuidPagoImpuesto = @IdGuidPagoImpuesto 
-              WHERE  UUID = @UUID";
+              WHERE  UUID = @UUID AND IdGuidPagoImpuesto = @IdGuidPagoImpuesto AND Impuesto = @Impuesto";
 
         //Variables Globales
         private System.Data.IDbConnection _Connection;
@@ -333,8 +333,9 @@ namespace AccesoDatos.Repositorios.Pagos
         }
 
         /// <summary>
-        /// Matches on UUID only, so every row with that UUID takes the new values. The UUID column
-        /// itself is never changed. Returns false when no row matches or the update fails.
+        /// Matches on UUID, IdGuidPagoImpuesto and Impuesto, so only that tax row of the payment takes
+        /// the new values. The UUID column itself is never changed. Returns false when no row
+        /// matches or the update fails.
         /// </summary>
         public bool update(PagoImpuestoRetenido instance)
         {

@@ -50,8 +50,8 @@ namespace AccesoDatos.Repositorios.Pagos
         private static string SQL_INSERT = @"INSERT INTO PagoImpuestosTrasladados (Impuesto,TipoFactor,TasaCouta,Importe,Base,Procedencia,IdGuidPagoImpuesto,UUID) 
                                                 VALUES (@Impuesto,@TipoFactor,@TasaCouta,@Importe,@Base,@Procedencia,@IdGuidPagoImpuesto,@UUID);";
         /// <summary>
-        /// UUID is the only filter, so every row sharing that UUID gets the same values.
-        /// Procedencia and IdGuidPagoImpuesto are overwritten too.
+        /// Filters on UUID, IdGuidPagoImpuesto, Impuesto, TipoFactor and TasaCouta, so only the
+        /// matching tax row of that payment is changed; all its rows share IdGuidPagoImpuesto.
         /// </summary>
         private static string SQL_UPDATE_SET_UUIDs = @"UPDATE PagoImpuestosTrasladados SET 
                                                         Impuesto = @Impuesto, 
@@ -61,7 +61,11 @@ namespace AccesoDatos.Repositorios.Pagos
                                                         Base = @Base, 
                                                         Procedencia = @Procedencia,
                                                         IdGuidPagoImpuesto = @IdGuidPagoImpuesto
-                                                        WHERE  UUID = @UUID";
+                                                        WHERE  UUID = @UUID
+                                                        AND IdGuidPagoImpuesto = @IdGuidPagoImpuesto
+                                                        AND Impuesto = @Impuesto
+                                                        AND TipoFactor = @TipoFactor
+                                                        AND TasaCouta = @TasaCouta";
         #endregion
 
         #region Proterties
@@ -270,7 +274,7 @@ namespace AccesoDatos.Repositorios.Pagos
             return resultado;
         }
         /// <summary>
-        /// True when at least one row matched the UUID. This uses the connection passed to the
+        /// True when at least one row matched the filter. This uses the connection passed to the
         /// constructor rather than one from DBConnection.
         /// </summary>
         public bool update(PagoImpuestoTrasladado instance)
