@@ -105,5 +105,27 @@ namespace Tests.AccesoDatos
                     v11.findAnyByUUIRelacionAndUUIDAndProcedencia("d11", uuid, "2").Select(d => d.Clave + " " + d.ImporteGravado).OrderBy(d => d).ToArray());
             }
         }
+
+        [Fact]
+        public void DeletingDeductionsByOriginReportsAFailedDeleteAsFalseInsteadOfThrowing()
+        {
+            // A database without the deduction tables: the delete fails with a MySQL error.
+            const string database = "t001_deduccion_sin_tablas";
+            var cadena = TestDatabase.Fresh(database);
+            var configuracion = new Configuracion();
+            configuracion.Server.GestorBd = "Mysql";
+            configuracion.Server.Host = TestDatabase.Host;
+            configuracion.Server.Port = "3306";
+            configuracion.Server.Database = database;
+            configuracion.Server.User = TestDatabase.User;
+            configuracion.Server.Password2 = TestDatabase.Password;
+
+            using (var connection = new MySqlConnection(cadena))
+            {
+                var v11 = new V11.DeduccionRepository(connection, configuracion);
+                Assert.False(v11.deleteWhereProcedencia("2"));
+                Assert.False(v11.deleteWhereUUIDAndProcedencia("bbbbbbbb-0000-0000-0000-000000000001", "2"));
+            }
+        }
     }
 }

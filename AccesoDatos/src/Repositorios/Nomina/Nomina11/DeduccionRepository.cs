@@ -277,6 +277,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
+            }
             finally
             {
                 this._Connection.Close();
@@ -315,6 +319,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), tipoLog: TipoLog.LOG_INFO);
             }
             finally
             {
