@@ -274,8 +274,7 @@ namespace AccesoDatos.src.Repositorios
         }
 
         /// <summary>
-        /// Only TimeoutException and SqlException are caught here, so any other exception
-        /// propagates to the caller after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -300,6 +299,10 @@ namespace AccesoDatos.src.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

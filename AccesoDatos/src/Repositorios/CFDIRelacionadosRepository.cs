@@ -501,8 +501,8 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// As in deleteWhereUUIDAndProcedencia, exceptions other than timeout and SQL errors are
-        /// not caught and reach the caller.
+        /// Unlike deleteWhereUUIDAndProcedencia, this also logs errors other than timeout and SQL
+        /// errors, and returns false.
         /// </summary>
         public  bool deleteWhereProcedencia(string procedencia)
         {
@@ -529,6 +529,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

@@ -218,8 +218,7 @@ namespace AccesoDatos.src.Repositorios
         }
 
         /// <summary>
-        /// This method has no catch for System.Exception. Any exception other than a timeout or
-        /// SqlException therefore reaches the caller once the finally block has run.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -247,6 +246,10 @@ namespace AccesoDatos.src.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (System.Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

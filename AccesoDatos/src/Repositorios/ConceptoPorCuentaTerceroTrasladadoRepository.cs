@@ -272,8 +272,8 @@ namespace AccesoDatos.src.Repositorios
         }
 
         /// <summary>
-        /// Only TimeoutException and SqlException are caught here. Any other exception reaches the
-        /// caller after the finally block runs. Returns true when at least one row matched.
+        /// Timeout, SQL and any other errors are logged, and the method returns false. Returns true
+        /// when at least one row matched.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -304,6 +304,10 @@ namespace AccesoDatos.src.Repositorios
             catch (SqlException ex)
             {
                 LogError(AccesoDatos.Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -458,8 +458,7 @@ namespace AccesoDatos.Repositorios
         public bool deleteWhereProcedencia(string procedencia)
         {
             int resultado = 0;
-            // Only timeouts and SqlException are swallowed here. Other exceptions propagate after
-            // the finally block.
+            // Timeouts, SqlException and any other exception are logged and swallowed here.
             try
             {
                 using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -482,6 +481,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -441,8 +441,8 @@ namespace AccesoDatos.Repositorios
 
 
         /// <summary>
-        /// Removes every row with this Procedencia, whatever its UUID. Only TimeoutException and
-        /// SqlException are caught; other exceptions reach the caller after the finally block runs.
+        /// Removes every row with this Procedencia, whatever its UUID. Timeout, SQL and any other
+        /// errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -472,6 +472,10 @@ namespace AccesoDatos.Repositorios
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -639,10 +639,13 @@ namespace AccesoDatos.Repositorios
                 Common.Loggin.LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
 
             }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+
+            }
             finally
             {
-                // As in deleteWhereUUIDAndProcedencia, exceptions other than timeouts and SQL
-                // errors reach the caller.
                 _Connection.Close();
                 Common.Loggin.LoggerService.LogDebug(Messages.CONEXION_CLOSE());
             }

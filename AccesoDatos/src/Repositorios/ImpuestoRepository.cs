@@ -549,8 +549,8 @@ namespace AccesoDatos.Repositorios
 
 
         /// <summary>
-        /// Removes every row of this origin, whatever its UUID. As above, only timeouts and
-        /// SqlException are logged; other exceptions propagate to the caller.
+        /// Removes every row of this origin, whatever its UUID. Unlike the method above, it also logs
+        /// any other exception, and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -587,6 +587,11 @@ namespace AccesoDatos.Repositorios
             {
 
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
 
             finally

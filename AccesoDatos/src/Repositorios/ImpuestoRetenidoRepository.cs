@@ -490,8 +490,8 @@ namespace AccesoDatos.Repositorios
         }
         #endregion
         /// <summary>
-        /// This removes every row of one origin across all UUIDs. As in the method above,
-        /// exceptions other than timeouts and SqlException are not caught.
+        /// This removes every row of one origin across all UUIDs. Unlike the method above, it also
+        /// logs exceptions other than timeouts and SqlException, and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -520,6 +520,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {

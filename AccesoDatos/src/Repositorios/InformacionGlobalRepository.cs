@@ -275,8 +275,7 @@ namespace AccesoDatos.src.Repositorios
         }
 
         /// <summary>
-        /// Catches only TimeoutException and SqlException. Any other exception reaches the caller,
-        /// after the finally block has run.
+        /// Catches TimeoutException, SqlException and any other exception, logs it and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -305,6 +304,10 @@ namespace AccesoDatos.src.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(AccesoDatos.Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

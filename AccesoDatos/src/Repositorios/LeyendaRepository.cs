@@ -220,8 +220,7 @@ namespace AccesoDatos.src.Repositorios
 
         }
         /// <summary>
-        /// Only TimeoutException and SqlException are caught here. Any other exception reaches the
-        /// caller after the finally block has run.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -247,6 +246,10 @@ namespace AccesoDatos.src.Repositorios
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

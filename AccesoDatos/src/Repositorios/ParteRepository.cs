@@ -479,8 +479,8 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// Removes every part of the given origin, whatever its UUID. As with the other filtered
-        /// deletes, only timeout and SQL errors are caught.
+        /// Removes every part of the given origin, whatever its UUID. Unlike the other filtered
+        /// deletes, it also logs errors other than timeout and SQL errors, and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -500,6 +500,11 @@ namespace AccesoDatos.Repositorios
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally

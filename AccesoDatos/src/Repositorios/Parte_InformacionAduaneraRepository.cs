@@ -313,7 +313,8 @@ namespace AccesoDatos.Repositorios
 
 
         /// <summary>
-        /// As in delete, exceptions other than timeout and SQL errors reach the caller.
+        /// Unlike delete, this also logs exceptions other than timeout and SQL errors, and returns
+        /// false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -331,6 +332,10 @@ namespace AccesoDatos.Repositorios
             catch (SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally { _Connection.Close(); LoggerService.LogDebug(Messages.CONEXION_CLOSE()); }
             return retorno >= 1;

@@ -576,8 +576,7 @@ namespace AccesoDatos.Repositorios
                     using (var transaction = connection.BeginTransaction())
                     {
                         // Removes every receptor with this origin. Returns false when none
-                        // existed, on a timeout or on a SQL error; other exceptions propagate to
-                        // the caller.
+                        // existed or when an error was logged.
                         resultado = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia }, transaction);
                         transaction.Commit();
                     }
@@ -591,6 +590,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (System.Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

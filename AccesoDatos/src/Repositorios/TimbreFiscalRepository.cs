@@ -566,8 +566,8 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// Removes every row of the given origin. As in deleteWhereUUIDAndProcedencia, exceptions
-        /// other than timeout and SQL errors propagate to the caller.
+        /// Removes every row of the given origin. Unlike deleteWhereUUIDAndProcedencia, it also logs
+        /// exceptions other than timeout and SQL errors, and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -601,6 +601,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -182,6 +182,10 @@ namespace AccesoDatos.src.Repositorios.AerolineasRepo
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(exSql, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

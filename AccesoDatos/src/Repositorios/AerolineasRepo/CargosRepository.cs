@@ -292,6 +292,11 @@ namespace AccesoDatos.src.Repositorios.AerolineasRepo
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+
+            }
             finally
             {
                 _Connection.Close();

@@ -311,6 +311,7 @@ namespace AccesoDatos.src.Repositorios.AerolineasRepo
             }
             catch (TimeoutException ex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL)); }
             catch (SqlException ex) { LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL)); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL)); }
             finally
             {
                 _Connection.Close();

@@ -279,8 +279,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte
         }
 
         /// <summary>
-        /// Only timeout and SQL Server errors are caught here. Any other exception reaches the
-        /// caller after the finally block has run.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -308,6 +307,11 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte
             {
 
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

@@ -306,8 +306,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
             return resultado >= 1;
         }
         /// <summary>
-        /// Only timeout and SQL errors are caught here. Any other exception reaches the caller
-        /// after the finally block has run.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -332,6 +331,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

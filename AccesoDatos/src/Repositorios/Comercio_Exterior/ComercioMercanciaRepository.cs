@@ -226,8 +226,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         }
 
         /// <summary>
-        /// Only timeout and SQL exceptions are caught here, so any other exception propagates to
-        /// the caller after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -252,6 +251,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
             catch (System.Data.SqlClient.SqlException sqlex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -263,8 +263,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// Catches only TimeoutException and SqlException. Any other exception reaches the caller
-        /// after the finally block runs.
+        /// Catches TimeoutException, SqlException and any other exception, logs it and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -291,6 +290,10 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(t, OPERACION_ACTUAL));
             }
+            catch (Exception t)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(t, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
@@ -300,8 +303,8 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// Deletes only rows that match both UUID and Procedencia. As in deleteWhereProcedencia,
-        /// exceptions other than timeout and SQL errors are not caught here.
+        /// Deletes only rows that match both UUID and Procedencia. Exceptions other than timeout and
+        /// SQL errors are not caught here.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

@@ -294,8 +294,8 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// Deletes every row for one origin. Only timeout and SQL exceptions are caught here, so
-        /// any other exception reaches the caller after the finally block runs.
+        /// Deletes every row for one origin. Timeout, SQL and any other exceptions are logged, and
+        /// the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -327,6 +327,10 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 this._Connection.Close();
@@ -337,8 +341,8 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// Deletes rows matching both the invoice UUID and the origin. As in
-        /// deleteWhereProcedencia, exceptions other than timeout and SQL ones are not caught.
+        /// Deletes rows matching both the invoice UUID and the origin. Exceptions other than timeout
+        /// and SQL ones are not caught.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

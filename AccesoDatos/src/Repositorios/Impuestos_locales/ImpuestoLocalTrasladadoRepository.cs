@@ -262,8 +262,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
 					connection.Open();
 					using (var transaction = connection.BeginTransaction())
 					{
-						// Only timeout and SQL exceptions are caught here. Any other exception
-						// propagates to the caller after the finally block runs.
+						// Timeout, SQL and any other exceptions are caught below and logged.
 						resultado = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia },transaction);
 						transaction.Commit();
 					}
@@ -280,6 +279,10 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
 			catch (System.Data.SqlClient.SqlException ex)
 			{
 				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+			}
+			catch (Exception ex)
+			{
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
 			}
 			finally
 			{

@@ -629,6 +629,11 @@ namespace AccesoDatos.src.Repositorios.Metadata
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL));
 
             }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
+
+            }
             finally
             {
                 _Connection.Close();

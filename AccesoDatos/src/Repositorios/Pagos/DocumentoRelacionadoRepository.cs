@@ -393,8 +393,8 @@ namespace AccesoDatos.Repositorios.Pagos
         }
 
         /// <summary>
-        /// Removes every row of the given origin in one transaction. Only timeouts and SQL
-        /// exceptions are caught; others propagate. Returns false both when nothing matched and
+        /// Removes every row of the given origin in one transaction. Timeouts, SQL exceptions and
+        /// any other errors are caught and logged. Returns false both when nothing matched and
         /// after a caught error.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
@@ -415,6 +415,7 @@ namespace AccesoDatos.Repositorios.Pagos
             }
             catch (TimeoutException ex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL)); }
             catch (System.Data.SqlClient.SqlException ex) { LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL)); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL)); }
             finally
             {
                 _Connection.Close();

@@ -349,8 +349,8 @@ namespace AccesoDatos.Repositorios.Pagos
             return resultado >= 1;
         }
         /// <summary>
-        /// Removes every row of one origin regardless of UUID. It returns false when none existed.
-        /// Exceptions other than timeout and SQL ones propagate.
+        /// Removes every row of one origin regardless of UUID. It returns false when none existed
+        /// or an error was logged.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -370,6 +370,7 @@ namespace AccesoDatos.Repositorios.Pagos
             }
             catch (TimeoutException ex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL)); }
             catch (SqlException ex) { LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL)); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL)); }
             finally
             {
                 _Connection.Close();

@@ -390,8 +390,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
             int i = 0;
 
 
-            // Only TimeoutException and SqlException are caught here; other exceptions propagate
-            // after the finally block.
+            // TimeoutException, SqlException and any other exception are caught here and logged.
             try
             {
                 using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -416,6 +415,10 @@ namespace AccesoDatos.src.Repositorios.Pagos
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

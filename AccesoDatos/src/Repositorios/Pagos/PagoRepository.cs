@@ -430,8 +430,7 @@ namespace AccesoDatos.Repositorios.Pagos
         public bool deleteWhereProcedencia(string procedencia)
         {
             int result = 0;
-            // Only TimeoutException and SqlException are caught here. Any other exception runs the
-            // finally block and then reaches the caller.
+            // TimeoutException, SqlException and any other exception are caught here and logged.
             try
             {
                 using (IDbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -455,6 +454,10 @@ namespace AccesoDatos.Repositorios.Pagos
             catch (SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally
             {

@@ -154,8 +154,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
             return response >= 1;
         }
         /// <summary>
-        /// Only timeout and SQL errors are caught here. Any other exception reaches the caller
-        /// after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -185,6 +184,10 @@ namespace AccesoDatos.src.Repositorios.Pagos
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlException, OPERACION_ACTUAL));
             }
+            catch (Exception exception)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(exception, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
@@ -194,7 +197,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
             return response >= 1;
         }
         /// <summary>
-        /// As in deleteWhereProcedencia, exceptions other than timeout and SQL errors propagate.
+        /// Exceptions other than timeout and SQL errors propagate.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

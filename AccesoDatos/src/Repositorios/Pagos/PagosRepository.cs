@@ -474,9 +474,9 @@ namespace AccesoDatos.Repositorios.Pagos
         }
 
         /// <summary>
-        /// Removes every row whose Procedencia matches, in one transaction; like
-        /// deleteWhereUUIDAndProcedencia, exceptions other than timeouts and SqlException
-        /// propagate.
+        /// Removes every row whose Procedencia matches, in one transaction; unlike
+        /// deleteWhereUUIDAndProcedencia, it also logs exceptions other than timeouts and
+        /// SqlException, and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -501,6 +501,10 @@ namespace AccesoDatos.Repositorios.Pagos
             catch (SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

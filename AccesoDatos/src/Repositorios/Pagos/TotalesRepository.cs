@@ -332,8 +332,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
         {
             //es el resultado de la operación.
             int resultado = 0;
-            // Only timeouts and SqlException are caught here. Any other exception reaches the
-            // caller after the finally block runs.
+            // Timeouts, SqlException and any other exception are caught here and logged.
             try
             {
                 using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -358,6 +357,10 @@ namespace AccesoDatos.src.Repositorios.Pagos
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

@@ -342,13 +342,17 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
             }
             catch (System.TimeoutException ex)
             {
-                // Only timeouts and SqlException are caught in this method. Any other exception
-                // propagates to the caller after the finally block runs.
+                // Timeouts, SqlException and any other exception are caught in this method and
+                // logged.
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL));
             }
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -368,8 +368,7 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
             }
             catch (TimeoutException timeoutEx)
             {
-                // Only timeout and SQL exceptions are logged here; any other exception propagates
-                // to the caller after the finally block runs.
+                // Timeout, SQL and any other exceptions are logged here.
                 LoggerService.LogError(
                         Messages.TTIMEOUT_EXCEPTION(timeoutEx, OPERACION_ACTUAL));
             }
@@ -377,6 +376,11 @@ namespace AccesoDatos.src.Repositorios.Parcial_Construccion
             {
                 LoggerService.LogError(
                         Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(
+                        Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -139,8 +139,8 @@ namespace AccesoDatos.src.Repositorios.Retencion
 
         public bool deleteWhereProcedencia(string procedencia)
         {
-            // This method has no general Exception catch. Errors other than timeout and
-            // SqlException reach the caller after the finally block runs.
+            // Timeouts, SqlException and any other error are logged, and the method returns
+            // false.
             int valor = 0;
 
             try
@@ -170,6 +170,10 @@ namespace AccesoDatos.src.Repositorios.Retencion
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }            
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 // _Connection is the injected connection, not the per-call connection above. That

@@ -275,8 +275,8 @@ namespace AccesoDatos.src.Repositorios.Retencion
         }
 
         /// <summary>
-        /// Only TimeoutException and SqlException are caught here. Any other exception propagates
-        /// to the caller, unlike in the rest of this class.
+        /// As in the rest of this class, timeouts, SqlException and any other exception are logged,
+        /// and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -308,6 +308,10 @@ namespace AccesoDatos.src.Repositorios.Retencion
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -278,9 +278,8 @@ namespace AccesoDatos.src.Repositorios.Retencion
             return resultado >= 1;
         }
         /// <summary>
-        /// This method has no general catch block, so any exception other than a timeout or
-        /// SqlException escapes to the caller after the finally block runs, unlike the sibling
-        /// methods.
+        /// As in the sibling methods, timeouts, SqlException and any other exception are logged,
+        /// and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -307,6 +306,10 @@ namespace AccesoDatos.src.Repositorios.Retencion
             catch (System.Data.SqlClient.SqlException sqlException)
             {
                 LoggerService.LogError(SQL_EXCEPTION(sqlException, OPERACION_ACTUAL));
+            }
+            catch (Exception exception)
+            {
+                LoggerService.LogError(EXCEPTION(exception, OPERACION_ACTUAL));
             }
             #endregion
             finally

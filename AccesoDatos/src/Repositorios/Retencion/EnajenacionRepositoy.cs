@@ -193,8 +193,7 @@ namespace AccesoDatos.src.Repositorios.Retencion
 
         public bool deleteWhereProcedencia(string procedencia)
         {
-            // This method has no general Exception catch, so errors other than timeouts and
-            // SqlException propagate to the caller. The other methods log every error instead.
+            // As in the other methods, timeouts, SqlException and any other error are logged.
             int resultado = 0;
             try
 
@@ -224,6 +223,10 @@ namespace AccesoDatos.src.Repositorios.Retencion
             catch (SqlException ex)
             {
                 LoggerService.LogError(SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

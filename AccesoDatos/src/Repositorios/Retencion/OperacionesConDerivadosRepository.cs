@@ -128,8 +128,8 @@ namespace AccesoDatos.src.Repositorios.Retencion
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
-            // rows stays 0 when an exception is caught. Because there is no general catch block
-            // here, any other exception type reaches the caller.
+            // rows stays 0 when an exception is caught; every exception type is caught and
+            // logged.
             int rows = 0;
             try
             {
@@ -158,6 +158,10 @@ namespace AccesoDatos.src.Repositorios.Retencion
             catch (SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
 
             finally

@@ -265,6 +265,10 @@ namespace AccesoDatos.src.Repositorios.Retencion
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sq, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

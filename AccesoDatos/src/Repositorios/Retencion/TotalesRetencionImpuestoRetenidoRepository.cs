@@ -311,6 +311,10 @@ namespace AccesoDatos.src.Repositorios.Retencion
             {
                 Common.Loggin.LoggerService.LogError(Messages.SQL_EXCEPTION(se, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 this._Connection.Close();

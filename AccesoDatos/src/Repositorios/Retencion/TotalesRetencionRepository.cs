@@ -315,9 +315,13 @@ namespace AccesoDatos.src.Repositorios.Retencion
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
-                // Only timeout and SQL errors are caught here. Any other exception reaches the
-                // caller after the finally block runs.
+                // Timeout, SQL and any other errors are caught here and logged.
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -222,8 +222,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
         }
 
         /// <summary>
-        /// Unlike the other methods, only TimeoutException and SqlException are caught here, so any
-        /// other exception propagates to the caller after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -254,6 +253,10 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
             catch (SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -220,8 +220,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
         }
 
         /// <summary>
-        /// Only timeout and SQL errors are caught here; other exceptions escape to the caller after
-        /// the connection is closed.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -252,6 +251,10 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
             catch (SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -196,9 +196,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
             return resultado >= 1;
         }
         /// <summary>
-        /// Unlike the other methods, only timeout and SQL errors are caught here; any other
-        /// exception reaches the caller after finally has closed the injected connection and logged
-        /// it.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -220,6 +218,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.FiguraTransporte
             }
             catch (TimeoutException tex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
             catch (SqlException sqlex) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO); }
             finally
             {
                 this._Connection.Close();

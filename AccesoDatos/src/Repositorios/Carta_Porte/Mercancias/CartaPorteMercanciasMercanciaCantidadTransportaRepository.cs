@@ -18,7 +18,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
 {
     /// <summary>
     /// Repository for the quantity-carried rows of a waybill's goods. Failures are logged and never
-    /// rethrown, except in deleteWhereProcedencia.
+    /// rethrown.
     /// </summary>
     public class CartaPorteMercanciasMercanciaCantidadTransportaRepository : ICartaPorteMercanciasMercanciaCantidadTransportaRepository
     {
@@ -231,12 +231,12 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
                 }
 
 
-                // Only timeouts and SqlException are caught here. Any other exception propagates
-                // to the caller once the finally block has run.
+                // Timeouts, SqlException and any other exception are caught below and logged.
                 LoggerService.LogDebug(Messages.DELETE(OPERACION_ACTUAL));
             }
             catch (System.TimeoutException eTimeOut) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(eTimeOut, OPERACION_ACTUAL)); }
             catch (SqlException eSQl) { LoggerService.LogError(Messages.SQL_EXCEPTION(eSQl, OPERACION_ACTUAL)); }
+            catch (System.Exception e) { LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL)); }
             finally { _Connection.Close(); LoggerService.LogDebug(Messages.CONEXION_CLOSE()); }
             return resultado >= 1;
         }

@@ -218,8 +218,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         }
 
         /// <summary>
-        /// Unlike the other methods, this has no general Exception handler. Errors other than
-        /// timeouts and SqlException reach the caller, after the finally block has run.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -239,6 +238,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
             }
             catch (TimeoutException ex) { Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL)); }
             catch (System.Data.SqlClient.SqlException ex) { Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL)); }
+            catch (Exception ex) { Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL)); }
             finally
             {
                 this._Connection.Close();

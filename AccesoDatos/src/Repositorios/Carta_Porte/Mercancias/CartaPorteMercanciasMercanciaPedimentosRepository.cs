@@ -200,8 +200,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         }
 
         /// <summary>
-        /// Only timeouts and SqlException are caught here. Any other exception propagates after the
-        /// finally block closes the injected connection and logs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -221,6 +220,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
             }
             catch (TimeoutException ex) { Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL)); }
             catch (System.Data.SqlClient.SqlException ex) { Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL)); }
+            catch (Exception ex) { Common.Loggin.LoggerService.LogError(AccesoDatos.Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL)); }
             finally
             {
                 this._Connection.Close();

@@ -229,8 +229,8 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         }
 
         /// <summary>
-        /// Deletes all lines with the given Procedencia. Only TimeoutException and SqlException are
-        /// caught here, so any other exception reaches the caller, after the finally block runs.
+        /// Deletes all lines with the given Procedencia. Timeout, SQL and any other errors are logged,
+        /// and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -255,6 +255,10 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

@@ -224,8 +224,8 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
         }
 
         /// <summary>
-        /// Deletes rows by Procedencia. Exceptions other than timeout and SQL errors are not caught
-        /// here, so they propagate after the connection is closed.
+        /// Deletes rows by Procedencia. Timeout, SQL and any other errors are logged, and the method
+        /// returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -250,6 +250,10 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Mercancias
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

@@ -232,8 +232,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
         }
 
         /// <summary>
-        /// Unlike the other methods, only timeouts and SQL errors are caught here; any other
-        /// exception propagates after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -259,6 +258,10 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
             catch (System.Data.SqlClient.SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally
             {

@@ -231,8 +231,7 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
         }
 
         /// <summary>
-        /// Only timeouts and SqlException are caught here; any other exception escapes after the
-        /// connection is closed and the close is logged.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -258,6 +257,10 @@ namespace AccesoDatos.src.Repositorios.Carta_Porte.Ubicaciones
             catch (System.Data.SqlClient.SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally
             {

@@ -256,8 +256,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
         }
 
         /// <summary>
-        /// Only timeouts and SQL exceptions are logged here. Any other exception reaches the caller
-        /// after the finally block runs.
+        /// Timeouts, SQL exceptions and any other exception are logged here, and the method returns
+        /// false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -290,6 +290,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
@@ -303,7 +307,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
  
         /// <summary>
         /// A row goes only when both UUID and Procedencia match. Only timeouts and SQL exceptions
-        /// are caught, as in deleteWhereProcedencia.
+        /// are caught.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

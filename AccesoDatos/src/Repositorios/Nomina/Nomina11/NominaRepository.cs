@@ -383,9 +383,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             return s >= 1;
         }
         /// <summary>
-        /// Removes every record with the given origin. There is no catch for general Exception, so
-        /// any error other than a timeout or SQL error propagates to the caller after the finally
-        /// block runs.
+        /// Removes every record with the given origin. Timeouts, SQL errors and any other error are
+        /// logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -415,6 +414,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 this._Connection.Close();
@@ -424,8 +427,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
         }
         /// <summary>
         /// Both the UUID and the origin must match. The UUID is not lowercased here, unlike in
-        /// findOne and findAnByUUIDAndProcedencia. As in deleteWhereProcedencia, only timeout and
-        /// SQL errors are caught.
+        /// findOne and findAnByUUIDAndProcedencia. Only timeout and SQL errors are caught.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

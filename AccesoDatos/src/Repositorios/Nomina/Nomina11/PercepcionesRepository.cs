@@ -371,8 +371,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
 
                     using (var transaction = Connection.BeginTransaction())
                     {
-                        // Only TimeoutException and SqlException are caught below. Any other
-                        // exception propagates to the caller once the finally block has run.
+                        // TimeoutException, SqlException and any other exception are caught below
+                        // and logged.
                         ouput = Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia }, transaction);
 
                         transaction.Commit();
@@ -390,6 +390,11 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
                                                         Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally

@@ -229,8 +229,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Deletes every row with the given Procedencia. Only timeout and SQL errors are caught
-        /// here; any other exception reaches the caller after the finally block runs.
+        /// Deletes every row with the given Procedencia. Timeout, SQL and any other errors are
+        /// logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -256,6 +256,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
             finally
             {
                 _Connection.Close();
@@ -265,8 +269,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Deletes only rows matching both UUID and Procedencia. As with deleteWhereProcedencia,
-        /// exceptions other than timeout and SQL errors propagate.
+        /// Deletes only rows matching both UUID and Procedencia. Exceptions other than timeout and
+        /// SQL errors propagate.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {

@@ -245,8 +245,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             return resultado >= 1 ? true : false;
         }
         /// <summary>
-        /// Deletes all rows for one origin. Only timeout and SQL exceptions are caught here; any
-        /// other exception reaches the caller.
+        /// Deletes all rows for one origin. Timeout, SQL and any other exceptions are logged, and
+        /// the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -274,6 +274,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (System.Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally
             {

@@ -268,9 +268,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Removes all rows of one source across every receipt. This method catches only timeouts
-        /// and SQL errors, so any other exception reaches the caller after the finally block has
-        /// run.
+        /// Removes all rows of one source across every receipt. Timeouts, SQL errors and any other
+        /// exception are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -297,6 +296,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
+            }
             finally
             {
                 _Connection.Close();
@@ -307,8 +310,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
         /// <summary>
         /// Narrows the delete to one receipt within one source, so rows of the same UUID stored
-        /// under other sources survive. As with deleteWhereProcedencia, exceptions other than
-        /// timeouts and SQL errors propagate. The UUID is used as given.
+        /// under other sources survive. Exceptions other than timeouts and SQL errors propagate.
+        /// The UUID is used as given.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

@@ -261,8 +261,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             return deleteRow >= 1;
         }
         /// <summary>
-        /// This method has no general Exception catch, so any error other than a timeout or a
-        /// SqlException reaches the caller.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -288,6 +287,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException exe)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(exe, OPERACION_ACTUAL));
+            }
+            catch (Exception exe)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(exe, OPERACION_ACTUAL));
             }
             finally
             {

@@ -267,8 +267,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             return resultado >= 1;
         }
         /// <summary>
-        /// Only timeout and SQL exceptions are caught here, so any other exception reaches the
-        /// caller after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -297,6 +296,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
+            }
             finally
             {
                 _Connection.Close();
@@ -305,8 +308,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             return resultado >= 1;
         }
         /// <summary>
-        /// Same exception rule as deleteWhereProcedencia: only TimeoutException and SqlException
-        /// are logged and swallowed.
+        /// Only TimeoutException and SqlException are logged and swallowed.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

@@ -237,8 +237,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
 		/// <summary>
 		/// Removes every row of the given origin. Returns true only when at least one row was
-		/// deleted. Only timeout and SQL exceptions are caught here; any other exception reaches
-		/// the caller.
+		/// deleted. Timeout, SQL and any other exceptions are logged, and false is returned.
 		/// </summary>
 		public bool deleteWhereProcedencia(string procedencia)
 		{
@@ -257,6 +256,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 			catch (System.Data.SqlClient.SqlException ex)
 			{
 				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+			}
+			catch (Exception ex)
+			{
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 			}
 			finally
 			{

@@ -28,7 +28,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
     /// <summary>
     /// Repository for the V12Empleados table. Most methods open their own connection from the
     /// configuration, but delete, findOne and update use the injected connection instead. Failures
-    /// are logged and never rethrown, except in the two procedencia delete methods. On failure,
+    /// are logged and never rethrown, except in deleteWhereUUIDAndProcedencia. On failure,
     /// counts come back as 0, booleans as false, and queries as null.
     /// </summary>
     public class NominaEmpleadoRepository : INominaEmpleadoRepository
@@ -285,8 +285,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Only TimeoutException and SqlException are caught. Any other exception reaches the
-        /// caller after the finally block has run.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -313,6 +312,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
@@ -323,7 +326,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Only TimeoutException and SqlException are caught, as in deleteWhereProcedencia.
+        /// Only TimeoutException and SqlException are caught.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

@@ -343,8 +343,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// <returns></returns>
         public bool deleteWhereProcedencia(string procedencia)
         {
-            // Only timeout and SQL errors are caught here; any other exception propagates to the
-            // caller after finally runs.
+            // Timeout, SQL and any other errors are caught below and logged.
             int resultado = 0;
 
             try
@@ -370,6 +369,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(SQL_EXCEPTION(ex_sql, OPERACION_ACTUAL));
             }
+            catch (Exception ex_exception)
+            {
+                LoggerService.LogError(EXCEPTION(ex_exception, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
@@ -388,7 +391,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// <returns></returns>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
-            // Like deleteWhereProcedencia, exceptions other than timeout and SQL errors propagate.
+            // Exceptions other than timeout and SQL errors propagate.
             int resultado = 0;
 
             try

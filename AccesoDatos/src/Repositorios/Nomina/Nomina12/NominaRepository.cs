@@ -304,9 +304,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Deletes all rows with the given Procedencia. There is no general Exception handler here,
-        /// so only timeout and SQL errors are logged. Any other exception reaches the caller after
-        /// the finally block runs.
+        /// Deletes all rows with the given Procedencia. Timeout, SQL and any other errors are logged,
+        /// and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -339,6 +338,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 this._Connection.Close();
@@ -350,8 +353,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
         /// <summary>
         /// Deletes only rows that match both UUID and Procedencia, so a UUID stored under another
-        /// Procedencia is kept. The UUID is not lowercased. Other exceptions propagate, as in
-        /// deleteWhereProcedencia.
+        /// Procedencia is kept. The UUID is not lowercased. Exceptions other than timeout and SQL
+        /// errors propagate.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

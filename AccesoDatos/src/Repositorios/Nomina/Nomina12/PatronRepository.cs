@@ -20,7 +20,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 {
     /// <summary>
     /// Each public method catches and logs its own errors, so callers see failure only as 0, false
-    /// or null, never as an exception. The two Procedencia deletes are the exception: only timeout
+    /// or null, never as an exception. deleteWhereUUIDAndProcedencia is the exception: only timeout
     /// and SQL errors are caught there.
     /// </summary>
     public class PatronRepository : IPatronRepository
@@ -270,8 +270,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             return resultado >= 1 ? true : false;
         }
         /// <summary>
-        /// Only TimeoutException and SqlException are caught here. Any other exception propagates
-        /// to the caller after the finally block has run.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -301,6 +300,11 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, PatronRepository.OPERACION_ACTUAL));
+
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, PatronRepository.OPERACION_ACTUAL));
 
             }
             finally

@@ -315,13 +315,16 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             }
             catch (TimeoutException ex)
             {
-                // Only timeout and SQL exceptions are caught here. Any other exception propagates
-                // to the caller after finally runs.
+                // Timeout, SQL and any other exceptions are caught here and logged.
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {
@@ -356,8 +359,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             }
             catch (TimeoutException ex)
             {
-                // As in deleteWhereProcedencia, exceptions other than timeout and SQL errors are
-                // not caught and reach the caller.
+                // Exceptions other than timeout and SQL errors are not caught and reach the
+                // caller.
                 LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             catch (System.Data.SqlClient.SqlException ex)

@@ -279,8 +279,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Removes all rows for one origin. Only timeouts and SQL errors are caught here, so any
-        /// other exception reaches the caller.
+        /// Removes all rows for one origin. Timeouts, SQL errors and any other exception are logged,
+        /// and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -313,6 +313,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
             finally
             {
                 _Connection.Close();
@@ -322,8 +326,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Removes rows matching both receipt id and origin. As with deleteWhereProcedencia,
-        /// exceptions other than timeouts and SQL errors propagate.
+        /// Removes rows matching both receipt id and origin. Exceptions other than timeouts and SQL
+        /// errors propagate.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

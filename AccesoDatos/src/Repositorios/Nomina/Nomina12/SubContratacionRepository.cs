@@ -250,8 +250,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Has no catch for the general Exception, so errors other than timeouts and SqlException
-        /// reach the caller after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -271,6 +270,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 Common.Loggin.LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
@@ -280,8 +283,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Removes only the rows that match both the receipt UUID and the data source. It lets any
-        /// other exception type propagate, as deleteWhereProcedencia does.
+        /// Removes only the rows that match both the receipt UUID and the data source. It lets
+        /// exceptions other than timeouts and SqlException propagate.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

@@ -247,8 +247,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
         /// <summary>
         /// Runs on the shared connection without opening it; Dapper opens and closes a closed
-        /// connection around the call. Exceptions other than timeout and SQL errors are not caught
-        /// here and reach the caller.
+        /// connection around the call. Timeout, SQL and any other errors are logged, and the method
+        /// returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {
@@ -260,6 +260,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             }
             catch (TimeoutException tiemout) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tiemout, OPERACION_ACTUAL)); }
             catch (SqlException sqlException) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlException, OPERACION_ACTUAL)); }
+            catch (Exception exception) { LoggerService.LogError(Messages.EXCEPTION(exception, OPERACION_ACTUAL)); }
             finally
             {
                 _Connection.Close();
@@ -270,7 +271,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Same connection handling and exception scope as deleteWhereProcedencia.
+        /// Same connection handling as deleteWhereProcedencia, but exceptions other than timeout and
+        /// SQL errors are not caught here and reach the caller.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {

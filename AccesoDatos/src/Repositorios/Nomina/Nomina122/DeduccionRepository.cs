@@ -269,8 +269,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina122
                     
                     using (var transaction = connection.BeginTransaction())
                     {
-                        // Only timeouts and SQL errors are caught here. Any other exception still
-                        // runs the finally block and then reaches the caller.
+                        // Timeouts, SQL errors and any other exception are caught below and
+                        // logged.
                         resultado = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA, new { Procedencia = procedencia }, transaction: transaction);
                         transaction.Commit();
                     }
@@ -286,6 +286,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina122
             catch (SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally
             {
