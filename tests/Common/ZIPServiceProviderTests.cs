@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using Common.src.IO;
 using Common.src.IO.FileStream;
+using Common.src.Utilerias;
 using Xunit;
 
 namespace Tests.Common
@@ -67,6 +68,24 @@ namespace Tests.Common
 
             Assert.Equal("<b/>", File.ReadAllText(uri).Trim());
             Assert.Equal("", segundo.storeFile("B.xml", Path.Combine(raiz, "no-existe.xml"), true));
+        }
+
+        /// <summary>
+        /// A pipe-delimited metadata file of twelve fields: each record comes out with every field
+        /// quoted, ended by '\r', as the tilde sanitizer writes its records.
+        /// </summary>
+        [Fact]
+        public void PipeMetadataRecordsComeOutQuotedFieldByField()
+        {
+            string raiz = Path.Combine(Path.GetTempPath(), "sanitizar_pipe");
+            Directory.CreateDirectory(raiz);
+            string txt = Path.Combine(raiz, "metadata.txt");
+            File.WriteAllText(txt, "U1|AAA010101AAA|EMISOR|BBB020202BBB||PAC|2026-08-01|2026-08-01|100.00|I|1|\n");
+
+            string limpio = SanitizarNorvinixCSVUtil.sanitizarCSV(txt).Result;
+
+            Assert.Equal("\"U1\"|\"AAA010101AAA\"|\"EMISOR\"|\"BBB020202BBB\"|\"\"|\"PAC\"|\"2026-08-01\"|\"2026-08-01\"|\"100.00\"|\"I\"|\"1\"|\"\"\r",
+                File.ReadAllText(limpio));
         }
 
         /// <summary>A fresh folder holding paquete.zip, a package with one XML, ABC.xml; returns the package's path.</summary>
