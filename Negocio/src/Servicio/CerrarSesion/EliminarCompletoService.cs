@@ -84,13 +84,10 @@ namespace Negocio.src.Servicio.CerrarSesion
 			bool result = false;
 			int NoComprobantesAlmacenados = 0;
 			int NoEmpresasAlmacenadas = 0;
-			// The company count is read but never used. Only the invoice count decides whether
-			// anything is wiped.
+			// Anything is wiped when invoices or companies are stored.
 			NoComprobantesAlmacenados = getTotalComprobantesAlmacenados();
 			NoEmpresasAlmacenadas = getTotalEmpresaRegistradas();
-			// When no invoices are stored, no table or folder is cleared and the method returns
-			// false, even if companies or certificates remain.
-			if (NoComprobantesAlmacenados != 0)
+			if (NoComprobantesAlmacenados != 0 || NoEmpresasAlmacenadas != 0)
 			{
 				result = vaciarDatosTodasTablasBD();
 				// Folders are emptied no matter what the table deletion returned.
