@@ -177,12 +177,12 @@ namespace Negocio.src.Servicio.Documento_SAT
             List<ConsultaDocumentoSAT> lista = new List<ConsultaDocumentoSAT>();
 
             // Loads every request synchronously and keeps only CN. A null
-            // parametrosBusquedaConsulta, the default, throws on the next check.
+            // parametrosBusquedaConsulta, the default, counts them all, as an empty search does.
             List<ConsultaDocumentoSAT> misMiLista= _consultaDocumentoSATRepository.findAll().ToList();
             lista = misMiLista.Where(x => x?.TipoDocumento == TipoDocumentoSAT.CSF.ToString()).ToList();
 
 
-            if (parametrosBusquedaConsulta.BusquedaAvanzada != "")
+            if (parametrosBusquedaConsulta != null && parametrosBusquedaConsulta.BusquedaAvanzada != "")
             {
                 lista = lista.Where(x => parametrosBusquedaConsulta.RFC == null ? x.RFC.Contains("") : x.RFC.Contains(parametrosBusquedaConsulta.RFC)).ToList();
                  total =  lista.Count();
@@ -211,7 +211,7 @@ namespace Negocio.src.Servicio.Documento_SAT
             List<ConsultaDocumentoSAT> misMiLista = _consultaDocumentoSATRepository.findAll().ToList();
             lista = misMiLista.Where(x => x?.TipoDocumento == TipoDocumentoSAT.OC.ToString()).ToList();
 
-             if (parametrosBusquedaConsulta.BusquedaAvanzada != "")
+             if (parametrosBusquedaConsulta != null && parametrosBusquedaConsulta.BusquedaAvanzada != "")
             {
                 lista = lista.Where(x => parametrosBusquedaConsulta.RFC == null ? x.RFC.Contains("") : x.RFC.Contains(parametrosBusquedaConsulta.RFC)).ToList();
                  total =  lista.Count();
