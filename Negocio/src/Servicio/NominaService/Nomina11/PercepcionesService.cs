@@ -12,6 +12,7 @@ using Negocio.src.Mappers.CFDIApi.Nomina11;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Threading.Tasks;
 
 namespace Negocio.src.Servicio.NominaService.Nomina11
@@ -127,6 +128,10 @@ namespace Negocio.src.Servicio.NominaService.Nomina11
                 // earning lines.
                 var uuidRelacion = perceModel.IdGuidPercepciones;
                 var listaPercepcion = _percepcionService.getListByUUIDRelacionAndUUIDAndProcedenciaCFDI(uuidRelacion, UUID, TipoProcedencia);
+                if (listaPercepcion != null)
+                {
+                    perceModel.Percepciones = listaPercepcion.ToList();
+                }
             }
             return perceModel;
         }
