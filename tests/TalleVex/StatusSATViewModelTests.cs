@@ -8,6 +8,7 @@ using global::TalleVex.src.Formularios.Notificacion;
 using global::TalleVex.src.Impl.Status;
 using MySql.Data.MySqlClient;
 using Negocio;
+using Negocio.src.Servicio.StatusSAT;
 using Tests.ConsolaCSReporter;
 using Tests.Negocio;
 using Xunit;
@@ -47,6 +48,38 @@ namespace Tests.TalleVex
             string mensaje;
             using (var conexion = Verificar("estatus_listado_ppd", ppd, out mensaje))
             {
+                Assert.Equal("CANCELADO", Leer(conexion, "SELECT Status FROM ComprobantesPagos WHERE UUID = @uuid"));
+            }
+        }
+
+        /// <summary>
+        /// The same check in its asynchronous form (the screen's verificarAsync), on a PPD invoice
+        /// whose payments row has no status yet, as the local import leaves it: the payments row
+        /// is cancelled and not set to the SAT listing's status read before the check.
+        /// </summary>
+        [Fact]
+        public void TheAsyncCheckCancelsAPpdInvoiceInThePayments()
+        {
+            const string baseDatos = "estatus_listado_ppd_async";
+            string ppd = ProcesarAutomaticoTests.Cfdi40.Replace("FormaPago=\"03\"", "FormaPago=\"99\"").Replace("MetodoPago=\"PUE\"", "MetodoPago=\"PPD\"");
+            using (var conexion = ProcesarAutomaticoTests.Importar(baseDatos, ProcesarAutomaticoTests.Uuid, ppd))
+            using (SatListener sat = new SatListener((accion, cuerpo) => Cancelado))
+            {
+                Leer(conexion, "UPDATE ComprobantesPagos SET Status = '' WHERE UUID = @uuid");
+                System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, sat.Url);
+                try
+                {
+                    var startup = new Startup(Path.Combine(Path.GetTempPath(), baseDatos, "Config"));
+                    startup.init();
+                    var servicio = new StatusSATService();
+                    var parametros = new ParametrosConsultaModel { rfcEmisor = "EKU9003173C9", rfcReceptor = "XAXX010101000", uuid = ProcesarAutomaticoTests.Uuid, total = "1160.00" };
+                    bool isStatus = servicio.findAsync(parametros).Result;
+                    servicio.saveSATAsync(startup.getConnection(), ProcesarAutomaticoTests.Uuid, isStatus, Startup.Configuracion, servicio.getMetadataEstatusdAsync(parametros).Result).Wait();
+                }
+                finally
+                {
+                    System.Environment.SetEnvironmentVariable(ConsultaEstatusCFDI.ConfiguracionWS.URL_SETTING, null);
+                }
                 Assert.Equal("CANCELADO", Leer(conexion, "SELECT Status FROM ComprobantesPagos WHERE UUID = @uuid"));
             }
         }

@@ -735,13 +735,14 @@ namespace Negocio.src.Servicio.StatusSAT
                     }
 
                 }
-                // This is a synchronous write inside an async method. cfdiSAT still holds the
-                // status read at the start.
+                // This is a synchronous write inside an async method. The payment follows the SAT
+                // list: the status a branch just wrote (satStatus), else the one read at the start.
+                string estatusSAT = satStatus != "" ? satStatus : cfdiSAT;
                 if (pago != null)
                 {
-                    if (cfdiSAT != pago)
+                    if (estatusSAT != pago)
                     {
-                        comprobantePagoService.updateEstatus(_uuid, cfdiSAT);
+                        comprobantePagoService.updateEstatus(_uuid, estatusSAT);
                     }
                 }
 
