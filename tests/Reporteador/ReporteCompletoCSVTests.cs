@@ -4,6 +4,7 @@ using Common.src.Enum;
 using Common.src.Model;
 using Reporteador.src;
 using Reporteador.src.Completo;
+using Reporteador.src.Conceptos;
 using Reporteador.src.Impl;
 using Reporteador.src.Parametros;
 using Xunit;
@@ -43,6 +44,26 @@ namespace Tests.Reporteador
 
             Assert.Contains("8B2C0000-0001-4000-8000-000000000001", texto);
             Assert.Contains("8B2C0000-0002-4000-8000-000000000002", texto);
+        }
+
+        /// <summary>
+        /// The line-item CSV reporter the factory hands out for 3.3 and 3.2 writes nothing, but a
+        /// using block around it ends without an exception.
+        /// </summary>
+        [Theory]
+        [InlineData(TipoVersion.TRES_TRES)]
+        [InlineData(TipoVersion.TRES_DOS)]
+        public void ReporteConceptosCsv_EnUnUsing_SeDesechaSinError(TipoVersion version)
+        {
+            var parametros = new ParametrosBuilder()
+                .addTipoReportes(TipoReportes.Conceptos)
+                .addTipoVersion(version)
+                .addTipoFormato(TipoFormatoReporte.CSV)
+                .Build();
+
+            var error = Record.Exception(() => { using (new ConceptosFactory().build(parametros)) { } });
+
+            Assert.Null(error);
         }
 
         private static ComprobanteModel Comprobante(string uuid)

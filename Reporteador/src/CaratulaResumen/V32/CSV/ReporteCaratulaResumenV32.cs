@@ -4,8 +4,8 @@ using System;
 namespace Reporteador.src.CaratulaResumen.V32.CSV
 {
     /// <summary>
-    /// All members throw NotSupportedException; Dispose included, so wrapping it in using throws on
-    /// exit.
+    /// create and save throw NotSupportedException; Dispose has nothing to release, so wrapping it
+    /// in using ends quietly.
     /// </summary>
     public class ReporteCaratulaResumenV32 : IReporteCaratulaResumen
     {
@@ -16,7 +16,6 @@ namespace Reporteador.src.CaratulaResumen.V32.CSV
 
         public void Dispose()
         {
-            throw new NotSupportedException();
         }
 
         public IReporter save(string path)

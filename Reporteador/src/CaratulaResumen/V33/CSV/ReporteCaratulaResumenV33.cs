@@ -5,8 +5,8 @@ using System;
 namespace Reporteador.src.CaratulaResumen.V33.CSV
 {
     /// <summary>
-    /// Every member throws NotSupportedException, including Dispose, so a using block around this
-    /// reporter fails on exit.
+    /// create and save throw NotSupportedException; Dispose has nothing to release, so a using
+    /// block around this reporter ends quietly.
     /// </summary>
     public class ReporteCaratulaResumenV33 : IReporter
     {
@@ -17,7 +17,6 @@ namespace Reporteador.src.CaratulaResumen.V33.CSV
 
         public void Dispose()
         {
-            throw new NotSupportedException();
         }
 
         public IReporter save(string path)

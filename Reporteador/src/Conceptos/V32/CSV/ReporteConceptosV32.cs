@@ -5,8 +5,8 @@ using System;
 namespace Reporteador.src.Conceptos.V32.CSV
 {
     /// <summary>
-    /// Placeholder for the CFDI 3.2 CSV line-item report; create, save and Dispose all throw
-    /// NotSupportedException.
+    /// Placeholder for the CFDI 3.2 CSV line-item report; create and save throw
+    /// NotSupportedException, and Dispose has nothing to release.
     /// </summary>
     public class ReporteConceptosV32 : IReporter
     {
@@ -17,7 +17,6 @@ namespace Reporteador.src.Conceptos.V32.CSV
 
         public void Dispose()
         {
-            throw new NotSupportedException();
         }
 
         /// <summary>

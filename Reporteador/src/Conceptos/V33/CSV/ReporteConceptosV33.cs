@@ -5,7 +5,7 @@ using System;
 namespace Reporteador.src.Conceptos.V33.CSV
 {
     /// <summary>
-    /// Placeholder for the CFDI 3.3 CSV line-item report; every member throws
+    /// Placeholder for the CFDI 3.3 CSV line-item report; create and save throw
     /// NotSupportedException, so callers get an object that cannot be used.
     /// </summary>
     public class ReporteConceptosV33 : IReporter
@@ -19,11 +19,10 @@ namespace Reporteador.src.Conceptos.V33.CSV
         }
 
         /// <summary>
-        /// Throws too, so wrapping this reporter in a using block fails when it is disposed.
+        /// Holds nothing to release, so a using block around this reporter ends quietly.
         /// </summary>
         public void Dispose()
         {
-            throw new NotSupportedException();
         }
 
         public IReporter save(string path)

@@ -4,7 +4,7 @@ using System;
 namespace Reporteador.src.Reportes.Metadatos.CSV
 {
     /// <summary>
-    /// CSV metadata reporter: every member throws NotSupportedException, Dispose included.
+    /// CSV metadata reporter: create and save throw NotSupportedException; Dispose has nothing to release.
     /// </summary>
     public class ReporteMetadatosAmbos :IReporter
     {
@@ -15,7 +15,6 @@ namespace Reporteador.src.Reportes.Metadatos.CSV
 
         public void Dispose()
         {
-            throw new NotSupportedException();
         }
 
         public IReporter save(string path)

@@ -18,7 +18,6 @@ namespace Negocio.src.CaratulaResumen.V33.XSLX
 
         public void Dispose()
         {
-            throw new NotSupportedException();
         }
 
         public IReporter save(string path)
