@@ -588,7 +588,7 @@ public class ReporterCompletoDesglosadoIVATrasladadoV33 : IReporteCompleto
             col++;
             _workbookManager.setCellValueBorder(fila, col, re.Comprobante?.Receptor?.Nombre);
             col++;
-            _workbookManager.setCellValueBorder(fila, col, CFDIUtil.convertRegimenFiscalUtil(re.Comprobante?.Receptor?.RegimenFiscalReceptor));
+            _workbookManager.setCellValueBorder(fila, col, re.Comprobante?.Receptor?.DomicilioFiscalReceptor);
             col++;
             _workbookManager.setCellValueBorder(fila, col, re.Comprobante?.Receptor?.RegimenFiscalReceptor);
             col++;
