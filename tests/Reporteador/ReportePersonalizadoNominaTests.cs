@@ -75,6 +75,50 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
+        /// The payroll level with the severance detail asked for and the retirement detail not: a
+        /// severance perception (022) gets its total paid under "Nómina | TotalPagado".
+        /// </summary>
+        [Fact]
+        public void NivelNomina_SeparacionSinJubilacion_EscribeElTotalPagado()
+        {
+            const string uuid = "9C3D0000-0005-4000-8000-000000000005";
+            var nomina = new NominaModel { UUID = uuid, TipoNomina = "E" };
+            nomina.Percepciones.SeparacionIndemnizacion = new SeparacionIndemnizacionModel { TotalPagado = 90000, NumeroAnoServicio = 6 };
+            nomina.Percepciones.PercepcionesReporte = new List<PercepcionReporteModel>
+            {
+                new PercepcionReporteModel { UUID = uuid, TipoPercepcion = "022", Clave = "P022", Concepto = "Prima por antigüedad", ImporteGravado = 90000 },
+            };
+            var cuerpo = new ParametrosReporteBuilder
+            {
+                TipoFormatoReporte = TipoFormatoReporte.XLSX,
+                TipoReporteEspecializado = TipoReportePersonalizado.NivelComprobanteNomina,
+                IsSeparacionIndemnizacion = true,
+                ParametrosReporteNomina = new List<ParametrosReporteNomina>
+                {
+                    new ParametrosReporteNomina { Comprobante = new ComprobanteModel { UUID = uuid, Fecha = new DateTime(2024, 3, 15), Tipo = "N", TimbreFiscal = new TimbreFiscalModel { UUID = uuid } }, Nomina12 = nomina }
+                },
+                PercepcionesEncabezados12 = new List<PercepcionReporteModel> { new PercepcionReporteModel { Clave = "P022" } },
+                ListaColumnasTodasSeleccionadas = new List<string> { "UUID", "Nómina | Percepciones" },
+                ListaColumnasNominaSeleccionadas = new List<string> { "Nómina | Percepciones" },
+            };
+            var ruta = Path.Combine(Path.GetTempPath(), "test019separacion_" + Guid.NewGuid().ToString("N") + ".xlsx");
+
+            using (var reporte = new ReportePersonalizadoExcel())
+            {
+                reporte.create(cuerpo).save(ruta);
+            }
+
+            using (var paquete = new ExcelPackage(new FileInfo(ruta)))
+            {
+                var hoja = paquete.Workbook.Worksheets[1];
+                var encabezados = new List<string>();
+                for (int columna = 1; columna <= hoja.Dimension.End.Column; columna++)
+                    encabezados.Add(hoja.Cells[1, columna].Text);
+                Assert.Equal(90000d, Convert.ToDouble(hoja.Cells[2, encabezados.IndexOf("Nómina | TotalPagado") + 1].Value));
+            }
+        }
+
+        /// <summary>
         /// The payroll 1.2 report (versions 3.2, 3.3, 4.0 and all versions) by internal key: the keys
         /// "1" and "10" each get only their own amounts, the shorter key's columns don't add the longer
         /// key's.

@@ -586,7 +586,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                     // argument order must match the CrearBodyNomina constructor.
                     CrearBodyNomina createBodyNomina = new CrearBodyNomina(_workbookManager, _bodyReporte, _bodyNominas, DictListaColulumnas,
                         ListaColumnasNominaSeleccionadas, ListaColumnasTodasSeleccionadas, ListaColumnasComprobanteSeleccionadas,
-                        _IsHorasExtra, _IsAccionesTitulos, _IsJubilacionPensionRetiro, _IsJubilacionPensionRetiro, _IsSubsidioAlEmpleo,
+                        _IsHorasExtra, _IsAccionesTitulos, _IsJubilacionPensionRetiro, _IsSeparacionIndemnizacion, _IsSubsidioAlEmpleo,
                         _IsPecepcion, _IsDeduccion, _IsOtrosPago, _IsIncapacidad, _IsCompensacionSaldosAFavor, _horasExtra);
                     createBodyNomina.createNominaBody();
                     break;
