@@ -336,7 +336,6 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                         {
                             contadorColumnaReporte = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                            // This column is filled from Serie.
                             _workbookManager.setCellValueBorder(fila, column + contadorColumnaReporte, item.Comprobante?.CondicionesPago);
                             _workbookManager.getWorksheet().Column(contadorColumnaReporte + (column)).AutoFit();
                         }
