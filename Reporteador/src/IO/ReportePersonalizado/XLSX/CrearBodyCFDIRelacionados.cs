@@ -314,8 +314,6 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                             if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                             {
                                 int SelectedIndex = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                                // This column is filled from Serie, not from a payment-conditions
-                                // field. Its value always matches the Serie column.
                                 _workbookManager.setCellValueBorder(fila, Columna + SelectedIndex, newcfdiRelacionadosimpTraslados.Comprobante?.CondicionesPago);
                                 _workbookManager.getWorksheet().Column(SelectedIndex + Columna).AutoFit();
                             }

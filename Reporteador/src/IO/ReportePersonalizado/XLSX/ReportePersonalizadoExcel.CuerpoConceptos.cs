@@ -267,7 +267,6 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
                         if (DictListaColulumnas.ContainsValue("Condiciones de Pago"))
                         {
                             indiceLista = Array.IndexOf(DictListaColulumnas.Values.ToArray(), "Condiciones de Pago");
-                            // This cell is filled from Serie, the same source as the Serie column.
                             _workbookManager.setCellValueBorder(fila, columnHeader + indiceLista, item.Comprobante?.CondicionesPago);
                             _workbookManager.getWorksheet().Column(indiceLista + columnHeader).AutoFit();
                         }
