@@ -53,7 +53,8 @@ namespace Tests.Reporteador
 
         /// <summary>
         /// "Conceptos terceros por clave en fila" of two stored CFDI 3.3, each with one line on
-        /// behalf of a third party: each invoice's row holds its own line only.
+        /// behalf of a third party: each invoice's row holds its own line only, and its six closing
+        /// totals are its own (third-party subtotal, taxes and total, then the invoice's).
         /// </summary>
         [Fact]
         public void ReporteConceptosTercerosClaveFila33_CadaRenglonLlevaSoloLosConceptosDeSuComprobante()
@@ -95,6 +96,12 @@ namespace Tests.Reporteador
                 Assert.DoesNotContain("Servicio dos", renglon1);
                 Assert.Contains("Servicio dos", renglon2);
                 Assert.DoesNotContain("Servicio uno", renglon2);
+                foreach (int r in Enumerable.Range(2, hoja.Dimension.End.Row - 1))
+                {
+                    var celdas = hoja.Cells[r, 1, r, hoja.Dimension.End.Column].Where(c => c.Value != null).ToList();
+                    var totales = celdas.Skip(celdas.Count - 6).Select(c => System.Convert.ToDouble(c.Value));
+                    Assert.Equal(new double[] { 1000, 0, 1000, 1000, 0, 1000 }, totales);
+                }
             }
         }
 

@@ -98,6 +98,10 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                 _body90111501 = row.ParametrosConceptosClave90111501;
                 _body90121502 = row.ParametrosConceptosClave90121502;
                 _bodyOtros = row.ParametrosConceptosClaveOtros;
+                // The third-party sums start at zero for every invoice; the group writers below
+                // add each third-party concept's Importe and transferred taxes to them.
+                _totalSubTotalIngresosTerceros = 0;
+                _otalImpuestosTrasladadosTerceros = 0;
                 
                 // _bodyConcepto takes the ConceptoPadre of the first 80141628 entry.
                 // When the list is empty, the field is cleared so nothing is written at column 19.
@@ -187,20 +191,23 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                 // invoice, _columna still holds the value left by an earlier invoice (or 1 on the
                 // first one), and the totals land there.
                 platform=_columna;
-                // All six total cells receive _totalImporteGlobal. That value is the sum of every
-                // concept Importe seen so far in the report, across all previous invoices as well,
-                // because nothing resets it between rows.
-                _workbookManager.setCellValueBorder(fila, platform, _totalImporteGlobal);
+                // The six total cells hold this invoice's figures only: the third-party subtotal,
+                // transferred taxes and their sum, then the invoice's own SubTotal, transferred
+                // taxes and Total, in the order of the six total headers.
+                _totalIngresosTerceros = _totalSubTotalIngresosTerceros + _otalImpuestosTrasladadosTerceros;
+                _totalSubTotalFacturado = row.Comprobante.SubTotal;
+                _totalImuestoTrasladadoTotalFacturado = row.Comprobante.TotalTrasladado;
+                _workbookManager.setCellValueBorder(fila, platform, _totalSubTotalIngresosTerceros);
                 platform++;
-                _workbookManager.setCellValueBorder(fila, platform, _totalImporteGlobal);
+                _workbookManager.setCellValueBorder(fila, platform, _otalImpuestosTrasladadosTerceros);
                 platform++;
-                _workbookManager.setCellValueBorder(fila, platform, _totalImporteGlobal);
+                _workbookManager.setCellValueBorder(fila, platform, _totalIngresosTerceros);
                 platform++;
-                _workbookManager.setCellValueBorder(fila, platform, _totalImporteGlobal);
+                _workbookManager.setCellValueBorder(fila, platform, _totalSubTotalFacturado);
                 platform++;
-                _workbookManager.setCellValueBorder(fila, platform, _totalImporteGlobal);
+                _workbookManager.setCellValueBorder(fila, platform, _totalImuestoTrasladadoTotalFacturado);
                 platform++;
-                _workbookManager.setCellValueBorder(fila, platform, _totalImporteGlobal);
+                _workbookManager.setCellValueBorder(fila, platform, row.Comprobante.Total);
                 platform++;
                 
 
@@ -388,6 +395,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                                 // Example: importeT 16 and Importe 100 give 116, written in the
                                 // eighth tax cell. It stays 0 when the tax list is empty.
                                 impuestoLocal = importeT + conceptoModel.Importe;
+                                _otalImpuestosTrasladadosTerceros += importeT;
                             }
 
                             _workbookManager.setCellValueBorder(fila, columna,
@@ -408,10 +416,10 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                             _workbookManager.setCellValueBorderNumber(fila, columna, impuestoLocal);
                             columna++;
                         }
-                        // Adds to the report-wide total even when the concept has no tax list. It
-                        // runs after the cells are written, so cells in this group that show
-                        // _totalImporteGlobal do not include this concept yet.
+                        // Adds to the report-wide total and to this invoice's third-party
+                        // subtotal even when the concept has no tax list.
                         calacularTotalesImportes(concepto.Concepto.Importe);
+                        _totalSubTotalIngresosTerceros += concepto.Concepto.Importe;
 
                         longitud++;
                     }
@@ -490,6 +498,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
 
                                 tasaLocal = importeT / TOTAL_IMPORTE;
                                 impuestoLocal = importeT + conceptoModel.Importe;
+                                _otalImpuestosTrasladadosTerceros += importeT;
                             }
 
                             _workbookManager.setCellValueBorderNumber(fila, columna,
@@ -503,9 +512,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                             columna++;
                             _workbookManager.setCellValueBorderNumber(fila, columna, importeNT);
                             columna++;
-                            // This cell shows the running report-wide total as it stood before
-                            // this concept's Importe is added a few lines below.
-                            _workbookManager.setCellValueBorderNumber(fila, columna, (_totalImporteGlobal));
+                            // The concept's own total, its Importe plus the summed tax, as in the
+                            // 80141628 group.
+                            _workbookManager.setCellValueBorderNumber(fila, columna, (impuestoLocal));
                             columna++;
                             _workbookManager.setCellValueBorderNumber(fila, columna, TipoImpuestoUtil.parseImpuestoToDescription(impuestoT));
                             columna++;
@@ -515,6 +524,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                         // Concept amounts are added once per concept, so a concept appearing in
                         // several groups' lists is counted once for each group.
                         calacularTotalesImportes(concepto.Concepto.Importe);
+                        _totalSubTotalIngresosTerceros += concepto.Concepto.Importe;
 
                         longitud++;
                     }
@@ -589,6 +599,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
 
                                 tasaLocal = importeT / TOTAL_IMPORTE;
                                 impuestoLocal = importeT + conceptoModel.Importe;
+                                _otalImpuestosTrasladadosTerceros += importeT;
                             }
 
                             _workbookManager.setCellValueBorder(fila, columna,
@@ -608,6 +619,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                             columna++;
                         }
                         calacularTotalesImportes(concepto.Concepto.Importe);
+                        _totalSubTotalIngresosTerceros += concepto.Concepto.Importe;
 
                         longitud++;
                     }
@@ -682,6 +694,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
 
                                 tasaLocal = importeT / TOTAL_IMPORTE;
                                 impuestoLocal = importeT + conceptoModel.Importe;
+                                _otalImpuestosTrasladadosTerceros += importeT;
                             }
 
                             _workbookManager.setCellValueBorderNumber(fila, columna,importeT);
@@ -695,9 +708,8 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                             columna++;
                             _workbookManager.setCellValueBorderNumber(fila, columna, importeNT);
                             columna++;
-                            // The running report-wide total before this concept is added, as in
-                            // the 78111502 group.
-                            _workbookManager.setCellValueBorderNumber(fila, columna, _totalImporteGlobal);
+                            // The concept's own total, as in the 78111502 group.
+                            _workbookManager.setCellValueBorderNumber(fila, columna, impuestoLocal);
                             columna++;
                             // impuestoT is a string code passed to the Number variant of the cell
                             // writer, so how this cell is formatted depends on that overload.
@@ -711,6 +723,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                             columna++;
                         }
                         calacularTotalesImportes(concepto.Concepto.Importe);
+                        _totalSubTotalIngresosTerceros += concepto.Concepto.Importe;
 
                         longitud++;
                     }
@@ -782,6 +795,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
 
                                 tasaLocal = importeT / TOTAL_IMPORTE;
                                 impuestoLocal = importeT + conceptoModel.Importe;
+                                _otalImpuestosTrasladadosTerceros += importeT;
                             }
 
                             _workbookManager.setCellValueBorderNumber(fila, columna,
@@ -795,11 +809,12 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosFilaClave.XLSX
                             columna++;
                             _workbookManager.setCellValueBorderNumber(fila, columna, importeNT);
                             columna++;
-                            // Shows the running total before this concept is added below.
-                            _workbookManager.setCellValueBorderNumber(fila, columna, (_totalImporteGlobal));
+                            // Shows the concept's own total, as in the 78111502 group.
+                            _workbookManager.setCellValueBorderNumber(fila, columna, (impuestoLocal));
                             columna++;
                         }
                         calacularTotalesImportes(concepto.Concepto.Importe);
+                        _totalSubTotalIngresosTerceros += concepto.Concepto.Importe;
 
                         longitud++;
                     }
