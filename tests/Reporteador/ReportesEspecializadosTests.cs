@@ -1,11 +1,17 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Common.src.Enum;
+using Common.src.Model;
 using Common.src.Model.Parametros;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
+using Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX;
+using Reporteador.src.Parametros;
+using Reporteador.src.Parametros.Especializado.ConceptosClaves;
 using Tests.Negocio;
 using Tests.Support;
 using Xunit;
@@ -102,6 +108,44 @@ namespace Tests.Reporteador
                     var totales = celdas.Skip(celdas.Count - 6).Select(c => System.Convert.ToDouble(c.Value));
                     Assert.Equal(new double[] { 1000, 0, 1000, 1000, 0, 1000 }, totales);
                 }
+            }
+        }
+
+        /// <summary>
+        /// "Conceptos terceros por clave" (3.3, 4.0 and both) of a line item with IVA at 8 % and an
+        /// IEPS: the IVA, rate and base columns hold the IVA entry's own figures; the total keeps
+        /// every transferred tax.
+        /// </summary>
+        [Theory]
+        [InlineData(TipoVersion.TRES_TRES)]
+        [InlineData(TipoVersion.CUATRO_CERO)]
+        [InlineData(TipoVersion.AMBOS)]
+        public void ReporteConceptosTercerosClave_IvaAlOcho_EscribeSuTasaYSuBase(TipoVersion version)
+        {
+            const string uuid = "5E4B2D3C-0003-4A4B-8C8D-333333333333";
+            var claves = new ParametrosReporteConceptosTerceroClaveEspecializado();
+            foreach (var propiedad in claves.GetType().GetProperties().Where(p => p.PropertyType.IsGenericType))
+                propiedad.SetValue(claves, Array.CreateInstance(propiedad.PropertyType.GetGenericArguments()[0], 0));
+            claves.ParametrosConceptosClave83111501 = new[] { new ParametrosConceptosClave83111501
+            {
+                Comprobante = new ComprobanteModel { UUID = uuid, Fecha = new DateTime(2024, 3, 1), TimbreFiscal = new TimbreFiscalModel(), Status = "Vigente", TipoComprobante = "I" },
+                Concepto = new ConceptoModel { ClaveProductoServicio = "83111501", Importe = 100, ConceptoImpuestosTrasladados = new List<ConceptoImpuestoTrasladadoModel>
+                {
+                    new ConceptoImpuestoTrasladadoModel { Impuesto = "002", TipoFactor = "Tasa", TasaCouta = "0.080000", Base = 100, Importe = 8 },
+                    new ConceptoImpuestoTrasladadoModel { Impuesto = "003", TipoFactor = "Tasa", TasaCouta = "0.030000", Base = 100, Importe = 3 },
+                } },
+            } };
+            string ruta = Path.Combine(Path.GetTempPath(), "rep_terceros_clave_" + Guid.NewGuid().ToString("N") + ".xlsx");
+
+            var reporte = new ReporteConceptosCuentaTercerosCLaveXLSXFactory(version).build();
+            reporte.create(new ParametrosReporteBuilder { ParametrosReporteConceptosTerceroClaveEspecializados = claves }).save(ruta);
+
+            using (var paquete = new ExcelPackage(new FileInfo(ruta)))
+            {
+                var hoja = paquete.Workbook.Worksheets[1];
+                int r = Enumerable.Range(1, hoja.Dimension.End.Row).Single(f => hoja.Cells[f, 1].Text == uuid);
+                // Total Trasladado IVA, Tasa, Base, Importe Total
+                Assert.Equal(new[] { 8, 0.08, 100, 111 }, new[] { 19, 21, 22, 23 }.Select(c => Convert.ToDouble(hoja.Cells[r, c].Value)));
             }
         }
 

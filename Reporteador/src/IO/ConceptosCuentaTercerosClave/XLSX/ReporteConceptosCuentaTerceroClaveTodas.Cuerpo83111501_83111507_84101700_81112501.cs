@@ -143,24 +143,26 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // here.
                             if (impuestoTrasladado.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                IVA += impuestoTrasladado.Importe;
+                                TOTALX += impuestoTrasladado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (impuestoTrasladado.Impuesto == "002" || impuestoTrasladado.Impuesto == "IVA")
+                                {
+                                    IVA += impuestoTrasladado.Importe;
+                                    TASAIVA += impuestoTrasladado.Base;
+                                    TASA = Convert.ToDouble(impuestoTrasladado.TasaCouta);
+                                }
                             }
                         }
                     }
-
-                    // Derives the base from the VAT at a fixed 0.16 rate, whatever rate the taxes
-                    // carry. Example: IVA 16.00 gives 16.00 / 0.16 = 100.00. It stays 0 when the
-                    // tax list is null, and is 0 when every tax is exempt.
-                    TASAIVA = IVA / TASA;
                 }
                 // Example: Importe 100.00 plus IVA 16.00 gives TOTALX 116.00. With no taxes,
                 // TOTALX equals Importe.
-                TOTALX = IVA + TOTAL.GetValueOrDefault();
+                TOTALX += TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;
-				// Column 20 holds the literal label "IVA", and column 21 holds the fixed 0.16
-				// rate.
+				// Column 20 holds the literal label "IVA", and column 21 holds the rate, 0.16
+				// unless an IVA entry gave its own.
 				_workbookManager.setCellValueBorderNumber(fila, columna, IVAX);
                 //TASA
                 columna++;
@@ -311,16 +313,20 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // throws.
                             if (impuestoTrasladado.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                IVA += impuestoTrasladado.Importe;
+                                TOTALX += impuestoTrasladado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (impuestoTrasladado.Impuesto == "002" || impuestoTrasladado.Impuesto == "IVA")
+                                {
+                                    IVA += impuestoTrasladado.Importe;
+                                    TASAIVA += impuestoTrasladado.Base;
+                                    TASA = Convert.ToDouble(impuestoTrasladado.TasaCouta);
+                                }
                             }
                         }
                     }
-
-                    // The base is derived at a fixed 0.16 rate: IVA 16.00 gives 100.00.
-                    TASAIVA = IVA / TASA;
                 }
                 // Importe 100.00 plus IVA 16.00 gives 116.00.
-                TOTALX = IVA + TOTAL.GetValueOrDefault();
+                TOTALX += TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;
@@ -467,16 +473,20 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // Exempt taxes are skipped, whatever their case or surrounding spaces.
                             if (impuestoTrasladado.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                IVA += impuestoTrasladado.Importe;
+                                TOTALX += impuestoTrasladado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (impuestoTrasladado.Impuesto == "002" || impuestoTrasladado.Impuesto == "IVA")
+                                {
+                                    IVA += impuestoTrasladado.Importe;
+                                    TASAIVA += impuestoTrasladado.Base;
+                                    TASA = Convert.ToDouble(impuestoTrasladado.TasaCouta);
+                                }
                             }
                         }
                     }
-
-                    // The base is derived at a fixed 0.16 rate: IVA 8.00 gives 50.00.
-                    TASAIVA = IVA / TASA;
                 }
                 // Importe 50.00 plus IVA 8.00 gives 58.00.
-                TOTALX = IVA + TOTAL.GetValueOrDefault();
+                TOTALX += TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;
@@ -623,17 +633,20 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // TipoFactor must be non-null; exempt entries add nothing.
                             if (impuestoTrasladado.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                IVA += impuestoTrasladado.Importe;
+                                TOTALX += impuestoTrasladado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (impuestoTrasladado.Impuesto == "002" || impuestoTrasladado.Impuesto == "IVA")
+                                {
+                                    IVA += impuestoTrasladado.Importe;
+                                    TASAIVA += impuestoTrasladado.Base;
+                                    TASA = Convert.ToDouble(impuestoTrasladado.TasaCouta);
+                                }
                             }
                         }
                     }
-
-                    // The base is derived at a fixed 0.16 rate: IVA 16.00 gives 100.00. It stays 0
-                    // when there is no tax list.
-                    TASAIVA = IVA / TASA;
                 }
                 // Importe 100.00 plus IVA 16.00 gives 116.00.
-                TOTALX = IVA + TOTAL.GetValueOrDefault();
+                TOTALX += TOTAL.GetValueOrDefault();
                 _workbookManager.setCellValueBorderNumber(fila, columna, IVA);
                 //IVAX
                 columna++;

@@ -158,29 +158,31 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                         foreach (ConceptoImpuestoTrasladadoModel impTras in (IMPTraslado))
                         {
                             // Tax lines whose factor type is "exento", after trimming and ignoring
-                            // case, are left out of the total. Every other factor type is added.
+                            // case, are left out of the total. Every other factor type is added to it.
                             if (impTras.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                ivaTotal = ivaTotal + (impTras.Importe);
+                                IvaRet = IvaRet + (impTras.Importe);
+                                // Only IVA lines give the IVA amount, its base and its rate.
+                                if (impTras.Impuesto == "002" || impTras.Impuesto == "IVA")
+                                {
+                                    ivaTotal = ivaTotal + (impTras.Importe);
+                                    potenIva = potenIva + (impTras.Base);
+                                    IVAR = Convert.ToDouble(impTras.TasaCouta);
+                                }
                             }
                         }
-
-                    // Derives a base from the tax total at the fixed 16% rate. For example, 16.00
-                    // of tax gives 16.00 / 0.16 = 100.00. It is not the concept's own Importe, and
-                    // it is computed only when the tax list is present.
-                    potenIva = ivaTotal / (IVAR);
                 }
 
                 // Amount plus summed tax. For example, Importe 100.00 and tax 16.00 give 116.00. A
                 // missing Importe counts as 0.
-                IvaRet = ivaTotal + (Importe ?? 0);
+                IvaRet = IvaRet + (Importe ?? 0);
 
                 posICol++;
                 _workbookManager.setCellValueBorderNumber(fila, posICol, ivaTotal);
 
                 posICol++;
-                // A text label and the fixed rate are written to their own columns on every row,
-                // whatever rates the tax lines actually carry.
+                // A text label and the rate are written to their own columns on every row; the
+                // rate is 0.16 unless an IVA line gave its own.
                 _workbookManager.setCellValueBorderNumber(fila, posICol, IVAI);
 
                 posICol++;
@@ -347,17 +349,20 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // the tax sum.
                             if (impTras.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                ivaTotal = ivaTotal + (impTras.Importe);
+                                IvaRet = IvaRet + (impTras.Importe);
+                                // Only IVA lines give the IVA amount, its base and its rate.
+                                if (impTras.Impuesto == "002" || impTras.Impuesto == "IVA")
+                                {
+                                    ivaTotal = ivaTotal + (impTras.Importe);
+                                    potenIva = potenIva + (impTras.Base);
+                                    IVAR = Convert.ToDouble(impTras.TasaCouta);
+                                }
                             }
                         }
-
-                    // Base from the tax at 16%, for example 8.00 / 0.16 = 50.00. It stays 0 when
-                    // the concept has no tax list.
-                    potenIva = ivaTotal / (IVAR);
                 }
 
                 // Amount plus tax, with a null Importe counted as 0.
-                IvaRet = ivaTotal + (Importe ?? 0);
+                IvaRet = IvaRet + (Importe ?? 0);
 
                 posICol++;
                 _workbookManager.setCellValueBorderNumber(fila, posICol, ivaTotal);
@@ -519,16 +524,20 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // Tax lines marked "exento" are skipped; all others are summed.
                             if (impTras.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                ivaTotal = ivaTotal + (impTras.Importe);
+                                IvaRet = IvaRet + (impTras.Importe);
+                                // Only IVA lines give the IVA amount, its base and its rate.
+                                if (impTras.Impuesto == "002" || impTras.Impuesto == "IVA")
+                                {
+                                    ivaTotal = ivaTotal + (impTras.Importe);
+                                    potenIva = potenIva + (impTras.Base);
+                                    IVAR = Convert.ToDouble(impTras.TasaCouta);
+                                }
                             }
                         }
-
-                    // Base derived at the fixed 16% rate, for example 32.00 / 0.16 = 200.00.
-                    potenIva = ivaTotal / (IVAR);
                 }
 
                 // Amount plus tax, with a null Importe counted as 0.
-                IvaRet = ivaTotal + (Importe ?? 0);
+                IvaRet = IvaRet + (Importe ?? 0);
 
                 posICol++;
                 _workbookManager.setCellValueBorderNumber(fila, posICol, ivaTotal);
@@ -687,17 +696,20 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // Only "exento" tax lines are left out of the sum.
                             if (impTras.TipoFactor.Trim().ToLower() != "exento")
                             {
-                                ivaTotal = ivaTotal + (impTras.Importe);
+                                IvaRet = IvaRet + (impTras.Importe);
+                                // Only IVA lines give the IVA amount, its base and its rate.
+                                if (impTras.Impuesto == "002" || impTras.Impuesto == "IVA")
+                                {
+                                    ivaTotal = ivaTotal + (impTras.Importe);
+                                    potenIva = potenIva + (impTras.Base);
+                                    IVAR = Convert.ToDouble(impTras.TasaCouta);
+                                }
                             }
                         }
-
-                    // Base at 16%, for example 16.00 / 0.16 = 100.00. It stays 0 when the concept
-                    // has no tax list.
-                    potenIva = ivaTotal / (IVAR);
                 }
 
                 // Amount plus tax, with a null Importe counted as 0.
-                IvaRet = ivaTotal + (Importe ?? 0);
+                IvaRet = IvaRet + (Importe ?? 0);
 
                 posICol++;
                 _workbookManager.setCellValueBorderNumber(fila, posICol, ivaTotal);

@@ -112,8 +112,7 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                 // one row to the next.
                 double trasladoImporte = 0;
                 string impuesto = "IVA";
-                // The rate is fixed at 16 percent for every row, whatever rate the transferred
-                // taxes themselves carry. The base below is derived from this figure.
+                // The rate shows 16 percent unless an IVA entry below carries its own rate.
                 double impuestoTasa = 0.16;//16%
                 double baseImpuesto = 0;
                 double total = 0;
@@ -136,20 +135,24 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                         {
                             // The factor type is trimmed and lower-cased before the comparison, so
                             // "Exento", " EXENTO " and "exento" are all skipped. Any other factor
-                            // type adds its amount.
+                            // type adds its amount to the total.
                             if (traslado.TipoFactor.Trim().ToLower() != "exento")
-                                trasladoImporte += traslado.Importe;
+                            {
+                                total += traslado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (traslado.Impuesto == "002" || traslado.Impuesto == "IVA")
+                                {
+                                    trasladoImporte += traslado.Importe;
+                                    baseImpuesto += traslado.Base;
+                                    impuestoTasa = Convert.ToDouble(traslado.TasaCouta);
+                                }
+                            }
                         }
                     }
-
-                    // The base is worked back from the summed tax at the fixed rate. For example,
-                    // 160 / 0.16 = 1000. An empty list gives 0 / 0.16 = 0, and the divisor is
-                    // never zero.
-                    baseImpuesto = trasladoImporte / impuestoTasa;
                 }
 
                 // For example, concept amount 1000 plus tax 160 gives a total of 1160.
-                total = trasladoImporte + conceptoTrasladoImporte.GetValueOrDefault();
+                total += conceptoTrasladoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, columna, trasladoImporte);
                 columna++;
@@ -291,16 +294,22 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // Exempt entries are skipped whatever their case or surrounding
                             // spaces. All other entries are added.
                             if (traslado.TipoFactor.Trim().ToLower() != "exento")
-                                trasladoImporte += traslado.Importe;
+                            {
+                                total += traslado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (traslado.Impuesto == "002" || traslado.Impuesto == "IVA")
+                                {
+                                    trasladoImporte += traslado.Importe;
+                                    baseImpuesto += traslado.Base;
+                                    impuestoTasa = Convert.ToDouble(traslado.TasaCouta);
+                                }
+                            }
                         }
                     }
-
-                    // The base is the tax divided by the fixed rate, for example 32 / 0.16 = 200.
-                    baseImpuesto = trasladoImporte / impuestoTasa;
                 }
 
                 // A missing concept amount counts as 0 here.
-                total = trasladoImporte + conceptoTrasladoImporte.GetValueOrDefault();
+                total += conceptoTrasladoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, columna, trasladoImporte);
                 columna++;
@@ -436,17 +445,22 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // Only non-exempt transferred taxes count. The match ignores case and
                             // leading or trailing spaces.
                             if (traslado.TipoFactor.Trim().ToLower() != "exento")
-                                trasladoImporte += traslado.Importe;
+                            {
+                                total += traslado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (traslado.Impuesto == "002" || traslado.Impuesto == "IVA")
+                                {
+                                    trasladoImporte += traslado.Importe;
+                                    baseImpuesto += traslado.Base;
+                                    impuestoTasa = Convert.ToDouble(traslado.TasaCouta);
+                                }
+                            }
                         }
                     }
-
-                    // The base is worked back at the fixed 16 percent, for example 80 / 0.16 =
-                    // 500.
-                    baseImpuesto = trasladoImporte / impuestoTasa;
                 }
 
                 // For example, 500 plus 80 gives 580.
-                total = trasladoImporte + conceptoTrasladoImporte.GetValueOrDefault();
+                total += conceptoTrasladoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, columna, trasladoImporte);
                 columna++;
@@ -582,16 +596,22 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
                             // Entries whose trimmed, lower-cased factor type is "exento" are left
                             // out of the sum.
                             if (traslado.TipoFactor.Trim().ToLower() != "exento")
-                                trasladoImporte += traslado.Importe;
+                            {
+                                total += traslado.Importe;
+                                // Only IVA entries give the IVA amount, its base and its rate.
+                                if (traslado.Impuesto == "002" || traslado.Impuesto == "IVA")
+                                {
+                                    trasladoImporte += traslado.Importe;
+                                    baseImpuesto += traslado.Base;
+                                    impuestoTasa = Convert.ToDouble(traslado.TasaCouta);
+                                }
+                            }
                         }
                     }
-
-                    // The base is the tax divided by 0.16, for example 16 / 0.16 = 100.
-                    baseImpuesto = trasladoImporte / impuestoTasa;
                 }
 
                 // A null concept amount counts as 0, so the total never takes a null value.
-                total = trasladoImporte + conceptoTrasladoImporte.GetValueOrDefault();
+                total += conceptoTrasladoImporte.GetValueOrDefault();
 
                 _workbookManager.setCellValueBorderNumber(fila, columna, trasladoImporte);
                 columna++;
