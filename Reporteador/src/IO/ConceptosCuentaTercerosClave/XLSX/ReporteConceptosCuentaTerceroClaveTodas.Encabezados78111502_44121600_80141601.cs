@@ -38,10 +38,10 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, col, 45, ExcelHorizontalAlignment.Left, Color.Black);
             // col takes the return value, which is used as the target column for the next pair of
             // calls. Dropping the assignment would write every label into the same cell.
-            col = _workbookManager.setCellValueHeaderFila(fila, col, "Salida del Archivo Clave 78111502");
+            col = _workbookManager.setCellValueHeaderFila(fila, col, "Salida del Archivo Clave 40101701");
 
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, col, 45, ExcelHorizontalAlignment.Left, Color.Black);
-            col = _workbookManager.setCellValueHeaderFila(fila, col, "Aereo");
+            col = _workbookManager.setCellValueHeaderFila(fila, col, "Aires acondicionados");
             #endregion
 
             #region Pintar headers

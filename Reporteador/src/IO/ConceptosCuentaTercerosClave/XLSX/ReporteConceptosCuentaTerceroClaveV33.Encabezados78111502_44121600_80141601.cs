@@ -38,9 +38,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             // before the caption written into that same column. The value returned by
             // setCellValueHeaderFila becomes the column for the next pair.
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, colPos, 45, ExcelHorizontalAlignment.Left, Color.Black);
-            colPos = _workbookManager.setCellValueHeaderFila(fila, colPos, "Salida del Archivo Clave 78111502");
+            colPos = _workbookManager.setCellValueHeaderFila(fila, colPos, "Salida del Archivo Clave 40101701");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, colPos, 45, ExcelHorizontalAlignment.Left, Color.Black);
-            colPos = _workbookManager.setCellValueHeaderFila(fila, colPos, "Aereo");
+            colPos = _workbookManager.setCellValueHeaderFila(fila, colPos, "Aires acondicionados");
 
             // Two more increments leave one empty row between the title and the captions. With
             // fila at 15, the captions go on row 17, and fila stays there when the method returns.

@@ -31,9 +31,9 @@ namespace Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, columna, 45, ExcelHorizontalAlignment.Left, Color.Black);
             // The returned column becomes the position of the next format call and label, so no
             // column index is written out by hand after this point.
-            columna = _workbookManager.setCellValueHeaderFila(fila, columna, "Salida del Archivo Clave 78111502");
+            columna = _workbookManager.setCellValueHeaderFila(fila, columna, "Salida del Archivo Clave 40101701");
             _workbookManager.setCellValueColFormatToWithAndAlignmenHorizontalAndFontXColorPredeterminado(fila, columna, 45, ExcelHorizontalAlignment.Left, Color.Black);
-            columna = _workbookManager.setCellValueHeaderFila(fila, columna, "Aereo");
+            columna = _workbookManager.setCellValueHeaderFila(fila, columna, "Aires acondicionados");
             // Two increments leave one empty row between the title and the label row.
             fila++;
             fila++;
