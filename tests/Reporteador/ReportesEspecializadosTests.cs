@@ -68,7 +68,7 @@ namespace Tests.Reporteador
             const string uuid1 = "5E4B2D3C-0001-4A4B-8C8D-111111111111";
             const string uuid2 = "5E4B2D3C-0002-4A4B-8C8D-222222222222";
             var startup = Importacion.Importar("rep_terceros_fila", new[] { "EKU9003173C9" },
-                (uuid1, XmlTerceros(uuid1, "Servicio uno")), (uuid2, XmlTerceros(uuid2, "Servicio dos")));
+                (uuid1, XmlTerceros(uuid1, ("84111506", "Servicio uno"))), (uuid2, XmlTerceros(uuid2, ("84111506", "Servicio dos"))));
             var conexion = startup.getConnection();
             string carpeta = Path.Combine(Path.GetTempPath(), "rep_terceros_fila", "Reportes");
             Directory.CreateDirectory(carpeta);
@@ -112,6 +112,48 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
+        /// "Conceptos cuenta terceros por claves (columna)" of a stored CFDI 3.3 with a line of key
+        /// 90111501 and one of key 80131500, both on behalf of a third party: the sheet holds both
+        /// lines, each in its key's section.
+        /// </summary>
+        [Fact]
+        public void ReporteConceptosTercerosClave33_EscribeLosConceptosDeCadaClave()
+        {
+            const string uuid = "5E4B2D3C-0004-4A4B-8C8D-444444444444";
+            var startup = Importacion.Importar("rep_terceros_clave", new[] { "EKU9003173C9" },
+                (uuid, XmlTerceros(uuid, ("90111501", "Hospedaje"), ("80131500", "Renta de local"))));
+            var conexion = startup.getConnection();
+            string carpeta = Path.Combine(Path.GetTempPath(), "rep_terceros_clave", "Reportes");
+            Directory.CreateDirectory(carpeta);
+            var busqueda = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.LISTADO_SAT };
+            var procedencia = new ProcedenciaFactory(busqueda, conexion, TipoVersion.TRES_TRES, global::Negocio.Startup.Configuracion).getAll();
+            var parametros = new ParametrosBuilder()
+                .addTipoVersion(TipoVersion.TRES_TRES)
+                .addTipoFormato(TipoFormatoReporte.XLSX)
+                .addTipoReportes(TipoReportes.ReporteConceptosTercerosClave)
+                .addTipoProcedencia(TipoProcedencia.LISTADO_SAT)
+                .addPath(carpeta)
+                .addIDBConnection(conexion)
+                .addConfiguraciones(global::Negocio.Startup.Configuracion)
+                .addParametrosSQL(busqueda)
+                .addTotalCFDIs(procedencia.comprobantes.Count())
+                .addComprobantes(procedencia.comprobantes)
+                .Build();
+
+            var error = Record.Exception(() => new GeneraradorReporteImpl(parametros).generar());
+
+            Assert.True(error == null || error is System.ComponentModel.Win32Exception, error?.ToString());
+            string archivo = Assert.Single(Directory.GetFiles(carpeta, "*.xlsx"));
+            using (var paquete = new ExcelPackage(new FileInfo(archivo)))
+            {
+                var hoja = paquete.Workbook.Worksheets[1];
+                var textos = hoja.Dimension == null ? new List<string>() : hoja.Cells[hoja.Dimension.Address].Select(c => c.Text).ToList();
+                Assert.Contains("Hospedaje", textos);
+                Assert.Contains("Renta de local", textos);
+            }
+        }
+
+        /// <summary>
         /// "Conceptos terceros por clave" (3.3, 4.0 and both) of a line item with IVA at 8 % and an
         /// IEPS: the IVA, rate and base columns hold the IVA entry's own figures; the total keeps
         /// every transferred tax.
@@ -149,21 +191,21 @@ namespace Tests.Reporteador
             }
         }
 
-        private static string XmlTerceros(string uuid, string descripcion)
+        private static string XmlTerceros(string uuid, params (string clave, string descripcion)[] conceptos)
         {
             return
 $@"<?xml version=""1.0"" encoding=""UTF-8""?>
 <cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" xmlns:tfd=""http://www.sat.gob.mx/TimbreFiscalDigital"" xmlns:terceros=""http://www.sat.gob.mx/terceros""
   Version=""3.3"" Serie=""T"" Folio=""1"" Fecha=""2024-03-01T10:00:00"" Sello=""c2VsbG8="" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA==""
-  SubTotal=""1000.00"" Moneda=""MXN"" Total=""1000.00"" TipoDeComprobante=""I"" MetodoPago=""PUE"" FormaPago=""03"" LugarExpedicion=""06600"">
+  SubTotal=""{conceptos.Length * 1000}.00"" Moneda=""MXN"" Total=""{conceptos.Length * 1000}.00"" TipoDeComprobante=""I"" MetodoPago=""PUE"" FormaPago=""03"" LugarExpedicion=""06600"">
   <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
   <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" UsoCFDI=""G03""/>
-  <cfdi:Conceptos>
-    <cfdi:Concepto ClaveProdServ=""84111506"" Cantidad=""1"" ClaveUnidad=""E48"" Descripcion=""{descripcion}"" ValorUnitario=""1000.00"" Importe=""1000.00"">
+  <cfdi:Conceptos>{string.Concat(conceptos.Select(c => $@"
+    <cfdi:Concepto ClaveProdServ=""{c.clave}"" Cantidad=""1"" ClaveUnidad=""E48"" Descripcion=""{c.descripcion}"" ValorUnitario=""1000.00"" Importe=""1000.00"">
       <cfdi:ComplementoConcepto>
         <terceros:PorCuentadeTerceros version=""1.1"" rfc=""MAG041126GT8"" nombre=""TERCERO DE EJEMPLO""/>
       </cfdi:ComplementoConcepto>
-    </cfdi:Concepto>
+    </cfdi:Concepto>"))}
   </cfdi:Conceptos>
   <cfdi:Complemento>
     <tfd:TimbreFiscalDigital Version=""1.1"" UUID=""{uuid}"" FechaTimbrado=""2024-03-01T10:00:00"" RfcProvCertif=""SAT970701NN3"" SelloCFD=""c2VsbG8="" NoCertificadoSAT=""00001000000500000002"" SelloSAT=""c2F0""/>
