@@ -401,6 +401,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
             if (concepto != null)
             {
                 parametros.Concepto = concepto;
+                parametros.Comprobante = comprobante;
             }          
             return parametros;
         }
@@ -438,6 +439,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
             if (concepto != null)
             {
                 parametros.Concepto = concepto;
+                parametros.Comprobante = comprobante;
             }          
             return parametros;
         }
@@ -454,6 +456,7 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
             if (concepto != null)
             {
                 parametros.Concepto = concepto;
+                parametros.Comprobante = comprobante;
             }
           
             return parametros;

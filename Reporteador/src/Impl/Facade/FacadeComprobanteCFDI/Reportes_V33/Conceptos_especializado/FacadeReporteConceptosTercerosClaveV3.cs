@@ -36,10 +36,9 @@ namespace Reporteador.src.Impl.Facade.FacadeComprobanteCFDI.Reportes_V33.Concept
                 parametrosReporte.ParametrosReporteConceptosTerceroClaveEspecializados = new ParametrosReporteConceptosTerceroClaveEspecializado
                 {
                     ListaComprobantes = filas.Select(f => f.Comprobante).ToList(),
-                    // The by-row facade leaves the invoice off these three; the writers read it.
-                    ParametrosConceptosClave90111501 = filas.SelectMany(f => (f.ParametrosConceptosClave90111501 ?? Enumerable.Empty<Parametros.Especializado.ParametrosConceptosClave90111501>()).Select(p => new Parametros.Especializado.ParametrosConceptosClave90111501 { Comprobante = f.Comprobante, Concepto = p.Concepto })).ToList(),
-                    ParametrosConceptosClave90121502 = filas.SelectMany(f => (f.ParametrosConceptosClave90121502 ?? Enumerable.Empty<ParametrosConceptosClave90121502>()).Select(p => new ParametrosConceptosClave90121502 { Comprobante = f.Comprobante, Concepto = p.Concepto })).ToList(),
-                    ParametrosConceptosClave80141628 = filas.SelectMany(f => (f.ParametrosConceptosClave80141628 ?? Enumerable.Empty<Parametros.Especializado.ParametrosConceptosClave80141628>()).Select(p => new Parametros.Especializado.ParametrosConceptosClave80141628 { Comprobante = f.Comprobante, Concepto = p.Concepto, ConceptoPadre = p.ConceptoPadre })).ToList(),
+                    ParametrosConceptosClave90111501 = filas.SelectMany(f => f.ParametrosConceptosClave90111501 ?? Enumerable.Empty<Parametros.Especializado.ParametrosConceptosClave90111501>()).ToList(),
+                    ParametrosConceptosClave90121502 = filas.SelectMany(f => f.ParametrosConceptosClave90121502 ?? Enumerable.Empty<ParametrosConceptosClave90121502>()).ToList(),
+                    ParametrosConceptosClave80141628 = filas.SelectMany(f => f.ParametrosConceptosClave80141628 ?? Enumerable.Empty<Parametros.Especializado.ParametrosConceptosClave80141628>()).ToList(),
                     ParametrosConceptosClave78111502 = filas.SelectMany(f => f.ParametrosConceptosClave78111502 ?? Enumerable.Empty<Parametros.Especializado.ParametrosConceptosClave78111502>()).ToList(),
                     ParametrosConceptosClave80131500 = porClave(filas, "80131500", (c, k) => new ParametrosConceptosClave80131500 { Comprobante = c, Concepto = k }),
                     ParametrosConceptosClave78111808 = porClave(filas, "78111808", (c, k) => new ParametrosConceptosClave78111808 { Comprobante = c, Concepto = k }),
