@@ -8,6 +8,7 @@ using Common.src.Model.Impuestos_locales;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Completo;
+using Reporteador.src.Conceptos;
 using Reporteador.src.Impl;
 using Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Locales;
 using Reporteador.src.IO.Conceptos.XLSX;
@@ -92,6 +93,25 @@ namespace Tests.Reporteador
             new ReporteConceptosCuentaTerceroClaveTodas(libro).create(cuerpo);
             var hoja = libro.getWorksheet();
             Assert.Single(hoja.Cells[hoja.Dimension.Address].Where(c => c.Text == sinLocal.UUID));
+        }
+
+        /// <summary>
+        /// The 3.2 line-item report from its factory: a line item that came without its invoice
+        /// stops create, and a save into a folder that is gone fails, so neither a partial sheet nor
+        /// a missing file is taken as written.
+        /// </summary>
+        [Fact]
+        public void ReporteConceptos32_Xlsx_ElErrorLlegaAlQueLlama()
+        {
+            var parametros = new ParametrosBuilder().addTipoReportes(TipoReportes.Conceptos).addTipoVersion(TipoVersion.TRES_DOS).addTipoFormato(TipoFormatoReporte.XLSX).Build();
+            var cuerpo = new ParametrosReporteBuilder { ParametrosReporteConceptos = new[] { new ParametrosReporteConceptos { Concepto = new ConceptoModel { Importe = 100 } } } };
+            using (var reporte = new ConceptosFactory().build(parametros))
+                Assert.Throws<NullReferenceException>(() => reporte.create(cuerpo));
+
+            cuerpo.ParametrosReporteConceptos = new[] { new ParametrosReporteConceptos { Comprobante = Comprobante("6F1E2D3C-0021-4000-8000-000000000021", 116), Concepto = new ConceptoModel { Importe = 100 } } };
+            var ruta = Path.Combine(Path.GetTempPath(), "test019_" + Guid.NewGuid().ToString("N"), "conceptos.xlsx");
+            using (var reporte = new ConceptosFactory().build(parametros))
+                Assert.ThrowsAny<Exception>(() => reporte.create(cuerpo).save(ruta));
         }
 
         private static object Celda(ExcelWorksheet hoja, string uuid, string encabezado)

@@ -40,8 +40,8 @@ namespace Reporteador.src.Conceptos.V32.XLSX
         }
 
         /// <summary>
-        /// Errors are logged and swallowed, so the reporter is returned even when the sheet is only
-        /// partly written.
+        /// Errors are logged and rethrown, so no later save writes a sheet that is only partly
+        /// written.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -71,6 +71,7 @@ namespace Reporteador.src.Conceptos.V32.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte conceptos Versión 3.2 | " + ex.Message, TipoLog.LOG_REPORTE);
+                throw;
             }
 
             return this;
@@ -224,7 +225,7 @@ namespace Reporteador.src.Conceptos.V32.XLSX
                 _workbookManager.setCellValueBorder(row, col, DatetimeUtils.dateFormatMXNullToDateTime(item.Comprobante.Fecha));
                 col++;
                 // TimbreFiscal is dereferenced without a null check; a missing stamp throws and
-                // the catch in create ends the body there.
+                // create logs and rethrows it.
                 _workbookManager.setCellValueBorder(row, col, DatetimeUtils.dateFormatMXNullToDateTime(item.Comprobante.TimbreFiscal.FechaTimbrado));
                 col++;
                 _workbookManager.setCellValueBorder(row, col, item.Comprobante.Movimiento);
@@ -330,8 +331,8 @@ namespace Reporteador.src.Conceptos.V32.XLSX
         }
 
         /// <summary>
-        /// Save errors are logged but not rethrown, so the caller cannot tell from the return value
-        /// whether the file was written.
+        /// Save errors are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -343,6 +344,7 @@ namespace Reporteador.src.Conceptos.V32.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en generar el reporte de conceptos 3.2| " + ex.Message, TipoLog.LOG_REPORTE);
+                throw;
             }
 
             return this;

@@ -84,8 +84,8 @@ namespace Reporteador.src.Conceptos.V33.XLSX
         /// <returns>La misma instancia del reporte (IReporter, para encadenar llamadas si es necesario).</returns>
         public IReporter create(ParametrosReporteBuilder body)
         {
-            // Any failure is logged and swallowed. The caller still gets this instance back and
-            // can call save on whatever was written before the error.
+            // Any failure is logged and rethrown, so the caller does not call save on whatever
+            // was written before the error.
             try
             {
                 _body = body.ParametrosReporteConceptos;
@@ -113,6 +113,7 @@ namespace Reporteador.src.Conceptos.V33.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte conceptos Versión 3.3 | " + ex.Message);
+                throw;
             }
 
             return this;
@@ -696,8 +697,8 @@ namespace Reporteador.src.Conceptos.V33.XLSX
         /// <returns>La misma instancia del reporte, por si se desea encadenar llamadas.</returns>
         public IReporter save(string path)
         {
-            // Errors while saving are only logged. The caller is not told whether the file was
-            // written.
+            // Errors while saving are logged and rethrown, so the caller learns that the file was
+            // not written.
             try
             {
                 _workbookManager.save(path);
@@ -706,6 +707,7 @@ namespace Reporteador.src.Conceptos.V33.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en generar el reporte de conceptos 3.3 | " + ex.Message);
+                throw;
             }
             return this;
         }

@@ -31,8 +31,8 @@ namespace Reporteador.src.IO.Conceptos.XLSX
         }
 
         /// <summary>
-        /// Builds the worksheet from the report parameters. Any exception is logged and not thrown,
-        /// so the caller always gets this instance back, even if the sheet is incomplete.
+        /// Builds the worksheet from the report parameters. Any exception is logged and rethrown,
+        /// so the caller does not go on to save an incomplete sheet.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -60,6 +60,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte conceptos todas | " + ex.Message);
+                throw;
             }
 
             return this;
@@ -634,7 +635,8 @@ namespace Reporteador.src.IO.Conceptos.XLSX
         }
 
         /// <summary>
-        /// Save failures are logged and not thrown, and the same instance is returned either way.
+        /// Save failures are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -646,6 +648,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en generar el reporte de conceptos todas | " + ex.Message);
+                throw;
             }
 
             return this;

@@ -66,8 +66,8 @@ namespace Reporteador.src.IO.Conceptos.XLSX
         /// </summary>
         public IReporter create(Reporteador.src.Parametros.ParametrosReporteBuilder body)
         {
-            // Any failure is only logged and the method still returns this, so the caller can
-            // chain save() even when the sheet is incomplete.
+            // Any failure is logged and rethrown, so the caller does not chain save() on an
+            // incomplete sheet.
             try
             {
                 _body = body.ParametrosReporteConceptos;
@@ -92,6 +92,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte conceptos Versión 4.0 | " + e.Message);
+                throw;
             }
 
             return this;
@@ -622,7 +623,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
         }
 
         /// <summary>
-        /// Errors while saving are logged and not rethrown, so a failed save still returns this.
+        /// Errors while saving are logged and rethrown, so a failed save reaches the caller.
         /// </summary>
         public IReporter save(string path)
         {
@@ -634,6 +635,7 @@ namespace Reporteador.src.IO.Conceptos.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError("Error en generar el reporte de conceptos 4.0 | " + e.Message);
+                throw;
             }
 
             return this;
