@@ -3,10 +3,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using Common.src.Entidades;
 using Common.src.Enum;
 using Common.src.Model.Configuraciones;
 using Common.src.Model.Parametros;
 using Negocio;
+using Negocio.src.Servicio.Listados;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Impl;
@@ -72,6 +74,23 @@ namespace Tests.Reporteador
             Assert.Contains(UUID_1, textos);
             Assert.Contains(UUID_2, textos);
             Assert.Contains("EKU9003173C9", textos);
+        }
+
+        /// <summary>
+        /// The withholding source with the version "both", which filters on none: a stored 2.0
+        /// withholding statement is read.
+        /// </summary>
+        [Fact]
+        public void Retenciones_ConAmbasVersiones_LeeLaRetencionGuardada()
+        {
+            Startup startup = Importacion.Importar("rep_retenciones", new string[0]);
+            using (IDbConnection conexion = startup.getConnection())
+            {
+                new RetencionService(conexion, Startup.Configuracion).add(new Retencion { UUID = UUID_1, Version = "2.0", RFC_Emisor = "EKU9003173C9", FechaEmision = new DateTime(2024, 2, 1), FechaCertificacion = new DateTime(2024, 2, 1) });
+                var busqueda = new ParametrosBusquedaSQL { TipoProcedencia = TipoProcedencia.Retenciones };
+                var procedencia = new ProcedenciaFactory(busqueda, conexion, TipoVersion.AMBOS, Startup.Configuracion).getAll();
+                Assert.Equal(UUID_1, Assert.Single(procedencia.retenciones).UUID, StringComparer.OrdinalIgnoreCase);
+            }
         }
 
         /// <summary>

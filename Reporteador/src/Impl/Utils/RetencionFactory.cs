@@ -16,7 +16,7 @@ using System.Data;
 namespace Reporteador.src.Impl.Utils
 {
   /// <summary>
-  /// Loads withholding records. The version is always 3.3 no matter what the caller passes in.
+  /// Loads withholding records, filtered on the version the caller passes in.
   /// </summary>
   public class RetencionFactory : IProcedenciaFactory
   {
@@ -30,9 +30,7 @@ namespace Reporteador.src.Impl.Utils
     {
       _ParametrosBusquedaSQL = parametrosBusquedaSQL;
       _retencionService = retencionService ?? new RetencionService(connection , configuracion);
-      // This reads the enum member through the parameter name, so the value passed as TipoVersion
-      // is ignored.
-      this.TipoVersion = TipoVersion.TRES_TRES;
+      this.TipoVersion = TipoVersion;
       _configuracion = configuracion;
     }
 
