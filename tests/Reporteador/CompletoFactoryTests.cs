@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using Common.src.Enum;
 using Common.src.Model;
+using Common.src.Model.BlackList;
 using Common.src.Model.Impuestos_locales;
 using OfficeOpenXml;
 using Reporteador.src;
@@ -15,6 +16,7 @@ using Reporteador.src.IO.Conceptos.XLSX;
 using Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX;
 using Reporteador.src.Parametros;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
+using Reporteador.src.Reportes.BlackList.XLSX;
 using Xunit;
 
 namespace Tests.Reporteador
@@ -112,6 +114,21 @@ namespace Tests.Reporteador
             var ruta = Path.Combine(Path.GetTempPath(), "test019_" + Guid.NewGuid().ToString("N"), "conceptos.xlsx");
             using (var reporte = new ConceptosFactory().build(parametros))
                 Assert.ThrowsAny<Exception>(() => reporte.create(cuerpo).save(ruta));
+        }
+
+        /// <summary>
+        /// The black-list report writes a taxpayer's non-existent operation under its own headers:
+        /// the presumption's DOF date under "Fecha publicación DOF presunto".
+        /// </summary>
+        [Fact]
+        public void ReporteBlackList_Operacion_QuedaBajoSusEncabezados()
+        {
+            var contribuyente = new BlackContribuyentesModel { RFC = "AAA010101AAA" };
+            contribuyente.OperacionesInexistentes.Add(new BlackOperacionesInexistentesModel { Situacion = "Definitivo", FechaPublicadoDOFPresunto = new DateTime(2020, 5, 4), FechaPublicadoDofSentencia = new DateTime(2022, 7, 8) });
+            var cuerpo = new ParametrosReporteBuilder { ParametrosBlackLists = new List<ParametrosBlackList> { new ParametrosBlackList { Contribuyentes = contribuyente } } };
+            var libro = new ExcelPackageManager();
+            new ReporteBlackListXLSX(libro).create(cuerpo);
+            Assert.Contains("2020", (string)Celda(libro.getWorksheet(), "AAA010101AAA", " 1 - Fecha publicación DOF presunto"));
         }
 
         private static object Celda(ExcelWorksheet hoja, string uuid, string encabezado)

@@ -434,7 +434,7 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                         this._columna = this._columna + 1;
                         this._workbookManager.setCellValueBorder(this._fila, this._columna, Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionDateTime(operacion.FechaPublicadoSATPresunto));
                         this._columna = this._columna + 1;
-                        this._workbookManager.setCellValueBorder(this._fila, this._columna, Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionDateTime(operacion.FechaPublicadoDofSentencia));
+                        this._workbookManager.setCellValueBorder(this._fila, this._columna, Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionDateTime(operacion.FechaPublicadoDOFPresunto));
                         this._columna = this._columna + 1;
                         this._workbookManager.setCellValueBorder(this._fila, this._columna, Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionDateTime(operacion.FechaActualizacionPresunto));
                         this._columna = this._columna + 1;

@@ -454,7 +454,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
                         _columna++;
                         _workbookManager.setCellValueBorder(_fila, _columna, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item.FechaPublicadoSATPresunto));
                         _columna++;
-                        _workbookManager.setCellValueBorder(_fila, _columna, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item.FechaPublicadoDofSentencia));
+                        _workbookManager.setCellValueBorder(_fila, _columna, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item.FechaPublicadoDOFPresunto));
                         _columna++;
                         _workbookManager.setCellValueBorder(_fila, _columna, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item.FechaActualizacionPresunto));
                         _columna++;
