@@ -118,17 +118,19 @@ namespace Tests.Reporteador
 
         /// <summary>
         /// The black-list report writes a taxpayer's non-existent operation under its own headers:
-        /// the presumption's DOF date under "Fecha publicación DOF presunto".
+        /// the presumption's DOF date under "Fecha publicación DOF presunto", and the columns after
+        /// "Fecha actualización operación" keep their own values.
         /// </summary>
         [Fact]
         public void ReporteBlackList_Operacion_QuedaBajoSusEncabezados()
         {
             var contribuyente = new BlackContribuyentesModel { RFC = "AAA010101AAA" };
-            contribuyente.OperacionesInexistentes.Add(new BlackOperacionesInexistentesModel { Situacion = "Definitivo", FechaPublicadoDOFPresunto = new DateTime(2020, 5, 4), FechaPublicadoDofSentencia = new DateTime(2022, 7, 8) });
+            contribuyente.OperacionesInexistentes.Add(new BlackOperacionesInexistentesModel { Situacion = "Definitivo", FechaPublicadoDOFPresunto = new DateTime(2020, 5, 4), FechaPublicadoDofSentencia = new DateTime(2022, 7, 8), SentenciaDesde = "Primera instancia" });
             var cuerpo = new ParametrosReporteBuilder { ParametrosBlackLists = new List<ParametrosBlackList> { new ParametrosBlackList { Contribuyentes = contribuyente } } };
             var libro = new ExcelPackageManager();
             new ReporteBlackListXLSX(libro).create(cuerpo);
             Assert.Contains("2020", (string)Celda(libro.getWorksheet(), "AAA010101AAA", " 1 - Fecha publicación DOF presunto"));
+            Assert.Equal("Primera instancia", Celda(libro.getWorksheet(), "AAA010101AAA", " 1 - Sentencia desde"));
         }
 
         private static object Celda(ExcelWorksheet hoja, string uuid, string encabezado)

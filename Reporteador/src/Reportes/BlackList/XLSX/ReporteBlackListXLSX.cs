@@ -159,8 +159,8 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
 
             //operaciones
             int count_incremental_operaciones = 1;
-            // One header group of sixteen columns is written per element, which must match the
-            // sixteen cells per operation in createBodyOperacion.
+            // One header group of seventeen columns is written per element, which must match the
+            // seventeen cells per operation in createBodyOperacion.
             foreach (var l in ReporteBlackList.selectMaxCountBlackListOperacionesInexistentes(this._body).Contribuyentes?.OperacionesInexistentes)
             {
                 this._workbookManager.setCellValueColFormatToWithAndAlignmenHorizontal(start, 35, ExcelHorizontalAlignment.Left);
@@ -422,7 +422,7 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                 if (OperacionesInexistentes.Count > 0)
                 {
                     count_operacion = OperacionesInexistentes.Count;
-                    // Each operation writes sixteen cells. The padding loops below and the header
+                    // Each operation writes seventeen cells. The padding loops below and the header
                     // loop must keep exactly that width and order.
                     foreach (var operacion in OperacionesInexistentes)
                     {
@@ -446,6 +446,8 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                         this._columna = this._columna + 1;
                         this._workbookManager.setCellValueBorder(this._fila, this._columna, Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionDateTime(operacion.FechaPublicadoDofOperacion));
                         this._columna = this._columna + 1;
+                        this._workbookManager.setCellValueBorder(this._fila, this._columna, Common.src.Utilerias.FechaCancelacionUtil.verifcarFechaCancelacionDateTime(operacion.FechaActualizacionOperacion));
+                        this._columna = this._columna + 1;
                         this._workbookManager.setCellValueBorder(this._fila, this._columna, operacion.SentenciaDesde);
                         this._columna = this._columna + 1;
                         this._workbookManager.setCellValueBorder(this._fila, this._columna, operacion.NumeroOficioSentencia);
@@ -462,11 +464,13 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                     }
                     if (this.countMaxOperaciones != 0)
                     {
-                        // Pads the row with empty 16-cell groups up to countMaxOperaciones. For
-                        // example, a maximum of 2 with 1 operation adds 16 empty cells.
+                        // Pads the row with empty 17-cell groups up to countMaxOperaciones. For
+                        // example, a maximum of 2 with 1 operation adds 17 empty cells.
                         int limite_operacion = this.countMaxOperaciones - count_operacion;
                         for (int i = 0; i < limite_operacion; i++)
                         {
+                            this._workbookManager.setCellValueBorder(this._fila, this._columna, "");
+                            this._columna = this._columna + 1;
                             this._workbookManager.setCellValueBorder(this._fila, this._columna, "");
                             this._columna = this._columna + 1;
                             this._workbookManager.setCellValueBorder(this._fila, this._columna, "");
@@ -505,11 +509,13 @@ namespace Reporteador.src.Reportes.BlackList.XLSX
                 else
                 {
                     // This is the branch for an empty, non-null list. The full countMaxOperaciones
-                    // × 16 cells are written empty.
+                    // × 17 cells are written empty.
                     if (this.countMaxOperaciones != 0)
                     {
                         for (int i = 0; i < this.countMaxOperaciones; i++)
                         {
+                            this._workbookManager.setCellValueBorder(this._fila, this._columna, "");
+                            this._columna = this._columna + 1;
                             this._workbookManager.setCellValueBorder(this._fila, this._columna, "");
                             this._columna = this._columna + 1;
                             this._workbookManager.setCellValueBorder(this._fila, this._columna, "");

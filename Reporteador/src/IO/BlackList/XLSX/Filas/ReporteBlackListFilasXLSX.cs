@@ -15,7 +15,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
     /// <summary>
     /// Writes one worksheet row per blacklisted taxpayer. Columns 1 to 6 hold the taxpayer fields.
     /// They are followed by repeated blocks for credits (4 cells each), not-located notices (5
-    /// cells each) and nonexistent operations (16 cells each). Every group is padded to the largest
+    /// cells each) and nonexistent operations (17 cells each). Every group is padded to the largest
     /// count found in the body, so a given group starts at the same column on every row.
     /// </summary>
     public class ReporteBlackListFilasXLSX : IReporter
@@ -184,7 +184,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
 
         /// <summary>
         /// Header for the nonexistent-operation group, two rows below the not-located header. The
-        /// 16 titles after LCO match the 16 cells written for each operation in
+        /// 17 titles after LCO match the 17 cells written for each operation in
         /// createBodyOperacion.
         /// </summary>
         private void creteHeadersOperacionesInexistentes()
@@ -430,8 +430,8 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
         }
 
         /// <summary>
-        /// Same scheme, with 16-cell blocks padded up to countMaxOperaciones. The cell order
-        /// follows the 16 group titles written in creteHeadersOperacionesInexistentes. A null list
+        /// Same scheme, with 17-cell blocks padded up to countMaxOperaciones. The cell order
+        /// follows the 17 group titles written in creteHeadersOperacionesInexistentes. A null list
         /// writes nothing.
         /// </summary>
         private void createBodyOperacion(List<BlackOperacionesInexistentesModel> OperacionesInexistentes)
@@ -466,6 +466,8 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
                         _columna++;
                         _workbookManager.setCellValueBorder(_fila, _columna, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item.FechaPublicadoDofOperacion));
                         _columna++;
+                        _workbookManager.setCellValueBorder(_fila, _columna, FechaCancelacionUtil.verifcarFechaCancelacionDateTime(item.FechaActualizacionOperacion));
+                        _columna++;
                         _workbookManager.setCellValueBorder(_fila, _columna, item.SentenciaDesde);
                         _columna++;
                         _workbookManager.setCellValueBorder(_fila, _columna, item.NumeroOficioSentencia);
@@ -480,12 +482,14 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
                         _columna++;
                         
                     }
-                    // Padding must write exactly 16 cells per missing operation. Adding or
+                    // Padding must write exactly 17 cells per missing operation. Adding or
                     // removing a field in the block above requires the same change here and in the
                     // empty-list branch below.
                     int differenceCount = countMaxOperaciones - count;
                     for (int i = 0; i < differenceCount; i++)
                     {
+                        _workbookManager.setCellValueBorder(_fila, _columna, "");
+                        _columna++;
                         _workbookManager.setCellValueBorder(_fila, _columna, "");
                         _columna++;
                         _workbookManager.setCellValueBorder(_fila, _columna, "");
@@ -527,6 +531,8 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
                     {
                         for (int i = 0; i < countMaxOperaciones; i++)
                         {
+                            _workbookManager.setCellValueBorder(_fila, _columna, "");
+                            _columna++;
                             _workbookManager.setCellValueBorder(_fila, _columna, "");
                             _columna++;
                             _workbookManager.setCellValueBorder(_fila, _columna, "");
