@@ -60,7 +60,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
 
         /// <summary>
         /// Initializes the worksheet, styles row 1 and writes the three header rows. Any exception
-        /// is only logged, and this is still returned so calls can keep chaining to save.
+        /// is logged and rethrown, so no later save writes a partly built workbook.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -87,6 +87,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte de la BlackList | " + ex.Message);
+                throw;
             }
 
             return this;
@@ -594,8 +595,8 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
         }
 
         /// <summary>
-        /// Writes the workbook to path. Failures are only logged, so a caller cannot tell from the
-        /// return value whether the file was written.
+        /// Writes the workbook to path. Failures are logged and rethrown, so the caller learns that
+        /// the file was not written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -607,6 +608,7 @@ namespace Reporteador.src.IO.BlackList.XLSX.Filas
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en generar el reporte de la BlackList | " + ex.Message);
+                throw;
             }
 
             return this;
