@@ -267,5 +267,49 @@ namespace Tests.CFDI
             var ex = Assert.Throws<Exception>(() => new DeserializaCFDIFactory().selectTypeOfCFDI(path));
             Assert.StartsWith("XML mal formado", ex.Message);
         }
+
+        /// <summary>
+        /// A part that lacks a required attribute or holds a malformed number is left out, and the
+        /// concept keeps its other parts, whatever the version.
+        /// </summary>
+        [Theory]
+        [InlineData("3.0")]
+        [InlineData("3.2")]
+        [InlineData("3.3")]
+        public void AnUnreadablePartIsSkipped(string version)
+        {
+            string path = Escribir(version == "3.3" ?
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" Version=""3.3"" Serie=""A"" Folio=""2"" Fecha=""2019-01-05T10:00:00"" Sello=""c2VsbG8="" FormaPago=""03"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" SubTotal=""1000.00"" Moneda=""MXN"" Total=""1000.00"" TipoDeComprobante=""I"" MetodoPago=""PUE"" LugarExpedicion=""06600"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" UsoCFDI=""G03""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""31161500"" Cantidad=""1"" ClaveUnidad=""KT"" Descripcion=""Kit"" ValorUnitario=""1000.00"" Importe=""1000.00"">
+      <cfdi:Parte ClaveProdServ=""31161500"" Cantidad=""1"" Descripcion=""Pieza""/><cfdi:Parte ClaveProdServ=""31161500"" Cantidad=""x"" Descripcion=""Otra""/>
+    </cfdi:Concepto>
+  </cfdi:Conceptos>
+</cfdi:Comprobante>" :
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" version=""" + version + @""" serie=""A"" folio=""2"" fecha=""2014-01-05T10:00:00"" sello=""c2VsbG8="" formaDePago=""Pago en una sola exhibicion"" noCertificado=""00001000000500000001"" certificado=""Y2VydA=="" subTotal=""1000.00"" total=""1000.00"" tipoDeComprobante=""ingreso"" metodoDePago=""Transferencia"" LugarExpedicion=""Mexico"">
+  <cfdi:Emisor rfc=""EKU9003173C9"" nombre=""ESCUELA KEMPER URGATE""><cfdi:RegimenFiscal Regimen=""601""/></cfdi:Emisor>
+  <cfdi:Receptor rfc=""XIA190128J61"" nombre=""XENON INDUSTRIAL ARTICLES""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto cantidad=""1"" unidad=""Kit"" descripcion=""Kit"" valorUnitario=""1000.00"" importe=""1000.00"">
+      <cfdi:Parte cantidad=""1"" descripcion=""Pieza"" valorUnitario=""500"" importe=""500""/><cfdi:Parte cantidad=""x"" descripcion=""Otra"" valorUnitario=""500"" importe=""500""/>
+    </cfdi:Concepto>
+  </cfdi:Conceptos>
+  <cfdi:Impuestos/>
+</cfdi:Comprobante>");
+            try
+            {
+                var concepto = Assert.Single(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getConceptos());
+
+                Assert.Equal("Pieza", Assert.Single(concepto.getPartes()).getDescripcion());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -10,15 +10,16 @@ namespace CFDI.src.IO.XMLDocument.V30.ConceptoDeserializador.ParteDeserializador
     public class ConversorParte
     {
         /// <summary>
-        /// Each parte is added even when its deserialization failed, in which case a null is passed
-        /// to addParte.
+        /// Each parte is added in document order; one whose deserialization failed (null) is not
+        /// added.
         /// </summary>
         public void nodoParte(XmlNodeList NodoConcepto, Concepto concepto)
         {
             foreach (XmlNode nodo in NodoConcepto)
             {
                 Concepto parte = deserializador(nodo);
-                concepto.addParte(parte);
+                if (parte != null)
+                    concepto.addParte(parte);
             }
         }
 

@@ -18,12 +18,13 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador.ParteDeserializador
         /// <param name="concepto">Mediante el Objeto concepto setea la parte mediante el foreach</param>
         public  void nodoParte(XmlNodeList NodoConcepto, Concepto concepto)
         {
-            // Each node becomes one part added in list order; a node that fails to parse still
-            // yields a call to addParte, with null.
+            // Each node becomes one part added in list order; a node that fails to parse is
+            // skipped.
             foreach (XmlNode nodo in NodoConcepto)
             {
                 Concepto parte = deserializador(nodo);
-                concepto.addParte(parte);
+                if (parte != null)
+                    concepto.addParte(parte);
             }
         }
         /// <summary>

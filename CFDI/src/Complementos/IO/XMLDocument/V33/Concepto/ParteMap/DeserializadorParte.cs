@@ -28,7 +28,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ParteMap
         public void nodoPartes(XmlNodeList nodoPartes, CFDI.src.Concepto concepto)
         {
             // The list comes from a descendant search, so it holds every Parte under the Concepto.
-            // Each one is read as a Concepto and added to the parent in document order.
+            // Each one that reads without error is added to the parent as a Concepto, in document
+            // order; one that fails to read is skipped.
             XmlNodeList nodoParte = null;
             foreach (XmlNode xNodoParte in nodoPartes)
             {
@@ -37,6 +38,10 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ParteMap
 
                 //Creamos un objeto parte y deserializamos el nodo
                 CFDI.src.Concepto parte = deserializador(xNodoParte);
+                if (parte == null)
+                {
+                    continue;
+                }
 
                 //deserializamos los elementos hijos del nodo parte
                 deserializarElementosParte(nodoParte, parte);
@@ -59,6 +64,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ParteMap
         {
             try
             {
+                parte = null;
                 // Defaults apply to any value that is not read. Descuento is never read from the
                 // node, so it is always set as 0.
                 String NumeroIdentificacion = "";
@@ -88,8 +94,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.Concepto.ParteMap
             }
             catch (Exception e)
             {
-                // The error is logged, not rethrown. On the first call on this instance parte is
-                // still null, and null is what gets returned and added by nodoPartes.
+                // The error is logged, not rethrown. parte was cleared above, so null is returned
+                // and nodoPartes skips this node.
                 Common.Loggin.LoggerService.LogError("Error en Deserializar Conceptos | Parte | V33 | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
             }
             return parte;
