@@ -269,31 +269,34 @@ namespace Tests.CFDI
         }
 
         /// <summary>
-        /// A part that lacks a required attribute or holds a malformed number is left out, and the
-        /// concept keeps its other parts, whatever the version.
+        /// A concept or a part that lacks a required attribute or holds a malformed number is left
+        /// out, and the concepts and parts after it are still read, whatever the version.
         /// </summary>
         [Theory]
         [InlineData("3.0")]
         [InlineData("3.2")]
         [InlineData("3.3")]
-        public void AnUnreadablePartIsSkipped(string version)
+        [InlineData("4.0")]
+        public void AnUnreadableConceptOrPartIsSkipped(string version)
         {
-            string path = Escribir(version == "3.3" ?
+            // The 4.0 concept is given no parts: there only the concept reader is looked at.
+            string partes = version == "4.0" ? "" : @"<cfdi:Parte ClaveProdServ=""31161500"" Cantidad=""1"" Descripcion=""Pieza""/><cfdi:Parte ClaveProdServ=""31161500"" Cantidad=""x"" Descripcion=""Otra""/>";
+            string path = Escribir(version == "3.3" || version == "4.0" ?
 @"<?xml version=""1.0"" encoding=""UTF-8""?>
-<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" Version=""3.3"" Serie=""A"" Folio=""2"" Fecha=""2019-01-05T10:00:00"" Sello=""c2VsbG8="" FormaPago=""03"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" SubTotal=""1000.00"" Moneda=""MXN"" Total=""1000.00"" TipoDeComprobante=""I"" MetodoPago=""PUE"" LugarExpedicion=""06600"">
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/" + version[0] + @""" Version=""" + version + @""" Serie=""A"" Folio=""2"" Fecha=""2023-01-05T10:00:00"" Sello=""c2VsbG8="" FormaPago=""03"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" SubTotal=""1010.00"" Moneda=""MXN"" Total=""1010.00"" TipoDeComprobante=""I"" Exportacion=""01"" MetodoPago=""PUE"" LugarExpedicion=""06600"">
   <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
-  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" UsoCFDI=""G03""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" DomicilioFiscalReceptor=""76343"" RegimenFiscalReceptor=""601"" UsoCFDI=""G03""/>
   <cfdi:Conceptos>
-    <cfdi:Concepto ClaveProdServ=""31161500"" Cantidad=""1"" ClaveUnidad=""KT"" Descripcion=""Kit"" ValorUnitario=""1000.00"" Importe=""1000.00"">
-      <cfdi:Parte ClaveProdServ=""31161500"" Cantidad=""1"" Descripcion=""Pieza""/><cfdi:Parte ClaveProdServ=""31161500"" Cantidad=""x"" Descripcion=""Otra""/>
-    </cfdi:Concepto>
+    <cfdi:Concepto ClaveProdServ=""31161500"" Cantidad=""1"" ClaveUnidad=""KT"" ValorUnitario=""10.00"" Importe=""10.00"" ObjetoImp=""01""/>
+    <cfdi:Concepto ClaveProdServ=""31161500"" Cantidad=""1"" ClaveUnidad=""KT"" Descripcion=""Kit"" ValorUnitario=""1000.00"" Importe=""1000.00"" ObjetoImp=""01"">" + partes + @"</cfdi:Concepto>
   </cfdi:Conceptos>
 </cfdi:Comprobante>" :
 @"<?xml version=""1.0"" encoding=""UTF-8""?>
-<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" version=""" + version + @""" serie=""A"" folio=""2"" fecha=""2014-01-05T10:00:00"" sello=""c2VsbG8="" formaDePago=""Pago en una sola exhibicion"" noCertificado=""00001000000500000001"" certificado=""Y2VydA=="" subTotal=""1000.00"" total=""1000.00"" tipoDeComprobante=""ingreso"" metodoDePago=""Transferencia"" LugarExpedicion=""Mexico"">
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" version=""" + version + @""" serie=""A"" folio=""2"" fecha=""2014-01-05T10:00:00"" sello=""c2VsbG8="" formaDePago=""Pago en una sola exhibicion"" noCertificado=""00001000000500000001"" certificado=""Y2VydA=="" subTotal=""1010.00"" total=""1010.00"" tipoDeComprobante=""ingreso"" metodoDePago=""Transferencia"" LugarExpedicion=""Mexico"">
   <cfdi:Emisor rfc=""EKU9003173C9"" nombre=""ESCUELA KEMPER URGATE""><cfdi:RegimenFiscal Regimen=""601""/></cfdi:Emisor>
   <cfdi:Receptor rfc=""XIA190128J61"" nombre=""XENON INDUSTRIAL ARTICLES""/>
   <cfdi:Conceptos>
+    <cfdi:Concepto cantidad=""1"" unidad=""Kit"" valorUnitario=""10.00"" importe=""10.00""/>
     <cfdi:Concepto cantidad=""1"" unidad=""Kit"" descripcion=""Kit"" valorUnitario=""1000.00"" importe=""1000.00"">
       <cfdi:Parte cantidad=""1"" descripcion=""Pieza"" valorUnitario=""500"" importe=""500""/><cfdi:Parte cantidad=""x"" descripcion=""Otra"" valorUnitario=""500"" importe=""500""/>
     </cfdi:Concepto>
@@ -304,7 +307,9 @@ namespace Tests.CFDI
             {
                 var concepto = Assert.Single(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getConceptos());
 
-                Assert.Equal("Pieza", Assert.Single(concepto.getPartes()).getDescripcion());
+                Assert.Equal("Kit", concepto.getDescripcion());
+                if (version != "4.0")
+                    Assert.Equal("Pieza", Assert.Single(concepto.getPartes()).getDescripcion());
             }
             finally
             {

@@ -25,13 +25,18 @@ namespace CFDI.src.IO.XMLDocument.V32.ConceptoDeserializador
         {
             XmlNodeList conceptosDesglosados = null;
 
-            // Concepts are read and added to the comprobante in document order.
+            // Concepts are read and added to the comprobante in document order; one that fails to
+            // read is skipped.
             foreach (XmlNode itemCOnceptos in Nodoconceptos)
             {
                 // Selecting "." gives a list whose only entry is the node itself, so the child
                 // lookups below can take index 0.
                 conceptosDesglosados = itemCOnceptos.SelectNodes(".");
                 var concepto = deserializadorConcepto(itemCOnceptos);
+                if (concepto == null)
+                {
+                    continue;
+                }
                 deserializarConceptosElemets(conceptosDesglosados, concepto);
                 comprobante.addConcepto(concepto);
             }

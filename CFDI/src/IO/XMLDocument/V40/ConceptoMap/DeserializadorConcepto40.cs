@@ -59,15 +59,17 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
                 XmlNodeList atributosConcepto;
                 int i = 0;
                 // Concepts are added in document order. If one cannot be built,
-                // deserializarConcepto returns null, deserializarElementosConcepto throws, and the
-                // catch below ends the loop. Concepts already added stay on the comprobante and
-                // the later ones are not read.
+                // deserializarConcepto returns null and that concept is skipped.
                 foreach (XmlNode nodoConcepto in Nodoconceptos)
                 {
                     // Selecting "." yields a one-item list holding the concept node itself, which
                     // is the shape the element readers expect at index 0.
                     atributosConcepto = nodoConcepto.SelectNodes(".");
                     Concepto concepto = deserializarConcepto(nodoConcepto);
+                    if (concepto == null)
+                    {
+                        continue;
+                    }
                     deserializarElementosConcepto(atributosConcepto, concepto);
                     comprobante.addConcepto(concepto);
                     // i starts at zero, so the first concept is logged as n°0.
@@ -78,7 +80,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
             catch (Exception e)
             {
                 // Errors are logged, not rethrown, so the caller gets no exception when the list
-                // of concepts ends early.
+                // of concepts ends early; concepts already added stay on the comprobante.
                 LoggerService.LogError("Error en el método: deserializarConceptos |" + e.Message, TipoLog.LOG_INFO);
             }
         }
@@ -136,8 +138,8 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap
         public void deserializarElementosConcepto(XmlNodeList xmlNodoConcepto, Concepto concepto)
         {
 
-            // This is the null left by a failed deserializarConcepto; throwing here is what ends
-            // the loop in deserializarConceptos.
+            // deserializarConceptos skips a concept that failed to read, so only another caller
+            // can pass null here.
             if (concepto == null)
                 throw new ArgumentNullException("Agrega un concepto al menos.");
 

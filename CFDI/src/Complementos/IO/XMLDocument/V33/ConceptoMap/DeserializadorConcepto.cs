@@ -44,9 +44,9 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
         /// <param name="comprobante"> Comprobante para agregar el objeto concepto</param> 
         public void deserializarConceptos(XmlNodeList Nodoconceptos, Comprobante comprobante)
         {
-            // Any exception raised in the loop ends the whole loop and is only logged. This
-            // includes the ArgumentNullException for a concepto that failed to read. Conceptos
-            // already added stay on the comprobante, and later Concepto nodes are never read.
+            // A concepto that fails to read is skipped. Any exception raised in the loop ends the
+            // whole loop and is only logged. Conceptos already added stay on the comprobante, and
+            // later Concepto nodes are never read.
             try
             {
                 // The count starts at zero, so the first debug line reads n°0.
@@ -59,9 +59,13 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
                     // element readers below take it as [0] and search beneath it.
                     nodoConcepto = xNodoConcepto.SelectNodes(".");
                     
-                    // This returns null when a required attribute fails, and
-                    // deserializarElementosConcepto then throws for that null.
+                    // This returns null when a required attribute fails, and that concepto is
+                    // skipped.
                     CFDI.src.Concepto concepto = deserializarConcepto(xNodoConcepto);
+                    if (concepto == null)
+                    {
+                        continue;
+                    }
                     deserializarElementosConcepto(nodoConcepto, concepto);
 
                     // The concepto is added only after its children are read, so a rethrown
@@ -135,8 +139,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ConceptoMap
         /// <param name="concepto">objeto deserializado de tipo concepto</param>
         public void deserializarElementosConcepto(XmlNodeList xmlNodoConcepto, CFDI.src.Concepto concepto)
         {
-            // A null here means deserializarConcepto has already logged a failure. Throwing stops
-            // the caller's loop.
+            // deserializarConceptos skips a concepto that failed to read, so only another caller
+            // can pass null here.
             if (concepto == null)
                 throw new ArgumentNullException("Agrega un concepto al menos.");
 
