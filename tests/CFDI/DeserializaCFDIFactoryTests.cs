@@ -316,5 +316,62 @@ namespace Tests.CFDI
                 File.Delete(path);
             }
         }
+
+        /// <summary>
+        /// A payroll perception or deduction that lacks a required attribute or holds a malformed
+        /// amount is left out; the payroll keeps its other lines.
+        /// </summary>
+        [Theory]
+        [InlineData("1.1")]
+        [InlineData("1.2")]
+        public void AnUnreadablePayrollLineIsSkipped(string version)
+        {
+            string nomina = version == "1.1" ?
+@"<nomina:Nomina xmlns:nomina=""http://www.sat.gob.mx/nomina"" Version=""1.1"" NumEmpleado=""7"" CURP=""XEXX010101HNEXXXA4"" TipoRegimen=""2"" FechaPago=""2019-01-15"" FechaInicialPago=""2019-01-01"" FechaFinalPago=""2019-01-15"" NumDiasPagados=""15"" PeriodicidadPago=""quincenal"">
+      <nomina:Percepciones TotalGravado=""1000.00"" TotalExento=""0"">
+        <nomina:Percepcion TipoPercepcion=""001"" Concepto=""Sueldo"" ImporteGravado=""500.00"" ImporteExento=""0""/>
+        <nomina:Percepcion TipoPercepcion=""001"" Clave=""001"" Concepto=""Sueldo"" ImporteGravado=""1000.00"" ImporteExento=""0""/>
+      </nomina:Percepciones>
+      <nomina:Deducciones TotalGravado=""0"" TotalExento=""100.00"">
+        <nomina:Deduccion TipoDeduccion=""002"" Clave=""002"" Concepto=""ISR"" ImporteGravado=""0"" ImporteExento=""x""/>
+        <nomina:Deduccion TipoDeduccion=""002"" Clave=""002"" Concepto=""ISR"" ImporteGravado=""0"" ImporteExento=""100.00""/>
+      </nomina:Deducciones>
+    </nomina:Nomina>" :
+@"<nomina12:Nomina xmlns:nomina12=""http://www.sat.gob.mx/nomina12"" Version=""1.2"" TipoNomina=""O"" FechaPago=""2019-01-15"" FechaInicialPago=""2019-01-01"" FechaFinalPago=""2019-01-15"" NumDiasPagados=""15"" TotalPercepciones=""1000.00"" TotalDeducciones=""100.00"">
+      <nomina12:Receptor Curp=""XEXX010101HNEXXXA4"" TipoContrato=""01"" TipoRegimen=""02"" NumEmpleado=""7"" PeriodicidadPago=""04"" ClaveEntFed=""JAL""/>
+      <nomina12:Percepciones TotalGravado=""1000.00"" TotalExento=""0"">
+        <nomina12:Percepcion TipoPercepcion=""001"" Concepto=""Sueldo"" ImporteGravado=""500.00"" ImporteExento=""0""/>
+        <nomina12:Percepcion TipoPercepcion=""001"" Clave=""001"" Concepto=""Sueldo"" ImporteGravado=""1000.00"" ImporteExento=""0""/>
+      </nomina12:Percepciones>
+      <nomina12:Deducciones TotalImpuestosRetenidos=""100.00"">
+        <nomina12:Deduccion TipoDeduccion=""002"" Clave=""002"" Concepto=""ISR"" Importe=""x""/>
+        <nomina12:Deduccion TipoDeduccion=""002"" Clave=""002"" Concepto=""ISR"" Importe=""100.00""/>
+      </nomina12:Deducciones>
+    </nomina12:Nomina>";
+            string path = Escribir(
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" Version=""3.3"" Serie=""N"" Folio=""3"" Fecha=""2019-01-15T10:00:00"" Sello=""c2VsbG8="" FormaPago=""99"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" SubTotal=""1000.00"" Descuento=""100.00"" Moneda=""MXN"" Total=""900.00"" TipoDeComprobante=""N"" MetodoPago=""PUE"" LugarExpedicion=""06600"">
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XEXX010101000"" Nombre=""EMPLEADO"" UsoCFDI=""P01""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""84111505"" Cantidad=""1"" ClaveUnidad=""ACT"" Descripcion=""Pago de nómina"" ValorUnitario=""1000.00"" Importe=""1000.00"" Descuento=""100.00""/>
+  </cfdi:Conceptos>
+  <cfdi:Complemento>
+    " + nomina + @"
+  </cfdi:Complemento>
+</cfdi:Comprobante>");
+            try
+            {
+                var comprobante = new DeserializaCFDIFactory().selectTypeOfCFDI(path);
+                var recibo = version == "1.1" ? comprobante.getNominaV11() : Assert.Single(comprobante.getListaNominaV12());
+
+                Assert.Equal("001", Assert.Single(recibo.getPercepciones().getPercepciones()).getClave());
+                Assert.Equal("ISR", Assert.Single(recibo.getDeducciones().getDeduccions()).getConcepto());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -11,13 +11,14 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.DeduccionesMap
     {
         public void nodesDeduccion(XmlNodeList xNominaDeduccion, CFDI.src.Complementos.Nomina.Deducciones deducciones)
         {
-            // Every node adds exactly one entry, in document order. A node that fails to parse
-            // adds the null returned by serializador.
+            // Every node adds one entry, in document order. A node that fails to parse returns
+            // null from serializador and is skipped.
             foreach (XmlNode nodo in xNominaDeduccion)
             {
                 DetalleNomina detalleNomina = serializador(nodo);
 
-                deducciones.addDeduccion(detalleNomina);
+                if (detalleNomina != null)
+                    deducciones.addDeduccion(detalleNomina);
             }
         }
 
@@ -38,9 +39,8 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.DeduccionesMap
 
                 double importeExento = XMLDocumentUtil.isAttributeRequiredDouble(xNominaDeduccion, "ImporteExento");
 
-                // Unlike the percepcion reader, the object is created only after every attribute
-                // is read. A read that throws therefore returns null here, not an empty
-                // DetalleNomina.
+                // The object is created only after every attribute is read, so a read that throws
+                // returns null here.
                 deducciones = new DetalleNomina();
                 deducciones.setTipo(tipo);
                 deducciones.setClave(clave);

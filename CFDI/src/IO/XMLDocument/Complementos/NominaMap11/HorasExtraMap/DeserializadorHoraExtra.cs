@@ -11,12 +11,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.HorasExtraMap
     {
         public void nodesHorasExtra(XmlNodeList xNominaHoraExtra, NominaComprobante nomina)
         {
-            // Every node adds exactly one entry, in document order. A node that fails to parse
-            // adds the null returned by deserializador.
+            // Every node adds one entry, in document order. A node that fails to parse returns
+            // null from deserializador and is skipped.
             foreach (XmlNode nodo in xNominaHoraExtra)
             {
                 HoraExtra horaExtra = deserializador(nodo);
-                nomina.addHoraExtra(horaExtra);
+                if (horaExtra != null)
+                    nomina.addHoraExtra(horaExtra);
             }
         }
 

@@ -11,12 +11,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.IncapacidadesMap
     {
         public void nodesIncapacidad(XmlNodeList xNominaIncapacidad, NominaComprobante nomina)
         {
-            // Every node adds exactly one entry, in document order. A node that fails to parse
-            // adds the null returned by deserializador.
+            // Every node adds one entry, in document order. A node that fails to parse returns
+            // null from deserializador and is skipped.
             foreach (XmlNode nodo in xNominaIncapacidad)
             {
                 Incapacidad incapacidad = deserializador(nodo);
-                nomina.addIncapacidad(incapacidad);
+                if (incapacidad != null)
+                    nomina.addIncapacidad(incapacidad);
             }
         }
 

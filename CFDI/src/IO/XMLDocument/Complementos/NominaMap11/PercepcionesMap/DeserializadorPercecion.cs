@@ -11,13 +11,13 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.PercepcionesMap
     {
         public void nodesPercepcion(XmlNodeList xNominaPercepcion, CFDI.src.Complementos.Nomina.Percepciones percepciones)
         {
-            // One entry is added per node, in document order. A node that fails to parse still
-            // adds the object deserializacion returns, with whatever fields were set before the
-            // failure.
+            // One entry is added per node, in document order. A node that fails to parse comes
+            // back null and is skipped.
             foreach (XmlNode nodo in xNominaPercepcion)
             {
                 DetalleNomina detalleNomina = deserializacion(nodo);
-                percepciones.addPercepcion(detalleNomina);
+                if (detalleNomina != null)
+                    percepciones.addPercepcion(detalleNomina);
             }
         }
 
@@ -27,8 +27,8 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.PercepcionesMap
 
             try
             {
-                // Created before any attribute is read, so if a read throws, an empty
-                // DetalleNomina is returned instead of null.
+                // Created before any attribute is read; the catch sets it back to null if a read
+                // throws.
                 percepcion = new DetalleNomina();
 
                 string tipo = XMLDocumentUtil.isAttributeRequired(xNominaPercepcion, "TipoPercepcion");
@@ -53,6 +53,7 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap11.PercepcionesMap
                 // The error is logged and not rethrown, so one bad node does not stop the
                 // remaining nodes from being read.
                 LoggerService.LogError("Error en Deserializar Complemento | Nomina11 | Percepciones | Percepcion | " + e.Message, TipoLog.LOG_INFO);
+                percepcion = null;
             }
 
             return percepcion;

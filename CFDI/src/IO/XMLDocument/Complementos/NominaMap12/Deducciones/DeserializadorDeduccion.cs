@@ -13,9 +13,10 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Deducciones
 			XmlNodeList xmlNodeList = xNominaDeduccion;
 			foreach (XmlNode xNodeDeduccion in xmlNodeList)
 			{
-				// Null deductions from failed parsing are passed to addDeduccion as they are.
+				// A deduction that failed to parse comes back null and is skipped.
 				DetalleNomina deduccion = deserializador(xNodeDeduccion);
-				deducciones.addDeduccion(deduccion);
+				if (deduccion != null)
+					deducciones.addDeduccion(deduccion);
 			}
 		}
 

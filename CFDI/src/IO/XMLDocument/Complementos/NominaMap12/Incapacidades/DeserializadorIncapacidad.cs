@@ -13,10 +13,10 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Incapacidades
 			XmlNodeList xmlNodeList = xNominaIncapacidad;
 			foreach (XmlNode xNodeIncapacidad in xmlNodeList)
 			{
-				// A leave that failed to parse comes back null and is still added, so the
-				// collection can hold null entries.
+				// A leave that failed to parse comes back null and is skipped.
 				Incapacidad incapacidad = deserializador(xNodeIncapacidad);
-				nominaComprobante.addIncapacidad(incapacidad);
+				if (incapacidad != null)
+					nominaComprobante.addIncapacidad(incapacidad);
 			}
 		}
 

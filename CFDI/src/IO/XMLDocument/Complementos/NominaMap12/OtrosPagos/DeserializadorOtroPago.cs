@@ -30,6 +30,10 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.OtrosPagos
                 // The detail is built from the attributes first and its child nodes are attached
                 // after, before it is added to the payroll.
                 DetalleNomina tipoDeduccion = deserializador(node);
+                if (tipoDeduccion == null)
+                {
+                    continue;
+                }
                 deserializarElementosOtroPago(xDetalleNominaOtroPago, tipoDeduccion);
                 nomina.addOtroPago(tipoDeduccion);
             }

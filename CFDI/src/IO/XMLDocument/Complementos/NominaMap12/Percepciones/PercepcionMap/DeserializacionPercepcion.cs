@@ -32,6 +32,10 @@ namespace CFDI.src.IO.XMLDocument.Complementos.NominaMap12.Percepciones.Percepci
                 // can take [0] as the percepción itself.
                 XPercepcion = NominaPercepcion.SelectNodes(".");
                 DetalleNomina percepcion = deserializador(NominaPercepcion);
+                if (percepcion == null)
+                {
+                    continue;
+                }
                 elementosPercepcion(XPercepcion, percepcion);
                 percepciones.addPercepcion(percepcion);
             }
