@@ -373,5 +373,35 @@ namespace Tests.CFDI
                 File.Delete(path);
             }
         }
+
+        /// <summary>
+        /// A withheld-tax total whose amount does not parse is left out instead of repeating the one
+        /// before it.
+        /// </summary>
+        [Theory]
+        [InlineData("1.0")]
+        [InlineData("2.0")]
+        public void AnUnreadableWithheldTaxTotalIsNotRepeated(string version)
+        {
+            string impuesto = version == "1.0" ? "Impuesto" : "ImpuestoRet", monto = version == "1.0" ? "montoRet" : "MontoRet";
+            string path = Escribir(
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<retenciones:Retenciones xmlns:retenciones=""http://www.sat.gob.mx/esquemas/retencionpago/" + version[0] + @""" Version=""" + version + @""" FolioInt=""R3"" FechaExp=""2019-02-01T10:00:00"" CveRetenc=""14"">
+  <retenciones:Totales>
+    <retenciones:ImpRetenidos BaseRet=""1000.00"" " + impuesto + @"=""001"" " + monto + @"=""100.00"" TipoPagoRet=""Pago definitivo""/>
+    <retenciones:ImpRetenidos BaseRet=""1,000.00.00"" " + impuesto + @"=""002"" " + monto + @"=""50.00"" TipoPagoRet=""Pago definitivo""/>
+  </retenciones:Totales>
+</retenciones:Retenciones>");
+            try
+            {
+                var retenido = Assert.Single(new DeserializaCFDIFactory().selectTypeOfRetencion(path).getTotales().getRetenidos());
+
+                Assert.Equal("001", retenido.getImpuestoRet());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -16,15 +16,16 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap.ImpuestosRetenidosMap
         private TotalesImpuestoRetenido _impuesto;
 
         /// <summary>
-        /// Every result is added, including a null or repeated item. The deserializador method
-        /// returns a field, so after a failed parse it hands back the previous item or null.
+        /// deserializador clears its field first, so a node that fails to parse returns null and
+        /// is not added.
         /// </summary>
         public void nodoTotalesImpuestosRetenidos(XmlNodeList nodoConceptoImpuestoRetenidos, TotalesRetencion totales)
         {
             foreach (XmlNode subNodoImpuestoRetenidos in nodoConceptoImpuestoRetenidos)
             {
                 TotalesImpuestoRetenido Irt = deserializador(subNodoImpuestoRetenidos, totales);
-                totales.addImpuestosRetenido(Irt);
+                if (Irt != null)
+                    totales.addImpuestosRetenido(Irt);
             }
         }
 
@@ -40,6 +41,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.TotalesMap.ImpuestosRetenidosMap
 
             try
             {
+                _impuesto = null;
                 // The 2.0 names are BaseRet, ImpuestoRet, MontoRet and TipoPagoRet.
                 double Base= Convert.ToDouble(XMLDocumentUtil.isAttributeOptionalDouble(XRetenido, "BaseRet"));
                 string impuesto = XMLDocumentUtil.isAttributeOptional(XRetenido, "ImpuestoRet");

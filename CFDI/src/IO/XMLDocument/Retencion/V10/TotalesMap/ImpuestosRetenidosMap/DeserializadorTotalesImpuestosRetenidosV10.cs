@@ -16,15 +16,16 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap.ImpuestosRetenidosMap
         private TotalesImpuestoRetenido _impuesto;
 
         /// <summary>
-        /// Every result is added as returned, which can be null or the previous item after a failed
-        /// parse, because deserializador returns a field.
+        /// deserializador clears its field first, so a node that fails to parse returns null and
+        /// is not added.
         /// </summary>
         public void nodoTotalesImpuestosRetenidos(XmlNodeList nodoConceptoImpuestoRetenidos, TotalesRetencion totales)
         {
             foreach (XmlNode subNodoImpuestoRetenidos in nodoConceptoImpuestoRetenidos)
             {
                 TotalesImpuestoRetenido irt = deserializador(subNodoImpuestoRetenidos, totales);
-                totales.addImpuestosRetenido(irt);
+                if (irt != null)
+                    totales.addImpuestosRetenido(irt);
             }
         }
 
@@ -40,6 +41,7 @@ namespace CFDI.src.IO.XMLDocument.Retencion.V10.TotalesMap.ImpuestosRetenidosMap
 
             try
             {
+                _impuesto = null;
                 // The 1.0 names are BaseRet, Impuesto, montoRet and TipoPagoRet. Two of them
                 // differ from 2.0 in name or case.
                 double Base= ToDouble(XMLDocumentUtil.isAttributeOptionalDouble(XRetenido, "BaseRet"));
