@@ -269,6 +269,35 @@ namespace Tests.CFDI
         }
 
         /// <summary>
+        /// A header without its date is reported, not handed back as an invoice with no date,
+        /// version or totals.
+        /// </summary>
+        [Theory]
+        [InlineData("3.0")]
+        public void AHeaderMissingItsDateIsReportedAsMalformedXml(string version)
+        {
+            string path = Escribir(version == "4.0" ? CFDI40_PAGOS20.Replace(@" Fecha=""2024-03-05T10:20:30""", "") :
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" version=""" + version + @""" sello=""c2VsbG8="" formaDePago=""Pago en una sola exhibicion"" noCertificado=""00001000000500000001"" certificado=""Y2VydA=="" subTotal=""1000.00"" total=""1000.00"" tipoDeComprobante=""ingreso"" metodoDePago=""Transferencia"" LugarExpedicion=""Mexico"">
+  <cfdi:Emisor rfc=""EKU9003173C9"" nombre=""ESCUELA KEMPER URGATE""><cfdi:RegimenFiscal Regimen=""601""/></cfdi:Emisor>
+  <cfdi:Receptor rfc=""XIA190128J61"" nombre=""XENON INDUSTRIAL ARTICLES""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto cantidad=""1"" unidad=""No aplica"" descripcion=""Renta"" valorUnitario=""1000.00"" importe=""1000.00""/>
+  </cfdi:Conceptos>
+  <cfdi:Impuestos/>
+</cfdi:Comprobante>");
+            try
+            {
+                var ex = Assert.Throws<Exception>(() => new DeserializaCFDIFactory().selectTypeOfCFDI(path));
+                Assert.StartsWith("XML mal formado", ex.Message);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
         /// A concept or a part that lacks a required attribute or holds a malformed number is left
         /// out, and the concepts and parts after it are still read, whatever the version.
         /// </summary>

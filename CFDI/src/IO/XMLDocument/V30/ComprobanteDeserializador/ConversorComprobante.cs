@@ -12,8 +12,8 @@ namespace CFDI.src.IO.XMLDocument.V30.ComprobanteDeserializador
     public class ConversorComprobante
     {
         /// <summary>
-        /// The caller's Comprobante is filled in place and the same instance is returned, so on
-        /// error it keeps whatever setters already ran.
+        /// The caller's Comprobante is filled in place and the same instance is returned. An error
+        /// is logged and rethrown, so the caller never takes an unread header for a good one.
         /// </summary>
         public Comprobante deserializadorComprobante(XmlNodeList XComprobante,Comprobante comprobante)
         {
@@ -97,7 +97,7 @@ namespace CFDI.src.IO.XMLDocument.V30.ComprobanteDeserializador
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en Deserializar Comprobantes  | V30 | " + ex.Message, TipoLog.LOG_INFO);
-
+                throw;
             }
             return comprobante;
         }
