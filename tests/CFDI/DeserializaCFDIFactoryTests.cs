@@ -274,6 +274,8 @@ namespace Tests.CFDI
         /// </summary>
         [Theory]
         [InlineData("3.0")]
+        [InlineData("3.2")]
+        [InlineData("4.0")]
         public void AHeaderMissingItsDateIsReportedAsMalformedXml(string version)
         {
             string path = Escribir(version == "4.0" ? CFDI40_PAGOS20.Replace(@" Fecha=""2024-03-05T10:20:30""", "") :

@@ -17,8 +17,9 @@ namespace CFDI.src.IO.XMLDocument.V40
 {
     /// <summary>
     /// Fills a Comprobante from a CFDI 4.0 XML document. Each section is read in its own try/catch,
-    /// so one failure is logged and the other sections are still read. Node lists and sub-readers
-    /// are kept in fields so that Dispose can release them.
+    /// so one failure is logged and the other sections are still read; only a Comprobante header
+    /// that cannot be read is rethrown to the caller. Node lists and sub-readers are kept in fields
+    /// so that Dispose can release them.
     /// </summary>
     public class XMLDocumentDeserializadorV40 : IDeserializadorXML, IDisposable
     {
@@ -91,9 +92,9 @@ namespace CFDI.src.IO.XMLDocument.V40
             }
             catch(Exception ex)
             {
-                // Any exception ends the remaining steps here. The caller still gets back the same
-                // comprobante, possibly only partly filled.
+                // Any exception ends the remaining steps here and is rethrown to the caller.
                 LoggerService.LogError("Error en deserializar de la versión 3.3 |" + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             // This is the instance that was passed in, filled in place. No new object is created.
             return comprobante;
@@ -134,6 +135,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             catch (Exception e)
             {
                 LoggerService.LogError("Error en deserializar de la versión 4.0 |" + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return comprobante;
         }
@@ -160,6 +162,7 @@ namespace CFDI.src.IO.XMLDocument.V40
             catch (Exception e)
             {
                 LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
 

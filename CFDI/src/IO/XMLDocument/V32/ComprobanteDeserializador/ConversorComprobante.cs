@@ -91,9 +91,10 @@ namespace CFDI.src.IO.XMLDocument.V32.ComprobanteDeserializador
             }
             catch (Exception e)
             {
-                // The error is logged and the passed-in comprobante is still returned, possibly
-                // only partly filled.
+                // The error is logged and rethrown, so the caller never takes an unread header for
+                // a good one.
                 Common.Loggin.LoggerService.LogError("Error en Deserializar Comprobantes  | V32 | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
+                throw;
             }
             return comprobante;
         }

@@ -13,8 +13,8 @@ namespace CFDI.src.IO.XMLDocument.V40.ComprobanteMap
     {
         /// <summary>
         /// Every element in the list is read in turn and writes to the same object, so with several
-        /// nodes the last one wins. Any exception is logged and swallowed; the comprobante comes
-        /// back partly filled, holding whatever setters ran before the failure.
+        /// nodes the last one wins. Any exception is logged and rethrown, so the caller never takes
+        /// an unread header for a good one.
         /// </summary>
         public Comprobante DComprobante(XmlNodeList  XComprobante,Comprobante comprobante)
         {
@@ -88,9 +88,8 @@ namespace CFDI.src.IO.XMLDocument.V40.ComprobanteMap
                 }
             }catch(Exception ex)
             {
-                // The error is logged rather than rethrown, so callers cannot tell a failed parse
-                // from a good one except through the log.
                 LoggerService.LogError("Error en Deserializar Comprobante  | V40 | " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
+                throw;
             }
             
 
