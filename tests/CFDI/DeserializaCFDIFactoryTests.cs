@@ -299,6 +299,27 @@ namespace Tests.CFDI
             }
         }
 
+        [Fact]
+        public void APartMissingItsQuantityIsNotReadAsTheOneBeforeIt()
+        {
+            string path = Escribir(CFDI40_PAGOS20.Replace(@"ObjetoImp=""01""/>", @"ObjetoImp=""01"">
+      <cfdi:Parte ClaveProdServ=""84111506"" Cantidad=""1"" Descripcion=""Primera""/>
+      <cfdi:Parte ClaveProdServ=""84111506"" Descripcion=""Segunda""><cfdi:InformacionAduanera NumeroPedimento=""23  47  3807  8003832""/></cfdi:Parte>
+    </cfdi:Concepto>"));
+            try
+            {
+                var concepto = Assert.Single(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getConceptos());
+
+                var parte = Assert.Single(concepto.getPartes());
+                Assert.Equal("Primera", parte.getDescripcion());
+                Assert.Empty(parte.getInformacionAduaneras());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         /// <summary>
         /// A concept or a part that lacks a required attribute or holds a malformed number is left
         /// out, and the concepts and parts after it are still read, whatever the version.

@@ -31,6 +31,9 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ParteMap
             {
                 atributosPart = xNodo.SelectNodes(".");
                 Concepto parte = deserializador(xNodo);
+                // A Parte that cannot be read comes back null and is skipped with its customs data.
+                if (parte == null)
+                    continue;
                 deserializarElementosParte(atributosPart, parte);
                 concepto.addParte(parte);
             }
@@ -77,6 +80,7 @@ namespace CFDI.src.IO.XMLDocument.V40.ConceptoMap.ParteMap
             catch (Exception error)
             {
                 LoggerService.LogError("Error en Deserializar Conceptos | Parte | V40 | " + error.Message, TipoLog.LOG_INFO);
+                parte = null;
             }
             return parte;
         }
