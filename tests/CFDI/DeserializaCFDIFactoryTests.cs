@@ -320,6 +320,27 @@ namespace Tests.CFDI
             }
         }
 
+        [Fact]
+        public void AnUnreadableWithheldTaxOfTheInvoiceDoesNotLeaveItsTaxesCutShort()
+        {
+            string path = Escribir(CFDI40_PAGOS20.Replace("  </cfdi:Conceptos>", @"  </cfdi:Conceptos>
+  <cfdi:Impuestos TotalImpuestosRetenidos=""200.00"">
+    <cfdi:Retenciones>
+      <cfdi:Retencion Impuesto=""001"" Importe=""100.00""/>
+      <cfdi:Retencion Impuesto=""002"" Importe=""cien""/>
+      <cfdi:Retencion Impuesto=""003"" Importe=""100.00""/>
+    </cfdi:Retenciones>
+  </cfdi:Impuestos>"));
+            try
+            {
+                Assert.Null(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getImporteImpuesto());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
         /// <summary>
         /// A concept or a part that lacks a required attribute or holds a malformed number is left
         /// out, and the concepts and parts after it are still read, whatever the version.

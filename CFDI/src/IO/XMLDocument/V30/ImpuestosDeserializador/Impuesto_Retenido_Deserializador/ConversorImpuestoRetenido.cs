@@ -12,14 +12,15 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador.Impuesto_Retenido_
 
         /// <summary>
         /// Each retenido node is deserialized and added in document order; a node that fails to
-        /// parse still yields a null entry passed to addRetenido.
+        /// parse yields null and is skipped.
         /// </summary>
         public void nodoImpuestosRetenidos(XmlNodeList NodoImpuestosRetenido, ImporteImpuesto impuesto)
         {
             foreach (XmlNode nodo in NodoImpuestosRetenido)
             {
                 Impuesto impuestoRetenido = deserializador(nodo);
-                impuesto.addRetenido(impuestoRetenido);
+                if (impuestoRetenido != null)
+                    impuesto.addRetenido(impuestoRetenido);
             }
         }
         /// <summary>

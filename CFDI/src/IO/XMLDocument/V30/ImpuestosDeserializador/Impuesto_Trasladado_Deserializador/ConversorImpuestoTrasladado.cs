@@ -16,11 +16,12 @@ namespace CFDI.src.IO.XMLDocument.V30.ImpuestosDeserializador.Impuesto_Trasladad
         /// <param name="impuesto">Obtiene los atributos y los setea en el objeto impuesto</param>
         public  void nodoImpuestosTrasladados(XmlNodeList NodoImpuestosTrasladado, ImporteImpuesto impuesto)
         {
-            // One transferred tax is added per node; a node that fails adds null to the list.
+            // One transferred tax is added per node; a node that fails yields null and is skipped.
             foreach (XmlNode nodo in NodoImpuestosTrasladado)
             {
                 Impuesto trasladado = deserializador(nodo);
-                impuesto.addTrasladado(trasladado);
+                if (trasladado != null)
+                    impuesto.addTrasladado(trasladado);
             }
         }
         /// <summary>

@@ -12,10 +12,10 @@ namespace CFDI.src.IO.XMLDocument.V32.ImpuestosDeserializador.Impuesto_Retenido_
         {
             foreach (XmlNode xmlNode in NodoImpuestosRetenido)
             {
-                // A node that fails to parse yields null here, and that null is still passed to
-                // addRetenido.
+                // A node that fails to parse yields null here and is skipped.
                 Impuesto impuestoRetenido = deserializador(xmlNode);
-                impuesto.addRetenido(impuestoRetenido);
+                if (impuestoRetenido != null)
+                    impuesto.addRetenido(impuestoRetenido);
             }
         }
 

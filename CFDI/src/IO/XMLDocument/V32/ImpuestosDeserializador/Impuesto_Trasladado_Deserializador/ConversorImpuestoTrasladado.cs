@@ -12,10 +12,10 @@ namespace CFDI.src.IO.XMLDocument.V32.ImpuestosDeserializador.Impuesto_Trasladad
         {
             foreach (XmlNode xmlNode in NodoImpuestosTrasladado)
             {
-                // A node that fails to parse yields null here, and that null is still passed to
-                // addTrasladado.
+                // A node that fails to parse yields null here and is skipped.
                 Impuesto impuestoTrasladado = deserializador(xmlNode);
-                impuesto.addTrasladado(impuestoTrasladado);
+                if (impuestoTrasladado != null)
+                    impuesto.addTrasladado(impuestoTrasladado);
             }
         }
 

@@ -66,8 +66,10 @@ namespace CFDI.src.IO.XMLDocument.V40.ImpuestoMap.RetenidoMap
             }
             catch (Exception e)
             {
-                // An error stops the remaining entries, but those already added stay in impuesto.
+                // An error stops the remaining entries and is rethrown, so the caller does not keep
+                // a cut-short list.
                 LoggerService.LogError("Error en Deserializar Impuestos | Retenidos | Retenido | V40 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
         //IDisposable
