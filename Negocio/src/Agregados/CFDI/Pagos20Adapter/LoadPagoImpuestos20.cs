@@ -82,9 +82,10 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
                 }
             }
             catch(Exception ex) {
-                // Exceptions rethrown by the child loaders end up here and are only logged, so a
-                // failed group also skips every later group.
+                // Exceptions rethrown by the child loaders end up here too; a failure skips every
+                // later group and is logged and passed on to the caller.
                 LoggerService.LogError(ex.Message,TipoLog.LOG_INFO);
+                throw;
             }
         }
        
@@ -130,9 +131,9 @@ namespace Negocio.src.Agregados.CFDI.Pagos20Adapter
             }
             catch (Exception ex)
             {
-                // Logged, not rethrown, so LoadPago20 keeps going as if this group had been
-                // stored.
+                // Logged and passed on, so LoadPago20 learns that this group was not stored.
                 LoggerService.LogError(ex.Message,TipoLog.LOG_INFO);
+                throw;
             }
         }
     }

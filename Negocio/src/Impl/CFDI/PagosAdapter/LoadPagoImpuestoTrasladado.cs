@@ -57,8 +57,8 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             }
             catch (Exception ex)
             {
-                // Rethrows the error so the caller decides how it is handled; in LoadPagoImpuestos
-                // it ends up logged.
+                // Rethrows the error so the caller decides how it is handled; LoadPagoImpuestos
+                // logs it and passes it on.
                 throw;
             }
         }

@@ -40,8 +40,8 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
         {
             try
             {
-                // A null list throws here and is only logged by the catch below; an empty list
-                // stores nothing.
+                // A null list throws here and is logged and passed on by the catch below; an
+                // empty list stores nothing.
                 foreach (var importe in jmporteImpuestoCFDI)
                 {
                     // The identifier is created before mapping so the parent row and its
@@ -67,9 +67,10 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             catch (Exception ex)
             {
 
-                // Failures are logged and swallowed, so the caller cannot tell a partial load from
-                // a complete one; children added before the error stay stored.
+                // Failures are logged and passed on, so the caller learns of a partial load;
+                // children added before the error stay stored.
                 Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
 
@@ -98,8 +99,9 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             }
             catch (Exception ex)
             {
-                // As in load, the exception is logged and not rethrown.
+                // As in load, the exception is logged and rethrown.
                 Common.Loggin.LoggerService.LogError(ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
         }
