@@ -72,8 +72,8 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
                         horasExtras.load(nominaCFDI.getHorasExtra(), IdGuidNomina.ToString(), TipoProcedencia, UUID);
                     }
 
-                    // getIncapacidades is assumed non-null; a null list throws and ends the load
-                    // with only a log entry.
+                    // getIncapacidades is assumed non-null; a null list throws, ends the load and
+                    // is logged and passed on.
                     if (nominaCFDI.getIncapacidades().Count > 0)
                     {
                         var incapacidad = new LoadIncapacidad(_conection, configuracion);
@@ -87,9 +87,10 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             catch (Exception ex)
             {
 
-                // Every failure is logged and swallowed, so the caller cannot detect a partial
-                // payroll load.
+                // Every failure is logged and passed on, so the caller learns of a partial payroll
+                // load.
                 LoggerService.LogError($"Error en Cargar Nómina 11 | {ex.Message}", TipoLog.LOG_INFO);
+                throw;
             }
         }
 
@@ -130,7 +131,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
                         await horasExtras.loadAsync(nominaCFDI.getHorasExtra(), IdGuidNomina.ToString(), TipoProcedencia, UUID);
                     }
 
-                    // As in load, a null disabilities list throws here and is only logged.
+                    // As in load, a null disabilities list throws here and is logged and passed on.
                     if (nominaCFDI.getIncapacidades().Count > 0)
                     {
                         var incapacidad = new LoadIncapacidad(_conection, configuracion);
@@ -143,6 +144,7 @@ namespace Negocio.src.Impl.CFDI.Nomina11Adapter
             catch (Exception ex)
             {
                 LoggerService.LogError($"Error en Cargar Nómina 11 | {ex.Message}", TipoLog.LOG_INFO);
+                throw;
             }
         }
     }

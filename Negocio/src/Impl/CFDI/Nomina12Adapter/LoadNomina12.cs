@@ -96,8 +96,9 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             }
             catch (Exception e)
             {
-                // Only the message is logged, so the stack trace and inner exception are lost.
+                // Only the message is logged; the exception itself is passed on to the caller.
                 LoggerService.LogError("Error en Cargar Nómina 12 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
 
@@ -154,6 +155,7 @@ namespace Negocio.src.Impl.CFDI.Nomina12Adapter
             catch (Exception e)
             {
                 LoggerService.LogError("Error en Cargar Nómina 12 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
     }

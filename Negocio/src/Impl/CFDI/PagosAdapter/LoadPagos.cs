@@ -127,7 +127,7 @@ namespace Negocio.src.Impl.CFDI.PagosAdapter
             }
             catch (Exception ex)
             {
-                // Errors reach the caller, unlike the Nomina 1.1 loaders, which only log them.
+                // Errors reach the caller.
                 throw;
             }
 
