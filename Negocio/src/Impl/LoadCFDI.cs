@@ -94,8 +94,8 @@ namespace Negocio.src.Impl
         /// </summary>
         public bool loadComprobanteFiscal(Comprobante comprobanteCFDI, TipoProcedencia TipoProcedencia, DateTime fechaCancelacion,string? status = null, string? movimiento = null, string? pacCertificador = null, string? pathFullXML = null, string? motivo = null, string? uuidRelacion = null,string? cancelable=null,string? estatusCancelacion = null)
         {
-            // Never set to false, so callers get true even when a section failed and only a log
-            // entry remains.
+            // True once every section is stored; a failed section is logged and passed on to the
+            // caller instead.
             bool isCFDI = true;
             // Null when the invoice has no stamp or the stamp has no UUID; the section loaders
             // then receive a null UUID.
@@ -169,12 +169,12 @@ namespace Negocio.src.Impl
             }
             catch (Exception ex)
             {
-                // Only the message is logged; the stack trace and the UUID of the failed invoice
-                // are lost.
+                // Only the message is logged, without the UUID of the failed invoice; the
+                // exception is passed on, so the caller does not take the invoice as stored.
                 LoggerService.LogError("Error en cargar el comprobante del método load Comprobante Fiscal | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
-            // Always true, even after an exception.
             return isCFDI;
         }
 
@@ -184,7 +184,7 @@ namespace Negocio.src.Impl
         /// </summary>
         public async Task<bool> loadComprobanteFiscalAsync(Comprobante comprobanteCFDI, TipoProcedencia TipoProcedencia, DateTime fechaCancelacion, string? status = null, string? movimiento = null, string? pacCertificador = null, string? pathFullXML = null, string? motivo = null, string? uuidRelacion = null, string? cancelable = null, string? estatusCancelacion = null)
         {
-            // Never set to false, so the result does not show whether every section was stored.
+            // True once every section is stored; a failed section is logged and passed on.
             bool isCFDI = true;
             // Held in a field, so overlapping calls on one instance can swap UUIDs between
             // invoices.
@@ -256,9 +256,9 @@ namespace Negocio.src.Impl
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en cargar el comprobante del método loadComprobanteFiscal | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
-            // Always true; failures show up only in the log.
             return isCFDI;
         }
     }
