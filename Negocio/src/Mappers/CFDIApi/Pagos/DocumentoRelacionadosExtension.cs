@@ -22,7 +22,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
         {
             Common.src.Entidades.Pago.DocumentoRelacionado documentoRelacionado = new Common.src.Entidades.Pago.DocumentoRelacionado();
             // Each nested getter is dereferenced directly, so a missing fiscal folio, currency or
-            // paid-amount block throws and the remaining fields stay at their defaults.
+            // paid-amount block throws; the error is logged and passed on to the caller.
             try
             {
                 documentoRelacionado.IdDocumento = documentoRelacionadoCFDI.getIDDocumento();
@@ -46,6 +46,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en mapear DocumentoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return documentoRelacionado;
@@ -90,6 +91,7 @@ namespace Negocio.src.Mappers.CFDIApi.Pagos
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en mapear DocumentoRelacionado | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return documentoRelacionado;

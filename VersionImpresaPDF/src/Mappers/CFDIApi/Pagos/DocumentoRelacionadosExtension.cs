@@ -24,8 +24,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             {
                 documentoRelacionado.IdDocumento = documentoRelacionadoCFDI.getIDDocumento();
                 // The folio, currency, payment method and paid-amount groups are read without null
-                // checks; if one is missing the exception stops mapping there, so the fields after
-                // it keep their defaults while uuid and IdGuidPago are never set.
+                // checks; if one is missing the exception is logged and passed on to the caller.
                 documentoRelacionado.Serie = documentoRelacionadoCFDI.getFolioFiscal().getSerie();
                 documentoRelacionado.Folio = documentoRelacionadoCFDI.getFolioFiscal().getFolio();
                 documentoRelacionado.Moneda = documentoRelacionadoCFDI.getMonetario().getMoneda();
@@ -46,6 +45,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Pagos
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en mapear DocumentoRelacionado | " + ex.Message);
+                throw;
             }
 
             return documentoRelacionado;

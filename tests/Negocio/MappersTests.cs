@@ -1,0 +1,28 @@
+using System;
+using Common.src.Enum;
+using Negocio.src.Mappers;
+using Negocio.src.Mappers.CFDIApi.Pagos;
+using Negocio.src.Mapping.CFDIApi;
+using Negocio.src.Mapping.Retencion;
+using Xunit;
+
+namespace Tests.Negocio
+{
+    /// <summary>Mappers from a read CFDI or a download result to the rows the loaders store.</summary>
+    public class MappersTests
+    {
+        private const string Uuid = "6C1A0000-0001-4000-8000-00000000F001";
+
+        /// <summary>
+        /// A related document the Pagos reader could not read reaches the mapper as null: the
+        /// failure reaches the loader, not a row without document, UUID or payment key.
+        /// </summary>
+        [Fact]
+        public void DocumentoRelacionadoNoLeido_FallaEnVezDeDarUnaFilaSinLlaves()
+        {
+            global::CFDI.src.Complementos.Pagos.DocumentoRelacionado documento = null;
+
+            Assert.Throws<NullReferenceException>(() => documento.MapingCFDIToModel(Uuid, TipoProcedencia.LISTADO_SAT, "pago-1"));
+        }
+    }
+}
