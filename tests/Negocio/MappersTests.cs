@@ -24,5 +24,19 @@ namespace Tests.Negocio
 
             Assert.Throws<NullReferenceException>(() => documento.MapingCFDIToModel(Uuid, TipoProcedencia.LISTADO_SAT, "pago-1"));
         }
+
+        /// <summary>
+        /// A download result with no cancellation part (a current invoice) keeps its origin.
+        /// </summary>
+        [Fact]
+        public void MetadatoSinCancelacion_ConservaLaProcedencia()
+        {
+            var meta = Newtonsoft.Json.JsonConvert.DeserializeObject<SolsaRen.CFDIMeta>("{\"folio\":\"" + Uuid + "\",\"emisor\":{\"rfc\":\"EKU9003173C9\"},\"receptor\":{\"rfc\":\"XIA190128J61\"},\"PACCertificador\":{\"rfc\":\"SAT970701NN3\"},\"fechaEmision\":\"2024-02-01T09:00:00\",\"fechaCertificacion\":\"2024-02-01T09:01:00\",\"tipo\":\"I\",\"status\":\"Vigente\",\"total\":1160,\"cancelacion\":null}");
+
+            var metadata = meta.Maping();
+
+            Assert.Equal(Uuid, metadata.UUID);
+            Assert.Equal("1", metadata.Procedencia);
+        }
     }
 }

@@ -44,10 +44,11 @@ namespace Negocio.src.Mappers
                 // FechaCancelacion is copied as text, whereas MapingRetencion parses it into a
                 // DateTime.
                 metadata.FechaCancelacion = cfdiMeta?.fechaCancelacion;
-                metadata.Motivo = cfdiMeta?.cancelacion.motivo;
-                metadata.UUIDSutitucion = cfdiMeta?.cancelacion.uuidSustitucion;
-                metadata.Cancelable = cfdiMeta?.cancelacion.cancelable;
-                metadata.EstatusCancelacion = cfdiMeta?.cancelacion.status;
+                // A record without a cancellation part leaves these four fields null.
+                metadata.Motivo = cfdiMeta?.cancelacion?.motivo;
+                metadata.UUIDSutitucion = cfdiMeta?.cancelacion?.uuidSustitucion;
+                metadata.Cancelable = cfdiMeta?.cancelacion?.cancelable;
+                metadata.EstatusCancelacion = cfdiMeta?.cancelacion?.status;
                 // A null Procedencia is stored as "1", so stored records always carry a value.
                 metadata.Procedencia = cfdiMeta.Procedencia ?? "1";
             }
