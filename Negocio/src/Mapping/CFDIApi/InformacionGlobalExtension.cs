@@ -22,11 +22,11 @@ namespace Negocio.src.Mapping.CFDIApi
             InformacionGlobal informacionGlobal = new InformacionGlobal();
             try
             {
-                // The null-conditional only protects this line; a null globalCFDI still throws on
-                // the next getter and is caught, leaving Periodicidad null and the tags unset.
+                // A null globalCFDI leaves the three period fields null; Procedencia, UUID and
+                // IdGuidComprobante are still filled.
                 informacionGlobal.Periodicidad = globalCFDI?.getPeriodicidad();
-                informacionGlobal.Meses = globalCFDI.getMeses();
-                informacionGlobal.Ano = globalCFDI.getAño();
+                informacionGlobal.Meses = globalCFDI?.getMeses();
+                informacionGlobal.Ano = globalCFDI?.getAño();
                 informacionGlobal.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 informacionGlobal.UUID = uuid;
                 informacionGlobal.IdGuidComprobante = idGuidComprobante;
