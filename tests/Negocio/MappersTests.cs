@@ -2,8 +2,6 @@ using System;
 using Common.src.Enum;
 using Negocio.src.Mappers;
 using Negocio.src.Mappers.CFDIApi.Pagos;
-using Negocio.src.Mapping.CFDIApi;
-using Negocio.src.Mapping.Retencion;
 using Xunit;
 
 namespace Tests.Negocio

@@ -16,10 +16,8 @@ namespace Negocio.src.Mapping.Retencion
     public static class ServiciosPlataformasTecnologicasExtension
     {
         /// <summary>
-        /// Only the first three fields have null checks. A null add-on throws at the first amount
-        /// getter, leaving an entity with just the version, periodicity and service count, each
-        /// null. UUID and origin link the row to its receipt and are assigned last, so any earlier
-        /// failure leaves them unset.
+        /// A null add-on gives null version, periodicity and service count and zero amounts. UUID
+        /// and origin link the row to its receipt and are assigned last.
         /// </summary>
         public static ServiciosPlataformasTecnologica MapingCFDIToModel(this CFDI.src.Complementos.ServiciosPlataformasTecnologicas.ServiciosPlataformasTecnologicas serviciosPlataformas, string uuid, TipoProcedencia TipoProcedencia)
         {
@@ -29,13 +27,13 @@ namespace Negocio.src.Mapping.Retencion
                 serviciosPlataformastecnologicas.Version = serviciosPlataformas?.getVersion()   ?? null;
                 serviciosPlataformastecnologicas.Periodicidad = serviciosPlataformas?.getPeriodicidad()   ?? null;
                 serviciosPlataformastecnologicas.NumServ = serviciosPlataformas?.getNumServ()   ?? null;
-                serviciosPlataformastecnologicas.MonTotServSIVA = serviciosPlataformas.getMonTotServSIVA();
-                serviciosPlataformastecnologicas.TotalIVATrasladado = serviciosPlataformas.getTotalIVATrasladado();
-                serviciosPlataformastecnologicas.TotalIVARetenido = serviciosPlataformas.getTotalIVARetenido();
-                serviciosPlataformastecnologicas.TotalISRRetenido = serviciosPlataformas.getTotalISRRetenido();
-                serviciosPlataformastecnologicas.DifIVAEntregadoPrestServ = serviciosPlataformas.getDifIVAEntregadoPrestServ();
-                serviciosPlataformastecnologicas.MonTotalporUsoPlataforma = serviciosPlataformas.getMonTotalporUsoPlataforma();
-                serviciosPlataformastecnologicas.MonTotalContribucionGubernamental = serviciosPlataformas.getMonTotalContribucionGubernamental();
+                serviciosPlataformastecnologicas.MonTotServSIVA = serviciosPlataformas?.getMonTotServSIVA() ?? 0;
+                serviciosPlataformastecnologicas.TotalIVATrasladado = serviciosPlataformas?.getTotalIVATrasladado() ?? 0;
+                serviciosPlataformastecnologicas.TotalIVARetenido = serviciosPlataformas?.getTotalIVARetenido() ?? 0;
+                serviciosPlataformastecnologicas.TotalISRRetenido = serviciosPlataformas?.getTotalISRRetenido() ?? 0;
+                serviciosPlataformastecnologicas.DifIVAEntregadoPrestServ = serviciosPlataformas?.getDifIVAEntregadoPrestServ() ?? 0;
+                serviciosPlataformastecnologicas.MonTotalporUsoPlataforma = serviciosPlataformas?.getMonTotalporUsoPlataforma() ?? 0;
+                serviciosPlataformastecnologicas.MonTotalContribucionGubernamental = serviciosPlataformas?.getMonTotalContribucionGubernamental() ?? 0;
                 serviciosPlataformastecnologicas.UUID = uuid;
                 serviciosPlataformastecnologicas.Procedencia = ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
             }
@@ -58,13 +56,13 @@ namespace Negocio.src.Mapping.Retencion
                 serviciosPlataformastecnologicas.Version = serviciosPlataformas?.getVersion() ?? null;
                 serviciosPlataformastecnologicas.Periodicidad = serviciosPlataformas?.getPeriodicidad() ?? null;
                 serviciosPlataformastecnologicas.NumServ = serviciosPlataformas?.getNumServ() ?? null;
-                serviciosPlataformastecnologicas.MonTotServSIVA = serviciosPlataformas.getMonTotServSIVA();
-                serviciosPlataformastecnologicas.TotalIVATrasladado = serviciosPlataformas.getTotalIVATrasladado();
-                serviciosPlataformastecnologicas.TotalIVARetenido = serviciosPlataformas.getTotalIVARetenido();
-                serviciosPlataformastecnologicas.TotalISRRetenido = serviciosPlataformas.getTotalISRRetenido();
-                serviciosPlataformastecnologicas.DifIVAEntregadoPrestServ = serviciosPlataformas.getDifIVAEntregadoPrestServ();
-                serviciosPlataformastecnologicas.MonTotalporUsoPlataforma = serviciosPlataformas.getMonTotalporUsoPlataforma();
-                serviciosPlataformastecnologicas.MonTotalContribucionGubernamental = serviciosPlataformas.getMonTotalContribucionGubernamental();
+                serviciosPlataformastecnologicas.MonTotServSIVA = serviciosPlataformas?.getMonTotServSIVA() ?? 0;
+                serviciosPlataformastecnologicas.TotalIVATrasladado = serviciosPlataformas?.getTotalIVATrasladado() ?? 0;
+                serviciosPlataformastecnologicas.TotalIVARetenido = serviciosPlataformas?.getTotalIVARetenido() ?? 0;
+                serviciosPlataformastecnologicas.TotalISRRetenido = serviciosPlataformas?.getTotalISRRetenido() ?? 0;
+                serviciosPlataformastecnologicas.DifIVAEntregadoPrestServ = serviciosPlataformas?.getDifIVAEntregadoPrestServ() ?? 0;
+                serviciosPlataformastecnologicas.MonTotalporUsoPlataforma = serviciosPlataformas?.getMonTotalporUsoPlataforma() ?? 0;
+                serviciosPlataformastecnologicas.MonTotalContribucionGubernamental = serviciosPlataformas?.getMonTotalContribucionGubernamental() ?? 0;
                 serviciosPlataformastecnologicas.Procedencia = "";
                 serviciosPlataformastecnologicas.UUID = "";
             }

@@ -6,8 +6,8 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
     public class ServiciosPlataformasTecnologicasExtension
     {
         /// <summary>
-        /// Maps the totals of the digital platform services complement. Version, Periodicidad and
-        /// NumServ tolerate null, but the first monetary total does not.
+        /// Maps the totals of the digital platform services complement. A null complement gives
+        /// null Version, Periodicidad and NumServ and zero totals.
         /// </summary>
         public static ServiciosPlataformasTecnologicaModel MapingCFDIToModel(CFDI.src.Complementos.ServiciosPlataformasTecnologicas.ServiciosPlataformasTecnologicas serviciosPlataformas)
         {
@@ -17,15 +17,13 @@ namespace VersionImpresaPDF.src.Mappers.Retenciones
                 serTecno.Version = serviciosPlataformas?.getVersion();
                 serTecno.Periodicidad = serviciosPlataformas?.getPeriodicidad();
                 serTecno.NumServ = serviciosPlataformas?.getNumServ();
-                // A null argument throws here, so every total stays at its default and Procedencia
-                // and UUID remain unset.
-                serTecno.MonTotServSIVA = serviciosPlataformas.getMonTotServSIVA();
-                serTecno.TotalIVATrasladado = serviciosPlataformas.getTotalIVATrasladado();
-                serTecno.TotalIVARetenido = serviciosPlataformas.getTotalIVARetenido();
-                serTecno.TotalISRRetenido = serviciosPlataformas.getTotalISRRetenido();
-                serTecno.DifIVAEntregadoPrestServ = serviciosPlataformas.getDifIVAEntregadoPrestServ();
-                serTecno.MonTotalporUsoPlataforma = serviciosPlataformas.getMonTotalporUsoPlataforma();
-                serTecno.MonTotalContribucionGubernamental = serviciosPlataformas.getMonTotalContribucionGubernamental();
+                serTecno.MonTotServSIVA = serviciosPlataformas?.getMonTotServSIVA() ?? 0;
+                serTecno.TotalIVATrasladado = serviciosPlataformas?.getTotalIVATrasladado() ?? 0;
+                serTecno.TotalIVARetenido = serviciosPlataformas?.getTotalIVARetenido() ?? 0;
+                serTecno.TotalISRRetenido = serviciosPlataformas?.getTotalISRRetenido() ?? 0;
+                serTecno.DifIVAEntregadoPrestServ = serviciosPlataformas?.getDifIVAEntregadoPrestServ() ?? 0;
+                serTecno.MonTotalporUsoPlataforma = serviciosPlataformas?.getMonTotalporUsoPlataforma() ?? 0;
+                serTecno.MonTotalContribucionGubernamental = serviciosPlataformas?.getMonTotalContribucionGubernamental() ?? 0;
                 serTecno.Procedencia = "";
                 serTecno.UUID = "";
             }
