@@ -275,10 +275,12 @@ namespace Tests.CFDI
         [Theory]
         [InlineData("3.0")]
         [InlineData("3.2")]
+        [InlineData("3.3")]
         [InlineData("4.0")]
         public void AHeaderMissingItsDateIsReportedAsMalformedXml(string version)
         {
-            string path = Escribir(version == "4.0" ? CFDI40_PAGOS20.Replace(@" Fecha=""2024-03-05T10:20:30""", "") :
+            string cfdi40 = CFDI40_PAGOS20.Replace(@" Fecha=""2024-03-05T10:20:30""", "");
+            string path = Escribir(version == "4.0" ? cfdi40 : version == "3.3" ? cfdi40.Replace("cfd/4", "cfd/3").Replace(@"Version=""4.0""", @"Version=""3.3""") :
 @"<?xml version=""1.0"" encoding=""UTF-8""?>
 <cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/3"" version=""" + version + @""" sello=""c2VsbG8="" formaDePago=""Pago en una sola exhibicion"" noCertificado=""00001000000500000001"" certificado=""Y2VydA=="" subTotal=""1000.00"" total=""1000.00"" tipoDeComprobante=""ingreso"" metodoDePago=""Transferencia"" LugarExpedicion=""Mexico"">
   <cfdi:Emisor rfc=""EKU9003173C9"" nombre=""ESCUELA KEMPER URGATE""><cfdi:RegimenFiscal Regimen=""601""/></cfdi:Emisor>

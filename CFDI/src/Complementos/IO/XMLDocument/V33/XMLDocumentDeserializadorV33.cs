@@ -49,8 +49,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
 
         /// <summary>
         /// Each section method catches and logs its own errors, so a bad section leaves its part
-        /// unset and the later sections still run. Only a load failure reaches this catch, and then
-        /// the record comes back exactly as it was passed in.
+        /// unset and the later sections still run. Only a load failure or a Comprobante header that
+        /// cannot be read reaches this catch, which logs it and rethrows it to the caller.
         /// </summary>
         public Comprobante deserializar(string xml, Comprobante comprobante)
         {
@@ -74,14 +74,15 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             catch (Exception e)
             {
                 LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return comprobante;
         }
 
         /// <summary>
         /// Runs the same steps as deserializar on a thread-pool thread. An exception thrown inside
-        /// the lambda surfaces at the await and is logged here, so the returned task does not
-        /// fault.
+        /// the lambda surfaces at the await and is logged and rethrown here, so the returned task
+        /// faults.
         /// </summary>
         public async Task<Comprobante> deserializarAsync(string xml, Comprobante comprobante)
         {
@@ -104,6 +105,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             catch (Exception e)
             {
                 LoggerService.LogError("Error en deserializar de la versión 3.3 |" + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return comprobante;
         }
@@ -122,6 +124,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33
             catch (Exception e)
             {
                 LoggerService.LogError(e.Message, TipoLog.LOG_INFO);
+                throw;
             }
         }
 

@@ -81,9 +81,10 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.ComprobanteMap
             }
             catch (Exception e)
             {
-                // A missing required attribute ends the whole loop here, so nodes after the
-                // failing one are not read.
+                // A missing required attribute ends the whole loop here and is rethrown, so the
+                // caller never takes an unread header for a good one.
                 LoggerService.LogError("Error en Deserializar Comprobante  | V33 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return comprobante;
