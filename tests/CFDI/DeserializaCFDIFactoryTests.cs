@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using CFDI.src.Complementos.IO;
 using Xunit;
 
@@ -336,6 +337,47 @@ namespace Tests.CFDI
             try
             {
                 Assert.Null(new DeserializaCFDIFactory().selectTypeOfCFDI(path).getImporteImpuesto());
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// A related document without its UUID is left out: it neither repeats the one before it nor,
+        /// as the first of its group, loses the documents after it.
+        /// </summary>
+        [Theory]
+        [InlineData("3.3")]
+        [InlineData("4.0")]
+        public void ARelatedDocumentWithoutItsUuidIsSkipped(string version)
+        {
+            string relacionados = @"<cfdi:CfdiRelacionados TipoRelacion=""04"">
+    <cfdi:CfdiRelacionado UUID=""11111111-1111-4111-8111-111111111111""/><cfdi:CfdiRelacionado/><cfdi:CfdiRelacionado UUID=""22222222-2222-4222-8222-222222222222""/>
+  </cfdi:CfdiRelacionados>";
+            if (version == "4.0")
+                relacionados += @"
+  <cfdi:CfdiRelacionados TipoRelacion=""07""><cfdi:CfdiRelacionado/><cfdi:CfdiRelacionado UUID=""33333333-3333-4333-8333-333333333333""/></cfdi:CfdiRelacionados>";
+            string path = Escribir(
+@"<?xml version=""1.0"" encoding=""UTF-8""?>
+<cfdi:Comprobante xmlns:cfdi=""http://www.sat.gob.mx/cfd/" + version[0] + @""" Version=""" + version + @""" Serie=""A"" Folio=""4"" Fecha=""2023-01-05T10:00:00"" Sello=""c2VsbG8="" FormaPago=""03"" NoCertificado=""00001000000500000001"" Certificado=""Y2VydA=="" SubTotal=""1000.00"" Moneda=""MXN"" Total=""1000.00"" TipoDeComprobante=""I"" Exportacion=""01"" MetodoPago=""PUE"" LugarExpedicion=""06600"">
+  " + relacionados + @"
+  <cfdi:Emisor Rfc=""EKU9003173C9"" Nombre=""ESCUELA KEMPER URGATE"" RegimenFiscal=""601""/>
+  <cfdi:Receptor Rfc=""XIA190128J61"" Nombre=""XENON INDUSTRIAL ARTICLES"" DomicilioFiscalReceptor=""76343"" RegimenFiscalReceptor=""601"" UsoCFDI=""G03""/>
+  <cfdi:Conceptos>
+    <cfdi:Concepto ClaveProdServ=""31161500"" Cantidad=""1"" ClaveUnidad=""KT"" Descripcion=""Kit"" ValorUnitario=""1000.00"" Importe=""1000.00"" ObjetoImp=""01""/>
+  </cfdi:Conceptos>
+</cfdi:Comprobante>");
+            try
+            {
+                var grupos = new DeserializaCFDIFactory().selectTypeOfCFDI(path).getListaCFDIRelacionados();
+
+                Assert.Equal(version == "4.0" ? 2 : 1, grupos.Count);
+                Assert.Equal(new[] { "11111111-1111-4111-8111-111111111111", "22222222-2222-4222-8222-222222222222" },
+                    grupos[0].getCFDIRelacionado().Select(r => r.getUUIDRelacionado().getValor()));
+                if (version == "4.0")
+                    Assert.Equal("33333333-3333-4333-8333-333333333333", Assert.Single(grupos[1].getCFDIRelacionado()).getUUIDRelacionado().getValor());
             }
             finally
             {

@@ -12,8 +12,8 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.CFDIRelacionadosMap
     {
         
         /// <summary>
-        /// Reused across calls: a failed UUID parse returns the previous related invoice, or null
-        /// before the first success.
+        /// Reused across calls; it is cleared before each node, so a failed UUID parse returns
+        /// null.
         /// </summary>
         private CFDIRelacionado _CFDIRelaciondo;
 
@@ -21,12 +21,13 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.CFDIRelacionadosMap
         {
           
 
-            // Every node leads to an add, so a node that fails to parse adds a duplicate of an
-            // earlier entry or a null.
+            // Each node that reads is added; a node that fails to parse comes back null and is
+            // skipped.
             foreach (XmlNode nodo in nodoCFDIRelacionado)
             {
                 CFDIRelacionado cfdiRelacionado = deserializador(nodo);
-                cfdiRelacionados.addCFDIRelacionado(cfdiRelacionado);
+                if (cfdiRelacionado != null)
+                    cfdiRelacionados.addCFDIRelacionado(cfdiRelacionado);
             }
 
            
@@ -36,6 +37,7 @@ namespace CFDI.src.Complementos.IO.XMLDocument.V33.CFDIRelacionadosMap
         {
             try
             {
+                _CFDIRelaciondo = null;
                 string UUID = XMLDocumentUtil.isAttributeRequired(XCFDIRelacionado, "UUID");
                 // Wrapping in UUID may throw on a bad value; that is logged below and not
                 // rethrown.

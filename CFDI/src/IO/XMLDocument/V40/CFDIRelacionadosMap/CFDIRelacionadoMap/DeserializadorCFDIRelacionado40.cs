@@ -12,8 +12,8 @@ namespace CFDI.src.IO.XMLDocument.V40.CFDIRelacionadosMap.CFDIRelacionadoMap
     public class DeserializadorCFDIRelacionado40
     {
         /// <summary>
-        /// This field is shared across calls, so a failed parse returns the object from the
-        /// previous node, or null on the first.
+        /// This field is shared across calls; it is cleared before each node, so a failed parse
+        /// returns null.
         /// </summary>
         private CFDIRelacionado _CFDIRelaciondo = null;
         public void nodoCFDIRelacionado(XmlNodeList nodoCFDIRelacionado,CFDIRelacionados cfdiRelacionados)
@@ -21,18 +21,20 @@ namespace CFDI.src.IO.XMLDocument.V40.CFDIRelacionadosMap.CFDIRelacionadoMap
             foreach(XmlNode node in nodoCFDIRelacionado)
             {
                 CFDIRelacionado _CFDIRelacionado = this.deserializador(node);
-                // The add runs even when deserializador returned null or a stale object from an
-                // earlier node.
-                cfdiRelacionados.addCFDIRelacionado(_CFDIRelacionado);
+                // A node that could not be read comes back null and is skipped.
+                if (_CFDIRelacionado != null)
+                    cfdiRelacionados.addCFDIRelacionado(_CFDIRelacionado);
             }
         }
         /// <summary>
-        /// Errors are logged and not rethrown; the return value is whatever the shared field holds.
+        /// Errors are logged and not rethrown; the field is cleared first, so a node that fails
+        /// returns null.
         /// </summary>
         public CFDIRelacionado deserializador(XmlNode XCFDIRelacionado)
         {
             try
             {
+                _CFDIRelaciondo = null;
                 string comprobanteCFDIRelacionadoUUID = XMLDocumentUtil.isAttributeRequired(XCFDIRelacionado, "UUID");
                 _CFDIRelaciondo = new CFDIRelacionado(new UUID(comprobanteCFDIRelacionadoUUID));
             }
