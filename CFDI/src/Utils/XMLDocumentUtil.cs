@@ -66,8 +66,8 @@ namespace CFDI.src.Utils
         }
 
         /// <summary>
-        /// Parses with Int16, so values above 32767 overflow, and the result is returned widened to
-        /// double.
+        /// Parses the full Int32 range, as isAttributeRequiredInt does, and the result is returned
+        /// widened to double.
         /// </summary>
         public static double isAttributeOptionalInt(XmlNode node, String cadena)
         {
@@ -82,7 +82,7 @@ namespace CFDI.src.Utils
 
             if (!string.IsNullOrEmpty(atributo))
             {
-                atributoDouble = Convert.ToInt16(atributo);
+                atributoDouble = Convert.ToInt32(atributo);
             }
 
             return atributoDouble;
