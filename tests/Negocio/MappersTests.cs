@@ -36,5 +36,19 @@ namespace Tests.Negocio
             Assert.Equal(Uuid, metadata.UUID);
             Assert.Equal("1", metadata.Procedencia);
         }
+
+        /// <summary>
+        /// A related invoice the reader could not read (its node lacked the UUID) reaches the
+        /// mapper as null: the failure reaches the loader, not a row without origin, owner UUID or
+        /// group key. Same for the VersionImpresaPDF twin.
+        /// </summary>
+        [Fact]
+        public void CFDIRelacionadoNoLeido_FallaEnVezDeDarUnaFilaSinLlaves()
+        {
+            global::CFDI.src.CFDIRelacionado relacionado = null;
+
+            Assert.Throws<NullReferenceException>(() => global::Negocio.src.Mappers.CFDIApi.CFDIRelacionadoExtension.MapingCFDIToModel(relacionado, TipoProcedencia.LISTADO_SAT, Uuid, "grupo-1"));
+            Assert.Throws<NullReferenceException>(() => global::VersionImpresaPDF.src.Mappers.CFDIApi.CFDIRelacionadoExtension.MapingCFDIToModel(relacionado, TipoProcedencia.LISTADO_SAT, Uuid, "grupo-1"));
+        }
     }
 }

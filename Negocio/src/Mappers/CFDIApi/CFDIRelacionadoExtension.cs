@@ -11,7 +11,8 @@ namespace Negocio.src.Mappers.CFDIApi
 {
     /// <summary>
     /// Converts related-invoice records between the parsed CFDI, the entity and the model. Every
-    /// method logs errors and still returns a non-null object, except the collection mapper.
+    /// method logs errors and still returns a non-null object, except the collection mapper and
+    /// the mapper to the stored entity, which passes the error on.
     /// </summary>
     public static class CFDIRelacionadoExtension
     {
@@ -24,8 +25,8 @@ namespace Negocio.src.Mappers.CFDIApi
             Common.src.Entidades.CFDIRelacionado cfdiRelacionado = new Common.src.Entidades.CFDIRelacionado();
             try
             {
-                // If the parsed node is null, the error is logged and the returned entity holds
-                // none of the four fields, not just the UUID.
+                // If the parsed node is null, the error is logged and passed on to the caller, so
+                // no entity without its keys is returned.
                 cfdiRelacionado.UUIDRelacionado = cfdiRelacionadoCFDI.getUUIDRelacionado().getUUIDMayusculas();
                 cfdiRelacionado.Procedencia = Common.src.Enum.ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 cfdiRelacionado.UUID = uuid;
@@ -34,6 +35,7 @@ namespace Negocio.src.Mappers.CFDIApi
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en mapear CFDIRelacionado | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return cfdiRelacionado;

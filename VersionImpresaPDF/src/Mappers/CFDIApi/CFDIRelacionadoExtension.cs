@@ -18,8 +18,8 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             CFDIRelacionado relacionado = new CFDIRelacionado();
             try
             {
-                // If the related UUID node is missing, this throws, and the origin, UUID and group
-                // GUID are not assigned.
+                // If the related UUID node is missing, this throws; the error is logged and passed
+                // on to the caller.
                 relacionado.UUIDRelacionado = cfdiRelacionadoCFDI.getUUIDRelacionado().getUUIDMayusculas();
                 relacionado.Procedencia = Common.src.Enum.ParseTipoProcedencia.parceTipoProcedenciaToStringnumero(TipoProcedencia);
                 relacionado.UUID = uuid;
@@ -28,6 +28,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en mapear CFDIRelacionado | " + e.Message, Common.src.Enum.TipoLog.LOG_INFO);
+                throw;
             }
             return relacionado;
         }
