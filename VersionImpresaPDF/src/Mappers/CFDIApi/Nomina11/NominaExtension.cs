@@ -10,19 +10,18 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
 {
     /// <summary>
     /// Static mappers for the payroll 1.1 complement. Every method logs any exception and returns
-    /// whatever was built so far, so callers never see a throw.
+    /// whatever was built so far, except the mapper to the stored entity, which passes it on.
     /// </summary>
     public class NominaExtension
     {
         /// <summary>
         /// Builds the storage entity from the parsed complement and stamps it with origin, invoice
-        /// UUID and the parent GUID. Fields are assigned in order, so a null part midway leaves
-        /// every later field at its default.
+        /// UUID and the parent GUID. A null part midway is logged and passed on to the caller, so
+        /// no entity without origin or UUID is returned.
         /// </summary>
         public static Nomina MapingCFDIToModel(CFDI.src.Complementos.Nomina.NominaComprobante nominaComprobante,TipoProcedencia TipoProcedencia, string uuid, string IdGuidRelacionadon)
         {
-            // Created before the try so a partly filled entity is returned, not null, when any
-            // getter throws.
+            // Created before the try; when any getter throws, the error is logged and rethrown.
             Nomina NominaModel = new Nomina();
             try
             {
@@ -30,8 +29,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
                 NominaModel.Version = nominaComprobante.getVersion();
                 NominaModel.RegistroPatronal = nominaComprobante.getEmisor().getRegistroPatronal();
                 NominaModel.NumeroEmpleado = nominaComprobante.getReceptor().getNumeroEmpleado();
-                // Throws if the receptor has no CURP object; the catch then skips every field
-                // after this one.
+                // Throws if the receptor has no CURP object; the catch logs and rethrows it.
                 NominaModel.CURP = nominaComprobante.getReceptor().getCurp().getCurp();
                 NominaModel.TipoRegimen = nominaComprobante.getReceptor().getContrato()?.getTipoRegimen();
                 NominaModel.NumeroSeguridadSocial = nominaComprobante.getReceptor().getNumeroSeguroSocial();
@@ -63,6 +61,7 @@ namespace VersionImpresaPDF.src.Mappers.CFDIApi.Nomina11
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en mapear Nómina 1.1 | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return NominaModel;
         }
