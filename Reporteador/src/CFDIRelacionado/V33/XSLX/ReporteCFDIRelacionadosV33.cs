@@ -409,8 +409,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             _workbookManager.getWorksheet().Row(row).Style.Fill.BackgroundColor.SetColor(rgbColor);
         }
         /// <summary>
-        /// Save errors are logged and swallowed, so a failed write still returns this instance and
-        /// the caller cannot tell from the return value.
+        /// Save errors are logged and rethrown, so the caller learns of a failed write.
         /// </summary>
         public IReporter save(string path)
         {
@@ -422,6 +421,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             catch (Exception e)
             {
                 LoggerService.LogError($"Error en guardar el reporte CFDiRelacionados Versión 3.3 | {e.Message}", TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

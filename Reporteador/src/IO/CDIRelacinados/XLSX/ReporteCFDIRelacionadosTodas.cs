@@ -366,7 +366,7 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
         }
 
         /// <summary>
-        /// Save errors are logged and not rethrown. The success message is logged only after save
+        /// Save errors are logged and rethrown. The success message is logged only after save
         /// returns without an exception.
         /// </summary>
         public IReporter save(string path)
@@ -379,6 +379,7 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError($"Error en guardar el reporte CFDiRelacionados Todas | {e.Message}", TipoLog.LOG_REPORTE);
+                throw;
             }
 
             return this;

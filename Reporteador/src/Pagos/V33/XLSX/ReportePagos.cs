@@ -499,7 +499,7 @@ namespace Reporteador.src.Pagos.V33.XLSX
         /// <returns>Instancia del reporte</returns>
         public IReporter save(string path)
         {
-            // Save errors are logged and not rethrown. The success message is logged only after
+            // Save errors are logged and rethrown. The success message is logged only after
             // save returns.
             try
             {
@@ -509,6 +509,7 @@ namespace Reporteador.src.Pagos.V33.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Pagos Versión 3.3 | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return this;

@@ -921,8 +921,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
         }
 
         /// <summary>
-        /// Errors while saving are logged and swallowed. The same instance is returned whether or
-        /// not the file was written.
+        /// Errors while saving are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -934,6 +934,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Pagos de todas las versiones | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
 

@@ -963,8 +963,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
 
         }
         /// <summary>
-        /// Errors while saving are logged and swallowed. The caller gets this reporter back either
-        /// way.
+        /// Errors while saving are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -976,6 +976,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Columna
             catch (Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Pagos Versión 4.0 | " + e.Message);
+                throw;
             }
             return this;
         }

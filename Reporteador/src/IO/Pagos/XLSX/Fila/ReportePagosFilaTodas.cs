@@ -582,8 +582,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
         }
 
         /// <summary>
-        /// A failed save is logged and not rethrown. The caller gets this back either way and
-        /// cannot tell from the return value whether the file was written.
+        /// A failed save is logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -595,6 +595,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Pagos Versión 3.3 y4.0 | " + ex.Message);
+                throw;
             }
 
             return this;

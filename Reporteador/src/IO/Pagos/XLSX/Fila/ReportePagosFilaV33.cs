@@ -400,6 +400,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Pagos Versión 3.3 | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

@@ -433,8 +433,8 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 		}
 
 		/// <summary>
-		/// Saves through the workbook manager; a failed save is only logged, and the same instance
-		/// is returned either way so calls can be chained.
+		/// Saves through the workbook manager; a failed save is logged and rethrown, and the same
+		/// instance is returned on success so calls can be chained.
 		/// </summary>
 		public IReporter save (string path)
 		{
@@ -446,6 +446,7 @@ namespace Reporteador.src.IO.Pagos.XLSX.Fila
 			catch (Exception ex)
 			{
 				LoggerService.LogError("Error en guardar el reporte Pagos Versión 4.0 | " + ex.Message, TipoLog.LOG_INFO);
+				throw;
 			}
 			return this;
 		}

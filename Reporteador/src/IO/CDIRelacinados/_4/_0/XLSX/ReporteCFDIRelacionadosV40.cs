@@ -316,8 +316,8 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
         }
 
         /// <summary>
-        /// Save errors are logged and not rethrown, so callers cannot tell from the return value
-        /// whether the file was written.
+        /// Save errors are logged and rethrown, so callers learn that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -329,6 +329,7 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en guardar el reporte CFDiRelacionados Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
