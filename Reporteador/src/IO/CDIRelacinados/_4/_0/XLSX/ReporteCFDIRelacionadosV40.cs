@@ -30,8 +30,7 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
         }
         /// <summary>
         /// Builds the whole sheet from body.ParametrosReporteCFDIRelacionados. Any exception is
-        /// logged and swallowed, so the caller always gets this instance back, possibly with a
-        /// partly written sheet.
+        /// logged and rethrown, so the caller never gets a partly written sheet back.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -57,6 +56,7 @@ namespace Reporteador.src.IO.CDIRelacinados._4._0.XLSX
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en el reporte CFDiRelacionados Versión 4.0 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
