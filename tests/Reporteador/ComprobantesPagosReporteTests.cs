@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Common.src.Enum;
+using Common.src.Model;
 using Common.src.Model.Pago;
 using OfficeOpenXml;
 using Reporteador.src;
+using Reporteador.src.CDIRelacinados;
 using Reporteador.src.Parametros;
 using Reporteador.src.Reportes.ComprobantesPagos;
 using Xunit;
@@ -65,6 +67,33 @@ namespace Tests.Reporteador
             using (var reporte = new ReporteComprobantesPagosFactory().build(parametros))
             {
                 Assert.ThrowsAny<Exception>(() => reporte.create(cuerpo).save(ruta));
+            }
+        }
+
+        /// <summary>
+        /// The related-CFDI reports of each version (3.3, 4.0, both) from their factory: a row that
+        /// came without its invoice stops create, and a save into a folder that is gone fails, so
+        /// neither a partial sheet nor a missing file passes for a written report.
+        /// </summary>
+        [Fact]
+        public void ReporteCFDIRelacionados_Xlsx_ElErrorLlegaAlQueLlama()
+        {
+            foreach (var version in new[] { TipoVersion.TRES_TRES, TipoVersion.CUATRO_CERO, TipoVersion.AMBOS })
+            {
+                var parametros = new ParametrosBuilder().addTipoReportes(TipoReportes.CDI_Relacionados).addTipoVersion(version).addTipoFormato(TipoFormatoReporte.XLSX).Build();
+                var relacionados = new CFDIRelacionadosModel { TipoRelacion = "01", CFDIRelacionado = new List<CFDIRelacionadoModel> { new CFDIRelacionadoModel { UUIDRelacionado = "7A000000-0010-4000-8000-000000000010" } } };
+                var cuerpo = new ParametrosReporteBuilder();
+                cuerpo.ParametrosReporteCFDIRelacionados.Add(new ParametrosReporteCFDIRelacionados { CFDIRelacionados = relacionados });
+                using (var reporte = new ReporteCFDIRelacionadoFactory().build(parametros))
+                    Assert.Throws<NullReferenceException>(() => reporte.create(cuerpo));
+
+                cuerpo.ParametrosReporteCFDIRelacionados[0].Comprobante = new ComprobanteModel { UUID = "7A000000-0011-4000-8000-000000000011", Fecha = new DateTime(2024, 3, 2), Status = "Vigente", Tipo = "I" };
+                var ruta = Path.Combine(Path.GetTempPath(), "test019relacionados_" + Guid.NewGuid().ToString("N"), "relacionados.xlsx");
+                using (var reporte = new ReporteCFDIRelacionadoFactory().build(parametros))
+                {
+                    reporte.create(cuerpo);
+                    Assert.ThrowsAny<Exception>(() => reporte.save(ruta));
+                }
             }
         }
 

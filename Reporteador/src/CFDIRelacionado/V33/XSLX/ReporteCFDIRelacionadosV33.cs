@@ -31,8 +31,8 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
         /// <summary>
         /// The body must be written before the headers, because createBody sets
         /// countMaxCFDIRelacionado and creteHeaders uses it to decide how many related-id header
-        /// columns to add. Any exception is logged and swallowed, so the caller still gets this
-        /// instance and may save a partial sheet.
+        /// columns to add. Any exception is logged and rethrown, so the caller does not save a
+        /// partial sheet.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -58,6 +58,7 @@ namespace Reporteador.src.CFDIRelacionado.V33.XSLX
             catch (Exception e)
             {
                 LoggerService.LogError($"Error en el reporte CFDiRelacionados Versión 3.3 | {e.Message}", TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

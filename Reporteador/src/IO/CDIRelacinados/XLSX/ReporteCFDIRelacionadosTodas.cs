@@ -36,9 +36,8 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
         }
 
         /// <summary>
-        /// Builds the whole sheet in memory. Any exception is logged and swallowed, and this is
-        /// returned anyway. A caller can therefore go on to save() a sheet that is only partly
-        /// filled.
+        /// Builds the whole sheet in memory. Any exception is logged and rethrown, so a caller does
+        /// not go on to save() a sheet that is only partly filled.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -68,6 +67,7 @@ namespace Reporteador.src.IO.CDIRelacinados.XLSX
             catch (Exception e)
             {
                 LoggerService.LogError($"Error en el reporte CFDiRelacionados Todas | {e.Message}", TipoLog.LOG_REPORTE);
+                throw;
             }
             return this;
         }
