@@ -7,6 +7,7 @@ using Common.src.Model.Pago;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.CDIRelacinados;
+using Reporteador.src.Pagos;
 using Reporteador.src.Parametros;
 using Reporteador.src.Reportes.ComprobantesPagos;
 using Xunit;
@@ -95,6 +96,34 @@ namespace Tests.Reporteador
                     Assert.ThrowsAny<Exception>(() => reporte.save(ruta));
                 }
             }
+        }
+
+        /// <summary>
+        /// The payment reports of each layout and version from their factory: the 3.3 column report
+        /// stops create on a payment that came without its invoice, and every one of them fails a
+        /// save into a folder that is gone instead of passing for a written report.
+        /// </summary>
+        [Fact]
+        public void ReportePagos_Xlsx_ElErrorLlegaAlQueLlama()
+        {
+            Func<TipoReporteColumnaFila, TipoVersion, ParametrosReportes> parametros = (orientacion, version) => new ParametrosBuilder()
+                .addTipoReportes(TipoReportes.Pago_v1).addTipoVersion(version).addTipoFormato(TipoFormatoReporte.XLSX).addTipoReporteColumnaFila(orientacion).Build();
+            var cuerpo = new ParametrosReporteBuilder();
+            cuerpo.ParametrosReportePagos.Add(new ParametrosReportePagos { Pago = new PagoModel { Monto = 116, DocumentoRelacionado = new DocumentoRelacionadoModel { IdDocumento = "7A000000-0013-4000-8000-000000000013" } } });
+            using (var reporte = new ReportePagosFactory().build(parametros(TipoReporteColumnaFila.COLUMNA, TipoVersion.TRES_TRES)))
+                Assert.Throws<NullReferenceException>(() => reporte.create(cuerpo));
+
+            cuerpo.ParametrosReportePagos[0].Comprobante = new ComprobanteModel { UUID = "7A000000-0012-4000-8000-000000000012", Fecha = new DateTime(2024, 3, 2), Status = "Vigente", Tipo = "P", TipoComprobante = "P" };
+            foreach (var orientacion in new[] { TipoReporteColumnaFila.COLUMNA, TipoReporteColumnaFila.FILA })
+                foreach (var version in new[] { TipoVersion.TRES_TRES, TipoVersion.CUATRO_CERO, TipoVersion.AMBOS })
+                {
+                    var ruta = Path.Combine(Path.GetTempPath(), "test019pagos_" + Guid.NewGuid().ToString("N"), "pagos.xlsx");
+                    using (var reporte = new ReportePagosFactory().build(parametros(orientacion, version)))
+                    {
+                        reporte.create(cuerpo);
+                        Assert.ThrowsAny<Exception>(() => reporte.save(ruta));
+                    }
+                }
         }
 
         private static ParametrosComprobanteModel Pago(string uuid, string tipoComprobantePago, DateTime fecha)

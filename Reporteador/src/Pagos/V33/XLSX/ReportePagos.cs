@@ -59,8 +59,8 @@ namespace Reporteador.src.Pagos.V33.XLSX
         /// <returns>Reporteador</returns>
         public IReporter create(ParametrosReporteBuilder body)
         {
-            // Any failure while building is logged and swallowed, and the instance is still
-            // returned. The caller cannot tell a partial workbook from a complete one.
+            // Any failure while building is logged and rethrown, so the caller never gets a
+            // partial workbook back.
             try
             {
                 _body = body;
@@ -82,6 +82,7 @@ namespace Reporteador.src.Pagos.V33.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte pagos | " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return this;
