@@ -203,5 +203,23 @@ namespace Tests.Reporteador
                 Assert.Equal(1000d, Convert.ToDouble(hoja.Cells[3, encabezados.IndexOf("NETO") + 1].Value));
             }
         }
+
+        /// <summary>
+        /// The line-item body writer of the custom report saves into a folder that is gone: the
+        /// failure reaches the caller instead of passing for a saved report.
+        /// </summary>
+        [Fact]
+        public void CrearBodyConceptos_CarpetaInexistente_FallaAlGuardar()
+        {
+            var libro = new ExcelPackageManager();
+            libro.init("Conceptos");
+            var cuerpo = new ParametrosReporteBuilder { TipoFormatoReporte = TipoFormatoReporte.XLSX };
+            var conceptos = new CrearBodyConceptos(libro, cuerpo, new List<ParametrosReporteConceptos>(), new Dictionary<int, string>(), new List<string>());
+            var ruta = Path.Combine(Path.GetTempPath(), "test019conceptos_" + Guid.NewGuid().ToString("N"), "conceptos.xlsx");
+
+            conceptos.create(cuerpo);
+            Assert.ThrowsAny<Exception>(() => conceptos.save(ruta));
+            libro.Dispose();
+        }
     }
 }

@@ -1834,8 +1834,8 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
 
         /// <summary>
         /// Writes the finished report to path. It converts to CSV when the report format is Csv,
-        /// and otherwise saves the workbook as XLSX. Failures are logged and not rethrown, so the
-        /// caller gets the same instance back either way.
+        /// and otherwise saves the workbook as XLSX. Failures are logged and rethrown, so the
+        /// caller only gets this instance back when the report was saved.
         /// </summary>
         public IReporter save(string path)
         {
@@ -1856,6 +1856,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             {
                 // Only the exception message is logged; the stack trace is not kept.
                 LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, Common.src.Enum.TipoLog.LOG_INFO);
+                throw;
             }
             // Returns this instance so calls can be chained.
             return this;
