@@ -10,6 +10,7 @@ using Reporteador.src;
 using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
 using Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX;
+using Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDolarPeso.Todas;
 using Reporteador.src.Parametros;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
 using Tests.Negocio;
@@ -188,6 +189,33 @@ namespace Tests.Reporteador
                 int r = Enumerable.Range(1, hoja.Dimension.End.Row).Single(f => hoja.Cells[f, 1].Text == uuid);
                 // Total Trasladado IVA, Tasa, Base, Importe Total
                 Assert.Equal(new[] { 8, 0.08, 100, 111 }, new[] { 19, 21, 22, 23 }.Select(c => Convert.ToDouble(hoja.Cells[r, c].Value)));
+            }
+        }
+
+        /// <summary>
+        /// The dollar-peso conversion report from its factory: an invoice without a status stops
+        /// create, and a save into a folder that is gone fails, so neither a partial sheet nor a
+        /// missing file is taken as written.
+        /// </summary>
+        [Fact]
+        public void ReportesEspecializados_Xlsx_ElErrorLlegaAlQueLlama()
+        {
+            var reportes = new (Func<ParametrosReportes, IReporter> build, TipoVersion version)[]
+            {
+                (p => new ReporteCompletoEspecializadoDolarPeso_Factory().build(p), TipoVersion.AMBOS),
+            };
+            foreach (var (build, version) in reportes)
+            {
+                var parametros = new ParametrosBuilder().addTipoVersion(version).addTipoFormato(TipoFormatoReporte.XLSX).Build();
+                var comprobante = new ComprobanteModel { UUID = "6F1E2D3C-0083-4000-8000-000000000083", Fecha = new DateTime(2024, 3, 1), Status = null, TipoComprobante = "I", Moneda = "MXN", SubTotal = 100, Total = 116 };
+                var cuerpo = new ParametrosReporteBuilder { ParametrosReporteCompleto = new List<ParametrosReporteCompleto> { new ParametrosReporteCompleto { Comprobante = comprobante } } };
+                using (var reporte = build(parametros))
+                    Assert.Throws<NullReferenceException>(() => reporte.create(cuerpo));
+
+                comprobante.Status = "Vigente";
+                var ruta = Path.Combine(Path.GetTempPath(), "rep_especializado_" + Guid.NewGuid().ToString("N"), "reporte.xlsx");
+                using (var reporte = build(parametros))
+                    Assert.ThrowsAny<Exception>(() => reporte.create(cuerpo).save(ruta));
             }
         }
 

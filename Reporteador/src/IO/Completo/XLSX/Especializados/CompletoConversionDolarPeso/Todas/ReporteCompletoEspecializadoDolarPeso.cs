@@ -67,6 +67,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en el reporte completo Especializado Conversion Dolar Peso | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -474,8 +475,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             this._workbookManager.Dispose();
         }
         /// <summary>
-        /// Save errors are only logged, so the caller gets this object back either way and cannot
-        /// tell whether the file was written.
+        /// Save errors are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -487,6 +488,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en guardar el reporte Completo Especializado Conversion Dolar Peso | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
