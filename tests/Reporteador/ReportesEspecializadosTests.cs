@@ -11,6 +11,7 @@ using Reporteador.src.Impl;
 using Reporteador.src.Impl.Utils;
 using Reporteador.src.IO.ConceptosCuentaTercerosClave.XLSX;
 using Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDolarPeso.Todas;
+using Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoTodos_2.Todas;
 using Reporteador.src.Parametros;
 using Reporteador.src.Parametros.Especializado.ConceptosClaves;
 using Tests.Negocio;
@@ -193,9 +194,10 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
-        /// The dollar-peso conversion report from its factory: an invoice without a status stops
-        /// create, and a save into a folder that is gone fails, so neither a partial sheet nor a
-        /// missing file is taken as written.
+        /// The dollar-peso conversion report and "Completo especializado 2" (4.0 and both) from
+        /// their factories: an invoice without a status stops create, and a save into a
+        /// folder that is gone fails, so neither a partial sheet nor a missing file is taken as
+        /// written.
         /// </summary>
         [Fact]
         public void ReportesEspecializados_Xlsx_ElErrorLlegaAlQueLlama()
@@ -203,6 +205,8 @@ namespace Tests.Reporteador
             var reportes = new (Func<ParametrosReportes, IReporter> build, TipoVersion version)[]
             {
                 (p => new ReporteCompletoEspecializadoDolarPeso_Factory().build(p), TipoVersion.AMBOS),
+                (p => new ReporteCompletoEspecializado_2_Factory().build(p), TipoVersion.CUATRO_CERO),
+                (p => new ReporteCompletoEspecializado_2_Factory().build(p), TipoVersion.AMBOS),
             };
             foreach (var (build, version) in reportes)
             {

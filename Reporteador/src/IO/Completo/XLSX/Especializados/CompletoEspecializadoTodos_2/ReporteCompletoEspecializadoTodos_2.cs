@@ -47,8 +47,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
 
         /// <summary>
         /// Fills the worksheet and returns this same object so save can be chained. Any exception
-        /// is only logged to file, so the caller still gets the reporter back with whatever rows
-        /// were written before the failure.
+        /// is logged to file and rethrown, so the caller does not save whatever rows were written
+        /// before the failure.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -81,6 +81,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 3.2, 3.3 y 4.0 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -526,8 +527,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
 
 
         /// <summary>
-        /// Save failures are only logged to file, and the reporter is returned either way, so the
-        /// caller cannot tell from the return value whether the file was written.
+        /// Save failures are logged to file and rethrown, so the caller learns that the file was
+        /// not written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -539,6 +540,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializadoT
             catch (Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

@@ -69,8 +69,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
 
         /// <summary>
         /// Writes the rows, then the headers, then the totals block. Any exception is logged and
-        /// swallowed, so the caller always gets this instance back, even when the sheet is only
-        /// partly written.
+        /// rethrown, so the caller does not go on to save a sheet that is only partly written.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -104,6 +103,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte completo especializado 2  Versión  4.0 | " + ex.Message);
+                throw;
             }
 
            return this;
@@ -692,8 +692,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         }
 
         /// <summary>
-        /// Save errors are logged and swallowed, so the caller cannot tell from the return value
-        /// whether the file was written.
+        /// Save errors are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -706,6 +706,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo especializado 2  Versión  4.0 | " + ex.Message);
+                throw;
             }
 
             return this;
