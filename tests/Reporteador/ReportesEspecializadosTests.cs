@@ -194,8 +194,8 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
-        /// The dollar-peso conversion report and "Completo especializado 2" (4.0 and both) from
-        /// their factories: an invoice without a status stops create, and a save into a
+        /// The dollar-peso conversion report and "Completo especializado 2" (3.3, 4.0 and both)
+        /// from their factories: an invoice without a status stops create, and a save into a
         /// folder that is gone fails, so neither a partial sheet nor a missing file is taken as
         /// written.
         /// </summary>
@@ -205,6 +205,7 @@ namespace Tests.Reporteador
             var reportes = new (Func<ParametrosReportes, IReporter> build, TipoVersion version)[]
             {
                 (p => new ReporteCompletoEspecializadoDolarPeso_Factory().build(p), TipoVersion.AMBOS),
+                (p => new ReporteCompletoEspecializado_2_Factory().build(p), TipoVersion.TRES_TRES),
                 (p => new ReporteCompletoEspecializado_2_Factory().build(p), TipoVersion.CUATRO_CERO),
                 (p => new ReporteCompletoEspecializado_2_Factory().build(p), TipoVersion.AMBOS),
             };

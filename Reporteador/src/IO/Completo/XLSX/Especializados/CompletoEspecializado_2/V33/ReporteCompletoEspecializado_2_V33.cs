@@ -97,8 +97,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
 
         /// <summary>
         /// Fills the sheet with one row per invoice, the headers, and the totals block. Any
-        /// exception is only logged, so the caller still gets this instance, with whatever was
-        /// written before the failure.
+        /// exception is logged and rethrown, so the caller does not save whatever was written
+        /// before the failure.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -129,6 +129,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo especializado 2  Versión 3.3 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -681,8 +682,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
         }
 
         /// <summary>
-        /// Writes the workbook to the path. A failure is logged and not thrown, so the caller
-        /// cannot tell from the return value whether the file was written.
+        /// Writes the workbook to the path. A failure is logged and rethrown, so the caller
+        /// learns that the file was not written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -694,6 +695,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoEspecializado_
             catch (Exception e)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo especializado 2  Versión 3.3 | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
