@@ -117,6 +117,40 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
+        /// The local-tax reports (3.3, 4.0, all versions, and all with or without local taxes), as
+        /// ReporteadorSAT hands them out: an invoice stored without a status stops create, and a save
+        /// into a folder that is gone fails, so neither a partial sheet nor a missing file is taken as
+        /// written.
+        /// </summary>
+        [Fact]
+        public void ReportesEspecializados_Xlsx_ElErrorLlegaAlQueLlama()
+        {
+            var casos = new List<Tuple<TipoReportes, TipoVersion>>
+            {
+                Tuple.Create(TipoReportes.Impuestos_Locales_v3_3, TipoVersion.TRES_TRES),
+                Tuple.Create(TipoReportes.Impuestos_Locales_v3_3, TipoVersion.CUATRO_CERO),
+                Tuple.Create(TipoReportes.Impuestos_Locales_v3_3, TipoVersion.AMBOS),
+                Tuple.Create(TipoReportes.ReporteSinOCon_ImpuestosLocales, TipoVersion.AMBOS),
+            };
+            var ruta = Path.Combine(Path.GetTempPath(), "test019_" + Guid.NewGuid().ToString("N"), "reporte.xlsx");
+            foreach (var caso in casos)
+            {
+                var parametros = new ParametrosBuilder().addTipoReportes(caso.Item1).addTipoVersion(caso.Item2).addTipoFormato(TipoFormatoReporte.XLSX).Build();
+                var sinStatus = Comprobante("6F1E2D3C-0031-4000-8000-000000000031", 116);
+                sinStatus.Status = null;
+                var cuerpo = new ParametrosReporteBuilder();
+                cuerpo.ParametrosReporteCompleto.Add(new ParametrosReporteCompleto { Comprobante = sinStatus });
+                using (var reporte = ReporteadorSAT.InitializeFactories().ExecuteCreation(caso.Item1, parametros))
+                    Assert.Throws<NullReferenceException>(() => reporte.create(cuerpo));
+
+                cuerpo = new ParametrosReporteBuilder();
+                cuerpo.ParametrosReporteCompleto.Add(new ParametrosReporteCompleto { Comprobante = Comprobante("6F1E2D3C-0032-4000-8000-000000000032", 116) });
+                using (var reporte = ReporteadorSAT.InitializeFactories().ExecuteCreation(caso.Item1, parametros))
+                    Assert.ThrowsAny<Exception>(() => reporte.create(cuerpo).save(ruta));
+            }
+        }
+
+        /// <summary>
         /// The black-list report writes a taxpayer's non-existent operation under its own headers:
         /// the presumption's DOF date under "Fecha publicación DOF presunto", and the columns after
         /// "Fecha actualización operación" keep their own values.

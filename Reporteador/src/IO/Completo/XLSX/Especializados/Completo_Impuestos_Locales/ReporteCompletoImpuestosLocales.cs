@@ -96,8 +96,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         public List<ImpuestoLocalTrasladadoModel> ImpuestoLocalTrasladadoModelEncabezados { get; set; }
 
         /// <summary>
-        /// Builds the whole sheet. Any exception is logged and swallowed, and the same instance is
-        /// returned, so the caller still gets a reporter even when the sheet is partly written.
+        /// Builds the whole sheet. Any exception is logged and rethrown, so the caller does not get
+        /// a reporter back for a sheet that is only partly written.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -133,6 +133,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en el reporte completo Versión 3.3 | " + e.Message);
+                throw;
             }
 
             return this;
@@ -839,6 +840,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en guardar el reporte Completo Versión 3.3 | " + e.Message);
+                throw;
             }
 
             return this;

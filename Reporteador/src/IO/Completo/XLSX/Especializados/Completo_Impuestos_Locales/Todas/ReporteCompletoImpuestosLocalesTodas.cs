@@ -95,8 +95,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         }
 
         /// <summary>
-        /// Builds the whole sheet. Exceptions are logged and swallowed, so the caller always gets
-        /// this instance back, even when the sheet is only partly built.
+        /// Builds the whole sheet. Exceptions are logged and rethrown, so the caller does not get
+        /// this instance back for a sheet that is only partly built.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -128,6 +128,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             catch (Exception f)
             {
                 LoggerService.LogError("Error en el reporte completo todas las versiones | " + f.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return this;
@@ -779,8 +780,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         }
 
         /// <summary>
-        /// Save errors are logged and swallowed, so the caller cannot tell from the return value
-        /// whether the file was written.
+        /// Save errors are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -792,6 +793,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             catch (Exception f)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + f.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

@@ -65,8 +65,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         Color RGB_COLOR_HEADER = Color.FromArgb(65, 71, 72);
         /// <summary>
         /// This builds the whole sheet from the builder's full-report parameters. Any exception is
-        /// logged and not rethrown, and the same instance is returned, so the caller can still call
-        /// save.
+        /// logged and rethrown, so the caller does not go on to save a partly written sheet.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -100,6 +99,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             catch (Exception e)
             {
                 LoggerService.LogError("Error en el reporte completo todas las versiones | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
 
@@ -702,8 +702,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         }
 
         /// <summary>
-        /// This writes the workbook to path. Failures are logged and not rethrown, and the same
-        /// instance is returned for chaining.
+        /// This writes the workbook to path. Failures are logged and rethrown, so the caller learns
+        /// that the file was not written; on success the same instance is returned for chaining.
         /// </summary>
         public IReporter save(string path)
         {
@@ -716,6 +716,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             {
 
                 LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + e.Message, TipoLog.LOG_INFO);
+                throw;
             }
 
             return this;

@@ -55,8 +55,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
         }
 
         /// <summary>
-        /// Any exception is logged and swallowed, and the instance is still returned. A failure
-        /// partway through leaves whatever rows were already written in the workbook.
+        /// Any exception is logged and rethrown, so a failure partway through does not hand back a
+        /// workbook holding only the rows already written.
         /// </summary>
         public IReporter create(ParametrosReporteBuilder body)
         {
@@ -90,6 +90,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 4.0 | " + ex.Message);
+                throw;
             }
 
             return this;
@@ -506,8 +507,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
 
 
         /// <summary>
-        /// As in create, errors are logged and not rethrown. The caller gets the instance back
-        /// whether or not the file was written.
+        /// As in create, errors are logged and rethrown, so the caller learns when the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -520,6 +521,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.Completo_Impuestos_Loc
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 4.0 | " + ex.Message);
+                throw;
             }
             return this;
 
