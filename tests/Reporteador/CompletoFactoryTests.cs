@@ -117,10 +117,10 @@ namespace Tests.Reporteador
         }
 
         /// <summary>
-        /// The local-tax reports (3.3, 4.0, all versions, and all with or without local taxes), as
-        /// ReporteadorSAT hands them out: an invoice stored without a status stops create, and a save
-        /// into a folder that is gone fails, so neither a partial sheet nor a missing file is taken as
-        /// written.
+        /// The local-tax reports (3.3, 4.0, all versions, and all with or without local taxes) and the
+        /// private-schools report, as ReporteadorSAT hands them out: an invoice stored without a status
+        /// stops create, and a save into a folder that is gone fails, so neither a partial sheet nor a
+        /// missing file is taken as written.
         /// </summary>
         [Fact]
         public void ReportesEspecializados_Xlsx_ElErrorLlegaAlQueLlama()
@@ -131,6 +131,7 @@ namespace Tests.Reporteador
                 Tuple.Create(TipoReportes.Impuestos_Locales_v3_3, TipoVersion.CUATRO_CERO),
                 Tuple.Create(TipoReportes.Impuestos_Locales_v3_3, TipoVersion.AMBOS),
                 Tuple.Create(TipoReportes.ReporteSinOCon_ImpuestosLocales, TipoVersion.AMBOS),
+                Tuple.Create(TipoReportes.Institucion_educativa_privada_v3_3, TipoVersion.AMBOS),
             };
             var ruta = Path.Combine(Path.GetTempPath(), "test019_" + Guid.NewGuid().ToString("N"), "reporte.xlsx");
             foreach (var caso in casos)

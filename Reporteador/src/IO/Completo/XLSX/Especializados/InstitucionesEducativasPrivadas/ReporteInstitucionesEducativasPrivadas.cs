@@ -47,8 +47,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
 
         #region Reporte Completo
         /// <summary>
-        /// Errors are logged and swallowed, so the caller always gets this instance back, even when
-        /// the sheet is only partly written.
+        /// Errors are logged and rethrown, so the caller does not get this instance back for a sheet
+        /// that is only partly written.
         /// </summary>
         public IReporter create(Parametros.ParametrosReporteBuilder body)
         {
@@ -80,6 +80,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en el reporte completo Versión 3.2, 3.3 y 4.0 | "  + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
@@ -288,8 +289,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
             {
                 cell = 1;
                 // The stamping date is read without a null check. A row whose Comprobante or
-                // TimbreFiscal is null throws here, and the catch in create stops the report at
-                // that row.
+                // TimbreFiscal is null throws here, and create logs and rethrows it, so the report
+                // stops at that row.
                 string haveTimbre = FechaCancelacionUtil.verifcarFechaCancelacionToString(row.Comprobante.TimbreFiscal.FechaTimbrado);
 
                 // The row fill is chosen by status and type before any cell is written. Column 1
@@ -306,8 +307,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
                 cell++;
 
                 // When the stamping date gives an empty or null string, the certificate date is
-                // used if there is one. DateTime.Parse throws on text it cannot read, and that
-                // exception also ends the report in create's catch.
+                // used if there is one. DateTime.Parse throws on text it cannot read, and create
+                // logs and rethrows that exception too.
                 if ((haveTimbre == null || haveTimbre == "") && row?.Comprobante?.FechaCertificado != null)
                 {
                     _workbookManager.setCellValueBorder(fila, cell, FechaCancelacionUtil.verifcarFechaCancelacionToString(DateTime.Parse(row?.Comprobante?.FechaCertificado)));
@@ -610,8 +611,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
         public void Dispose() => _workbookManager.Dispose();
 
         /// <summary>
-        /// A failed save is only logged. The caller gets this instance back either way and cannot
-        /// tell from the return value whether the file was written.
+        /// A failed save is logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -625,6 +626,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.InstitucionesEducativa
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte Completo Versión 3.2, 3.3 y 4.0| " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
