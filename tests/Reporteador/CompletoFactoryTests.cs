@@ -6,6 +6,7 @@ using Common.src.Enum;
 using Common.src.Model;
 using Common.src.Model.BlackList;
 using Common.src.Model.Impuestos_locales;
+using Common.src.Model.Parcial_Construccion;
 using OfficeOpenXml;
 using Reporteador.src;
 using Reporteador.src.Completo;
@@ -119,8 +120,9 @@ namespace Tests.Reporteador
         /// <summary>
         /// The local-tax reports (3.3, 4.0, all versions, and all with or without local taxes) and the
         /// private-schools report, as ReporteadorSAT hands them out: an invoice stored without a status
-        /// stops create, and a save into a folder that is gone fails, so neither a partial sheet nor a
-        /// missing file is taken as written.
+        /// stops create, and a save into a folder that is gone fails; so does such a save of the
+        /// construction-services report for all versions. So neither a partial sheet nor a missing
+        /// file is taken as written.
         /// </summary>
         [Fact]
         public void ReportesEspecializados_Xlsx_ElErrorLlegaAlQueLlama()
@@ -149,6 +151,14 @@ namespace Tests.Reporteador
                 using (var reporte = ReporteadorSAT.InitializeFactories().ExecuteCreation(caso.Item1, parametros))
                     Assert.ThrowsAny<Exception>(() => reporte.create(cuerpo).save(ruta));
             }
+
+            var construccion = new ParametrosBuilder().addTipoReportes(TipoReportes.Complemento_ServicioParcialConstruccion).addTipoVersion(TipoVersion.AMBOS).addTipoFormato(TipoFormatoReporte.XLSX).Build();
+            var conObra = Comprobante("6F1E2D3C-0033-4000-8000-000000000033", 116);
+            conObra.ParcialConstruccion = new ParcialConstruccionModel { NumeroPerLicoAut = "LIC-1" };
+            var cuerpoObra = new ParametrosReporteBuilder();
+            cuerpoObra.ParametrosReporteCompleto.Add(new ParametrosReporteCompleto { Comprobante = conObra });
+            using (var reporte = ReporteadorSAT.InitializeFactories().ExecuteCreation(TipoReportes.Complemento_ServicioParcialConstruccion, construccion))
+                Assert.ThrowsAny<Exception>(() => reporte.create(cuerpoObra).save(ruta));
         }
 
         /// <summary>

@@ -451,8 +451,8 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
         }
 
         /// <summary>
-        /// Save errors are logged and swallowed. The caller gets this instance back either way and
-        /// cannot tell whether the file was written.
+        /// Save errors are logged and rethrown, so the caller learns that the file was not
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -464,6 +464,7 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.ComplementoServicioPar
             catch (Exception e)
             {
                 Common.Loggin.LoggerService.LogError("Error en guardar el reporte Completo de todas las versiones | " + e.Message);
+                throw;
             }
             return this;
         }
