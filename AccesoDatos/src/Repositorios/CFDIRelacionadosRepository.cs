@@ -436,8 +436,7 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// Only TimeoutException and SqlException are caught here. Any other exception propagates
-        /// to the caller after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
@@ -465,6 +464,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {
@@ -501,7 +504,7 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// Unlike deleteWhereUUIDAndProcedencia, this also logs errors other than timeout and SQL
+        /// As deleteWhereUUIDAndProcedencia does, this also logs errors other than timeout and SQL
         /// errors, and returns false.
         /// </summary>
         public  bool deleteWhereProcedencia(string procedencia)

@@ -393,6 +393,10 @@ namespace AccesoDatos.Repositorios
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 this._Connection.Close();

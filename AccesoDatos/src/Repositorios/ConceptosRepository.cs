@@ -422,8 +422,7 @@ namespace AccesoDatos.Repositorios
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
             int resultado = 0;
-            // As in delete, only timeouts and SqlException are swallowed, and other exceptions
-            // propagate.
+            // Timeouts, SqlException and any other exception are logged, and the method returns false.
             try
             {
                 using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -446,6 +445,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

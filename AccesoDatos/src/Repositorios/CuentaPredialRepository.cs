@@ -354,8 +354,7 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// Only TimeoutException and SqlException are caught here. Any other exception reaches the
-        /// caller after the finally block runs.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
@@ -388,6 +387,10 @@ namespace AccesoDatos.Repositorios
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -330,6 +330,10 @@ namespace AccesoDatos.Repositorios
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(t, OPERACION_ACTUAL));
             }
+            catch (Exception t)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(t, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

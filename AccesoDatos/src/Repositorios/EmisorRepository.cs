@@ -312,8 +312,8 @@ namespace AccesoDatos.Repositorios
                     connection.Open();
                     using (var transaction = connection.BeginTransaction())
                     {
-                        // Only TimeoutException and SqlException are logged here. Any other
-                        // exception reaches the caller after the finally block runs.
+                        // Timeout, SQL and any other exceptions are logged below, and the method returns
+                        // false.
                         resultado = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = uuid, Procedencia = procedencia }, transaction);
                         transaction.Commit();
                     }
@@ -327,6 +327,11 @@ namespace AccesoDatos.Repositorios
             catch (SqlException ex)
             {
                 Common.Loggin.LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+
             }
             finally
             {

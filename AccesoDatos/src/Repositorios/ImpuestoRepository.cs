@@ -495,8 +495,8 @@ namespace AccesoDatos.Repositorios
         #region delete Impuesto
 
         /// <summary>
-        /// The UUID is passed as given, not lowercased. Only timeouts and SqlException are caught.
-        /// Any other exception propagates to the caller after the finally block runs.
+        /// The UUID is passed as given, not lowercased. Timeouts, SqlException and any other
+        /// exception are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
@@ -534,6 +534,11 @@ namespace AccesoDatos.Repositorios
             {
 
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
 
             finally

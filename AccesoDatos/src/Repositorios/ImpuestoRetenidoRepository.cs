@@ -451,6 +451,10 @@ namespace AccesoDatos.Repositorios
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);//EXCEPTION
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
+            }
             finally
             {
                 _Connection.Close();

@@ -398,6 +398,10 @@ namespace AccesoDatos.Repositorios
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlException, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

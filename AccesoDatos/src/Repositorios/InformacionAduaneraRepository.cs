@@ -381,6 +381,10 @@ namespace AccesoDatos.Repositorios
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sql, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

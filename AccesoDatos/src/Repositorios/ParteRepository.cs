@@ -422,8 +422,8 @@ namespace AccesoDatos.Repositorios
 
 
         /// <summary>
-        /// A row is removed only when both the UUID and the Procedencia match. Only timeout and SQL
-        /// errors are caught, and other exceptions propagate.
+        /// A row is removed only when both the UUID and the Procedencia match. Timeout, SQL and any
+        /// other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
@@ -443,6 +443,11 @@ namespace AccesoDatos.Repositorios
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
 
             }
             finally

@@ -267,7 +267,7 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// As in delete, exceptions other than timeout and SQL errors reach the caller.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
@@ -284,6 +284,10 @@ namespace AccesoDatos.Repositorios
             catch (SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally { _Connection.Close(); LoggerService.LogDebug(Messages.CONEXION_CLOSE()); }
             return retorno >= 1;

@@ -518,8 +518,8 @@ namespace AccesoDatos.Repositorios
                     connection.Open();
                     using (var transaction = connection.BeginTransaction())
                     {
-                        // Neither argument is normalised. This method catches only timeouts and
-                        // SQL errors; any other exception reaches the caller.
+                        // Neither argument is normalised. This method logs timeouts, SQL errors and any other
+                        // exception, and then returns false.
                         resultado = connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = uuid, Procedencia = procedencia }, transaction);
                         transaction.Commit();
                     }
@@ -533,6 +533,10 @@ namespace AccesoDatos.Repositorios
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (System.Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

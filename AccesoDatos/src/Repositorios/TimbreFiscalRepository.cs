@@ -491,8 +491,7 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// Only timeout and SQL errors are caught here. Any other exception reaches the caller
-        /// after the finally block logs the close.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
@@ -531,6 +530,10 @@ namespace AccesoDatos.Repositorios
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 LoggerService.LogDebug(Messages.CONEXION_CLOSE());
@@ -566,8 +569,8 @@ namespace AccesoDatos.Repositorios
         }
 
         /// <summary>
-        /// Removes every row of the given origin. Unlike deleteWhereUUIDAndProcedencia, it also logs
-        /// exceptions other than timeout and SQL errors, and returns false.
+        /// Removes every row of the given origin. As deleteWhereUUIDAndProcedencia does, it also
+        /// logs exceptions other than timeout and SQL errors, and returns false.
         /// </summary>
         public bool deleteWhereProcedencia(string procedencia)
         {

@@ -460,6 +460,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL));
             }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
+            }
             finally
             {
                 this._Connection.Close();

@@ -345,7 +345,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
         }
 
         /// <summary>
-        /// Only timeout and SQL errors are caught here, so other exceptions propagate. Rows are
+        /// Timeout, SQL and any other errors are logged, and the method returns false. Rows are
         /// removed only when both UUID and Procedencia match.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
@@ -371,6 +371,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

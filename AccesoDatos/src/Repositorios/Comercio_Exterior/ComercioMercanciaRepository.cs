@@ -267,7 +267,7 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
 
         /// <summary>
         /// Rows must match both the UUID and the origin; a matching UUID with another origin is
-        /// left in place. Exceptions other than timeout and SQL ones propagate.
+        /// left in place. Any error is logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -292,6 +292,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
             catch (System.Data.SqlClient.SqlException sqlex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -341,6 +341,10 @@ namespace AccesoDatos.src.Repositorios.Comercio_Exterior
             {
                 Common.Loggin.LoggerService.LogError(Messages.SQL_EXCEPTION(se, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

@@ -303,8 +303,8 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// Deletes only rows that match both UUID and Procedencia. Exceptions other than timeout and
-        /// SQL errors are not caught here.
+        /// Deletes only rows that match both UUID and Procedencia. Timeout, SQL and any other errors
+        /// are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -330,6 +330,10 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
             catch (SqlException t)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(t, OPERACION_ACTUAL));
+            }
+            catch (Exception t)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(t, OPERACION_ACTUAL));
             }
             finally
             {

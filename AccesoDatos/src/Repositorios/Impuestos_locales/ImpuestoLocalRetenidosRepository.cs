@@ -341,8 +341,8 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// Deletes rows matching both the invoice UUID and the origin. Exceptions other than timeout
-        /// and SQL ones are not caught.
+        /// Deletes rows matching both the invoice UUID and the origin. Timeout, SQL and any other
+        /// exceptions are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -374,6 +374,10 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -320,6 +320,10 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
 			{
 				LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
 			}
+			catch (Exception ex)
+			{
+				LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+			}
 			finally
 			{
 				_Connection.Close();

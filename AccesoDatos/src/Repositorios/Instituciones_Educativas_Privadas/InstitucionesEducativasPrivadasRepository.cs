@@ -377,6 +377,10 @@ namespace AccesoDatos.src.Repositorios.Instituciones_Educativas_Privadas
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
 

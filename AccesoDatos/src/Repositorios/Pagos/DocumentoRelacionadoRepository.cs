@@ -363,8 +363,8 @@ namespace AccesoDatos.Repositorios.Pagos
         }
 
         /// <summary>
-        /// Only timeouts and SQL exceptions are caught here, so any other exception reaches the
-        /// caller after the finally block. The UUID is matched as given, without lowercasing.
+        /// Timeouts, SQL and any other exceptions are logged, and the method returns false. The UUID
+        /// is matched as given, without lowercasing.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -384,6 +384,7 @@ namespace AccesoDatos.Repositorios.Pagos
             }
             catch (TimeoutException ex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL)); }
             catch (System.Data.SqlClient.SqlException ex) { LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL)); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL)); }
             finally
             {
                 _Connection.Close();

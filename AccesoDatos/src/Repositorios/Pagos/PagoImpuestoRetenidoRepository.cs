@@ -398,8 +398,7 @@ namespace AccesoDatos.Repositorios.Pagos
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
             int s = 0;
-            // Only timeout and SQL errors are caught here. Any other exception leaves the method
-            // once the finally block has run.
+            // Timeout, SQL and any other errors are logged, and the method returns false.
             try
             {
                 using (var connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -422,6 +421,10 @@ namespace AccesoDatos.Repositorios.Pagos
             catch (SqlException sqlex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -320,8 +320,8 @@ namespace AccesoDatos.Repositorios.Pagos
 
         #region Methods - IPagoImpuestoTrasladadoRepository
         /// <summary>
-        /// Deletes the rows matching both UUID and Procedencia. Only timeout and SQL errors are
-        /// caught here, so any other exception reaches the caller.
+        /// Deletes the rows matching both UUID and Procedencia. Timeout, SQL and any other errors
+        /// are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -341,6 +341,7 @@ namespace AccesoDatos.Repositorios.Pagos
             }
             catch (TimeoutException ex) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(ex, OPERACION_ACTUAL)); }
             catch (SqlException ex)  {  LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL)); }
+            catch (Exception ex) { LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL)); }
             finally
             {
                 _Connection.Close();

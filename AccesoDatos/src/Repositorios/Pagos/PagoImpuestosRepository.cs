@@ -348,8 +348,8 @@ namespace AccesoDatos.src.Repositorios.Pagos
             int i = 0;
 
           
-            // Only TimeoutException and SqlException are caught in this method. Any other
-            // exception reaches the caller after the finally block runs.
+            // TimeoutException, SqlException and any other exception are logged in this method, and
+            // it returns false.
             try
             {
                 using (DbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -374,6 +374,10 @@ namespace AccesoDatos.src.Repositorios.Pagos
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -389,8 +389,8 @@ namespace AccesoDatos.Repositorios.Pagos
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
             int result = 0;
-            // Only TimeoutException and SqlException are caught here. Any other exception runs the
-            // finally block and then reaches the caller.
+            // TimeoutException, SqlException and any other exception are logged here, and the method
+            // returns false.
             try
             {
                 using (IDbConnection connection = DBConnection.GetConnection(_configuracion, _TypeDB))
@@ -415,6 +415,10 @@ namespace AccesoDatos.Repositorios.Pagos
             catch (SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally
             {

@@ -197,7 +197,7 @@ namespace AccesoDatos.src.Repositorios.Pagos
             return response >= 1;
         }
         /// <summary>
-        /// Exceptions other than timeout and SQL errors propagate.
+        /// Timeout, SQL and any other errors are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -227,6 +227,10 @@ namespace AccesoDatos.src.Repositorios.Pagos
             catch (SqlException sqlException)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlException, OPERACION_ACTUAL));
+            }
+            catch (Exception exception)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(exception, OPERACION_ACTUAL));
             }
             finally
             {

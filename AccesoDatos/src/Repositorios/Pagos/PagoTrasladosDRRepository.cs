@@ -332,6 +332,10 @@ namespace AccesoDatos.src.Repositorios.Pagos
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
             }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
+            }
             finally
             {
                 this._Connection.Close();

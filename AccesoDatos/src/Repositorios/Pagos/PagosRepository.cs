@@ -435,8 +435,8 @@ namespace AccesoDatos.Repositorios.Pagos
         #endregion
         #endregion
         /// <summary>
-        /// Only timeouts and SqlException are caught and logged here; any other exception
-        /// propagates to the caller after the finally block runs.
+        /// Timeouts, SqlException and any other exception are caught and logged here, and the
+        /// method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -463,6 +463,10 @@ namespace AccesoDatos.Repositorios.Pagos
             catch (SqlException ex)
             {
                 LoggerService.LogError(Utilerias.Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Utilerias.Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

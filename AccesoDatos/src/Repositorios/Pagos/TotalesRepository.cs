@@ -407,6 +407,10 @@ namespace AccesoDatos.src.Repositorios.Pagos
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
             finally
             {
                 _Connection.Close();

@@ -336,6 +336,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

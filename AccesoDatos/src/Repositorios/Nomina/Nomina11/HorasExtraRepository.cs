@@ -306,8 +306,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
         }
  
         /// <summary>
-        /// A row goes only when both UUID and Procedencia match. Only timeouts and SQL exceptions
-        /// are caught.
+        /// A row goes only when both UUID and Procedencia match. Timeouts, SQL and any other
+        /// exceptions are logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -338,6 +338,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             catch (System.Data.SqlClient.SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

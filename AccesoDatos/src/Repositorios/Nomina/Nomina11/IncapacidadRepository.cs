@@ -390,6 +390,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(s, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
             }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL), TipoLog.LOG_CONSOLE);
+            }
             finally
             {
                 _Connection.Close();

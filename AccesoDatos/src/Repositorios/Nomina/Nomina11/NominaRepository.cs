@@ -427,7 +427,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
         }
         /// <summary>
         /// Both the UUID and the origin must match. The UUID is not lowercased here, unlike in
-        /// findOne and findAnByUUIDAndProcedencia. Only timeout and SQL errors are caught.
+        /// findOne and findAnByUUIDAndProcedencia. Any error is logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -454,6 +454,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

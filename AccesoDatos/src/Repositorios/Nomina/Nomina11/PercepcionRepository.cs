@@ -280,6 +280,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
             finally
             {
                 _Connection.Close();

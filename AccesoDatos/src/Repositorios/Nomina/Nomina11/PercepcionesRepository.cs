@@ -424,8 +424,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
 
                     using (var transaction = Connection.BeginTransaction())
                     {
-                        // Only TimeoutException and SqlException are caught below, so other
-                        // exceptions reach the caller.
+                        // Timeout, SQL and any other exceptions are logged below, and the method returns
+                        // false.
                         ouput = Connection.Execute(SQL_DELETE_WHERE_PROCEDENCIA_AND_UUID, new { UUID = instance, Procedencia = procedencia }, transaction);
 
                         transaction.Commit();
@@ -443,6 +443,11 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina11
             catch (System.Data.SqlClient.SqlException SqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(SqlEx, OPERACION_ACTUAL),
+                                                        Common.src.Enum.TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL),
                                                         Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally

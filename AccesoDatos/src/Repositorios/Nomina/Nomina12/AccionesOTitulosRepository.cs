@@ -269,8 +269,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Deletes only rows matching both UUID and Procedencia. Exceptions other than timeout and
-        /// SQL errors propagate.
+        /// Deletes only rows matching both UUID and Procedencia. Any error is logged, and the method
+        /// returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string uuid, string procedencia)
         {
@@ -295,6 +295,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

@@ -289,7 +289,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
         /// <summary>
         /// Deletes rows matching both UUID and origin. The UUID is passed unchanged here, while the
-        /// find methods lowercase it first. As above, only timeout and SQL exceptions are caught.
+        /// find methods lowercase it first. Any error is logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -318,6 +318,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException e)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
+            }
+            catch (System.Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
             }
             finally
             {

@@ -310,8 +310,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
         /// <summary>
         /// Narrows the delete to one receipt within one source, so rows of the same UUID stored
-        /// under other sources survive. Exceptions other than timeouts and SQL errors propagate.
-        /// The UUID is used as given.
+        /// under other sources survive. Any error is logged, and the method returns false. The UUID
+        /// is used as given.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -337,6 +337,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {

@@ -333,6 +333,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(exe, OPERACION_ACTUAL));
             }
+            catch (Exception exe)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(exe, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();

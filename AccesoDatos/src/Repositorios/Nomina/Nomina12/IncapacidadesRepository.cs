@@ -308,7 +308,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             return resultado >= 1;
         }
         /// <summary>
-        /// Only TimeoutException and SqlException are logged and swallowed.
+        /// TimeoutException, SqlException and any other exception are logged and swallowed.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -338,6 +338,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException sqlEx)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(sqlEx, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), Common.src.Enum.TipoLog.LOG_INFO);
             }
             finally
             {

@@ -391,7 +391,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// <returns></returns>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
-            // Exceptions other than timeout and SQL errors propagate.
+            // Timeout, SQL and any other errors are logged, and the method returns false.
             int resultado = 0;
 
             try
@@ -417,6 +417,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException ex_sql)
             {
                 LoggerService.LogError(SQL_EXCEPTION(ex_sql, OPERACION_ACTUAL));
+            }
+            catch (Exception ex_exception)
+            {
+                LoggerService.LogError(EXCEPTION(ex_exception, OPERACION_ACTUAL));
             }
             finally
             {

@@ -353,8 +353,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
 
         /// <summary>
         /// Deletes only rows that match both UUID and Procedencia, so a UUID stored under another
-        /// Procedencia is kept. The UUID is not lowercased. Exceptions other than timeout and SQL
-        /// errors propagate.
+        /// Procedencia is kept. The UUID is not lowercased. Any error is logged, and the method
+        /// returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -386,6 +386,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

@@ -349,6 +349,11 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, PatronRepository.OPERACION_ACTUAL));
 
             }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, PatronRepository.OPERACION_ACTUAL));
+
+            }
             finally
             {
 

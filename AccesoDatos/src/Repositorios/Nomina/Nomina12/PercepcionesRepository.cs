@@ -326,8 +326,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Removes rows matching both receipt id and origin. Exceptions other than timeouts and SQL
-        /// errors propagate.
+        /// Removes rows matching both receipt id and origin. Any error is logged, and the method
+        /// returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -360,6 +360,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (SqlException ex)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL), TipoLog.LOG_INFO);
             }
             finally
             {

@@ -283,8 +283,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Removes only the rows that match both the receipt UUID and the data source. It lets
-        /// exceptions other than timeouts and SqlException propagate.
+        /// Removes only the rows that match both the receipt UUID and the data source. Any error is
+        /// logged, and the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -301,6 +301,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (System.Data.SqlClient.SqlException ex)
             {
                 Common.Loggin.LoggerService.LogError(Messages.SQL_EXCEPTION(ex, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                Common.Loggin.LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {

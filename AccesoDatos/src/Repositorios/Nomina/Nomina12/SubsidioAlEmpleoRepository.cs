@@ -271,8 +271,8 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         }
 
         /// <summary>
-        /// Same connection handling as deleteWhereProcedencia, but exceptions other than timeout and
-        /// SQL errors are not caught here and reach the caller.
+        /// Same connection and error handling as deleteWhereProcedencia: any error is logged, and
+        /// the method returns false.
         /// </summary>
         public bool deleteWhereUUIDAndProcedencia(string instance, string procedencia)
         {
@@ -288,6 +288,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             }
             catch (TimeoutException tiemout) { LoggerService.LogError(Messages.TTIMEOUT_EXCEPTION(tiemout, OPERACION_ACTUAL)); }
             catch (SqlException sqlException) { LoggerService.LogError(Messages.SQL_EXCEPTION(sqlException, OPERACION_ACTUAL)); }
+            catch (Exception exception) { LoggerService.LogError(Messages.EXCEPTION(exception, OPERACION_ACTUAL)); }
             finally
             {
                 _Connection.Close();

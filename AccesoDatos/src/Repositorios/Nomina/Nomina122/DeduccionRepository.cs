@@ -333,6 +333,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina122
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(e, OPERACION_ACTUAL));
             }
+            catch (Exception e)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(e, OPERACION_ACTUAL));
+            }
             finally
             {
                 _Connection.Close();
