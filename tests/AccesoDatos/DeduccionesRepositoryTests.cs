@@ -125,9 +125,10 @@ namespace Tests.AccesoDatos
                 var v11 = new V11.DeduccionRepository(connection, configuracion);
                 Assert.False(v11.deleteWhereProcedencia("2"));
                 Assert.False(v11.deleteWhereUUIDAndProcedencia("bbbbbbbb-0000-0000-0000-000000000001", "2"));
-                // The other deduction repositories whose delete by origin let such an error through.
+                // The other payroll repositories whose delete by origin let such an error through.
                 Assert.False(new V11.DeduccionesRepository(connection, configuracion).deleteWhereProcedencia("2"));
                 Assert.False(new V12.DeduccionRepository(connection, configuracion).deleteWhereProcedencia("2"));
+                Assert.False(new OtrosPagoRepository(connection, configuracion).deleteWhereProcedencia("2"));
                 // And those whose delete by UUID and origin did.
                 Assert.False(new V11.DeduccionesRepository(connection, configuracion).deleteWhereUUIDAndProcedencia("bbbbbbbb-0000-0000-0000-000000000001", "2"));
                 Assert.False(new V12.DeduccionRepository(connection, configuracion).deleteWhereUUIDAndProcedencia("bbbbbbbb-0000-0000-0000-000000000001", "2"));

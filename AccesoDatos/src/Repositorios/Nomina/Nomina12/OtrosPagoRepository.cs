@@ -336,8 +336,7 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
         /// <returns></returns>
         public bool deleteWhereProcedencia(string procedencia)
         {
-            // This method has no general catch (Exception). Errors other than timeouts and
-            // SqlException reach the caller, after the finally block has run.
+            // Timeouts, SqlException and any other error are logged, and the method returns false.
             int resultado = 0;
 
             try
@@ -362,6 +361,10 @@ namespace AccesoDatos.Repositorios.Nomina.Nomina12
             catch (System.Data.SqlClient.SqlException exs)
             {
                 LoggerService.LogError(Messages.SQL_EXCEPTION(exs, OPERACION_ACTUAL));
+            }
+            catch (Exception ex)
+            {
+                LoggerService.LogError(Messages.EXCEPTION(ex, OPERACION_ACTUAL));
             }
             finally
             {
