@@ -3,6 +3,8 @@ using AccesoDatos.Repositorios;
 using AccesoDatos.Repositorios.Pagos;
 using Common.src.Entidades.Pago;
 using Common.src.Entidades;
+using Common.src.Entidades.ImpuestosLocales;
+using AccesoDatos.src.Repositorios.Impuestos_locales;
 using Common.src.Model.Configuraciones;
 using MySql.Data.MySqlClient;
 using Tests.Support;
@@ -106,6 +108,53 @@ namespace Tests.AccesoDatos
                 Assert.True(retenidos.update(new PagoImpuestoRetenido { Impuesto = "001", Importe = 20, Procedencia = "2", IdGuidPagoImpuesto = "p1", UUID = uuid }));
                 Assert.Equal(new[] { "001 20", "002 11" },
                     retenidos.findAnyByUUIRelacionAndUUIDAndProcedencia("p1", uuid, "2").Select(t => t.Impuesto + " " + t.Importe).OrderBy(t => t).ToArray());
+            }
+        }
+
+        [Fact]
+        public void UpdatingTheLocalTaxesOfOneOriginLeavesTheSameInvoicesRowsOfTheOtherOriginAsTheyWere()
+        {
+            const string database = "t001_impuestoslocales";
+            var cadena = TestDatabase.Fresh(database);
+            var configuracion = new Configuracion();
+            configuracion.Server.GestorBd = "Mysql";
+            configuracion.Server.Host = TestDatabase.Host;
+            configuracion.Server.Port = "3306";
+            configuracion.Server.Database = database;
+            configuracion.Server.User = TestDatabase.User;
+            configuracion.Server.Password2 = TestDatabase.Password;
+            const string uuid = "dddddddd-0000-0000-0000-000000000001";
+
+            using (var connection = new MySqlConnection(cadena))
+            {
+                connection.Open();
+                using (var cmd = connection.CreateCommand())
+                {
+                    // Columns as the DataMigrations migrations 41 and 42 create them, without the
+                    // foreign keys to Comprobantes and ImpuestosLocales.
+                    cmd.CommandText =
+                        "CREATE TABLE ImpuestosLocales (IdGuidImpuestoLocal VARCHAR(36) NOT NULL PRIMARY KEY, Version VARCHAR(4), " +
+                        "TotalImpuestosTrasladados DECIMAL(15,6), TotalImmpuestosRetenidos DECIMAL(15,6), UUID VARCHAR(36) NOT NULL, " +
+                        "Procedencia VARCHAR(2), IdGuidComprobante VARCHAR(36) NOT NULL); " +
+                        "CREATE TABLE ImpuestosRetenidosLocales (IdImpuestoRetenidoLocal INT NOT NULL AUTO_INCREMENT PRIMARY KEY, Impuesto VARCHAR(100) NOT NULL, " +
+                        "Tasa VARCHAR(50), Importe DECIMAL(15,6), UUID VARCHAR(36) NOT NULL, Procedencia VARCHAR(2), IdGuidImpuestoLocal VARCHAR(36) NOT NULL)";
+                    cmd.ExecuteNonQuery();
+                }
+
+                // One invoice in the SAT listing (1) and in the local listing (2).
+                var locales = new ImpuestoLocalRepository(connection, configuracion);
+                locales.add(new ImpuestosLocales { IdGuidImpuestoLocal = "il1", Version = "1.0", TotalImmpuestosRetenidos = 5, Procedencia = "1", IdGuidComprobante = "c1", UUID = uuid });
+                locales.add(new ImpuestosLocales { IdGuidImpuestoLocal = "il2", Version = "1.0", TotalImmpuestosRetenidos = 5, Procedencia = "2", IdGuidComprobante = "c2", UUID = uuid });
+                Assert.True(locales.update(new ImpuestosLocales { IdGuidImpuestoLocal = "il2", Version = "1.0", TotalImmpuestosRetenidos = 7, Procedencia = "2", IdGuidComprobante = "c2", UUID = uuid }));
+                Assert.Equal(new[] { "il1 1 5", "il2 2 7" },
+                    locales.findAll().Select(i => i.IdGuidImpuestoLocal + " " + i.Procedencia + " " + i.TotalImmpuestosRetenidos).OrderBy(i => i).ToArray());
+
+                var retenidos = new ImpuestoLocalRetenidosRepository(connection, configuracion);
+                retenidos.add(new ImpuestosRetenidosLocales { Impuesto = "ISN", Tasa = "3", Importe = 5, Procedencia = "1", IdGuidImpuestoLocal = "il1", UUID = uuid });
+                retenidos.add(new ImpuestosRetenidosLocales { Impuesto = "ISN", Tasa = "3", Importe = 5, Procedencia = "2", IdGuidImpuestoLocal = "il2", UUID = uuid });
+                Assert.True(retenidos.update(new ImpuestosRetenidosLocales { Impuesto = "ISN", Tasa = "3", Importe = 7, Procedencia = "2", IdGuidImpuestoLocal = "il2", UUID = uuid }));
+                Assert.Equal(new[] { "1 5", "2 7" },
+                    retenidos.findAll().Select(i => i.Procedencia + " " + i.Importe).OrderBy(i => i).ToArray());
             }
         }
     }

@@ -82,7 +82,7 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
                                            " Procedencia = @Procedencia" +
 
                                            " WHERE " +
-                                           " UUID = @UUID";
+                                           " UUID = @UUID AND Procedencia = @Procedencia";
 
 
 
@@ -428,8 +428,9 @@ namespace AccesoDatos.src.Repositorios.Impuestos_locales
         }
 
         /// <summary>
-        /// The row is matched by UUID, and every other column is overwritten from instance,
-        /// including IdGuidImpuestoLocal. It returns true when at least one row changed.
+        /// The row is matched by UUID and Procedencia, so the invoice's rows of other origins keep
+        /// their values; every other column is overwritten from instance, including
+        /// IdGuidImpuestoLocal. It returns true when at least one row changed.
         /// </summary>
         public bool update(ImpuestosLocales instance)
         {
