@@ -54,8 +54,8 @@ namespace AccesoDatos.src.Repositorios.Retencion
             "MontTotRet= @MontTotRet, " +
             "MontResFiscDistFibras= @MontResFiscDistFibras, " +
             "MontOtrosConceptDistr= @MontOtrosConceptDistr, " +
-            "DescrMontOtrosConceptDistr= @Perdida, " +
-            "Version = @DescrMontOtrosConceptDistr, Procedencia = @Procedencia WHERE  UUID = @UUID";
+            "DescrMontOtrosConceptDistr= @DescrMontOtrosConceptDistr, " +
+            "Version = @Version, Procedencia = @Procedencia WHERE  UUID = @UUID";
 
         private static string SQL_DELETE_WHERE = @"DELETE FROM " + OPERACION_ACTUAL + " WHERE UUID = @UUID ";
 
