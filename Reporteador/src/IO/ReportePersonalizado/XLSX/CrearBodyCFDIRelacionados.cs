@@ -535,6 +535,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }

@@ -1594,8 +1594,8 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
 
         /// <summary>
         /// Writes CSV when the report format is CSV, and the workbook format otherwise. Any
-        /// exception is only logged, and the method still returns this. A caller cannot tell from
-        /// the return value whether the file was written.
+        /// exception is logged and rethrown, so the caller only gets this back when the file was
+        /// written.
         /// </summary>
         public IReporter save(string path)
         {
@@ -1618,6 +1618,7 @@ namespace Reporteador.src.IO.ReportePersonalizado.XLSX
             catch (Exception ex)
             {
                 LoggerService.LogError("Error en guardar el reporte personalizado| " + ex.Message, TipoLog.LOG_INFO);
+                throw;
             }
             return this;
         }
