@@ -224,6 +224,28 @@ namespace Tests.Reporteador
             }
         }
 
+        /// <summary>
+        /// The dollar-peso conversion report adds each invoice's total in pesos: a 100 USD invoice
+        /// at 17.50 and a 116 MXN invoice give 1,866.00 of income, not 216.
+        /// </summary>
+        [Fact]
+        public void ReporteDolarPeso_SumaLosTotalesEnPesos()
+        {
+            var parametros = new ParametrosBuilder().addTipoVersion(TipoVersion.AMBOS).addTipoFormato(TipoFormatoReporte.XLSX).Build();
+            var dolares = new ComprobanteModel { UUID = "6F1E2D3C-0080-4000-8000-000000000080", Fecha = new DateTime(2024, 3, 1), Status = "Vigente", TipoComprobante = "I", Moneda = "USD", TipoCambio = "17.50", SubTotal = 100, Total = 100 };
+            var pesos = new ComprobanteModel { UUID = "6F1E2D3C-0080-4000-8000-000000000081", Fecha = new DateTime(2024, 3, 2), Status = "Vigente", TipoComprobante = "I", Moneda = "MXN", SubTotal = 100, Total = 116 };
+            var cuerpo = new ParametrosReporteBuilder { ParametrosReporteCompleto = new List<ParametrosReporteCompleto> { new ParametrosReporteCompleto { Comprobante = dolares }, new ParametrosReporteCompleto { Comprobante = pesos } } };
+            var ruta = Path.Combine(Path.GetTempPath(), "rep_dolarpeso_" + Guid.NewGuid().ToString("N") + ".xlsx");
+            using (var reporte = new ReporteCompletoEspecializadoDolarPeso_Factory().build(parametros))
+                reporte.create(cuerpo).save(ruta);
+            using (var paquete = new ExcelPackage(new FileInfo(ruta)))
+            {
+                var hoja = paquete.Workbook.Worksheets[1];
+                var etiqueta = hoja.Cells[hoja.Dimension.Address].First(c => c.Text == "TOTAL INGRESOS :");
+                Assert.Equal(1866.0, Convert.ToDouble(hoja.Cells[etiqueta.Start.Row, 4].Value), 2);
+            }
+        }
+
         private static string XmlTerceros(string uuid, params (string clave, string descripcion)[] conceptos)
         {
             return

@@ -375,9 +375,9 @@ namespace Reporteador.src.IO.Completo.XLSX.Especializados.CompletoConversionDola
                     _workbookManager.setCellValueBorder(this.fila, cell, body.Comprobante.LeyendasFiscales.concatLeyendasTextoLeyend());
                     cell++;
                 }
-                // Totals add the invoice Total in its own currency, not totalPesos, so invoices in
-                // different currencies are mixed in the closing rows.
-                this.totales(body.Comprobante.Status, body.Comprobante.TipoComprobante, body.Comprobante.Total);
+                // Totals add the invoice Total converted to pesos, so invoices in different
+                // currencies are not mixed in the closing rows.
+                this.totales(body.Comprobante.Status, body.Comprobante.TipoComprobante, totalPesos);
                 this.fila++;
                 filaCreate++;
                 // Progress is logged about every 52 rows, because the counter is reset to 0 and
